@@ -1,0 +1,9 @@
+/// <summary>
+/// INI is 0, so a default-initialised BuffState reads as INI.
+/// </summary>
+public enum BuffState
+{
+    BUFF_STATE_INI,
+    BUFF_STATE_ENABLE,
+    BUFF_STATE_DISABLE,
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class FActiveCDKey : FIDIPActiveBase
+{
+    public FActiveCDKey()
+    { }
+}

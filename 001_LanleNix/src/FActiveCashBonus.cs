@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class FActiveCashBonus : FIDIPActiveBase
+{
+    public FActiveCashBonus()
+    {  
+    }
+}

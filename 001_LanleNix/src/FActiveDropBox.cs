@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class FActiveDropBox : FIDIPActiveBase
+{
+    public FActiveDropBox()
+    { }
+}

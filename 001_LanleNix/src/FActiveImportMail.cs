@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class FActiveImportMail : FIDIPActiveBase
+{
+    public FActiveImportMail()
+    { }
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class FActiveNewYearBanger : FIDIPActiveBase
+{
+    public FActiveNewYearBanger()
+    { }
+}

@@ -1,0 +1,10 @@
+using UnityEngine;
+
+/// <summary>
+/// 公众号礼包.
+/// </summary>
+public class FActiveWXGZH : FIDIPActiveBase
+{
+    public FActiveWXGZH()
+    { }
+}

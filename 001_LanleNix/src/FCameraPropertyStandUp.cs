@@ -1,0 +1,7 @@
+using UnityEngine;
+
+/// <summary>
+/// Marker type for the standing camera settings.
+/// </summary>
+public class FCameraPropertyStandUp : FCameraProperty {
+}

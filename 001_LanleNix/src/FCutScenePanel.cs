@@ -1,0 +1,129 @@
+using UnityEngine;
+
+/// <summary>
+/// Shows one boss-name panel on event 7026 and hides the whole panel on 7027.
+/// </summary>
+public class FCutScenePanel : MonoBehaviour, IEventListener
+{
+    public GameObject[] BossNameList;
+
+    public uint[] listenKeyList = new uint[2]
+    {
+			7026u,
+			7027u
+    };
+
+    private void Awake()
+    {
+        // Attached before deactivating so events still arrive while the panel is hidden; the
+        // listener is only detached in OnDestroy.
+        AttachEvent();
+        base.gameObject.SetActive(false);
+    }
+
+    private void Start()
+    {
+    }
+
+    private void OnEnable()
+    {
+    }
+
+    private void OnDestroy()
+    {
+        DetachEvent();
+    }
+
+    public bool OnFireEvent(uint key, object param1, object param2)
+    {
+        if (key == 7026)
+        {
+            FCutSceneShowNameEvent fCutSceneShowNameEvent = (FCutSceneShowNameEvent)param1;
+            if (fCutSceneShowNameEvent != null)
+            {
+                ShowBossName(fCutSceneShowNameEvent.effcetIndex, fCutSceneShowNameEvent.nametexPath, fCutSceneShowNameEvent.namebgPath);
+            }
+        }
+        if (key == 7027)
+        {
+            HideBossName();
+        }
+        return false;
+    }
+
+    public int GetListenerPriority(uint eventKey)
+    {
+        return -1;
+    }
+
+    public void AttachEvent()
+    {
+        for (int i = 0; i < listenKeyList.Length; i++)
+        {
+            FGameRoot.rootEventDispatcher.AttachListenerNow(this, listenKeyList[i]);
+        }
+    }
+
+    public void DetachEvent()
+    {
+        for (int i = 0; i < listenKeyList.Length; i++)
+        {
+            FGameRoot.rootEventDispatcher.DetachListenerNow(this, listenKeyList[i]);
+        }
+    }
+
+    public void ShowBossName(int index, string path, string bgpath)
+    {
+        // An index outside BossNameList is ignored and the panel stays as it was.
+        if (index >= 0 && index < BossNameList.Length)
+        {
+            base.gameObject.SetActive(true);
+            // Only the requested name entry is visible; the others are hidden first.
+            for (int i = 0; i < BossNameList.Length; i++)
+            {
+                BossNameList[i].SetActive(false);
+            }
+            BossNameList[index].SetActive(true);
+            Transform transform = BossNameList[index].transform.FindChild("Texture_txt");
+            if (transform != null)
+            {
+                TweenScale component = transform.GetComponent<TweenScale>();
+                if (component != null)
+                {
+                    component.ResetToBeginning();
+                    component.enabled = true;
+                }
+            }
+            UITexture uITexture = null;
+            if (transform != null)
+            {
+                uITexture = transform.GetComponent<UITexture>();
+            }
+            // A null or empty path keeps the texture already on the widget.
+            if (path != null && path != string.Empty && uITexture != null)
+            {
+                FUICommon.LoadUITexture(path, uITexture);
+            }
+            transform = BossNameList[index].transform.FindChild("Texture_bg");
+            if (transform != null)
+            {
+                TweenScale component2 = transform.GetComponent<TweenScale>();
+                if (component2 != null)
+                {
+                    component2.ResetToBeginning();
+                    component2.enabled = true;
+                }
+            }
+            uITexture = (transform != null) ? transform.GetComponent<UITexture>() : null;
+            if (bgpath != null && bgpath != string.Empty && uITexture != null)
+            {
+                FUICommon.LoadUITexture(bgpath, uITexture);
+            }
+        }
+    }
+
+    public void HideBossName()
+    {
+        base.gameObject.SetActive(false);
+    }
+}

@@ -1,0 +1,9 @@
+using protocol;
+using UnityEngine;
+
+/// <summary>
+/// Holds no fields or logic.
+/// </summary>
+public class FInGamePVPConsole : MonoBehaviour
+{
+}

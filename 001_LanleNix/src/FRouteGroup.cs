@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class FRouteGroup : MonoBehaviour
+{
+    public GameObject[] routes;
+}

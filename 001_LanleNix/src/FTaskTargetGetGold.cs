@@ -1,0 +1,12 @@
+/// <summary>
+/// 收集金币
+/// </summary>
+public class FTaskTargetGetGold : FTaskTarget
+{
+    /// <summary>
+    /// A task target for collecting gold, with no extra data.
+    /// </summary>
+    public FTaskTargetGetGold()
+    { 
+    }
+}

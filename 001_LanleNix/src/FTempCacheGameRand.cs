@@ -1,0 +1,40 @@
+using protocol;
+
+/// <summary>
+/// One-shot cache entry for the end-of-game random reward reply.
+/// </summary>
+public class FTempCacheGameRand : FTempItem
+{
+    public CSGameEndRandRsp rspData;
+
+    public FTempCacheGameRand()
+    {
+    }
+
+    public event FTempCacheGameRand.RspAction onRsp;
+
+    public override FTempItemKey key
+    {
+        get
+        {
+            return FTempItemKey.GAME_RAND_RSP_DATA;
+        }
+    }
+
+    public bool Rsp_S2C(ushort msgID, ref CSMsgBody pkg)
+    {
+        FNetMsgManager.Instance.UnRegisterMsgHandler((ushort)45, new HandlePackage(this.Rsp_S2C));
+        this.rspData = pkg.stGameEndRandRsp;
+        CSGameEndRandRsp cSGameEndRandRsp = this.rspData;
+        // Listeners run only when the reply holds data; either way the entry takes itself out of
+        // the cache afterwards.
+        if (cSGameEndRandRsp != null && this.onRsp != null)
+        {
+            this.onRsp();
+        }
+        FTempCache.Remove(this);
+        return true;
+    }
+
+    public delegate void RspAction();
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// Uses the aircraft crash and rope-down behaviour unchanged.
+/// </summary>
+public class FVehicle_Helicopter : FVehicle_Aircraft {
+	
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+/// <summary>
+/// Ground vehicle that uses the base behaviour unchanged.
+/// </summary>
+public class FVehicle_Truck : FVehicle {
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// Has no members, so an instance carries no data.
+/// </summary>
+public class Null
+{
+       
+}

@@ -1,0 +1,16 @@
+using UnityEngine;
+
+/// <summary>
+/// Fires the game-end event with the win or loss flag.
+/// </summary>
+public class Trigger_GameEnd : TriggerBase
+{
+    public bool isWin = true;
+
+    public override bool OnTrigger(GameObject receiver, GameObject sender)
+    {
+        FGameRoot.rootEventDispatcher.FireAsynchorEvent(2788u, isWin, null);
+
+        return true;
+    }
+}

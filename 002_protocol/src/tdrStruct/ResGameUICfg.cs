@@ -1,0 +1,96 @@
+using tsf4g_tdr_csharp;
+namespace tdrStruct
+{
+    /// <summary>
+    /// UI entry: 32-bit ID, then 64- and 128-byte fixed strings, 196 bytes in all.
+    /// </summary>
+    public class ResGameUICfg : tsf4g_csharp_interface
+    {
+        public int iID;
+        public string szClassName;
+        public string szPrefabName;
+        public ResGameUICfg()
+        {
+        }
+
+        public static readonly uint BASEVERSION = 1;
+        public static readonly uint CURRVERSION = 1;
+        public static readonly uint LENGTH_szClassName = (64);
+        public static readonly uint LENGTH_szPrefabName = (128);
+        public TdrError.ErrorType construct()
+        {
+            TdrError.ErrorType iRet = TdrError.ErrorType.TDR_NO_ERROR;
+
+
+
+
+            return iRet;
+        }
+
+        /// <summary>
+        /// Rejects a null or empty buffer, or a size larger than it.
+        /// </summary>
+        public TdrError.ErrorType load(ref byte[] buffer, int size, ref int usedSize, uint cutVer)
+        {
+            if (null == buffer || size > buffer.GetLength(0) || 0 == buffer.GetLength(0))
+            {
+                return TdrError.ErrorType.TDR_ERR_INVALID_BUFFER_PARAMETER;
+
+            }
+
+            TdrReadBuf hsb = new TdrReadBuf(ref buffer, size);
+            TdrError.ErrorType Ret = load(ref hsb, cutVer);
+            usedSize = hsb.getUsedSize();
+            return Ret;
+
+        }
+
+        public TdrError.ErrorType load(ref TdrReadBuf srcBuf, uint cutVer)
+        {
+            srcBuf.disableEndian();
+            TdrError.ErrorType iRet = TdrError.ErrorType.TDR_NO_ERROR;
+
+            // Zero or a too-new cutVer is read as CURRVERSION.
+            if (0 == cutVer || CURRVERSION < cutVer)
+            {
+                cutVer = CURRVERSION;
+            }
+
+            if (BASEVERSION > cutVer)
+            {
+                return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
+            }
+
+            iRet = srcBuf.readInt32(ref iID);
+            if (TdrError.ErrorType.TDR_NO_ERROR != iRet)
+            {
+
+                return iRet;
+            }
+
+            // Widths must equal LENGTH_szClassName and LENGTH_szPrefabName; the full width is
+            // consumed each time.
+            int i0 = (64);
+            iRet = srcBuf.readFKString(ref szClassName, i0);
+            if (TdrError.ErrorType.TDR_NO_ERROR != iRet)
+            {
+
+                return iRet;
+            }
+
+            int i1 = (128);
+            iRet = srcBuf.readFKString(ref szPrefabName, i1);
+            if (TdrError.ErrorType.TDR_NO_ERROR != iRet)
+            {
+
+                return iRet;
+            }
+
+
+            return iRet;
+        }
+
+
+    };
+
+}
