@@ -1,4 +1,3 @@
-using ProtoBuf;
 namespace protocol 
 {
 	/// <summary>

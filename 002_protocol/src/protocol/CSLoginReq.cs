@@ -8,7 +8,7 @@ namespace protocol
     /// sequence. Moving, adding or removing a field in only one of the two methods shifts every
     /// later field on the other side.
     /// </summary>
-    public class CSLoginReq : global::tsf4g_csharp_interface, global::tsf4g_tdr_csharp.IPackable, global::tsf4g_tdr_csharp.IUnpackable
+    public class CSLoginReq : global::protocol.tsf4g_csharp_interface, global::tsf4g_tdr_csharp.IPackable, global::tsf4g_tdr_csharp.IUnpackable
     {
         public static readonly System.UInt32 BASEVERSION = 1;
         /// <summary>

@@ -1,6 +1,5 @@
 namespace protocol
 {
-    using UnityEngine;
     using tsf4g_tdr_csharp;
     
     /// <summary>

@@ -3628,5 +3628,17 @@ public partial class ClientSecRoundEnd : tsf4g_csharp_interface, IPackable, IUnp
         // no-error value from the last read.
         return ret;
     }
+
+    public TdrError.ErrorType unpack(ref byte[] buffer, int size, ref int usedSize, uint cutVer)
+    {
+        if (null == buffer || 0 == buffer.GetLength(0) || size > buffer.GetLength(0))
+        {
+            return TdrError.ErrorType.TDR_ERR_INVALID_BUFFER_PARAMETER;
+        }
+        TdrReadBuf srcBuf = new TdrReadBuf(ref buffer, size);
+        TdrError.ErrorType ret = this.unpack(ref srcBuf, cutVer);
+        usedSize = srcBuf.getUsedSize();
+        return ret;
+    }
 }
 }

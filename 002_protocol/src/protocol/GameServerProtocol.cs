@@ -1,6 +1,5 @@
 using System;
 using tsf4g_tdr_csharp;
-using tsf4g_tdr_csharp.rapidxml;
 
 namespace protocol
 {

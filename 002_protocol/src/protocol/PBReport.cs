@@ -1,12 +1,8 @@
 using System;
 
 using tsf4g_tdr_csharp;
-using tsf4g_tdr_metalib;
 using protocol;
-using DataHandler;
 
-using BaseDef;
-using LogicData;
 
 #pragma warning disable 0168 // variable declared but not used.
 #pragma warning disable 0219 // variable assigned but not used.

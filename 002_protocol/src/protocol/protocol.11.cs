@@ -592,8 +592,8 @@ public byte[] szAddr; /* Ping的地址 */
 		return ret;
 	}
 
+int iSizeofRet = 0;
 {
-	int iSizeofRet = 0;
 	iSizeofRet = destBuf.getUsedSize();
 	int rstmbuflen = TdrTypeUtil.cstrlen(szAddr);
 	// The limit is 127 characters, because the terminating zero must still fit in the 128-byte

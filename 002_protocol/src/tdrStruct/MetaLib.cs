@@ -1,6 +1,5 @@
 namespace tdrStruct
 {
-    using tdrFramework;
 
     /// <summary>
     /// Holds no state; every value comes from the static methods.

@@ -1,4 +1,3 @@
-using ProtoBuf;
 using tsf4g_tdr_csharp;
 
 namespace tdrStruct

@@ -2,7 +2,7 @@ namespace tdrStruct {
 	/// <summary>
 	/// One guild season schedule record; the begin time is kept as text exactly as it is read.
 	/// </summary>
-	public class ResGuildFreeMoveSeasonConfig : tsf4g_tdr_csharp.tsf4g_csharp_interface {
+	public class ResGuildFreeMoveSeasonConfig : tsf4g_csharp_interface {
 	    public static readonly uint BASEVERSION = 1;
 	
 	    public static readonly uint CURRVERSION = 1;

@@ -2,7 +2,7 @@ namespace tdrStruct {
 	/// <summary>
 	/// One season rank reward mail with exactly five reward slots, whatever iAwardCount says.
 	/// </summary>
-	public class ResGuildFreeMoveSeasonTopRankAward : tsf4g_tdr_csharp.tsf4g_csharp_interface {
+	public class ResGuildFreeMoveSeasonTopRankAward : tsf4g_csharp_interface {
 	    public static readonly uint BASEVERSION = 1;
 	
 	    public static readonly uint CURRVERSION = 1;

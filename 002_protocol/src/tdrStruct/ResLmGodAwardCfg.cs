@@ -3,7 +3,7 @@ namespace tdrStruct {
 	/// One ranking reward record; unlike the guild reward records, the five award slots come before
 	/// the mail strings, so the layouts cannot be shared.
 	/// </summary>
-	public class ResLmGodAwardCfg : tsf4g_tdr_csharp.tsf4g_csharp_interface {
+	public class ResLmGodAwardCfg : tsf4g_csharp_interface {
 	    public static readonly uint BASEVERSION = 1;
 	
 	    public static readonly uint CURRVERSION = 1;

@@ -3,7 +3,7 @@ namespace tdrStruct {
 	/// One ranked tier record: integers and fixed-width strings read in declaration order; the
 	/// layout must match the table byte for byte.
 	/// </summary>
-	public class ResLmLevelConfig : tsf4g_tdr_csharp.tsf4g_csharp_interface {
+	public class ResLmLevelConfig : tsf4g_csharp_interface {
 	    public static readonly uint BASEVERSION = 1;
 	
 	    public static readonly uint CURRVERSION = 1;

@@ -2,7 +2,7 @@ namespace tdrStruct {
 	/// <summary>
 	/// One level strategy record: an id followed by a fixed-width text field.
 	/// </summary>
-	public class ResPVELevelStrategyCfg : tsf4g_tdr_csharp.tsf4g_csharp_interface {
+	public class ResPVELevelStrategyCfg : tsf4g_csharp_interface {
 	    public static readonly uint BASEVERSION = 1;
 	
 	    public static readonly uint CURRVERSION = 1;

@@ -3,7 +3,7 @@ namespace tdrStruct {
 	/// One fixed-layout record from a binary resource table; fields are read in declaration order,
 	/// so reordering them breaks every existing table.
 	/// </summary>
-	public class ResPlatLoginAwardCfg : tsf4g_tdr_csharp.tsf4g_csharp_interface {
+	public class ResPlatLoginAwardCfg : tsf4g_csharp_interface {
 	    public static readonly uint BASEVERSION = 1;
 	
 	    public static readonly uint CURRVERSION = 1;

@@ -1,4 +1,3 @@
-using UnityEngine;
 using System;
 using tsf4g_tdr_csharp;
 namespace tdrStruct

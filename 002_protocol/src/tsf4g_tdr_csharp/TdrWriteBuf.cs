@@ -70,6 +70,12 @@ namespace tsf4g_tdr_csharp
 			return TdrError.ErrorType.TDR_NO_ERROR;
 		}
 
+		public TdrError.ErrorType reserve(uint gap)
+		{
+			// 超过 int 范围的值转成负数, 同样被拒绝
+			return reserve((int)gap);
+		}
+
 		/* 在 pos 处按网络字节序写入 value 的低 count 个字节 */
 		private TdrError.ErrorType writeAt(ulong value, int count, int pos)
 		{
