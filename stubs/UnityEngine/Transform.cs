@@ -1,0 +1,305 @@
+// Stands in for the Unity engine: UnityEngine.Transform, position, rotation and scale in a hierarchy.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+    public class Transform : Component, IEnumerable
+    {
+        Transform m_Parent;
+        readonly List<Transform> m_Children = new List<Transform>();
+        Vector3 m_LocalPosition = Vector3.zero;
+        Quaternion m_LocalRotation = Quaternion.identity;
+        Vector3 m_LocalScale = Vector3.one;
+
+        public bool hasChanged;
+
+        // ---- hierarchy ----
+
+        public Transform parent
+        {
+            get { return m_Parent; }
+            set { SetParent(value, true); }
+        }
+
+        public Transform root
+        {
+            get
+            {
+                Transform t = this;
+                while (t.m_Parent != null) t = t.m_Parent;
+                return t;
+            }
+        }
+
+        public int childCount { get { return m_Children.Count; } }
+
+        public Transform GetChild(int index) { return m_Children[index]; }
+
+        public void SetParent(Transform parent) { SetParent(parent, true); }
+
+        public void SetParent(Transform parent, bool worldPositionStays)
+        {
+            if ((object)parent == (object)m_Parent) return;
+            for (Transform p = parent; p != null; p = p.m_Parent)
+            {
+                if (p == this)
+                {
+                    Debug.LogError("Cannot make a transform a child of itself or of its own children.");
+                    return;
+                }
+            }
+            Vector3 worldPos = position;
+            Quaternion worldRot = rotation;
+            Vector3 worldScale = lossyScale;
+            List<KeyValuePair<GameObject, bool>> before = gameObject.SnapshotActivity();
+            DetachFromParent();
+            m_Parent = parent;
+            if (parent != null)
+            {
+                parent.m_Children.Add(this);
+                // Reparenting leaves "kept on load" to the new root.
+                gameObject.m_KeepOnLoad = false;
+            }
+            if (worldPositionStays)
+            {
+                position = worldPos;
+                rotation = worldRot;
+                if (parent != null)
+                {
+                    Vector3 ps = parent.lossyScale;
+                    m_LocalScale = new Vector3(Divide(worldScale.x, ps.x), Divide(worldScale.y, ps.y), Divide(worldScale.z, ps.z));
+                }
+                else
+                {
+                    m_LocalScale = worldScale;
+                }
+            }
+            hasChanged = true;
+            GameObject.ApplyActivity(before);
+        }
+
+        internal void DetachFromParent()
+        {
+            if (m_Parent != null) m_Parent.m_Children.Remove(this);
+            m_Parent = null;
+        }
+
+        public void DetachChildren()
+        {
+            foreach (Transform child in m_Children.ToArray()) child.SetParent(null, true);
+        }
+
+        public bool IsChildOf(Transform parent)
+        {
+            for (Transform t = this; t != null; t = t.m_Parent)
+            {
+                if (t == parent) return true;
+            }
+            return false;
+        }
+
+        public int GetSiblingIndex() { return m_Parent != null ? m_Parent.m_Children.IndexOf(this) : 0; }
+
+        public void SetSiblingIndex(int index)
+        {
+            if (m_Parent == null) return;
+            List<Transform> list = m_Parent.m_Children;
+            list.Remove(this);
+            list.Insert(Mathf.Clamp(index, 0, list.Count), this);
+        }
+
+        public void SetAsFirstSibling() { SetSiblingIndex(0); }
+        public void SetAsLastSibling() { SetSiblingIndex(int.MaxValue); }
+
+        // A path of child names joined by '/', searched among children active or not.
+        public Transform Find(string name)
+        {
+            if (name == null) return null;
+            Transform t = this;
+            foreach (string part in name.Split('/'))
+            {
+                if (part.Length == 0) continue;
+                Transform found = null;
+                foreach (Transform child in t.m_Children)
+                {
+                    if (child.name == part)
+                    {
+                        found = child;
+                        break;
+                    }
+                }
+                if (found == null) return null;
+                t = found;
+            }
+            return t;
+        }
+
+        public Transform FindChild(string name) { return Find(name); }
+
+        public IEnumerator GetEnumerator() { return m_Children.ToArray().GetEnumerator(); }
+
+        // ---- local values ----
+
+        public Vector3 localPosition
+        {
+            get { return m_LocalPosition; }
+            set { m_LocalPosition = value; hasChanged = true; }
+        }
+
+        public Quaternion localRotation
+        {
+            get { return m_LocalRotation; }
+            set { m_LocalRotation = Quaternion.Normalize(value); hasChanged = true; }
+        }
+
+        public Vector3 localScale
+        {
+            get { return m_LocalScale; }
+            set { m_LocalScale = value; hasChanged = true; }
+        }
+
+        public Vector3 localEulerAngles
+        {
+            get { return m_LocalRotation.eulerAngles; }
+            set { localRotation = Quaternion.Euler(value); }
+        }
+
+        // ---- world values ----
+
+        public Vector3 position
+        {
+            get { return m_Parent != null ? m_Parent.TransformPoint(m_LocalPosition) : m_LocalPosition; }
+            set { localPosition = m_Parent != null ? m_Parent.InverseTransformPoint(value) : value; }
+        }
+
+        public Quaternion rotation
+        {
+            get { return m_Parent != null ? m_Parent.rotation * m_LocalRotation : m_LocalRotation; }
+            set { localRotation = m_Parent != null ? Quaternion.Inverse(m_Parent.rotation) * value : value; }
+        }
+
+        public Vector3 eulerAngles
+        {
+            get { return rotation.eulerAngles; }
+            set { rotation = Quaternion.Euler(value); }
+        }
+
+        public Vector3 lossyScale
+        {
+            get { return m_Parent != null ? Vector3.Scale(m_Parent.lossyScale, m_LocalScale) : m_LocalScale; }
+        }
+
+        public Vector3 right
+        {
+            get { return rotation * Vector3.right; }
+            set { rotation = Quaternion.FromToRotation(Vector3.right, value); }
+        }
+
+        public Vector3 up
+        {
+            get { return rotation * Vector3.up; }
+            set { rotation = Quaternion.FromToRotation(Vector3.up, value); }
+        }
+
+        public Vector3 forward
+        {
+            get { return rotation * Vector3.forward; }
+            set { rotation = Quaternion.LookRotation(value); }
+        }
+
+        static float Divide(float a, float b) { return b != 0f ? a / b : 0f; }
+
+        public Vector3 TransformPoint(Vector3 position)
+        {
+            Vector3 v = m_LocalRotation * Vector3.Scale(m_LocalScale, position) + m_LocalPosition;
+            return m_Parent != null ? m_Parent.TransformPoint(v) : v;
+        }
+
+        public Vector3 TransformPoint(float x, float y, float z) { return TransformPoint(new Vector3(x, y, z)); }
+
+        public Vector3 InverseTransformPoint(Vector3 position)
+        {
+            Vector3 v = m_Parent != null ? m_Parent.InverseTransformPoint(position) : position;
+            v = Quaternion.Inverse(m_LocalRotation) * (v - m_LocalPosition);
+            return new Vector3(Divide(v.x, m_LocalScale.x), Divide(v.y, m_LocalScale.y), Divide(v.z, m_LocalScale.z));
+        }
+
+        public Vector3 InverseTransformPoint(float x, float y, float z) { return InverseTransformPoint(new Vector3(x, y, z)); }
+
+        public Vector3 TransformDirection(Vector3 direction) { return rotation * direction; }
+        public Vector3 TransformDirection(float x, float y, float z) { return TransformDirection(new Vector3(x, y, z)); }
+        public Vector3 InverseTransformDirection(Vector3 direction) { return Quaternion.Inverse(rotation) * direction; }
+        public Vector3 InverseTransformDirection(float x, float y, float z) { return InverseTransformDirection(new Vector3(x, y, z)); }
+
+        public Vector3 TransformVector(Vector3 vector)
+        {
+            Vector3 v = m_LocalRotation * Vector3.Scale(m_LocalScale, vector);
+            return m_Parent != null ? m_Parent.TransformVector(v) : v;
+        }
+
+        public Vector3 InverseTransformVector(Vector3 vector)
+        {
+            Vector3 v = m_Parent != null ? m_Parent.InverseTransformVector(vector) : vector;
+            v = Quaternion.Inverse(m_LocalRotation) * v;
+            return new Vector3(Divide(v.x, m_LocalScale.x), Divide(v.y, m_LocalScale.y), Divide(v.z, m_LocalScale.z));
+        }
+
+        // ---- movement ----
+
+        public void Translate(Vector3 translation) { Translate(translation, Space.Self); }
+
+        public void Translate(Vector3 translation, Space relativeTo)
+        {
+            if (relativeTo == Space.World) position += translation;
+            else position += TransformDirection(translation);
+        }
+
+        public void Translate(float x, float y, float z) { Translate(new Vector3(x, y, z), Space.Self); }
+        public void Translate(float x, float y, float z, Space relativeTo) { Translate(new Vector3(x, y, z), relativeTo); }
+
+        public void Translate(Vector3 translation, Transform relativeTo)
+        {
+            if (relativeTo != null) position += relativeTo.TransformDirection(translation);
+            else position += translation;
+        }
+
+        public void Rotate(Vector3 eulerAngles) { Rotate(eulerAngles, Space.Self); }
+
+        public void Rotate(Vector3 eulerAngles, Space relativeTo)
+        {
+            Quaternion q = Quaternion.Euler(eulerAngles);
+            if (relativeTo == Space.Self) localRotation = m_LocalRotation * q;
+            else rotation = q * rotation;
+        }
+
+        public void Rotate(float xAngle, float yAngle, float zAngle) { Rotate(new Vector3(xAngle, yAngle, zAngle), Space.Self); }
+        public void Rotate(float xAngle, float yAngle, float zAngle, Space relativeTo) { Rotate(new Vector3(xAngle, yAngle, zAngle), relativeTo); }
+        public void Rotate(Vector3 axis, float angle) { Rotate(axis, angle, Space.Self); }
+
+        public void Rotate(Vector3 axis, float angle, Space relativeTo)
+        {
+            Quaternion q = Quaternion.AngleAxis(angle, axis);
+            if (relativeTo == Space.Self) localRotation = m_LocalRotation * q;
+            else rotation = q * rotation;
+        }
+
+        public void RotateAround(Vector3 point, Vector3 axis, float angle)
+        {
+            Quaternion q = Quaternion.AngleAxis(angle, axis);
+            position = point + q * (position - point);
+            rotation = q * rotation;
+        }
+
+        public void LookAt(Transform target) { LookAt(target.position, Vector3.up); }
+        public void LookAt(Transform target, Vector3 worldUp) { LookAt(target.position, worldUp); }
+        public void LookAt(Vector3 worldPosition) { LookAt(worldPosition, Vector3.up); }
+
+        public void LookAt(Vector3 worldPosition, Vector3 worldUp)
+        {
+            Vector3 dir = worldPosition - position;
+            if (dir.sqrMagnitude > 0f) rotation = Quaternion.LookRotation(dir, worldUp);
+        }
+    }
+}
