@@ -2,6 +2,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
+using com.tencent.tplay.ui;
 
 /// <summary>
 /// Banner carousel: one slide in m_GridContent and one page dot in m_GridIndex per loaded picture

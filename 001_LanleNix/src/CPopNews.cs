@@ -3,6 +3,7 @@ using System.Collections;
 using com.tencent.tplay.data;
 using com.tencent.tplay.comm;
 using com.tencent.tplay.business;
+using com.tencent.tplay.ui;
 using Logger = com.tencent.tplay.comm.Logger;
 
 /// <summary>

@@ -1,5 +1,3 @@
-using tsf4g_csharp;
-using Mono.Xml.Schema;
 using com.tencent.tplay.data;
 
 

@@ -40,7 +40,7 @@ namespace com.tencent.tplay.business
 			
 			ArrayList allPicInPath = new ArrayList();
 			for(int k=0; k<files.Length; k++){
-				if(files[k].IndexOf(strPreFix + "_") == 0)
+				if(files[k].IndexOf(path + strPreFix + "_") == 0)
 					allPicInPath.Add(files[k]);
 			}
 			
