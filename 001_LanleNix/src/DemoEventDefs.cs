@@ -1,4 +1,3 @@
-using Global;
 
 public class DemoEventDefs
 {

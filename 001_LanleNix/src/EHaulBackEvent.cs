@@ -1,5 +1,5 @@
 /// <summary>
-/// Implicit values 0..4 in declaration order.
+/// Implicit values 0..5 in declaration order.
 /// </summary>
 public enum EHaulBackEvent
 {
@@ -7,5 +7,6 @@ public enum EHaulBackEvent
     GetOlderWelfareData,    
     RefreshFriendList,    //好友列表刷新
     GetSummonAward,         //领取召唤奖励成功
-    SetSummonTime
+    SetSummonTime,
+    EXE_UPDATE_FROM_SERVER
 }

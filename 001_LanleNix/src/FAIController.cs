@@ -148,6 +148,18 @@ public class FAIController : FController, ICreateUnitMonitor
         EAIRspPlayer_InHealth3,
         EAIRspPlayer_BeDiscover,     //被发现
         EAIRspPlayer_InSkilling,     //释放技能中，当AI溅射伤害范围内
+        AIEventFlag_KillWontedMan,
+        AIEventFlag_SeekAttackBunker,
+        AIEventFlag_MeleeAttack,
+        AIEventFlag_MeleeAttackInSquare,
+        MoveToAttackPos,
+        IssusedAttacking,
+        IssusedIdle,
+        DoSkill,
+        BreakSkillToMoveAndAttack,
+        EventFlag_Brand5,
+        EventFlagType_RandomMove,
+        EventFlagType_TakeLarge,
 		EAIRspPlayer_Max
 	};
 	/// <summary>

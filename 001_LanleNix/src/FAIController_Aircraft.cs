@@ -45,8 +45,8 @@ public class FAIController_Aircraft : FAIController
         {
             // The bunker-seeking timer takes its interval from the AI config and restarts, so the
             // first seek waits a full interval after Init.
-            this.eventFlagTimers[((System.Int32)AIEventFlag.AIEventFlag_SeekAttackBunker)].Duration = this.aiConfig.fSeekAttackBunkerInterval;
-            this.eventFlagTimers[((System.Int32)AIEventFlag.AIEventFlag_SeekAttackBunker)].RestartTimer();
+            this.eventFlagTimers[((System.Int32)EAIResponsePlayer.AIEventFlag_SeekAttackBunker)].Duration = this.aiConfig.fSeekAttackBunkerInterval;
+            this.eventFlagTimers[((System.Int32)EAIResponsePlayer.AIEventFlag_SeekAttackBunker)].RestartTimer();
         }
         if (FPlayerController.Instance != null)
         {

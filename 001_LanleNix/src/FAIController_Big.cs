@@ -15,14 +15,14 @@ public class FAIController_Big : FAIController
     {
         base.AttachEvent();
         // Listeners are attached with the Next variant but detached immediately on DetachEvent.
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, (System.UInt32)EventID.EventID_OnUnitDied);
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, (System.UInt32)EventID.EventID_OnUnitSpawn);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, (System.UInt32)FEventDefine.EventID_OnUnitDied);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, (System.UInt32)FEventDefine.EventID_OnUnitSpawn);
     }
     public override void DetachEvent()
     {
         base.DetachEvent();
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (System.UInt32)EventID.EventID_OnUnitDied);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (System.UInt32)EventID.EventID_OnUnitSpawn);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (System.UInt32)FEventDefine.EventID_OnUnitDied);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (System.UInt32)FEventDefine.EventID_OnUnitSpawn);
     }
     public override System.Boolean OnFireEvent(System.UInt32 key, System.Object param1, System.Object param2)
     {
@@ -31,13 +31,13 @@ public class FAIController_Big : FAIController
         base.OnFireEvent(key, param1, param2);
         switch (key)
         {
-            case (System.UInt32)EventID.EventID_OnUnitDied:
+            case (System.UInt32)FEventDefine.EventID_OnUnitDied:
                 {
                     var evt = param1 as UnitDiedEvent;
                     this.OnUnitDiedEvent(evt);
                 }
                 break;
-            case (System.UInt32)EventID.EventID_OnUnitSpawn:
+            case (System.UInt32)FEventDefine.EventID_OnUnitSpawn:
                 {
                     var evt = param1 as UnitSpawnEvent;
                     this.OnUnitSpawnEvent(evt);
@@ -58,7 +58,7 @@ public class FAIController_Big : FAIController
                 if (unitDiedEvent.owner != null && unitDiedEvent.owner == myPawn)
                 {
                     FDebug.LogError("UnitType.Ball Died");
-                    EventFlagTimer timer = eventFlagTimers[(System.Int32)AIEventFlag.AIEventFlag_KillWontedMan];
+                    EventFlagTimer timer = eventFlagTimers[(System.Int32)EAIResponsePlayer.AIEventFlag_KillWontedMan];
                     {
                         timer.FlagValue = (System.Boolean)(true);
                     }
@@ -93,9 +93,9 @@ public class FAIController_Big : FAIController
         {
             // Turns off bunker seeking and both melee timers so the unit never leaves its place to
             // take cover or fight up close.
-            this.eventFlagTimers[((System.Int32)AIEventFlag.AIEventFlag_SeekAttackBunker)].IsActive = (System.Boolean)(false);
-            this.eventFlagTimers[((System.Int32)AIEventFlag.AIEventFlag_MeleeAttack)].IsActive = (System.Boolean)(false);
-            this.eventFlagTimers[((System.Int32)AIEventFlag.AIEventFlag_MeleeAttackInSquare)].IsActive = (System.Boolean)(false);
+            this.eventFlagTimers[((System.Int32)EAIResponsePlayer.AIEventFlag_SeekAttackBunker)].IsActive = (System.Boolean)(false);
+            this.eventFlagTimers[((System.Int32)EAIResponsePlayer.AIEventFlag_MeleeAttack)].IsActive = (System.Boolean)(false);
+            this.eventFlagTimers[((System.Int32)EAIResponsePlayer.AIEventFlag_MeleeAttackInSquare)].IsActive = (System.Boolean)(false);
         }
         return (System.Boolean)(true);
     }

@@ -38,15 +38,15 @@ public class FAIController_BossGeneral : FAIController
 	public override void AttachEvent ()
 	{
 		base.AttachEvent ();
-		FGameRoot.rootEventDispatcher.AttachListenerNext (this, (uint)EEventType.UnitDied);
-		FGameRoot.rootEventDispatcher.AttachListenerNext (this, (uint)EEventType.UnitSpawn);
+		FGameRoot.rootEventDispatcher.AttachListenerNext (this, (uint)FEventDefine.UnitDied);
+		FGameRoot.rootEventDispatcher.AttachListenerNext (this, (uint)FEventDefine.UnitSpawn);
 	}
 
 	public override void DetachEvent ()
 	{
 		base.DetachEvent ();
-		FGameRoot.rootEventDispatcher.DetachListenerNow (this, (uint)EEventType.UnitDied);
-		FGameRoot.rootEventDispatcher.DetachListenerNow (this, (uint)EEventType.UnitSpawn);
+		FGameRoot.rootEventDispatcher.DetachListenerNow (this, (uint)FEventDefine.UnitDied);
+		FGameRoot.rootEventDispatcher.DetachListenerNow (this, (uint)FEventDefine.UnitSpawn);
 	}
 	
 	//返回true表示不把事件传给后续的兄弟监听器
@@ -54,11 +54,11 @@ public class FAIController_BossGeneral : FAIController
 	{
 		base.OnFireEvent (key, param1, param2);
 		switch (key) {
-		case (uint)EEventType.UnitDied:
+		case (uint)FEventDefine.UnitDied:
 			UnitDiedEvent udEvt = param1 as UnitDiedEvent;
 			OnUnitDiedEvent (udEvt);
 			break;
-		case (uint)EEventType.UnitSpawn:
+		case (uint)FEventDefine.UnitSpawn:
 			UnitSpawnEvent usEvt = param1 as UnitSpawnEvent;
 			OnUnitSpawnEvent (usEvt);
 			break;

@@ -27,20 +27,20 @@ public class FAIController_FixBomb : FAIController
         base.AttachEvent();
         // Red light on pauses the light's alarm sound and red light off resumes it; the two events
         // are handled alone and the base handler is not called.
-        FGameRoot.rootEventDispatcher.AttachListenerNow(this, (System.UInt32)EventID.EventID_RedLightNotify_On);
-        FGameRoot.rootEventDispatcher.AttachListenerNow(this, (System.UInt32)EventID.EventID_RedLightNotify_Off);
+        FGameRoot.rootEventDispatcher.AttachListenerNow(this, (System.UInt32)FEventDefine.EventID_RedLightNotify_On);
+        FGameRoot.rootEventDispatcher.AttachListenerNow(this, (System.UInt32)FEventDefine.EventID_RedLightNotify_Off);
     }
     public override void DetachEvent()
     {
         base.DetachEvent();
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (System.UInt32)EventID.EventID_RedLightNotify_On);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (System.UInt32)EventID.EventID_RedLightNotify_Off);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (System.UInt32)FEventDefine.EventID_RedLightNotify_On);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (System.UInt32)FEventDefine.EventID_RedLightNotify_Off);
     }
     public override System.Boolean OnFireEvent(System.UInt32 key, System.Object param1, System.Object param2)
     {
         switch (key)
         {
-            case (System.UInt32)EventID.EventID_RedLightNotify_On:
+            case (System.UInt32)FEventDefine.EventID_RedLightNotify_On:
                 if (this.redFlashLightObj != null)
                 {
                     UnityEngine.AudioSource redLightAudio = this.redFlashLightObj.GetComponent<UnityEngine.AudioSource>();
@@ -50,7 +50,7 @@ public class FAIController_FixBomb : FAIController
                     }
                 }
                 break;
-            case (System.UInt32)EventID.EventID_RedLightNotify_Off:
+            case (System.UInt32)FEventDefine.EventID_RedLightNotify_Off:
                 if (this.redFlashLightObj != null)
                 {
                     UnityEngine.AudioSource redLightAudio = this.redFlashLightObj.GetComponent<UnityEngine.AudioSource>();

@@ -98,14 +98,14 @@ public class FAchievementPanel : MonoBehaviour, IEventListener
 
     public void AttachEvent()
     {
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, GameRootEventEnum.notifyAchievement);
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, GameRootEventEnum.notifyTitle);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, FEventDefine.notifyAchievement);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, FEventDefine.notifyTitle);
     }
 
     public void DetachEvent()
     {
-        FGameRoot.rootEventDispatcher.DetachListenerNext(this, GameRootEventEnum.notifyAchievement);
-        FGameRoot.rootEventDispatcher.DetachListenerNext(this, GameRootEventEnum.notifyTitle);
+        FGameRoot.rootEventDispatcher.DetachListenerNext(this, FEventDefine.notifyAchievement);
+        FGameRoot.rootEventDispatcher.DetachListenerNext(this, FEventDefine.notifyTitle);
     }
 
     /// <summary>
@@ -116,7 +116,7 @@ public class FAchievementPanel : MonoBehaviour, IEventListener
     {
         switch (key)
         {
-            case GameRootEventEnum.notifyAchievement:
+            case FEventDefine.notifyAchievement:
                 if (null != achievementToggleRedPoint)
                 {
                     // The red point is suppressed while a friend's profile is shown, because
@@ -124,7 +124,7 @@ public class FAchievementPanel : MonoBehaviour, IEventListener
                     achievementToggleRedPoint.SetActive(FAchievementMgr.Instance.completeNum > 0 && !isFriend);
                 }
                 break;
-            case GameRootEventEnum.notifyTitle:
+            case FEventDefine.notifyTitle:
                 if (null != titleToggleRedPoint)
                 {
                     titleToggleRedPoint.SetActive(FTitleManager.Instance.IsHaveNewTips && !isFriend);

@@ -123,18 +123,18 @@ public class FAchievementView : MonoBehaviour, IEventListener
 
     public void AttachEvent()
     {
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, GameRootEventEnum.gainNewAchievement);
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, GameRootEventEnum.gainAward);
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, GameRootEventEnum.getAwardEnd);
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, GameRootEventEnum.notifySharedAchievement);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, FEventDefine.gainNewAchievement);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, FEventDefine.gainAward);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, FEventDefine.getAwardEnd);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, FEventDefine.notifySharedAchievement);
     }
 
     public void DetachEvent()
     {
-        FGameRoot.rootEventDispatcher.DetachListenerNext(this, GameRootEventEnum.gainNewAchievement);
-        FGameRoot.rootEventDispatcher.DetachListenerNext(this, GameRootEventEnum.gainAward);
-        FGameRoot.rootEventDispatcher.DetachListenerNext(this, GameRootEventEnum.getAwardEnd);
-        FGameRoot.rootEventDispatcher.DetachListenerNext(this, GameRootEventEnum.notifySharedAchievement);
+        FGameRoot.rootEventDispatcher.DetachListenerNext(this, FEventDefine.gainNewAchievement);
+        FGameRoot.rootEventDispatcher.DetachListenerNext(this, FEventDefine.gainAward);
+        FGameRoot.rootEventDispatcher.DetachListenerNext(this, FEventDefine.getAwardEnd);
+        FGameRoot.rootEventDispatcher.DetachListenerNext(this, FEventDefine.notifySharedAchievement);
     }
 
     public bool OnFireEvent(uint key, object param1, object param2)
@@ -142,7 +142,7 @@ public class FAchievementView : MonoBehaviour, IEventListener
         switch (key)
         {
             // param1 carries the awarded achievement ID boxed as an int; a null param1 is ignored.
-            case GameRootEventEnum.gainAward:
+            case FEventDefine.gainAward:
                 if (param1 != null)
                 {
                     FAchievementMgr.Instance.AddNewXunZhang((int)param1);
@@ -151,15 +151,15 @@ public class FAchievementView : MonoBehaviour, IEventListener
                 break;
             // A new achievement rebuilds the medal list for the local player even if a friend's
             // medals are on screen, because the friend flag is not passed here.
-            case GameRootEventEnum.gainNewAchievement:
+            case FEventDefine.gainNewAchievement:
                 UpdateAchievementUI();
                 UpdateXunzhangUI();
                 break;
-            case GameRootEventEnum.getAwardEnd:
+            case FEventDefine.getAwardEnd:
                 GetAwardEnd();
                 break;
             // The share button state is refreshed so an already shared medal hides its button.
-            case (uint)GameRootEventEnum.notifySharedAchievement:
+            case (uint)FEventDefine.notifySharedAchievement:
                 RefreshShowXunZhangShareBtn();
                 break;
         }

@@ -173,7 +173,7 @@ public class FAlarmMgr : MonoBehaviour,IEventListener
         {
             FGlobalPlayerData.Instance.HandleHeadImgUrlReq(notDataId, UrlImageIconType.AreaRank);
         }
-        FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)GameEvent.ON_ALARM_RANK_CHANGE, null, null);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.ON_ALARM_RANK_CHANGE, null, null);
     }
     
     /// <summary>
@@ -220,14 +220,14 @@ public class FAlarmMgr : MonoBehaviour,IEventListener
 
     public void AttachEvent()
     {
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, (int)GameEvent.ON_SVR_ATTR_NOTIFY);
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, (int)GameEvent.ON_LEVEL_UP);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, (int)FEventDefine.ON_SVR_ATTR_NOTIFY);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, (int)FEventDefine.ON_LEVEL_UP);
     }
 
     public void DetachEvent()
     {
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (int)GameEvent.ON_SVR_ATTR_NOTIFY);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (int)GameEvent.ON_LEVEL_UP);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (int)FEventDefine.ON_SVR_ATTR_NOTIFY);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (int)FEventDefine.ON_LEVEL_UP);
     }
 
     /// <summary>
@@ -239,7 +239,7 @@ public class FAlarmMgr : MonoBehaviour,IEventListener
     {
         switch (key)
         {
-            case (int)GameEvent.ON_SVR_ATTR_NOTIFY:
+            case (int)FEventDefine.ON_SVR_ATTR_NOTIFY:
                 if ((int)param1 == (int)GlobalCfgDefine.GCI_ALARM_UNLOCK_LEVEL)
                 {
                     if (FGlobalMiscData.Instance.dicGlobalCfg.ContainsKey((int)GlobalCfgDefine.GCI_ALARM_UNLOCK_LEVEL) == true)
@@ -258,7 +258,7 @@ public class FAlarmMgr : MonoBehaviour,IEventListener
                     }//if dic contain
                 }//if param1
                 break;
-            case (int)GameEvent.ON_LEVEL_UP:
+            case (int)FEventDefine.ON_LEVEL_UP:
                 int lv = (int)param1;
                 int lastLv = (int)param2;
 
@@ -465,7 +465,7 @@ public class FAlarmMgr : MonoBehaviour,IEventListener
                 break;
         }
 
-        FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)GameEvent.ON_ALARM_INFO_CHANGE, null, null);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.ON_ALARM_INFO_CHANGE, null, null);
         return false;
     }
     
@@ -497,7 +497,7 @@ public class FAlarmMgr : MonoBehaviour,IEventListener
                 break;            
         }
 
-        FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)GameEvent.ON_ALARM_ACCEPT, null, null);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.ON_ALARM_ACCEPT, null, null);
         return false;
     }
 
@@ -513,7 +513,7 @@ public class FAlarmMgr : MonoBehaviour,IEventListener
         // Patches this player's own entry in the cached rank lists so they reflect the new result
         // before the next rank request.
         CheckAddSelfAreaRank();
-        FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)GameEvent.ON_ALARM_SELF_FIN, null, null);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.ON_ALARM_SELF_FIN, null, null);
         return false;
     }
 

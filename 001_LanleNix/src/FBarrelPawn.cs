@@ -130,7 +130,7 @@ public class FBarrelPawn : FPawn
                     // is fired instead.
                     if (FPVPOfflineManager.instance.IsInOfflinePvp())
                     {
-                        FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)UEventID.ScenePVE_DestroyWidget, GetID(), null);
+                        FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)FEventDefine.ScenePVE_DestroyWidget, GetID(), null);
                         isSendDestroyWidgetMsg = true;
                         FMatchMapMgr.Instance.DestroyWidget(GetID(), instigatedBy);
                     }

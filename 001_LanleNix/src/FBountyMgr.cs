@@ -301,7 +301,7 @@ public class FBountyMgr : MonoBehaviour
             }
         }
 
-        FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)GlobalEvent.BOUNTY_CFG_LIST_UPDATE, null, null);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.BOUNTY_CFG_LIST_UPDATE, null, null);
 
         // All handlers return false, including on success.
         return false;
@@ -349,7 +349,7 @@ public class FBountyMgr : MonoBehaviour
             }
         }
 
-        FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)GlobalEvent.BOUNTY_DETAIL_LIST_UPDATE, null, null);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.BOUNTY_DETAIL_LIST_UPDATE, null, null);
 
         return false;
     }
@@ -435,12 +435,12 @@ public class FBountyMgr : MonoBehaviour
         {
             FFileLogger.Log("FBountyMgr::HandleBountyCancelMatchRsp() pkg.stBetSoloCancelMatchRsp ieno：" + pkgMsg.iEno);
             FPVPManger.Instance.JoinMatchFailHandler(FTableMgr.Instance.GetPopMsgStr(pkgMsg.iEno));
-            FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)GlobalEvent.MATCH_GAVE_UP, 0, 0);
+            FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)FEventDefine.MATCH_GAVE_UP, 0, 0);
             return false;
         }
 
         FPVPManger.Instance.JoinMatchFailHandler(string.Empty);
-        FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)GlobalEvent.MATCH_GAVE_UP, 0, 0);
+        FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)FEventDefine.MATCH_GAVE_UP, 0, 0);
 
         return false;
     }
@@ -486,8 +486,8 @@ public class FBountyMgr : MonoBehaviour
         }
 
         // Detail update is fired before the result update.
-        FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)GlobalEvent.BOUNTY_DETAIL_LIST_UPDATE, null, null);
-        FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)GlobalEvent.BOUNTY_RESULT_UPDATE, null, null);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.BOUNTY_DETAIL_LIST_UPDATE, null, null);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.BOUNTY_RESULT_UPDATE, null, null);
 
         return false;
     }
@@ -521,7 +521,7 @@ public class FBountyMgr : MonoBehaviour
         }
         bountyTestInfo = pkgMsg;
 
-        FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)GlobalEvent.BOUNTY_TEST_UPDATE, null, null);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.BOUNTY_TEST_UPDATE, null, null);
 
         return false;
     }

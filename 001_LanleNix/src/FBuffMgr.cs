@@ -41,20 +41,20 @@ public class FBuffMgr : MonoBehaviour, IEventListener
 
     public virtual void AttachEvent()
     {
-        FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)gameEvent.BUFFMGR_STARTBUFF);
-        FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)gameEvent.BUFFMGR_ENDBUFF);
-        FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)gameEvent.BUFFMGR_DISABLEBUFF);
-        FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)gameEvent.BUFFMGR_ENABLEBUFF);
-        FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)gameEvent.BUFFMGR_CLEAN);
+        FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)FEventDefine.BUFFMGR_STARTBUFF);
+        FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)FEventDefine.BUFFMGR_ENDBUFF);
+        FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)FEventDefine.BUFFMGR_DISABLEBUFF);
+        FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)FEventDefine.BUFFMGR_ENABLEBUFF);
+        FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)FEventDefine.BUFFMGR_CLEAN);
     }
 
     public virtual void DetachEvent()
     {
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)gameEvent.BUFFMGR_STARTBUFF);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)gameEvent.BUFFMGR_ENDBUFF);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)gameEvent.BUFFMGR_DISABLEBUFF);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)gameEvent.BUFFMGR_ENABLEBUFF);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)gameEvent.BUFFMGR_CLEAN);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.BUFFMGR_STARTBUFF);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.BUFFMGR_ENDBUFF);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.BUFFMGR_DISABLEBUFF);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.BUFFMGR_ENABLEBUFF);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.BUFFMGR_CLEAN);
     }
 
     protected void OnDestroy()
@@ -75,9 +75,9 @@ public class FBuffMgr : MonoBehaviour, IEventListener
         }
 
         int count = msg.targetList.Count;
-        switch ((gameEvent)key)
+        switch ((uint)key)
         {
-            case gameEvent.BUFFMGR_STARTBUFF:
+            case FEventDefine.BUFFMGR_STARTBUFF:
                 // A null source info is replaced with the default executor source in ApplyBuff.
                 FBuffSrcInfo buffSrcInfo = param2 as FBuffSrcInfo;
                 for (int i = 0; i < count; i++)
@@ -85,25 +85,25 @@ public class FBuffMgr : MonoBehaviour, IEventListener
                     ApplyBuff(msg.buffID, msg.source, msg.targetList[i], msg.buffTargetType, msg.triggerTarget, msg.dataChange, buffSrcInfo, msg.bNetBuff);
                 }
                 break;
-            case gameEvent.BUFFMGR_DISABLEBUFF:
+            case FEventDefine.BUFFMGR_DISABLEBUFF:
                 for (int i = 0; i < count; i++)
                 {
                     EnableBuff(msg.targetList[i], false);
                 }
                 break;
-            case gameEvent.BUFFMGR_ENABLEBUFF:
+            case FEventDefine.BUFFMGR_ENABLEBUFF:
                 for (int i = 0; i < count; i++)
                 {
                     EnableBuff(msg.targetList[i], true);
                 }
                 break;
-            case gameEvent.BUFFMGR_ENDBUFF:
+            case FEventDefine.BUFFMGR_ENDBUFF:
                 for (int i = 0; i < count; i++)
                 {
                     RemoveBuff(msg.buffID, msg.targetList[i]);
                 }
                 break;
-            case gameEvent.BUFFMGR_CLEAN:
+            case FEventDefine.BUFFMGR_CLEAN:
                 for (int i = 0; i < count; i++)
                 {
                     CleanBuff(msg.targetList[i]);

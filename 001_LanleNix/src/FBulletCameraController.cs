@@ -21,9 +21,9 @@ public class FBulletCameraController : MonoBehaviour,IEventListener
 	public Vector3[] toBulletPostionoffset;
 	
 	uint[] eventKeyArray = new uint[]{
-		(uint)XScriptEvent.BULLET_TIME_START,
-		(uint)XScriptEvent.BULLET_GOTO,
-		(uint)XScriptEvent.BULLET_END,
+		(uint)FEventDefine.BULLET_TIME_START,
+		(uint)FEventDefine.BULLET_GOTO,
+		(uint)FEventDefine.BULLET_END,
 	};
 	
 	/// <summary>
@@ -53,17 +53,17 @@ public class FBulletCameraController : MonoBehaviour,IEventListener
 	{
 		switch (key) 
 		{
-		case (uint)XScriptEvent.BULLET_TIME_START:
+		case (uint)FEventDefine.BULLET_TIME_START:
 			{
 				
 			}
 			break;
-		case (uint)XScriptEvent.BULLET_GOTO:
+		case (uint)FEventDefine.BULLET_GOTO:
 			{
 				
 			}
 			break;
-		case (uint)XScriptEvent.BULLET_END:
+		case (uint)FEventDefine.BULLET_END:
 			{
 				
 			}
@@ -106,13 +106,13 @@ public class FBulletCameraController : MonoBehaviour,IEventListener
 		isLookatTargetPawn = false;
 		gameObject.SetActive(true);
 		// Hides the battle UI for the shot; RealEnd shows it again.
-		FGameRoot.rootEventDispatcher.FireSynchorEvent ((uint)XScriptEvent.PLAYER_SHOW_BATTLE_UI_TRIGGER,new PlayerShowUIEvent (false));
+		FGameRoot.rootEventDispatcher.FireSynchorEvent ((uint)FEventDefine.PLAYER_SHOW_BATTLE_UI_TRIGGER,new PlayerShowUIEvent (false));
 	}
 
 	public void RealEnd()
 	{
 		gameObject.SetActive(false);
-		FGameRoot.rootEventDispatcher.FireSynchorEvent ((uint)XScriptEvent.PLAYER_SHOW_BATTLE_UI_TRIGGER,new PlayerShowUIEvent (true));
+		FGameRoot.rootEventDispatcher.FireSynchorEvent ((uint)FEventDefine.PLAYER_SHOW_BATTLE_UI_TRIGGER,new PlayerShowUIEvent (true));
 		// Reparents after deactivation so the next shot starts under defaultParent.
 		gameObject.transform.parent = defaultParent;
 	}

@@ -810,7 +810,7 @@ public class FBunkerRouteMover : FMover
             controller.MyWeaponManager.SwitchHand(false);
         }
 
-        FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)BasicEventID.BASIC_ON_BUNKER_ROUTE_MOVER_END, null ,null );
+        FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)FEventDefine.BASIC_ON_BUNKER_ROUTE_MOVER_END, null ,null );
 
         FPlayerController player = (controller as FPlayerController);
         if (player != null)

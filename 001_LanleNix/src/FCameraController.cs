@@ -156,15 +156,15 @@ public class FCameraController : MonoBehaviour, IEventListener
 
     private uint[] eventKeyArray =
     {
-        FEventDef.FE_SET_PLAYER_CONTROLLER, //set player controller
-        FEventDef.FE_SET_WEAPON_INFO, //set weapon info
+        FEventDefine.FE_SET_PLAYER_CONTROLLER, //set player controller
+        FEventDefine.FE_SET_WEAPON_INFO, //set weapon info
         2616,
-        FEventDef.FE_BUTTON_UP_CENTRAL_AIM, //reset camera
+        FEventDefine.FE_BUTTON_UP_CENTRAL_AIM, //reset camera
         2729,
         2728,
         2709,
         2710,
-        FEventDef.FE_SWITCH_WEAPON, // main weapon switch to ...
+        FEventDefine.FE_SWITCH_WEAPON, // main weapon switch to ...
         2733,
         2734,
     };
@@ -297,7 +297,7 @@ public class FCameraController : MonoBehaviour, IEventListener
 	{
 		switch (key)
 		{
-		case FEventDef.FE_SET_PLAYER_CONTROLLER:
+		case FEventDefine.FE_SET_PLAYER_CONTROLLER:
 			{
 				if (param1 is FPlayerController)
 				{
@@ -305,9 +305,9 @@ public class FCameraController : MonoBehaviour, IEventListener
 		    	}
 			}
 			break;
-		case FEventDef.FE_SET_WEAPON_INFO:
+		case FEventDefine.FE_SET_WEAPON_INFO:
 			break;
-        case FEventDef.FE_BUTTON_UP_CENTRAL_AIM:
+        case FEventDefine.FE_BUTTON_UP_CENTRAL_AIM:
             ResetCamera();
             break;
         case 2728:
@@ -336,7 +336,7 @@ public class FCameraController : MonoBehaviour, IEventListener
             ShowCamera();
             UnlockCamera();
             break;
-        case FEventDef.FE_SWITCH_WEAPON:
+        case FEventDefine.FE_SWITCH_WEAPON:
             FPawn pawn = (FPawn)param1;
             if (pawn != null && pawn.controller is FPlayerController)
             {

@@ -39,9 +39,9 @@ public class FChallengeNewManager : MonoBehaviour, IEventListener
 
     private uint[] eventKeyArray = new[]
     {
-		EUIEventID.StartGame, //新闯关模式开始
-        EUIEventID.RefreshNewChallenge,
-		EUIEventID.IS_CHLG_SKIP_OPEN_REQ
+		FEventDefine.StartGame, //新闯关模式开始
+        FEventDefine.RefreshNewChallenge,
+		FEventDefine.IS_CHLG_SKIP_OPEN_REQ
     };
 
     public enum eDropItemsType
@@ -250,11 +250,11 @@ public class FChallengeNewManager : MonoBehaviour, IEventListener
     {
         switch (key)
         {
-            case EUIEventID.StartGame:
+            case FEventDefine.StartGame:
                 {
                     break;
                 }
-            case EUIEventID.RefreshNewChallenge:
+            case FEventDefine.RefreshNewChallenge:
                 {
                     // 刷新兰斯动画设置
                     if (FPlayerController.Instance.LansqunetMgr != null)
@@ -274,7 +274,7 @@ public class FChallengeNewManager : MonoBehaviour, IEventListener
                     UpdateChallengeWeaponData();
                     break;
                 }
-            case EUIEventID.IS_CHLG_SKIP_OPEN_REQ:
+            case FEventDefine.IS_CHLG_SKIP_OPEN_REQ:
                 {
                     if ((!FGlobalMiscData.Instance.CheckFuncLock((int)EFuncType.eChallengeV2)) && (!FGlobalMiscData.Instance.CheckFuncForbid((int)EFuncType.eChallengeV2)))
                     {
@@ -443,7 +443,7 @@ public class FChallengeNewManager : MonoBehaviour, IEventListener
             FGlobalMiscData.Instance.chlgType = EChlgType.normal;
             FFrontEndHUD.Instance.challengeLevelPanel.Show();
 
-            FGameRoot.rootEventDispatcher.FireSynchorEvent(EUIEventID.NEW_CHLG_ENTER, null);
+            FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.NEW_CHLG_ENTER, null);
         }
         else if (fsmStateType == typeof(FFEChlgFightState))
         {
@@ -814,7 +814,7 @@ public class FChallengeNewManager : MonoBehaviour, IEventListener
         FGameManager.Instance.bGameHasEnd = false;
         FGlobalMiscData.Instance.bGameEnd = false;
         FBunkerRouteDataManager.Instance.ClearData();
-        FGameRoot.rootEventDispatcher.FireSynchorEvent(EUIEventID.NEW_CHLG_LOAD_SAME_SCENE, null);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.NEW_CHLG_LOAD_SAME_SCENE, null);
 
         //兰斯
         for (int i = 0; i < FPlayerController.Instance.LansqunetMgr.LansquenetList.Count; ++i)
@@ -884,7 +884,7 @@ public class FChallengeNewManager : MonoBehaviour, IEventListener
 
     private void DelayNotifyEnterLevel()
     {
-        FGameRoot.rootEventDispatcher.FireSynchorEvent(EUIEventID.NEW_CHLG_ENTER_LEVEL, null);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.NEW_CHLG_ENTER_LEVEL, null);
     }
 
     public void OnEnterChallengeLevel(int levelId)
@@ -955,9 +955,9 @@ public class FChallengeNewManager : MonoBehaviour, IEventListener
         FGlobalPlayerData.Instance.InitLevelItems();
         InitLevelMaxCanDropItemCount();
 
-        FGameRoot.rootEventDispatcher.FireAsynchorEvent(EUIEventID.NEW_CHLG_GOBLIN_DROP_ITEMS, levelInfos[CurrentLevelIndex].mChlgGoblinDrop);
+        FGameRoot.rootEventDispatcher.FireAsynchorEvent(FEventDefine.NEW_CHLG_GOBLIN_DROP_ITEMS, levelInfos[CurrentLevelIndex].mChlgGoblinDrop);
         //关卡开始消息供特效用
-        FGameRoot.rootEventDispatcher.FireAsynchorEvent(EUIEventID.NEW_CHLG_ENTER_LEVEL_END, null);
+        FGameRoot.rootEventDispatcher.FireAsynchorEvent(FEventDefine.NEW_CHLG_ENTER_LEVEL_END, null);
 
         if ((FGameRoot.Instance.debugPanel != null && FTestCasePanel.CanShowGMPanel()))
         {
@@ -968,8 +968,8 @@ public class FChallengeNewManager : MonoBehaviour, IEventListener
     public void OnExitChallengeLevel(int levelId, bool isWin)
     {
         // 每日任务：新战斗界面轻按结算界面确定/退出当前进度
-        FGameRoot.rootEventDispatcher.FireAsynchorEvent(EUIEventID.TaskSys,
-                new FTaskSysEvent(TASKMODE.DAILY, TASKEVENT.CHALLENGE_LV_UP, FChallengeNewManager.Instance.CurrentLevelIndex + 1));
+        FGameRoot.rootEventDispatcher.FireAsynchorEvent(LobbyUIEventDefs.Lobby_TaskSys_Notify,
+                new FTaskSysEvent(TASKMODE.DAILY, (int)TaskFuncType.ChallengeLevel, FChallengeNewManager.Instance.CurrentLevelIndex + 1));
 
         levelSaveData.OnExitLevel();
 
@@ -1227,7 +1227,7 @@ public class FChallengeNewManager : MonoBehaviour, IEventListener
             FGlobalMiscData.Instance.IsSkipChlgTimesDisable = (flag.ullDisableItemsFlag & (ulong)protocol.EDisableItemsFlag.DIF_DISABLE_CHLG_TIMES) != 0;
             FGlobalMiscData.Instance.IsTodayDnaChlg = (flag.ullDisableItemsFlag & (ulong)protocol.EDisableItemsFlag.DIF_DISABLE_TODAY_DNA_LEVEL) != 0;
         }
-		FGameRoot.rootEventDispatcher.FireAsynchorEvent(EUIEventID.SYS_ACCESS_UPDATE, null);
+		FGameRoot.rootEventDispatcher.FireAsynchorEvent(FEventDefine.SYS_ACCESS_UPDATE, null);
         return true;
     }
 
@@ -1386,7 +1386,7 @@ public class FChallengeNewManager : MonoBehaviour, IEventListener
             }
         }
         FGameRoot.Instance.popUIMgr.Enable();
-        FGameRoot.rootEventDispatcher.FireAsynchorEvent(EUIEventID.PopMsgLight, null);
+        FGameRoot.rootEventDispatcher.FireAsynchorEvent(FEventDefine.PopMsgLight, null);
 
         return false;
     }
@@ -1528,7 +1528,7 @@ public class FChallengeNewManager : MonoBehaviour, IEventListener
 
     public void OnClickStartButton()
     {
-        FGameRoot.rootEventDispatcher.FireSynchorEvent(EUIEventID.DNA_Level_Start, TutorialClick.BUTTON_Chalg_Level_Start);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.DNA_Level_Start, TutorialClick.BUTTON_Chalg_Level_Start);
 
         tdrStruct.ResGlobalCfg powerInfo = FTableMgr.Instance.globalCfg.FindRecord(50012);
         if (powerInfo == null)
@@ -2062,8 +2062,8 @@ public class FChallengeNewManager : MonoBehaviour, IEventListener
 
             FDebug.Log("###### stBattleRecord关卡ID: " + chlgEndReq.stChlgBattlInfo.stBattleRecord.iLevel_id.ToString());
 
-			FGameRoot.rootEventDispatcher.FireAsynchorEvent(EUIEventID.TaskSys,
-                new FTaskSysEvent(TASKMODE.DAILY, TASKEVENT.CHLG_1ST_WIN, true));
+			FGameRoot.rootEventDispatcher.FireAsynchorEvent(LobbyUIEventDefs.Lobby_TaskSys_Notify,
+                new FTaskSysEvent(TASKMODE.DAILY, (int)TaskFuncType.OfflineChallenge, true));
             FillPickupEliteAndGoblinItem(chlgEndReq.stItemPickup);
 
             waitRspOp = (int)protocol.EOpType.CHLG_REPORT_REQ;
@@ -2312,7 +2312,7 @@ public class FChallengeNewManager : MonoBehaviour, IEventListener
         FFileLogger.Log(string.Format("FChallengeNewManager::ChlgRevive, DeathTimes {0} ReviveTimes {1}", ChlgDeathTimes, ChlgReviveTimes));
         FGameRoot.ResumeGame(EPauseSource.CHLG_REVIVE);
         IsInChlgRevivePause = false;
-        FGameRoot.rootEventDispatcher.FireAsynchorEvent(EUIEventID.ShowPlayerUI, new PlayerShowUIEvent(true));
+        FGameRoot.rootEventDispatcher.FireAsynchorEvent(FEventDefine.ShowPlayerUI, new PlayerShowUIEvent(true));
         FPlayerController.Instance.PlayerReborn(FPlayerController.Instance.CurBunker, invincibleTime);
     }
 

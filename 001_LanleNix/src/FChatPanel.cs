@@ -241,27 +241,27 @@ public class FChatPanel : MonoBehaviour, IEventListener
     #region IEventListener
     public void AttachEvent()
     {
-        FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)ccUIEvent.CHAT_CLOSE_PANEL);
-        FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)ccUIEvent.CHAT_SEND_SUCCESS);
-        FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)ccUIEvent.CHAT_SET_INPUT_SELECT_CHN);
-        FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)ccUIEvent.CHAT_SEND_FAIL);
-        FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)ccUIEvent.CHAT_CLOSEPANEL_GROUP_REQ);
-        FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)GameLogicEvent.GAME_VICTORY_REQUEST_LEAVE);
-        FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)ccUIEvent.SYSNOTICE_UPDATE);
-        FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)ccUIEvent.CHAT_UPDATE_SHOW);
-        FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)ccUIEvent.CHAT_HORN_SUCCESS);
+        FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)FEventDefine.CHAT_CLOSE_PANEL);
+        FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)FEventDefine.CHAT_SEND_SUCCESS);
+        FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)FEventDefine.CHAT_SET_INPUT_SELECT_CHN);
+        FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)FEventDefine.CHAT_SEND_FAIL);
+        FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)FEventDefine.CHAT_CLOSEPANEL_GROUP_REQ);
+        FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)FEventDefine.GAME_VICTORY_REQUEST_LEAVE);
+        FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)FEventDefine.SYSNOTICE_UPDATE);
+        FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)FEventDefine.CHAT_UPDATE_SHOW);
+        FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)FEventDefine.CHAT_HORN_SUCCESS);
     }
     public void DetachEvent()
     {
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)ccUIEvent.CHAT_CLOSE_PANEL);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)ccUIEvent.CHAT_SEND_SUCCESS);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)ccUIEvent.CHAT_SET_INPUT_SELECT_CHN);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)ccUIEvent.CHAT_SEND_FAIL);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)ccUIEvent.CHAT_CLOSEPANEL_GROUP_REQ);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)GameLogicEvent.GAME_VICTORY_REQUEST_LEAVE);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)ccUIEvent.SYSNOTICE_UPDATE);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)ccUIEvent.CHAT_UPDATE_SHOW);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)ccUIEvent.CHAT_HORN_SUCCESS);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.CHAT_CLOSE_PANEL);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.CHAT_SEND_SUCCESS);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.CHAT_SET_INPUT_SELECT_CHN);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.CHAT_SEND_FAIL);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.CHAT_CLOSEPANEL_GROUP_REQ);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.GAME_VICTORY_REQUEST_LEAVE);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.SYSNOTICE_UPDATE);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.CHAT_UPDATE_SHOW);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.CHAT_HORN_SUCCESS);
     }
     /// <summary>
     /// Only All and the three room channels can become the main channel. Any other value keeps the
@@ -562,7 +562,7 @@ public class FChatPanel : MonoBehaviour, IEventListener
             case EChatChn.PvpTeam:
                 // Room chat is not sent here. It is handed off asynchronously to whoever handles
                 // the room-send event.
-                FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)ccUIEvent.CHAT_ROOM_MESSAGE_SEND_REQ, inputChn, chatText);
+                FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)FEventDefine.CHAT_ROOM_MESSAGE_SEND_REQ, inputChn, chatText);
                 break;
         }
         return true;
@@ -840,7 +840,7 @@ public class FChatPanel : MonoBehaviour, IEventListener
     {
         // This is handled before the active check, so the input falls back to World even while the
         // panel is hidden.
-        if (key == (uint)ccUIEvent.CHAT_SET_INPUT_SELECT_CHN)
+        if (key == (uint)FEventDefine.CHAT_SET_INPUT_SELECT_CHN)
         {
             SetInputSelectChn(EChatChn.World);
         }
@@ -851,7 +851,7 @@ public class FChatPanel : MonoBehaviour, IEventListener
         }
         switch (key)
         {
-            case (uint)ccUIEvent.CHAT_SEND_SUCCESS:
+            case (uint)FEventDefine.CHAT_SEND_SUCCESS:
                 {
                     chatText.MoveToBottom();
                     RefreshHornValue(); // 消息发送成功刷新一下喇叭数量
@@ -859,17 +859,17 @@ public class FChatPanel : MonoBehaviour, IEventListener
                     Invoke("RefreshHornValue", 1);
                     break;
                 }
-            case (uint)ccUIEvent.CHAT_CLOSE_PANEL:
+            case (uint)FEventDefine.CHAT_CLOSE_PANEL:
                 {
                     chatText.RefreshData();
                     break;
                 }
-            case (uint)ccUIEvent.CHAT_CLOSEPANEL_GROUP_REQ:
+            case (uint)FEventDefine.CHAT_CLOSEPANEL_GROUP_REQ:
                 {
                     HandleUnReadPoint(); // 刷新一下 头上的
                     break;
                 }
-            case (uint)ccUIEvent.CHAT_SEND_FAIL:
+            case (uint)FEventDefine.CHAT_SEND_FAIL:
                 {
                     // Restores the failed message unless the player has since clicked into the
                     // input.
@@ -879,17 +879,17 @@ public class FChatPanel : MonoBehaviour, IEventListener
                     }
                     break;
                 }
-            case (uint)GameLogicEvent.GAME_VICTORY_REQUEST_LEAVE:
+            case (uint)FEventDefine.GAME_VICTORY_REQUEST_LEAVE:
                 {
                     Hide();
                     break;
                 }
-            case (uint)ccUIEvent.SYSNOTICE_UPDATE:
+            case (uint)FEventDefine.SYSNOTICE_UPDATE:
                 {
                     RefreshSysNotice();
                     break;
                 }
-            case (uint)ccUIEvent.CHAT_UPDATE_SHOW:
+            case (uint)FEventDefine.CHAT_UPDATE_SHOW:
                 {
                     if (textChn == EChatChn.All || textChn == EChatChn.World)
                     {
@@ -897,7 +897,7 @@ public class FChatPanel : MonoBehaviour, IEventListener
                     }
                     break;
                 }
-            case (uint)ccUIEvent.CHAT_HORN_SUCCESS:
+            case (uint)FEventDefine.CHAT_HORN_SUCCESS:
                 {
                     RefreshHornValue();
                     break;
@@ -1113,7 +1113,7 @@ public class FChatPanel : MonoBehaviour, IEventListener
                                     param.iHardLevel = (int)Level.levelDiffulty;
                                     // Difficulty comes from the local level table. An unknown map
                                     // id sends nothing.
-                                    FTeamPVEMgr.Instance.NetDataMgr.SendTeamPVEBeInviteReq((int)SelfSyncUIEvent.SELF_TEAM_ACCEPT_FRIEND_INVITE, param, chat.sender.id);
+                                    FTeamPVEMgr.Instance.NetDataMgr.SendTeamPVEBeInviteReq((int)tagTeamPVEType.TEAM_PVE_CODE_INVITE_ACCEPT, param, chat.sender.id);
                                 }
                             }
                             break;

@@ -35,20 +35,20 @@ public class FCompetitionAwardPanel : MonoBehaviour, IEventListener
 
     public void AttachEvent()
     {
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)GameEvent.LM_AWARD_RSP);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)FEventDefine.LM_AWARD_RSP);
     }
 
     public void DetachEvent()
     {
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)GameEvent.LM_AWARD_RSP);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.LM_AWARD_RSP);
     }
 
     public bool OnFireEvent(uint key, object param1, object param2)
     {
-        GameEvent nKey = (GameEvent)key;
+        uint nKey = key;
         switch (nKey)
         {
-            case GameEvent.LM_AWARD_RSP:
+            case FEventDefine.LM_AWARD_RSP:
                 UpdateLMAwardInfo();
                 break;
         }

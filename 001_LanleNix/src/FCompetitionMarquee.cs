@@ -29,19 +29,19 @@ public class FCompetitionMarquee : MonoBehaviour ,IEventListener
     }
     public void AttachEvent()
     {
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this,(uint) FGameEventsKey.CompetitionClientStartShowBroadcast);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this,(uint) FEventDefine.CompetitionClientStartShowBroadcast);
     }
 
     public void DetachEvent()
     {
-        FGameRoot.rootEventDispatcher.DetachListenerNext(this,(uint) FGameEventsKey.CompetitionClientStartShowBroadcast);
+        FGameRoot.rootEventDispatcher.DetachListenerNext(this,(uint) FEventDefine.CompetitionClientStartShowBroadcast);
     }
 
     public bool OnFireEvent(uint key, object param1, object param2)
     {
         switch (key)
         {
-            case (uint)FGameEventsKey.CompetitionClientStartShowBroadcast:
+            case (uint)FEventDefine.CompetitionClientStartShowBroadcast:
                 // Only starts playback when the banner is hidden; if it is already visible, the
                 // onFinished chain will pick up queued broadcasts.
                 if (null != marquequeGO && !marquequeGO.gameObject.activeSelf)

@@ -475,7 +475,7 @@ public class FCompetitionMgr : MonoBehaviour
             lmCfgDic.Add(lmID, new protocol.LmCommCfg());
         }
         lmCfgDic[lmID] = lmCfg;
-        FGameRoot.rootEventDispatcher.FireSynchorEvent(FGameSynchorEventType.Lobby_LMConfig_Refresh, null, null);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.Lobby_LMConfig_Refresh, null, null);
     }
 
     private void HandleLMDetailRsp(LmDetail lmDetail,int errCode, int lmID)
@@ -544,7 +544,7 @@ public class FCompetitionMgr : MonoBehaviour
             // start at 0 until the self-rank reply fills them in.
             curRankInfoDic.Add(lmID, new CurRankInfo(0, lmDetail.iGrade, 0,0));
         }
-        FGameRoot.rootEventDispatcher.FireSynchorEvent(FGameSynchorEventType.Lobby_LMDetail_Refresh, null, null);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.Lobby_LMDetail_Refresh, null, null);
     }
 
     private void HandleLMApplyRsp(int errCode, int lmID)
@@ -637,7 +637,7 @@ public class FCompetitionMgr : MonoBehaviour
         {
             curRankInfoDic.Add(lmID, new CurRankInfo(selfRankData.iSelfPlace, selfRankData.iSelfGrade, selfRankData.iSelfBattleZone, selfRankData.iSelfWinScore));
         }
-        FGameRoot.rootEventDispatcher.FireSynchorEvent(FGameSynchorEventType.Lobby_RankStatistics_Refresh, null, null);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.Lobby_RankStatistics_Refresh, null, null);
     }
     private void HandleAreaRankRsp(CSLmRankData areaRankData, int errCode, int lmID)
     {
@@ -672,7 +672,7 @@ public class FCompetitionMgr : MonoBehaviour
         {
             FGlobalPlayerData.Instance.HandleHeadImgUrlReq(roleIDList, null);
         }
-        FGameRoot.rootEventDispatcher.FireSynchorEvent(FGameSynchorEventType.Lobby_LM_AreaRank_Refresh, null, null);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.Lobby_LM_AreaRank_Refresh, null, null);
     }
     private void HandleLmResultRsp(CSLmSettlResData lmResultData, int errCode, int lmID)
     {
@@ -721,7 +721,7 @@ public class FCompetitionMgr : MonoBehaviour
             }
         }
         FFileLogger.Log("FCompetitionMgr::HandleLmResultRsp() FireSynchorEvent Lobby_LM_Result_Refresh");
-        FGameRoot.rootEventDispatcher.FireSynchorEvent(FGameSynchorEventType.Lobby_LM_Result_Refresh, null, null);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.Lobby_LM_Result_Refresh, null, null);
     }
     private void HandleLmAwardRsp(LmAwardCfg lmAwardData, int errCode, int lmID)
     {
@@ -744,7 +744,7 @@ public class FCompetitionMgr : MonoBehaviour
             lmAwardDic.Add(lmID, new LmAwardCfg());
         }
         lmAwardDic[lmID] = lmAwardData;
-        FGameRoot.rootEventDispatcher.FireSynchorEvent(FGameSynchorEventType.Lobby_LM_Award_Refresh, null, null);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.Lobby_LM_Award_Refresh, null, null);
     }
     private void HandleLmTestRsp(CSLmTestResData lmTestData, int errCode, int lmID)
     {
@@ -767,7 +767,7 @@ public class FCompetitionMgr : MonoBehaviour
             lmTestDataDic.Add(lmID, new CSLmTestResData());
         }
         lmTestDataDic[lmID] = lmTestData;
-        FGameRoot.rootEventDispatcher.FireSynchorEvent(FGameSynchorEventType.Lobby_LMTest_Refresh, null, null);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.Lobby_LMTest_Refresh, null, null);
     }
 
     private void HandleLmMarqueeRsp(CSLmBroadcastRes lmBroadcastData, int errCode, int lmID)
@@ -784,7 +784,7 @@ public class FCompetitionMgr : MonoBehaviour
         lmBroadcastDic[lmID] = lmBroadcastData;
         // A new batch replaces the old one entirely, so reading restarts from its first entry.
         curMarqueeSubID = 0;
-        FGameRoot.rootEventDispatcher.FireSynchorEvent(FGameSynchorEventType.Lobby_LM_Marquee_Refresh, null, null);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.Lobby_LM_Marquee_Refresh, null, null);
     }
     
     /// <summary>
@@ -819,12 +819,12 @@ public class FCompetitionMgr : MonoBehaviour
         if (errCode != (int)ErrorCodes.ERROR_SUCCESS)
         {
             FPopMsgMgr.Instance.Show(POPMSG_TYPE.TIPS, FTableMgr.Instance.GetPopMsgStr(errCode), 2, 0, 0);
-            FGameRoot.rootEventDispatcher.FireSynchorEvent(FGameSynchorEventType.Lobby_LM_HistoryConfig, null, null);
+            FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.Lobby_LM_HistoryConfig, null, null);
             return;
         }
         lmHistoryData = rsp;
 
-        FGameRoot.rootEventDispatcher.FireSynchorEvent(FGameSynchorEventType.Lobby_LM_HistoryConfig, null, null);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.Lobby_LM_HistoryConfig, null, null);
     }
 
     /// <summary>
@@ -902,7 +902,7 @@ public class FCompetitionMgr : MonoBehaviour
         //大乱斗配置中的武器已过期
         else if (errCode == (int)ErrorCodes.ERR_COMPETITION_SLOT_WEAPON_EXPIRED || errCode == (int)ErrorCodes.ERR_COMPETITION_SLOT_IS_EXPIRED)
         {
-            FGameRoot.rootEventDispatcher.FireAsynchorEvent(FGameAsynchorEventType.HIDE_PVP_LANE_CHOOSE_PANEL, 0, 0);
+            FGameRoot.rootEventDispatcher.FireAsynchorEvent(FEventDefine.HIDE_PVP_LANE_CHOOSE_PANEL, 0, 0);
             // The 114 string is inserted into the 50030 template. Confirming the dialog hands off
             // to the main actor's weapon-expired handler.
             string changeStr = FTableMgr.Instance.GetPopMsgStr(50030);
@@ -921,7 +921,7 @@ public class FCompetitionMgr : MonoBehaviour
         //匹配消息请求失败，可能因为各种原因
         else
         {
-            FGameRoot.rootEventDispatcher.FireAsynchorEvent(FGameAsynchorEventType.HIDE_PVP_LANE_CHOOSE_PANEL, 0, 0);
+            FGameRoot.rootEventDispatcher.FireAsynchorEvent(FEventDefine.HIDE_PVP_LANE_CHOOSE_PANEL, 0, 0);
             //恢复匹配按钮 
             FPVPManger.Instance.JoinMatchFailHandler(FTableMgr.Instance.GetPopMsgStr(errCode));
             FPVPFileLogger.LogError("FCompetitionMgr::HandleLmMatchRsp() failed, errorNumber=" + errCode);
@@ -938,13 +938,13 @@ public class FCompetitionMgr : MonoBehaviour
         {
             //取消匹配成功
             FPVPManger.Instance.JoinMatchFailHandler(string.Empty);
-            FGameRoot.rootEventDispatcher.FireAsynchorEvent(FGameAsynchorEventType.LOBBY_MATCH_CANCEL_SUCC, 0, 0);
+            FGameRoot.rootEventDispatcher.FireAsynchorEvent(FEventDefine.LOBBY_MATCH_CANCEL_SUCC, 0, 0);
  
         }
         else
         {
             FPVPManger.Instance.JoinMatchFailHandler(FTableMgr.Instance.GetPopMsgStr(errCode));
-            FGameRoot.rootEventDispatcher.FireAsynchorEvent(FGameAsynchorEventType.LOBBY_MATCH_CANCEL_SUCC, 0, 0);
+            FGameRoot.rootEventDispatcher.FireAsynchorEvent(FEventDefine.LOBBY_MATCH_CANCEL_SUCC, 0, 0);
         }
     }
     #endregion

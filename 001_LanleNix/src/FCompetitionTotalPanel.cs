@@ -97,18 +97,18 @@ public class FCompetitionTotalPanel : MonoBehaviour, IEventListener
 
     public void AttachEvent()
     {
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)GameEvent.BOUNTY_CONFIG_RSP);
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)GameEvent.BOUNTY_DETAIL_RSP);
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)GameEvent.CLIENT_KICK_OUT);
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)GameEvent.BOUNTY_TEST_RSP);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)FEventDefine.BOUNTY_CONFIG_RSP);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)FEventDefine.BOUNTY_DETAIL_RSP);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)FEventDefine.CLIENT_KICK_OUT);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)FEventDefine.BOUNTY_TEST_RSP);
     }
 
     public void DetachEvent()
     {
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)GameEvent.BOUNTY_CONFIG_RSP);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)GameEvent.BOUNTY_DETAIL_RSP);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)GameEvent.CLIENT_KICK_OUT);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)GameEvent.BOUNTY_TEST_RSP);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.BOUNTY_CONFIG_RSP);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.BOUNTY_DETAIL_RSP);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.CLIENT_KICK_OUT);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.BOUNTY_TEST_RSP);
     }
 
     /// <summary>
@@ -116,25 +116,25 @@ public class FCompetitionTotalPanel : MonoBehaviour, IEventListener
     /// </summary>
     public bool OnFireEvent(uint key, object param1, object param2)
     {
-        GameEvent nKey = (GameEvent)key;
+        uint nKey = key;
         switch (nKey)
         {
-            case GameEvent.BOUNTY_CONFIG_RSP:
+            case FEventDefine.BOUNTY_CONFIG_RSP:
                 UpdateBountyCfgInfo();
                 break;
 
-            case GameEvent.BOUNTY_DETAIL_RSP:
+            case FEventDefine.BOUNTY_DETAIL_RSP:
                 UpdateBountyDetailInfo();
                 break;
 
             // LM_DETAIL_INFO_RSP is not attached in AttachEvent, so this case runs only if another
             // path delivers that key.
-            case GameEvent.LM_DETAIL_INFO_RSP:
+            case FEventDefine.LM_DETAIL_INFO_RSP:
                 {
                     UpdateLmGrade();
                 }
                 break;
-            case GameEvent.BOUNTY_TEST_RSP:
+            case FEventDefine.BOUNTY_TEST_RSP:
                 {
                     RefreshTestInfo();
                 }

@@ -52,7 +52,7 @@ public class FCutscenes : MonoBehaviour, IEventListener {
     public virtual bool OnFireEvent(uint key, System.Object param1, System.Object param2) {
         switch (key) {
         //死亡镜头 游戏结束
-        case FGameEvents.FGAME_EVENT_KEY_PLAYER_CUTSCECES_GAMEEND:
+        case FEventDefine.FGAME_EVENT_KEY_PLAYER_CUTSCECES_GAMEEND:
             {
                 if (gameEnd == true)
                 {
@@ -89,7 +89,7 @@ public class FCutscenes : MonoBehaviour, IEventListener {
                 }
             }
             break;
-        case FGameEvents.FGAME_EVENT_KEY_PLAYER_CUTSCECES_GAMEEND2:
+        case FEventDefine.FGAME_EVENT_KEY_PLAYER_CUTSCECES_GAMEEND2:
             {
                 // This second game-end key runs blend-in, end and blend-out at once with no
                 // timers. It also does not check gameEnd, so it runs again even after a game has
@@ -103,7 +103,7 @@ public class FCutscenes : MonoBehaviour, IEventListener {
             }
             break;
             //镜头运动事件
-        case FGameEvents.FGAME_EVENT_KEY_PLAYER_CUTSCENES:
+        case FEventDefine.FGAME_EVENT_KEY_PLAYER_CUTSCENES:
             {
                 if (gameEnd == true)
                 {
@@ -120,7 +120,7 @@ public class FCutscenes : MonoBehaviour, IEventListener {
                 Handle_Cutscenes_NormalEvent (cutEvent);
             }
             break;
-        case FGameEvents.FGAME_EVENT_KEY_LAST_TARGET_POS:
+        case FEventDefine.FGAME_EVENT_KEY_LAST_TARGET_POS:
             {
                 LastTargetPositionEvent lastTargetEnent = param1 as LastTargetPositionEvent;
                 // The last-target position is kept only while the camera target is not the
@@ -139,7 +139,7 @@ public class FCutscenes : MonoBehaviour, IEventListener {
             }
             break;
 
-        case FGameEvents.FGAME_EVENT_KEY_COUNTDOWN_UI:
+        case FEventDefine.FGAME_EVENT_KEY_COUNTDOWN_UI:
             {
                 CountdownUIEvent countdownUIEvent = param1 as CountdownUIEvent;
                 if(countdownUIEvent.isShow)
@@ -167,7 +167,7 @@ public class FCutscenes : MonoBehaviour, IEventListener {
             }
             break;
 
-        case FGameEvents.FGAME_EVENT_KEY_TIME_LIMIT_WARNNING:
+        case FEventDefine.FGAME_EVENT_KEY_TIME_LIMIT_WARNNING:
             {
                 // Only the first warning event takes effect. Later events are ignored until the
                 // countdown runs past zero and clears isStartWarnning.
@@ -181,20 +181,20 @@ public class FCutscenes : MonoBehaviour, IEventListener {
             }
             break;
 
-        case FGameEvents.FGAME_EVENT_KEY_CHLG_REVIVE:
+        case FEventDefine.FGAME_EVENT_KEY_CHLG_REVIVE:
             {
                 Invoke ("ChlgShowRevivePanel", 1.5f);
                 break;
             }
 
-        case FGameEvents.FGAME_EVENT_KEY_FESTIVAL_JOIN_MEMBER_C2S:
+        case FEventDefine.FGAME_EVENT_KEY_FESTIVAL_JOIN_MEMBER_C2S:
             {
                 Invoke ("FestivalShowRevivePanel", 1.5f);
                 break;
             }
 
             //镜头运动结束事件
-        case FGameEvents.FGAME_EVENT_KEY_PLAYER_CUTSCENES_END_PAWN:
+        case FEventDefine.FGAME_EVENT_KEY_PLAYER_CUTSCENES_END_PAWN:
             {
                 if (gameEnd == true)
                 {
@@ -219,7 +219,7 @@ public class FCutscenes : MonoBehaviour, IEventListener {
                 Cutscenes_NormalEvent_End ();
             }
             break;
-        case FGameEvents.FGAME_EVENT_KEY_PLAYER_CUTSCENES_END:
+        case FEventDefine.FGAME_EVENT_KEY_PLAYER_CUTSCENES_END:
             {
                 if (gameEnd == true)
                 {
@@ -234,7 +234,7 @@ public class FCutscenes : MonoBehaviour, IEventListener {
             }
             break;
 
-        case FGameEvents.FGAME_EVENT_KEY_BOSS_BIRTH_CUTCENE_HINT:
+        case FEventDefine.FGAME_EVENT_KEY_BOSS_BIRTH_CUTCENE_HINT:
             if(param1 != null && param2 != null )
             {
                 // The unboxing casts require param1 to be a boxed int and param2 a boxed uint. Any
@@ -242,7 +242,7 @@ public class FCutscenes : MonoBehaviour, IEventListener {
                 SetBossBirthCutsceneTimer ((int)param1, (uint)param2);
             }
             break;
-        case FGameEvents.FGAME_EVENT_KEY_PLAYER_CUTSCENES_PAUSEMUSIC:
+        case FEventDefine.FGAME_EVENT_KEY_PLAYER_CUTSCENES_PAUSEMUSIC:
             // Clearing gameEnd here lets cutscene events be handled again after a game end.
             // Keeping gameEnePauseGame true makes the next blend-out pause the game.
             gameEnd = false;
@@ -256,11 +256,11 @@ public class FCutscenes : MonoBehaviour, IEventListener {
     }
 
     public virtual void CutscenesStart() {
-        FGameRoot.rootEventDispatcher.FireSynchorEvent (FGameEvents.FGAME_EVENT_KEY_PLAYER_CUTSCENESSTART, null, null);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent (FEventDefine.FGAME_EVENT_KEY_PLAYER_CUTSCENESSTART, null, null);
     }
 
     public virtual void CutscenesEnd() {
-        FGameRoot.rootEventDispatcher.FireSynchorEvent (FGameEvents.FGAME_EVENT_KEY_PLAYER_CUTSCENESEND, null, null);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent (FEventDefine.FGAME_EVENT_KEY_PLAYER_CUTSCENESEND, null, null);
     }
 
     /// <summary>
@@ -346,8 +346,8 @@ public class FCutscenes : MonoBehaviour, IEventListener {
             taskLevel.pauseToSpawn = true;
         }
         playerController.MyHUD.crosshairMgr.HideAllCrosshairs();
-        FGameRoot.rootEventDispatcher.FireSynchorEvent(FGameEvents.FGAME_EVENT_KEY_PLAYER_AIMING_STATUS, new PlayerAimingEvent(false, Time.time), null);
-        FGameRoot.rootEventDispatcher.FireSynchorEvent(FGameEvents.FGAME_EVENT_KEY_CONFIRMGUN_UI_SHOW, null, null);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.FGAME_EVENT_KEY_PLAYER_AIMING_STATUS, new PlayerAimingEvent(false, Time.time), null);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.FGAME_EVENT_KEY_CONFIRMGUN_UI_SHOW, null, null);
         if (!gameEndResult)
         {
             if (tipSound != null)
@@ -371,7 +371,7 @@ public class FCutscenes : MonoBehaviour, IEventListener {
         playerController.MyHUD.SetSniperScopeVisible(false);
 
         playerController.CameraController.LockCamera(false);
-        FGameRoot.rootEventDispatcher.FireSynchorEvent(FGameEvents.FGAME_EVENT_KEY_PLAYER_SHOWUI, new PlayerShowUIEvent(false), null);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.FGAME_EVENT_KEY_PLAYER_SHOWUI, new PlayerShowUIEvent(false), null);
     }
 
     /// <summary>
@@ -564,7 +564,7 @@ public class FCutscenes : MonoBehaviour, IEventListener {
                 FTaskManager.Instance.ClearTasks();
             }
 
-            FGameRoot.rootEventDispatcher.FireSynchorEvent(FGameEvents.FGAME_EVENT_KEY_PLAYER_SHOWUI, new PlayerShowUIEvent(false), null);
+            FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.FGAME_EVENT_KEY_PLAYER_SHOWUI, new PlayerShowUIEvent(false), null);
         }
     }
 
@@ -575,7 +575,7 @@ public class FCutscenes : MonoBehaviour, IEventListener {
         }
         if (tipSound != null)
         {
-            FGameRoot.rootEventDispatcher.FireSynchorEvent(FGameEvents.FGAME_EVENT_KEY_PLAYER_CUTSCENES_CUSTOM_VOICE_START, new StartVoiceEvent(backgroundSoundScale, backgroundSoundBlendDuration), null);
+            FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.FGAME_EVENT_KEY_PLAYER_CUTSCENES_CUSTOM_VOICE_START, new StartVoiceEvent(backgroundSoundScale, backgroundSoundBlendDuration), null);
             // The pitch is the inverse of the background scale. A scale of 0.5 gives 2.
             playerController.PlaySound(tipSound, 1 / backgroundSoundScale);
             // AudioClip.length is in seconds, but Invoke uses scaled time. Under a reduced time
@@ -586,7 +586,7 @@ public class FCutscenes : MonoBehaviour, IEventListener {
 
     private void TipSoundEventEndCallback()
     {
-        FGameRoot.rootEventDispatcher.FireSynchorEvent(FGameEvents.FGAME_EVENT_KEY_PLAYER_CUTSCENES_CUSTOM_VOICE_STOP, new StopVoiceEvent(1f, 0.5f), null);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.FGAME_EVENT_KEY_PLAYER_CUTSCENES_CUSTOM_VOICE_STOP, new StopVoiceEvent(1f, 0.5f), null);
     }
 
     private void NormalTipSoundEventCallback()
@@ -597,7 +597,7 @@ public class FCutscenes : MonoBehaviour, IEventListener {
         }
         if (tipEventSound != null)
         {
-            FGameRoot.rootEventDispatcher.FireSynchorEvent(FGameEvents.FGAME_EVENT_KEY_PLAYER_CUTSCENES_CUSTOM_VOICE_START, new StartVoiceEvent(tipEventBackgroundSoundScale, backgroundSoundBlendDuration), null);
+            FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.FGAME_EVENT_KEY_PLAYER_CUTSCENES_CUSTOM_VOICE_START, new StartVoiceEvent(tipEventBackgroundSoundScale, backgroundSoundBlendDuration), null);
             FDebug.Log("NormalTipSoundEventCallback:" + tipEventBackgroundSoundScale);
             playerController.PlaySound(tipEventSound, 1 / tipEventBackgroundSoundScale);
             Invoke("NormalTipSoundEventEndCallback", tipEventSoundDuration);
@@ -609,7 +609,7 @@ public class FCutscenes : MonoBehaviour, IEventListener {
         // After a game ends the custom voice is not stopped here.
         if (FPlayerController.Instance.gameEnd == false)
         {
-            FGameRoot.rootEventDispatcher.FireSynchorEvent(FGameEvents.FGAME_EVENT_KEY_PLAYER_CUTSCENES_CUSTOM_VOICE_STOP, new StopVoiceEvent(1f, 0.5f), null);
+            FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.FGAME_EVENT_KEY_PLAYER_CUTSCENES_CUSTOM_VOICE_STOP, new StopVoiceEvent(1f, 0.5f), null);
         }
     }
 
@@ -659,7 +659,7 @@ public class FCutscenes : MonoBehaviour, IEventListener {
         // scaled by the cutscene's own time scale.
         FGameRoot.SetTimeScale(gameEventTimeScale);
         Invoke("NormalTipSoundEventCallback", tipEventSoundDelayTime * Time.timeScale);
-        FGameRoot.rootEventDispatcher.FireSynchorEvent(FGameEvents.FGAME_EVENT_KEY_PLAYER_SHOWUI, new PlayerShowUIEvent(false), null);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.FGAME_EVENT_KEY_PLAYER_SHOWUI, new PlayerShowUIEvent(false), null);
         playerController.StopAllSkill(false);
         if (playerController.MyHUD.billBoard != null && tipText != string.Empty)
         {
@@ -766,7 +766,7 @@ public class FCutscenes : MonoBehaviour, IEventListener {
         {
             playerController.CameraController.ChangeFOV(Mathf.Min(maxCutscenesEndFov, cutEvent.maxFov), true, eventBlendInTime * Time.timeScale);
         }
-        FGameRoot.rootEventDispatcher.FireSynchorEvent(FGameEvents.FGAME_EVENT_KEY_PLAYER_CUTSCENESSTART, null, null);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.FGAME_EVENT_KEY_PLAYER_CUTSCENESSTART, null, null);
         playerController.MyHUD.crosshairMgr.HideAllCrosshairs();
         // Damage stays off for the whole cutscene. CameraFllow also turns it off again every frame
         // while following.
@@ -800,7 +800,7 @@ public class FCutscenes : MonoBehaviour, IEventListener {
 
         if (FPlayerController.Instance.gameEnd == false)
         {
-            FGameRoot.rootEventDispatcher.FireSynchorEvent(FGameEvents.FGAME_EVENT_KEY_PLAYER_SHOWUI, new PlayerShowUIEvent(true), null);
+            FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.FGAME_EVENT_KEY_PLAYER_SHOWUI, new PlayerShowUIEvent(true), null);
         }
 		playerController.CameraController.UnlockCamera();
 		playerController.SetVisible(true);
@@ -810,7 +810,7 @@ public class FCutscenes : MonoBehaviour, IEventListener {
         // Damage is turned back on only after disableDamageDelay. When that delay is 0 it is
         // turned on the next frame.
         DeleayEnableAllDamage(disableDamageDelay);
-        FGameRoot.rootEventDispatcher.FireAsynchorEvent (FGameEvents.FGAME_EVENT_KEY_PLAYER_CUTSCENESEND, null, null);
+        FGameRoot.rootEventDispatcher.FireAsynchorEvent (FEventDefine.FGAME_EVENT_KEY_PLAYER_CUTSCENESEND, null, null);
     }
 
     /// <summary>
@@ -1079,18 +1079,18 @@ public class FCutscenes : MonoBehaviour, IEventListener {
 
     private uint[] eventKeyArray = new uint[]
     {
-        FGameEvents.FGAME_EVENT_KEY_PLAYER_CUTSCECES_GAMEEND ,
-        FGameEvents.FGAME_EVENT_KEY_PLAYER_CUTSCENES ,
-        FGameEvents.FGAME_EVENT_KEY_LAST_TARGET_POS ,
-        FGameEvents.FGAME_EVENT_KEY_PLAYER_CUTSCENES_PAUSEMUSIC ,
-        FGameEvents.FGAME_EVENT_KEY_PLAYER_CUTSCENES_END_PAWN ,
-        FGameEvents.FGAME_EVENT_KEY_PLAYER_CUTSCENES_END ,
-        FGameEvents.FGAME_EVENT_KEY_CHLG_REVIVE,
-        FGameEvents.FGAME_EVENT_KEY_FESTIVAL_JOIN_MEMBER_C2S,
-        FGameEvents.FGAME_EVENT_KEY_COUNTDOWN_UI,
-        FGameEvents.FGAME_EVENT_KEY_TIME_LIMIT_WARNNING,
-        FGameEvents.FGAME_EVENT_KEY_BOSS_BIRTH_CUTCENE_HINT,
-        FGameEvents.FGAME_EVENT_KEY_PLAYER_CUTSCECES_GAMEEND2,
+        FEventDefine.FGAME_EVENT_KEY_PLAYER_CUTSCECES_GAMEEND ,
+        FEventDefine.FGAME_EVENT_KEY_PLAYER_CUTSCENES ,
+        FEventDefine.FGAME_EVENT_KEY_LAST_TARGET_POS ,
+        FEventDefine.FGAME_EVENT_KEY_PLAYER_CUTSCENES_PAUSEMUSIC ,
+        FEventDefine.FGAME_EVENT_KEY_PLAYER_CUTSCENES_END_PAWN ,
+        FEventDefine.FGAME_EVENT_KEY_PLAYER_CUTSCENES_END ,
+        FEventDefine.FGAME_EVENT_KEY_CHLG_REVIVE,
+        FEventDefine.FGAME_EVENT_KEY_FESTIVAL_JOIN_MEMBER_C2S,
+        FEventDefine.FGAME_EVENT_KEY_COUNTDOWN_UI,
+        FEventDefine.FGAME_EVENT_KEY_TIME_LIMIT_WARNNING,
+        FEventDefine.FGAME_EVENT_KEY_BOSS_BIRTH_CUTCENE_HINT,
+        FEventDefine.FGAME_EVENT_KEY_PLAYER_CUTSCECES_GAMEEND2,
     };
 
     private FPawn cameraTarget;

@@ -29,16 +29,16 @@ public class FFEAlarmTaskState : FFEStateBase
     /// </summary>
     public override void AttachEvent()
     {
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, FGameEventID.DNA_TASK_UPLOAD_START);
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, FGameEventID.DNA_TASK_EXE_FINISH);
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, FGameEventID.DNA_TASK_ALARM_RANK_UPDATE);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, FEventDefine.DNA_TASK_UPLOAD_START);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, FEventDefine.DNA_TASK_EXE_FINISH);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, FEventDefine.DNA_TASK_ALARM_RANK_UPDATE);
     }
 
     public override void DetachEvent()
     {
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, FGameEventID.DNA_TASK_UPLOAD_START);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, FGameEventID.DNA_TASK_EXE_FINISH);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, FGameEventID.DNA_TASK_ALARM_RANK_UPDATE);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.DNA_TASK_UPLOAD_START);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.DNA_TASK_EXE_FINISH);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.DNA_TASK_ALARM_RANK_UPDATE);
     }
 
     public override bool OnFireEvent(uint key, object param1, object param2)
@@ -47,14 +47,14 @@ public class FFEAlarmTaskState : FFEStateBase
         {
             // Both upload start and execution finish redraw the whole panel, while rank updates
             // only redraw the rank part.
-            case FGameEventID.DNA_TASK_UPLOAD_START:
-            case FGameEventID.DNA_TASK_EXE_FINISH:
+            case FEventDefine.DNA_TASK_UPLOAD_START:
+            case FEventDefine.DNA_TASK_EXE_FINISH:
                 if (FFrontEndHUD.Instance._uiAlarmTaskPanel != null)
                 {
                     FFrontEndHUD.Instance._uiAlarmTaskPanel.RefreshShow();
                 }
                 break;
-            case FGameEventID.DNA_TASK_ALARM_RANK_UPDATE:
+            case FEventDefine.DNA_TASK_ALARM_RANK_UPDATE:
                 if (FFrontEndHUD.Instance._uiAlarmTaskPanel != null)
                 {
                     FFrontEndHUD.Instance._uiAlarmTaskPanel.RefreshRankPanel();

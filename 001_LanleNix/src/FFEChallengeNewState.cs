@@ -35,23 +35,23 @@ public class FFEChallengeNewState : FFEStateBase
 
     public override void AttachEvent()
     {
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, FGameEventID.UPDATE_IDIPACT_BUTTON);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, FEventDefine.UPDATE_IDIPACT_BUTTON);
         // Remain-count refresh uses AttachListenerNow, while the IDIP button uses
         // AttachListenerNext.
-        FGameRoot.rootEventDispatcher.AttachListenerNow(this, FGameEventID.CHLG_REFRESH_REMAIN_COUNT);
+        FGameRoot.rootEventDispatcher.AttachListenerNow(this, FEventDefine.CHLG_REFRESH_REMAIN_COUNT);
     }
 
     public override void DetachEvent()
     {
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, FGameEventID.UPDATE_IDIPACT_BUTTON);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, FGameEventID.CHLG_REFRESH_REMAIN_COUNT);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.UPDATE_IDIPACT_BUTTON);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.CHLG_REFRESH_REMAIN_COUNT);
     }
     
     public override bool OnFireEvent(uint key, object param1, object param2)
     {
         switch (key)
         {
-            case FGameEventID.UPDATE_IDIPACT_BUTTON:
+            case FEventDefine.UPDATE_IDIPACT_BUTTON:
                 // These checks use Unity's object bool conversion, which also treats destroyed
                 // panels as absent.
                 if (FFrontEndHUD.Instance._challengeLevelPanel)
@@ -59,7 +59,7 @@ public class FFEChallengeNewState : FFEStateBase
                     FFrontEndHUD.Instance._challengeLevelPanel.RefreshIDIPAct();
                 }
                 break;
-            case FGameEventID.CHLG_REFRESH_REMAIN_COUNT:
+            case FEventDefine.CHLG_REFRESH_REMAIN_COUNT:
                 if (FFrontEndHUD.Instance._challengeLevelPanel)
                 {
                     FFrontEndHUD.Instance._challengeLevelPanel.RefreshTodayDnaChlg();

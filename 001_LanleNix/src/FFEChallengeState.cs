@@ -29,27 +29,27 @@ public class FFEChallengeState : FFEStateBase
 
     public override void AttachEvent()
     {
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, FGameEventID.UPDATE_IDIPACT_BUTTON);
-        FGameRoot.rootEventDispatcher.AttachListenerNow(this, FGameEventID.CHLG_REFRESH_REMAIN_COUNT);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, FEventDefine.UPDATE_IDIPACT_BUTTON);
+        FGameRoot.rootEventDispatcher.AttachListenerNow(this, FEventDefine.CHLG_REFRESH_REMAIN_COUNT);
     }
 
     public override void DetachEvent()
     {
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, FGameEventID.UPDATE_IDIPACT_BUTTON);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, FGameEventID.CHLG_REFRESH_REMAIN_COUNT);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.UPDATE_IDIPACT_BUTTON);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.CHLG_REFRESH_REMAIN_COUNT);
     }
 
     public override bool OnFireEvent(uint key, object param1, object param2)
     {
         switch (key)
         {
-            case FGameEventID.UPDATE_IDIPACT_BUTTON:
+            case FEventDefine.UPDATE_IDIPACT_BUTTON:
                 if (FFrontEndHUD.Instance._challengeLevelPanel)
                 {
                     FFrontEndHUD.Instance._challengeLevelPanel.RefreshIDIPAct();
                 }
                 break;
-            case FGameEventID.CHLG_REFRESH_REMAIN_COUNT:
+            case FEventDefine.CHLG_REFRESH_REMAIN_COUNT:
                 if (FFrontEndHUD.Instance._challengeLevelPanel)
                 {
                     FFrontEndHUD.Instance._challengeLevelPanel.RefreshTodayDnaChlg();
@@ -79,7 +79,7 @@ public class FFEChallengeState : FFEStateBase
         }
         else
         { 
-            FGameRoot.rootEventDispatcher.FireSynchorEvent(FGameEventID.CHLG_SHOW_HISTORIC_HIGH_AFTER_ENTERGAME, null, null);
+            FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.CHLG_SHOW_HISTORIC_HIGH_AFTER_ENTERGAME, null, null);
         }
         // Resetting the exit type makes the automatic restart happen only once.
         FChallengeManager.lastExitGameType = EExitGameType.None;
@@ -122,7 +122,7 @@ public class FFEChallengeState : FFEStateBase
             FFileLogger.LogError("CHALLENGE: ChlgEnterRes Error Number " + rsp.iEno);
             // Every error reply stops the wait for the network first, and then the error code
             // picks the popup.
-            FGameRoot.rootEventDispatcher.FireAsynchorEvent(FGameEventID.CHLG_STOP_WAITING_NET_RSP, null, null);
+            FGameRoot.rootEventDispatcher.FireAsynchorEvent(FEventDefine.CHLG_STOP_WAITING_NET_RSP, null, null);
             if (rsp.iEno == (int)(EChallengeError.LCHL_ERR_ACT_END))
             {
                 FPopMsgMgr.Instance.Show(rsp.iEno, POPMSG_TYPE.OK, string.Empty, new POPMSG_CALLBACK(FGameRoot.Instance.CallBackQuitGame));
@@ -218,7 +218,7 @@ public class FFEChallengeState : FFEStateBase
         else if (rsp.iEno != 0)
         {
             FFileLogger.LogError("CHALLENGE: ChlgLevelListRes Error Number " + rsp.iEno);
-            FGameRoot.rootEventDispatcher.FireAsynchorEvent(FGameEventID.CHLG_STOP_WAITING_NET_RSP, null, null);
+            FGameRoot.rootEventDispatcher.FireAsynchorEvent(FEventDefine.CHLG_STOP_WAITING_NET_RSP, null, null);
             if (rsp.iEno == (int)(EChallengeError.LCHL_ERR_ACT_END))
             {
                 FPopMsgMgr.Instance.Show(rsp.iEno, POPMSG_TYPE.OK, string.Empty, new POPMSG_CALLBACK(FGameRoot.Instance.CallBackQuitGame));

@@ -243,28 +243,28 @@ public class FFEMainPageState : FFEStateBase
 
     public override void AttachEvent()
     {
-        FGameRoot.rootEventDispatcher.AttachListenerNow(this, FEventKey.IDIPBackInfo);
-        FGameRoot.rootEventDispatcher.AttachListenerNow(this, FEventKey.POP_ACTOK);
-        FGameRoot.rootEventDispatcher.AttachListenerNow(this, FEventKey.IDIP_HP);
-        FGameRoot.rootEventDispatcher.AttachListenerNow(this, FEventKey.FRIEND_HEALTH_NTF);
-        FGameRoot.rootEventDispatcher.AttachListenerNow(this, FEventKey.ShareSuccess);
-        FGameRoot.rootEventDispatcher.AttachListenerNow(this, FEventKey.FestivalOpenEvt);
-        FGameRoot.rootEventDispatcher.AttachListenerNow(this, FEventKey.FestivalEndEvt);
+        FGameRoot.rootEventDispatcher.AttachListenerNow(this, FEventDefine.IDIPBackInfo);
+        FGameRoot.rootEventDispatcher.AttachListenerNow(this, FEventDefine.POP_ACTOK);
+        FGameRoot.rootEventDispatcher.AttachListenerNow(this, FEventDefine.IDIP_HP);
+        FGameRoot.rootEventDispatcher.AttachListenerNow(this, FEventDefine.FRIEND_HEALTH_NTF);
+        FGameRoot.rootEventDispatcher.AttachListenerNow(this, FEventDefine.ShareSuccess);
+        FGameRoot.rootEventDispatcher.AttachListenerNow(this, FEventDefine.FestivalOpenEvt);
+        FGameRoot.rootEventDispatcher.AttachListenerNow(this, FEventDefine.FestivalEndEvt);
         // Only UI_ENTERED uses AttachListenerNext; the others use AttachListenerNow. DetachEvent
         // removes all of them with DetachListenerNow.
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, FEventKey.UI_ENTERED);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, FEventDefine.UI_ENTERED);
     }
 
     public override void DetachEvent()
     {
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventKey.IDIPBackInfo);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventKey.POP_ACTOK);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventKey.IDIP_HP);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventKey.FRIEND_HEALTH_NTF);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventKey.ShareSuccess);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventKey.FestivalOpenEvt);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventKey.FestivalEndEvt);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventKey.UI_ENTERED);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.IDIPBackInfo);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.POP_ACTOK);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.IDIP_HP);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.FRIEND_HEALTH_NTF);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.ShareSuccess);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.FestivalOpenEvt);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.FestivalEndEvt);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.UI_ENTERED);
     }
 
     public override bool OnFireEvent(uint key, object param1, object param2)
@@ -283,19 +283,19 @@ public class FFEMainPageState : FFEStateBase
         }
         switch (key)
         {
-            case FEventKey.IDIPBackInfo:
+            case FEventDefine.IDIPBackInfo:
                 {
                     FGameRoot.Instance.idipTipsMgr.HandleIDIPTipsCfgReq();
                     break;
                 }
-            case FEventKey.POP_ACTOK:
+            case FEventDefine.POP_ACTOK:
                 {
                     // A pop-up finished (OnCancelCodeOk fires this event, for example), so
                     // curProgress is released and the next queued step runs.
                     HandleInitProcessRefresh();
                     break;
                 }
-            case FEventKey.IDIP_HP:
+            case FEventDefine.IDIP_HP:
                 {
                     if (FFrontEndHUD.Instance._loginGiftPanel && FFrontEndHUD.Instance._loginGiftPanel.gameObject.activeSelf)
                     {
@@ -303,7 +303,7 @@ public class FFEMainPageState : FFEStateBase
                     }
                     break;
                 }
-            case FEventKey.FRIEND_HEALTH_NTF:
+            case FEventDefine.FRIEND_HEALTH_NTF:
                 {
                     if (FFrontEndHUD.Instance._mainPagePanel)
                     {
@@ -312,7 +312,7 @@ public class FFEMainPageState : FFEStateBase
 
                     break;
                 }
-            case FEventKey.ShareSuccess:
+            case FEventDefine.ShareSuccess:
                 {
                     if (FFrontEndHUD.Instance != null && FFrontEndHUD.Instance.ChgleRankAwardPanel != null && FFrontEndHUD.Instance.ChgleRankAwardPanel.gameObject.activeSelf == true
                         && FShareManager.currentPanel == FShareManager.SHAREPANELSTATE.WEEKACOUNT)
@@ -321,8 +321,8 @@ public class FFEMainPageState : FFEStateBase
                     }
                 }
                 break;
-            case FEventKey.FestivalOpenEvt:
-            case FEventKey.FestivalEndEvt:
+            case FEventDefine.FestivalOpenEvt:
+            case FEventDefine.FestivalEndEvt:
                 {
                     if (FFrontEndHUD.Instance._mainPagePanel)
                     {
@@ -331,7 +331,7 @@ public class FFEMainPageState : FFEStateBase
                     }
                 }
                 break;
-            case FEventKey.UI_ENTERED:
+            case FEventDefine.UI_ENTERED:
                 if (FFrontEndHUD.Instance._mainPagePanel != null)
                 {
                     FFrontEndHUD.Instance._mainPagePanel.SetAlarmShow();
@@ -806,7 +806,7 @@ public class FFEMainPageState : FFEStateBase
 
     public void OnCancelCodeOk(bool isConfirmed)
     {
-        FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventKey.POP_ACTOK);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.POP_ACTOK);
     }
 
     // 处理大厅返回游戏流程

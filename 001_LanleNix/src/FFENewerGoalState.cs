@@ -24,28 +24,28 @@ public class FFENewerGoalState : FFEStateBase {
     }
 
     override public void AttachEvent() {
-        FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)NFrontEnd.EFrontEndEvent.Return);
-        FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)NFrontEnd.EFrontEndEvent.Newer_tGoalAward_Show);
+        FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)FEventDefine.Return);
+        FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)FEventDefine.Newer_tGoalAward_Show);
     }
 
     override public void DetachEvent() {
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)NFrontEnd.EFrontEndEvent.Return);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)NFrontEnd.EFrontEndEvent.Newer_tGoalAward_Show);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.Return);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.Newer_tGoalAward_Show);
     }
 
     /// <summary>
     /// Returns false for every event, including the ones it acts on.
     /// </summary>
     override public bool OnFireEvent(uint key, object param1, object param2) {
-        switch ((NFrontEnd.EFrontEndEvent)key) {
-            case NFrontEnd.EFrontEndEvent.Return:
+        switch ((uint)key) {
+            case FEventDefine.Return:
                 // Return re-reads the goal data only while the goal panel exists.
                 if (FFrontEndHUD.Instance._newerGoalSys) {
                     FFrontEndHUD.Instance._newerGoalSys.RefreshData();
                 }
                 break;
 
-            case NFrontEnd.EFrontEndEvent.Newer_tGoalAward_Show:
+            case FEventDefine.Newer_tGoalAward_Show:
                 // The award id comes in param1 as a boxed int; a null param1 skips the award
                 // display instead of reaching the cast.
                 if (FFrontEndHUD.Instance._newerGoalSys && param1 != null) {

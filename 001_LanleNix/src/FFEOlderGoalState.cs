@@ -23,26 +23,26 @@ public class FFEOlderGoalState : FFEStateBase {
     }
 
     override public void AttachEvent() {
-        FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)NFrontEnd.EFrontEndEvent.QueryOldAwardGoal);
-        FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)NFrontEnd.EFrontEndEvent.OldGoal_FetchAward_Show);
+        FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)FEventDefine.QueryOldAwardGoal);
+        FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)FEventDefine.OldGoal_FetchAward_Show);
     }
 
     override public void DetachEvent() {
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)NFrontEnd.EFrontEndEvent.QueryOldAwardGoal);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)NFrontEnd.EFrontEndEvent.OldGoal_FetchAward_Show);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.QueryOldAwardGoal);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.OldGoal_FetchAward_Show);
     }
 
     /// <summary>
     /// Returns false for every event, including the ones it acts on.
     /// </summary>
     override public bool OnFireEvent(uint key, object param1, object param2) {
-        switch ((NFrontEnd.EFrontEndEvent)key) {
-            case NFrontEnd.EFrontEndEvent.QueryOldAwardGoal:
+        switch ((uint)key) {
+            case FEventDefine.QueryOldAwardGoal:
                 if (FFrontEndHUD.Instance._olderGoalSys) {
                     FFrontEndHUD.Instance._olderGoalSys.RefreshData();
                 }
                 break;
-            case NFrontEnd.EFrontEndEvent.OldGoal_FetchAward_Show:
+            case FEventDefine.OldGoal_FetchAward_Show:
                 // The award id comes in param1 as a boxed int; a null param1 skips the award
                 // display instead of reaching the cast.
                 if (FFrontEndHUD.Instance._olderGoalSys && param1 != null) {

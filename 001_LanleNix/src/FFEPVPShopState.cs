@@ -54,40 +54,40 @@ public class FFEPVPShopState : FFEStateBase {
     }
 
     override public void AttachEvent() {
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)NFrontEnd.EFrontEndEvent.BuySucceed);
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)NFrontEnd.EFrontEndEvent.BuyError);
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)NFrontEnd.EFrontEndEvent.QueryWeeklyShopInfo);
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)NFrontEnd.EFrontEndEvent.QueryDailyShopInfo);
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)NFrontEnd.EFrontEndEvent.RefreshShowPVP);
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)NFrontEnd.EFrontEndEvent.UpdatePVPDailyShopInfo);
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)NFrontEnd.EFrontEndEvent.ReFreshPVPDailyShop);
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)NFrontEnd.EFrontEndEvent.Idip_Cfg_Change);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)FEventDefine.BuySucceed);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)FEventDefine.BuyError);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)FEventDefine.QueryWeeklyShopInfo);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)FEventDefine.QueryDailyShopInfo);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)FEventDefine.RefreshShowPVP);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)FEventDefine.UpdatePVPDailyShopInfo);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)FEventDefine.ReFreshPVPDailyShop);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)FEventDefine.Idip_Cfg_Change);
     }
 
     override public void DetachEvent() {
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)NFrontEnd.EFrontEndEvent.BuySucceed);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)NFrontEnd.EFrontEndEvent.BuyError);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)NFrontEnd.EFrontEndEvent.QueryWeeklyShopInfo);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)NFrontEnd.EFrontEndEvent.QueryDailyShopInfo);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)NFrontEnd.EFrontEndEvent.RefreshShowPVP);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)NFrontEnd.EFrontEndEvent.UpdatePVPDailyShopInfo);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)NFrontEnd.EFrontEndEvent.ReFreshPVPDailyShop);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)NFrontEnd.EFrontEndEvent.Idip_Cfg_Change);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.BuySucceed);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.BuyError);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.QueryWeeklyShopInfo);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.QueryDailyShopInfo);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.RefreshShowPVP);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.UpdatePVPDailyShopInfo);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.ReFreshPVPDailyShop);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.Idip_Cfg_Change);
     }
 
     override public bool OnFireEvent(uint key, object param1, object param2) {
-        switch ((NFrontEnd.EFrontEndEvent)key) {
-            case NFrontEnd.EFrontEndEvent.BuySucceed:
+        switch ((uint)key) {
+            case FEventDefine.BuySucceed:
                 ShowBuyItemSuccessedTips();
                 if (FFrontEndHUD.Instance.storePVPPanel) {
                     FFrontEndHUD.Instance.storePVPPanel.RefreshNormalData();
                 }
                 break;
-            case NFrontEnd.EFrontEndEvent.BuyError:
+            case FEventDefine.BuyError:
                 // param1 must hold a boxed int message id.
                 FPopMsgMgr.Instance.Show((int)param1, POPMSG_TYPE.TIPS);
                 break;
-            case NFrontEnd.EFrontEndEvent.UpdatePVPDailyShopInfo:
+            case FEventDefine.UpdatePVPDailyShopInfo:
                 if (FFrontEndHUD.Instance.storePVPPanel) {
                     FFrontEndHUD.Instance.storePVPPanel.RefreshNormalData();
                     FFrontEndHUD.Instance.storePVPPanel.RefreshDetail();
@@ -95,29 +95,29 @@ public class FFEPVPShopState : FFEStateBase {
                 break;
             // A daily shop reset also closes the detail and confirm panels, so neither stays open
             // for an item from the old list.
-            case NFrontEnd.EFrontEndEvent.ReFreshPVPDailyShop:
+            case FEventDefine.ReFreshPVPDailyShop:
                 if (FFrontEndHUD.Instance.storePVPPanel) {
                     FFrontEndHUD.Instance.storePVPPanel.RefreshDailyData();
                     FFrontEndHUD.Instance.storePVPPanel.HideDetail();
                     FFrontEndHUD.Instance.storePVPPanel.HideEnsurePanel();
                 }
                 break;
-            case NFrontEnd.EFrontEndEvent.QueryWeeklyShopInfo:
+            case FEventDefine.QueryWeeklyShopInfo:
                 if (FFrontEndHUD.Instance.storePVPPanel) {
                     FFrontEndHUD.Instance.storePVPPanel.RefreshWeeklyShowData();
                 }
                 break;
-            case NFrontEnd.EFrontEndEvent.QueryDailyShopInfo:
+            case FEventDefine.QueryDailyShopInfo:
                 if (FFrontEndHUD.Instance.storePVPPanel) {
                     FFrontEndHUD.Instance.storePVPPanel.RefreshDailyShowData();
                 }
                 break;
-            case NFrontEnd.EFrontEndEvent.RefreshShowPVP:
+            case FEventDefine.RefreshShowPVP:
                 if (FFrontEndHUD.Instance.storePVPPanel) {
                     FFrontEndHUD.Instance.storePVPPanel.RefreshShowPVP();
                 }
                 break;
-            case NFrontEnd.EFrontEndEvent.Idip_Cfg_Change:
+            case FEventDefine.Idip_Cfg_Change:
                 FBusinessMgr.Instance.HandleIDIPCfgReq();
                 break;
         }

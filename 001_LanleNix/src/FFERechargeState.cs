@@ -30,30 +30,30 @@ public class FFERechargeState : FFEStateBase {
 
     override public void AttachEvent() {
         if (!isInit) {
-            FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)NFrontEnd.EFrontEndEvent.BuySucceed);
-            FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)NFrontEnd.EFrontEndEvent.BuyError);
-            FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)NFrontEnd.EFrontEndEvent.UpdateVipInfo);
-            FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)NFrontEnd.EFrontEndEvent.RefreshRechargeInfo);
-            FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)NFrontEnd.EFrontEndEvent.RefreshLotteryWeaponInfo);
-            FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)NFrontEnd.EFrontEndEvent.GetVipAwardSucceed);
-            FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)NFrontEnd.EFrontEndEvent.QueryVipAwardInfo);
+            FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)FEventDefine.BuySucceed);
+            FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)FEventDefine.BuyError);
+            FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)FEventDefine.UpdateVipInfo);
+            FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)FEventDefine.RefreshRechargeInfo);
+            FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)FEventDefine.RefreshLotteryWeaponInfo);
+            FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)FEventDefine.GetVipAwardSucceed);
+            FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)FEventDefine.QueryVipAwardInfo);
             isInit = true;
         }
     }
 
     override public void DetachEvent() {
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)NFrontEnd.EFrontEndEvent.BuySucceed);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)NFrontEnd.EFrontEndEvent.BuyError);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)NFrontEnd.EFrontEndEvent.UpdateVipInfo);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)NFrontEnd.EFrontEndEvent.RefreshRechargeInfo);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)NFrontEnd.EFrontEndEvent.RefreshLotteryWeaponInfo);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)NFrontEnd.EFrontEndEvent.GetVipAwardSucceed);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)NFrontEnd.EFrontEndEvent.QueryVipAwardInfo);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.BuySucceed);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.BuyError);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.UpdateVipInfo);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.RefreshRechargeInfo);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.RefreshLotteryWeaponInfo);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.GetVipAwardSucceed);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.QueryVipAwardInfo);
     }
 
     override public bool OnFireEvent(uint key, object param1, object param2) {
-        switch ((NFrontEnd.EFrontEndEvent)key) {
-            case NFrontEnd.EFrontEndEvent.BuySucceed:
+        switch ((uint)key) {
+            case FEventDefine.BuySucceed:
                 // param1 is expected to be an FShopItemInfo; any other type becomes null and ends
                 // in the generic tip.
                 if (param1 != null) {
@@ -62,30 +62,30 @@ public class FFERechargeState : FFEStateBase {
                     FPopMsgMgr.Instance.Show(POPMSG_TYPE.TIPS, FTableMgr.Instance.GetPopMsgStr(203), 2f);
                 }
                 break;
-            case NFrontEnd.EFrontEndEvent.BuyError:
+            case FEventDefine.BuyError:
                 // The parameters are ignored; the tip is always message 637.
                 FPopMsgMgr.Instance.Show(POPMSG_TYPE.TIPS, FTableMgr.Instance.GetPopMsgStr(637), 2f);
                 break;
-            case NFrontEnd.EFrontEndEvent.UpdateVipInfo:
+            case FEventDefine.UpdateVipInfo:
                 FFrontEndHUD.Instance.rechargeDiamondPanel.UpdateVIPInfo();
                 FFrontEndHUD.Instance.buyGoldPanel.RefreshShowData();
                 break;
-            case NFrontEnd.EFrontEndEvent.RefreshRechargeInfo:
+            case FEventDefine.RefreshRechargeInfo:
                 if (FFrontEndHUD.Instance.rechargeDiamondPanel != null) {
                     FFrontEndHUD.Instance.rechargeDiamondPanel.viewRecharge.RefreshData();
                 }
                 break;
-            case NFrontEnd.EFrontEndEvent.RefreshLotteryWeaponInfo:
+            case FEventDefine.RefreshLotteryWeaponInfo:
                 if (FFrontEndHUD.Instance._rechargeDiamondPanel != null) {
                     FFrontEndHUD.Instance.rechargeDiamondPanel.viewRecharge.RefreshData();
                 }
                 break;
-            case NFrontEnd.EFrontEndEvent.GetVipAwardSucceed:
+            case FEventDefine.GetVipAwardSucceed:
                 if (FFrontEndHUD.Instance._rechargeDiamondPanel) {
                     FFrontEndHUD.Instance._rechargeDiamondPanel.viewVipRight.GetVipAwardSuc();
                 }
                 break;
-            case NFrontEnd.EFrontEndEvent.QueryVipAwardInfo:
+            case FEventDefine.QueryVipAwardInfo:
                 if (FFrontEndHUD.Instance._rechargeDiamondPanel) {
                     FFrontEndHUD.Instance._rechargeDiamondPanel.viewVipRight.RefreshData();
                 }

@@ -72,35 +72,35 @@ public class FFEShopState : FFEStateBase {
     }
 
     override public void AttachEvent() {
-        FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)NFrontEnd.EFrontEndEvent.BuySucceed);
-        FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)NFrontEnd.EFrontEndEvent.BuyError);
-        FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)NFrontEnd.EFrontEndEvent.GetLotteryRoleInfo);
-        FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)NFrontEnd.EFrontEndEvent.LotteryResult);
-        FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)NFrontEnd.EFrontEndEvent.RqstLotteryWeaponInfo);
-        FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)NFrontEnd.EFrontEndEvent.BroadCastBaodiRefresh);
-        FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)NFrontEnd.EFrontEndEvent.ShowFlauntView);
-        FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)NFrontEnd.EFrontEndEvent.Idip_Cfg_Change);
-        FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)NFrontEnd.EFrontEndEvent.IDIP_Tips_Cfg_Change);
-        FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)NFrontEnd.EFrontEndEvent.RefreshLotteryWeaponInfo);
-        FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)NFrontEnd.EFrontEndEvent.ReFreshDailyShop);
-        FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)NFrontEnd.EFrontEndEvent.UpdateDailyShopInfo);
-        FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)NFrontEnd.EFrontEndEvent.ShowLimitView);
+        FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)FEventDefine.BuySucceed);
+        FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)FEventDefine.BuyError);
+        FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)FEventDefine.GetLotteryRoleInfo);
+        FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)FEventDefine.LotteryResult);
+        FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)FEventDefine.RqstLotteryWeaponInfo);
+        FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)FEventDefine.BroadCastBaodiRefresh);
+        FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)FEventDefine.ShowFlauntView);
+        FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)FEventDefine.Idip_Cfg_Change);
+        FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)FEventDefine.IDIP_Tips_Cfg_Change);
+        FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)FEventDefine.RefreshLotteryWeaponInfo);
+        FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)FEventDefine.ReFreshDailyShop);
+        FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)FEventDefine.UpdateDailyShopInfo);
+        FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)FEventDefine.ShowLimitView);
     }
 
     override public void DetachEvent() {
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)NFrontEnd.EFrontEndEvent.BuySucceed);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)NFrontEnd.EFrontEndEvent.BuyError);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)NFrontEnd.EFrontEndEvent.GetLotteryRoleInfo);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)NFrontEnd.EFrontEndEvent.LotteryResult);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)NFrontEnd.EFrontEndEvent.RqstLotteryWeaponInfo);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)NFrontEnd.EFrontEndEvent.BroadCastBaodiRefresh);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)NFrontEnd.EFrontEndEvent.ShowFlauntView);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)NFrontEnd.EFrontEndEvent.Idip_Cfg_Change);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)NFrontEnd.EFrontEndEvent.IDIP_Tips_Cfg_Change);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)NFrontEnd.EFrontEndEvent.RefreshLotteryWeaponInfo);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)NFrontEnd.EFrontEndEvent.ReFreshDailyShop);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)NFrontEnd.EFrontEndEvent.UpdateDailyShopInfo);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)NFrontEnd.EFrontEndEvent.ShowLimitView);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.BuySucceed);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.BuyError);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.GetLotteryRoleInfo);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.LotteryResult);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.RqstLotteryWeaponInfo);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.BroadCastBaodiRefresh);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.ShowFlauntView);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.Idip_Cfg_Change);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.IDIP_Tips_Cfg_Change);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.RefreshLotteryWeaponInfo);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.ReFreshDailyShop);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.UpdateDailyShopInfo);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.ShowLimitView);
     }
 
     override public bool OnFireEvent(uint key, object param1, object param2) {
@@ -111,8 +111,8 @@ public class FFEShopState : FFEStateBase {
             return false;
         }
 
-        switch ((NFrontEnd.EFrontEndEvent)key) {
-            case NFrontEnd.EFrontEndEvent.BuySucceed:
+        switch ((uint)key) {
+            case FEventDefine.BuySucceed:
                 if (FFrontEndHUD.Instance._storeMainPanel) {
                     // param2 must hold a boxed int count; the detailed tip needs both values,
                     // otherwise the generic tip is shown.
@@ -126,7 +126,7 @@ public class FFEShopState : FFEStateBase {
                 }
 
                 break;
-            case NFrontEnd.EFrontEndEvent.BuyError:
+            case FEventDefine.BuyError:
                 if (FFrontEndHUD.Instance._storeMainPanel) {
                     // A BuyError with null param1 shows no tip and does not refresh the panel.
                     if (param1 != null) {
@@ -136,43 +136,43 @@ public class FFEShopState : FFEStateBase {
                 }
 
                 break;
-            case NFrontEnd.EFrontEndEvent.LotteryResult:
+            case FEventDefine.LotteryResult:
                 FFrontEndHUD.Instance.LotteryAward.Show();
                 break;
 
-            case NFrontEnd.EFrontEndEvent.GetLotteryRoleInfo:
+            case FEventDefine.GetLotteryRoleInfo:
                 if (FFrontEndHUD.Instance._storeMainPanel) {
                     FFrontEndHUD.Instance._storeMainPanel.lottery.RefreshShowData();
                 }
                 break;
 
-            case NFrontEnd.EFrontEndEvent.RqstLotteryWeaponInfo:
+            case FEventDefine.RqstLotteryWeaponInfo:
                 if (FFrontEndHUD.Instance._storeMainPanel) {
                     FFrontEndHUD.Instance._storeMainPanel.RefreshShowData();
                 }
                 break;
 
-            case NFrontEnd.EFrontEndEvent.BroadCastBaodiRefresh:
+            case FEventDefine.BroadCastBaodiRefresh:
                 if (FFrontEndHUD.Instance._storeMainPanel) {
                     FFrontEndHUD.Instance._storeMainPanel.RefreshShowData();
                 }
                 break;
-            case NFrontEnd.EFrontEndEvent.ShowFlauntView:
+            case FEventDefine.ShowFlauntView:
                 // param1 is cast directly to LotteryResult, so it must hold that type.
                 FFrontEndHUD.Instance.RdmBagAward.Show((protocol.LotteryResult)param1);
                 break;
-            case NFrontEnd.EFrontEndEvent.Idip_Cfg_Change:
+            case FEventDefine.Idip_Cfg_Change:
                 FBusinessMgr.Instance.HandleIDIPCfgReq();
                 break;
-            case NFrontEnd.EFrontEndEvent.IDIP_Tips_Cfg_Change:
+            case FEventDefine.IDIP_Tips_Cfg_Change:
                 FGameRoot.Instance.idipTipsMgr.HandleIDIPTipsCfgReq();
                 break;
-            case NFrontEnd.EFrontEndEvent.RefreshLotteryWeaponInfo:
+            case FEventDefine.RefreshLotteryWeaponInfo:
                 if (FFrontEndHUD.Instance._storeMainPanel) {
                     FFrontEndHUD.Instance._storeMainPanel.lottery.RefreshShowData();
                 }
                 break;
-            case NFrontEnd.EFrontEndEvent.ReFreshDailyShop:
+            case FEventDefine.ReFreshDailyShop:
                 if (FFrontEndHUD.Instance._storeMainPanel) {
                     // A daily shop reset closes the detail panel as well; an info update (below)
                     // closes only the confirm panel.
@@ -181,13 +181,13 @@ public class FFEShopState : FFEStateBase {
                     FFrontEndHUD.Instance._storeMainPanel.dailyView.HideEnsurePanel();
                 }
                 break;
-            case NFrontEnd.EFrontEndEvent.UpdateDailyShopInfo:
+            case FEventDefine.UpdateDailyShopInfo:
                 if (FFrontEndHUD.Instance._storeMainPanel) {
                     FFrontEndHUD.Instance._storeMainPanel.dailyView.RefreshData();
                     FFrontEndHUD.Instance._storeMainPanel.dailyView.HideEnsurePanel();
                 }
                 break;
-            case NFrontEnd.EFrontEndEvent.ShowLimitView:
+            case FEventDefine.ShowLimitView:
                 // Both award views receive the click when they exist.
                 if(FFrontEndHUD.Instance._lotteryAward){
                     FFrontEndHUD.Instance._lotteryAward.OnFlauntViewOnClick();

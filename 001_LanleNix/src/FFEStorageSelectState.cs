@@ -1,5 +1,4 @@
 using UnityEngine;
-using GameEvents;
 
 /// <summary>
 /// Storage selection screen: shows the top-left panel and the selection pane, hides the bottom-left

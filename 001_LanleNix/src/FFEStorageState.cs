@@ -1,5 +1,4 @@
 using UnityEngine;
-using GameEvents;
 
 /// <summary>
 /// Enter parameter for FFEStorageState; only the storage panel field is settable after

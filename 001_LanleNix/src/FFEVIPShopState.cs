@@ -91,30 +91,30 @@ public class FFEVIPShopState : FFEStateBase
     /// </summary>
     public override void AttachEvent()
     {
-        FGameRoot.rootEventDispatcher.AttachListenerNow(this, GameEventFacade.EMCD_BUYITEM_SUCCESS);
-        FGameRoot.rootEventDispatcher.AttachListenerNow(this, GameEventFacade.EMCD_BUYITEM_FAILED);
-        FGameRoot.rootEventDispatcher.AttachListenerNow(this, GameEventFacade.EMCD_WXPAY_MSG);
-        FGameRoot.rootEventDispatcher.AttachListenerNow(this, GameEventFacade.EMCD_LOTTERY_ONECLICK_SWITCH);
-        FGameRoot.rootEventDispatcher.AttachListenerNow(this, GameEventFacade.EMCD_WXPAY_AWARD);
-        FGameRoot.rootEventDispatcher.AttachListenerNow(this, GameEventFacade.EMCD_RDMBAGITEM_RETURN_SIGLE);
-        FGameRoot.rootEventDispatcher.AttachListenerNow(this, GameEventFacade.EMCD_VIPCONFIG_RETURN);
-        FGameRoot.rootEventDispatcher.AttachListenerNow(this, GameEventFacade.EMCD_IDIP_CFG_REQ);
-        FGameRoot.rootEventDispatcher.AttachListenerNow(this, GameEventFacade.EMCD_IDIPTIPS_CFG_RET);
-        FGameRoot.rootEventDispatcher.AttachListenerNow(this, GameEventFacade.EMCD_LOTTERYINFO_RET);
+        FGameRoot.rootEventDispatcher.AttachListenerNow(this, FEventDefine.EMCD_BUYITEM_SUCCESS);
+        FGameRoot.rootEventDispatcher.AttachListenerNow(this, FEventDefine.EMCD_BUYITEM_FAILED);
+        FGameRoot.rootEventDispatcher.AttachListenerNow(this, FEventDefine.EMCD_WXPAY_MSG);
+        FGameRoot.rootEventDispatcher.AttachListenerNow(this, FEventDefine.EMCD_LOTTERY_ONECLICK_SWITCH);
+        FGameRoot.rootEventDispatcher.AttachListenerNow(this, FEventDefine.EMCD_WXPAY_AWARD);
+        FGameRoot.rootEventDispatcher.AttachListenerNow(this, FEventDefine.EMCD_RDMBAGITEM_RETURN_SIGLE);
+        FGameRoot.rootEventDispatcher.AttachListenerNow(this, FEventDefine.EMCD_VIPCONFIG_RETURN);
+        FGameRoot.rootEventDispatcher.AttachListenerNow(this, FEventDefine.EMCD_IDIP_CFG_REQ);
+        FGameRoot.rootEventDispatcher.AttachListenerNow(this, FEventDefine.EMCD_IDIPTIPS_CFG_RET);
+        FGameRoot.rootEventDispatcher.AttachListenerNow(this, FEventDefine.EMCD_LOTTERYINFO_RET);
     }
 
     public override void DetachEvent()
     {
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, GameEventFacade.EMCD_BUYITEM_SUCCESS);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, GameEventFacade.EMCD_BUYITEM_FAILED);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, GameEventFacade.EMCD_WXPAY_MSG);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, GameEventFacade.EMCD_LOTTERY_ONECLICK_SWITCH);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, GameEventFacade.EMCD_WXPAY_AWARD);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, GameEventFacade.EMCD_RDMBAGITEM_RETURN_SIGLE);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, GameEventFacade.EMCD_VIPCONFIG_RETURN);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, GameEventFacade.EMCD_IDIP_CFG_REQ);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, GameEventFacade.EMCD_IDIPTIPS_CFG_RET);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, GameEventFacade.EMCD_LOTTERYINFO_RET);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.EMCD_BUYITEM_SUCCESS);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.EMCD_BUYITEM_FAILED);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.EMCD_WXPAY_MSG);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.EMCD_LOTTERY_ONECLICK_SWITCH);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.EMCD_WXPAY_AWARD);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.EMCD_RDMBAGITEM_RETURN_SIGLE);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.EMCD_VIPCONFIG_RETURN);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.EMCD_IDIP_CFG_REQ);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.EMCD_IDIPTIPS_CFG_RET);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.EMCD_LOTTERYINFO_RET);
     }
 
     public override bool OnFireEvent(uint key, object param1, object param2)
@@ -127,7 +127,7 @@ public class FFEVIPShopState : FFEStateBase
 
         switch (key)
         {
-            case GameEventFacade.EMCD_BUYITEM_SUCCESS:
+            case FEventDefine.EMCD_BUYITEM_SUCCESS:
                 {
                     if (FFrontEndHUD.Instance._storeMainPanel)
                     {
@@ -147,7 +147,7 @@ public class FFEVIPShopState : FFEStateBase
                     }
                 }
                 break;
-            case GameEventFacade.EMCD_BUYITEM_FAILED:
+            case FEventDefine.EMCD_BUYITEM_FAILED:
                 {
                     // param1 is the message id of the failure reason. A failure without one shows
                     // no tip and does not refresh.
@@ -159,12 +159,12 @@ public class FFEVIPShopState : FFEStateBase
                     }
                 }
                 break;
-            case GameEventFacade.EMCD_WXPAY_AWARD:
+            case FEventDefine.EMCD_WXPAY_AWARD:
                 {
                     FFrontEndHUD.Instance.LotteryAward.Show();
                 }
                 break;
-            case GameEventFacade.EMCD_WXPAY_MSG:
+            case FEventDefine.EMCD_WXPAY_MSG:
                 {
                     if (FFrontEndHUD.Instance._storeMainPanel)
                     {
@@ -172,7 +172,7 @@ public class FFEVIPShopState : FFEStateBase
                     }
                 }
                 break;
-            case GameEventFacade.EMCD_LOTTERY_ONECLICK_SWITCH:
+            case FEventDefine.EMCD_LOTTERY_ONECLICK_SWITCH:
                 {
                     if (FFrontEndHUD.Instance._storeMainPanel)
                     {
@@ -180,7 +180,7 @@ public class FFEVIPShopState : FFEStateBase
                     }
                 }
                 break;
-            case GameEventFacade.EMCD_VIPCONFIG_RETURN:
+            case FEventDefine.EMCD_VIPCONFIG_RETURN:
                 {
                     if (FFrontEndHUD.Instance._storeMainPanel)
                     {
@@ -188,23 +188,23 @@ public class FFEVIPShopState : FFEStateBase
                     }
                 }
                 break;
-            case GameEventFacade.EMCD_RDMBAGITEM_RETURN_SIGLE:
+            case FEventDefine.EMCD_RDMBAGITEM_RETURN_SIGLE:
                 {
                     // param1 must be a protocol.LotteryResult.
                     FFrontEndHUD.Instance.RdmBagAward.Show((protocol.LotteryResult)param1);
                 }
                 break;
-            case GameEventFacade.EMCD_IDIP_CFG_REQ:
+            case FEventDefine.EMCD_IDIP_CFG_REQ:
                 {
                     FBusinessMgr.Instance.HandleIDIPCfgReq();
                 }
                 break;
-            case GameEventFacade.EMCD_IDIPTIPS_CFG_RET:
+            case FEventDefine.EMCD_IDIPTIPS_CFG_RET:
                 {
                     FGameRoot.Instance.idipTipsMgr.HandleIDIPTipsCfgReq();
                 }
                 break;
-            case GameEventFacade.EMCD_LOTTERYINFO_RET:
+            case FEventDefine.EMCD_LOTTERYINFO_RET:
                 {
                     if (FFrontEndHUD.Instance._storeMainPanel)
                     {

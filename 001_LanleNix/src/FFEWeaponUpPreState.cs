@@ -108,19 +108,19 @@ public class FFEWeaponUpPreState : FFEStateBase
 
     public override void AttachEvent()
     {
-        FGameRoot.rootEventDispatcher.AttachListenerNow(this, GameEventFacade.EMCD_DISMANTLE_RETURN);
+        FGameRoot.rootEventDispatcher.AttachListenerNow(this, FEventDefine.EMCD_DISMANTLE_RETURN);
     }
 
     public override void DetachEvent()
     {
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, GameEventFacade.EMCD_DISMANTLE_RETURN);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.EMCD_DISMANTLE_RETURN);
     }
 
     public override bool OnFireEvent(uint key, object param1, object param2)
     {
         // After a dismantle reply, the storage dialog and the compare panel close and the upgrade
         // panel reloads its cabinet info.
-        if (key == GameEventFacade.EMCD_DISMANTLE_RETURN)
+        if (key == FEventDefine.EMCD_DISMANTLE_RETURN)
         {
             FPopMsgMgr.Instance.Show(POPMSG_TYPE.TIPS, FTableMgr.Instance.GetPopMsgStr(206), 2.0f);
 

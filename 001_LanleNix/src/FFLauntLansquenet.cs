@@ -74,12 +74,12 @@ public class FFLauntLansquenet : MonoBehaviour, IEventListener
 	#region EventEngine
 	public void AttachEvent()
 	{
-		FGameRoot.rootEventDispatcher.AttachListenerNext(this, (int)GameEvent.eEventName.FRESH_LOTTERY_SHOW);
+		FGameRoot.rootEventDispatcher.AttachListenerNext(this, (int)FEventDefine.FRESH_LOTTERY_SHOW);
 	}
 	
 	public void DetachEvent()
 	{
-		FGameRoot.rootEventDispatcher.DetachListenerNow(this, (int)GameEvent.eEventName.FRESH_LOTTERY_SHOW);
+		FGameRoot.rootEventDispatcher.DetachListenerNow(this, (int)FEventDefine.FRESH_LOTTERY_SHOW);
 	}
 	
 	public bool OnFireEvent(uint key, object param1, object param2)
@@ -91,7 +91,7 @@ public class FFLauntLansquenet : MonoBehaviour, IEventListener
 		
 		switch(key)
 		{
-		case (uint)GameEvent.eEventName.FRESH_LOTTERY_SHOW:
+		case (uint)FEventDefine.FRESH_LOTTERY_SHOW:
 			if(FShareManager.currentPanel == FShareManager.SHAREPANELSTATE.LANQUENET)
 			{
 				RefreshShowBtn();
@@ -222,10 +222,10 @@ public class FFLauntLansquenet : MonoBehaviour, IEventListener
 	
 	void OnBtnOkClick(GameObject btn)
 	{
-		FGameRoot.rootEventDispatcher.FireSynchorEvent(GameEvent.PT_SERVER_CLIENT_CHANGESTATEINFO, null, null);
+		FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.PT_SERVER_CLIENT_CHANGESTATEINFO, null, null);
 		gameObject.SetActive(false);
 		FGameRoot.Instance.popUIMgr.Update();
-		FGameRoot.rootEventDispatcher.FireSynchorEvent(GameEvent.CHANGE_MIAN_BOTTOM_TWEEN_POS, null, null);
+		FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.CHANGE_MIAN_BOTTOM_TWEEN_POS, null, null);
 		
 	}
 	

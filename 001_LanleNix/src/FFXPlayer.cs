@@ -34,7 +34,7 @@ public class FFXPlayer : FFXPlayerBase ,IEventListener
 	/********************
 	 * Event
 	 *******************/
-	uint[] eventKeyArray = { FEvent.FGE_LevelScriptEventInnerFilter};
+	uint[] eventKeyArray = { FEventDefine.FGE_LevelScriptEventInnerFilter};
     
 	/// <summary>
 	/// Null entries are kept in the list and skipped later, so an unassigned camaraShaker or music
@@ -124,7 +124,7 @@ public class FFXPlayer : FFXPlayerBase ,IEventListener
     {
         switch (key)
         {
-            case FEvent.FGE_LevelScriptEventInnerFilter:
+            case FEventDefine.FGE_LevelScriptEventInnerFilter:
                 tempEvent = param1 as InLevelEvent;
 			if(tempEvent!=null)
 			{

@@ -111,8 +111,8 @@ public class FFXRandomPlayerGroup : FFXPlayerBase, IEventListener
 	 * Event
 	 *******************/
     uint[] eventKeyArray = { 
-                             FEvent.FGE_LevelScriptEventInnerFilter,
-                             FEvent.FGE_OnTrainningTaskStart
+                             FEventDefine.FGE_LevelScriptEventInnerFilter,
+                             FEventDefine.FGE_OnTrainningTaskStart
                            };
 
     protected override void Awake()
@@ -190,7 +190,7 @@ public class FFXRandomPlayerGroup : FFXPlayerBase, IEventListener
     {
         switch (key)
         {
-            case FEvent.FGE_LevelScriptEventInnerFilter:
+            case FEventDefine.FGE_LevelScriptEventInnerFilter:
                 InLevelEvent inLevelEvent = param1 as InLevelEvent;
                 if (inLevelEvent != null)
                 {
@@ -199,7 +199,7 @@ public class FFXRandomPlayerGroup : FFXPlayerBase, IEventListener
                 break;
             // A training task start blocks voice lines for the time passed in param1, which must
             // be a boxed float.
-            case FEvent.FGE_OnTrainningTaskStart:
+            case FEventDefine.FGE_OnTrainningTaskStart:
                 _isTriggered = true;
                 _curPlayingTime = (float)param1;
                 break;
@@ -228,8 +228,8 @@ public class FFXRandomPlayerGroup : FFXPlayerBase, IEventListener
             _curPlayingTime = _DataDictionary[eventID].RandomPlay(PlayVolume);
             if (_curPlayingTime > 0)
             {
-                FGameRoot.rootEventDispatcher.FireSynchorEvent(FEvent.FGE_OnTaskStartSoundPowerSet, OtherPlayVolume, null);
-                FGameRoot.rootEventDispatcher.FireSynchorEvent(FEvent.FGE_OnPropsEffectSoundPowerSet, OtherPlayVolume, null);
+                FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.FGE_OnTaskStartSoundPowerSet, OtherPlayVolume, null);
+                FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.FGE_OnPropsEffectSoundPowerSet, OtherPlayVolume, null);
                 // Cancelling first keeps a single pending restore, timed to the newest line.
                 CancelInvoke("StopAllSoundControll");
                 Invoke("StopAllSoundControll", _curPlayingTime);
@@ -243,7 +243,7 @@ public class FFXRandomPlayerGroup : FFXPlayerBase, IEventListener
 
     private void StopAllSoundControll()
     {
-        FGameRoot.rootEventDispatcher.FireSynchorEvent(FEvent.FGE_OnTaskStartSoundPowerSet, 1.0f, null);
-        FGameRoot.rootEventDispatcher.FireSynchorEvent(FEvent.FGE_OnPropsEffectSoundPowerSet, 1.0f, null);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.FGE_OnTaskStartSoundPowerSet, 1.0f, null);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.FGE_OnPropsEffectSoundPowerSet, 1.0f, null);
     }
 }

@@ -231,19 +231,19 @@ public class FFightFailChlg : MonoBehaviour, IEventListener
 
     public void AttachEvent()
     {
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)FEventDefine.UIEventInner.ShowOffAct);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)FEventDefine.ShowOffAct);
     }
 
     public void DetachEvent()
     {
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.UIEventInner.ShowOffAct);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.ShowOffAct);
     }
 
     public bool OnFireEvent(uint key, object param1, object param2)
     {
         switch (key)
         {
-            case (uint)FEventDefine.UIEventInner.ShowOffAct:
+            case (uint)FEventDefine.ShowOffAct:
                 if (FShareManager.currentPanel == FShareManager.SHAREPANELSTATE.HIGHSCORE)
                 {
                     if (FShareManager.Instance.IsShareAllDone())
@@ -735,7 +735,7 @@ public class FFightFailChlg : MonoBehaviour, IEventListener
     /// </summary>
     public void Show(int platVip, int platLogin, int platVipBonusValue, int platLoginBonusValue)
     {
-        FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.UIEventInner.PlayerShow, new PlayerShowUIEvent(false), null);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.PlayerShow, new PlayerShowUIEvent(false), null);
 
         if (FShareManager.Instance != null)
             FShareManager.Instance.ResetState();

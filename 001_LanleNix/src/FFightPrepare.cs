@@ -607,7 +607,7 @@ public class FFightPrepare : MonoBehaviour, IEventListener
             FFEStateManager.Instance.ReplaceState(typeof(FFEHireFriendState));
         }
 
-        FGameRoot.rootEventDispatcher.FireSynchorEvent((int)FGlobalLogicEvent.TUTORIAL_PLAYERARENA_FORSHOW);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent((int)FEventDefine.TUTORIAL_PLAYERARENA_FORSHOW);
     }
 
     public void OnBtnEnsureClicked()
@@ -644,16 +644,16 @@ public class FFightPrepare : MonoBehaviour, IEventListener
                 if (FGameRoot.Instance.idipActiveMgr.CheckMultiPVECloseState())
                 {
                     FPopMsgMgr.Instance.Show(POPMSG_TYPE.TIPS, FTableMgr.Instance.GetPopMsgStr(282), 2, 0, 0);
-                    FGameRoot.rootEventDispatcher.FireSynchorEvent((int)FGlobalLogicEvent.TUTORIAL_INTELLECT_PVEONLY, TutorialDoingState.WRONG);
+                    FGameRoot.rootEventDispatcher.FireSynchorEvent((int)FEventDefine.TUTORIAL_INTELLECT_PVEONLY, TutorialDoingState.WRONG);
                     return;
                 }
 
                 if (false == FTeamPVEMgr.Instance.IsCanEnterLevel(FTeamPVEMgr.Instance.curMapID))
                 {
-                    FGameRoot.rootEventDispatcher.FireSynchorEvent((int)FGlobalLogicEvent.TUTORIAL_INTELLECT_PVEONLY, TutorialDoingState.WRONG);
+                    FGameRoot.rootEventDispatcher.FireSynchorEvent((int)FEventDefine.TUTORIAL_INTELLECT_PVEONLY, TutorialDoingState.WRONG);
                     return;
                 }
-                FGameRoot.rootEventDispatcher.FireSynchorEvent((int)FGlobalLogicEvent.TUTORIAL_INTELLECT_PVEONLY, TutorialDoingState.NORMAL);
+                FGameRoot.rootEventDispatcher.FireSynchorEvent((int)FEventDefine.TUTORIAL_INTELLECT_PVEONLY, TutorialDoingState.NORMAL);
                 // Voice chat tips come first only for non-guest logins when both server and user
                 // allow it; the net tips and the match are then chained through
                 // MULTITALK_CALLBACK_SingleMatchGame.
@@ -668,7 +668,7 @@ public class FFightPrepare : MonoBehaviour, IEventListener
             }
             else
             {
-                FGameRoot.rootEventDispatcher.FireSynchorEvent((int)FGlobalLogicEvent.TUTORIAL_INTELLECT_PVEONLY, TutorialDoingState.WRONG);
+                FGameRoot.rootEventDispatcher.FireSynchorEvent((int)FEventDefine.TUTORIAL_INTELLECT_PVEONLY, TutorialDoingState.WRONG);
                 FFEStateManager.Instance.ExitState();
             }
             HidePVETutorialFingerTips();
@@ -789,7 +789,7 @@ public class FFightPrepare : MonoBehaviour, IEventListener
             buyBlessEffectGO.SetActive(true);
         }
         
-        FGameRoot.rootEventDispatcher.FireSynchorEvent((int)FGlobalLogicEvent.TUTORIAL_BUY_BLESS);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent((int)FEventDefine.TUTORIAL_BUY_BLESS);
 
         List<FShopItemInfo> shopItemList = FBusinessMgr.Instance.GetShopItemList((int)ResShopShopTypeOfChar._SHOP_TYPE_WAR_BLESSING_);
         if (shopItemList == null || shopItemList.Count <= 0)
@@ -845,7 +845,7 @@ public class FFightPrepare : MonoBehaviour, IEventListener
             buyReLiveBiEffectGo.SetActive(true);
         }
 
-        FGameRoot.rootEventDispatcher.FireSynchorEvent((int)FGlobalLogicEvent.TUTORIAL_BUY_RELIVEBI);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent((int)FEventDefine.TUTORIAL_BUY_RELIVEBI);
 
         // Buying needs the network toggle on; offline, the click only plays the effect and fires
         // the tutorial event.
@@ -917,29 +917,29 @@ public class FFightPrepare : MonoBehaviour, IEventListener
 
     public void AttachEvent()
     {
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)FGlobalLogicEvent.PLAYERFIGHT_UPDATE_ITEM);
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)FGlobalLogicEvent.PLAYERFIGHT_UPDATE_BLESSING);
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)FGlobalLogicEvent.CHLL_CAN_NOT_CHLLPVP);
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)FGlobalLogicEvent.PLAYERFIGHT_SHOW_MESSAGE_BOX);
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)FGlobalLogicEvent.UPDATE_WEAPON_MAIN_INFO);
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)FGlobalLogicEvent.CLOSE_NET_UPDATE_WEAPON);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)FEventDefine.PLAYERFIGHT_UPDATE_ITEM);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)FEventDefine.PLAYERFIGHT_UPDATE_BLESSING);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)FEventDefine.CHLL_CAN_NOT_CHLLPVP);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)FEventDefine.PLAYERFIGHT_SHOW_MESSAGE_BOX);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)FEventDefine.UPDATE_WEAPON_MAIN_INFO);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)FEventDefine.CLOSE_NET_UPDATE_WEAPON);
     }
 
     public void DetachEvent()
     {
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FGlobalLogicEvent.PLAYERFIGHT_UPDATE_ITEM);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FGlobalLogicEvent.PLAYERFIGHT_UPDATE_BLESSING);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FGlobalLogicEvent.CHLL_CAN_NOT_CHLLPVP);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FGlobalLogicEvent.PLAYERFIGHT_SHOW_MESSAGE_BOX);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FGlobalLogicEvent.UPDATE_WEAPON_MAIN_INFO);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FGlobalLogicEvent.CLOSE_NET_UPDATE_WEAPON);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.PLAYERFIGHT_UPDATE_ITEM);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.PLAYERFIGHT_UPDATE_BLESSING);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.CHLL_CAN_NOT_CHLLPVP);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.PLAYERFIGHT_SHOW_MESSAGE_BOX);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.UPDATE_WEAPON_MAIN_INFO);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.CLOSE_NET_UPDATE_WEAPON);
     }
 
     public bool OnFireEvent(uint key, object param1, object param2)
     {
         switch (key)
         {
-            case (uint)FGlobalLogicEvent.PLAYERFIGHT_UPDATE_ITEM:
+            case (uint)FEventDefine.PLAYERFIGHT_UPDATE_ITEM:
             {
                 // Item, blessing, challenge and message events are handled only while this screen
                 // is active; the weapon refresh below runs even while it is hidden.
@@ -950,7 +950,7 @@ public class FFightPrepare : MonoBehaviour, IEventListener
                 }
             }
                 break;
-            case (uint)FGlobalLogicEvent.PLAYERFIGHT_UPDATE_BLESSING:
+            case (uint)FEventDefine.PLAYERFIGHT_UPDATE_BLESSING:
             {
                 if (base.gameObject.activeSelf)
                 {
@@ -959,7 +959,7 @@ public class FFightPrepare : MonoBehaviour, IEventListener
                 }
             }
                 break;
-            case (uint)FGlobalLogicEvent.CHLL_CAN_NOT_CHLLPVP:
+            case (uint)FEventDefine.CHLL_CAN_NOT_CHLLPVP:
             {
                 if (base.gameObject.activeSelf)
                 {
@@ -972,7 +972,7 @@ public class FFightPrepare : MonoBehaviour, IEventListener
                 }
             }
                 break;
-            case (uint)FGlobalLogicEvent.PLAYERFIGHT_SHOW_MESSAGE_BOX:
+            case (uint)FEventDefine.PLAYERFIGHT_SHOW_MESSAGE_BOX:
             {
                 if (base.gameObject.activeSelf)
                 {
@@ -981,7 +981,7 @@ public class FFightPrepare : MonoBehaviour, IEventListener
                 }
             }
                 break;
-            case (uint)FGlobalLogicEvent.CLOSE_NET_UPDATE_WEAPON:
+            case (uint)FEventDefine.CLOSE_NET_UPDATE_WEAPON:
             {
                 UpdateWeaponInfo();
             }

@@ -92,7 +92,7 @@ public class FFightPrepareItem : MonoBehaviour
 
 		// This event fires before the network branch, so it fires even when the expedition check
 		// blocks the purchase.
-		FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)EKEvent.EKE_FightPreItemLoaded,null,null);
+		FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.EKE_FightPreItemLoaded,null,null);
         if (LoginControl.NET_TOGGLE)
         {
             //告诉服务端购买物品
@@ -214,7 +214,7 @@ public class FFightPrepareItem : MonoBehaviour
         if (!isSelected)
         {
 			// This event fires even when a later check rejects the equip.
-			FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)EKEvent.EKE_FPK_FituionEnd,true,null);
+			FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.EKE_FPK_FituionEnd,true,null);
 			if (StorageModule.Instance.IsFullCarriedItem(levelType))
             {
 				FUICommon.ShowTips( 500017 );

@@ -774,35 +774,35 @@ public class FFightPrepareKOF : MonoBehaviour, IEventListener
     //关联事件
     public void AttachEvent()
     {
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)FUIEventKeyDefine.EVNET_USERINFO_REFRESH);
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)FUIEventKeyDefine.EVENT_PVP_KOF_ATTR_CHANGE);
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)FUIEventKeyDefine.EVENT_PVP_KOF_CFG_UPDATE);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)FEventDefine.EVNET_USERINFO_REFRESH);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)FEventDefine.EVENT_PVP_KOF_ATTR_CHANGE);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)FEventDefine.EVENT_PVP_KOF_CFG_UPDATE);
     }
 
     //取消关联
     public void DetachEvent()
     {
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FUIEventKeyDefine.EVNET_USERINFO_REFRESH);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FUIEventKeyDefine.EVENT_PVP_KOF_ATTR_CHANGE);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FUIEventKeyDefine.EVENT_PVP_KOF_CFG_UPDATE);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.EVNET_USERINFO_REFRESH);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.EVENT_PVP_KOF_ATTR_CHANGE);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.EVENT_PVP_KOF_CFG_UPDATE);
         
     }
 
     //事件响应
     public bool OnFireEvent(uint key, object param1, object param2)
     {
-        if (key == (uint)FUIEventKeyDefine.EVNET_USERINFO_REFRESH
+        if (key == (uint)FEventDefine.EVNET_USERINFO_REFRESH
             && this.gameObject.activeSelf)
         {
             UpdateCarriedItem();
             return true;
         }
-        if (key == (uint)FUIEventKeyDefine.EVENT_PVP_KOF_ATTR_CHANGE
+        if (key == (uint)FEventDefine.EVENT_PVP_KOF_ATTR_CHANGE
             && this.gameObject.activeSelf)
         {
             return true;
         }
-        if (key == (uint)FUIEventKeyDefine.EVENT_PVP_KOF_CFG_UPDATE
+        if (key == (uint)FEventDefine.EVENT_PVP_KOF_CFG_UPDATE
             && this.gameObject.activeSelf)
         {
             this.UpdateKOFCfg();

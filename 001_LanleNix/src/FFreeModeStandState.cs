@@ -6,7 +6,7 @@ using UnityEngine.UI;
 public class FFreeModeStandState : FState, IEventListener
 {
 
-    private uint[] eventKeyArray = { (uint)EEvent.EEvent_FireButtonClick };
+    private uint[] eventKeyArray = { (uint)FEventDefine.EEvent_FireButtonClick };
 
     public FFreeModeStandState()
         : base()

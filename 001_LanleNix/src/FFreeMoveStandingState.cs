@@ -14,7 +14,7 @@ public class FFreeMoveStandingState : FState, IEventListener
     /// The event keys are declared, but Init never calls AttachEvent, so this state does not
     /// receive them.
     /// </summary>
-    private uint[] eventKeyArray = { (uint)EEvent.EEvent_FireButtonClick };
+    private uint[] eventKeyArray = { (uint)FEventDefine.EEvent_FireButtonClick };
 
     public FFreeMoveStandingState()
         : base()
@@ -106,7 +106,7 @@ public class FFreeMoveStandingState : FState, IEventListener
         {
             // StandingUp is fired synchronously before the switch is queued, so its listeners run
             // while this state is still active.
-            FGameRoot.rootEventDispatcher.FireSynchorEvent(EEvent.EEvent_StandingUp);
+            FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.EEvent_StandingUp);
             standingStartTime = Mathf.Infinity;
             Stop();
         }
@@ -116,7 +116,7 @@ public class FFreeMoveStandingState : FState, IEventListener
 
     override public void Stop()
     {
-        FGameRoot.rootEventDispatcher.FireAsynchorEvent(EEvent.EEvent_SwitchPlayerState, new PlayerChangeStateEvent(FPlayerController.EPlayerState.PlayerState_Stand));
+        FGameRoot.rootEventDispatcher.FireAsynchorEvent(FEventDefine.EEvent_SwitchPlayerState, new PlayerChangeStateEvent(FPlayerController.EPlayerState.PlayerState_Stand));
 
     }
 }

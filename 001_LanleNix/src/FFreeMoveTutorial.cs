@@ -1429,7 +1429,7 @@ public class FFreeMoveTutorial : MonoBehaviour
 		if (ac == null)
 			return;
 
-		FGameRoot.rootEventDispatcher.FireSynchorEvent(EventIDDefine.StartPlayPVEVoice, mACStartEventParam);
+		FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.StartPlayPVEVoice, mACStartEventParam);
 
 		if (mBackgroundAC == null)
 		{
@@ -1506,7 +1506,7 @@ public class FFreeMoveTutorial : MonoBehaviour
             {
                 mPlayACDelayTime = 0.0f;
                 mIsACPlaying = false;
-				FGameRoot.rootEventDispatcher.FireSynchorEvent(EventIDDefine.StopPlayPVEVoice, mACStopEventParam);
+				FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.StopPlayPVEVoice, mACStopEventParam);
 				if (mBackgroundAC)
 				{
 					mBackgroundAC.volume = 0.7f;

@@ -722,7 +722,7 @@ public class FFriendSysManager : MonoBehaviour
                         FFrontEndHUD.Instance.leftBottomPanel.RefreshFriendRedPoint();    //显示好友红点
                     }
 
-                    FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FGameEvent.JalvoLiaEvent_ApplyList, null, null);   //刷新好友申请界面
+                    FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.JalvoLiaEvent_ApplyList, null, null);   //刷新好友申请界面
                 }
                 else
                 {
@@ -796,7 +796,7 @@ public class FFriendSysManager : MonoBehaviour
             case (int)FriendOpType.FriendOpType_GetFriendIdList:
                 {
                     HandleIDList(rsp.stFriendDataRes.stFriendIdListNotifyData);
-                    FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FGameEvent.JalvoLiaEvent_FriendList, null, null);
+                    FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.JalvoLiaEvent_FriendList, null, null);
                 }
                 break;
 
@@ -856,7 +856,7 @@ public class FFriendSysManager : MonoBehaviour
                         FGlobalPlayerData.Instance.IsRefuseHealth = true;
                     else
                         FGlobalPlayerData.Instance.IsRefuseHealth = false;
-                    FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FGameEvent.JalvoLiaEvent_UpdateFriendItemInfo, FGlobalPlayerData.Instance.PlayerGid, null);
+                    FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.JalvoLiaEvent_UpdateFriendItemInfo, FGlobalPlayerData.Instance.PlayerGid, null);
                 }
                 break;
 
@@ -884,7 +884,7 @@ public class FFriendSysManager : MonoBehaviour
                     }
                     else
                     {
-                        FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)GameEvent.JalvoLiaEvent_OnFriendChlgTopAward, resData, null);
+                        FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.JalvoLiaEvent_OnFriendChlgTopAward, resData, null);
                     }
                 }
                 break;
@@ -897,7 +897,7 @@ public class FFriendSysManager : MonoBehaviour
                     }
                     else
                     {
-                        FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)GameEvent.JalvoLiaEvent_BeyondFriend_MultPve, resData, null);
+                        FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.JalvoLiaEvent_BeyondFriend_MultPve, resData, null);
                     }
                 }
                 break;
@@ -997,7 +997,7 @@ public class FFriendSysManager : MonoBehaviour
         // This must follow SetListByPower, so the invite manager sees the rebuilt and sorted
         // platform list.
         FPVPManger.Instance.InviteMgr.RefreshInvitePlatFriendList(qqFriendInfoList);
-        FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)GameEvent.JalvoLiaEvent_FriendList, null, null);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.JalvoLiaEvent_FriendList, null, null);
     }
 
     /// <summary>
@@ -1109,7 +1109,7 @@ public class FFriendSysManager : MonoBehaviour
         SetListByPower();
         // DelGameFriend, by contrast, edits the sorted lists in place and keeps their order, so no
         // resort is needed on removal.
-        FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FGameEvent.JalvoLiaEvent_FriendList, null, null);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.JalvoLiaEvent_FriendList, null, null);
         MSDKUserMgr.Instance.DownloadPics();
     }
 
@@ -1127,7 +1127,7 @@ public class FFriendSysManager : MonoBehaviour
             int index = GetIndexOfGameFriend(delFriend.ullRoldID);
             DelGameFriendData(delFriend.ullRoldID);
             DelPowerRankList(delFriend.ullRoldID);
-            FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FGameEvent.JalvoLiaEvent_DelFriend, index, null);
+            FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.JalvoLiaEvent_DelFriend, index, null);
         }
         else
         {
@@ -1145,7 +1145,7 @@ public class FFriendSysManager : MonoBehaviour
         // Giving stamina starts a 10800-second (three-hour) countdown for this friend, measured
         // from now.
         SetFriendHealthLeaveTime(vigores.ullFriendGID, 10800);
-        FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FGameEvent.JalvoLiaEvent_UpdateFriendItemInfo, vigores.ullFriendGID, null);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.JalvoLiaEvent_UpdateFriendItemInfo, vigores.ullFriendGID, null);
         // The share step is skipped for rebate gifts, during Apple review, for guest logins, and
         // when sharing is not allowed. The stamina gift itself has already succeeded at this
         // point.
@@ -1191,7 +1191,7 @@ public class FFriendSysManager : MonoBehaviour
             if (RoleDetailReqType == 1)
             {
                 FGameRoot.Instance.expeditionMgr.SetHireFriendDetail(detailData);
-                FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)FGameEvent.JalvoLiaEvent_HireWeaponListShow, null, null);
+                FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)FEventDefine.JalvoLiaEvent_HireWeaponListShow, null, null);
             }
             else
             {
@@ -1225,7 +1225,7 @@ public class FFriendSysManager : MonoBehaviour
                 info.stRoleBaseInfo.bWeaponQuality = detailData.stFriendRoleInfo.stMainHand.bQuality;
             }
         }
-        FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)GameEvent.JalvoLiaEvent_FriendRoleDetail, detailData.ullRoleID, null);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.JalvoLiaEvent_FriendRoleDetail, detailData.ullRoleID, null);
     }
 
     /// <summary>
@@ -1250,7 +1250,7 @@ public class FFriendSysManager : MonoBehaviour
         }
         SetListByPower();
         CreateBranchRecoFriendList();
-        FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FGameEvent.JalvoLiaEvent_FriendList, null, null);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.JalvoLiaEvent_FriendList, null, null);
     }
 
 
@@ -1317,7 +1317,7 @@ public class FFriendSysManager : MonoBehaviour
                         }
                     }
                     SetListByPower();
-                    FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FGameEvent.JalvoLiaEvent_FriendList, null, null);
+                    FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.JalvoLiaEvent_FriendList, null, null);
                 }
                 break;
             case (int)FriendOpType.FriendOpType_FriendDetailInfo:
@@ -1359,7 +1359,7 @@ public class FFriendSysManager : MonoBehaviour
                 {
                     if (FTableMgr.Instance.GetPopMsgType(rsp.iEno) != 0)
                         FPopMsgMgr.Instance.Show(POPMSG_TYPE.TIPS, FTableMgr.Instance.GetPopMsgStr(rsp.iEno), 2f);
-                    FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)FGameEvent.JalvoLiaEvent_ClosenPopMsg, null, null);
+                    FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)FEventDefine.JalvoLiaEvent_ClosenPopMsg, null, null);
                     FFileLogger.LogError("FFriendSysManager::HandleHireFriendRsp() wait serve get friendData TimeOut" + rsp.iEno);
                 }
             }
@@ -1369,7 +1369,7 @@ public class FFriendSysManager : MonoBehaviour
                 if (FTableMgr.Instance.GetPopMsgType(rsp.iEno) != 0)
                     FPopMsgMgr.Instance.Show(POPMSG_TYPE.TIPS, FTableMgr.Instance.GetPopMsgStr(rsp.iEno), 2f);
 
-                FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)FGameEvent.JalvoLiaEvent_ClosenPopMsg, null, null);
+                FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)FEventDefine.JalvoLiaEvent_ClosenPopMsg, null, null);
             }
             return false;
         }
@@ -1377,7 +1377,7 @@ public class FFriendSysManager : MonoBehaviour
         hireFriendMainWeaponDetail = FWeaponUtil.DetailToTss(rsp.stWeaponDetail);
         hireFriendSubWeaponDetail = FWeaponUtil.DetailToTss(rsp.stSubWeaponDetail);
         hireFriendDetail = rsp.stMemberDetail;
-        FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)FGameEvent.JalvoLiaEvent_HireSucccess, rsp.ullGID, null);
+        FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)FEventDefine.JalvoLiaEvent_HireSucccess, rsp.ullGID, null);
 
         // DateTime ticks are 100 ns, so dividing by 10,000,000 gives whole seconds since year 1.
         // For example, 638,000,000,000,000,000 ticks is 63,800,000,000 s. This is local time, not
@@ -1697,7 +1697,7 @@ public class FFriendSysManager : MonoBehaviour
             }
         }
 
-        FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FGameEvent.JalvoLiaEvent_ApplyList, null, null);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.JalvoLiaEvent_ApplyList, null, null);
     }
 
     /// <summary>
@@ -1946,8 +1946,8 @@ public class FFriendSysManager : MonoBehaviour
             // be read from the base info without a refetch.
             info.stRoleBaseInfo.dwLastOffInviteTime = rsp.dwLastOffInviteTime;
         }
-        FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FGameEvent.JalvoLiaEvent_OfflineFriendRes, null, null);
-        FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FGameEvent.JalvoLiaEvent_ReChlgRefreshPlatUI, null, null);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.JalvoLiaEvent_OfflineFriendRes, null, null);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.JalvoLiaEvent_ReChlgRefreshPlatUI, null, null);
     }
 
     // ---- 对战相关 ----
@@ -2839,7 +2839,7 @@ public class FFriendSysManager : MonoBehaviour
             return;
         invitationInfo = rsp;
         // invitationInfo holds the latest reply until ApplyFriendList sets it to null.
-        FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)GameEvent.JalvoLiaEvent_InvitationPageRefresh, (int)protocol.GiftInvitationOpType.InvitationOpType_GetInvitationInfo, null);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.JalvoLiaEvent_InvitationPageRefresh, (int)protocol.GiftInvitationOpType.InvitationOpType_GetInvitationInfo, null);
     }
 
     /// <summary>
@@ -2851,7 +2851,7 @@ public class FFriendSysManager : MonoBehaviour
         if (rsp == null)
             return;
         FPopMsgMgr.Instance.Show(POPMSG_TYPE.TIPS, FTableMgr.Instance.GetPopMsgStr(700203), 2f);
-        FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)GameEvent.JalvoLiaEvent_InvitationPageRefresh, (int)protocol.GiftInvitationOpType.InvitationOpType_AcceptInvitation, null);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.JalvoLiaEvent_InvitationPageRefresh, (int)protocol.GiftInvitationOpType.InvitationOpType_AcceptInvitation, null);
         // Setting resetCnt to 100 puts it far above the retry limit of 2. A -93002 that arrives
         // after this success therefore can never start another resend of the cleared code.
         resetCode = 0;
@@ -2865,7 +2865,7 @@ public class FFriendSysManager : MonoBehaviour
         if (rsp == null)
             return;
         FPopMsgMgr.Instance.Show(POPMSG_TYPE.TIPS, FTableMgr.Instance.GetPopMsgStr(171), 2f);
-        FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)GameEvent.JalvoLiaEvent_InvitationPageRefresh, (int)protocol.GiftInvitationOpType.InvitationOpType_ReceiveGift, null);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.JalvoLiaEvent_InvitationPageRefresh, (int)protocol.GiftInvitationOpType.InvitationOpType_ReceiveGift, null);
 
         HandleInviteInfoReq(); //领取后再次拉取，刷新红点
     }
@@ -2909,7 +2909,7 @@ public class FFriendSysManager : MonoBehaviour
 
     void HandleSetSendMsgFriendTimeRsp(CSGiftInvitationSetInvitationTimeRsp rsp)
     {
-        FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)GameEvent.JalvoLiaEvent_InvitationPageRefresh, (int)protocol.GiftInvitationOpType.InvitationOpType_Set_Invitation_Time, null);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.JalvoLiaEvent_InvitationPageRefresh, (int)protocol.GiftInvitationOpType.InvitationOpType_Set_Invitation_Time, null);
     }
 
 
@@ -2946,7 +2946,7 @@ public class FFriendSysManager : MonoBehaviour
                     friendStateDic.Add(roleID, state);
             }
         }
-        FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FGameEvent.JalvoLiaEvent_FriendStateRefresh, null, null);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.JalvoLiaEvent_FriendStateRefresh, null, null);
     }
 
     // ---黑名单---
@@ -3008,7 +3008,7 @@ public class FFriendSysManager : MonoBehaviour
         }
         DelPowerRankList(res.ullRoleId);
 
-        FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)GameEvent.JalvoLiaEvent_FriendList, null, null);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.JalvoLiaEvent_FriendList, null, null);
         FPopMsgMgr.Instance.Show(POPMSG_TYPE.TIPS, FTableMgr.Instance.GetPopMsgStr(700343), 2f);
     }
     
@@ -3034,7 +3034,7 @@ public class FFriendSysManager : MonoBehaviour
         if (tempAddFriendGid == gid) ApplyAddFriend(tempAddFriendGid);  //添加之前判断此时是否好友，并cd是否允许添加
         tempAddFriendGid = 0;
 
-        FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)GameEvent.JalvoLiaEvent_FriendList, null, null);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.JalvoLiaEvent_FriendList, null, null);
         FPopMsgMgr.Instance.Show(POPMSG_TYPE.TIPS, FTableMgr.Instance.GetPopMsgStr(700344), 2f);
     }
 

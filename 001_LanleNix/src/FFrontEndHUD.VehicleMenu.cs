@@ -269,16 +269,16 @@ using UnityEngine;
 		/// </summary>
 		public void AttachEvent()
 		{
-			FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)FEventFrontEnd.EFE_VEHICLE_REFINE_SUCCESS);
+			FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)FEventDefine.EFE_VEHICLE_REFINE_SUCCESS);
 			//属性点变化
-			FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)FEventGameMisc.EGM_ATTR_POINT_CHANGE);
+			FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)FEventDefine.EGM_ATTR_POINT_CHANGE);
 		}
 		
 		public void DetachEvent()
 		{
-			FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventFrontEnd.EFE_VEHICLE_REFINE_SUCCESS);
+			FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.EFE_VEHICLE_REFINE_SUCCESS);
 			//属性点变化
-			FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventGameMisc.EGM_ATTR_POINT_CHANGE);
+			FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.EGM_ATTR_POINT_CHANGE);
 		}
 		
 		/// <summary>
@@ -289,13 +289,13 @@ using UnityEngine;
 		{
 			switch(key)
 			{
-				case (uint)FEventFrontEnd.EFE_VEHICLE_REFINE_SUCCESS:
+				case (uint)FEventDefine.EFE_VEHICLE_REFINE_SUCCESS:
 					if (gameObject != null && gameObject.activeSelf)
 					{
 						RefreshAttribute();
 					}
 					break;
-				case (uint)FEventGameMisc.EGM_ATTR_POINT_CHANGE:
+				case (uint)FEventDefine.EGM_ATTR_POINT_CHANGE:
 					RefreshTime();
 					break;
 				default:
@@ -525,17 +525,17 @@ using UnityEngine;
 		
 		public void AttachEvent()
 		{
-			FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)FEventFrontEnd.EFE_VEHICLE_REFINE_SUCCESS);
+			FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)FEventDefine.EFE_VEHICLE_REFINE_SUCCESS);
 		}
 		
 		public void DetachEvent()
 		{
-			FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventFrontEnd.EFE_VEHICLE_REFINE_SUCCESS);
+			FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.EFE_VEHICLE_REFINE_SUCCESS);
 		}
 		
 		public bool OnFireEvent(uint key, object param1, object param2)
 		{
-			if (key == (uint) FEventFrontEnd.EFE_VEHICLE_REFINE_SUCCESS)
+			if (key == (uint) FEventDefine.EFE_VEHICLE_REFINE_SUCCESS)
 			{
                 if (gameObject != null && gameObject.activeSelf)
 				{
@@ -655,23 +655,23 @@ using UnityEngine;
 		}
 		public void AttachEvent()
 		{
-			FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)FEventFrontEnd.EFE_VEHICLE_REFINE_SUCCESS);
+			FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)FEventDefine.EFE_VEHICLE_REFINE_SUCCESS);
 			
 			//属性点变化
-			FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)FEventGameMisc.EGM_ATTR_POINT_CHANGE);
+			FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)FEventDefine.EGM_ATTR_POINT_CHANGE);
 		}
 		
 		public void DetachEvent()
 		{
-			FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventFrontEnd.EFE_VEHICLE_REFINE_SUCCESS);
+			FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.EFE_VEHICLE_REFINE_SUCCESS);
 			
 			//属性点变化
-			FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventGameMisc.EGM_ATTR_POINT_CHANGE);
+			FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.EGM_ATTR_POINT_CHANGE);
 		}
 		
 		public bool OnFireEvent(uint key, object param1, object param2)
 		{
-			if (key == (uint) FEventFrontEnd.EFE_VEHICLE_REFINE_SUCCESS)
+			if (key == (uint) FEventDefine.EFE_VEHICLE_REFINE_SUCCESS)
 			{
 				if (gameObject != null && gameObject.activeSelf)
 				{
@@ -679,7 +679,7 @@ using UnityEngine;
 				}
 			}
 			
-			if (key == (uint) FEventGameMisc.EGM_ATTR_POINT_CHANGE)
+			if (key == (uint) FEventDefine.EGM_ATTR_POINT_CHANGE)
 			{
 				RefreshTime();
 			}

@@ -55,7 +55,7 @@ public class FGMManager : IEventListener
     /// </summary>
     private uint[] eventKeyArray = new uint[]
     {
-        (uint) FEventDefine2.FE_GMResponse,
+        (uint) FEventDefine.FE_GMResponse,
     };
 
     public void Init()
@@ -105,7 +105,7 @@ public class FGMManager : IEventListener
         uint k = (uint)key;
         switch (k)
         {
-            case (uint)FEventDefine2.FE_GMResponse:
+            case (uint)FEventDefine.FE_GMResponse:
                 {
                     break;
                 }

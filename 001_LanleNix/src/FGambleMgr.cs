@@ -141,7 +141,7 @@ public class FGambleMgr
 		}
 		overSignUps.Clear();
 
-		FGameRoot.rootEventDispatcher.FireSynchorEvent((UInt32)RootEventType.ROOTEVENT_CHLGFIGHT_SESSIONS_UPDATE, null, null);
+		FGameRoot.rootEventDispatcher.FireSynchorEvent((UInt32)FEventDefine.ROOTEVENT_CHLGFIGHT_SESSIONS_UPDATE, null, null);
 
 		HandleSessionListReq(0, isForce);
 	}
@@ -427,7 +427,7 @@ public class FGambleMgr
 				HandleSessionListReq(rsp.stMttDataRes.stMttStartRsp.ullRoundID);
 				break;
 			default:
-				FGameRoot.rootEventDispatcher.FireSynchorEvent((UInt32)RootEventType.ROOTEVENT_CHLGFIGHT_SESSIONS_UPDATE, null, null);
+				FGameRoot.rootEventDispatcher.FireSynchorEvent((UInt32)FEventDefine.ROOTEVENT_CHLGFIGHT_SESSIONS_UPDATE, null, null);
 				break;
 		}
 	}
@@ -523,7 +523,7 @@ public class FGambleMgr
 		{
 			dest.Sort(CompareSessionOrderFunc);
 		}
-		FGameRoot.rootEventDispatcher.FireSynchorEvent((UInt32)RootEventType.ROOTEVENT_CHLGFIGHT_SESSIONS_UPDATE, null, null);
+		FGameRoot.rootEventDispatcher.FireSynchorEvent((UInt32)FEventDefine.ROOTEVENT_CHLGFIGHT_SESSIONS_UPDATE, null, null);
 
 		return false;
 	}
@@ -590,7 +590,7 @@ public class FGambleMgr
 		}
 
 		//关闭倒计时
-		FGameRoot.rootEventDispatcher.FireAsynchorEvent((UInt32)RootEventType.ROOTEVENT_CHANGE_COUNT_DOWN, new CountdownUIEvent(false), null);
+		FGameRoot.rootEventDispatcher.FireAsynchorEvent((UInt32)FEventDefine.ROOTEVENT_CHANGE_COUNT_DOWN, new CountdownUIEvent(false), null);
 	}
 
 	void HandleSessionListRsp(CSMttGetListRsp rsp)
@@ -615,7 +615,7 @@ public class FGambleMgr
 			{
 				dest.Sort(CompareSessionOrderFunc);
 			}
-			FGameRoot.rootEventDispatcher.FireSynchorEvent((UInt32)RootEventType.ROOTEVENT_CHLGFIGHT_SESSIONS_UPDATE, null, null);
+			FGameRoot.rootEventDispatcher.FireSynchorEvent((UInt32)FEventDefine.ROOTEVENT_CHLGFIGHT_SESSIONS_UPDATE, null, null);
 		}
 		else
 		{
@@ -636,10 +636,10 @@ public class FGambleMgr
 			sessionsInGame.Sort(CompareSessionOrderFunc);
 			sessionsEnd.Sort(CompareSessionOrderFunc);
 
-			FGameRoot.rootEventDispatcher.FireSynchorEvent((UInt32)RootEventType.ROOTEVENT_CHLGFIGHT_SESSIONS_UPDATE, null, null);
+			FGameRoot.rootEventDispatcher.FireSynchorEvent((UInt32)FEventDefine.ROOTEVENT_CHLGFIGHT_SESSIONS_UPDATE, null, null);
 			if (CheckHasUnReadResult())
 			{
-				FGameRoot.rootEventDispatcher.FireSynchorEvent((UInt32)RootEventType.ROOTEVENT_CHLGFIGHT_UNREAD_RESULT_REMIND, null, null);
+				FGameRoot.rootEventDispatcher.FireSynchorEvent((UInt32)FEventDefine.ROOTEVENT_CHLGFIGHT_UNREAD_RESULT_REMIND, null, null);
 			}
 		}
 	}
@@ -784,7 +784,7 @@ public class FGambleMgr
 		}
 
 		curSessionStart = rsp;
-		FGameRoot.rootEventDispatcher.FireSynchorEvent((UInt32)RootEventType.ROOTEVENT_CHLGFIGHT_SESSION_GAME_START, null, null);
+		FGameRoot.rootEventDispatcher.FireSynchorEvent((UInt32)FEventDefine.ROOTEVENT_CHLGFIGHT_SESSION_GAME_START, null, null);
 	}
 
 	void HandleResultRsp(CSMttResultRsp rsp)
@@ -800,12 +800,12 @@ public class FGambleMgr
 			curSessionResult.Add(rsp.astResultItemList[i]);
 		}
 		curSessionResult.Sort(CompareRankingOrderFunc);
-		FGameRoot.rootEventDispatcher.FireSynchorEvent((UInt32)RootEventType.ROOTEVENT_CHLGFIGHT_UPDATE_RESULT, null, null);
+		FGameRoot.rootEventDispatcher.FireSynchorEvent((UInt32)FEventDefine.ROOTEVENT_CHLGFIGHT_UPDATE_RESULT, null, null);
 
 		if (this.isGameEndResult && FGlobalMiscData.Instance.gameState == JalvoLiaState.FrontEnd && FFrontEndHUD.Instance != null)
 		{
 			FFrontEndHUD.Instance.chlgVSResult.Show(FShareManager.PanelStyle.MainPage);
-			FGameRoot.rootEventDispatcher.FireSynchorEvent((UInt32)RootEventType.ROOTEVENT_CHLGFIGHT_SESSIONS_UPDATE, null, null);
+			FGameRoot.rootEventDispatcher.FireSynchorEvent((UInt32)FEventDefine.ROOTEVENT_CHLGFIGHT_SESSIONS_UPDATE, null, null);
 		}
 	}
 
@@ -816,7 +816,7 @@ public class FGambleMgr
 			return;
 		}
 		this.chlghistory = rsp;
-		FGameRoot.rootEventDispatcher.FireSynchorEvent((UInt32)RootEventType.ROOTEVENT_CHLGFIGHT_UPDATE_HISTORY, null, null);
+		FGameRoot.rootEventDispatcher.FireSynchorEvent((UInt32)FEventDefine.ROOTEVENT_CHLGFIGHT_UPDATE_HISTORY, null, null);
 	}
 
 	#endregion

@@ -63,8 +63,8 @@ public class FGameLevelBase : MonoBehaviour, IEventListener {
      * Event
      *********************/
     uint[] eventKeyArray = { 
-                             FEvent.FGE_LevelScriptEventInnerFilter,
-                             FEvent.FGE_GameStart
+                             FEventDefine.FGE_LevelScriptEventInnerFilter,
+                             FEventDefine.FGE_GameStart
                            };
 
 	virtual protected void Start () 
@@ -166,12 +166,12 @@ public class FGameLevelBase : MonoBehaviour, IEventListener {
     {
         switch (key)
         {
-            case FEvent.FGE_LevelScriptEventInnerFilter:
+            case FEventDefine.FGE_LevelScriptEventInnerFilter:
                 InLevelEvent evt = param1 as InLevelEvent;
                 // evt may be null if param1 is not an InLevelEvent; overrides must handle that.
                 OnInLevelEvent(evt);
                 break;
-            case FEvent.FGE_GameStart:
+            case FEventDefine.FGE_GameStart:
                 isGameStart = true; 
                 break;
         }
@@ -207,7 +207,7 @@ public class FGameLevelBase : MonoBehaviour, IEventListener {
     public void SendInLevelEvent(int eventID, ushort unitId)
     {
         InLevelEvent evt = new InLevelEvent(eventID, gameObject, unitId);
-        FGameRoot.rootEventDispatcher.FireSynchorEvent(FEvent.FGE_LevelScriptEventInnerFilter, evt, null);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.FGE_LevelScriptEventInnerFilter, evt, null);
     }
 
     public void DelaySendInLevelEvent(int eventID, float delayTime,ushort ownerUnitId)
@@ -222,7 +222,7 @@ public class FGameLevelBase : MonoBehaviour, IEventListener {
         yield return new WaitForSeconds(delayTime);
 
         InLevelEvent evt = new InLevelEvent(eventID, gameObject, ownerUnitId);
-        FGameRoot.rootEventDispatcher.FireSynchorEvent(FEvent.FGE_LevelScriptEventInnerFilter, evt, null);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.FGE_LevelScriptEventInnerFilter, evt, null);
 
         yield return null;
     }

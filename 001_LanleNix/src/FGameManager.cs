@@ -1025,12 +1025,12 @@ public class FGameManager : MonoBehaviour
             {
                 if (!FChallengeNewManager.Instance.IsCurrentAwardLevel())
                 {
-                    FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)RootEvent_Module_Number.Root_Event_Number_CShortMission_NeedSend, new FTaskSysEvent(TASKMODE.DAILY, (int)TaskFuncType.Kill,  FTaskManager.Instance.TotalKillCount), null);
+                    FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)LobbyUIEventDefs.Lobby_TaskSys_Notify, new FTaskSysEvent(TASKMODE.DAILY, (int)TaskFuncType.Kill,  FTaskManager.Instance.TotalKillCount), null);
                 }
             }
             else if (FChallengeManager.IsBattleLevel(FChallengeManager.curLevelIdx))
             {
-                FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)RootEvent_Module_Number.Root_Event_Number_CShortMission_NeedSend, new FTaskSysEvent(TASKMODE.DAILY, (int)TaskFuncType.Kill,  FTaskManager.Instance.TotalKillCount), null);
+                FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)LobbyUIEventDefs.Lobby_TaskSys_Notify, new FTaskSysEvent(TASKMODE.DAILY, (int)TaskFuncType.Kill,  FTaskManager.Instance.TotalKillCount), null);
             }
         
             if (victim.isHeadShoot)
@@ -1041,12 +1041,12 @@ public class FGameManager : MonoBehaviour
                 {
                     if (!FChallengeNewManager.Instance.IsCurrentAwardLevel())
                     {
-                        FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)RootEvent_Module_Number.Root_Event_Number_CShortMission_NeedSend, new FTaskSysEvent(TASKMODE.DAILY, (int)TaskFuncType.HeadShot,  FTaskManager.Instance.HitHeadNum), null);
+                        FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)LobbyUIEventDefs.Lobby_TaskSys_Notify, new FTaskSysEvent(TASKMODE.DAILY, (int)TaskFuncType.HeadShot,  FTaskManager.Instance.HitHeadNum), null);
                     }
                 }
                 else if (FChallengeManager.IsBattleLevel(FChallengeManager.curLevelIdx))
                 {
-                    FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)RootEvent_Module_Number.Root_Event_Number_CShortMission_NeedSend, new FTaskSysEvent(TASKMODE.DAILY, (int)TaskFuncType.HeadShot,  FTaskManager.Instance.HitHeadNum), null);
+                    FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)LobbyUIEventDefs.Lobby_TaskSys_Notify, new FTaskSysEvent(TASKMODE.DAILY, (int)TaskFuncType.HeadShot,  FTaskManager.Instance.HitHeadNum), null);
                 }
             }
         }
@@ -1178,7 +1178,7 @@ public class FGameManager : MonoBehaviour
             }
         }
         
-        FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDef.EventState.Event_CrossChlgPoint_State, new LastTargetPositionEvent(victim), null);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.Event_CrossChlgPoint_State, new LastTargetPositionEvent(victim), null);
 
         if (isKilledByAvatar)
         {
@@ -1262,12 +1262,12 @@ public class FGameManager : MonoBehaviour
             {
                 if (!FChallengeNewManager.Instance.IsCurrentAwardLevel())
                 {
-                    FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)RootEvent_Module_Number.Root_Event_Number_CShortMission_NeedSend, new FTaskSysEvent(TASKMODE.DAILY, (int)TaskFuncType.ContinuousKill,  FTaskManager.Instance.MaxMultiKill), null);
+                    FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)LobbyUIEventDefs.Lobby_TaskSys_Notify, new FTaskSysEvent(TASKMODE.DAILY, (int)TaskFuncType.ContinuousKill,  FTaskManager.Instance.MaxMultiKill), null);
                 }
             }
             else if (FChallengeManager.IsBattleLevel(FChallengeManager.curLevelIdx))
             {
-                FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)RootEvent_Module_Number.Root_Event_Number_CShortMission_NeedSend, new FTaskSysEvent(TASKMODE.DAILY, (int)TaskFuncType.ContinuousKill,  FTaskManager.Instance.MaxMultiKill), null);
+                FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)LobbyUIEventDefs.Lobby_TaskSys_Notify, new FTaskSysEvent(TASKMODE.DAILY, (int)TaskFuncType.ContinuousKill,  FTaskManager.Instance.MaxMultiKill), null);
             }
         }
         
@@ -1416,7 +1416,7 @@ public class FGameManager : MonoBehaviour
         // ended.
         bGameHasEnd = true;
 
-        FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDef.EventState.Event_PlayerGameEnd_State, new PlayerGameEnd(bPlayerWin), null);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.Event_PlayerGameEnd_State, new PlayerGameEnd(bPlayerWin), null);
 
         if (bPlayerWin)
         {
@@ -1842,7 +1842,7 @@ public class FGameManager : MonoBehaviour
             FDebug.Log("###### stBattleRecord关卡ID: " + csChlgReportReq.stChlgBattlInfo.stBattleRecord.iLevel_id);
 
             // 胜利时通知任务系统离线挑战完成
-            FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)RootEvent_Module_Number.Root_Event_Number_CShortMission_NeedSend, new FTaskSysEvent(TASKMODE.DAILY, (int)TaskFuncType.OfflineChallenge,  true), null);
+            FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)LobbyUIEventDefs.Lobby_TaskSys_Notify, new FTaskSysEvent(TASKMODE.DAILY, (int)TaskFuncType.OfflineChallenge,  true), null);
         }
         else
         {
@@ -2511,7 +2511,7 @@ public class FGameManager : MonoBehaviour
         FGlobalPlayerData.Instance.ChlgTotalDamageInput += FPlayerController.Instance.MyPawn.DamageInput;
 
         //显示复活通知
-        FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)FEventDef.EventState.Event_PlayerShowUI_Request, new PlayerShowUIEvent(true), null);
+        FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)FEventDefine.Event_PlayerShowUI_Request, new PlayerShowUIEvent(true), null);
 
         FPlayerController.Instance.PlayerReborn(FPlayerController.Instance.CurBunker, invincibleTime);
     }
@@ -2811,7 +2811,7 @@ public class FGameManager : MonoBehaviour
             //避免在战斗关中被计数
             FChallengeManager.levels4Show.passedIdx++;
             FChallengeManager.levels4Show.addLvNum++;
-            FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)RootEvent_Module_Number.Root_Event_Number_CShortMission_NeedSend, new FTaskSysEvent(TASKMODE.DAILY, (int)TaskFuncType.ChallengeLevel,  FChallengeManager.levels4Show.passedIdx + 1), null);
+            FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)LobbyUIEventDefs.Lobby_TaskSys_Notify, new FTaskSysEvent(TASKMODE.DAILY, (int)TaskFuncType.ChallengeLevel,  FChallengeManager.levels4Show.passedIdx + 1), null);
         
             int powerNum = 6;
             ResGlobalCfg globalCfg = FTableMgr.Instance.globalCfg.FindRecord(50012);

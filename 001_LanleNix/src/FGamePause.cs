@@ -655,7 +655,7 @@ public class FGamePause : MonoBehaviour, IEventListener
                 FGameManager.Instance.CalculateChlgScoreAndMoney();
                 FGameManager.Instance.SaveChlgLevelResult(FChallengeManager.curLevelIdx);
                 FGameManager.Instance.ChlgGameEndReq_C2S(false, true);
-                FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)ClientLogicEvent.ClientLogicEvent_ChallengeOver, new CountdownUIEvent(false));
+                FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)FEventDefine.ClientLogicEvent_ChallengeOver, new CountdownUIEvent(false));
             }
         }
         else if (FFestivalManager.IsFestivaling)
@@ -677,7 +677,7 @@ public class FGamePause : MonoBehaviour, IEventListener
             isPause = false;
             gameObject.SetActive(false);
             FChallengeNewManager.Instance.OnExitChallengeLevel(FGlobalMiscData.ProgressInfo.CurLevelID, false);
-            FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)ClientLogicEvent.ClientLogicEvent_ChallengeOver, new CountdownUIEvent(false));
+            FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)FEventDefine.ClientLogicEvent_ChallengeOver, new CountdownUIEvent(false));
         }
         else
         {
@@ -704,7 +704,7 @@ public class FGamePause : MonoBehaviour, IEventListener
             }
         }
         FGameRoot.ResumeGame(1);
-        FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)GameLogicEvent.GameLogicEvent_GamePause, null);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.GameLogicEvent_GamePause, null);
         if (FTestCasePanel.EnableGM && FGameRoot.Instance != null && FGameRoot.Instance.debugPanel != null)
         {
             FGameRoot.Instance.debugPanel.ShowHUD = !FGameRoot.Instance.debugPanel.ShowHUD;
@@ -938,12 +938,12 @@ public class FGamePause : MonoBehaviour, IEventListener
 
     public virtual void AttachEvent()
     {
-        FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)ClientLogicEvent.ClientLogicEvent_PauseGame);
+        FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)FEventDefine.ClientLogicEvent_PauseGame);
     }
 
     public virtual void DetachEvent()
     {
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)ClientLogicEvent.ClientLogicEvent_PauseGame);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.ClientLogicEvent_PauseGame);
     }
 
     public int GetListenerPriority(uint eventKey)
@@ -955,7 +955,7 @@ public class FGamePause : MonoBehaviour, IEventListener
     {
         switch (key)
         {
-            case (uint)ClientLogicEvent.ClientLogicEvent_PauseGame:
+            case (uint)FEventDefine.ClientLogicEvent_PauseGame:
                 {
                     // Pause requests during a challenge revive pause are ignored so the pause
                     // panel does not open over the revive flow; returning false does not consume
@@ -1083,7 +1083,7 @@ public class FGamePause : MonoBehaviour, IEventListener
         bool toggleState = toggle.isOpened;
         // The global title flag is set before the event fires, so listeners read the new value.
         FGlobalMiscData.IsAtGameShowTitle = toggleState;        
-        FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)ClientLogicEvent.ClientLogicEvent_ChangeAllTitleState, null);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.ClientLogicEvent_ChangeAllTitleState, null);
     }
 
     void OnBahamute(GameObject go)

@@ -498,8 +498,8 @@ public class FGameRoot : MonoBehaviour, IEventListener
     private void Start()
     {
         FSystemSetting.SetTargetFrameRate(30);
-        rootEventDispatcher.AttachListenerNow(this, EventEnum.KEY_CODE_KEY_INPUT);
-        rootEventDispatcher.AttachListenerNow(this, EventEnum.ON_CAMERA_SHAKE);
+        rootEventDispatcher.AttachListenerNow(this, FEventDefine.KEY_CODE_KEY_INPUT);
+        rootEventDispatcher.AttachListenerNow(this, FEventDefine.ON_CAMERA_SHAKE);
     }
 
     // Update is called once per frame
@@ -566,7 +566,7 @@ public class FGameRoot : MonoBehaviour, IEventListener
     {
         switch(key)
         {
-            case EventEnum.KEY_CODE_KEY_INPUT:
+            case FEventDefine.KEY_CODE_KEY_INPUT:
                 {
 					KeyCodeEvent keyCode= param1 as KeyCodeEvent;
 
@@ -584,7 +584,7 @@ public class FGameRoot : MonoBehaviour, IEventListener
                     }
                     break;
                 }
-            case EventEnum.ON_CAMERA_SHAKE:
+            case FEventDefine.ON_CAMERA_SHAKE:
                 CameraMoveEvent moveEvent = param1 as CameraMoveEvent;
                 if (moveEvent != null)
                 {
@@ -627,7 +627,7 @@ public class FGameRoot : MonoBehaviour, IEventListener
         // Priority 1 lifts pauses of priority 0 or 1, but not higher ones.
         ResumeGame(1);
 
-        rootEventDispatcher.FireSynchorEvent(EventEnum.LOADING_START_BACK, null);
+        rootEventDispatcher.FireSynchorEvent(FEventDefine.LOADING_START_BACK, null);
     }
 
     /// <summary>
@@ -664,7 +664,7 @@ public class FGameRoot : MonoBehaviour, IEventListener
         pausePriority = priority;
 	    FGlobalMiscData.Instance.OnGamePause();
 
-        rootEventDispatcher.FireSynchorEvent(EventEnum.GAME_PAUSE, null);
+        rootEventDispatcher.FireSynchorEvent(FEventDefine.GAME_PAUSE, null);
     }
 
 	public static void ResumeGame(int priority = 0)
@@ -680,7 +680,7 @@ public class FGameRoot : MonoBehaviour, IEventListener
 
         FGlobalMiscData.Instance.CalcuPauseTime();
 
-        rootEventDispatcher.FireSynchorEvent(EventEnum.GAME_RESUME, null);
+        rootEventDispatcher.FireSynchorEvent(FEventDefine.GAME_RESUME, null);
 	}
 
     public static void SetTimeScale(float timeScale)
@@ -810,7 +810,7 @@ public class FGameRoot : MonoBehaviour, IEventListener
         if (mIsPause == false)
         {
             StartCoroutine(AwakeFromPauseCo());
-            rootEventDispatcher.FireSynchorEvent(EventEnum.AWAKE_FROM_PAUSE, null);
+            rootEventDispatcher.FireSynchorEvent(FEventDefine.AWAKE_FROM_PAUSE, null);
         }
         else
         {
@@ -821,7 +821,7 @@ public class FGameRoot : MonoBehaviour, IEventListener
                 StopCoroutine("AwakeFromPauseCo");
                 mAwakingRuning = false;
             }
-            rootEventDispatcher.FireSynchorEvent(EventEnum.GO_TO_PAUSE, null);
+            rootEventDispatcher.FireSynchorEvent(FEventDefine.GO_TO_PAUSE, null);
             FGlobalMiscData.Instance.OnGamePause();
             FFileLogger.Important(string.Format("OnApplicationPause End: {0}, {1}", Time.realtimeSinceStartup, pause));
         }
@@ -862,8 +862,8 @@ public class FGameRoot : MonoBehaviour, IEventListener
             mAwakingRuning = false;
         }))
         {
-            rootEventDispatcher.FireSynchorEvent(EventEnum.NETWORK_RECONNECT, null);
-            rootEventDispatcher.FireSynchorEvent(EventEnum.GAME_BACKGROUND, null);
+            rootEventDispatcher.FireSynchorEvent(FEventDefine.NETWORK_RECONNECT, null);
+            rootEventDispatcher.FireSynchorEvent(FEventDefine.GAME_BACKGROUND, null);
         }
         yield return null;
     }

@@ -135,9 +135,9 @@ public class FGameRoutine : MonoBehaviour, IEventListener {
 			DoPoseLeaveGame();
 		} else if (leaveSceneMode == 3) {
 			// Modes 3 and above only raise the game-end event, with no outro of their own.
-			FGameRoot.rootEventDispatcher.FireSynchorEvent(GameEventKey.AvatarCutsceneGameEnd, new PlayerCutscecesGameEnd(playerController.bPlayerWin, playerController, true), null);
+			FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.AvatarCutsceneGameEnd, new PlayerCutscecesGameEnd(playerController.bPlayerWin, playerController, true), null);
 		} else {
-			FGameRoot.rootEventDispatcher.FireSynchorEvent(GameEventKey.AvatarCutsceneGameEnd, new PlayerCutscecesGameEnd(playerController.bPlayerWin, playerController, true), null);
+			FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.AvatarCutsceneGameEnd, new PlayerCutscecesGameEnd(playerController.bPlayerWin, playerController, true), null);
 		}
 
 		if (FGameManager.Instance != null && FGameManager.Instance.GameLevel != null) {
@@ -150,7 +150,7 @@ public class FGameRoutine : MonoBehaviour, IEventListener {
 			}
 		}
 
-		FGameRoot.rootEventDispatcher.FireAsynchorEvent(GameEventKey.AvatarTackCutsceneGameEnd, null, null);
+		FGameRoot.rootEventDispatcher.FireAsynchorEvent(FEventDefine.AvatarTackCutsceneGameEnd, null, null);
 	}
 
 	private void OnGameFail(FLevelGameEvents.GameEventSender sender, FLevelGameEvents.GameEventArgs args) {
@@ -199,8 +199,8 @@ public class FGameRoutine : MonoBehaviour, IEventListener {
 				break;
 			}
 		}
-		FGameRoot.rootEventDispatcher.FireSynchorEvent(GameEventKey.AvatarCutsceneGameEnd, new PlayerCutscecesGameEnd(playerController.bPlayerWin, playerController, true), null);
-		FGameRoot.rootEventDispatcher.FireAsynchorEvent(GameEventKey.AvatarTackCutsceneGameEnd, null, null);
+		FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.AvatarCutsceneGameEnd, new PlayerCutscecesGameEnd(playerController.bPlayerWin, playerController, true), null);
+		FGameRoot.rootEventDispatcher.FireAsynchorEvent(FEventDefine.AvatarTackCutsceneGameEnd, null, null);
 	}
 
 	private void OnEventTriggerGameWin() {
@@ -219,8 +219,8 @@ public class FGameRoutine : MonoBehaviour, IEventListener {
 			}
 		}
 
-		FGameRoot.rootEventDispatcher.FireSynchorEvent(GameEventKey.AvatarGameEnd, new PlayerCutscecesGameEnd(playerController.bPlayerWin, playerController, false), null);
-		FGameRoot.rootEventDispatcher.FireAsynchorEvent(GameEventKey.AvatarTackCutsceneGameEnd, null, null);		
+		FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.AvatarGameEnd, new PlayerCutscecesGameEnd(playerController.bPlayerWin, playerController, false), null);
+		FGameRoot.rootEventDispatcher.FireAsynchorEvent(FEventDefine.AvatarTackCutsceneGameEnd, null, null);		
 	}
 
 	void Awake() {
@@ -303,7 +303,7 @@ public class FGameRoutine : MonoBehaviour, IEventListener {
 			// both are skipped here.
 			if (enterSceneMode != 4) {
 				ShowCountDown();
-				FGameRoot.rootEventDispatcher.FireAsynchorEvent(GameEventKey.AvatarCutsceneGameStart, new PlayerCutscecesGameStart(playerController), null);
+				FGameRoot.rootEventDispatcher.FireAsynchorEvent(FEventDefine.AvatarCutsceneGameStart, new PlayerCutscecesGameStart(playerController), null);
 			}
 		} else if (FGlobalMiscData.Instance.IsTeamPVEMode()) {
 			ShowCountDown();
@@ -321,19 +321,19 @@ public class FGameRoutine : MonoBehaviour, IEventListener {
 	}
 
 	private uint[] eventKeyArray = new uint[] {
-		GameEventKey.NotifyFriendlyNPCHasFindedPath,		// 队友载具寻路成功
-		GameEventKey.NotifyFriendlyNPCHasntFindedPath,		// 队友载具寻路失败
-		GameEventKey.StartClassicVictoryPose,				// 进入战斗胜利镜头
-		GameEventKey.EndClassicVictoryPose,					// 退出战斗镜头
-		GameEventKey.NotifyAvatarStartMove,					// 主角开始移动
-		GameEventKey.NotifyAvatarEndMove,					// 主角移动结束
-        GameEventKey.StopFindPath,							// 停止任何寻路流程
-		GameEventKey.AvatarGameEnd,							// 关卡结束
-		GameEventKey.SetBossEndCutscenePawnId,				// 当前boss结束镜头的boss ID
-		GameEventKey.RetryLevel,							// 重玩
-		GameEventKey.ResetUIStatu,
-        GameEventKey.EventGameWin,
-        GameEventKey.AvatarChangeSkinAction ,                 //主角换皮肤，这里用来显示/隐藏背包
+		FEventDefine.NotifyFriendlyNPCHasFindedPath,		// 队友载具寻路成功
+		FEventDefine.NotifyFriendlyNPCHasntFindedPath,		// 队友载具寻路失败
+		FEventDefine.StartClassicVictoryPose,				// 进入战斗胜利镜头
+		FEventDefine.EndClassicVictoryPose,					// 退出战斗镜头
+		FEventDefine.NotifyAvatarStartMove,					// 主角开始移动
+		FEventDefine.NotifyAvatarEndMove,					// 主角移动结束
+        FEventDefine.StopFindPath,							// 停止任何寻路流程
+		FEventDefine.AvatarGameEnd,							// 关卡结束
+		FEventDefine.SetBossEndCutscenePawnId,				// 当前boss结束镜头的boss ID
+		FEventDefine.RetryLevel,							// 重玩
+		FEventDefine.ResetUIStatu,
+        FEventDefine.EventGameWin,
+        FEventDefine.AvatarChangeSkinAction ,                 //主角换皮肤，这里用来显示/隐藏背包
     };
 
 	public virtual void AttachEvent() {
@@ -354,24 +354,24 @@ public class FGameRoutine : MonoBehaviour, IEventListener {
 
 	public virtual bool OnFireEvent(uint key, object param1, object param2) {
 		switch (key) {
-			case GameEventKey.StopFindPath:
+			case FEventDefine.StopFindPath:
 				OnStopFindPath();
 				break;
-			case GameEventKey.SetBossEndCutscenePawnId:
+			case FEventDefine.SetBossEndCutscenePawnId:
 				if (param1 != null) {
 					// The unboxing cast needs param1 to be a boxed ushort; any other boxed type
 					// throws.
 					bossEndCutscenePawnId = (ushort)param1;
 				}
 				break;
-			case GameEventKey.RetryLevel:
+			case FEventDefine.RetryLevel:
 				InitEnterLevel();
 				break;
-			case GameEventKey.ResetUIStatu:
+			case FEventDefine.ResetUIStatu:
 				StopAllCoroutines();
 				CancelInvoke("DelayNotifyFadeOut");
 				break;
-			case GameEventKey.EventGameWin:
+			case FEventDefine.EventGameWin:
 				// EventGameWin and AvatarChangeSkinAction both need param1 to be a boxed bool; a
 				// null value throws.
 				bool isWin = (bool)param1;
@@ -379,7 +379,7 @@ public class FGameRoutine : MonoBehaviour, IEventListener {
 					OnEventTriggerGameWin();
 				}
 				break;
-			case GameEventKey.AvatarChangeSkinAction:
+			case FEventDefine.AvatarChangeSkinAction:
 				bool isShow = (bool)param1;
 				FDebug.LogError("##### show background: " + isShow);
 				if (FPlayerController.Instance != null && FPlayerController.Instance.myHUD != null && FPlayerController.Instance.myHUD.obleRoUIRoot != null && FPlayerController.Instance.myHUD.obleRoUIRoot.PreLoadBackground != null) {
@@ -407,12 +407,12 @@ public class FGameRoutine : MonoBehaviour, IEventListener {
 				CameraLookAtTarget(lastDiedPawn, string.Empty, ECutscenesType.ECutscenesType_SuccessBulletTime);
 			}
 		}
-		FGameRoot.rootEventDispatcher.FireSynchorEvent(GameEventKey.AvatarCutsceneGameEnd, new PlayerCutscecesGameEnd(playerController.bPlayerWin, playerController, true), null);
+		FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.AvatarCutsceneGameEnd, new PlayerCutscecesGameEnd(playerController.bPlayerWin, playerController, true), null);
 		return true;
 	}
 
 	private bool SlowMotionLeaveGame_Fail() {		
-		FGameRoot.rootEventDispatcher.FireSynchorEvent(GameEventKey.AvatarCutsceneGameEnd, new PlayerCutscecesGameEnd(playerController.bPlayerWin, playerController, true), null);
+		FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.AvatarCutsceneGameEnd, new PlayerCutscecesGameEnd(playerController.bPlayerWin, playerController, true), null);
 		return true;
 	}
 
@@ -444,7 +444,7 @@ public class FGameRoutine : MonoBehaviour, IEventListener {
 		}
 
 		if (!FPlayerController.Instance.gameEnd) {
-			FGameRoot.rootEventDispatcher.FireAsynchorEvent(GameEventKey.AvatarShowUI, new PlayerShowUIEvent(true), null);	
+			FGameRoot.rootEventDispatcher.FireAsynchorEvent(FEventDefine.AvatarShowUI, new PlayerShowUIEvent(true), null);	
 		}
 		
 		// Damage is switched back on here after the pathfinding routines switch it off.
@@ -502,30 +502,30 @@ public class FGameRoutine : MonoBehaviour, IEventListener {
 	}
 
 	private bool ShowCountDown() {
-		FGameRoot.rootEventDispatcher.FireAsynchorEvent(GameEventKey.AvatarShowCountdown, new CountdownUIEvent(true), null);
+		FGameRoot.rootEventDispatcher.FireAsynchorEvent(FEventDefine.AvatarShowCountdown, new CountdownUIEvent(true), null);
 		Invoke("DelayHideCounDown", showLevelTipDuration);
 		return true;
 	}
 
 	private void DelayHideCounDown() {
-		FGameRoot.rootEventDispatcher.FireAsynchorEvent(GameEventKey.AvatarShowCountdown, new CountdownUIEvent(false), null);
+		FGameRoot.rootEventDispatcher.FireAsynchorEvent(FEventDefine.AvatarShowCountdown, new CountdownUIEvent(false), null);
 	}
 
 	private bool WaitTimeEnterGame() {
-		FGameRoot.rootEventDispatcher.FireAsynchorEvent(GameEventKey.AvatarShowUI, new PlayerShowUIEvent(false), null);
+		FGameRoot.rootEventDispatcher.FireAsynchorEvent(FEventDefine.AvatarShowUI, new PlayerShowUIEvent(false), null);
 		playerController.GotoBunker0(true);
 		if (playerVehicleController != null) {
 			playerVehicleController.StartPlayerVehicle();
 		}
-		FGameRoot.rootEventDispatcher.FireAsynchorEvent(GameEventKey.AvatarShowCountdown, new CountdownUIEvent(true), null);
+		FGameRoot.rootEventDispatcher.FireAsynchorEvent(FEventDefine.AvatarShowCountdown, new CountdownUIEvent(true), null);
 		Invoke("DelayWaitTimeEnterGame", showLevelTipDuration);
 		return true;
 	}
 
 	private void DelayWaitTimeEnterGame() {
-		FGameRoot.rootEventDispatcher.FireAsynchorEvent(GameEventKey.AvatarShowUI, new PlayerShowUIEvent(true), null);
-		FGameRoot.rootEventDispatcher.FireAsynchorEvent(GameEventKey.AvatarCutsceneGameStart, new PlayerCutscecesGameStart(playerController), null);
-		FGameRoot.rootEventDispatcher.FireAsynchorEvent(GameEventKey.AvatarShowCountdown, new CountdownUIEvent(false), null);
+		FGameRoot.rootEventDispatcher.FireAsynchorEvent(FEventDefine.AvatarShowUI, new PlayerShowUIEvent(true), null);
+		FGameRoot.rootEventDispatcher.FireAsynchorEvent(FEventDefine.AvatarCutsceneGameStart, new PlayerCutscecesGameStart(playerController), null);
+		FGameRoot.rootEventDispatcher.FireAsynchorEvent(FEventDefine.AvatarShowCountdown, new CountdownUIEvent(false), null);
 	}
 
 	private bool InstantEnterGame() {
@@ -570,7 +570,7 @@ public class FGameRoutine : MonoBehaviour, IEventListener {
 				}
 			}
 
-			FGameRoot.rootEventDispatcher.FireAsynchorEvent(GameEventKey.AvatarShowUI, new PlayerShowUIEvent(false), null);
+			FGameRoot.rootEventDispatcher.FireAsynchorEvent(FEventDefine.AvatarShowUI, new PlayerShowUIEvent(false), null);
 			vehiclePushCamera.StartToPushCamera(playerController, moveVehicle);
 		}
 	}
@@ -696,7 +696,7 @@ public class FGameRoutine : MonoBehaviour, IEventListener {
 	}
 
 	private bool DelayLeaveGame() {
-		FGameRoot.rootEventDispatcher.FireSynchorEvent(GameEventKey.AvatarGameEnd, new PlayerCutscecesGameEnd(playerController.bPlayerWin, playerController, true), null);
+		FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.AvatarGameEnd, new PlayerCutscecesGameEnd(playerController.bPlayerWin, playerController, true), null);
 		return true;
 	}
 
@@ -737,7 +737,7 @@ public class FGameRoutine : MonoBehaviour, IEventListener {
     {
         OrderPlayerRunGetonVeichle();
         OrderLansquenetRunGetonVeichle();
-		FGameRoot.rootEventDispatcher.FireAsynchorEvent(GameEventKey.AvatarShowUI, new PlayerShowUIEvent(false), null);
+		FGameRoot.rootEventDispatcher.FireAsynchorEvent(FEventDefine.AvatarShowUI, new PlayerShowUIEvent(false), null);
     }
 
     private bool OrderPlayerRunGetonVeichle()
@@ -828,8 +828,8 @@ public class FGameRoutine : MonoBehaviour, IEventListener {
 		FSystemSetting.DisableAllDamage();
 		playerController.FindPath(endPos);
 
-		FGameRoot.rootEventDispatcher.FireAsynchorEvent(GameEventKey.AvatarCancelCamera, null, null);
-		FGameRoot.rootEventDispatcher.FireAsynchorEvent(GameEventKey.AvatarShowUI, new PlayerShowUIEvent(false), null);
+		FGameRoot.rootEventDispatcher.FireAsynchorEvent(FEventDefine.AvatarCancelCamera, null, null);
+		FGameRoot.rootEventDispatcher.FireAsynchorEvent(FEventDefine.AvatarShowUI, new PlayerShowUIEvent(false), null);
 		return true;
 	}
 
@@ -840,7 +840,7 @@ public class FGameRoutine : MonoBehaviour, IEventListener {
 			return false;
 		}
 
-		FGameRoot.rootEventDispatcher.FireAsynchorEvent(GameEventKey.AvatarCancelCamera, null, null);
+		FGameRoot.rootEventDispatcher.FireAsynchorEvent(FEventDefine.AvatarCancelCamera, null, null);
 
 		Vector3 endPos = leavePointObject.transform.position;
 		FSystemSetting.DisableAllDamage();
@@ -853,16 +853,16 @@ public class FGameRoutine : MonoBehaviour, IEventListener {
 
     void DelayNotifyGameEnd()
     {
-        FGameRoot.rootEventDispatcher.FireSynchorEvent(GameEventKey.AvatarGameEnd, new PlayerCutscecesGameEnd(playerController.bPlayerWin, playerController, false), null);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.AvatarGameEnd, new PlayerCutscecesGameEnd(playerController.bPlayerWin, playerController, false), null);
     }
 
 	void DelayNotifyFadeOut() {
-		FGameRoot.rootEventDispatcher.FireAsynchorEvent(GameEventKey.NotifyFadeOverlayOut, fadeOutDuration, null);
+		FGameRoot.rootEventDispatcher.FireAsynchorEvent(FEventDefine.NotifyFadeOverlayOut, fadeOutDuration, null);
 		DelayShowLoadingBackground();
 	}
 
 	void DelayNotifyFadeIn() {
-		FGameRoot.rootEventDispatcher.FireAsynchorEvent(GameEventKey.NotifyFadeOverlayIn, fadeInDuration, null);
+		FGameRoot.rootEventDispatcher.FireAsynchorEvent(FEventDefine.NotifyFadeOverlayIn, fadeInDuration, null);
 	}
 
 	public bool OrderLansquenetEnterScene() {
@@ -920,7 +920,7 @@ public class FGameRoutine : MonoBehaviour, IEventListener {
 			nid.disableDamageDelay = Cutscenes.disableDamageDelay;
 			nid.isHideAvatar = Cutscenes.isHideAvatar;
 
-			FGameRoot.rootEventDispatcher.FireSynchorEvent(GameEventKey.AvatarFetchCutscene, nid, null);
+			FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.AvatarFetchCutscene, nid, null);
 
 			return true;
 		}

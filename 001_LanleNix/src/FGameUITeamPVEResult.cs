@@ -186,31 +186,31 @@ public class FGameUITeamPVEResult : MonoBehaviour  ,IEventListener
 
     public void AttachEvent()
     {
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)FEVENT.AFTER_SHARE_SUCCESS);
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)FEVENT.IMGE_GET_SUCCESS);
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)FEVENT.FREPORT_SUC);
-        FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)FEVENT.GUILD_SHOW_FIGHT);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)FEventDefine.AFTER_SHARE_SUCCESS);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)FEventDefine.IMGE_GET_SUCCESS);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)FEventDefine.FREPORT_SUC);
+        FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)FEventDefine.GUILD_SHOW_FIGHT);
     }
 
     public void DetachEvent()
     {
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEVENT.AFTER_SHARE_SUCCESS);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEVENT.IMGE_GET_SUCCESS);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEVENT.FREPORT_SUC);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEVENT.GUILD_SHOW_FIGHT);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.AFTER_SHARE_SUCCESS);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.IMGE_GET_SUCCESS);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.FREPORT_SUC);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.GUILD_SHOW_FIGHT);
     }
 
      public bool OnFireEvent(uint key, object param1, object param2)
      {
          switch (key)
          {
-             case (uint)FEVENT.AFTER_SHARE_SUCCESS:
+             case (uint)FEventDefine.AFTER_SHARE_SUCCESS:
                  if(FShareManager.currentPanel == FShareManager.SHAREPANELSTATE.PVEWIN)
                      RefreshShowShareBtn();
                  break;
              // This case runs only if the listener is attached for GUILD_ACTION_CHANGE.
              // AttachEvent does not register it.
-             case (uint)FEVENT.GUILD_ACTION_CHANGE:
+             case (uint)FEventDefine.GUILD_ACTION_CHANGE:
                  if(param1!=null && param2!=null)
                  {
                      // The cast assumes the event's first parameter is a boxed ulong player id.
@@ -231,10 +231,10 @@ public class FGameUITeamPVEResult : MonoBehaviour  ,IEventListener
                      }
                  }
                  break;
-              case (uint)FEVENT.FREPORT_SUC:
+              case (uint)FEventDefine.FREPORT_SUC:
                  ReportSuccessCallBack();
                  break;
-             case (uint)FEVENT.GUILD_SHOW_FIGHT:
+             case (uint)FEventDefine.GUILD_SHOW_FIGHT:
                  SetExp();
                  break;
          }
@@ -971,7 +971,7 @@ public class FGameUITeamPVEResult : MonoBehaviour  ,IEventListener
                 FShareManager.Instance.CheckIsUpFriendForMultPVE() && 
                 !FShareManager.Instance.CheckIsAppleReviewOrGuest())
             {
-                FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEVENT.PVE_SHARECLOSE, false, null);
+                FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.PVE_SHARECLOSE, false, null);
             }
             else
             {
@@ -997,7 +997,7 @@ public class FGameUITeamPVEResult : MonoBehaviour  ,IEventListener
                 FShareManager.Instance.CheckIsUpFriendForMultPVE() && 
                 !FShareManager.Instance.CheckIsAppleReviewOrGuest())
             {
-                FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEVENT.PVE_SHARECLOSE, true, null);
+                FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.PVE_SHARECLOSE, true, null);
             }
             else
             {

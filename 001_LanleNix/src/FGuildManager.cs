@@ -650,7 +650,7 @@ public class FGuildManager : MonoBehaviour
 		Gloabl_Create_UseLevel = rsp.iCreateGuildLevelLimit;
 		Global_MembetNum_Limit = rsp.iGuildMemberNumLimit;
 		Global_DilatationNum_PerCard = rsp.iDilatationNumPerCard;
-		FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FApplicationEventEnum.APPLICATION_EVENT_UPDATE_GUILD_CONFIG, null, null); //工会配置更新
+		FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.APPLICATION_EVENT_UPDATE_GUILD_CONFIG, null, null); //工会配置更新
 		return true;
 	}
 	#endregion
@@ -691,7 +691,7 @@ public class FGuildManager : MonoBehaviour
 			// The response sends the new member cap as the event argument. The notify below fires
 			// the same event with null, so listeners must handle both forms.
 			mSelfGuildDetailInfo.nMaxMemberNum = rsp.iNum;
-			FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FApplicationEventEnum.APPLICATION_EVENT_GUILD_UPDATE_NUM, rsp.iNum, null); //工会成员数量更新
+			FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.APPLICATION_EVENT_GUILD_UPDATE_NUM, rsp.iNum, null); //工会成员数量更新
 		}
 		return true;
 	}
@@ -713,7 +713,7 @@ public class FGuildManager : MonoBehaviour
 		if (mSelfGuildDetailInfo != null)
 		{
 			mSelfGuildDetailInfo.nMaxMemberNum = rsp.iNum;
-			FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FApplicationEventEnum.APPLICATION_EVENT_GUILD_UPDATE_NUM, null, null); //工会成员数量更新
+			FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.APPLICATION_EVENT_GUILD_UPDATE_NUM, null, null); //工会成员数量更新
 		}
 		return true;
 	}
@@ -737,7 +737,7 @@ public class FGuildManager : MonoBehaviour
 		// isGuildOpen is set and the open event fires before the body and error checks. A response
 		// with an error code still marks the feature open.
 		isGuildOpen = true;
-		FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FApplicationEventEnum.APPLICATION_EVENT_GUILD_OPEN_SET, null, null); //工会 开关设置
+		FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.APPLICATION_EVENT_GUILD_OPEN_SET, null, null); //工会 开关设置
 		CSQueryGuildIDRsp rsp = pkg.stQueryGuildIDRsp;
 		if (rsp == null)
 		{
@@ -956,7 +956,7 @@ public class FGuildManager : MonoBehaviour
 			}
 		}
 		isGetRecommendGuild = true;
-		FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)FApplicationEventEnum.APPLICATION_EVENT_GUILD_RECOMMEND_LIST_UPDATE, null, null);
+		FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)FEventDefine.APPLICATION_EVENT_GUILD_RECOMMEND_LIST_UPDATE, null, null);
 		return true;
 	}
 	#endregion
@@ -1014,7 +1014,7 @@ public class FGuildManager : MonoBehaviour
 				}
 			}
 		}
-		FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)FApplicationEventEnum.APPLICATION_EVENT_GUILD_RECOMMEND_LIST_UPDATE, null, null);
+		FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)FEventDefine.APPLICATION_EVENT_GUILD_RECOMMEND_LIST_UPDATE, null, null);
 	}
 	#endregion
 
@@ -1051,14 +1051,14 @@ public class FGuildManager : MonoBehaviour
 			if (rsp.iEno == CSDefine.ERR_GUILD_MEMBER_NUM_FULL && mRecommendGuild.ContainsKey(rsp.ullGuildID))
 			{
 				mRecommendGuild[rsp.ullGuildID].nState = 2;
-				FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)FApplicationEventEnum.APPLICATION_EVENT_GUILD_RECOMMEND_LIST_HERO_APPLY, rsp.ullGuildID, null);
+				FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)FEventDefine.APPLICATION_EVENT_GUILD_RECOMMEND_LIST_HERO_APPLY, rsp.ullGuildID, null);
 			}
 			// A guild that no longer exists is removed from the recommend list and the list is
 			// refreshed.
 			if (rsp.iEno == CSDefine.ERR_GUILD_HAS_NOT_EXIST && mRecommendGuild.ContainsKey(rsp.ullGuildID))
 			{
 				mRecommendGuild.Remove(rsp.ullGuildID);
-				FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)FApplicationEventEnum.APPLICATION_EVENT_GUILD_RECOMMEND_LIST_UPDATE, null, null);
+				FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)FEventDefine.APPLICATION_EVENT_GUILD_RECOMMEND_LIST_UPDATE, null, null);
 			}
 			if (FTableMgr.Instance.GetPopMsgType(rsp.iEno) != POPMSG_TYPE.NONE)
 			{
@@ -1081,7 +1081,7 @@ public class FGuildManager : MonoBehaviour
 			tempApply.ullGuildID = rsp.ullGuildID;
 			tempApply.ullTime = 0;
 			AddApplyGuildListAdd(tempApply);
-			FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)FApplicationEventEnum.APPLICATION_EVENT_GUILD_RECOMMEND_LIST_HERO_APPLY, rsp.ullGuildID, null);
+			FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)FEventDefine.APPLICATION_EVENT_GUILD_RECOMMEND_LIST_HERO_APPLY, rsp.ullGuildID, null);
 		}
 		else if (rsp.bResult == (int)GuildConfirmType.AGREE)
 		{
@@ -1180,12 +1180,12 @@ public class FGuildManager : MonoBehaviour
 				mSelfGuildDetailInfo.nMemberCount++;
 			}
 			
-			FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)FApplicationEventEnum.APPLICATION_EVENT_GUILD_MEMBER_SELF_UPDATE, null, null);
+			FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)FEventDefine.APPLICATION_EVENT_GUILD_MEMBER_SELF_UPDATE, null, null);
 			// A member who joined is dropped from the pending application list.
 			if (mApplyListMembers.ContainsKey(rsp.stMemberDetail.ullRoleID))
 			{
 				mApplyListMembers.Remove(rsp.stMemberDetail.ullRoleID);
-				FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)FApplicationEventEnum.APPLICATION_EVENT_GUILD_ADD_APPLYLIST, null, null);
+				FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)FEventDefine.APPLICATION_EVENT_GUILD_ADD_APPLYLIST, null, null);
 			}
 		}
 		else if (rsp.stMemberDetail.ullRoleID == FGlobalPlayerData.Instance.PlayerGid)
@@ -1240,7 +1240,7 @@ public class FGuildManager : MonoBehaviour
 					mMemberInfos.Remove(rsp.ullRoleID);
 					mSelfGuildDetailInfo.nMemberCount--;
 				}
-				FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)FApplicationEventEnum.APPLICATION_EVENT_GUILD_MEMBER_SELF_UPDATE, null, null);
+				FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)FEventDefine.APPLICATION_EVENT_GUILD_MEMBER_SELF_UPDATE, null, null);
 			}
 		}
 		else
@@ -1251,7 +1251,7 @@ public class FGuildManager : MonoBehaviour
 			isFired = true;
 			if (FFrontEndHUD.Instance != null)
 				FPopMsgMgr.Instance.Show(POPMSG_TYPE.TIPS, FTableMgr.Instance.GetPopMsgStr(CSDefine.ERR_GUILD_BEEN_FIRED), FPopMsgMgr.TIME_COMMON_SHORT);
-			FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)FApplicationEventEnum.APPLICATION_EVENT_GUILD_LEAVE, null, null);
+			FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)FEventDefine.APPLICATION_EVENT_GUILD_LEAVE, null, null);
 		}
 	}
 
@@ -1301,7 +1301,7 @@ public class FGuildManager : MonoBehaviour
 					mMemberInfos.Remove(rsp.ullRoleID);
 					mSelfGuildDetailInfo.nMemberCount--;
 				}
-				FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)FApplicationEventEnum.APPLICATION_EVENT_GUILD_MEMBER_SELF_UPDATE, null, null);
+				FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)FEventDefine.APPLICATION_EVENT_GUILD_MEMBER_SELF_UPDATE, null, null);
 			}
 		}
 	}
@@ -1338,7 +1338,7 @@ public class FGuildManager : MonoBehaviour
 			info.dwTime = rsp.stDetail.ullTime;
 			mApplyListMembers[info.ullRoleID] = info;
 			FFileLogger.Log("[FGuildManager]:HandleHRApplyJoinGuildNotify mApplyListMembers[data.ullRoleID] Notify info.ullRoleID is:" + info.ullRoleID);
-			FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)FApplicationEventEnum.APPLICATION_EVENT_GUILD_ADD_APPLYLIST, null, null);
+			FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)FEventDefine.APPLICATION_EVENT_GUILD_ADD_APPLYLIST, null, null);
 		}
 	}
 
@@ -1362,7 +1362,7 @@ public class FGuildManager : MonoBehaviour
 		{
 			FFileLogger.LogError("[FGuildManager]:HandleHRMemberAppointmentNotify rsp.ullRoleID is not in mMemberInfos!");
 		}
-		FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)FApplicationEventEnum.APPLICATION_EVENT_GUILD_MEMBER_SELF_UPDATE, null, null);
+		FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)FEventDefine.APPLICATION_EVENT_GUILD_MEMBER_SELF_UPDATE, null, null);
 	}
 	#endregion
 
@@ -1461,7 +1461,7 @@ public class FGuildManager : MonoBehaviour
 		// The local player's own weapon and level are overwritten from local data after the server
 		// list is applied.
 		RefreshMyselfMember();
-		FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)FApplicationEventEnum.APPLICATION_EVENT_GUILD_MEMBER_SELF_UPDATE, null, null);
+		FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)FEventDefine.APPLICATION_EVENT_GUILD_MEMBER_SELF_UPDATE, null, null);
 		return true;
 	}
 	#endregion
@@ -1519,7 +1519,7 @@ public class FGuildManager : MonoBehaviour
 		mSelfGuildDetailInfo.dwDailyLiveness = (int)rsp.stDetail.dwDailyLiveness;
 		mSelfGuildDetailInfo.iDailyMemberLivenessLimit = rsp.iMemberDailyLivenessLimit;
 
-		FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)FApplicationEventEnum.APPLICATION_EVENT_GUILD_MEMBER_SELF_UPDATE, null, null);
+		FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)FEventDefine.APPLICATION_EVENT_GUILD_MEMBER_SELF_UPDATE, null, null);
 		return true;
 	}
 	#endregion
@@ -1690,7 +1690,7 @@ public class FGuildManager : MonoBehaviour
 			}
 		}
 
-		FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)FApplicationEventEnum.APPLICATION_EVENT_GUILD_SELF_RANK_DETAIL_UPDATE, null, null);
+		FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)FEventDefine.APPLICATION_EVENT_GUILD_SELF_RANK_DETAIL_UPDATE, null, null);
 		return true;
 	}
 
@@ -1895,7 +1895,7 @@ public class FGuildManager : MonoBehaviour
 			FGlobalPlayerData.Instance.HandleHeadImgUrlReq(guildIdList, UrlImageIconType.GuildRank);
 		}
 		MSDKUserMgr.Instance.DownloadPics(null);
-		FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)FApplicationEventEnum.APPLICATION_EVENT_GUILD_RANK_UPDATE, null, null);
+		FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)FEventDefine.APPLICATION_EVENT_GUILD_RANK_UPDATE, null, null);
 		return true;
 	}
 
@@ -1982,7 +1982,7 @@ public class FGuildManager : MonoBehaviour
 				FFileLogger.Log("[FGuildManager]:HandleApplyListRsp mApplyListMembers[data.ullRoleID] data.ullRoleID is:" + info.ullRoleID);
 			}
 		}
-		FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)FApplicationEventEnum.APPLICATION_EVENT_GUILD_ADD_APPLYLIST, null, null);
+		FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)FEventDefine.APPLICATION_EVENT_GUILD_ADD_APPLYLIST, null, null);
 	}
 
 	public void HandleAddApplyRoleReq(ulong ullRole, bool bAgree)
@@ -2054,7 +2054,7 @@ public class FGuildManager : MonoBehaviour
 		if (mApplyListMembers.ContainsKey(roleId))
 		{
 			mApplyListMembers.Remove(roleId);
-			FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)FApplicationEventEnum.APPLICATION_EVENT_GUILD_ADD_APPLYLIST, null, null);
+			FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)FEventDefine.APPLICATION_EVENT_GUILD_ADD_APPLYLIST, null, null);
 		}
 	}
 	#endregion
@@ -2091,7 +2091,7 @@ public class FGuildManager : MonoBehaviour
 			mMemberInfos.Remove(rsp.ullRoleID);
 			mSelfGuildDetailInfo.nMemberCount--;
 		}
-		FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)FApplicationEventEnum.APPLICATION_EVENT_GUILD_MEMBER_UPDATE, null, null);
+		FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)FEventDefine.APPLICATION_EVENT_GUILD_MEMBER_UPDATE, null, null);
 	} 
 	#endregion
 
@@ -2128,7 +2128,7 @@ public class FGuildManager : MonoBehaviour
 		{
 			mMemberInfos[rsp.ullRoleID].nTitle = rsp.chPosition;
 		}
-		FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)FApplicationEventEnum.APPLICATION_EVENT_GUILD_MEMBER_SELF_UPDATE, null, null);
+		FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)FEventDefine.APPLICATION_EVENT_GUILD_MEMBER_SELF_UPDATE, null, null);
 	}
 	#endregion
 
@@ -2162,7 +2162,7 @@ public class FGuildManager : MonoBehaviour
 		}
 		FPopMsgMgr.Instance.Show(POPMSG_TYPE.TIPS, FTableMgr.Instance.GetPopMsgStr(CSDefine.ERR_GUILD_HAVE_LEAVE), FPopMsgMgr.TIME_COMMON_SHORT);
 		RefreshRoleEnterData(0, false);
-		FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)FApplicationEventEnum.APPLICATION_EVENT_GUILD_LEAVE, null, null); //离开公会
+		FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)FEventDefine.APPLICATION_EVENT_GUILD_LEAVE, null, null); //离开公会
 	}
 	#endregion
 
@@ -2202,12 +2202,12 @@ public class FGuildManager : MonoBehaviour
 			{
 				// 活跃度礼包已领取
 				SetGiftGradeGetState(rsp.iGrade);
-				FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)FApplicationEventEnum.APPLICATION_EVENT_GUILD_REWARD_GIFT_CHECK_GOT, null, null);
+				FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)FEventDefine.APPLICATION_EVENT_GUILD_REWARD_GIFT_CHECK_GOT, null, null);
 			}
 			return false;
 		}
 		SetGiftGradeGetState(rsp.iGrade);
-		FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)FApplicationEventEnum.APPLICATION_EVENT_GUILD_REWARD_GIFT_CHECK_GOT, rsp, null);
+		FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)FEventDefine.APPLICATION_EVENT_GUILD_REWARD_GIFT_CHECK_GOT, rsp, null);
 		return true;
 	}
 
@@ -2384,7 +2384,7 @@ public class FGuildManager : MonoBehaviour
 		}
 		guildLivenessGiftCfg = rsp.stGuildLivenessGiftCfg;
 		isGetGiftCfg = true;
-		FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)FApplicationEventEnum.APPLICATION_EVENT_GUILD_REWARD_GIFT_GET_CONFIG, null, null);
+		FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)FEventDefine.APPLICATION_EVENT_GUILD_REWARD_GIFT_GET_CONFIG, null, null);
 		return true;
 	}
 	#endregion
@@ -2433,7 +2433,7 @@ public class FGuildManager : MonoBehaviour
 			name = string.Format(GetLogText(type), tempTime.ToString("yyy.MM.dd"), name);
 			mLogViewList.Add(name);
 		}
-		FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)FApplicationEventEnum.APPLICATION_EVENT_GUILD_MEMBER_LOGVIEW_SUCCESS, null, null);
+		FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)FEventDefine.APPLICATION_EVENT_GUILD_MEMBER_LOGVIEW_SUCCESS, null, null);
 		return true;
 	}  
 	#endregion
@@ -2546,7 +2546,7 @@ public class FGuildManager : MonoBehaviour
 		}
 		FFileLogger.Log("[FGuildManager]：HandleModifyGuildSlogonRsp Receive Netmessage.");
 		mSelfGuildDetailInfo.strSlogon = FTableMgr.BytesToString(ref rsp.szSlogon);
-		FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)FApplicationEventEnum.APPLICATION_EVENT_GUILD_MODIFY_SUCCESS, null, null);
+		FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)FEventDefine.APPLICATION_EVENT_GUILD_MODIFY_SUCCESS, null, null);
 	}
 
 	private void HandleModifyGuildSlogonNodify(CSModifyGuildSlogonNotify rsp)
@@ -2558,7 +2558,7 @@ public class FGuildManager : MonoBehaviour
 		}
 
 		mSelfGuildDetailInfo.strSlogon = FTableMgr.BytesToString(ref rsp.szSlogon);
-		FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)FApplicationEventEnum.APPLICATION_EVENT_GUILD_MODIFY_SUCCESS, null, null);
+		FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)FEventDefine.APPLICATION_EVENT_GUILD_MODIFY_SUCCESS, null, null);
 	}
 	#endregion
 
@@ -2596,7 +2596,7 @@ public class FGuildManager : MonoBehaviour
 		// The icon applied here is the value sent in the request. Two overlapping requests would
 		// both apply the later value.
 		mSelfGuildDetailInfo.nIconIndex = mLastModifyIcon;
-		FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)FApplicationEventEnum.APPLICATION_EVENT_GUILD_MODIFY_SUCCESS, null, null);
+		FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)FEventDefine.APPLICATION_EVENT_GUILD_MODIFY_SUCCESS, null, null);
 	}
 
 	private void HandleModifyGuildIconNotify(CSModifyGuildBadgeNotify rsp)
@@ -2608,7 +2608,7 @@ public class FGuildManager : MonoBehaviour
 		}
 
 		mSelfGuildDetailInfo.nIconIndex = rsp.bBadge;
-		FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)FApplicationEventEnum.APPLICATION_EVENT_GUILD_MODIFY_SUCCESS, null, null);
+		FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)FEventDefine.APPLICATION_EVENT_GUILD_MODIFY_SUCCESS, null, null);
 	}
 	#endregion
 
@@ -2642,7 +2642,7 @@ public class FGuildManager : MonoBehaviour
 		}
 		FFileLogger.Log("[FGuildManager]：HandleModifyGuildJoinStateRsp Receive Netmessage.");
 		mSelfGuildDetailInfo.nJoinState = mLastModifyJoinState;
-		FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)FApplicationEventEnum.APPLICATION_EVENT_GUILD_MODIFY_SUCCESS, null, null);
+		FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)FEventDefine.APPLICATION_EVENT_GUILD_MODIFY_SUCCESS, null, null);
 	}
 
 	private void HandleModifyGuildJoinStateNotify(CSModifyGuildJoinStateNotify rsp)
@@ -2654,7 +2654,7 @@ public class FGuildManager : MonoBehaviour
 		}
 
 		mSelfGuildDetailInfo.nJoinState = rsp.bJoinState;
-		FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)FApplicationEventEnum.APPLICATION_EVENT_GUILD_MODIFY_SUCCESS, null, null);
+		FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)FEventDefine.APPLICATION_EVENT_GUILD_MODIFY_SUCCESS, null, null);
 	}
 	#endregion
 
@@ -2688,7 +2688,7 @@ public class FGuildManager : MonoBehaviour
 		}
 		FFileLogger.Log("[FGuildManager]：HandleModifyGuildLevelLimitRsp Receive Netmessage.");
 		mSelfGuildDetailInfo.nJoinReviewLevel = rsp.wLevelLimit;
-		FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)FApplicationEventEnum.APPLICATION_EVENT_GUILD_MODIFY_SUCCESS, null, null);
+		FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)FEventDefine.APPLICATION_EVENT_GUILD_MODIFY_SUCCESS, null, null);
 	}
 
 	private void HandleModifyGuildLevelLimitNotify(CSModifyGuildLevelLimitNotify rsp)
@@ -2699,7 +2699,7 @@ public class FGuildManager : MonoBehaviour
 			return;
 		}
 		mSelfGuildDetailInfo.nJoinReviewLevel = rsp.wLevelLimit;
-		FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)FApplicationEventEnum.APPLICATION_EVENT_GUILD_MODIFY_SUCCESS, null, null);
+		FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)FEventDefine.APPLICATION_EVENT_GUILD_MODIFY_SUCCESS, null, null);
 	}
 	#endregion 
 
@@ -2735,7 +2735,7 @@ public class FGuildManager : MonoBehaviour
 		FFileLogger.Log("[FGuildManager]：HandleModifyGuildAnnouncementRsp Receive Netmessage.");
 		FPopMsgMgr.Instance.Show(POPMSG_TYPE.TIPS, FTableMgr.Instance.GetPopMsgStr(CSDefine.SUCCESS_GUILD_MODIFY_OK), FPopMsgMgr.TIME_COMMON_SHORT);
 		mSelfGuildDetailInfo.strAnnouncement = FTableMgr.BytesToString(ref rsp.szAnnouncement);
-		FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)FApplicationEventEnum.APPLICATION_EVENT_GUILD_MODIFY_SUCCESS, null, null);
+		FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)FEventDefine.APPLICATION_EVENT_GUILD_MODIFY_SUCCESS, null, null);
 	}
 
 	private void HandleModifyGuildAnnouncementNotify(CSModifyGuildAnnouncementNotify rsp)
@@ -2747,7 +2747,7 @@ public class FGuildManager : MonoBehaviour
 		}
 
 		mSelfGuildDetailInfo.strAnnouncement = FTableMgr.BytesToString(ref rsp.szAnnouncement);
-		FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)FApplicationEventEnum.APPLICATION_EVENT_GUILD_MODIFY_SUCCESS, null, null);
+		FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)FEventDefine.APPLICATION_EVENT_GUILD_MODIFY_SUCCESS, null, null);
 	}
 
 	#endregion
@@ -2801,9 +2801,9 @@ public class FGuildManager : MonoBehaviour
 			mMemberInfos[FGlobalPlayerData.Instance.PlayerGid].nActivity = rsp.stRoleLiveness.iLiveness;
 			mMemberInfos[FGlobalPlayerData.Instance.PlayerGid].iWeekActivity = rsp.stRoleLiveness.iWeeklyLiveness;
 			mMemberInfos[FGlobalPlayerData.Instance.PlayerGid].iDailyLiveness = rsp.stRoleLiveness.iDailyLiveness;
-			FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)FApplicationEventEnum.APPLICATION_EVENT_GUILD_MEMBER_UPDATE, FGlobalPlayerData.Instance.PlayerGid, null);
+			FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)FEventDefine.APPLICATION_EVENT_GUILD_MEMBER_UPDATE, FGlobalPlayerData.Instance.PlayerGid, null);
 		}
-		FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)FApplicationEventEnum.APPLICATION_EVENT_GUILD_MODIFY_SUCCESS, null, null);
+		FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)FEventDefine.APPLICATION_EVENT_GUILD_MODIFY_SUCCESS, null, null);
 		return true;
 	} 
 	#endregion
@@ -2837,9 +2837,9 @@ public class FGuildManager : MonoBehaviour
 				FPVPManger.Instance.ResultMgr.guildactionChange = rsp.iLivenessChange;
 				FPVPManger.Instance.ResultMgr.guildMoneyChange = rsp.iGuildMoneyChange;
 			}
-			FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)FApplicationEventEnum.APPLICATION_EVENT_GUILD_MEMBER_UPDATE, FGlobalPlayerData.Instance.PlayerGid, null);
+			FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)FEventDefine.APPLICATION_EVENT_GUILD_MEMBER_UPDATE, FGlobalPlayerData.Instance.PlayerGid, null);
 		}
-		FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)FApplicationEventEnum.APPLICATION_EVENT_GUILD_MODIFY_SUCCESS, null, null);
+		FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)FEventDefine.APPLICATION_EVENT_GUILD_MODIFY_SUCCESS, null, null);
 		return true;
 	}
 	#endregion
@@ -2877,9 +2877,9 @@ public class FGuildManager : MonoBehaviour
 			mMemberInfos[FGlobalPlayerData.Instance.PlayerGid].nActivity = rsp.stRoleLiveness.iLiveness;
 			mMemberInfos[FGlobalPlayerData.Instance.PlayerGid].iWeekActivity = rsp.stRoleLiveness.iWeeklyLiveness;
 			mMemberInfos[FGlobalPlayerData.Instance.PlayerGid].iDailyLiveness = rsp.stRoleLiveness.iDailyLiveness;
-			FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)FApplicationEventEnum.APPLICATION_EVENT_GUILD_MEMBER_UPDATE, FGlobalPlayerData.Instance.PlayerGid, changeAct);
+			FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)FEventDefine.APPLICATION_EVENT_GUILD_MEMBER_UPDATE, FGlobalPlayerData.Instance.PlayerGid, changeAct);
 		}
-		FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)FApplicationEventEnum.APPLICATION_EVENT_GUILD_MODIFY_SUCCESS, null, null);
+		FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)FEventDefine.APPLICATION_EVENT_GUILD_MODIFY_SUCCESS, null, null);
 		return true;
 	} 
 	#endregion
@@ -2901,7 +2901,7 @@ public class FGuildManager : MonoBehaviour
 		mSelfGuildDetailInfo.nActivity = rsp.stGrowth.iLiveness;
 		mSelfGuildDetailInfo.nLevel = rsp.stGrowth.iRank;
 		mSelfGuildDetailInfo.dwDailyLiveness = rsp.stGrowth.iDailyLiveness;
-		FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)FApplicationEventEnum.APPLICATION_EVENT_GUILD_MODIFY_SUCCESS, null, null);
+		FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)FEventDefine.APPLICATION_EVENT_GUILD_MODIFY_SUCCESS, null, null);
 		return true;
 	} 
 	#endregion
@@ -2932,7 +2932,7 @@ public class FGuildManager : MonoBehaviour
 			mMemberInfos[rsp.ullRoleID].iWeekActivity = rsp.stMemberLiveness.iWeeklyLiveness;
 		}
 
-		FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)FApplicationEventEnum.APPLICATION_EVENT_GUILD_MEMBER_ACTIVITY_UPDATE, rsp.ullRoleID, null);
+		FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)FEventDefine.APPLICATION_EVENT_GUILD_MEMBER_ACTIVITY_UPDATE, rsp.ullRoleID, null);
 		return true;
 	} 
 	#endregion

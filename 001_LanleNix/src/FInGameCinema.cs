@@ -7,7 +7,7 @@ public class FInGameCinema : FFXPlayerBase, IEventListener
     /// <summary>
     /// Only the start event has an effect; the stop event is received but ignored.
     /// </summary>
-    uint[] eventKeyArray = new uint[] { (uint)EEventName.InGameCinemaStart, (uint)EEventName.InGameCinemaStop };
+    uint[] eventKeyArray = new uint[] { (uint)FEventDefine.InGameCinemaStart, (uint)FEventDefine.InGameCinemaStop };
 
     public virtual void AttachEvent()
     {
@@ -163,12 +163,12 @@ public class FInGameCinema : FFXPlayerBase, IEventListener
     {
         switch (key)
         {
-            case (uint)EEventName.InGameCinemaStart:
+            case (uint)FEventDefine.InGameCinemaStart:
                 {
                     Play();
                 }
                 break;
-            case (uint)EEventName.InGameCinemaStop:
+            case (uint)FEventDefine.InGameCinemaStop:
                 {
 
                 }

@@ -30,10 +30,10 @@ public class FInGameLansquenetPKPanel : MonoBehaviour,IEventListener {
 	/// instead of taking a new one.
 	/// </summary>
 	private Dictionary<ushort, FUIPVPLansquentInfo> usedLansInfoMapping = new Dictionary<ushort, FUIPVPLansquentInfo>();
-    private uint[] listenKeyList = new uint[] { GLOBAL_EVENT.OnMyShowControlled,
-                                         GLOBAL_EVENT.PVPLansquentNewJoin, 
-                                         GLOBAL_EVENT.PVPLansquenetPKSelect,
-                                         GLOBAL_EVENT.PVPLansquenetPKRetain};
+    private uint[] listenKeyList = new uint[] { FEventDefine.OnMyShowControlled,
+                                         FEventDefine.PVPLansquentNewJoin, 
+                                         FEventDefine.PVPLansquenetPKSelect,
+                                         FEventDefine.PVPLansquenetPKRetain};
 
     /// <summary>
     /// Registers itself with the HUD and hands its score and timer labels to the main PVP panel,
@@ -165,7 +165,7 @@ public class FInGameLansquenetPKPanel : MonoBehaviour,IEventListener {
         }
         switch (key)
         {
-            case GLOBAL_EVENT.PVPLansquentNewJoin:
+            case FEventDefine.PVPLansquentNewJoin:
                 FRefinablePawn newJoinLans = param1 as FRefinablePawn;
                 CSMatchPlayerData createInfo = param2 as CSMatchPlayerData;
                 // The id comes from the match data when present, otherwise from the pawn; both
@@ -237,13 +237,13 @@ public class FInGameLansquenetPKPanel : MonoBehaviour,IEventListener {
                     FDebug.LogForDebug("param1=" + param1 + ", is not FRefinablePawn!,param2=" + param2);
                 }
                 break;
-            case GLOBAL_EVENT.PVPLansquenetPKSelect:
+            case FEventDefine.PVPLansquenetPKSelect:
                 PopupSelectLansquenetPanel();
                 break;
-            case GLOBAL_EVENT.PVPLansquenetPKRetain:
+            case FEventDefine.PVPLansquenetPKRetain:
                 HideSelectLansquenetPanel();
                 break;
-            case GLOBAL_EVENT.OnMyShowControlled:
+            case FEventDefine.OnMyShowControlled:
                 PlayerShowUIEvent show = param1 as PlayerShowUIEvent;
                 if (show != null)
                 {

@@ -188,7 +188,7 @@ public class FInGameTeamPVEPanel : MonoBehaviour, IEventListener
                     _initMultiTalkSuccess = false;
                 }
                 break;
-            case GameLogicEventDefs.EVENT_UNINIT_MULTI_TALK_END_TRIGGER_RESTART:
+            case FEventDefine.EVENT_UNINIT_MULTI_TALK_END_TRIGGER_RESTART:
                 {
                     if (_reInitMultiTalk)
                     {
@@ -200,7 +200,7 @@ public class FInGameTeamPVEPanel : MonoBehaviour, IEventListener
                     }
                 }
                 break;
-            case GameLogicEventDefs.EVENT_MULTI_TALK_READY:
+            case FEventDefine.EVENT_MULTI_TALK_READY:
                 {
                     _initMultiTalkSuccess = true;
 
@@ -252,40 +252,40 @@ public class FInGameTeamPVEPanel : MonoBehaviour, IEventListener
                 }
                 break;
 
-            case GameLogicEventDefs.EVENT_VIOP_STATE_CHANGED_NOTIFY:
+            case FEventDefine.EVENT_VIOP_STATE_CHANGED_NOTIFY:
                 VoipStateChangeEvent voipStateEvent = param1 as VoipStateChangeEvent;
                 if (null != voipStateEvent)
                 {
                     VoipStateChangedNotify(voipStateEvent.speakerCharID, voipStateEvent.speakTimeSec, voipStateEvent.nextSpeakCD);
                 }
                 break;
-            case GameLogicEventDefs.EVENT_VIOP_STATE_CHANGED_RSP_SUCCESS:
+            case FEventDefine.EVENT_VIOP_STATE_CHANGED_RSP_SUCCESS:
                 VoipStateChangeEvent voipStateEvent2 = param1 as VoipStateChangeEvent;
                 if (null != voipStateEvent2)
                 {
                     VoipStateChangedRspSuccess(voipStateEvent2.speakerCharID, voipStateEvent2.speakTimeSec, voipStateEvent2.nextSpeakCD);
                 }
                 break;
-            case GameLogicEventDefs.EVENT_VIOP_STATE_CHANGED_RSP_FAILED:
+            case FEventDefine.EVENT_VIOP_STATE_CHANGED_RSP_FAILED:
                 VoipStateChangedRspFailed((VoipErrType)(int)param1);
                 break;
-            case GameLogicEventDefs.EVENT_VIOP_SWITCH_STATE:
+            case FEventDefine.EVENT_VIOP_SWITCH_STATE:
                 VoipSwitchState((ushort)param1, (int)param2);
                 break;
 
-            case GameLogicEventDefs.EVENT_SHOW_BOSS_CRAZY_TIMER:
+            case FEventDefine.EVENT_SHOW_BOSS_CRAZY_TIMER:
                 {
                    StartBossCrazyTimer((int)param1);
                 }
                 break;
 
-            case GameLogicEventDefs.EVENT_END_BOSS_CRAZY_TIMER:
+            case FEventDefine.EVENT_END_BOSS_CRAZY_TIMER:
                 {
                     EndBossCrazyTimer();
                 }
                 break;
 
-            case GameLogicEventDefs.EVENT_HUD_SHOW:
+            case FEventDefine.EVENT_HUD_SHOW:
                 if (isCrazying)
                 {
                     if (null != crazyingObject)
@@ -299,7 +299,7 @@ public class FInGameTeamPVEPanel : MonoBehaviour, IEventListener
                 }
                 break;
 
-            case GameLogicEventDefs.EVENT_HUD_HIDE:
+            case FEventDefine.EVENT_HUD_HIDE:
                 if (isCrazying)
                 {
                     if (null != crazyingObject)
@@ -326,20 +326,20 @@ public class FInGameTeamPVEPanel : MonoBehaviour, IEventListener
     /// </summary>
     public virtual void AttachEvent()
     {
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, GameLogicEventDefs.EVENT_MULTI_TALK_READY);
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, GameLogicEventDefs.EVENT_UNINIT_MULTI_TALK_END_TRIGGER_RESTART);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, FEventDefine.EVENT_MULTI_TALK_READY);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, FEventDefine.EVENT_UNINIT_MULTI_TALK_END_TRIGGER_RESTART);
         FGameRoot.rootEventDispatcher.AttachListenerNext(this, GameLogicEventDefs.EVENT_UNINIT_MULTI_TALK_END);
         FGameRoot.rootEventDispatcher.AttachListenerNext(this, GameLogicEventDefs.EVENT_MULTI_TALK_ACTIVE);
 
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, GameLogicEventDefs.EVENT_VIOP_STATE_CHANGED_NOTIFY);
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, GameLogicEventDefs.EVENT_VIOP_STATE_CHANGED_RSP_SUCCESS);
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, GameLogicEventDefs.EVENT_VIOP_STATE_CHANGED_RSP_FAILED);
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, GameLogicEventDefs.EVENT_VIOP_SWITCH_STATE);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, FEventDefine.EVENT_VIOP_STATE_CHANGED_NOTIFY);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, FEventDefine.EVENT_VIOP_STATE_CHANGED_RSP_SUCCESS);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, FEventDefine.EVENT_VIOP_STATE_CHANGED_RSP_FAILED);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, FEventDefine.EVENT_VIOP_SWITCH_STATE);
 
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, GameLogicEventDefs.EVENT_SHOW_BOSS_CRAZY_TIMER);
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, GameLogicEventDefs.EVENT_END_BOSS_CRAZY_TIMER);
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, GameLogicEventDefs.EVENT_HUD_SHOW);
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, GameLogicEventDefs.EVENT_HUD_HIDE);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, FEventDefine.EVENT_SHOW_BOSS_CRAZY_TIMER);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, FEventDefine.EVENT_END_BOSS_CRAZY_TIMER);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, FEventDefine.EVENT_HUD_SHOW);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, FEventDefine.EVENT_HUD_HIDE);
     }
 
     /// <summary>
@@ -347,20 +347,20 @@ public class FInGameTeamPVEPanel : MonoBehaviour, IEventListener
     /// </summary>
     public virtual void DetachEvent()
     {
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, GameLogicEventDefs.EVENT_MULTI_TALK_READY);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, GameLogicEventDefs.EVENT_UNINIT_MULTI_TALK_END_TRIGGER_RESTART);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.EVENT_MULTI_TALK_READY);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.EVENT_UNINIT_MULTI_TALK_END_TRIGGER_RESTART);
         FGameRoot.rootEventDispatcher.DetachListenerNow(this, GameLogicEventDefs.EVENT_UNINIT_MULTI_TALK_END);
         FGameRoot.rootEventDispatcher.DetachListenerNow(this, GameLogicEventDefs.EVENT_MULTI_TALK_ACTIVE);
 
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, GameLogicEventDefs.EVENT_VIOP_STATE_CHANGED_NOTIFY);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, GameLogicEventDefs.EVENT_VIOP_STATE_CHANGED_RSP_SUCCESS);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, GameLogicEventDefs.EVENT_VIOP_STATE_CHANGED_RSP_FAILED);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, GameLogicEventDefs.EVENT_VIOP_SWITCH_STATE);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.EVENT_VIOP_STATE_CHANGED_NOTIFY);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.EVENT_VIOP_STATE_CHANGED_RSP_SUCCESS);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.EVENT_VIOP_STATE_CHANGED_RSP_FAILED);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.EVENT_VIOP_SWITCH_STATE);
 
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, GameLogicEventDefs.EVENT_SHOW_BOSS_CRAZY_TIMER);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, GameLogicEventDefs.EVENT_END_BOSS_CRAZY_TIMER);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, GameLogicEventDefs.EVENT_HUD_SHOW);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, GameLogicEventDefs.EVENT_HUD_HIDE);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.EVENT_SHOW_BOSS_CRAZY_TIMER);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.EVENT_END_BOSS_CRAZY_TIMER);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.EVENT_HUD_SHOW);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.EVENT_HUD_HIDE);
 
     }
 
@@ -949,8 +949,8 @@ public class FInGameTeamPVEPanel : MonoBehaviour, IEventListener
         }
         // Other actors are hidden for the length of the clip. The values passed here and in
         // EndSoundPlay are given as the event parameters.
-        FGameRoot.rootEventDispatcher.FireSynchorEvent(GameLogicEventDefs.EVENT_HIDE_OTHER_ACTOR, 0.1f);
-        FGameRoot.rootEventDispatcher.FireSynchorEvent(GameLogicEventDefs.EVENT_HIDE_OTHER_ACTOR_DISAPPEAR, 0.2f);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.EVENT_HIDE_OTHER_ACTOR, 0.1f);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.EVENT_HIDE_OTHER_ACTOR_DISAPPEAR, 0.2f);
         NGUITools.PlaySound(ac);
         mCurrentSound = ac;
         // The end time comes from the clip's length and is counted down in Update with deltaTime,
@@ -961,8 +961,8 @@ public class FInGameTeamPVEPanel : MonoBehaviour, IEventListener
 
     private void EndSoundPlay()
     {
-        FGameRoot.rootEventDispatcher.FireSynchorEvent(GameLogicEventDefs.EVENT_HIDE_OTHER_ACTOR, 1f);
-        FGameRoot.rootEventDispatcher.FireSynchorEvent(GameLogicEventDefs.EVENT_HIDE_OTHER_ACTOR_DISAPPEAR, 1f);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.EVENT_HIDE_OTHER_ACTOR, 1f);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.EVENT_HIDE_OTHER_ACTOR_DISAPPEAR, 1f);
         if (mCurrentSound)
         {
             // The clip is unloaded once it finishes, so each alert is loaded again the next time
@@ -1112,7 +1112,7 @@ public class FInGameTeamPVEPanel : MonoBehaviour, IEventListener
     public void OnSpeakBtnClicked()
     {
         // This event fires on every click, including clicks that the checks below then reject.
-        FGameRoot.rootEventDispatcher.FireSynchorEvent(GameLogicEventDefs.EVENT_GET_MULTI_TALK_HISTROY_INFO, null);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.EVENT_GET_MULTI_TALK_HISTROY_INFO, null);
 
         if (!_canSpeak)
         {
@@ -1403,7 +1403,7 @@ public class FInGameTeamPVEPanel : MonoBehaviour, IEventListener
     [ContextMenu("SetInitMultiTalk")]
     void SetInitMultiTalk()
     {
-        FGameRoot.rootEventDispatcher.FireAsynchorEvent(GameLogicEventDefs.EVENT_MULTI_TALK_READY, null);
+        FGameRoot.rootEventDispatcher.FireAsynchorEvent(FEventDefine.EVENT_MULTI_TALK_READY, null);
     }
     
 }

@@ -204,13 +204,13 @@ public class FLAwardView : MonoBehaviour
 		{
         	FGameRoot.Instance.idipActiveMgr.RemoveActivityArg(
 				(WFActivityType)(int)TsfActivityType.TsfActivityTypeAddLotteryDisCount, this.lotteryType+1);
-			FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)RootEvents.LOTTERY_DISCOUNT_UPDATE, null);
+			FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)FEventDefine.LOTTERY_DISCOUNT_UPDATE, null);
 		}
 	}
 	
 	private void OnBtnOKClick(GameObject btn)
 	{
-		FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)RootEvents.TUTORIAL_TRACE_CONTROLLER, FTutorialWeaponSelect.ShopSysOp.TSOP_Click_Confirm_Award);
+		FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.TUTORIAL_TRACE_CONTROLLER, FTutorialWeaponSelect.ShopSysOp.TSOP_Click_Confirm_Award);
 		// Storage check reads the lottery manager's current result, so it must run before anything
 		// replaces that result.
 		CheckStorageFullTips();

@@ -58,31 +58,31 @@ public class FLansquenetController : FAIController {
 	public override void AttachEvent()
 	{
 		base.AttachEvent();
-		FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)EEventType.OnAttackStartEvent);
-		FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)EEventType.OnAttackStopEvent);
-		FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)EEventType.UnitDiedEvent);
+		FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)FEventDefine.OnAttackStartEvent);
+		FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)FEventDefine.OnAttackStopEvent);
+		FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)FEventDefine.UnitDiedEvent);
 	}
 	public override void DetachEvent()
 	{
 		base.DetachEvent();
-		FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)EEventType.OnAttackStartEvent);
-		FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)EEventType.OnAttackStopEvent);
-		FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)EEventType.UnitDiedEvent);
+		FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.OnAttackStartEvent);
+		FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.OnAttackStopEvent);
+		FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.UnitDiedEvent);
 	}
 	public override bool OnFireEvent(uint key, object param1, object param2)
 	{
 		base.OnFireEvent(key, param1, param2);
 		switch (key)
 		{
-			case (uint)EEventType.UnitDiedEvent:
+			case (uint)FEventDefine.UnitDiedEvent:
 				UnitDiedEvent unitDiedEvt = param1 as UnitDiedEvent;
 				OnUnitDiedEvent(unitDiedEvt);
 				break;
-			case (uint)EEventType.OnAttackStartEvent:
+			case (uint)FEventDefine.OnAttackStartEvent:
 				AttackStartEvent atkStart = param1 as AttackStartEvent;
 				OnAttackStartEvent(atkStart);
 				break;
-			case (uint)EEventType.OnAttackStopEvent:
+			case (uint)FEventDefine.OnAttackStopEvent:
 				AttackStopEvent stkStop = param1 as AttackStopEvent;
 				OnAttackStopEvent(stkStop);
 				break;
@@ -271,7 +271,7 @@ public class FLansquenetController : FAIController {
 			return false;
 		}
 		sap.Value = ap;
-		EventFlagTimer flagTimer = eventFlagTimers[(int)(AIEvents.MoveToAttackPos)];
+		EventFlagTimer flagTimer = eventFlagTimers[(int)(EAIResponsePlayer.MoveToAttackPos)];
 		flagTimer.FlagValue = true;
 		// The order lasts 10 seconds through its flag timer; Target stays null because the
 		// position is passed in the behavior tree variable.
@@ -631,7 +631,7 @@ public class FLansquenetController : FAIController {
 		{
 			return;
 		}
-		EventFlagTimer flagTimer = eventFlagTimers[(int)(AIEvents.IssusedAttacking)];
+		EventFlagTimer flagTimer = eventFlagTimers[(int)(EAIResponsePlayer.IssusedAttacking)];
 		flagTimer.FlagValue = true;
 		flagTimer.Duration = 10.0f;
 		flagTimer.Target = attackTarget;
@@ -641,7 +641,7 @@ public class FLansquenetController : FAIController {
 	
 	public void IssuseIdle()
 	{
-		EventFlagTimer flagTimer = eventFlagTimers[(int)(AIEvents.IssusedIdle)];
+		EventFlagTimer flagTimer = eventFlagTimers[(int)(EAIResponsePlayer.IssusedIdle)];
 		flagTimer.FlagValue = true;
 		flagTimer.Duration = 10.0f;
 		flagTimer.Target = null;
@@ -727,13 +727,13 @@ public class FLansquenetController : FAIController {
 	{
 		// Key-frame hooks: skill start sets DoSkill and blocks breaking out; skill end allows
 		// breaking out to move and attack.
-		eventFlagTimers[(int)(AIEvents.DoSkill)].FlagValue = true;
-		eventFlagTimers[(int)(AIEvents.BreakSkillToMoveAndAttack)].FlagValue = false;
+		eventFlagTimers[(int)(EAIResponsePlayer.DoSkill)].FlagValue = true;
+		eventFlagTimers[(int)(EAIResponsePlayer.BreakSkillToMoveAndAttack)].FlagValue = false;
 	}
 	
 	public void OnSkillEnd() // used by key frame
 	{
-		eventFlagTimers[(int)(AIEvents.BreakSkillToMoveAndAttack)].FlagValue = true;
+		eventFlagTimers[(int)(EAIResponsePlayer.BreakSkillToMoveAndAttack)].FlagValue = true;
 	}
 
 	public override void MoveToAttackPosEnd()

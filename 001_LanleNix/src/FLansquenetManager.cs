@@ -370,10 +370,10 @@ public class FLansquenetManager : MonoBehaviour, IEventListener
             current = roleTauntData.attrCalculator.BattlePower;
         }
 
-        FGameRoot.rootEventDispatcher.FireSynchorEvent(EventID.STRENGTHE_DA_LansKnGT_LANSETDATA, current - old);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.STRENGTHE_DA_LansKnGT_LANSETDATA, current - old);
 
-        FGameRoot.rootEventDispatcher.FireSynchorEvent(EventID.STRENGTHE_UP_Confirm_LansKnGT, attrType, targetRefineLevel);
-        FGameRoot.rootEventDispatcher.FireSynchorEvent(EventID.STRENGTHE_UP_Confirm_END_LansKnGT, roleData.lansquenetDetail.iId, FGlobalPlayerData.Instance.AttrPoint);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.STRENGTHE_UP_Confirm_LansKnGT, attrType, targetRefineLevel);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.STRENGTHE_UP_Confirm_END_LansKnGT, roleData.lansquenetDetail.iId, FGlobalPlayerData.Instance.AttrPoint);
     }
 
     public bool ReqAddLansquenetExp(int lansGID, List<int> resIds)
@@ -595,7 +595,7 @@ public class FLansquenetManager : MonoBehaviour, IEventListener
         // 记录当前角色战力
         roleTauntData = FindLansquenetData(RoleData.lansquenetDetail.iId, 0);
         int current = roleTauntData == null ? 0 : roleTauntData.attrCalculator.BattlePower; ;
-        FGameRoot.rootEventDispatcher.FireSynchorEvent(EventID.STRENGTHE_DA_LansKnGT_LANSETDATA, current - old);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.STRENGTHE_DA_LansKnGT_LANSETDATA, current - old);
 
         ClientDoLansquenetGainExp(RoleData);
 
@@ -604,8 +604,8 @@ public class FLansquenetManager : MonoBehaviour, IEventListener
 
     public bool ClientDoLansquenetGainExp(FLansquenetProp lansData)
     {
-        FGameRoot.rootEventDispatcher.FireSynchorEvent(EventID.STRENGTHE_DA_LansKnSE_LEVEL, lansData.lansquenetDetail.wLevel);
-        FGameRoot.rootEventDispatcher.FireSynchorEvent(EventID.STRENGTHE_DA_LansKnSE_LEVELEXP, lansData.lansquenetDetail.iLevelExp);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.STRENGTHE_DA_LansKnSE_LEVEL, lansData.lansquenetDetail.wLevel);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.STRENGTHE_DA_LansKnSE_LEVELEXP, lansData.lansquenetDetail.iLevelExp);
         return true;
     }
 
@@ -743,7 +743,7 @@ public class FLansquenetManager : MonoBehaviour, IEventListener
             return false;
         }
 
-        FGameRoot.rootEventDispatcher.FireSynchorEvent(EventID.STRENGTHE_DA_LansKnGT_QUALITY, lansData.lansquenetDetail.iId, lansData.lansquenetDetail.bQuality);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.STRENGTHE_DA_LansKnGT_QUALITY, lansData.lansquenetDetail.iId, lansData.lansquenetDetail.bQuality);
         return true;
     }
 
@@ -1116,8 +1116,8 @@ public class FLansquenetManager : MonoBehaviour, IEventListener
             StorageModule.Instance.DeleteItemByGID(rspData.ConsumLanss[i]);
         }
 
-		FGameRoot.rootEventDispatcher.FireSynchorEvent(EventID.ON_CUR_Lan_KnGB_Props_Change_LansData, null);
-		FGameRoot.rootEventDispatcher.FireSynchorEvent(EventID.STRENGTHE_DA_LansKnGT_QUALITY);
+		FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.ON_CUR_Lan_KnGB_Props_Change_LansData, null);
+		FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.STRENGTHE_DA_LansKnGT_QUALITY);
         return true;
     }
     #endregion
@@ -1235,7 +1235,7 @@ public class FLansquenetManager : MonoBehaviour, IEventListener
         }
 
         //添加检查武器的方法
-        FGameRoot.rootEventDispatcher.FireSynchorEvent(EventID.HAVE_Substitution_Chg_Lan, 0,0);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.HAVE_Substitution_Chg_Lan, 0,0);
         return true;
     }
     //获得subInfo

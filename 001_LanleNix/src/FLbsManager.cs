@@ -206,7 +206,7 @@ public class FLbsManager : MonoBehaviour, IEventListener
             this.isGetShakeRole = false;
             this.lbsNearRoleDic.Clear();
             this.lbsShakeRoleDic.Clear();
-            FGameRoot.rootEventDispatcher.FireSynchorEvent(RootEventConfig.LBS_SEARCH_NEAR_RSP, null, null);
+            FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.LBS_SEARCH_NEAR_RSP, null, null);
         }
 
         // A new near search is started only on an explicit request, and only when the near feature
@@ -216,7 +216,7 @@ public class FLbsManager : MonoBehaviour, IEventListener
             this.StartRefreshNearFriend();
         }
 
-        FGameRoot.rootEventDispatcher.FireAsynchorEvent(RootEventConfig.LBS_SWITCH_RSP, null, null);
+        FGameRoot.rootEventDispatcher.FireAsynchorEvent(FEventDefine.LBS_SWITCH_RSP, null, null);
     }
 
     [HideInInspector]
@@ -240,7 +240,7 @@ public class FLbsManager : MonoBehaviour, IEventListener
         }
 
         this._isDisabledAllowedChat = value;
-        FGameRoot.rootEventDispatcher.FireSynchorEvent(RootEventConfig.UPDATE_LBS_FUNCTION_LOCK, null, null); 
+        FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.UPDATE_LBS_FUNCTION_LOCK, null, null); 
     }
 
     /// <summary>
@@ -461,7 +461,7 @@ public class FLbsManager : MonoBehaviour, IEventListener
         isGetNearRole = false;
 
         // Fired right after clearing so listeners show an empty list while the new search runs.
-        FGameRoot.rootEventDispatcher.FireSynchorEvent(RootEventConfig.LBS_SEARCH_NEAR_RSP, null, null);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.LBS_SEARCH_NEAR_RSP, null, null);
 
         // Any location coroutine still running is cancelled first, so two coroutines never race to
         // write the position.
@@ -541,7 +541,7 @@ public class FLbsManager : MonoBehaviour, IEventListener
 
                 this.isGettingLocation = false;
                 this.isLocationFinished = false;
-                FGameRoot.rootEventDispatcher.FireAsynchorEvent(RootEventConfig.LBS_LOCATION_FAILED, null, null);
+                FGameRoot.rootEventDispatcher.FireAsynchorEvent(FEventDefine.LBS_LOCATION_FAILED, null, null);
                 yield break;
             }
           
@@ -573,7 +573,7 @@ public class FLbsManager : MonoBehaviour, IEventListener
             {
                 FFileLogger.Log("[FLbsManager]:MSDK Start Unable to determine device location!");
                 this.isLocationFinished = false;
-                FGameRoot.rootEventDispatcher.FireSynchorEvent(RootEventConfig.LBS_LOCATION_FAILED, null, null);
+                FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.LBS_LOCATION_FAILED, null, null);
                 yield break;
             }
             else
@@ -584,13 +584,13 @@ public class FLbsManager : MonoBehaviour, IEventListener
                 // toward zero, so anything past the sixth decimal place is dropped.
                 this.SetLocation((int)(MSDKLocationInfo.longitude * 1000000), (int)(MSDKLocationInfo.latitude * 1000000));
                 this.SendToServer(isReport, isSearchNear, isShake);
-                FGameRoot.rootEventDispatcher.FireSynchorEvent(RootEventConfig.LBS_LOCATION_FINISH, null, null);
+                FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.LBS_LOCATION_FINISH, null, null);
             }
         }
         else
         {
             this.SendToServer(isReport, isSearchNear, isShake);
-            FGameRoot.rootEventDispatcher.FireSynchorEvent(RootEventConfig.LBS_LOCATION_FINISH, null, null);
+            FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.LBS_LOCATION_FINISH, null, null);
         }
     }
 
@@ -619,7 +619,7 @@ public class FLbsManager : MonoBehaviour, IEventListener
                 FFileLogger.Log("[FLbsManager]:GPRS is refused");
                 this.isGettingLocation = false;
                 this.isLocationFinished = false;
-                FGameRoot.rootEventDispatcher.FireAsynchorEvent(RootEventConfig.LBS_LOCATION_FAILED, null, null);
+                FGameRoot.rootEventDispatcher.FireAsynchorEvent(FEventDefine.LBS_LOCATION_FAILED, null, null);
                 yield break;
             }
 
@@ -653,7 +653,7 @@ public class FLbsManager : MonoBehaviour, IEventListener
             {
                 FFileLogger.Log("[FLbsManager]:Start Unable to determine device location!");
                 this.isLocationFinished = false;
-                FGameRoot.rootEventDispatcher.FireSynchorEvent(RootEventConfig.LBS_LOCATION_FAILED, null, null);
+                FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.LBS_LOCATION_FAILED, null, null);
                 yield break;
             }
             else
@@ -670,7 +670,7 @@ public class FLbsManager : MonoBehaviour, IEventListener
                 this.SetLocation((int)(Input.location.lastData.longitude * 1000000), (int)(Input.location.lastData.latitude * 1000000));
                 this.isLocationFinished = true;
                 this.SendToServer(isReport, isSearchNear, isShake);
-                FGameRoot.rootEventDispatcher.FireSynchorEvent(RootEventConfig.LBS_LOCATION_FINISH, null, null);
+                FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.LBS_LOCATION_FINISH, null, null);
                 // The service is stopped only on success. On the timeout and failure paths it
                 // stays started until the next call's Stop.
                 Input.location.Stop();
@@ -679,7 +679,7 @@ public class FLbsManager : MonoBehaviour, IEventListener
         else
         {
             this.SendToServer(isReport, isSearchNear, isShake);
-            FGameRoot.rootEventDispatcher.FireSynchorEvent(RootEventConfig.LBS_LOCATION_FINISH, null, null);
+            FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.LBS_LOCATION_FINISH, null, null);
         }
     }
 
@@ -757,13 +757,13 @@ public class FLbsManager : MonoBehaviour, IEventListener
         this.lbsNearRoleDic.Clear();
         isSearchingNearPerson = false;
         isGetNearRole = false;
-        FGameRoot.rootEventDispatcher.FireSynchorEvent(RootEventConfig.LBS_SEARCH_NEAR_RSP, null, null);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.LBS_SEARCH_NEAR_RSP, null, null);
     }
 
     private void DoShakeOverTime()
     {
         isSearchingShakePerson = false;
-        FGameRoot.rootEventDispatcher.FireSynchorEvent(RootEventConfig.LBS_SHAKE_RSP, null, null);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.LBS_SHAKE_RSP, null, null);
     }
 
     /*****************************Event****************************/
@@ -784,7 +784,7 @@ public class FLbsManager : MonoBehaviour, IEventListener
     /// </summary>
     public void AttachEvent()
     {
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, RootEventConfig.FETCH_SELF_ROLE_RSP);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, FEventDefine.FETCH_SELF_ROLE_RSP);
     }
 
     /// <summary>
@@ -792,7 +792,7 @@ public class FLbsManager : MonoBehaviour, IEventListener
     /// </summary>
     public void DetachEvent()
     {
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, RootEventConfig.FETCH_SELF_ROLE_RSP);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.FETCH_SELF_ROLE_RSP);
     }
 
     /// <summary>
@@ -805,7 +805,7 @@ public class FLbsManager : MonoBehaviour, IEventListener
     {
         switch (key)
         {
-            case RootEventConfig.FETCH_SELF_ROLE_RSP:
+            case FEventDefine.FETCH_SELF_ROLE_RSP:
                 if (FGlobalMiscData.Instance != null)
                 {
                     this.isDisabledNearPerson = FGlobalMiscData.Instance.CheckFuncLock(6);
@@ -992,7 +992,7 @@ public class FLbsManager : MonoBehaviour, IEventListener
         this.totalShakeTimes = (int)res.chTotalTimes;
         this.usedShakeTimes = (int)res.chUsedTimes;
 
-        FGameRoot.rootEventDispatcher.FireSynchorEvent(RootEventConfig.LBS_SHAKE_NOTIFY, null, null);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.LBS_SHAKE_NOTIFY, null, null);
 
         if (res.iEno != 0)
         {
@@ -1002,23 +1002,23 @@ public class FLbsManager : MonoBehaviour, IEventListener
                 {
                     // The level-requirement message is formatted with the configured level. The
                     // task message below takes the required and the finished task counts.
-                    FGameRoot.rootEventDispatcher.FireSynchorEvent(RootEventConfig.LBS_FUNTION_RESULT, false, string.Format(FTableMgr.Instance.GetPopMsgStr(res.iEno), res.chPlayerLevelCfg));
+                    FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.LBS_FUNTION_RESULT, false, string.Format(FTableMgr.Instance.GetPopMsgStr(res.iEno), res.chPlayerLevelCfg));
                 }
                 else if (res.iEno == (int)csEno.FL_ERR_LBS_PLAYER_TASK_NOT_ENOUGH)
                 {
-                    FGameRoot.rootEventDispatcher.FireSynchorEvent(RootEventConfig.LBS_FUNTION_RESULT, false, string.Format(FTableMgr.Instance.GetPopMsgStr(res.iEno), res.chPlayerTasksCfg, res.chFinishedTasksNums));
+                    FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.LBS_FUNTION_RESULT, false, string.Format(FTableMgr.Instance.GetPopMsgStr(res.iEno), res.chPlayerTasksCfg, res.chFinishedTasksNums));
                 }
                 else
                 {
                     FFileLogger.Log("[FLBSManager]:HandleShakeDailyTimesRsp rspEno = " + res.iEno);
-                    FGameRoot.rootEventDispatcher.FireSynchorEvent(RootEventConfig.LBS_FUNTION_RESULT, false, FTableMgr.Instance.GetPopMsgStr(res.iEno));
+                    FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.LBS_FUNTION_RESULT, false, FTableMgr.Instance.GetPopMsgStr(res.iEno));
                 }
             }
 
             return false;
         }
 
-        FGameRoot.rootEventDispatcher.FireSynchorEvent(RootEventConfig.LBS_FUNTION_RESULT, true, null);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.LBS_FUNTION_RESULT, true, null);
 
         return false;
     }
@@ -1117,7 +1117,7 @@ public class FLbsManager : MonoBehaviour, IEventListener
         //只有摇一摇通知同步使用次数
         this.usedShakeTimes = res.stData.chUsedTimes;
 
-        FGameRoot.rootEventDispatcher.FireSynchorEvent(RootEventConfig.LBS_SHAKE_NOTIFY, null, null);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.LBS_SHAKE_NOTIFY, null, null);
 
         if(res.stData.stFriendRole == null)
         {
@@ -1132,7 +1132,7 @@ public class FLbsManager : MonoBehaviour, IEventListener
         
             FFileLogger.Log("[FLBSManager]:HandleLBSNotify lbsNearRoleDic ullRoleId:" + res.stData.stFriendRole.ullRoleId);
 
-            FGameRoot.rootEventDispatcher.FireSynchorEvent(RootEventConfig.LBS_SHAKE_RSP, null, null);
+            FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.LBS_SHAKE_RSP, null, null);
         }
 
         return true;
@@ -1195,14 +1195,14 @@ public class FLbsManager : MonoBehaviour, IEventListener
                         this.lbsNearRoleDic.Clear();
                         isSearchingNearPerson = false;
                         isGetNearRole = false;
-                        FGameRoot.rootEventDispatcher.FireSynchorEvent(RootEventConfig.LBS_SEARCH_NEAR_RSP, null, null);
+                        FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.LBS_SEARCH_NEAR_RSP, null, null);
                     }
                     else if (searchRes.bFlag == 1)
                     {
                         this.StopCheckShakeOverTime();
                         isSearchingShakePerson = false;
                         isGetShakeRole = true;
-                        FGameRoot.rootEventDispatcher.FireSynchorEvent(RootEventConfig.LBS_SHAKE_RSP, null, null);
+                        FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.LBS_SHAKE_RSP, null, null);
                     }
                     break;
             }
@@ -1220,7 +1220,7 @@ public class FLbsManager : MonoBehaviour, IEventListener
             case (int)LBSOP.CS_LBSREPORT:
                 FFileLogger.Log("[FLBSManager]:HandleLBSRsp succeed CSLbsOp_Report!");
 
-                FGameRoot.rootEventDispatcher.FireSynchorEvent(RootEventConfig.LBS_REPORT_RSP, null, null);
+                FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.LBS_REPORT_RSP, null, null);
                 break;
             case (int)LBSOP.CS_LBSSWITCH:
                 FFileLogger.Log("[FLBSManager]:HandleLBSRsp succeed CSLbsOp_Switch!");
@@ -1229,7 +1229,7 @@ public class FLbsManager : MonoBehaviour, IEventListener
                 // stopped and the lists are not cleared here.
                 this._isDisabledSharePosi = !isOpenPosi;
 
-                FGameRoot.rootEventDispatcher.FireSynchorEvent(RootEventConfig.LBS_SWITCH_RSP, null, null);
+                FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.LBS_SWITCH_RSP, null, null);
                 break;
             case (int)LBSOP.CS_LBSSEARCH:
                 if (rsp.stData.stLbsSearchRes == null)
@@ -1280,13 +1280,13 @@ public class FLbsManager : MonoBehaviour, IEventListener
 
                 if (searchRes.bFlag == 0)
                 {
-                    FGameRoot.rootEventDispatcher.FireSynchorEvent(RootEventConfig.LBS_SEARCH_NEAR_RSP, null, null);
+                    FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.LBS_SEARCH_NEAR_RSP, null, null);
                 }
                 else if (searchRes.bFlag == 1)
                 {
-                    FGameRoot.rootEventDispatcher.FireSynchorEvent(RootEventConfig.LBS_SHAKE_NOTIFY, null, null);
+                    FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.LBS_SHAKE_NOTIFY, null, null);
 
-                    FGameRoot.rootEventDispatcher.FireSynchorEvent(RootEventConfig.LBS_SHAKE_RSP, null, null);
+                    FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.LBS_SHAKE_RSP, null, null);
                 }
 
                 break;
@@ -1377,7 +1377,7 @@ public class FLbsManager : MonoBehaviour, IEventListener
         // reports.
         FGlobalMiscData.Instance.NearPersonNew = (int)FRedPointType.LBS_SHOW;
 
-        FGameRoot.rootEventDispatcher.FireSynchorEvent(RootEventConfig.LBS_RED_POINT_STATE_CHANGED, null, null);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.LBS_RED_POINT_STATE_CHANGED, null, null);
     }
 
     /// <summary>
@@ -1387,7 +1387,7 @@ public class FLbsManager : MonoBehaviour, IEventListener
     public void SetUsedShake(bool tag = true)
     {
         FGlobalMiscData.Instance.ShakeNew = (int)FRedPointType.SHAKE_SHOW;
-        FGameRoot.rootEventDispatcher.FireSynchorEvent(RootEventConfig.SHAKE_RED_POINT_STATE_CHANGED, null, null);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.SHAKE_RED_POINT_STATE_CHANGED, null, null);
     }
 
     /// <summary>

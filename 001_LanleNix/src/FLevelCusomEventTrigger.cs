@@ -31,7 +31,7 @@ public class FLevelCusomEventTrigger : FLevelEventTrigger
     /********************
      * Event
      *******************/
-    uint[] eventKeyArray = { FEvent.IGE_ForceKillAll
+    uint[] eventKeyArray = { FEventDefine.IGE_ForceKillAll
                            };
     
     protected override void Start()

@@ -52,7 +52,7 @@ public class FLevelCutsceneEventTrigger : FLevelEventTrigger {
     /********************
      * Event
      *******************/
-    uint[] eventKeyArray = { FEvent.IGE_ForceKillAll
+    uint[] eventKeyArray = { FEventDefine.IGE_ForceKillAll
                            };
 
     protected override void Start()
@@ -112,7 +112,7 @@ public class FLevelCutsceneEventTrigger : FLevelEventTrigger {
     {
         switch (key)
         {
-            case FEvent.IGE_ForceKillAll:
+            case FEventDefine.IGE_ForceKillAll:
                 // Restarts the delay countdown from the current time.
                 startTime = Time.time;
             break;
@@ -146,7 +146,7 @@ public class FLevelCutsceneEventTrigger : FLevelEventTrigger {
             // The end event is only sent when the cutscene actually played.
             if (bPlayed)
             {
-                FGameRoot.rootEventDispatcher.FireSynchorEvent(FEvent.FGE_CutsceneEnd, myPawn, null);
+                FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.FGE_CutsceneEnd, myPawn, null);
             }           
             enabled = false; 
         }
@@ -163,7 +163,7 @@ public class FLevelCutsceneEventTrigger : FLevelEventTrigger {
             eventArg.targetpawn = myPawn;
             eventArg.trigger = this;
             FPlayerController.Instance.isBulletKill = false;
-            FGameRoot.rootEventDispatcher.FireSynchorEvent(FEvent.FGE_DeadCloseUp, eventArg, null);
+            FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.FGE_DeadCloseUp, eventArg, null);
             
         }
         else if (levelCutsceneType == ELevelCutsceneType.ELevelCutsceneType_SpawnIntroduceNew)
@@ -174,7 +174,7 @@ public class FLevelCutsceneEventTrigger : FLevelEventTrigger {
             eventArg.trigger = this;
             // The receiver gets the time left after the delay, e.g. 8 - 1 = 7 seconds.
             eventArg.totalTime = totalTime - delayTime;
-            FGameRoot.rootEventDispatcher.FireSynchorEvent(FEvent.FGE_SpawnIntroduceNew, eventArg, null);
+            FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.FGE_SpawnIntroduceNew, eventArg, null);
             enabled = false; 
         }
         else
@@ -239,7 +239,7 @@ public class FLevelCutsceneEventTrigger : FLevelEventTrigger {
         condEvent.maxFov = maxFov;
         condEvent.isBossIntroduce = isBossIntroduce;
         condEvent.bossFOV = bossFOV;
-        FGameRoot.rootEventDispatcher.FireSynchorEvent(FEvent.FGE_StartTracePlayerEvent, condEvent, null);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.FGE_StartTracePlayerEvent, condEvent, null);
 		
         bPlayed = true;
         // With forceEndCutscene on, the script stays enabled so Update can send the end event

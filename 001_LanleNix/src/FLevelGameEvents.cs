@@ -6,6 +6,18 @@ public partial class FLevelGameEvents : MonoBehaviour
 	/// Handlers are cleared after every game end, so listeners must subscribe again for each game.
 	/// </summary>
 	public delegate void GameEventHandler(GameEventSender sender, GameEventArgs args);
+	/// <summary>
+	/// What raises the level game events (the task manager).
+	/// </summary>
+	public interface GameEventSender
+	{
+	}
+	/// <summary>
+	/// Base of what a level game event carries.
+	/// </summary>
+	public class GameEventArgs
+	{
+	}
     public event GameEventHandler onGameWin;
     public event GameEventHandler onGameFail;
     public event GameEventHandler onGameEnd;

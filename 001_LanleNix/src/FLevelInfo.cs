@@ -152,7 +152,7 @@ public class FLevelInfo : MonoBehaviour {
     /// power stops the flow with no message here.
     /// </summary>
     void OnBtnStartClick(GameObject btn) {
-        FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)TutorialEvent.TE_CLICK, TutorialClick.BUTTON_LEVEL_START, null);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.TE_CLICK, TutorialClick.BUTTON_LEVEL_START, null);
 
         if(FGameRoot.Instance.levelMgr.HasScoreRecord((int)info.requiredSubLevelID) == false) {
             FPopMsgMgr.Instance.Show(POPMSG_TYPE.TIPS, FTableMgr.Instance.GetPopMsgStr(324));
@@ -221,7 +221,7 @@ public class FLevelInfo : MonoBehaviour {
             FFEStateManager.Instance.ReplaceState(typeof(FFEFightPrepareState), null, null);
 
             // Old Tutorial Way
-            FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)TutorialEvent.TE_CLICK, TutorialClick.BUTTON_LEVEL_START, null);
+            FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.TE_CLICK, TutorialClick.BUTTON_LEVEL_START, null);
         } else {
             StorageStatePare pare = new StorageStatePare();
             pare.SetStorageStatePare(STORAGE_STATE.STATE_NORMAL, 0, SelectMode.SelectModeMajor);

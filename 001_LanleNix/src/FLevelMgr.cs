@@ -1132,8 +1132,8 @@ public class FLevelMgr
             FChallengeManager.firstLevelIdx = 0;
             FChallengeManager.levels4Show.passedIdx = -1;
             FGameRoot.Instance.popUIMgr.Enable();
-            FGameRoot.rootEventDispatcher.FireAsynchorEvent(RootEvents.CLOSE_WAIT_PANEL_EVENT);
-            FGameRoot.rootEventDispatcher.FireAsynchorEvent(RootEvents.CHALLENGE_ENTER_FAILED, null);
+            FGameRoot.rootEventDispatcher.FireAsynchorEvent(FEventDefine.CLOSE_WAIT_PANEL_EVENT);
+            FGameRoot.rootEventDispatcher.FireAsynchorEvent(FEventDefine.CHALLENGE_ENTER_FAILED, null);
 
             return false;
         }
@@ -1305,7 +1305,7 @@ public class FLevelMgr
         
         if (msg.iEno == ClientMsgLogic.POP_MSG_CHALLENGE_CILENT_DISCONNECT)
         {
-            FGameRoot.rootEventDispatcher.FireAsynchorEvent(RootEvents.CLOSE_WAIT_PANEL_EVENT);
+            FGameRoot.rootEventDispatcher.FireAsynchorEvent(FEventDefine.CLOSE_WAIT_PANEL_EVENT);
             return true;
         }
 
@@ -1323,12 +1323,12 @@ public class FLevelMgr
             {
                 FPopMsgMgr.Instance.Show(msg.iEno);
             }
-            FGameRoot.rootEventDispatcher.FireAsynchorEvent(RootEvents.CLOSE_WAIT_PANEL_EVENT);
+            FGameRoot.rootEventDispatcher.FireAsynchorEvent(FEventDefine.CLOSE_WAIT_PANEL_EVENT);
             return false;
         }
 
         FGlobalMiscData.Instance.BattleId = msg.ullTCPSequency;
-        FGameRoot.rootEventDispatcher.FireSynchorEvent(RootEvents.ENTER_LEVEL_REQ_RESPONSED);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.ENTER_LEVEL_REQ_RESPONSED);
         FGlobalMiscData.Instance.gameMode = JalvoLiaMode.Level;
 
         if (FGlobalMiscData.Instance.IsExpeditionMode())
@@ -1730,7 +1730,7 @@ public class FLevelMgr
             // attempts. For example, max 10 with 7 remaining stores 3.
             SetLevelTimes(msg.iPveLevel, (short)(sublevel.maxPveCnt - msg.iPveTimes));
 
-            FGameRoot.rootEventDispatcher.FireAsynchorEvent(RootEvents.GoldRaid_End_RESET_TIMES, msg.iPveLevel);
+            FGameRoot.rootEventDispatcher.FireAsynchorEvent(FEventDefine.GoldRaid_End_RESET_TIMES, msg.iPveLevel);
         }
 
         return false;
@@ -1755,7 +1755,7 @@ public class FLevelMgr
         if (this.mopUpCnt <= 0)
         {
             FNetMsgManager.Instance.UnRegisterMsgHandler((ushort)protocol.CSMsgGameLogic.msgIDUpdateRoleData, HandleUpdateRoleData);
-            FGameRoot.rootEventDispatcher.FireAsynchorEvent(RootEvents.GoldRaid_RESPONSED, this.listMopUpResult.Count);
+            FGameRoot.rootEventDispatcher.FireAsynchorEvent(FEventDefine.GoldRaid_RESPONSED, this.listMopUpResult.Count);
 
         }
 
@@ -1807,7 +1807,7 @@ public class FLevelMgr
                 dicTeamPveDropDetail[dropDetail.iSubLvlId] = dropDetail;
             }
 
-            FGameRoot.rootEventDispatcher.FireAsynchorEvent(RootEvents.EVENT_TEAM_PVE_DROP_DETAIL_RSP);
+            FGameRoot.rootEventDispatcher.FireAsynchorEvent(FEventDefine.EVENT_TEAM_PVE_DROP_DETAIL_RSP);
         }
     }
     #endregion
@@ -1911,7 +1911,7 @@ public class FLevelMgr
 
         if (msg.iErrNo == ClientMsgLogic.POP_MSG_CHALLENGE_CILENT_DISCONNECT)
         {
-            FGameRoot.rootEventDispatcher.FireAsynchorEvent(RootEvents.CLOSE_WAIT_PANEL_EVENT);
+            FGameRoot.rootEventDispatcher.FireAsynchorEvent(FEventDefine.CLOSE_WAIT_PANEL_EVENT);
             return true;
         }
 
@@ -1937,13 +1937,13 @@ public class FLevelMgr
             {
                 FPopMsgMgr.Instance.Show(msg.iErrNo);
             }
-            FGameRoot.rootEventDispatcher.FireAsynchorEvent(RootEvents.CLOSE_WAIT_PANEL_EVENT);
+            FGameRoot.rootEventDispatcher.FireAsynchorEvent(FEventDefine.CLOSE_WAIT_PANEL_EVENT);
             return false;
         }
 
         FGlobalMiscData.Instance.BattleId = msg.ullTCPSequency;
         FFestivalManager.Instance.RefreshFestivalTimesDate(msg.dwLeftTimeByGameDay, msg.iCanChlgTimes, msg.iFActivityId, msg.bIsLastDay);
-        FGameRoot.rootEventDispatcher.FireSynchorEvent(RootEvents.ENTER_LEVEL_REQ_RESPONSED);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.ENTER_LEVEL_REQ_RESPONSED);
         FGlobalMiscData.Instance.gameMode = JalvoLiaMode.Festival;
 
         return true;
@@ -1983,7 +1983,7 @@ public class FLevelMgr
                 dicLevelForbid.Add(msg.LevelForbiddenList[i], msg.LevelForbiddenList[i]);
         }
 
-        FGameRoot.rootEventDispatcher.FireSynchorEvent(RootEvents.CHLG_LEVEL_FORBID);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.CHLG_LEVEL_FORBID);
         return false;
     }
 

@@ -99,7 +99,7 @@ public class FLoginMgr : MonoBehaviour
                 {
                     broadcastInfo.astBroadcast[j] = broadcastInfo.astBroadcast[j + 1];
                 }
-                FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)JalvoLiaEvent.GE_BROADCAST_STATUSUPDATE, null, null);
+                FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.GE_BROADCAST_STATUSUPDATE, null, null);
                 // The loop stops at once because the indices have shifted. Continuing would skip
                 // the entry that just moved into slot i.
                 break;
@@ -1120,7 +1120,7 @@ public class FLoginMgr : MonoBehaviour
         FForbidManager.Instance.HandleGameForbidReq();
         // The login-success event is fired asynchronously, after the role data above has been
         // refreshed.
-        FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)JalvoLiaEvent.GE_NET_LOGIN_SUCCESSED, null, null);
+        FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)FEventDefine.GE_NET_LOGIN_SUCCESSED, null, null);
         FGuildManager.Instance.RefreshRoleEnterData();
 
         FGuildManager.Instance.InitGuildLivenessGiftData(data.stGuildLivenessGiftData);
@@ -1212,7 +1212,7 @@ public class FLoginMgr : MonoBehaviour
                     FNetMsgManager.Instance.LoginProcessControl.Reset();
 
                     FPopMsgMgr.Instance.ClearAll();
-                    FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)JalvoLiaEvent.GE_NET_OFFLINEINGAMEREPLACE, null, null);
+                    FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)FEventDefine.GE_NET_OFFLINEINGAMEREPLACE, null, null);
                 }
                 break;
             case -30035:
@@ -1511,7 +1511,7 @@ public class FLoginMgr : MonoBehaviour
                 FGlobalMiscData.Instance.dicFuncSwitchCfg.Add((int)msg.astSwitchList[i].bFuncId, msg.astSwitchList[i]);
         }
 
-        FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)JalvoLiaEvent.GE_CTRL_GAMEFUNCSWITCH_UPDATED, null, null);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.GE_CTRL_GAMEFUNCSWITCH_UPDATED, null, null);
 
         return false;
     }
@@ -1554,11 +1554,11 @@ public class FLoginMgr : MonoBehaviour
         // listeners get null and must re-read the table.
         if (msg.iNum == 1)
         {
-            FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)JalvoLiaEvent.GE_CTRL_GLOBALCFG_GET, msg.astGlobalCfg[0].iID, null);
+            FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.GE_CTRL_GLOBALCFG_GET, msg.astGlobalCfg[0].iID, null);
         }
         else
         {
-            FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)JalvoLiaEvent.GE_CTRL_GLOBALCFG_GET, null, null);
+            FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.GE_CTRL_GLOBALCFG_GET, null, null);
         }
         return false;
     }
@@ -1599,7 +1599,7 @@ public class FLoginMgr : MonoBehaviour
         {
             cPlayer.stRoleBaseInfo.szName = msg.szName;
         }
-        FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)JalvoLiaEvent.GE_GLOBAL_UPDATEPOPMSG, null, null);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.GE_GLOBAL_UPDATEPOPMSG, null, null);
 
         return false;
     }
@@ -1634,7 +1634,7 @@ public class FLoginMgr : MonoBehaviour
             FGuildManager.Instance.mSelfGuildDetailInfo.strName = FTableMgr.BytesToString(ref msg.szName);
         }
 
-        FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)JalvoLiaEvent.GE_GLOBAL_UPDATEPOPMSG, null, null);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.GE_GLOBAL_UPDATEPOPMSG, null, null);
 
         return false;
     }
@@ -1924,7 +1924,7 @@ public class FLoginMgr : MonoBehaviour
         // The expiry clock restarts when a new list arrives, so entries are timed from the moment
         // they are received.
         lastTime = UnityEngine.Time.realtimeSinceStartup;
-        FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)JalvoLiaEvent.GE_BROADCAST_UPDATE, null, null);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.GE_BROADCAST_UPDATE, null, null);
         return true;
     }
 

@@ -289,7 +289,7 @@ public class FLotteryView : MonoBehaviour
         {
             return;
         }
-        FGameRoot.rootEventDispatcher.FireSynchorEvent((UInt32)GAME_EVENT_ID.GE_FINISH_SHOPSYS_OP, FTutorialWeaponSelect.ShopSysOp.TSOP_Click_GoldLottery_Once);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent((UInt32)FEventDefine.GE_FINISH_SHOPSYS_OP, FTutorialWeaponSelect.ShopSysOp.TSOP_Click_GoldLottery_Once);
         FGameRoot.Instance.lotteryMgr.HandleGlodLotteryOneReq();
     }
     
@@ -308,7 +308,7 @@ public class FLotteryView : MonoBehaviour
         {
             return;
         }
-        FGameRoot.rootEventDispatcher.FireSynchorEvent((UInt32)GAME_EVENT_ID.GE_FINISH_SHOPSYS_OP, FTutorialWeaponSelect.ShopSysOp.TSOP_Click_DiamondLottery_Once);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent((UInt32)FEventDefine.GE_FINISH_SHOPSYS_OP, FTutorialWeaponSelect.ShopSysOp.TSOP_Click_DiamondLottery_Once);
 
         FGameRoot.Instance.lotteryMgr.HandleDiamLotteryOneReq();
     }

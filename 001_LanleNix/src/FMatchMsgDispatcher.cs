@@ -363,7 +363,7 @@ public class FMatchMsgDispatcher : MonoBehaviour
         {
             // In free-move mode listeners are told about every attempt; they get null when
             // creation failed.
-            FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)EEvent.FreeMove_3p_SC_Added, simController == null ? null : simController.MyPawn, null);
+            FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)FEventDefine.FreeMove_3p_SC_Added, simController == null ? null : simController.MyPawn, null);
         }
 
         return simController;
@@ -423,7 +423,7 @@ public class FMatchMsgDispatcher : MonoBehaviour
             // AI pawns are registered without the SimControllerCreated event.
             if (!isai)
             {
-                FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)EEvent.SimControllerCreated,
+                FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.SimControllerCreated,
                     simPlayer.controller, null);
             }
             // The whole list is rebuilt rather than appended, so it always matches the local
@@ -459,13 +459,13 @@ public class FMatchMsgDispatcher : MonoBehaviour
             }
             // Listeners are told before the entry is removed, so they can still find the pawn by
             // id while handling the event.
-            FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)EEvent.SimControllerDestroyed,
+            FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.SimControllerDestroyed,
                 controller, null);
 
             // 自游行FPVE判断是否销毁3p Simcontroller
             if (FGlobalMiscData.Instance.isFreeMoveMode)
             {
-                FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)EEvent.FreeMove_3p_SC_Removed, controller == null ? null : controller.MyPawn, null);
+                FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)FEventDefine.FreeMove_3p_SC_Removed, controller == null ? null : controller.MyPawn, null);
             }
 
             allPawnMapping.Remove(charactorId);
@@ -1345,7 +1345,7 @@ public class FMatchMsgDispatcher : MonoBehaviour
 
         if (FGlobalMiscData.Instance.IsTeamPVEMode())
         {
-            FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)EEvent.DelayCall,
+            FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)FEventDefine.DelayCall,
                     new PlayerCutscecesGameStart(FPlayerController.Instance), null);
         }
         
@@ -1388,8 +1388,8 @@ public class FMatchMsgDispatcher : MonoBehaviour
         // The win score is set after pawn creation and before the player-created events fire.
         FGameManager.Instance.WinScore = notiyData.iWinScore;
 
-        FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)EEvent.NotifyPlayerController, null, null);
-        FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)EEvent.PVP_PlayerCreated, null, null);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.NotifyPlayerController, null, null);
+        FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)FEventDefine.PVP_PlayerCreated, null, null);
 
         return true;
     }
@@ -1473,7 +1473,7 @@ public class FMatchMsgDispatcher : MonoBehaviour
 
                 if (IsShouldFirePVPPawnCreateEvent( data))
                 {
-                    FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)EEvent.PawnCreated,
+                    FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)FEventDefine.PawnCreated,
                         controller.MyPawn, data);
                 }
             }
@@ -1499,7 +1499,7 @@ public class FMatchMsgDispatcher : MonoBehaviour
                         data.iTeamNum,data.ullRoleID);
                     if(IsShouldFirePVPPawnCreateEvent(data))
                     {
-                        FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)EEvent.PawnCreated,
+                        FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)FEventDefine.PawnCreated,
                             null, data);
                     }
                 }
@@ -1578,7 +1578,7 @@ public class FMatchMsgDispatcher : MonoBehaviour
 
         if(IsShouldFirePVPPawnCreateEvent( playerData))
         {
-            FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)EEvent.PawnCreated,
+            FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)FEventDefine.PawnCreated,
                 simulateController.MyPawn, playerData);
         }
   
@@ -2812,8 +2812,8 @@ public class FMatchMsgDispatcher : MonoBehaviour
         {
             int headShootCount = notifyData.nTotalHeadShootCount;
             int killCount = notifyData.nTotalKillCount;
-            FGameRoot.rootEventDispatcher.FireAsynchorEvent(EventConstant.TASK_SYSTEM_EVENT, new FTaskSysEvent(TASKMODE.DAILY, (int)DailyTaskID.PVP_HEAD_SHOOT_ACC, (object)headShootCount), null);
-            FGameRoot.rootEventDispatcher.FireAsynchorEvent(EventConstant.TASK_SYSTEM_EVENT, new FTaskSysEvent(TASKMODE.DAILY, (int)DailyTaskID.PVP_KILLS_ACC, (object)killCount), null);
+            FGameRoot.rootEventDispatcher.FireAsynchorEvent(LobbyUIEventDefs.Lobby_TaskSys_Notify, new FTaskSysEvent(TASKMODE.DAILY, (int)DailyTaskID.PVP_HEAD_SHOOT_ACC, (object)headShootCount), null);
+            FGameRoot.rootEventDispatcher.FireAsynchorEvent(LobbyUIEventDefs.Lobby_TaskSys_Notify, new FTaskSysEvent(TASKMODE.DAILY, (int)DailyTaskID.PVP_KILLS_ACC, (object)killCount), null);
         }
 
         FPawn attacker = FindPawn(matchCommon.wCharacterId);
@@ -2894,12 +2894,12 @@ public class FMatchMsgDispatcher : MonoBehaviour
                         // 最后一个boss死了和boss没有存活时才出杀boss台词
                         if (!targetPawn.CanReborn || state)
                         {
-                            FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)EEvent.BossDied, new FLevelTipsTriggerBossDied() { BossID = targetPawn.npcResId ,Killer = attacker.pawnName , Score  =notifyData.iKOBossAddScore}, false);
+                            FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)FEventDefine.BossDied, new FLevelTipsTriggerBossDied() { BossID = targetPawn.npcResId ,Killer = attacker.pawnName , Score  =notifyData.iKOBossAddScore}, false);
                         }
                         // 最后一个boss死了会有成就等逻辑
                         if (state)
                         {
-                            FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)EEvent.KillAllBoss, null, null);
+                            FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)FEventDefine.KillAllBoss, null, null);
                         }
                     }
                     // Both overloads run; the second carries the revive timer and coin counts from
@@ -3633,7 +3633,7 @@ public class FMatchMsgDispatcher : MonoBehaviour
             }
         }
 
-        FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)EEvent.PVP_PlayerCreated, null, null);
+        FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)FEventDefine.PVP_PlayerCreated, null, null);
         return true;
     }
 
@@ -3808,7 +3808,7 @@ public class FMatchMsgDispatcher : MonoBehaviour
                 controller.MyAnimator.SetBool("IsSpawn", false);
                 if (pawn.IsBoss())
                 {
-                    FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)EEvent.ShowBossHealthBar
+                    FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)FEventDefine.ShowBossHealthBar
                         , npcInfo.wObjectID, 0f);
                 }
 
@@ -3997,7 +3997,7 @@ public class FMatchMsgDispatcher : MonoBehaviour
         }
         if (msg.targetList.Count > 0)
         {
-            FGameRoot.rootEventDispatcher.FireSynchorEvent((UInt32)EEvent.PVPBuffNotify, msg, null);
+            FGameRoot.rootEventDispatcher.FireSynchorEvent((UInt32)FEventDefine.PVPBuffNotify, msg, null);
         }
         // In lansquenet PK the source's parallel buff is marked used once its buff arrives.
         if (FPVPManger.Instance.IsLansquenetPK())
@@ -4058,7 +4058,7 @@ public class FMatchMsgDispatcher : MonoBehaviour
         }
         if (msg.targetList.Count > 0)
         {
-            FGameRoot.rootEventDispatcher.FireSynchorEvent((UInt32)EEvent.PVPRemoveBuffNotify, msg, null);
+            FGameRoot.rootEventDispatcher.FireSynchorEvent((UInt32)FEventDefine.PVPRemoveBuffNotify, msg, null);
         }
     }
 
@@ -4932,7 +4932,7 @@ public class FMatchMsgDispatcher : MonoBehaviour
                 //不发送主机控制AI
                 if (playerlist[i].bIsAI != 1)
                 {
-                    FGameRoot.rootEventDispatcher.FireSynchorEvent((int)EEvent.SimControllerCreated, FPlayerController.Instance, null);
+                    FGameRoot.rootEventDispatcher.FireSynchorEvent((int)FEventDefine.SimControllerCreated, FPlayerController.Instance, null);
                 }
                 
             }
@@ -4985,7 +4985,7 @@ public class FMatchMsgDispatcher : MonoBehaviour
         FPVPManger.Instance.InitBattlUI();
         FPlayerController playerController = FPlayerController.Instance;
         playerController.IsPVPGameStarted = true;
-        FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)EEvent.NotifyPlayerController, null, null);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.NotifyPlayerController, null, null);
 
         return true;
     }

@@ -352,7 +352,7 @@ public class FMercenaryController : FLansquenetController
 
         // Marks the chosen attacker through the Brand5 event flag for 10 s. This is longer than
         // the default 3 s lock, so the mark can outlive it.
-        EventFlagTimer etimer = eventFlagTimers[(int)EEventFlagType.EventFlag_Brand5];
+        EventFlagTimer etimer = eventFlagTimers[(int)EAIResponsePlayer.EventFlag_Brand5];
         etimer.FlagValue = true;
         etimer.Duration = 10f;
         etimer.Target = attackTarget;

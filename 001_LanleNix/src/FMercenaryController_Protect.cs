@@ -64,7 +64,7 @@ public class FMercenaryController_Protect : FLansquenetController
         lockStartTime = Time.time;
 
         // The mark lasts 10 s, longer than the 3 s default lock.
-        EventFlagTimer etimer = eventFlagTimers[(int)EEventFlagType.EventFlag_Brand5];
+        EventFlagTimer etimer = eventFlagTimers[(int)EAIResponsePlayer.EventFlag_Brand5];
         etimer.FlagValue = true;
         etimer.Duration = 10f;
         etimer.Target = attackTarget;

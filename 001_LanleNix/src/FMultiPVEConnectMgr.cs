@@ -440,7 +440,7 @@ public class FMultiPVEConnectMgr : MonoBehaviour {
     {
         isPveTeamReconnectting = false;
         isPopUIShowing = false;
-        FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)JalvoLiaEvent.EVENT_NOTIFY_GOTO_CASTLE_WITHOUT_FADE, null, null);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.EVENT_NOTIFY_GOTO_CASTLE_WITHOUT_FADE, null, null);
     }
 
     /// <summary>
@@ -496,7 +496,7 @@ public class FMultiPVEConnectMgr : MonoBehaviour {
             // The argument 0 tells the game server to leave the challenge for good.
             HandleReConnectMultiPveReq(0);
             isPveTeamReconnectting = false;
-            FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)JalvoLiaEvent.EVENT_NOTIFY_GOTO_CASTLE_WITHOUT_FADE, null, null);
+            FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.EVENT_NOTIFY_GOTO_CASTLE_WITHOUT_FADE, null, null);
         }
         else
         {

@@ -702,57 +702,57 @@ public class FNearFriendPanel : MonoBehaviour, IEventListener
     public void AttachEvent()
     {
         //刷新附近的好友
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)EEvent.NearFriend_RefreshFriend);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)FEventDefine.NearFriend_RefreshFriend);
 
         //刷新附近好友遮罩
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)EEvent.NearFriend_RefreshMask);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)FEventDefine.NearFriend_RefreshMask);
 
         //刷新附近好友列表
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)EEvent.NearFriend_RefreshFriendList);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)FEventDefine.NearFriend_RefreshFriendList);
 
         //刷新设置界面真人展示开关
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)EEvent.NearFriend_RefreshSetSwitch);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)FEventDefine.NearFriend_RefreshSetSwitch);
 
         //点击附近的好友定位
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)EEvent.NearFriend_ClickFiend);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)FEventDefine.NearFriend_ClickFiend);
 
         //刷新是否开启游戏定位
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)EEvent.AllowLocationChange);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)FEventDefine.AllowLocationChange);
 
         //刷新附近好友行
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)EEvent.NearFriend_RefreshFriendRow);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)FEventDefine.NearFriend_RefreshFriendRow);
 
         //刷新红点
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)EEvent.NearFocusHotPointRefresh);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)FEventDefine.NearFocusHotPointRefresh);
 
         //刷新取消允许聊天
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)EEvent.AllowChatSuccess);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)FEventDefine.AllowChatSuccess);
 
         //摇一摇失败回包，摇一摇按钮特效结束，摇一摇cd结束，没有摇到人
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)EEvent.NearFriend_ShakeFailNoPerson);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)FEventDefine.NearFriend_ShakeFailNoPerson);
 
         //摇一摇活动开启显示
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)EEvent.NearFriend_ShakeActiveShow);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)FEventDefine.NearFriend_ShakeActiveShow);
 
         //服务器推送可以摇一摇信息 摇一摇红点 
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)EEvent.NearFriend_ShakePush);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)FEventDefine.NearFriend_ShakePush);
     }
 
     public void DetachEvent()
     {
-        FGameRoot.rootEventDispatcher.DetachListenerNext(this, (uint)EEvent.NearFriend_RefreshFriend);
-        FGameRoot.rootEventDispatcher.DetachListenerNext(this, (uint)EEvent.NearFriend_RefreshMask);
-        FGameRoot.rootEventDispatcher.DetachListenerNext(this, (uint)EEvent.NearFriend_RefreshFriendList);
-        FGameRoot.rootEventDispatcher.DetachListenerNext(this, (uint)EEvent.NearFriend_RefreshSetSwitch);
-        FGameRoot.rootEventDispatcher.DetachListenerNext(this, (uint)EEvent.NearFriend_ClickFiend);
-        FGameRoot.rootEventDispatcher.DetachListenerNext(this, (uint)EEvent.AllowLocationChange);
-        FGameRoot.rootEventDispatcher.DetachListenerNext(this, (uint)EEvent.NearFriend_RefreshFriendRow);
-        FGameRoot.rootEventDispatcher.DetachListenerNext(this, (uint)EEvent.NearFocusHotPointRefresh);
-        FGameRoot.rootEventDispatcher.DetachListenerNext(this, (uint)EEvent.AllowChatSuccess);
+        FGameRoot.rootEventDispatcher.DetachListenerNext(this, (uint)FEventDefine.NearFriend_RefreshFriend);
+        FGameRoot.rootEventDispatcher.DetachListenerNext(this, (uint)FEventDefine.NearFriend_RefreshMask);
+        FGameRoot.rootEventDispatcher.DetachListenerNext(this, (uint)FEventDefine.NearFriend_RefreshFriendList);
+        FGameRoot.rootEventDispatcher.DetachListenerNext(this, (uint)FEventDefine.NearFriend_RefreshSetSwitch);
+        FGameRoot.rootEventDispatcher.DetachListenerNext(this, (uint)FEventDefine.NearFriend_ClickFiend);
+        FGameRoot.rootEventDispatcher.DetachListenerNext(this, (uint)FEventDefine.AllowLocationChange);
+        FGameRoot.rootEventDispatcher.DetachListenerNext(this, (uint)FEventDefine.NearFriend_RefreshFriendRow);
+        FGameRoot.rootEventDispatcher.DetachListenerNext(this, (uint)FEventDefine.NearFocusHotPointRefresh);
+        FGameRoot.rootEventDispatcher.DetachListenerNext(this, (uint)FEventDefine.AllowChatSuccess);
 
-        FGameRoot.rootEventDispatcher.DetachListenerNext(this, (uint)EEvent.NearFriend_ShakeFailNoPerson);
-        FGameRoot.rootEventDispatcher.DetachListenerNext(this, (uint)EEvent.NearFriend_ShakeActiveShow);
-        FGameRoot.rootEventDispatcher.DetachListenerNext(this, (uint)EEvent.NearFriend_ShakePush);
+        FGameRoot.rootEventDispatcher.DetachListenerNext(this, (uint)FEventDefine.NearFriend_ShakeFailNoPerson);
+        FGameRoot.rootEventDispatcher.DetachListenerNext(this, (uint)FEventDefine.NearFriend_ShakeActiveShow);
+        FGameRoot.rootEventDispatcher.DetachListenerNext(this, (uint)FEventDefine.NearFriend_ShakePush);
     }
 
     public bool OnFireEvent(UInt32 key, object param1, object param2)
@@ -766,27 +766,27 @@ public class FNearFriendPanel : MonoBehaviour, IEventListener
 
         switch (key)
         {
-            case (uint)EEvent.NearFriend_RefreshFriend:
+            case (uint)FEventDefine.NearFriend_RefreshFriend:
                 {
                     RefreshNearPersonList();
                     RefreshPanelState();
                     break;
                 }
-            case (uint)EEvent.NearFriend_RefreshMask:
+            case (uint)FEventDefine.NearFriend_RefreshMask:
                 {
                     RefreshShakeFriendListAndShow();
                     break;
                 }
-            case (uint)EEvent.NearFriend_ShakeFailNoPerson:
+            case (uint)FEventDefine.NearFriend_ShakeFailNoPerson:
                 {
                     RefreshShakeCountEnd();
                     break;
                 }
-            case (uint)EEvent.NearFriend_RefreshFriendList:
+            case (uint)FEventDefine.NearFriend_RefreshFriendList:
                 {
                     break;
                 }
-            case (uint)EEvent.NearFriend_RefreshSetSwitch:
+            case (uint)FEventDefine.NearFriend_RefreshSetSwitch:
                 {
                     if (settingPanel != null && settingPanel.gameObject.activeSelf)
                     {
@@ -796,7 +796,7 @@ public class FNearFriendPanel : MonoBehaviour, IEventListener
                     RefreshPanelState();
                     break;
                 }
-            case (uint)EEvent.AllowChatSuccess:
+            case (uint)FEventDefine.AllowChatSuccess:
                 {
                     if (settingPanel != null && settingPanel.gameObject.activeSelf)
                     {
@@ -806,30 +806,30 @@ public class FNearFriendPanel : MonoBehaviour, IEventListener
                     RefreshNearPersonList();
                     break;
                 }
-            case (uint)EEvent.NearFriend_ClickFiend:
+            case (uint)FEventDefine.NearFriend_ClickFiend:
                 {
                     RefreshShowCannotGetGPS();
                     RefreshPanelState();
                     break;
                 }
-            case (uint)EEvent.AllowLocationChange:
+            case (uint)FEventDefine.AllowLocationChange:
                 {
                     RefreshShowCannotGetGPS();
                     RefreshPanelState();
                     break;
                 }
-            case (uint)EEvent.NearFriend_RefreshFriendRow:
+            case (uint)FEventDefine.NearFriend_RefreshFriendRow:
                 {
                     //聊天界面结束，前后左右倒滚
                     RefreshPanelState();
                     break;
                 }
-            case (uint)EEvent.NearFocusHotPointRefresh:
+            case (uint)FEventDefine.NearFocusHotPointRefresh:
                 {
                     RefreshHotPoint();
                     break;
                 }
-            case (uint)EEvent.NearFriend_ShakeActiveShow:
+            case (uint)FEventDefine.NearFriend_ShakeActiveShow:
                 {
                     // param1 must be a boxed bool for this event, or the cast throws.
                     bool isOpen = (bool)param1;
@@ -850,14 +850,14 @@ public class FNearFriendPanel : MonoBehaviour, IEventListener
                     }
                     break;
                 }
-            case (uint)EEvent.NearFriend_ShakePush:
+            case (uint)FEventDefine.NearFriend_ShakePush:
                 {
                     RefreshShakeNew();
                     break;
                 }
             // ShakeDailyTimesRestore is not attached in AttachEvent, so this case runs only if
             // that event is delivered through some other registration.
-            case (uint)EEvent.ShakeDailyTimesRestore:
+            case (uint)FEventDefine.ShakeDailyTimesRestore:
                 {
                     RefreshShakeBtn();
                     RefreshHotPoint();

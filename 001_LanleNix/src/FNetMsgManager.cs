@@ -25,7 +25,7 @@ public class FNetMsgManager : IEventListener
     {
         switch ( key )
         {
-            case (uint)GameEventID.GCP_CONNECTION_CONNECTED:
+            case (uint)FEventDefine.GCP_CONNECTION_CONNECTED:
             {
                 neverConnect = false;
             }
@@ -407,7 +407,7 @@ public class FNetMsgManager : IEventListener
             FGameRoot.ResumeGame();
 
             FFileLogger.Log("CALLBACK_BackChannel ");
-            FGameRoot.rootEventDispatcher.FireSynchorEvent( (uint)GameEventID.MSGDISPATCHER_ON_CACELED_RECONNECT, null, null );
+            FGameRoot.rootEventDispatcher.FireSynchorEvent( (uint)FEventDefine.MSGDISPATCHER_ON_CACELED_RECONNECT, null, null );
             FGlobalMiscData.Instance.ExitGameInner(EExitGameType.ReturnToLogin);
             OnLogout();
         }
@@ -430,7 +430,7 @@ public class FNetMsgManager : IEventListener
         reconnecting = false;
         if (success)
         {
-            FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)GameEventID.MSGDISPATCHER_ON_RECONNECTED, null, null);
+            FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.MSGDISPATCHER_ON_RECONNECTED, null, null);
             sendSeq = loginRes.dwSeq;
             // Runs after sendSeq is resynced, so messages sent from here on number from the
             // server's value.
@@ -445,7 +445,7 @@ public class FNetMsgManager : IEventListener
             }
             else
             {
-                FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)GameEventID.MSGDISPATCHER_ON_RECONNECTED, null, null);
+                FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.MSGDISPATCHER_ON_RECONNECTED, null, null);
                 AskReconnect();
             }
         }
@@ -738,8 +738,8 @@ public class FNetMsgManager : IEventListener
     /// Attached in Init. GCP_CONNECTION_CONNECTED clears neverConnect.
     /// </summary>
     uint[ ] eventKeyArray = {
-			(uint)GameEventID.GCP_CONNECTION_CONNECTED,
-			(uint)GameEventID.GCP_CONNECTION_ENABLED,
+			(uint)FEventDefine.GCP_CONNECTION_CONNECTED,
+			(uint)FEventDefine.GCP_CONNECTION_ENABLED,
 			
 			};
     public virtual void AttachEvent()

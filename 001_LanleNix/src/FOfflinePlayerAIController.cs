@@ -691,7 +691,7 @@ public class FOfflinePlayerAIController : FAIController
             return false;
         }
 
-        EventFlagTimer tt = eventFlagTimers[(int)EventFlagTypeList.EventFlagType_RandomMove];
+        EventFlagTimer tt = eventFlagTimers[(int)EAIResponsePlayer.EventFlagType_RandomMove];
         tt.FlagValue = true;
         tt.Duration = 5.0f;
         tt.Target = bunker.gameObject;
@@ -1779,7 +1779,7 @@ public class FOfflinePlayerAIController : FAIController
         this.curTotalHurt += damage;
         if (this.curTotalHurt > fHealth2)
         {
-            EventFlagTimer tt = eventFlagTimers[(int)EventFlagTypeList.EventFlagType_TakeLarge];
+            EventFlagTimer tt = eventFlagTimers[(int)EAIResponsePlayer.EventFlagType_TakeLarge];
             tt.FlagValue = true;
             // The large-damage reaction lasts a random 1 to 3 seconds.
             tt.Duration = UnityEngine.Random.Range(1.0f, 3.0f);

@@ -167,7 +167,7 @@ public class FPVETeamEntrancePanel : MonoBehaviour, IEventListener
         if (clickObject == tabDifficults[0].togGo)
         {
 			difficult = 1;
-			FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)GlobalEventType.CLICK_PVETEAM_EASY, null, null);
+			FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.CLICK_PVETEAM_EASY, null, null);
         }
 		else if (clickObject == tabDifficults[1].togGo)
         {
@@ -434,7 +434,7 @@ public class FPVETeamEntrancePanel : MonoBehaviour, IEventListener
 	{
 		if (FGameRoot.Instance.idipActiveMgr.CheckMultiPVECloseState()) {
 			FPopMsgMgr.Instance.Show(POPMSG_TYPE.TIPS, FTableMgr.Instance.GetPopMsgStr(282), 2f);
-			FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)GlobalEventType.TUTORIAL_SKIP_PVE, TutorialDoingState.WRONG, null);
+			FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.TUTORIAL_SKIP_PVE, TutorialDoingState.WRONG, null);
 			return;
 		}
 		FTeamPVEMgr.Instance.curMapID = curLevelID;
@@ -446,14 +446,14 @@ public class FPVETeamEntrancePanel : MonoBehaviour, IEventListener
             FFEStateManager.Instance.ReplaceState(typeof(FFEFightPrepareState));
         }
 
-		FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)GlobalEventType.TUTORIAL_SKIP_PVE, TutorialDoingState.NORMAL, null);
+		FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.TUTORIAL_SKIP_PVE, TutorialDoingState.NORMAL, null);
 	}
 
     public bool OnFireEvent(uint key, System.Object param1, System.Object param2)
     {
         switch (key)
         {
-			case ((uint)GlobalEventType.CORRECTTIME):
+			case ((uint)FEventDefine.CORRECTTIME):
             {
 				RefreshIDIPData();
                 break;
@@ -469,14 +469,14 @@ public class FPVETeamEntrancePanel : MonoBehaviour, IEventListener
 
     public void AttachEvent()
     {
-		FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)GlobalEventType.SHOW_PVE_LIST);
-		FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)GlobalEventType.CORRECTTIME);
+		FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)FEventDefine.SHOW_PVE_LIST);
+		FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)FEventDefine.CORRECTTIME);
 	}
 
     public void DetachEvent()
     {
-		FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)GlobalEventType.SHOW_PVE_LIST);
-		FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)GlobalEventType.CORRECTTIME);
+		FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.SHOW_PVE_LIST);
+		FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.CORRECTTIME);
     }
 
     private void OnResetTweenToStart()

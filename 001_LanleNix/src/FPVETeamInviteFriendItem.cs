@@ -412,7 +412,7 @@ public class FPVETeamInviteFriendItem : MonoBehaviour, IEventListener
     /// </summary>
     public bool OnFireEvent(uint key, object param1, object param2)
     {
-        if (key == FEvents.GUILD_UPDATE_MEMBER_VIP_INFO)
+        if (key == FEventDefine.GUILD_UPDATE_MEMBER_VIP_INFO)
         {
             ulong tempRoleId = (ulong)param1;
             if (tempRoleId == playerId)

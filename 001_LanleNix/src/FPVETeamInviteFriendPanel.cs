@@ -337,19 +337,19 @@ public class FPVETeamInviteFriendPanel : MonoBehaviour, IEventListener
 
     public bool OnFireEvent(uint key, object param1, object param2)
     {
-        if (key == FEvents.PVE_TEAM_INVITE_CANCELED_OR_REJECTED)
+        if (key == FEventDefine.PVE_TEAM_INVITE_CANCELED_OR_REJECTED)
         {
             RefreshList();
         }
 
-        if (key == FEvents.GUILD_UPDATE_MEMBER_INFO)
+        if (key == FEventDefine.GUILD_UPDATE_MEMBER_INFO)
         {
             UpdateList(true);
         }
 
-        if (key == FEvents.LBS_GETING_LOCATION_SUCCEED ||
-            key == FEvents.LBS_GETING_LOCATION_FAILURE ||
-            key == FEvents.LBS_GETING_SEARCH_NEAR_PERSON_SUCCEED)
+        if (key == FEventDefine.LBS_GETING_LOCATION_SUCCEED ||
+            key == FEventDefine.LBS_GETING_LOCATION_FAILURE ||
+            key == FEventDefine.LBS_GETING_SEARCH_NEAR_PERSON_SUCCEED)
         {
             // Location events can arrive while the panel is hidden; those are ignored.
             if (!gameObject.activeSelf) return false;
@@ -367,23 +367,23 @@ public class FPVETeamInviteFriendPanel : MonoBehaviour, IEventListener
 
     public void AttachEvent()
     {
-        FGameRoot.rootEventDispatcher.AttachListenerNow(this, FEvents.GUILD_UPDATE_MEMBER_INFO);
-        FGameRoot.rootEventDispatcher.AttachListenerNow(this, FEvents.PVE_TEAM_INVITE_CANCELED_OR_REJECTED);
-        FGameRoot.rootEventDispatcher.AttachListenerNow(this, FEvents.PVE_PVP_CREATE_SUC);
+        FGameRoot.rootEventDispatcher.AttachListenerNow(this, FEventDefine.GUILD_UPDATE_MEMBER_INFO);
+        FGameRoot.rootEventDispatcher.AttachListenerNow(this, FEventDefine.PVE_TEAM_INVITE_CANCELED_OR_REJECTED);
+        FGameRoot.rootEventDispatcher.AttachListenerNow(this, FEventDefine.PVE_PVP_CREATE_SUC);
 
-        FGameRoot.rootEventDispatcher.AttachListenerNow(this, FEvents.LBS_GETING_LOCATION_SUCCEED);
-        FGameRoot.rootEventDispatcher.AttachListenerNow(this, FEvents.LBS_GETING_LOCATION_FAILURE);
-        FGameRoot.rootEventDispatcher.AttachListenerNow(this, FEvents.LBS_GETING_SEARCH_NEAR_PERSON_SUCCEED);
+        FGameRoot.rootEventDispatcher.AttachListenerNow(this, FEventDefine.LBS_GETING_LOCATION_SUCCEED);
+        FGameRoot.rootEventDispatcher.AttachListenerNow(this, FEventDefine.LBS_GETING_LOCATION_FAILURE);
+        FGameRoot.rootEventDispatcher.AttachListenerNow(this, FEventDefine.LBS_GETING_SEARCH_NEAR_PERSON_SUCCEED);
     }
 
     public void DetachEvent()
     {
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEvents.GUILD_UPDATE_MEMBER_INFO);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEvents.PVE_TEAM_INVITE_CANCELED_OR_REJECTED);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEvents.PVE_PVP_CREATE_SUC);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.GUILD_UPDATE_MEMBER_INFO);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.PVE_TEAM_INVITE_CANCELED_OR_REJECTED);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.PVE_PVP_CREATE_SUC);
 
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEvents.LBS_GETING_LOCATION_SUCCEED);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEvents.LBS_GETING_LOCATION_FAILURE);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEvents.LBS_GETING_SEARCH_NEAR_PERSON_SUCCEED);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.LBS_GETING_LOCATION_SUCCEED);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.LBS_GETING_LOCATION_FAILURE);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.LBS_GETING_SEARCH_NEAR_PERSON_SUCCEED);
     }
 }

@@ -18,7 +18,7 @@ public class FPVPExceptionMgr : IEventListener
 
     public FPVPExceptionMgr()
     {
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)FBetterKeyDefine.GCP_CONN_CLOSE);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)FEventDefine.GCP_CONN_CLOSE);
         FMatchMsgManager.Instance.RegisterMsgHandler(protocol.ushort_msg_ID.ID_C2M_MATCH_NOTIFY, HandlePVPMatchNotify);
     }
 
@@ -34,7 +34,7 @@ public class FPVPExceptionMgr : IEventListener
 
         switch (key)
         {
-            case (uint)FBetterKeyDefine.GCP_CONN_CLOSE:
+            case (uint)FEventDefine.GCP_CONN_CLOSE:
                 // Only match-connection closes are handled; other connections are only logged.
                 if (param2 is FMatchGCPConnection)
                 {
@@ -102,7 +102,7 @@ public class FPVPExceptionMgr : IEventListener
 
     public virtual void DetachEvent()
     {
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FBetterKeyDefine.GCP_CONN_CLOSE);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.GCP_CONN_CLOSE);
     }
 
     public int GetListenerPriority(uint eventKey)

@@ -45,12 +45,12 @@ public class FPVPFestivalEntrancePanel : MonoBehaviour, IEventListener
 
     public void AttachEvent()
     {
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)FEventKeyID.EnterRoomMatchState);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)FEventDefine.EnterRoomMatchState);
     }
 
     public void DetachEvent()
     {
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventKeyID.EnterRoomMatchState);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.EnterRoomMatchState);
     }
 
     public bool OnFireEvent(uint key, object param1, object param2)

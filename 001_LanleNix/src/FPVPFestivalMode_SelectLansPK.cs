@@ -93,7 +93,7 @@ public class FPVPFestivalMode_SelectLansPK : FPVPFestivalModeBase
         // Only the local player's death opens the unit selection, through a synchronous event.
         if( victim.controller is FPlayerController )
         {
-            FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FGameEventIDs.SelectLan, null);
+            FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.SelectLan, null);
         }
 	}
 
@@ -109,7 +109,7 @@ public class FPVPFestivalMode_SelectLansPK : FPVPFestivalModeBase
         {
             // Rebirth is announced asynchronously, unlike the synchronous selection event on
             // death.
-            FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)FGameEventIDs.PawnReborn, null);
+            FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)FEventDefine.PawnReborn, null);
         }
     }
 

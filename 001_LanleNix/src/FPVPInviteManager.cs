@@ -35,9 +35,9 @@ public class FPVPInviteManager : IEventListener
              
             // Rebuilds the near-person list whenever location data updates, then asks the social
             // page to redraw; returning false does not consume the event.
-            case FEvents.FEVENTS_LBS_UPDATE_NEAR_PERSON:
+            case FEventDefine.FEVENTS_LBS_UPDATE_NEAR_PERSON:
                 RefreshInviteNearPersonList();
-                FGameRoot.rootEventDispatcher.FireAsynchorEvent(FEvents.FEVENTS_UPDATE_SNS_PAGE, 0, 0);
+                FGameRoot.rootEventDispatcher.FireAsynchorEvent(FEventDefine.FEVENTS_UPDATE_SNS_PAGE, 0, 0);
                 break;
             default:
                 FDebug.Log("Unsolved key=" + key);
@@ -74,12 +74,12 @@ public class FPVPInviteManager : IEventListener
 
     public virtual void AttachEvent()
     {
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, FEvents.FEVENTS_LBS_UPDATE_NEAR_PERSON);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, FEventDefine.FEVENTS_LBS_UPDATE_NEAR_PERSON);
     }
 
     public virtual void DetachEvent()
     {
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEvents.FEVENTS_LBS_UPDATE_NEAR_PERSON);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.FEVENTS_LBS_UPDATE_NEAR_PERSON);
     }
 
     public int GetListenerPriority(uint eventKey)
@@ -237,7 +237,7 @@ public class FPVPInviteManager : IEventListener
         }
 
         RefreshPlatOfflineFriend();
-        FGameRoot.rootEventDispatcher.FireAsynchorEvent(FEvents.FEVENTS_UPDATE_SNS_PAGE, 0, 0);
+        FGameRoot.rootEventDispatcher.FireAsynchorEvent(FEventDefine.FEVENTS_UPDATE_SNS_PAGE, 0, 0);
         return true;
     }
 
@@ -308,7 +308,7 @@ public class FPVPInviteManager : IEventListener
         // Clears the previous list object after the new one is built, so any outside reference to
         // the old guild list ends up empty rather than stale.
         oldonlineGuildMemberlist.Clear();
-        FGameRoot.rootEventDispatcher.FireAsynchorEvent(FEvents.FEVENTS_UPDATE_SNS_PAGE, 0, 0);
+        FGameRoot.rootEventDispatcher.FireAsynchorEvent(FEventDefine.FEVENTS_UPDATE_SNS_PAGE, 0, 0);
         return true;
     }
 
@@ -551,7 +551,7 @@ public class FPVPInviteManager : IEventListener
                 ReceiveInviteList[i].dwCombatPower = dwCombatPower;
                 ReceiveInviteList[i].dwFirePower = dwFirePower;
                 ReceiveInviteList[i].titleID = title;
-                FGameRoot.rootEventDispatcher.FireSynchorEvent(FEvents.FRIEND_RESFRESH_INVITE_LIST, null, null);
+                FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.FRIEND_RESFRESH_INVITE_LIST, null, null);
                 return;
             }
         }
@@ -570,7 +570,7 @@ public class FPVPInviteManager : IEventListener
         data.dwFirePower = dwFirePower;
         data.titleID = title;
         ReceiveInviteList.Add(data);
-        FGameRoot.rootEventDispatcher.FireSynchorEvent(FEvents.FRIEND_RESFRESH_INVITE_LIST, null, null);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.FRIEND_RESFRESH_INVITE_LIST, null, null);
         return;
     }
 
@@ -591,7 +591,7 @@ public class FPVPInviteManager : IEventListener
                 // invites can fire it once at the end.
                 if (isRefresh)
                 {
-                    FGameRoot.rootEventDispatcher.FireSynchorEvent(FEvents.FRIEND_RESFRESH_INVITE_LIST, null, null);
+                    FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.FRIEND_RESFRESH_INVITE_LIST, null, null);
                 }
                 return;
             }
@@ -600,7 +600,7 @@ public class FPVPInviteManager : IEventListener
 
         if (isRefresh)
         {
-            FGameRoot.rootEventDispatcher.FireSynchorEvent(FEvents.FRIEND_RESFRESH_INVITE_LIST, null, null);
+            FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.FRIEND_RESFRESH_INVITE_LIST, null, null);
         }
     }
 
@@ -630,7 +630,7 @@ public class FPVPInviteManager : IEventListener
             if (ReceiveInviteList[i].friendId == roleId)
             {
                 ReceiveInviteList.RemoveAt(i);
-                FGameRoot.rootEventDispatcher.FireSynchorEvent(FEvents.FRIEND_RESFRESH_INVITE_LIST, null, null);
+                FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.FRIEND_RESFRESH_INVITE_LIST, null, null);
                 return;
             }
         }

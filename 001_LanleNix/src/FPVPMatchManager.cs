@@ -23,7 +23,7 @@ public class FPVPMatchManager : IEventListener
     {
         switch (key)
         {
-            case FGameEventsDefine.GAME_EVENT_PVP_NETWORK_OK:
+            case FEventDefine.GAME_EVENT_PVP_NETWORK_OK:
                 {
                     // Network-ready moves the player into the matching state; FoundOpponentNotify
                     // rejects any opponent notice unless this state is set first.
@@ -50,12 +50,12 @@ public class FPVPMatchManager : IEventListener
 
     public virtual void AttachEvent()
     {
-        FGameRoot.rootEventDispatcher.AttachListenerNow(this, FGameEventsDefine.GAME_EVENT_PVP_NETWORK_OK);
+        FGameRoot.rootEventDispatcher.AttachListenerNow(this, FEventDefine.GAME_EVENT_PVP_NETWORK_OK);
     }
 
     public virtual void DetachEvent()
     {
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, FGameEventsDefine.GAME_EVENT_PVP_NETWORK_OK);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.GAME_EVENT_PVP_NETWORK_OK);
     }
 
     public int GetListenerPriority(uint eventKey)
@@ -154,7 +154,7 @@ public class FPVPMatchManager : IEventListener
         {
             FPopMsgMgr.Instance.Show(POPMSG_TYPE.TIPS, FTableMgr.Instance.GetPopMsgStr(10651), 2.0f);
             FPVPManger.Instance.JoinMatchFailHandler(string.Empty);
-            FGameRoot.rootEventDispatcher.FireSynchorEvent(FGameEventsDefine.GAME_EVENT_HIDE_PVPMATCH_UI, null, null);
+            FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.GAME_EVENT_HIDE_PVPMATCH_UI, null, null);
             return true;
         }
 
@@ -167,7 +167,7 @@ public class FPVPMatchManager : IEventListener
         }
         else
         {
-            FGameRoot.rootEventDispatcher.FireAsynchorEvent(FGameEventsDefine.GAME_EVENT_FIND_SERVER_ERROR, 0, 0);
+            FGameRoot.rootEventDispatcher.FireAsynchorEvent(FEventDefine.GAME_EVENT_FIND_SERVER_ERROR, 0, 0);
             FPVPManger.Instance.JoinMatchFailHandler(string.Empty);
             return false;
         }
@@ -192,7 +192,7 @@ public class FPVPMatchManager : IEventListener
         // cleared and find-server-OK fires, so listeners see the new room.
         FPVPManger.Instance.ClearRoomData();
 
-        FGameRoot.rootEventDispatcher.FireSynchorEvent(FGameEventsDefine.GAME_EVENT_PVP_FIND_SERVER_OK, 0, 0);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.GAME_EVENT_PVP_FIND_SERVER_OK, 0, 0);
         return true;
     }
 

@@ -50,28 +50,28 @@ public class FPVPMatchingLayer : MonoBehaviour, IEventListener
 
 	bool IEventListener.OnFireEvent(uint key, object param1, object param2)
 	{
-		switch ((GameLogicDef)key)
+		switch ((uint)key)
 		{
-			case GameLogicDef.GE_PVP_MATCH_CANCEL:
+			case FEventDefine.GE_PVP_MATCH_CANCEL:
 			// Every cancel or error result, and a team member cancelling, closes the screen
 			// through Leave.
-			case GameLogicDef.GE_PVP_MATCH_ERR_PENALTY:
-			case GameLogicDef.GE_PVP_MATCH_ERR_CD:
-			case GameLogicDef.GE_PVP_MATCH_ERR_GLOW:
-			case GameLogicDef.GE_PVP_MATCH_ERR_GMOBILE:
-			case GameLogicDef.GE_PVP_MATCH_ERR_UNKNOW:
-		    case GameLogicDef.GE_TEAMPVE_MEMBER_CANCEL:
+			case FEventDefine.GE_PVP_MATCH_ERR_PENALTY:
+			case FEventDefine.GE_PVP_MATCH_ERR_CD:
+			case FEventDefine.GE_PVP_MATCH_ERR_GLOW:
+			case FEventDefine.GE_PVP_MATCH_ERR_GMOBILE:
+			case FEventDefine.GE_PVP_MATCH_ERR_UNKNOW:
+		    case FEventDefine.GE_TEAMPVE_MEMBER_CANCEL:
         {
 			Leave();
         }
 		break;
-		case GameLogicDef.GE_PVP_MATCH_OK:
+		case FEventDefine.GE_PVP_MATCH_OK:
 		{
 			//匹配成功隐藏取消按钮
 			EnterWaitState(); 
 		}
 		break;
-        case GameLogicDef.GE_TEAMPVE_CREAT_INVITE:
+        case FEventDefine.GE_TEAMPVE_CREAT_INVITE:
         {
             TeamPVECancle();
         }
@@ -309,30 +309,30 @@ public class FPVPMatchingLayer : MonoBehaviour, IEventListener
 
 	public virtual void AttachEvent()
 	{
-		FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)GameLogicDef.GE_PVP_MATCH_CANCEL);
-		FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)GameLogicDef.GE_PVP_MATCH_ERR_PENALTY);
-		FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)GameLogicDef.GE_PVP_MATCH_ERR_CD);
-		FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)GameLogicDef.GE_PVP_MATCH_ERR_GLOW);
-		FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)GameLogicDef.GE_PVP_MATCH_ERR_GMOBILE);
-		FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)GameLogicDef.GE_PVP_MATCH_ERR_UNKNOW);
+		FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)FEventDefine.GE_PVP_MATCH_CANCEL);
+		FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)FEventDefine.GE_PVP_MATCH_ERR_PENALTY);
+		FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)FEventDefine.GE_PVP_MATCH_ERR_CD);
+		FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)FEventDefine.GE_PVP_MATCH_ERR_GLOW);
+		FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)FEventDefine.GE_PVP_MATCH_ERR_GMOBILE);
+		FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)FEventDefine.GE_PVP_MATCH_ERR_UNKNOW);
 
-		FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)GameLogicDef.GE_PVP_MATCH_OK);
-        FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)GameLogicDef.GE_TEAMPVE_CREAT_INVITE);
-		FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)GameLogicDef.GE_TEAMPVE_MEMBER_CANCEL);
+		FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)FEventDefine.GE_PVP_MATCH_OK);
+        FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)FEventDefine.GE_TEAMPVE_CREAT_INVITE);
+		FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)FEventDefine.GE_TEAMPVE_MEMBER_CANCEL);
 	}
 
 	public virtual void DetachEvent()
 	{
-		FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)GameLogicDef.GE_PVP_MATCH_CANCEL);
-		FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)GameLogicDef.GE_PVP_MATCH_ERR_PENALTY);
-		FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)GameLogicDef.GE_PVP_MATCH_ERR_CD);
-		FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)GameLogicDef.GE_PVP_MATCH_ERR_GLOW);
-		FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)GameLogicDef.GE_PVP_MATCH_ERR_GMOBILE);
-		FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)GameLogicDef.GE_PVP_MATCH_ERR_UNKNOW);
+		FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.GE_PVP_MATCH_CANCEL);
+		FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.GE_PVP_MATCH_ERR_PENALTY);
+		FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.GE_PVP_MATCH_ERR_CD);
+		FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.GE_PVP_MATCH_ERR_GLOW);
+		FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.GE_PVP_MATCH_ERR_GMOBILE);
+		FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.GE_PVP_MATCH_ERR_UNKNOW);
 
-		FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)GameLogicDef.GE_PVP_MATCH_OK);
-		FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)GameLogicDef.GE_TEAMPVE_CREAT_INVITE);
-		FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)GameLogicDef.GE_TEAMPVE_MEMBER_CANCEL);
+		FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.GE_PVP_MATCH_OK);
+		FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.GE_TEAMPVE_CREAT_INVITE);
+		FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.GE_TEAMPVE_MEMBER_CANCEL);
 	}
 
 	public int GetListenerPriority(uint eventKey)

@@ -635,14 +635,14 @@ public class FPVPModeMsgDispatcher : MonoBehaviour
         // null.
         if (FGlobalMiscData.Instance.isFreeMoveMode)
         {
-            FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)JalvoLiaEvent.EVENT_FREEMOVE_PLAYER_JOIN_GAME,
+            FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)FEventDefine.EVENT_FREEMOVE_PLAYER_JOIN_GAME,
                 (simController == null ? null : simController.MyPawn));
         }
 
         if (FMatchMsgDispatcher.IsShouldFirePVPPawnCreateEvent(matchPlayerData))
         {
             if (simController != null && simController.MyPawn != null)
-                FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)JalvoLiaEvent.EVENT_PVP_PAWN_CREATED, (FPawn)simController.MyPawn, matchPlayerData);
+                FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)FEventDefine.EVENT_PVP_PAWN_CREATED, (FPawn)simController.MyPawn, matchPlayerData);
         }
         if (simController != null)
         {
@@ -801,7 +801,7 @@ public class FPVPModeMsgDispatcher : MonoBehaviour
             FPVPManger.Instance.IsHasClearburieBomb = false;
 
             //清除炸弹提示也应该瞬间至可见---
-            FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)JalvoLiaEvent.EVENT_PVP_FREEMODE_TIMP_SETVISIABLE, ntfdata.iWidgetID);
+            FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.EVENT_PVP_FREEMODE_TIMP_SETVISIABLE, ntfdata.iWidgetID);
         }
     }
 
@@ -851,7 +851,7 @@ public class FPVPModeMsgDispatcher : MonoBehaviour
         FPVPManger.Instance.IsHasFreeMoveBomb = false;
 
         //直接设置炸弹可见，因为已经失去了清除炸弹的机会
-        FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)JalvoLiaEvent.EVENT_PVP_FREEMODE_BOMB_SETVISIABLE, ntfdata.iWidgetID);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.EVENT_PVP_FREEMODE_BOMB_SETVISIABLE, ntfdata.iWidgetID);
 
         //炸弹爆炸，取消清除炸弹的操作;
         if (FPVPManger.Instance.nowClearBombPawn != null)

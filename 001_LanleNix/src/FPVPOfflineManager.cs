@@ -117,13 +117,13 @@ public class FPVPOfflineManager : MonoBehaviour,IEventListener
     {
         FNetMsgManager.Instance.RegisterMsgHandler(NetMsgDef.MSG_OFFLINE_PVP_START_RSP, HandleOfflinePvpRsp);
         FNetMsgManager.Instance.RegisterMsgHandler(NetMsgDef.MSG_OFFLINE_PVP_ENDGAME_RSP, HandleOfflinePvpGameEndRsp);
-        FGameRoot.rootEventDispatcher.AttachListenerNow(this, GameEventFilterKeys.BARREL_DESTORYED);
+        FGameRoot.rootEventDispatcher.AttachListenerNow(this, FEventDefine.BARREL_DESTORYED);
     }
     public void DetachEvent()
     {
         FNetMsgManager.Instance.UnRegisterMsgHandler(NetMsgDef.MSG_OFFLINE_PVP_START_RSP, HandleOfflinePvpRsp);
         FNetMsgManager.Instance.UnRegisterMsgHandler(NetMsgDef.MSG_OFFLINE_PVP_ENDGAME_RSP, HandleOfflinePvpGameEndRsp);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, GameEventFilterKeys.BARREL_DESTORYED);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.BARREL_DESTORYED);
     }
 
     /// <summary>
@@ -207,7 +207,7 @@ public class FPVPOfflineManager : MonoBehaviour,IEventListener
 
     public bool OnFireEvent(uint key, object param1, object param2)
     {
-        if (key == GameEventFilterKeys.BARREL_DESTORYED)
+        if (key == FEventDefine.BARREL_DESTORYED)
         {
             // A null parameter gives widget id 0. The param must be a boxed UInt16, otherwise the
             // unboxing cast throws.

@@ -141,7 +141,7 @@ public class FPVPResultManger : IEventListener
                 pvpBattleRecordList.Add(rsp.astRecordList[i]);
             }
 
-            FGameRoot.rootEventDispatcher.FireSynchorEvent(FGameEventsDefine.GAME_EVENT_RECEIVE_PVP_BATTLE_RECORD, null, null);
+            FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.GAME_EVENT_RECEIVE_PVP_BATTLE_RECORD, null, null);
         }
         return false;
     }
@@ -263,7 +263,7 @@ public class FPVPResultManger : IEventListener
         }
 
         // Fired last so listeners read the fully updated values.
-        FGameRoot.rootEventDispatcher.FireSynchorEvent(FGameEventsDefine.GAME_EVENT_PVP_RESULT, null, null);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.GAME_EVENT_PVP_RESULT, null, null);
         return true;
     }
 

@@ -305,7 +305,7 @@ public partial class FPVPRoomNetManager
 			this.roomMgr.pvpServerList.Add(serverdata.astPvpSvrList[i]);
 		}
 		this.roomMgr.InitServerData();	
-		FGameRoot.rootEventDispatcher.FireSynchorEvent(((uint)(FPVPRoomNetManager.EPVPNetManagerEvent.GetServerList)), null, null);
+		FGameRoot.rootEventDispatcher.FireSynchorEvent(((uint)(FEventDefine.GetServerList)), null, null);
 	}
 		
 
@@ -355,7 +355,7 @@ public partial class FPVPRoomNetManager
             svrinfo.chPvpSvrLoadType = rspdata.stRecommondPvpSvrInfo.chPvpSvrLoadType;
             svrinfo.wPvpSvrLoad = rspdata.stRecommondPvpSvrInfo.wPvpSvrLoad;
         }
-        FGameRoot.rootEventDispatcher.FireSynchorEvent(((uint)(FPVPRoomNetManager.EPVPNetManagerEvent.GetRecommend)), null, null);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent(((uint)(FEventDefine.GetRecommend)), null, null);
     }
 
 	//更新服务器状态
@@ -452,7 +452,7 @@ public partial class FPVPRoomNetManager
 		{
 			this.roomMgr.roomList.Add(roomlistdata.astRoomList[i]);
 		}
-		FGameRoot.rootEventDispatcher.FireSynchorEvent(((uint)(FPVPRoomNetManager.EPVPNetManagerEvent.GetRoomList)), null, null);
+		FGameRoot.rootEventDispatcher.FireSynchorEvent(((uint)(FEventDefine.GetRoomList)), null, null);
 	}
 
 	//创建PVP房间
@@ -466,7 +466,7 @@ public partial class FPVPRoomNetManager
         // and quick join do the same.
         if (FMatchGCPConnection.Instance.GetNetState() == fogs.proto.msg.ENet_State.ENetState_None)
         {
-            FGameRoot.rootEventDispatcher.FireSynchorEvent(((uint)(FPVPRoomNetManager.EPVPNetManagerEvent.Connect)), null, null);
+            FGameRoot.rootEventDispatcher.FireSynchorEvent(((uint)(FEventDefine.Connect)), null, null);
             return -1;
         }
 
@@ -534,7 +534,7 @@ public partial class FPVPRoomNetManager
 		this.roomMgr.bluePlayerList.Add(localplayerdata);
         FPVPManger.Instance.CharactorId = rspdata.wCharactorId;
 		FTeamPVEMgr.Instance.IsRoomHost = true;
-		FGameRoot.rootEventDispatcher.FireSynchorEvent(((uint)(FPVPRoomNetManager.EPVPNetManagerEvent.CreateRoom)), null, null);
+		FGameRoot.rootEventDispatcher.FireSynchorEvent(((uint)(FEventDefine.CreateRoom)), null, null);
 	}
 
 	//发送准备请求
@@ -602,7 +602,7 @@ public partial class FPVPRoomNetManager
     {
         if(FMatchGCPConnection.Instance.GetNetState() == fogs.proto.msg.ENet_State.ENetState_None)
         {
-            FGameRoot.rootEventDispatcher.FireSynchorEvent(((uint)(FPVPRoomNetManager.EPVPNetManagerEvent.Connect)), null, null);
+            FGameRoot.rootEventDispatcher.FireSynchorEvent(((uint)(FEventDefine.Connect)), null, null);
             return -1;
         }
 
@@ -703,7 +703,7 @@ public partial class FPVPRoomNetManager
         {
             FFEStateManager.Instance.ReplaceState(typeof(FPVPUICreateRoomPanelState), null, null);
         }
-		FGameRoot.rootEventDispatcher.FireSynchorEvent(((uint)(FPVPRoomNetManager.EPVPNetManagerEvent.JoinRoom)), null, null);
+		FGameRoot.rootEventDispatcher.FireSynchorEvent(((uint)(FEventDefine.JoinRoom)), null, null);
 	}
 
 	//发送邀请数据包
@@ -752,7 +752,7 @@ public partial class FPVPRoomNetManager
 			return;
 		}
         roomMgr.inviteeList.Add(invitersp.ullInvitee);
-        FGameRoot.rootEventDispatcher.FireSynchorEvent(((uint)(FPVPRoomNetManager.EPVPNetManagerEvent.InviteFriend)), null, null);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent(((uint)(FEventDefine.InviteFriend)), null, null);
 	}
     
     //邀请离线第三方好友
@@ -834,7 +834,7 @@ public partial class FPVPRoomNetManager
 	/// </summary>
 	public int QuitRoomRsp(CSRoomQuitRep quitRsp, int eno)
 	{
-		FGameRoot.rootEventDispatcher.FireSynchorEvent(((uint)(FPVPRoomNetManager.EPVPNetManagerEvent.QuitRoom)), null, null);
+		FGameRoot.rootEventDispatcher.FireSynchorEvent(((uint)(FEventDefine.QuitRoom)), null, null);
 		return 0;
 	}
 
@@ -888,7 +888,7 @@ public partial class FPVPRoomNetManager
         }
         this.roomMgr.nowRoominfo.chRoomType = ((sbyte)(rspData.iRoomType));
         this.roomMgr.nowRoominfo.iMapId = rspData.iMapID;
-        FGameRoot.rootEventDispatcher.FireSynchorEvent(((uint)(FPVPRoomNetManager.EPVPNetManagerEvent.ChangeMap)), null, null);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent(((uint)(FEventDefine.ChangeMap)), null, null);
     }
 	//切换队伍
     public int SendChangeTeam(int teamId)
@@ -947,8 +947,8 @@ public partial class FPVPRoomNetManager
         {
             roomMgr.nowRoominfo.ullRoomMaster = rspdata.ullRoomMasterId;
         }
-		FGameRoot.rootEventDispatcher.FireSynchorEvent(((uint)(FPVPRoomNetManager.EPVPNetManagerEvent.ChangeRoom)), null, null);
-        FGameRoot.rootEventDispatcher.FireSynchorEvent(((uint)(FPVPRoomNetManager.EPVPNetManagerEvent.PlayListChanged)), null, null);
+		FGameRoot.rootEventDispatcher.FireSynchorEvent(((uint)(FEventDefine.ChangeRoom)), null, null);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent(((uint)(FEventDefine.PlayListChanged)), null, null);
 	}
 
 	//添加ai
@@ -1013,8 +1013,8 @@ public partial class FPVPRoomNetManager
             }
         this.roomMgr.nowRoominfo.ullRoomMaster = quitNotify.ullRoomMaster;
 
-        FGameRoot.rootEventDispatcher.FireSynchorEvent(((uint)(FPVPRoomNetManager.EPVPNetManagerEvent.ChangeRoom)), null, null);
-        FGameRoot.rootEventDispatcher.FireSynchorEvent(((uint)(FPVPRoomNetManager.EPVPNetManagerEvent.PlayListChanged)), null, null);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent(((uint)(FEventDefine.ChangeRoom)), null, null);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent(((uint)(FEventDefine.PlayListChanged)), null, null);
 		return 0;
 	}
     
@@ -1157,8 +1157,8 @@ public partial class FPVPRoomNetManager
             this.roomMgr.observerList.Add(temp);
         }
         FPVPManger.Instance.matchSubType = (PVPMatchSubType)this.roomMgr.nowRoominfo.chMatchSubType;
-        FGameRoot.rootEventDispatcher.FireSynchorEvent(((uint)(FPVPRoomNetManager.EPVPNetManagerEvent.OtherPlayerJoinRoom)), null, null);
-        FGameRoot.rootEventDispatcher.FireSynchorEvent(((uint)(FPVPRoomNetManager.EPVPNetManagerEvent.PlayListChanged)), null, null);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent(((uint)(FEventDefine.OtherPlayerJoinRoom)), null, null);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent(((uint)(FEventDefine.PlayListChanged)), null, null);
 	}
 
 	//聊天消息
@@ -1200,7 +1200,7 @@ public partial class FPVPRoomNetManager
 		}
 
         roomMgr.RemoveRoomPlayerByRoleId(kickOffNotify.ullKickedPlayer);
-		FGameRoot.rootEventDispatcher.FireSynchorEvent(((uint)(FPVPRoomNetManager.EPVPNetManagerEvent.RoomKickPlayerOff)), kickOffNotify.ullKickedPlayer, null);
+		FGameRoot.rootEventDispatcher.FireSynchorEvent(((uint)(FEventDefine.RoomKickPlayerOff)), kickOffNotify.ullKickedPlayer, null);
 	}
 	//收到被邀请的消息
 	public void RoomInviterNotify(CSRoomInvitedNotify notifyData)
@@ -1233,7 +1233,7 @@ public partial class FPVPRoomNetManager
 		{
 			FPopMsgMgr.Instance.Show(POPMSG_TYPE.TIPS, FTableMgr.Instance.GetPopMsgStr(notifyData.iResult), 2, 0, 0);
 		}
-        FGameRoot.rootEventDispatcher.FireSynchorEvent(((uint)(FPVPRoomNetManager.EPVPNetManagerEvent.OtherRejectInvite)), null, null);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent(((uint)(FEventDefine.OtherRejectInvite)), null, null);
 	}
 
     //收到PVP房间下发的邀请消息
@@ -1293,7 +1293,7 @@ public partial class FPVPRoomNetManager
 		}
 		this.roomMgr.nowRoominfo.chRoomType = ((sbyte)(notifydata.iRoomType));
 	    this.roomMgr.nowRoominfo.iMapId = notifydata.iMapID;
-        FGameRoot.rootEventDispatcher.FireSynchorEvent(((uint)(FPVPRoomNetManager.EPVPNetManagerEvent.ChangeMap)), null, null);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent(((uint)(FEventDefine.ChangeMap)), null, null);
 	}
 
     public void RoomErrorNotify(CSRoomErrorNotify notifydata)
@@ -1311,15 +1311,15 @@ public partial class FPVPRoomNetManager
 
         if (notifydata.iSugguestAction == (Int32)(RoomNotifyActionType.ROOM_NOTIFY_ACTION_EXIT))
         {
-            FGameRoot.rootEventDispatcher.FireSynchorEvent(((uint)(FPVPRoomNetManager.EPVPNetManagerEvent.QuitRoom)), null, null);
+            FGameRoot.rootEventDispatcher.FireSynchorEvent(((uint)(FEventDefine.QuitRoom)), null, null);
         }
         else if (notifydata.iSugguestAction == (Int32)(RoomNotifyActionType.ROOM_NOTIFY_ACTION_RESET))
         {
-            FGameRoot.rootEventDispatcher.FireSynchorEvent(((uint)(FPVPRoomNetManager.EPVPNetManagerEvent.RoomReset)), null, null);
+            FGameRoot.rootEventDispatcher.FireSynchorEvent(((uint)(FEventDefine.RoomReset)), null, null);
         }
         else if (notifydata.iSugguestAction == (Int32)(RoomNotifyActionType.ROOM_NOTIFY_ACTION_SYNC))
         {
-            FGameRoot.rootEventDispatcher.FireSynchorEvent(((uint)FPVPRoomNetManager.EPVPNetManagerEvent.QuitRoom), null, null);
+            FGameRoot.rootEventDispatcher.FireSynchorEvent(((uint)FEventDefine.QuitRoom), null, null);
         }
     }
 
@@ -1364,7 +1364,7 @@ public partial class FPVPRoomNetManager
                 UpdateRoomList(type, roomMgr.roomList, notifydata.astUpdateDataList[i]);
             }
         }
-        FGameRoot.rootEventDispatcher.FireSynchorEvent(((uint)(FPVPRoomNetManager.EPVPNetManagerEvent.GetRoomList)), null, null);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent(((uint)(FEventDefine.GetRoomList)), null, null);
     }
 
     private void ResetManualRoom(CSRoomResetRoomNotify notifydata)
@@ -1407,7 +1407,7 @@ public partial class FPVPRoomNetManager
             roomMgr.nowRoominfo.dwRoomLeftTime = notifydata.dwCountDown;
             roomMgr.nowRoominfo.chManualRoomState = notifydata.chManualRoomState;
 
-            FGameRoot.rootEventDispatcher.FireSynchorEvent(((uint)FPVPRoomNetManager.EPVPNetManagerEvent.ResetRoom), null, null);
+            FGameRoot.rootEventDispatcher.FireSynchorEvent(((uint)FEventDefine.ResetRoom), null, null);
         }
     }
 
@@ -1521,8 +1521,8 @@ public partial class FPVPRoomNetManager
         {
             this.roomMgr.nowRoominfo.ullRoomMaster = notifydata.ullRoomMasterId;
         }
-		FGameRoot.rootEventDispatcher.FireSynchorEvent(((uint)(FPVPRoomNetManager.EPVPNetManagerEvent.ChangeRoom)), null, null);
-        FGameRoot.rootEventDispatcher.FireSynchorEvent(((uint)(FPVPRoomNetManager.EPVPNetManagerEvent.PlayListChanged)), null, null);
+		FGameRoot.rootEventDispatcher.FireSynchorEvent(((uint)(FEventDefine.ChangeRoom)), null, null);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent(((uint)(FEventDefine.PlayListChanged)), null, null);
 	}
 
 	//发送聊天请求
@@ -1568,7 +1568,7 @@ public partial class FPVPRoomNetManager
 		}
 		// nowRoominfo is read without a null check, unlike in the notify handler.
 		this.roomMgr.nowRoominfo.stJoinCond = rsp.stCurrCond;
-		FGameRoot.rootEventDispatcher.FireSynchorEvent(((uint)(FPVPRoomNetManager.EPVPNetManagerEvent.ChangePassword)), null, null);
+		FGameRoot.rootEventDispatcher.FireSynchorEvent(((uint)(FEventDefine.ChangePassword)), null, null);
 	}
 
 	//密码更改成功的Notify
@@ -1643,7 +1643,7 @@ public partial class FPVPRoomNetManager
     {
         if(FMatchGCPConnection.Instance.GetNetState() == fogs.proto.msg.ENet_State.ENetState_None)
         {
-            FGameRoot.rootEventDispatcher.FireSynchorEvent(((uint)(FPVPRoomNetManager.EPVPNetManagerEvent.Connect)), null, null);
+            FGameRoot.rootEventDispatcher.FireSynchorEvent(((uint)(FEventDefine.Connect)), null, null);
             return;
         }
         CSRoomReq req = new CSRoomReq();
@@ -1727,7 +1727,7 @@ public partial class FPVPRoomNetManager
             FFileLogger.LogError("invalid LeaveFightRsp, roomMgr.nowRoominfo is null!");
         }
   
-        FGameRoot.rootEventDispatcher.FireSynchorEvent(((uint)(FPVPRoomNetManager.EPVPNetManagerEvent.PlayListChanged)), null, null);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent(((uint)(FEventDefine.PlayListChanged)), null, null);
     }
 
     public void SendEnterFightHalfWayReq()

@@ -172,23 +172,23 @@ public class FPVPUIBountyResult : MonoBehaviour, IEventListener
 
     public void AttachEvent()
     {
-        FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)FEVENTID.UpdateBtnState);
-        FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)FEVENTID.REPORT_SUCCESS);
-        FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)FEVENTID.Lobby_Bounty_PVP_Result_Refresh);
+        FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)FEventDefine.UpdateBtnState);
+        FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)FEventDefine.REPORT_SUCCESS);
+        FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)FEventDefine.Lobby_Bounty_PVP_Result_Refresh);
     }
 
     public void DetachEvent()
     {
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEVENTID.UpdateBtnState);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEVENTID.REPORT_SUCCESS);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEVENTID.Lobby_Bounty_PVP_Result_Refresh);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.UpdateBtnState);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.REPORT_SUCCESS);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.Lobby_Bounty_PVP_Result_Refresh);
     }
 
     public bool OnFireEvent(uint key, object param1, object param2)
     {
         switch (key)
         {
-            case (uint)FEVENTID.UpdateBtnState:
+            case (uint)FEventDefine.UpdateBtnState:
                 {
                     if (FShareManager.currentPanel == FShareManager.SHAREPANELSTATE.PVPBOUNTY)
                     {
@@ -196,13 +196,13 @@ public class FPVPUIBountyResult : MonoBehaviour, IEventListener
                     }                    
                 }
                 break;
-            case (uint)FEVENTID.REPORT_SUCCESS:
+            case (uint)FEventDefine.REPORT_SUCCESS:
                 {
                     this.ReportSuccessCallBack();
                 }
                 break;
 
-            case (uint)FEVENTID.Lobby_Bounty_PVP_Result_Refresh:
+            case (uint)FEventDefine.Lobby_Bounty_PVP_Result_Refresh:
                 {
                     FFileLogger.Log("FPVPUIBountyResult::OnFireEvent() Lobby_Bounty_PVP_Result_Refresh");
                     UpdateResultInfo();

@@ -151,23 +151,23 @@ public class FPVPUICompetitionResult : MonoBehaviour, IEventListener
 
     public void AttachEvent()
     {
-        FGameRoot.rootEventDispatcher.AttachListenerNow(this, EventIds.PVP_LM_WIN); 
-        FGameRoot.rootEventDispatcher.AttachListenerNow(this, EventIds.REPORT_SUCCESS);
-        FGameRoot.rootEventDispatcher.AttachListenerNow(this, EventIds.PVP_LM_REFRESH_RESULT);
-        FGameRoot.rootEventDispatcher.AttachListenerNow(this, EventIds.LMREWARD_SHOW);
+        FGameRoot.rootEventDispatcher.AttachListenerNow(this, FEventDefine.PVP_LM_WIN); 
+        FGameRoot.rootEventDispatcher.AttachListenerNow(this, FEventDefine.REPORT_SUCCESS);
+        FGameRoot.rootEventDispatcher.AttachListenerNow(this, FEventDefine.PVP_LM_REFRESH_RESULT);
+        FGameRoot.rootEventDispatcher.AttachListenerNow(this, FEventDefine.LMREWARD_SHOW);
     }
 
     public void DetachEvent()
     {
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, EventIds.PVP_LM_WIN);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, EventIds.REPORT_SUCCESS);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, EventIds.PVP_LM_REFRESH_RESULT);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, EventIds.LMREWARD_SHOW);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.PVP_LM_WIN);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.REPORT_SUCCESS);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.PVP_LM_REFRESH_RESULT);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.LMREWARD_SHOW);
 	}
 
     public bool OnFireEvent(uint key, object param1, object param2)
     {
-        if (key == EventIds.PVP_LM_WIN) {
+        if (key == FEventDefine.PVP_LM_WIN) {
 
 			// A win event only re-lays out the buttons when one of these share panels is current.
 			if (FShareManager.currentPanel == FShareManager.SHAREPANELSTATE.PVPONE
@@ -178,10 +178,10 @@ public class FPVPUICompetitionResult : MonoBehaviour, IEventListener
 				ResetBtn();
 			}
         }
-        else if (key == EventIds.REPORT_SUCCESS) {
+        else if (key == FEventDefine.REPORT_SUCCESS) {
             ReportSuccessCallBack();
         }
-        else if (key == EventIds.PVP_LM_REFRESH_RESULT) {
+        else if (key == FEventDefine.PVP_LM_REFRESH_RESULT) {
             FFileLogger.Log("FPVPUICompetitionResult::OnFireEvent() Lobby_LM_Result_Refresh");
             UpdateResultInfo();
         }

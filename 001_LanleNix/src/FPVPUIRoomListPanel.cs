@@ -57,17 +57,17 @@ public class FPVPUIRoomListPanel : MonoBehaviour,IEventListener
     /// is shown.
     /// </summary>
     public uint[] attachkeylist = new uint[] { 
-                                                PvpEventKey.PVPCONNECT_CONNECTED,
-                                                PvpEventKey.UPDATEROOMLIST,
-                                                PvpEventKey.PvpEventKey_BTN_ENTERROOM_CLICKED,
-                                                PvpEventKey.PvpEventKey_UPDATEROOMLIST_TIMER,
-                                                PvpEventKey.PvpEventKey_BTN_WRONGPASSWORD,
-                                                PvpEventKey.PVPCONNECT_DISCONNECTED,
-                                                PvpEventKey.PvpEventKey_BTN_CREATEROOM_CLICKED,
-                                                PvpEventKey.PVPCONNECT_FULLWRONGPASSWORD,
-                                                PvpEventKey.NTF_CONNECT_PVPSERVER_FAIL,
-                                                PvpEventKey.PvpEventKey_UPDATESERVERLIST,
-                                                PvpEventKey.PVPCONNECT_INIT_DISCONNECTED,
+                                                FEventDefine.PVPCONNECT_CONNECTED,
+                                                FEventDefine.UPDATEROOMLIST,
+                                                FEventDefine.PvpEventKey_BTN_ENTERROOM_CLICKED,
+                                                FEventDefine.PvpEventKey_UPDATEROOMLIST_TIMER,
+                                                FEventDefine.PvpEventKey_BTN_WRONGPASSWORD,
+                                                FEventDefine.PVPCONNECT_DISCONNECTED,
+                                                FEventDefine.PvpEventKey_BTN_CREATEROOM_CLICKED,
+                                                FEventDefine.PVPCONNECT_FULLWRONGPASSWORD,
+                                                FEventDefine.NTF_CONNECT_PVPSERVER_FAIL,
+                                                FEventDefine.PvpEventKey_UPDATESERVERLIST,
+                                                FEventDefine.PVPCONNECT_INIT_DISCONNECTED,
                                             };
     void Awake()
     {
@@ -407,12 +407,12 @@ public class FPVPUIRoomListPanel : MonoBehaviour,IEventListener
     /// </summary>
     public bool OnFireEvent(uint key, object param1, object param2)
     {
-        if (key == PvpEventKey.PVPCONNECT_CONNECTED)
+        if (key == FEventDefine.PVPCONNECT_CONNECTED)
         {
             if (FPVPManger.Instance.RoomMgr.pvpServerList.Count <= 0)
             {
                 FPopMsgMgr.Instance.Show(FTableMgr.Instance.GetPopMsgStr(700224), POPMSG_TYPE.OK, null, ExitCancleCallBack);
-                FGameRoot.rootEventDispatcher.FireSynchorEvent(PvpEventKey.PVP_OPERATE_DENY, null, null);
+                FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.PVP_OPERATE_DENY, null, null);
             }
             else
             {
@@ -420,28 +420,28 @@ public class FPVPUIRoomListPanel : MonoBehaviour,IEventListener
             }
             return true;
         }
-        if (key == PvpEventKey.PvpEventKey_UPDATESERVERLIST)
+        if (key == FEventDefine.PvpEventKey_UPDATESERVERLIST)
         {
             InitDealServer();
             return true;
         }
-        if (key == PvpEventKey.UPDATEROOMLIST)
+        if (key == FEventDefine.UPDATEROOMLIST)
         {
             UpdateRoomList();
             return true;
         }
-        else if (key == PvpEventKey.PvpEventKey_BTN_CREATEROOM_CLICKED)
+        else if (key == FEventDefine.PvpEventKey_BTN_CREATEROOM_CLICKED)
         {
             FPopMsgMgr.Instance.ClearAll();
             gameObject.SetActive(false);
             FFEStateManager.Instance.ReplaceState(typeof(FPVPUICreateRoomPanelState), null, null);
             return true;
         }
-        else if (key == PvpEventKey.PvpEventKey_BTN_ENTERROOM_CLICKED)
+        else if (key == FEventDefine.PvpEventKey_BTN_ENTERROOM_CLICKED)
         {
             return true;
         }
-		else if(key == PvpEventKey.PvpEventKey_UPDATEROOMLIST_TIMER)
+		else if(key == FEventDefine.PvpEventKey_UPDATEROOMLIST_TIMER)
 		{
             // The timer event resets to the first page before fetching.
             roomMgr.nowSelectRoomIndex = 0;
@@ -449,7 +449,7 @@ public class FPVPUIRoomListPanel : MonoBehaviour,IEventListener
             UpdateNowShowSelectIndex();
 			return true;
 		}
-        else if (key == PvpEventKey.PVPCONNECT_DISCONNECTED)
+        else if (key == FEventDefine.PVPCONNECT_DISCONNECTED)
         {
             if (roomMgr.isShouldJoinRoom == false)
             {
@@ -460,10 +460,10 @@ public class FPVPUIRoomListPanel : MonoBehaviour,IEventListener
                 FPopMsgMgr.Instance.Show(POPMSG_TYPE.TIPS, FTableMgr.Instance.GetPopMsgStr(700226), 2);
             }
             roomMgr.ClearRoomConnectPvPValue();
-            FGameRoot.rootEventDispatcher.FireSynchorEvent(PvpEventKey.PVP_OPERATE_DENY, null, null);
+            FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.PVP_OPERATE_DENY, null, null);
             return false;
         }
-        else if (key == PvpEventKey.PVPCONNECT_FULLWRONGPASSWORD)
+        else if (key == FEventDefine.PVPCONNECT_FULLWRONGPASSWORD)
         {
             if (roomMgr.isShouldJoinRoom == false)
             {
@@ -476,31 +476,31 @@ public class FPVPUIRoomListPanel : MonoBehaviour,IEventListener
 
             FFEStateManager.Instance.ExitState(null, null);
             roomMgr.ClearRoomConnectPvPValue();
-            FGameRoot.rootEventDispatcher.FireSynchorEvent(PvpEventKey.PVP_OPERATE_DENY, null, null);
+            FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.PVP_OPERATE_DENY, null, null);
             return false;
         }
-        else if (key == PvpEventKey.PvpEventKey_BTN_WRONGPASSWORD)
+        else if (key == FEventDefine.PvpEventKey_BTN_WRONGPASSWORD)
         {
             ShowPassWordPopObject();
             return true;
         }
-        else if (key == PvpEventKey.NTF_CONNECT_PVPSERVER_FAIL)
+        else if (key == FEventDefine.NTF_CONNECT_PVPSERVER_FAIL)
         {
             FFEStateManager.Instance.ExitState(null, null);
 
             FPopMsgMgr.Instance.Show(POPMSG_TYPE.TIPS, FTableMgr.Instance.GetPopMsgStr(700224), 2);
-            FGameRoot.rootEventDispatcher.FireSynchorEvent(PvpEventKey.PVP_OPERATE_DENY, null, null);
+            FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.PVP_OPERATE_DENY, null, null);
 
             return true;
         }
-        else if (key == PvpEventKey.PVPCONNECT_INIT_DISCONNECTED)
+        else if (key == FEventDefine.PVPCONNECT_INIT_DISCONNECTED)
         {
             FPopMsgMgr.Instance.Show(FTableMgr.Instance.GetPopMsgStr(700260),
                                     POPMSG_TYPE.OK,
                                     null,
                                     ExitCancleCallBack
                                     );
-            FGameRoot.rootEventDispatcher.FireSynchorEvent(PvpEventKey.PVP_OPERATE_DENY, null, null);
+            FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.PVP_OPERATE_DENY, null, null);
             return false;
         }
         return false;
@@ -585,7 +585,7 @@ public class FPVPUIRoomListPanel : MonoBehaviour,IEventListener
     {
         if (!IsPVPConnected())
         {
-            FGameRoot.rootEventDispatcher.FireSynchorEvent(PvpEventKey.PVP_OPERATE_DENY, null, null);
+            FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.PVP_OPERATE_DENY, null, null);
             return;
         }
         if (FGlobalMiscData.Instance.IsCreateTutorialRoom)//如果创建新手教学房间。就创建新手教学房间
@@ -593,12 +593,12 @@ public class FPVPUIRoomListPanel : MonoBehaviour,IEventListener
             // Creates the tutorial room with guide id 23, then fires PVP_ROOM_READY instead of
             // PVP_OPERATE_DENY.
             roomMgr.SendCreateGuideRoom(23);
-            FGameRoot.rootEventDispatcher.FireSynchorEvent(PvpEventKey.PVP_ROOM_READY, null, null);
+            FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.PVP_ROOM_READY, null, null);
         }
         else
         {
             roomMgr.roomNetMgr.SendCreatePvpRoom(roomMgr.GetCreateDefaultMapID(), (int)RoomState.ROOMSTATE_PREPARED,PVPMatchSubType.PVPMATCHSUBTYPE_NORMAL,false);
-            FGameRoot.rootEventDispatcher.FireSynchorEvent(PvpEventKey.PVP_OPERATE_DENY, null, null);
+            FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.PVP_OPERATE_DENY, null, null);
         }
     }
 

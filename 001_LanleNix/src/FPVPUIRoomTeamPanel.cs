@@ -20,11 +20,11 @@ public class FPVPUIRoomTeamPanel : MonoBehaviour, IEventListener
     /// </summary>
     public uint[] eventKeyList = new[]
     {
-        EventKey.TeamPVE_MemberChanged,
-        EventKey.TeamPVE_MemberStatusChanged,
-        EventKey.PlayerStartPVPMatching,
-        EventKey.TeamPVE_MyselfLeaveTeam,
-        EventKey.PvpInviteeChange
+        FEventDefine.TeamPVE_MemberChanged,
+        FEventDefine.TeamPVE_MemberStatusChanged,
+        FEventDefine.PlayerStartPVPMatching,
+        FEventDefine.TeamPVE_MyselfLeaveTeam,
+        FEventDefine.PvpInviteeChange
     };
 
     public FTeamPVEMgr teamPveMgr;
@@ -700,7 +700,7 @@ public class FPVPUIRoomTeamPanel : MonoBehaviour, IEventListener
         teamPveMgr.ClearInviteData();
 
         //通知邀请列表变化
-        FGameRoot.rootEventDispatcher.FireSynchorEvent(EventKey.PvpInviteeChange, null, null);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.PvpInviteeChange, null, null);
 
         FTeamPVEMgr.Instance.NetDataMgr.SendStartMatch(false);
     }
@@ -709,7 +709,7 @@ public class FPVPUIRoomTeamPanel : MonoBehaviour, IEventListener
     public bool OnFireEvent(uint key, object param1, object param2)
     {
         //队伍成员变化
-        if (key == EventKey.TeamPVE_MemberChanged)
+        if (key == FEventDefine.TeamPVE_MemberChanged)
         {
             UpdatePlayerList();
             UpdatePanelInfo();
@@ -717,7 +717,7 @@ public class FPVPUIRoomTeamPanel : MonoBehaviour, IEventListener
         }
 
         //队伍状态变化
-        if (key == EventKey.TeamPVE_MemberStatusChanged)
+        if (key == FEventDefine.TeamPVE_MemberStatusChanged)
         {
             UpdatePlayerList();
             UpdatePanelInfo();
@@ -725,19 +725,19 @@ public class FPVPUIRoomTeamPanel : MonoBehaviour, IEventListener
         }
 
         //开始匹配按钮返回
-        if (key == EventKey.PlayerStartPVPMatching)
+        if (key == FEventDefine.PlayerStartPVPMatching)
         {
             return true;
         }
 
         //更新邀请列表
-        if (key == EventKey.PvpInviteeChange)
+        if (key == FEventDefine.PvpInviteeChange)
         {
             UpdateOnePKInviteeList();
         }
 
         //离开队伍
-        if (key == EventKey.TeamPVE_MyselfLeaveTeam)
+        if (key == FEventDefine.TeamPVE_MyselfLeaveTeam)
         {
             FTeamPVEMgr.Instance.ClearInvitee();
 

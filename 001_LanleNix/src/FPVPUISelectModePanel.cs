@@ -130,14 +130,14 @@ public class FPVPUISelectModePanel : MonoBehaviour, IEventListener
     public bool OnFireEvent(uint key, object param1, object param2)
     {
         //选择服务器按钮
-        if (key == EventKey.Pvp_SelectServer)
+        if (key == FEventDefine.Pvp_SelectServer)
         {
             UpdateServerInfo();
             return true;
         }
 
         //选择服务器面板点击服务器之后的处理
-        if (key == EventKey.Pvp_SelectServerSuccess)
+        if (key == FEventDefine.Pvp_SelectServerSuccess)
         {
             //关闭所有弹窗
             FPopMsgMgr.Instance.ClearAll();
@@ -151,7 +151,7 @@ public class FPVPUISelectModePanel : MonoBehaviour, IEventListener
         }
 
         //房间连接
-        if (key == EventKey.Pvp_RoomConnectSuccess)
+        if (key == FEventDefine.Pvp_RoomConnectSuccess)
         {
             if (roomMgr.isRoomCreater)
             {
@@ -173,16 +173,16 @@ public class FPVPUISelectModePanel : MonoBehaviour, IEventListener
 
     public void AttachEvent()
     {
-        FGameRoot.rootEventDispatcher.AttachListenerNow(this, EventKey.Pvp_RoomConnectSuccess);
-        FGameRoot.rootEventDispatcher.AttachListenerNow(this, EventKey.Pvp_SelectServerSuccess);
-        FGameRoot.rootEventDispatcher.AttachListenerNow(this, EventKey.Pvp_SelectServer);
+        FGameRoot.rootEventDispatcher.AttachListenerNow(this, FEventDefine.Pvp_RoomConnectSuccess);
+        FGameRoot.rootEventDispatcher.AttachListenerNow(this, FEventDefine.Pvp_SelectServerSuccess);
+        FGameRoot.rootEventDispatcher.AttachListenerNow(this, FEventDefine.Pvp_SelectServer);
     }
 
     public void DetachEvent()
     {
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, EventKey.Pvp_RoomConnectSuccess);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, EventKey.Pvp_SelectServerSuccess);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, EventKey.Pvp_SelectServer);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.Pvp_RoomConnectSuccess);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.Pvp_SelectServerSuccess);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.Pvp_SelectServer);
     }
 
     /// <summary>

@@ -372,7 +372,7 @@ public class FPathMover : FMover
 		}
 		controller.UpdateCrosshair();
 		
-		FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FGameEventTypes.FGameEvent_PathMover_End, new PlayerShowUIEvent(true));
+		FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.FGameEvent_PathMover_End, new PlayerShowUIEvent(true));
 	}
 
 	public override void Stop ()

@@ -161,14 +161,14 @@ public class FPawn : MonoBehaviour, IEventListener
 	public bool LansquenetCanSeek = true;
 	private uint[] eventKeyArray = new uint[]
 	{
-		EventKeys.EVENT_CUTTHROAT_PLAYER_SUICID,
+		FEventDefine.EVENT_CUTTHROAT_PLAYER_SUICID,
 		2632u,
-		EventKeys.EVENT_PLAYER_GAME_END,
+		FEventDefine.EVENT_PLAYER_GAME_END,
 		2667u,
-		EventKeys.EVENT_EXEC_CUTSCENES_DEAD,
-		EventKeys.EVENT_PAWN_NAME_CHANGED,
-		EventKeys.EVENT_PLAY_VOICE,
-		EventKeys.EVENT_STOP_VOICE
+		FEventDefine.EVENT_EXEC_CUTSCENES_DEAD,
+		FEventDefine.EVENT_PAWN_NAME_CHANGED,
+		FEventDefine.EVENT_PLAY_VOICE,
+		FEventDefine.EVENT_STOP_VOICE
 	};
 
 
@@ -282,7 +282,7 @@ public class FPawn : MonoBehaviour, IEventListener
 			if (this.controller is FPlayerController)
 			{
 				float progress = (float)_sheildValue / (float)this.maxSheildValue;
-				FGameRoot.rootEventDispatcher.FireSynchorEvent(EventKeys.EVENT_PLAYER_SHIELD_CHANGED, progress, (int)this._sheildValue);
+				FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.EVENT_PLAYER_SHIELD_CHANGED, progress, (int)this._sheildValue);
 			}
 
 		}
@@ -1009,7 +1009,7 @@ public class FPawn : MonoBehaviour, IEventListener
 	{
 		switch (key)
 		{
-			case EventKeys.EVENT_CUTTHROAT_PLAYER_SUICID:
+			case FEventDefine.EVENT_CUTTHROAT_PLAYER_SUICID:
 				{
 					if (this.audio != null)
 					{
@@ -1017,7 +1017,7 @@ public class FPawn : MonoBehaviour, IEventListener
 					}
 				}
 				break;
-			case EventKeys.EVENT_PLAYER_GAME_END:
+			case FEventDefine.EVENT_PLAYER_GAME_END:
 				{
 					if (this.audio != null)
 					{
@@ -1025,7 +1025,7 @@ public class FPawn : MonoBehaviour, IEventListener
 					}
 				}
 				break;
-			case EventKeys.EVENT_EXEC_CUTSCENES_DEAD:
+			case FEventDefine.EVENT_EXEC_CUTSCENES_DEAD:
 				{
 					var e = param1 as PlayerCutscenesNormalEvent;
 					if (e != null)
@@ -1034,7 +1034,7 @@ public class FPawn : MonoBehaviour, IEventListener
 					}
 				}
 				break;
-			case EventKeys.EVENT_PLAY_VOICE:
+			case FEventDefine.EVENT_PLAY_VOICE:
 				{
 					StartVoiceEvent evt = param1 as StartVoiceEvent;
 					if (evt != null && this.audio)
@@ -1044,7 +1044,7 @@ public class FPawn : MonoBehaviour, IEventListener
 					}
 				}
 				break;
-			case EventKeys.EVENT_STOP_VOICE:
+			case FEventDefine.EVENT_STOP_VOICE:
 				{
 					StopVoiceEvent evt = param1 as StopVoiceEvent;
 					if (evt != null && this.audio)
@@ -1054,7 +1054,7 @@ public class FPawn : MonoBehaviour, IEventListener
 					}
 				}
 				break;
-			case EventKeys.EVENT_PAWN_NAME_CHANGED:
+			case FEventDefine.EVENT_PAWN_NAME_CHANGED:
 				{
 					FHealthBar hbar = GetComponent<FHealthBar>();
 					if (hbar != null)
@@ -1702,7 +1702,7 @@ public class FPawn : MonoBehaviour, IEventListener
 
 		Health = 0;
 
-		FGameRoot.rootEventDispatcher.FireSynchorEvent(EventKeys.EVENT_PLAYER_HEALTH_CHANGE, controller, null);
+		FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.EVENT_PLAYER_HEALTH_CHANGE, controller, null);
 
 		if (gameManager != null)
 			gameManager.Killed(killer, this, damageType);
@@ -1782,7 +1782,7 @@ public class FPawn : MonoBehaviour, IEventListener
 			removemsg = new BuffDataMsg();
 			removemsg.buffTargetType = 1;
 			removemsg.targetList.Add(this);
-			FGameRoot.rootEventDispatcher.FireSynchorEvent(EventKeys.EVENT_REMOVE_ALLBUFF, removemsg, null);
+			FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.EVENT_REMOVE_ALLBUFF, removemsg, null);
 		}
 	}
 
@@ -1794,7 +1794,7 @@ public class FPawn : MonoBehaviour, IEventListener
 		}
 		if (levelDropItem != null)
 		{
-			FGameRoot.rootEventDispatcher.FireSynchorEvent(EventKeys.EVENT_LEVEL_DROPITEM, this, levelDropItem);
+			FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.EVENT_LEVEL_DROPITEM, this, levelDropItem);
 		}
 	}
 
@@ -1820,7 +1820,7 @@ public class FPawn : MonoBehaviour, IEventListener
 		FChallengeNewManager.Instance.AddDropBoxInCurLevelIndex(gobDropItem);
 
 		FChallengeNewManager.Instance.LevelSaveData.OnGlobinDropItem(gobDropItem);
-		FGameRoot.rootEventDispatcher.FireSynchorEvent(EventKeys.EVENT_LEVEL_DROPITEM, this, gobDropItem);
+		FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.EVENT_LEVEL_DROPITEM, this, gobDropItem);
 
 		FGameManager.Instance.DesertStar.OnGoblinDied(this);
 	}
@@ -1848,7 +1848,7 @@ public class FPawn : MonoBehaviour, IEventListener
 
 		FChallengeNewManager.Instance.LevelSaveData.OnSuperSoliderDropItem(dropItem);
 
-		FGameRoot.rootEventDispatcher.FireSynchorEvent(EventKeys.EVENT_LEVEL_DROPITEM, this, dropItem);
+		FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.EVENT_LEVEL_DROPITEM, this, dropItem);
 
 
 	}
@@ -1997,7 +1997,7 @@ public class FPawn : MonoBehaviour, IEventListener
 		string resPath = FTableMgr.BytesToString(ref dropItemCfg.szPrefabPath);
 		FPoolUtils.Spawn(resPath, transform.position, transform.rotation,EPoolType.Default);
 
-		FGameRoot.rootEventDispatcher.FireSynchorEvent(EventKeys.EVENT_SHOW_PICKUP_ITEM, itemResId, transform.position);
+		FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.EVENT_SHOW_PICKUP_ITEM, itemResId, transform.position);
 	}
 
 	public void DropBuff(int buffId)
@@ -2051,9 +2051,9 @@ public class FPawn : MonoBehaviour, IEventListener
 		}
 
 		if (buffName.Length > 0)
-		    FGameRoot.rootEventDispatcher.FireSynchorEvent(EventKeys.EVENT_MSGID_BUFFTIPS, this, buffName);
+		    FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.EVENT_MSGID_BUFFTIPS, this, buffName);
 
-		FGameRoot.rootEventDispatcher.FireSynchorEvent(EventKeys.EVENT_ADDBUF, buffDataMsg, new FBuffSrcInfo(BuffSrcType.BUFF_SRC_PICK, 0, GetID()));
+		FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.EVENT_ADDBUF, buffDataMsg, new FBuffSrcInfo(BuffSrcType.BUFF_SRC_PICK, 0, GetID()));
 	}
 
 	/// <summary>
@@ -2368,7 +2368,7 @@ public class FPawn : MonoBehaviour, IEventListener
 						isInBulleting = true;
 						dieDamageType = damageType;
 
-						FGameRoot.rootEventDispatcher.FireSynchorEvent(EventKeys.EVENT_BULLET_KILLED, hitLocation, this);
+						FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.EVENT_BULLET_KILLED, hitLocation, this);
 					}
 					else
 					{
@@ -3076,7 +3076,7 @@ public class FPawn : MonoBehaviour, IEventListener
 
 		if (controller is FPlayerController)
 		{
-			FGameRoot.rootEventDispatcher.FireSynchorEvent(EventKeys.EVENT_PLAYER_HEALTH_CHANGE, controller, null);
+			FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.EVENT_PLAYER_HEALTH_CHANGE, controller, null);
 		}
 
 		PlayShoutSound();
@@ -3288,7 +3288,7 @@ public class FPawn : MonoBehaviour, IEventListener
 
 		if (controller is FPlayerController)
 		{
-			FGameRoot.rootEventDispatcher.FireSynchorEvent(EventKeys.EVENT_PLAYER_HEALTH_CHANGE, controller, null);
+			FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.EVENT_PLAYER_HEALTH_CHANGE, controller, null);
 		}
 
 		PlayShoutSound();
@@ -3301,7 +3301,7 @@ public class FPawn : MonoBehaviour, IEventListener
 
 		if (controller is FPlayerController)
 		{
-			FGameRoot.rootEventDispatcher.FireSynchorEvent(EventKeys.EVENT_PLAYER_HEALTH_CHANGE, controller, null);
+			FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.EVENT_PLAYER_HEALTH_CHANGE, controller, null);
 		}
 		PlayShoutSound();
 	}
@@ -3312,7 +3312,7 @@ public class FPawn : MonoBehaviour, IEventListener
 
 		if (controller is FPlayerController)
 		{
-			FGameRoot.rootEventDispatcher.FireSynchorEvent(EventKeys.EVENT_PLAYER_HEALTH_CHANGE, controller, null);
+			FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.EVENT_PLAYER_HEALTH_CHANGE, controller, null);
 		}
 		PlayShoutSound();
 	}
@@ -3364,7 +3364,7 @@ public class FPawn : MonoBehaviour, IEventListener
 		evt.progressTime = 10;
 		evt.owner = this;
 		evt.mountPointType = HoldWeaponType.HOLD_WEAPON_TYPE_RIGHT_HAND;
-		FGameRoot.rootEventDispatcher.FireAsynchorEvent(EventKeys.EVENT_GENERATE_SPECIAL_TIP, evt, null);
+		FGameRoot.rootEventDispatcher.FireAsynchorEvent(FEventDefine.EVENT_GENERATE_SPECIAL_TIP, evt, null);
 	}
 
 	[ContextMenu("SetFullHealth")]
@@ -3460,7 +3460,7 @@ public class FPawn : MonoBehaviour, IEventListener
 			}
 
 
-			FGameRoot.rootEventDispatcher.FireSynchorEvent(EventKeys.EVENT_ADDBUF, buffDataMsg, new FBuffSrcInfo(BuffSrcType.BUFF_SRC_SOLDIER, 0, this.GetID()));
+			FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.EVENT_ADDBUF, buffDataMsg, new FBuffSrcInfo(BuffSrcType.BUFF_SRC_SOLDIER, 0, this.GetID()));
 		}
 
     }
@@ -3855,7 +3855,7 @@ public class FPawn : MonoBehaviour, IEventListener
 		buffDataMsg.buffTargetType = (int)BuffTargetType.BUFF_TARGET_PAWN;
 		buffDataMsg.source = this;
 		buffDataMsg.targetList.Add(this);
-		FGameRoot.rootEventDispatcher.FireSynchorEvent(EventKeys.EVENT_ADDBUF, buffDataMsg, new FBuffSrcInfo(BuffSrcType.BUFF_SRC_SOLDIER, 0, GetID()));
+		FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.EVENT_ADDBUF, buffDataMsg, new FBuffSrcInfo(BuffSrcType.BUFF_SRC_SOLDIER, 0, GetID()));
 	}
 
 	/// <summary>
@@ -3880,7 +3880,7 @@ public class FPawn : MonoBehaviour, IEventListener
 			buffDataMsg.targetList.Add(gun.gun);
 		}
 		buffDataMsg.buffTargetType = (int)BuffTargetType.BUFF_TARGET_WEAPON;
-		FGameRoot.rootEventDispatcher.FireSynchorEvent(EventKeys.EVENT_ADDBUF, buffDataMsg, new FBuffSrcInfo(BuffSrcType.BUFF_SRC_SOLDIER, 0, GetID()));
+		FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.EVENT_ADDBUF, buffDataMsg, new FBuffSrcInfo(BuffSrcType.BUFF_SRC_SOLDIER, 0, GetID()));
 	}
 
 	/// <summary>
@@ -3903,7 +3903,7 @@ public class FPawn : MonoBehaviour, IEventListener
 
 			buffDataMsg.targetList.Add(gun.gun);
 		}
-		FGameRoot.rootEventDispatcher.FireSynchorEvent( EventKeys.EVENT_REMOVE_ALLBUFF, buffDataMsg, null );
+		FGameRoot.rootEventDispatcher.FireSynchorEvent( FEventDefine.EVENT_REMOVE_ALLBUFF, buffDataMsg, null );
 	}
 
 	public virtual void OnParentPawnDied(FPawn parentPawn)

@@ -157,12 +157,12 @@ public class FPlayBackgroundMusic : MonoBehaviour,IEventListener
 
     public void AttachEvent()
     {
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)FUIEventName.IsPlayMusicChange);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)FEventDefine.IsPlayMusicChange);
     }
 
     public void DetachEvent()
     {
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FUIEventName.IsPlayMusicChange);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.IsPlayMusicChange);
     }
 
     public int GetListenerPriority(uint eventKey)
@@ -178,7 +178,7 @@ public class FPlayBackgroundMusic : MonoBehaviour,IEventListener
     {
         switch (key)
         {
-            case (uint)FUIEventName.IsPlayMusicChange:
+            case (uint)FEventDefine.IsPlayMusicChange:
                 {
                     if (!FGlobalMiscData.IsPlaySound)
                     {

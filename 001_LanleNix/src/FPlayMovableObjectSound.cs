@@ -7,8 +7,8 @@ public class FPlayMovableObjectSound : MonoBehaviour,IEventListener
     /// </summary>
     private uint[] eventKeyArray =
 	{
-        (uint)FUIEventName.StopSpringObjectSound,
-        (uint)FUIEventName.StopSteelBoardObjectSound
+        (uint)FEventDefine.StopSpringObjectSound,
+        (uint)FEventDefine.StopSteelBoardObjectSound
 	};
 
 	// Use this for initialization
@@ -62,12 +62,12 @@ public class FPlayMovableObjectSound : MonoBehaviour,IEventListener
     {
         switch (key)
         {
-            case (uint)FUIEventName.StopSpringObjectSound:
+            case (uint)FEventDefine.StopSpringObjectSound:
                 {
                     audio.Stop();
                     break;
                 }
-            case (uint)FUIEventName.StopSteelBoardObjectSound:
+            case (uint)FEventDefine.StopSteelBoardObjectSound:
                 {
                     audio.Stop();
                     break;

@@ -243,20 +243,20 @@ public class FPlayerController : FController, ICreateUnitMonitor
 
 	private uint[] eventKeyArray = new uint[]
 	{
-		FRootEventType.Touch_Begin,
-		FRootEventType.Touch_Moved,
-		FRootEventType.Touch_End,
-		FRootEventType.CameraInterpolatioFinished,
-		FRootEventType.ChangePlayerState,
-		FRootEventType.PlayerAiming,
-		FRootEventType.ReloadCDFinished,
-		FRootEventType.CountdownFinished,
-		FRootEventType.CutsceneBegin,
-		FRootEventType.CutsceneFinished,
-		FRootEventType.ReCalcBunker,
-		FRootEventType.HeavenlyLightNotify,
-		FRootEventType.HeavenlyLightEnter,
-		FRootEventType.CameraMove
+		FEventDefine.Touch_Begin,
+		FEventDefine.Touch_Moved,
+		FEventDefine.Touch_End,
+		FEventDefine.CameraInterpolatioFinished,
+		FEventDefine.ChangePlayerState,
+		FEventDefine.PlayerAiming,
+		FEventDefine.ReloadCDFinished,
+		FEventDefine.CountdownFinished,
+		FEventDefine.CutsceneBegin,
+		FEventDefine.CutsceneFinished,
+		FEventDefine.ReCalcBunker,
+		FEventDefine.HeavenlyLightNotify,
+		FEventDefine.HeavenlyLightEnter,
+		FEventDefine.CameraMove
 	};
 
 	public MoveMethod MoveLeft;
@@ -567,7 +567,7 @@ public class FPlayerController : FController, ICreateUnitMonitor
 
 			if(FGlobalMiscData.Instance.IsTeamPVEMode())
 			{
-				rootEventDispatcher.FireAsynchorEvent(FRootEventType.LevelTipsTrigger, new FLevelTipsTriggerBySubLevelStart(), null);
+				FGameRoot.rootEventDispatcher.FireAsynchorEvent(FEventDefine.LevelTipsTrigger, new FLevelTipsTriggerBySubLevelStart(), null);
 			}
 		}
 	}
@@ -626,13 +626,13 @@ public class FPlayerController : FController, ICreateUnitMonitor
 	public override void AttachEvent()
 	{
 		for (int i = 0; i < eventKeyArray.Length; ++i)
-			rootEventDispatcher.AttachListenerNext(this, eventKeyArray[i]);
+			FGameRoot.rootEventDispatcher.AttachListenerNext(this, eventKeyArray[i]);
 	}
 
 	public override void DetachEvent()
 	{
 		for (int i = 0; i < eventKeyArray.Length; ++i)
-			rootEventDispatcher.DetachListenerNow(this, eventKeyArray[i]);
+			FGameRoot.rootEventDispatcher.DetachListenerNow(this, eventKeyArray[i]);
 	}
 
 	public override void OnSceneChanged()
@@ -655,7 +655,7 @@ public class FPlayerController : FController, ICreateUnitMonitor
         {
             if (false == GotoVehicle())
             {
-                rootEventDispatcher.FireSynchorEvent(FRootEventType.Ending, null);
+                FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.Ending, null);
             }
         }
 	}
@@ -981,18 +981,18 @@ public class FPlayerController : FController, ICreateUnitMonitor
             CameraController.SetCameraProperty(false);
         }
 
-		rootEventDispatcher.FireSynchorEvent(2773u, null, null);
+		FGameRoot.rootEventDispatcher.FireSynchorEvent(2773u, null, null);
 	}
 
 	public override bool OnFireEvent(uint key, System.Object param1, System.Object param2)
 	{
 		switch (key)
 		{
-			case FRootEventType.Touch_Begin:
+			case FEventDefine.Touch_Begin:
 				break;
-			case FRootEventType.Touch_Moved:
+			case FEventDefine.Touch_Moved:
 				break;
-			case FRootEventType.Touch_End:
+			case FEventDefine.Touch_End:
 				TouchEndEvent evtTouchEnd = param1 as TouchEndEvent;
 				float DeltaX = evtTouchEnd.DeltaX;
 				float DeltaY = evtTouchEnd.DeltaY;
@@ -1000,18 +1000,18 @@ public class FPlayerController : FController, ICreateUnitMonitor
 				float TouchEndTime = evtTouchEnd.TouchEndTime;
 				HandleTouchEndEvent(DeltaX, DeltaY, TouchStartTime, TouchEndTime);
 				break;
-			case FRootEventType.CameraInterpolatioFinished: //The interpolation is done. Player may turn around if his head is facing toward the wrong direction
+			case FEventDefine.CameraInterpolatioFinished: //The interpolation is done. Player may turn around if his head is facing toward the wrong direction
 				FAIAttackPosition AIPosition = param1 as FAIAttackPosition;
 				if (CurAIPosition != null && CurAIPosition.GetComponent<FAIAttackPosition>() == AIPosition)
 				{
 					FDebug.Log("CurAIAtackPosition clear!");
 				}
 				break;
-			case FRootEventType.ChangePlayerState:
+			case FEventDefine.ChangePlayerState:
 				PlayerChangeStateEvent evtChangeState = param1 as PlayerChangeStateEvent;
 				ChangeToState(evtChangeState.newState);
 				break;
-			case FRootEventType.PlayerAiming:
+			case FEventDefine.PlayerAiming:
 				PlayerAimingEvent evtPlayerAiming = param1 as PlayerAimingEvent;
                 if (!myPawn.isDead || !evtPlayerAiming.isAiming)
                 {
@@ -1027,27 +1027,27 @@ public class FPlayerController : FController, ICreateUnitMonitor
                     }
                 }
 				break;
-			case FRootEventType.ReloadCDFinished:
+			case FEventDefine.ReloadCDFinished:
 				ReloadCDFinished();
 				break;
-			case FRootEventType.CountdownFinished:
+			case FEventDefine.CountdownFinished:
 				FDebug.Log("FUICountdownMenu is Finished.");
 				break;
-			case FRootEventType.CutsceneBegin:
+			case FEventDefine.CutsceneBegin:
 				PlayerStateSupend();
 				isInCutscene = true;
-				rootEventDispatcher.FireSynchorEvent(FRootEventType.ShowPauseBtn, null);
+				FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.ShowPauseBtn, null);
 				break;
-			case FRootEventType.CutsceneFinished:
+			case FEventDefine.CutsceneFinished:
 				PlayerStateResume();
 				isInCutscene = false;
 				if (PlayerState == null || PlayerState.GetState() != EPlayerState.PlayerState_Move)
 				{
 					ChangeToState(EPlayerState.PlayerState_Crouching, true);
 				}
-				rootEventDispatcher.FireSynchorEvent(FRootEventType.HidePauseBtn, null);
+				FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.HidePauseBtn, null);
 				break;
-			case FRootEventType.ReCalcBunker:
+			case FEventDefine.ReCalcBunker:
 				if (myPawn.isDead)
 				{
 					// A stage move that arrives while dead is deferred and run 0.5 s after reborn.
@@ -1059,7 +1059,7 @@ public class FPlayerController : FController, ICreateUnitMonitor
 				}
 				break;
 
-			case FRootEventType.HeavenlyLightNotify: //请求施展技能
+			case FEventDefine.HeavenlyLightNotify: //请求施展技能
 				{
 					if (FGlobalMiscData.Instance.IsStandalonePVEMode())
 					{
@@ -1073,11 +1073,11 @@ public class FPlayerController : FController, ICreateUnitMonitor
 					StopFire();
 					break;
 				}
-			case FRootEventType.HeavenlyLightEnter: //命中单位
+			case FEventDefine.HeavenlyLightEnter: //命中单位
 				{					
 					break;
 				}
-			case FRootEventType.CameraMove:
+			case FEventDefine.CameraMove:
 			{
 				if (IsFreeMoveMode())
 				{
@@ -1357,7 +1357,7 @@ public class FPlayerController : FController, ICreateUnitMonitor
 		{
 			playerState.Suspend();
 		}
-		rootEventDispatcher.FireSynchorEvent(FRootEventType.PlayerStateSuspend, true, null);
+		FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.PlayerStateSuspend, true, null);
 	}
 
 	public void PlayerStateResume()
@@ -1374,7 +1374,7 @@ public class FPlayerController : FController, ICreateUnitMonitor
 		{
 			playerState.Resume();
 		}
-		rootEventDispatcher.FireSynchorEvent(FRootEventType.PlayerStateSuspend, false, null);
+		FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.PlayerStateSuspend, false, null);
 	}
 
 	private void UpdateAIPosition()
@@ -1417,7 +1417,7 @@ public class FPlayerController : FController, ICreateUnitMonitor
 
 		SetPlayerAiming(false);
 		FGameManager.Instance.DesertStar.OnPlayerDied();
-		rootEventDispatcher.FireSynchorEvent(FRootEventType.PlayerAiming, new PlayerAimingEvent(false, Time.time));
+		FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.PlayerAiming, new PlayerAimingEvent(false, Time.time));
 		StopAllSkill(false);
 
 		Instance.IsInBombArea = false;
@@ -1505,11 +1505,11 @@ public class FPlayerController : FController, ICreateUnitMonitor
 
         if (FFestivalManager.IsFestivaling && myHUD.fightFestivalRevive != null)
         {
-            rootEventDispatcher.FireAsynchorEvent(FRootEventType.PlayerHideUI, new PlayerShowUIEvent(false));
+            FGameRoot.rootEventDispatcher.FireAsynchorEvent(FEventDefine.PlayerHideUI, new PlayerShowUIEvent(false));
             if (FFestivalManager.Instance.FestivalRestReviveTimes > 0)
             {
                 FFileLogger.Log("FESTIVAL: Died, Show Revive Panel");
-                rootEventDispatcher.FireAsynchorEvent(FRootEventType.FestivalPlayerRealDiedEvent);
+                FGameRoot.rootEventDispatcher.FireAsynchorEvent(FEventDefine.FestivalPlayerRealDiedEvent);
             }
             else
             {
@@ -1520,12 +1520,12 @@ public class FPlayerController : FController, ICreateUnitMonitor
 
 		if(FChallengeManager.IsChlging)
 		{
-			rootEventDispatcher.FireAsynchorEvent(FRootEventType.PlayerHideUI, new PlayerShowUIEvent(false));
+			FGameRoot.rootEventDispatcher.FireAsynchorEvent(FEventDefine.PlayerHideUI, new PlayerShowUIEvent(false));
 			if (FGlobalPlayerData.Instance.ChlgLeftReviveTimes > 0)
 			{
 				//复活处理，挑战模式
 				FFileLogger.Log("CHALLENGE: Died, Show Revive Panel");
-				rootEventDispatcher.FireAsynchorEvent(FRootEventType.ChallengePlayerRealDiedEvent);
+				FGameRoot.rootEventDispatcher.FireAsynchorEvent(FEventDefine.ChallengePlayerRealDiedEvent);
 			}
 			//处理：在复活界面购买钻石少于复活所需的钻石数量，直接关闭复活界面，走玩家死亡失败流程
 			else
@@ -1536,12 +1536,12 @@ public class FPlayerController : FController, ICreateUnitMonitor
 		}
 		if(FGlobalMiscData.Instance.IsChallengeNewMode())
 		{
-			rootEventDispatcher.FireAsynchorEvent(FRootEventType.PlayerHideUI, new PlayerShowUIEvent(false));
+			FGameRoot.rootEventDispatcher.FireAsynchorEvent(FEventDefine.PlayerHideUI, new PlayerShowUIEvent(false));
 			if (FChallengeNewManager.Instance.ChlgLeftReviveTimes > 0)
 			{
 				//复活处理，挑战模式
 				FFileLogger.Log("IsChallengeNewMode: Died, Show Revive Panel");
-				rootEventDispatcher.FireAsynchorEvent(FRootEventType.ChallengePlayerRealDiedEvent);
+				FGameRoot.rootEventDispatcher.FireAsynchorEvent(FEventDefine.ChallengePlayerRealDiedEvent);
 			}
 			//处理：在复活界面购买钻石少于复活所需的钻石数量，直接关闭复活界面，走玩家死亡失败流程
 			else
@@ -1577,7 +1577,7 @@ public class FPlayerController : FController, ICreateUnitMonitor
 			CameraController.SetGrayCameraState(false);
 		}
 
-        rootEventDispatcher.FireSynchorEvent(FRootEventType.PlayerReborn, null);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.PlayerReborn, null);
 		if (actionSender != null)
 		{
 			actionSender.ClearLastSendRotation();
@@ -1647,7 +1647,7 @@ public class FPlayerController : FController, ICreateUnitMonitor
 
 			if (isInCutscene)
 			{
-				rootEventDispatcher.FireSynchorEvent(FRootEventType.EndCutscene, null);
+				FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.EndCutscene, null);
 			}
 			CameraController.InitCamera();
 
@@ -1739,15 +1739,15 @@ public class FPlayerController : FController, ICreateUnitMonitor
 		}
 		else
 		{
-			rootEventDispatcher.FireSynchorEvent(FRootEventType.GameResultShowUI, null);
+			FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.GameResultShowUI, null);
 		}
 
-		rootEventDispatcher.FireSynchorEvent(FRootEventType.ShowGamePassInfo, 
+		FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.ShowGamePassInfo, 
             bPlayerWin, 
             FGlobalMiscData.ProgressInfo.CurLevelID);
 
         // 隐藏所有战斗界面
-        rootEventDispatcher.FireSynchorEvent(FRootEventType.PlayerHideUI, new PlayerShowUIEvent(false));
+        FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.PlayerHideUI, new PlayerShowUIEvent(false));
 	}
 
 	private bool IsTimeScaleDirty()
@@ -2009,7 +2009,7 @@ public class FPlayerController : FController, ICreateUnitMonitor
 	public void StartMove(MoveDir bunkerMoveDir)
 	{
 		moveType = FMoveState.EMoveType.EMoveType_BunkerRouteMove;
-        rootEventDispatcher.FireSynchorEvent(2610u, this, null);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent(2610u, this, null);
 
         if (myPawn != null)
         {
@@ -2029,7 +2029,7 @@ public class FPlayerController : FController, ICreateUnitMonitor
 		CurBunker.OwnedController = null;
 		CurBunker = DstBunker;
 		CurBunker.OwnedController = this;
-		rootEventDispatcher.FireSynchorEvent(FRootEventType.PlayerAiming, new PlayerAimingEvent(false, Time.time));        
+		FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.PlayerAiming, new PlayerAimingEvent(false, Time.time));        
         ApplyBunker(DstBunker, false);
 
 		// With a middle bunker, the camera and weapon side follow it while CurBunker stays the
@@ -2450,7 +2450,7 @@ public class FPlayerController : FController, ICreateUnitMonitor
 		bool cdTime = myWeaponManager.UseSkillById(skillResID, target, myAnimator, FSkillRoutine.GetPlayerAimPostion(200f)) < 0.01f;
 		if (!cdTime && skillResID != 1005)
 		{
-			rootEventDispatcher.FireSynchorEvent(FRootEventType.StartKill, new StartKillEvent(myPawn));
+			FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.StartKill, new StartKillEvent(myPawn));
 			StopFire();
 		}
 		
@@ -2543,7 +2543,7 @@ public class FPlayerController : FController, ICreateUnitMonitor
 
 	public override void OnSkillUseTimeChanged(int skillId, float coolDown)
 	{
-		rootEventDispatcher.FireSynchorEvent(FRootEventType.ChargeBegin, null);
+		FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.ChargeBegin, null);
 	}
 
 	public override void StopFire()
@@ -2645,7 +2645,7 @@ public class FPlayerController : FController, ICreateUnitMonitor
 
 	public override bool StandUp()
 	{
-        rootEventDispatcher.FireSynchorEvent(FRootEventType.ChangePlayerState, new PlayerChangeStateEvent(EPlayerState.PlayerState_Standing));
+        FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.ChangePlayerState, new PlayerChangeStateEvent(EPlayerState.PlayerState_Standing));
 		return true;
 	}
 	
@@ -2655,7 +2655,7 @@ public class FPlayerController : FController, ICreateUnitMonitor
 		{
 			return false;
 		}
-		rootEventDispatcher.FireSynchorEvent(FRootEventType.ChangePlayerState, new PlayerChangeStateEvent(EPlayerState.PlayerState_Crouching));
+		FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.ChangePlayerState, new PlayerChangeStateEvent(EPlayerState.PlayerState_Crouching));
 		return true;
 	}
 
@@ -2977,7 +2977,7 @@ public class FPlayerController : FController, ICreateUnitMonitor
 			}
 		}
 
-		rootEventDispatcher.FireSynchorEvent(FRootEventType.PlayerAiming, new PlayerAimingEvent(bAming, Time.time));
+		FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.PlayerAiming, new PlayerAimingEvent(bAming, Time.time));
 	}
 
 	private void ReloadCDFinished()
@@ -3130,7 +3130,7 @@ public class FPlayerController : FController, ICreateUnitMonitor
 				CameraController.SensitivityX = CameraController.AimSensitivityX;
 				CameraController.SensitivityY = CameraController.AimSensitivityY;
 				CameraController.ChangeFOV(CameraController.AimFOV, false, 1f);
-                rootEventDispatcher.FireSynchorEvent(FRootEventType.PlayerAiming, new PlayerAimingEvent(true, Time.time));
+                FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.PlayerAiming, new PlayerAimingEvent(true, Time.time));
 				return;
 			}
 		}
@@ -3539,7 +3539,7 @@ public class FPlayerController : FController, ICreateUnitMonitor
 		StopFire();
 		CurBunker = vehicleBunker;
 		curBunkerMoveDir = MoveDir.MoveDir_Left;
-		rootEventDispatcher.FireSynchorEvent(FRootEventType.PlayerAiming, new PlayerAimingEvent(false, Time.time));
+		FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.PlayerAiming, new PlayerAimingEvent(false, Time.time));
 		ApplyBunker(vehicleBunker, true);
 		FDebug.Log("Apply Vehicle Bunker Vehicle=" + drivenVehicle);
 		ChangeToState(EPlayerState.PlayerState_Stand);
@@ -3646,7 +3646,7 @@ public class FPlayerController : FController, ICreateUnitMonitor
 		}
          HideWeaponCrosshair();
         ShowReloadCDIndicator(false, true);
-        rootEventDispatcher.FireSynchorEvent(FRootEventType.PlayerHideUI, new PlayerShowUIEvent(false));
+        FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.PlayerHideUI, new PlayerShowUIEvent(false));
 		PathPointMove(Paths);
 	}
 
@@ -4070,7 +4070,7 @@ public class FPlayerController : FController, ICreateUnitMonitor
         CurBunker = aimBunker;
         CurBunker.OwnedController = this;
         curBunkerMoveDir = MoveDir.MoveDir_Left;
-        rootEventDispatcher.FireSynchorEvent(FRootEventType.PlayerAiming, new PlayerAimingEvent(false, Time.time));
+        FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.PlayerAiming, new PlayerAimingEvent(false, Time.time));
         ApplyBunker(aimBunker, false);
 
         this.moveType = FMoveState.EMoveType.EMoveType_BunkerMove;
@@ -4094,7 +4094,7 @@ public class FPlayerController : FController, ICreateUnitMonitor
         CurBunker = aimBunker;
         CurBunker.OwnedController = this;
         curBunkerMoveDir = MoveDir.MoveDir_Left;
-        rootEventDispatcher.FireSynchorEvent(FRootEventType.PlayerAiming, new PlayerAimingEvent(false, Time.time));
+        FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.PlayerAiming, new PlayerAimingEvent(false, Time.time));
         ApplyBunker(aimBunker, false);
 
         this.moveType = FMoveState.EMoveType.EMoveType_BunkerMove;

@@ -28,7 +28,7 @@ public class FPlayerHPBar : MonoBehaviour , IEventListener
 	/// </summary>
 	private FController lookcontroller;
 	private bool isInOb = false;
-	private uint[] listenKeyList = new uint[]{EventID.Game_ObOtherSheild,EventID.Game_ObSwitchPerson,EventID.Game_Revived,EventID.Game_ObOtherPlayer,EventID.Game_Respawn};
+	private uint[] listenKeyList = new uint[]{FEventDefine.Game_ObOtherSheild,FEventDefine.Game_ObSwitchPerson,FEventDefine.Game_Revived,FEventDefine.Game_ObOtherPlayer,FEventDefine.Game_Respawn};
 
 	void Awake()
 	{
@@ -163,7 +163,7 @@ public class FPlayerHPBar : MonoBehaviour , IEventListener
 	#region ieventlistener
 	public bool OnFireEvent(uint key, System.Object param1, System.Object param2)
 	{
-		if(key == EventID.Game_ObOtherSheild)
+		if(key == FEventDefine.Game_ObOtherSheild)
 		{
 			// param1 must be a boxed float and param2 a boxed int, or the unbox throws.
 			float value = (float)param1;
@@ -194,7 +194,7 @@ public class FPlayerHPBar : MonoBehaviour , IEventListener
 			}
 			return true;
 		}
-		if (key == EventID.Game_Respawn)
+		if (key == FEventDefine.Game_Respawn)
 		{
 			if(FPlayerController.Instance != null)
 			{
@@ -212,7 +212,7 @@ public class FPlayerHPBar : MonoBehaviour , IEventListener
 		{
 			return false;
 		}
-		if (key == EventID.Game_Revived || key == EventID.Game_ObOtherPlayer)
+		if (key == FEventDefine.Game_Revived || key == FEventDefine.Game_ObOtherPlayer)
 		{
 			FController controller = param1 as FController;
 			if(lookcontroller != null && lookcontroller.CharactorId == controller.CharactorId)

@@ -269,7 +269,7 @@ public class FRadarMiniMap : MonoBehaviour, IEventListener
     //IEventListener
     public bool OnFireEvent(uint key, object param1, object param2)
     {
-        if (key == (uint)PvpEvent.PVP_EVENT_BOMB_ACTIVE)
+        if (key == (uint)FEventDefine.PVP_EVENT_BOMB_ACTIVE)
         {
 
             normalBombIcon.SetActive(false);
@@ -287,7 +287,7 @@ public class FRadarMiniMap : MonoBehaviour, IEventListener
             // Returning false in every branch lets the event keep going to other listeners.
             return false;
         }
-        else if (key == (uint)PvpEvent.PVP_EVENT_BOMB_KILLED)
+        else if (key == (uint)FEventDefine.PVP_EVENT_BOMB_KILLED)
         {
             normalBombIcon.SetActive(true);
             enemyIcon.SetActive(false);
@@ -305,13 +305,13 @@ public class FRadarMiniMap : MonoBehaviour, IEventListener
 
     public void AttachEvent()
     {
-        FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)PvpEvent.PVP_EVENT_BOMB_ACTIVE);
-        FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)PvpEvent.PVP_EVENT_BOMB_KILLED);
+        FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)FEventDefine.PVP_EVENT_BOMB_ACTIVE);
+        FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)FEventDefine.PVP_EVENT_BOMB_KILLED);
     }
 
     public void DetachEvent()
     {
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)PvpEvent.PVP_EVENT_BOMB_ACTIVE);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)PvpEvent.PVP_EVENT_BOMB_KILLED);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.PVP_EVENT_BOMB_ACTIVE);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.PVP_EVENT_BOMB_KILLED);
     }
 }

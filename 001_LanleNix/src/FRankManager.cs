@@ -199,33 +199,33 @@ public class FRankManager : MonoBehaviour, IEventListener
 
 	public virtual void AttachEvent()
 	{
-		FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)(FEngineEventID.FRIENDSYS_CHANGED));
-		FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)(FEngineEventID.FRIENDSYS_SIMPLEINFO_CHANGED));
-		FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)(FEngineEventID.RANK_CHANGED_CHALG));
-		FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)(FEngineEventID.RANK_CHANGED_MULTPVE));
+		FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)(FEventDefine.FRIENDSYS_CHANGED));
+		FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)(FEventDefine.FRIENDSYS_SIMPLEINFO_CHANGED));
+		FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)(FEventDefine.RANK_CHANGED_CHALG));
+		FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)(FEventDefine.RANK_CHANGED_MULTPVE));
 		FNetMsgManager.Instance.RegisterMsgHandler((ushort)(MsgID.MsgIDCsPlayerRankTopRes), HandleRankListRsp);
 	}
 
 	public virtual void DetachEvent()
 	{
-		FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)(FEngineEventID.FRIENDSYS_CHANGED));
-		FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)(FEngineEventID.FRIENDSYS_SIMPLEINFO_CHANGED));
-		FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)(FEngineEventID.RANK_CHANGED_CHALG));
-		FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)(FEngineEventID.RANK_CHANGED_MULTPVE));
+		FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)(FEventDefine.FRIENDSYS_CHANGED));
+		FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)(FEventDefine.FRIENDSYS_SIMPLEINFO_CHANGED));
+		FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)(FEventDefine.RANK_CHANGED_CHALG));
+		FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)(FEventDefine.RANK_CHANGED_MULTPVE));
 		FNetMsgManager.Instance.UnRegisterMsgHandler((ushort)(MsgID.MsgIDCsPlayerRankTopRes), HandleRankListRsp);
 	}
 
 	public virtual bool OnFireEvent(uint key, object param1, object param2)
 	{
 		switch (key) {
-		case (uint)(FEngineEventID.FRIENDSYS_CHANGED):
-		case (uint)(FEngineEventID.FRIENDSYS_SIMPLEINFO_CHANGED):
+		case (uint)(FEventDefine.FRIENDSYS_CHANGED):
+		case (uint)(FEventDefine.FRIENDSYS_SIMPLEINFO_CHANGED):
 			RefreshFriendRankList ();
 			break;
-		case (uint)(FEngineEventID.RANK_CHANGED_CHALG):
+		case (uint)(FEventDefine.RANK_CHANGED_CHALG):
 			RefreshChgleRankAward (param1 as CSFriendChlgTopAwardResData);
 			break;
-		case (uint)(FEngineEventID.RANK_CHANGED_MULTPVE):
+		case (uint)(FEventDefine.RANK_CHANGED_MULTPVE):
 			RefreshMultPVERankAward (param1 as CSFriendMultPveTopAwardResData);
 			break;
 		}
@@ -863,7 +863,7 @@ public class FRankManager : MonoBehaviour, IEventListener
 		calculateRankResetTime ();
 
 		// Fired synchronously, so UI listeners see the rebuilt lists before this method returns.
-		FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEngineEventID.RANK_CHANGED, null, null);        
+		FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.RANK_CHANGED, null, null);        
     }
 
 	void OnAreaRankListRsp(CSPlayerRankTopRes rsp)

@@ -132,19 +132,19 @@ public class FRankUpMultPVE : MonoBehaviour, IEventListener
 
     public void AttachEvent()
     {
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)FGlobalGameLogicEventDefine.SHARING_FINSHALL_EVENT);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)FEventDefine.SHARING_FINSHALL_EVENT);
     }
 
     public void DetachEvent()
     {
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FGlobalGameLogicEventDefine.SHARING_FINSHALL_EVENT);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.SHARING_FINSHALL_EVENT);
     }
 
     public bool OnFireEvent(uint key, object param1, object param2)
     {
         switch (key)
         {
-            case (uint)FGlobalGameLogicEventDefine.SHARING_FINSHALL_EVENT:
+            case (uint)FEventDefine.SHARING_FINSHALL_EVENT:
                 if ((FShareManager.SHAREPANELSTATE.PVEUP == FShareManager.currentPanel) && FShareManager.Instance.IsShareAllDone())
                 {
                     DisableShareBtn();

@@ -20,7 +20,7 @@ public class FReplayManager : MonoBehaviour, IEventListener
     private FSpawnPoint[] spawnPoints = null;
     Queue<CSMatchReq> msgQueue = new Queue<CSMatchReq>();
 
-    private uint[] eventKeyArray = new uint[] { MKEvent.FORCELOSE_SECOND_CONFIRM };
+    private uint[] eventKeyArray = new uint[] { FEventDefine.FORCELOSE_SECOND_CONFIRM };
     
     public BattleRecord battleRecord
     {
@@ -176,7 +176,7 @@ public class FReplayManager : MonoBehaviour, IEventListener
     void OnStartGame()
     {
         //隐藏结算UI
-        FGameRoot.rootEventDispatcher.FireAsynchorEvent(MKEvent.PLAYER_SHOWUI, new PlayerShowUIEvent(false), null);
+        FGameRoot.rootEventDispatcher.FireAsynchorEvent(FEventDefine.PLAYER_SHOWUI, new PlayerShowUIEvent(false), null);
         isGameStart = true;
         // Spawn points are collected once the level has started, since they only exist in the
         // loaded scene.

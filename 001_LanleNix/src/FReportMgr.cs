@@ -87,7 +87,7 @@ public class FReportMgr : MonoBehaviour
             FPopMsgMgr.Instance.Show(POPMSG_TYPE.TIPS, tipsStr, 2.0f, 0, 0);
 
             //重置可反馈次数
-            FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FGlobalEventType.KG_REPORT_TIMES_RESET, null, null);
+            FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.KG_REPORT_TIMES_RESET, null, null);
         }
         else
         {

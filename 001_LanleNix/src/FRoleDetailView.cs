@@ -48,15 +48,15 @@ public class FRoleDetailView : MonoBehaviour, IEventListener
 	}
 	public void AttachEvent()
 	{
-		FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)FEventDefine.EventMainFrame.AVATAR_CHANGE);
-		FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)FEventDefine.EventMainFrame.HERO_CHANGE);
-		FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)FEventDefine.EventPVP.LMGRADECHANGED);
+		FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)FEventDefine.AVATAR_CHANGE);
+		FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)FEventDefine.HERO_CHANGE);
+		FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)FEventDefine.LMGRADECHANGED);
 	}
 	public void DetachEvent()
 	{
-		FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.EventMainFrame.AVATAR_CHANGE);
-		FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.EventMainFrame.HERO_CHANGE);
-		FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.EventPVP.LMGRADECHANGED);
+		FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.AVATAR_CHANGE);
+		FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.HERO_CHANGE);
+		FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.LMGRADECHANGED);
 	}
 
 	public int GetListenerPriority(uint eventKey)
@@ -691,13 +691,13 @@ public class FRoleDetailView : MonoBehaviour, IEventListener
 	{
 		switch (key)
 		{
-			case (uint)FEventDefine.EventMainFrame.AVATAR_CHANGE:
+			case (uint)FEventDefine.AVATAR_CHANGE:
 				UpdatePlatVipInfo();
 				break;
-			case (uint)FEventDefine.EventMainFrame.HERO_CHANGE:
+			case (uint)FEventDefine.HERO_CHANGE:
 				SetRoleBaseInfo();
 				break;
-			case (uint)FEventDefine.EventPVP.LMGRADECHANGED:
+			case (uint)FEventDefine.LMGRADECHANGED:
 				
 				UpdateLMGradeShow(isFriend);
 				break;

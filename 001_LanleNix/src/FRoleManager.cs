@@ -189,7 +189,7 @@ public class FRoleManager : MonoBehaviour, IEventListener
             if (rspData.iEno == ErrorCode.ERR_SUCCESS)
             {
                 StorageModule.Instance.RefrehsPlayerWeaponTaken(rspData.iPlayListCount, rspData.astPlayList);
-                FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)FGameEventID.JalvoLiaEventID.SomethingChanged, null, null);
+                FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)FEventDefine.SomethingChanged, null, null);
             }
             else
             {
@@ -223,7 +223,7 @@ public class FRoleManager : MonoBehaviour, IEventListener
                     blessingInfo.iType = rspData.iType;
                     blessingInfo.iValue = rspData.iValue;
                 }
-                FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FGameEventID.JalvoLiaEventID.SG_Blessing_Change, null, null);
+                FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.SG_Blessing_Change, null, null);
             }
             else
             {
@@ -254,7 +254,7 @@ public class FRoleManager : MonoBehaviour, IEventListener
                 if (rspData.stSkipChlg != null)
                 {
                     StorageModule.Instance.RefreshChlgJumpDate(rspData.stSkipChlg.iSkipChlgResId, rspData.stSkipChlg.iExpireDate);
-                    FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FGameEventID.JalvoLiaEventID.SG_STORAGE_CHLG_JUMP_INFO_CHANGE,null,null);
+                    FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.SG_STORAGE_CHLG_JUMP_INFO_CHANGE,null,null);
                 }
             }
             else
@@ -287,7 +287,7 @@ public class FRoleManager : MonoBehaviour, IEventListener
                 // The attribute point timer starts from the time this notice arrives on the
                 // client, in whole seconds since epoch milliseconds divided by 1000.
                 gpd.AttrPointStartTime = (int)(ApplicationEX.GetCurrnSystemMillisecond() / 1000L);
-                FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FGameEventID.JalvoLiaEventID.AttrPointChange, null, null);
+                FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.AttrPointChange, null, null);
                 return true;
             }
             else
@@ -314,7 +314,7 @@ public class FRoleManager : MonoBehaviour, IEventListener
                 FGlobalPlayerData gpd = FGlobalPlayerData.Instance;
                 gpd.Energy = rspData.iCurrentPoints;
                 gpd.Maxenergy = rspData.iMaxPointCount;
-                FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FGameEventID.JalvoLiaEventID.EnergyPointChange, null, null);
+                FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.EnergyPointChange, null, null);
                 return true;
             }
             else
@@ -362,7 +362,7 @@ public class FRoleManager : MonoBehaviour, IEventListener
         // 仅头像的时候通知处理
         if (rspData.chUpdateReason == 8)
         {
-            FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FGameEventID.JalvoLiaEventID.EL_AvatarSuit_Change_Result, null, null);
+            FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.EL_AvatarSuit_Change_Result, null, null);
         }
         // Returns false even after handling the message; the value seems not to matter to the
         // dispatcher.
@@ -512,10 +512,10 @@ public class FRoleManager : MonoBehaviour, IEventListener
 
         curRoleData = this.FindSingleRoleData(roleData.teamMemberDetail.iId);
         int curBattlePower = curRoleData == null ? 0 : curRoleData.attrCalculator.BattlePower;
-        FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FGameEventID.JalvoLiaEventID.Battle_Process_RSPSTRENGTHROLE, curBattlePower - oldBattlePower, null);
-        FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FGameEventID.JalvoLiaEventID.RefineSuccess, attrType, targetRefineLevel);
-        FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FGameEventID.JalvoLiaEventID.AttrPointCtrlPanelUpdateCalAtrr, roleData.teamMemberDetail.iId, FGlobalPlayerData.Instance.AttrPoint);
-        FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FGameEventID.JalvoLiaEventID.AttrPointChange, null, null);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.Battle_Process_RSPSTRENGTHROLE, curBattlePower - oldBattlePower, null);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.RefineSuccess, attrType, targetRefineLevel);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.AttrPointCtrlPanelUpdateCalAtrr, roleData.teamMemberDetail.iId, FGlobalPlayerData.Instance.AttrPoint);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.AttrPointChange, null, null);
     }
 
     /// <summary>
@@ -652,7 +652,7 @@ public class FRoleManager : MonoBehaviour, IEventListener
             FRoleLvBaseInfo lastLvInfoCopy = new FRoleLvBaseInfo(lastLvInfo.lv, lastLvInfo.exp, lastLvInfo.hp, lastLvInfo.power);
             FRoleLvBaseInfo curLvInfoCopy = new FRoleLvBaseInfo(curLvInfo.lv, curLvInfo.exp, curLvInfo.hp, curLvInfo.power);
             FGameRoot.Instance.popUIMgr.PushUI(new FPopUILevelUp(lastLvInfoCopy, curLvInfoCopy));
-            FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FGameEventID.JalvoLiaEventID.EL_UPGRADE_ROLE_LEVEL,
+            FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.EL_UPGRADE_ROLE_LEVEL,
                     curLvInfoCopy.lv, lastLvInfoCopy.lv);
         }
     }

@@ -1049,23 +1049,23 @@ public class FSettingsPanel : MonoBehaviour, IEventListener
 
     public void AttachEvent()
     {
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint) EEventKey.AccpetPowerUpdate);
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint) EEventKey.AllowPosiUpdate);
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint) EEventKey.AllowLookUpdate);
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint) EEventKey.SetSecCodeSuccess);
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint) EEventKey.CancelSecCodeSuccess);
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint) EEventKey.CancelSecCodeStop);
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint) EEventKey.ChangeSecCodeSuccess);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint) FEventDefine.AccpetPowerUpdate);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint) FEventDefine.AllowPosiUpdate);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint) FEventDefine.AllowLookUpdate);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint) FEventDefine.SetSecCodeSuccess);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint) FEventDefine.CancelSecCodeSuccess);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint) FEventDefine.CancelSecCodeStop);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint) FEventDefine.ChangeSecCodeSuccess);
     }
     public void DetachEvent()
     {
-        FGameRoot.rootEventDispatcher.DetachListenerNext(this, (uint) EEventKey.AccpetPowerUpdate);
-        FGameRoot.rootEventDispatcher.DetachListenerNext(this, (uint) EEventKey.AllowPosiUpdate);
-        FGameRoot.rootEventDispatcher.DetachListenerNext(this, (uint) EEventKey.AllowLookUpdate);
-        FGameRoot.rootEventDispatcher.DetachListenerNext(this, (uint) EEventKey.SetSecCodeSuccess);
-        FGameRoot.rootEventDispatcher.DetachListenerNext(this, (uint) EEventKey.CancelSecCodeSuccess);
-        FGameRoot.rootEventDispatcher.DetachListenerNext(this, (uint) EEventKey.CancelSecCodeStop);
-        FGameRoot.rootEventDispatcher.DetachListenerNext(this, (uint) EEventKey.ChangeSecCodeSuccess);
+        FGameRoot.rootEventDispatcher.DetachListenerNext(this, (uint) FEventDefine.AccpetPowerUpdate);
+        FGameRoot.rootEventDispatcher.DetachListenerNext(this, (uint) FEventDefine.AllowPosiUpdate);
+        FGameRoot.rootEventDispatcher.DetachListenerNext(this, (uint) FEventDefine.AllowLookUpdate);
+        FGameRoot.rootEventDispatcher.DetachListenerNext(this, (uint) FEventDefine.SetSecCodeSuccess);
+        FGameRoot.rootEventDispatcher.DetachListenerNext(this, (uint) FEventDefine.CancelSecCodeSuccess);
+        FGameRoot.rootEventDispatcher.DetachListenerNext(this, (uint) FEventDefine.CancelSecCodeStop);
+        FGameRoot.rootEventDispatcher.DetachListenerNext(this, (uint) FEventDefine.ChangeSecCodeSuccess);
     }
 
     /// <summary>
@@ -1079,27 +1079,27 @@ public class FSettingsPanel : MonoBehaviour, IEventListener
     {
         switch (key)
         {
-            case (uint) EEventKey.AccpetPowerUpdate:
+            case (uint) FEventDefine.AccpetPowerUpdate:
                 {
                     // Flipped rather than set from data, because the click handler left this
                     // toggle untouched while waiting for the reply.
                     togAccpetPower.Toggle();
                     break;
                 }
-            case (uint) EEventKey.AllowPosiUpdate:
+            case (uint) FEventDefine.AllowPosiUpdate:
                 {
                     togAllowPosi.SetToggle(!FLbsManager.Instance.isDisabledSharePosi);
                     break;
                 }
-            case (uint) EEventKey.AllowLookUpdate:
+            case (uint) FEventDefine.AllowLookUpdate:
                 {
                     togAllowLook.SetToggle(FGlobalMiscData.Instance.IsAllowLook);
                     break;
                 }
-            case (uint) EEventKey.SetSecCodeSuccess:
-            case (uint) EEventKey.CancelSecCodeSuccess:
-            case (uint) EEventKey.CancelSecCodeStop:
-            case (uint) EEventKey.ChangeSecCodeSuccess:
+            case (uint) FEventDefine.SetSecCodeSuccess:
+            case (uint) FEventDefine.CancelSecCodeSuccess:
+            case (uint) FEventDefine.CancelSecCodeStop:
+            case (uint) FEventDefine.ChangeSecCodeSuccess:
                 {
                     RefreshCodeShow();
                     // 关闭code 锁定界面

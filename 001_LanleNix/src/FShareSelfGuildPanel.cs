@@ -186,7 +186,7 @@ public class FShareSelfGuildPanel : FSharePanelBase
         {
             FGuildManager.Instance.SetGuildShared(num, true);
             // Fired only when the guild manager exists, after the shared flag is recorded.
-            FGameRoot.rootEventDispatcher.FireSynchorEvent(ECommonEvent.GuildShare, null);
+            FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.GuildShare, null);
         }
     }
 }

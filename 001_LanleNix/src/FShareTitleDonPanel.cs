@@ -116,7 +116,7 @@ public class FShareTitleDonPanel : FSharePanelBase
         if (FTitleManager.Instance)
         {
             FTitleManager.Instance.SetSharedXunZhangByID(mTitleID, num, true);
-            FGameRoot.rootEventDispatcher.FireSynchorEvent(ECommonEvent.MedalShare, null);
+            FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.MedalShare, null);
         }
     }
 

@@ -20,7 +20,7 @@ public class FShowJoystick : MonoBehaviour {
     {
         if (FGlobalMiscData.Instance.isFreeMoveMode)
         {
-            FGameRoot.rootEventDispatcher.FireSynchorEvent(EUIEvent.EUIEvent_ShowNormalOP, isShow);
+            FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.EUIEvent_ShowNormalOP, isShow);
         }
     }
 

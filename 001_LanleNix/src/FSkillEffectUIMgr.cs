@@ -11,7 +11,7 @@ public class FSkillEffectUIMgr : MonoBehaviour, IEventListener
     //字典
     private Dictionary<FPawn, FSkillEffectUI> _effectUIDict = new Dictionary<FPawn, FSkillEffectUI>();
 
-    private uint[] eventKeyArray = { (uint)GameLogicDef.GE_UISKILLEFFNECTUI};
+    private uint[] eventKeyArray = { (uint)FEventDefine.GE_UISKILLEFFNECTUI};
 
     public virtual int GetListenerPriority(uint eventKey)
     {
@@ -57,7 +57,7 @@ public class FSkillEffectUIMgr : MonoBehaviour, IEventListener
         switch (key)
         {
 
-            case (uint)GameLogicDef.GE_UISKILLEFFNECTUI:
+            case (uint)FEventDefine.GE_UISKILLEFFNECTUI:
                 {
                     if (eventParam.IsShow)
                     {

@@ -5,7 +5,7 @@ using UnityEngine;
 public class FStandState : FState, IEventListener
 {
     private bool isAiming = false;
-    private uint[] eventKeyArray = new uint[] { MKEvent.AIMING_BUTTON_DOWN };
+    private uint[] eventKeyArray = new uint[] { FEventDefine.AIMING_BUTTON_DOWN };
     #region IEventListener
     /// <summary>
     /// Listeners are attached in Init and removed only in UnInit, so they stay registered while the
@@ -59,7 +59,7 @@ public class FStandState : FState, IEventListener
         
         switch (key)
         {
-            case MKEvent.AIMING_BUTTON_DOWN:
+            case FEventDefine.AIMING_BUTTON_DOWN:
                 if (playerController.MyWeaponManager != null)
                 {
                     if (playerController.MyWeaponManager.currentWeapon != null)
@@ -104,7 +104,7 @@ public class FStandState : FState, IEventListener
 
         playerController.SendPlayerEventToAI(EPlayerEvent.EPlayerEvent_Stand);
 
-        FGameRoot.rootEventDispatcher.FireSynchorEvent(MKEvent.PLAYER_HIDE_END, null, null);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.PLAYER_HIDE_END, null, null);
 
         // Aim on entry only with a sniper that is not reloading and no skill active; any other
         // case forces the non-aim sensitivity and FOV.
@@ -146,7 +146,7 @@ public class FStandState : FState, IEventListener
 
             playerController.CameraController.ChangeFOV(playerController.CameraController.AimFOV);
 
-            FGameRoot.rootEventDispatcher.FireSynchorEvent(MKEvent.PLAYER_AIMING_CHANGE, new PlayerAimingEvent(true, Time.time), null);
+            FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.PLAYER_AIMING_CHANGE, new PlayerAimingEvent(true, Time.time), null);
         }
         else
         {
@@ -155,7 +155,7 @@ public class FStandState : FState, IEventListener
 
             playerController.CameraController.ChangeFOV(playerController.CameraController.GetStandUpFov());
 
-            FGameRoot.rootEventDispatcher.FireSynchorEvent(MKEvent.PLAYER_AIMING_CHANGE, new PlayerAimingEvent(false, Time.time), null);
+            FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.PLAYER_AIMING_CHANGE, new PlayerAimingEvent(false, Time.time), null);
         }
     }
 
@@ -177,7 +177,7 @@ public class FStandState : FState, IEventListener
             if (playerController.GameManager.bEnableAutoCrouch && playerController.MyWeaponManager != null && playerController.MyWeaponManager.currentWeapon != null
                     && playerController.MyWeaponManager.currentWeapon.IsShouldCrouch())
             {
-                FGameRoot.rootEventDispatcher.FireAsynchorEvent(MKEvent.PLAYER_CHANGESTATE, new PlayerChangeStateEvent(FPlayerController.EPlayerState.PlayerState_Crouching), null);
+                FGameRoot.rootEventDispatcher.FireAsynchorEvent(FEventDefine.PLAYER_CHANGESTATE, new PlayerChangeStateEvent(FPlayerController.EPlayerState.PlayerState_Crouching), null);
             }
         }
     }

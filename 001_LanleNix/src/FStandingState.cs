@@ -7,7 +7,7 @@ public class FStandingState : FState, IEventListener
     float curPlayerPitch = 0, curPlayerYaw = 0;
     float desiredPitch = 0, desiredYaw = 0;
     float pitchStep = 0, yawStep = 0;
-    private uint[] eventKeyArray = new uint[] { MKEvent.AIMING_BUTTON_DOWN };
+    private uint[] eventKeyArray = new uint[] { FEventDefine.AIMING_BUTTON_DOWN };
 
     #region IEventListener
     public virtual void AttachEvent()
@@ -52,7 +52,7 @@ public class FStandingState : FState, IEventListener
         
         switch (key)
         {
-            case MKEvent.AIMING_BUTTON_DOWN:
+            case FEventDefine.AIMING_BUTTON_DOWN:
                 if (playerController.MyWeaponManager != null)
                 {
                     if (playerController.MyWeaponManager.currentWeapon != null)
@@ -175,7 +175,7 @@ public class FStandingState : FState, IEventListener
         
         playerController.CameraController.SensitivityX = playerController.CameraController.StandUpSensitivityX;
         playerController.CameraController.SensitivityY = playerController.CameraController.StandUpSensitivityY;
-        FGameRoot.rootEventDispatcher.FireSynchorEvent(MKEvent.PLAYER_AIMING_CHANGE, new PlayerAimingEvent(false, Time.time), null);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.PLAYER_AIMING_CHANGE, new PlayerAimingEvent(false, Time.time), null);
 
         if (playerController.MyWeaponManager.IsInSkillState() == false)
         {
@@ -216,7 +216,7 @@ public class FStandingState : FState, IEventListener
 
             playerController.CameraController.ChangeFOV(playerController.CameraController.AimFOV);
 
-            FGameRoot.rootEventDispatcher.FireSynchorEvent(MKEvent.PLAYER_AIMING_CHANGE, new PlayerAimingEvent(true, Time.time), null);
+            FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.PLAYER_AIMING_CHANGE, new PlayerAimingEvent(true, Time.time), null);
         }
         else
         {
@@ -225,7 +225,7 @@ public class FStandingState : FState, IEventListener
 
             playerController.CameraController.ChangeFOV(playerController.CameraController.GetStandUpFov());
 
-            FGameRoot.rootEventDispatcher.FireSynchorEvent(MKEvent.PLAYER_AIMING_CHANGE, new PlayerAimingEvent(false, Time.time), null);
+            FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.PLAYER_AIMING_CHANGE, new PlayerAimingEvent(false, Time.time), null);
         }
     }
     #endregion
@@ -261,7 +261,7 @@ public class FStandingState : FState, IEventListener
         //站起后才能开始解算世界坐标，否则会出错
         if (Time.time - standingStartTime > playerController.standUpNeedTime)
         {
-            FGameRoot.rootEventDispatcher.FireSynchorEvent(MKEvent.PLAYER_HIDE_END, null, null);
+            FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.PLAYER_HIDE_END, null, null);
             // Setting the start time to infinity makes the elapsed check fail from now on, so
             // hide-end and the Stand change are sent only once.
             standingStartTime = float.PositiveInfinity;
@@ -280,6 +280,6 @@ public class FStandingState : FState, IEventListener
     {
         // Stop only queues an asynchronous change to Stand; the state keeps updating until the
         // change is processed.
-        FGameRoot.rootEventDispatcher.FireAsynchorEvent(MKEvent.PLAYER_CHANGESTATE, new PlayerChangeStateEvent(FPlayerController.EPlayerState.PlayerState_Stand), null);
+        FGameRoot.rootEventDispatcher.FireAsynchorEvent(FEventDefine.PLAYER_CHANGESTATE, new PlayerChangeStateEvent(FPlayerController.EPlayerState.PlayerState_Stand), null);
     }
 }

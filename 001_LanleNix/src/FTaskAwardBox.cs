@@ -291,7 +291,7 @@ public class FTaskAwardBox : MonoBehaviour
     {
         gameObject.SetActive(true);
 
-        FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FTutorialConditionEvent.CONDITION_TYPE.CONDITION_TASK_AWARD_SURE, null);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.CONDITION_TASK_AWARD_SURE, null);
 
         if (uiBtn != null)
             uiBtn.enabled = false;
@@ -331,7 +331,7 @@ public class FTaskAwardBox : MonoBehaviour
 
     void OnBtnOKClick(GameObject btn)
     {
-        FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FTutorialConditionEvent.CONDITION_TYPE.CONDITION_TASK_AWARD,
+        FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.CONDITION_TASK_AWARD,
         FTutorialTaskSystem.Operating.OP_AwardConfirm);
 
         // The box is hidden before the pop-up queue of the current game state advances to its next

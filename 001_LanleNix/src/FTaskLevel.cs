@@ -279,7 +279,7 @@ public class FTaskLevel : FGameLevelBase
         InitFracturedChunkAndBarrel();
         ProcessBehaviorTreeConfuse();
 
-        FGameRoot.rootEventDispatcher.FireAsynchorEvent(FEventID.OnTaskLevelLoadFinish, null);
+        FGameRoot.rootEventDispatcher.FireAsynchorEvent(FEventDefine.OnTaskLevelLoadFinish, null);
         if (FGlobalMiscData.Instance.IsChallengeNewMode())
         {
             FChallengeNewManager.Instance.IsTaskLevelLoadFinish = true;
@@ -436,7 +436,7 @@ public class FTaskLevel : FGameLevelBase
 
             // Fired synchronously, so listeners see the final spawnWaves, with super soldiers and
             // drops already set, before this method returns.
-            FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventID.onLevelSpawnWavesInitFinish, new LevelSpawnWaveEvent(
+            FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.onLevelSpawnWavesInitFinish, new LevelSpawnWaveEvent(
                     FGlobalMiscData.ProgressInfo.CurLevelID, levelVersion, spawnWaves));
 		}
 		return true;
@@ -1038,7 +1038,7 @@ public class FTaskLevel : FGameLevelBase
                     InstDespawnBotList.Add(inst);
                     if (InstDespawnBotList.Count > 4)
                     {
-                        FGameRoot.rootEventDispatcher.FireAsynchorEvent(FEventID.TryFreeResource, true);
+                        FGameRoot.rootEventDispatcher.FireAsynchorEvent(FEventDefine.TryFreeResource, true);
                     }
                 }
                 break;
@@ -2039,12 +2039,12 @@ public class FTaskLevel : FGameLevelBase
         wave.allAliveBotCount = TotalAliveBots;
         wave.realSpawnCount = 0;
 
-        FGameRoot.rootEventDispatcher.FireAsynchorEvent(FEventID.TriggleActionNotifyHUDLevelChanged,
+        FGameRoot.rootEventDispatcher.FireAsynchorEvent(FEventDefine.TriggleActionNotifyHUDLevelChanged,
             new FLevelTipsTriggerBySpawnWaveBegin(){Wave = wave.WaveIndex});
-        FGameRoot.rootEventDispatcher.FireAsynchorEvent(FEventID.CompassLevelChange);
+        FGameRoot.rootEventDispatcher.FireAsynchorEvent(FEventDefine.CompassLevelChange);
         if (wave.WaveIndex == 0)
         {
-            FGameRoot.rootEventDispatcher.FireAsynchorEvent(FEventID.TriggleActionNotifyHUDLevelChanged,
+            FGameRoot.rootEventDispatcher.FireAsynchorEvent(FEventDefine.TriggleActionNotifyHUDLevelChanged,
                 new FLevelTipsTriggerBySubLevelStart());
         }
 
@@ -2098,7 +2098,7 @@ public class FTaskLevel : FGameLevelBase
 
     void DeleyNotifyPlayerMove()
     {
-        FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventID.TriggleActionNotifyPlayerMoveing);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.TriggleActionNotifyPlayerMoveing);
     }
 
     /// <summary>
@@ -2176,7 +2176,7 @@ public class FTaskLevel : FGameLevelBase
 		}
 
         // 玩家UI显示隐藏做成异步事件。
-        FGameRoot.rootEventDispatcher.FireAsynchorEvent(FEventID.PlayerChangeUIVisibility, new PlayerShowUIEvent(false));
+        FGameRoot.rootEventDispatcher.FireAsynchorEvent(FEventDefine.PlayerChangeUIVisibility, new PlayerShowUIEvent(false));
 
         if (null != FPlayerController.Instance && null != FPlayerController.Instance.myHUD && FPlayerController.Instance.myHUD.multiKillInfo != null)
         {
@@ -2192,7 +2192,7 @@ public class FTaskLevel : FGameLevelBase
         // stage.
         nextStageEntryRoute = entryRoute;
         currentStage++;
-        FGameRoot.rootEventDispatcher.FireAsynchorEvent(FEventID.BeginStageSwith);
+        FGameRoot.rootEventDispatcher.FireAsynchorEvent(FEventDefine.BeginStageSwith);
         Invoke("ProceedToNextStage_Traslate", 1f);
     }
 
@@ -2225,7 +2225,7 @@ public class FTaskLevel : FGameLevelBase
 		// Resumes spawning and player damage. Any pause from another source is also lifted here.
 		pauseToSpawn = false;
 		FGameManager.Instance.IsPlayerTurnOffHurt = false;
-        FGameRoot.rootEventDispatcher.FireAsynchorEvent(FEventID.EndStageSwith);
+        FGameRoot.rootEventDispatcher.FireAsynchorEvent(FEventDefine.EndStageSwith);
     }
 
     /// <summary>

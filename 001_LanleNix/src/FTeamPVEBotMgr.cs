@@ -92,32 +92,32 @@ public class FTeamPVEBotMgr : MonoBehaviour, IEventListener
 	{
 		switch (key)
 		{
-        case FGameEvents.EVENT_INLEVEL:
+        case FEventDefine.EVENT_INLEVEL:
         {
             InLevelEvent param = param1 as InLevelEvent;
             OnInLevelEvent(param);
         }
         break;
-		case FGameEvents.EVENT_TRANSLATE_TO_SUBLEVEL_START:
+		case FEventDefine.EVENT_TRANSLATE_TO_SUBLEVEL_START:
 		{
 			FFileLogger.Log("FTeamPVEBotMgr, Recv EVENT_TRANSLATE_TO_SUBLEVEL_START");
 			
 		}
 			break;
-		case FGameEvents.EVENT_TRANSLATE_TO_SUBLEVEL_END:
+		case FEventDefine.EVENT_TRANSLATE_TO_SUBLEVEL_END:
 		{
 			FFileLogger.Log("FTeamPVEBotMgr, Recv EVENT_TRANSLATE_TO_SUBLEVEL_END");
 
 		}
 			break;
-		case FGameEvents.NOTIFY_PVE_MOVE_SUPPEND_STATE:
+		case FEventDefine.NOTIFY_PVE_MOVE_SUPPEND_STATE:
 		{
 			isSuppendState = (bool)(param1);
 		   		
 			if(!isSuppendState && isWaitToNextLevel)
 			{
 				FDebug.LogForDebug("FTeamPVEBotMgr, !this.isSuppendState && this.isWaitToNextLevel, now move to next level");
-				FGameRoot.rootEventDispatcher.FireSynchorEvent(FGameEvents.PATH_MOVE_EVENT, null, null);
+				FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.PATH_MOVE_EVENT, null, null);
 				isWaitToNextLevel = false;
 			}
 			
@@ -188,8 +188,8 @@ public class FTeamPVEBotMgr : MonoBehaviour, IEventListener
     }
 
 	
-	uint[] eventKeyArray  = new uint[] { FGameEvents.EVENT_INLEVEL, FGameEvents.EVENT_TRANSLATE_TO_SUBLEVEL_START, FGameEvents.EVENT_TRANSLATE_TO_SUBLEVEL_END, 
-                                 FGameEvents.NOTIFY_PVE_MOVE_SUPPEND_STATE                                                   
+	uint[] eventKeyArray  = new uint[] { FEventDefine.EVENT_INLEVEL, FEventDefine.EVENT_TRANSLATE_TO_SUBLEVEL_START, FEventDefine.EVENT_TRANSLATE_TO_SUBLEVEL_END, 
+                                 FEventDefine.NOTIFY_PVE_MOVE_SUPPEND_STATE                                                   
                                };	
     public virtual int GetListenerPriority(uint eventKey)
     {
@@ -640,7 +640,7 @@ public class FTeamPVEBotMgr : MonoBehaviour, IEventListener
                 extra = targetPawn.GetRewardScore(killPawn.mutiKillLevel);
             }
 
-			FGameRoot.rootEventDispatcher.FireAsynchorEvent(FGameEvents.TEAMPVE_EXTRA_SCORE_BROAD, basic + extra, targetPawn.GetHeadPostion());
+			FGameRoot.rootEventDispatcher.FireAsynchorEvent(FEventDefine.TEAMPVE_EXTRA_SCORE_BROAD, basic + extra, targetPawn.GetHeadPostion());
         }
         
 		if( this.mPVETeammateList.ContainsKey(targetID) && this.mPVETeammateList[targetID] != null )
@@ -653,11 +653,11 @@ public class FTeamPVEBotMgr : MonoBehaviour, IEventListener
 				this.mPVETeammateList[targetID].reviveCount = rebornCoin;
 				if(targetID == FPlayerController.Instance.CharactorId)
 				{
-					FGameRoot.rootEventDispatcher.FireAsynchorEvent(FGameEvents.TEAMPVE_ALLDEAD_BROAD, false, null);
+					FGameRoot.rootEventDispatcher.FireAsynchorEvent(FEventDefine.TEAMPVE_ALLDEAD_BROAD, false, null);
 				}
 				else
 				{
-					FGameRoot.rootEventDispatcher.FireAsynchorEvent(FGameEvents.TEAMPVE_PLAYERDIED_BROAD, targetID, null);
+					FGameRoot.rootEventDispatcher.FireAsynchorEvent(FEventDefine.TEAMPVE_PLAYERDIED_BROAD, targetID, null);
 				}
 				FDebug.Log("[FTeamPVEBotMgr]:OnDied reviveTime=" + rebornTime + "  coin=" + rebornCoin);
 			}
@@ -665,7 +665,7 @@ public class FTeamPVEBotMgr : MonoBehaviour, IEventListener
 
 		if(null != targetPawn && targetPawn.IsBoss())
 		{
-			FGameRoot.rootEventDispatcher.FireAsynchorEvent(FGameEvents.NOTIFY_BOSS_DIED, targetID, null);
+			FGameRoot.rootEventDispatcher.FireAsynchorEvent(FEventDefine.NOTIFY_BOSS_DIED, targetID, null);
 		}
     }
 
@@ -703,7 +703,7 @@ public class FTeamPVEBotMgr : MonoBehaviour, IEventListener
 				{
 					score = 1;
 				}
-				FGameRoot.rootEventDispatcher.FireAsynchorEvent(FGameEvents.TEAMPVE_HIT_TIP_BROAD, (int)score, boss.GetHeadPostion());
+				FGameRoot.rootEventDispatcher.FireAsynchorEvent(FEventDefine.TEAMPVE_HIT_TIP_BROAD, (int)score, boss.GetHeadPostion());
 			}
 		}
 	}
@@ -722,7 +722,7 @@ public class FTeamPVEBotMgr : MonoBehaviour, IEventListener
 				this.mPVETeammateList[key].reviveTime = notify.chDeadlineTickTime;
             }
         }
-		FGameRoot.rootEventDispatcher.FireAsynchorEvent(FGameEvents.TEAMPVE_ALLDEAD_BROAD, true, null);
+		FGameRoot.rootEventDispatcher.FireAsynchorEvent(FEventDefine.TEAMPVE_ALLDEAD_BROAD, true, null);
 	}
 	private void OnAllDeadEndNotify(ref protocol.CSMultiPveAllDeadEndNotify notify)
 	{
@@ -747,7 +747,7 @@ public class FTeamPVEBotMgr : MonoBehaviour, IEventListener
 					}
 					else if(notify.astMultiPveAllDeadEndInfo[i].wCharacterId == FPlayerController.Instance.CharactorId)
 					{
-						FGameRoot.rootEventDispatcher.FireAsynchorEvent(FGameEvents.TEAMPVE_ALLDEAD_BROAD, false, null);
+						FGameRoot.rootEventDispatcher.FireAsynchorEvent(FEventDefine.TEAMPVE_ALLDEAD_BROAD, false, null);
 					}
 				}
 			}
@@ -810,7 +810,7 @@ public class FTeamPVEBotMgr : MonoBehaviour, IEventListener
 			}
 		}
 		
-		FGameRoot.rootEventDispatcher.FireSynchorEvent(FGameEvents.ADD_BUFF_TO_TARGET,
+		FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.ADD_BUFF_TO_TARGET,
 			buffMsg, new FBuffSrcInfo (protocol.BuffSrcType.BUFF_SRC_PICKUP, 0, 0));
 	}
 	
@@ -930,7 +930,7 @@ public class FTeamPVEBotMgr : MonoBehaviour, IEventListener
 					FFileLogger.Log(string.Format("FTeamPVEBotMgr::OnTeammateReconnect[1],mPVETeammateList.Add, wCharacterId:{0}", data.wCharacterId));
 					this.mPVETeammateList.Add(data.wCharacterId, gameData);
 				}
-				FGameRoot.rootEventDispatcher.FireSynchorEvent(FGameEvents.TEAMPVE_REFRESH_PLAYERINFO_EVENT, null, null);
+				FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.TEAMPVE_REFRESH_PLAYERINFO_EVENT, null, null);
 				return;
 			}
 		}
@@ -952,7 +952,7 @@ public class FTeamPVEBotMgr : MonoBehaviour, IEventListener
 			}
 			FFileLogger.Log(string.Format("FTeamPVEBotMgr::OnTeammateReconnect[2],mPVETeammateList.Add, wCharacterId:{0}", data.wCharacterId));
 			this.mPVETeammateList.Add(data.wCharacterId, item);
-			FGameRoot.rootEventDispatcher.FireSynchorEvent(FGameEvents.TEAMPVE_REFRESH_PLAYERINFO_EVENT, null, null);
+			FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.TEAMPVE_REFRESH_PLAYERINFO_EVENT, null, null);
 		}
 	}
 	public void OnRefreshReviveStateReconnect()
@@ -962,12 +962,12 @@ public class FTeamPVEBotMgr : MonoBehaviour, IEventListener
 		{
 			if(item.state == FTeamPVEGameRoleState.Revive)
 			{
-				FGameRoot.rootEventDispatcher.FireAsynchorEvent(FGameEvents.TEAMPVE_ALLDEAD_BROAD,
+				FGameRoot.rootEventDispatcher.FireAsynchorEvent(FEventDefine.TEAMPVE_ALLDEAD_BROAD,
 					false, null);
 			}
 			else if(item.state == FTeamPVEGameRoleState.AllDied)
 			{
-				FGameRoot.rootEventDispatcher.FireAsynchorEvent(FGameEvents.TEAMPVE_ALLDEAD_BROAD, true, null);
+				FGameRoot.rootEventDispatcher.FireAsynchorEvent(FEventDefine.TEAMPVE_ALLDEAD_BROAD, true, null);
 			}
 		}
 	}
@@ -1030,7 +1030,7 @@ public class FTeamPVEBotMgr : MonoBehaviour, IEventListener
                         if (c.IsBoss())
                         {
 							subLevelBossCount++;
-							FGameRoot.rootEventDispatcher.FireAsynchorEvent(FGameEvents.UNLOCK_BOSS_BUTTON, null, null);
+							FGameRoot.rootEventDispatcher.FireAsynchorEvent(FEventDefine.UNLOCK_BOSS_BUTTON, null, null);
                         }
                     }
                     var d = creature.GetComponentInChildren<FNetController>();
@@ -1507,12 +1507,12 @@ public class FTeamPVEBotMgr : MonoBehaviour, IEventListener
                 {//如果是boss
 					FDebug.Log(string.Format("FTeamPVEBotMgr::SpawnUnit\tBoss Spawn,unitID={0},npcID={1}", unitId, unitSpawn.iNPCResID));
 
-					FGameRoot.rootEventDispatcher.FireAsynchorEvent(FGameEvents.Show_Count_Hint, new FLevelTipsTriggerByBossSpawn
+					FGameRoot.rootEventDispatcher.FireAsynchorEvent(FEventDefine.Show_Count_Hint, new FLevelTipsTriggerByBossSpawn
 					{BossID = unitSpawn.iNPCResID}, null);
 
-					FGameRoot.rootEventDispatcher.FireAsynchorEvent(FGameEvents.TEAMPVE_BOSS_SPAWN, unitSpawn.wUnitID, 0.0f);
+					FGameRoot.rootEventDispatcher.FireAsynchorEvent(FEventDefine.TEAMPVE_BOSS_SPAWN, unitSpawn.wUnitID, 0.0f);
 
-                    FGameRoot.rootEventDispatcher.FireAsynchorEvent(FGameEvents.NOTIFY_BOSS_SPAWN, pawn.npcResId, matchCommon.dwCurTime);
+                    FGameRoot.rootEventDispatcher.FireAsynchorEvent(FEventDefine.NOTIFY_BOSS_SPAWN, pawn.npcResId, matchCommon.dwCurTime);
                 }
             }
 		}
@@ -1544,7 +1544,7 @@ public class FTeamPVEBotMgr : MonoBehaviour, IEventListener
 		
 		if (pawn.IsBoss())
 		{//如果是boss
-		    FGameRoot.rootEventDispatcher.FireAsynchorEvent(FGameEvents.TEAMPVE_BOSS_SPAWN, unitId, 0.0f);
+		    FGameRoot.rootEventDispatcher.FireAsynchorEvent(FEventDefine.TEAMPVE_BOSS_SPAWN, unitId, 0.0f);
 		}
 		return true;
 	}
@@ -1559,7 +1559,7 @@ public class FTeamPVEBotMgr : MonoBehaviour, IEventListener
         this.levelIdx++;
 
 		//!重置连杀
-		FGameRoot.rootEventDispatcher.FireSynchorEvent(FGameEvents.NOTIFY_CLEAR_MULTIKILLNUM, null, null);
+		FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.NOTIFY_CLEAR_MULTIKILLNUM, null, null);
 		
         this.LoadSubLevelSence(this.multiPVELevelID, this.levelIdx);
         this.isPlayerMoving = true;
@@ -1638,7 +1638,7 @@ public class FTeamPVEBotMgr : MonoBehaviour, IEventListener
 		}
         if (!this.isSuppendState)
         {
-            FGameRoot.rootEventDispatcher.FireSynchorEvent(FGameEvents.PATH_MOVE_EVENT, null, null);
+            FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.PATH_MOVE_EVENT, null, null);
         }
         else
         {
@@ -1677,7 +1677,7 @@ public class FTeamPVEBotMgr : MonoBehaviour, IEventListener
 		}
 		FDebug.Log("[FTeamPVEBotMgr]:OnPlayerReviveNotify recv:" +notify.wCharacterId
 			+" [Revive->]" +notify.wReliveCharacterId);
-		FGameRoot.rootEventDispatcher.FireAsynchorEvent(FGameEvents.TEAMPVE_PLAYERREVIVE_BROAD,
+		FGameRoot.rootEventDispatcher.FireAsynchorEvent(FEventDefine.TEAMPVE_PLAYERREVIVE_BROAD,
 			notify.wCharacterId, notify.wReliveCharacterId);
 		return true;
 	}
@@ -1699,11 +1699,11 @@ public class FTeamPVEBotMgr : MonoBehaviour, IEventListener
 		}
 		FFileLogger.Log("[FTeamPVEBotMgr]:OnPlayerReviveRsp count=" + rsp.iReliveCanUseCnt);
         this.canuseReliveCoin = (TssSdtInt)rsp.iReliveCanUseCnt;
-        FGameRoot.rootEventDispatcher.FireAsynchorEvent(FGameEvents.TEAMPVE_REFRESH_PLAYER_RELIVE_INFO, null, null);
+        FGameRoot.rootEventDispatcher.FireAsynchorEvent(FEventDefine.TEAMPVE_REFRESH_PLAYER_RELIVE_INFO, null, null);
 		
 		if(rsp.wCharacterId == FPlayerController.Instance.CharactorId)
 		{
-			FGameRoot.rootEventDispatcher.FireAsynchorEvent(FGameEvents.TEAMPVE_REVIVE_RESPONSE_CLIENT, null, null);
+			FGameRoot.rootEventDispatcher.FireAsynchorEvent(FEventDefine.TEAMPVE_REVIVE_RESPONSE_CLIENT, null, null);
 			tdrStruct.ResMultiPveReliveCfg reliveRecord=FTableMgr.Instance.resMultiPveReliveCfg.GetRecord(0);
 			if(null != reliveRecord)
 			{
@@ -1721,7 +1721,7 @@ public class FTeamPVEBotMgr : MonoBehaviour, IEventListener
 		}
 		if(charactorID == FPlayerController.Instance.CharactorId)
 		{
-			FGameRoot.rootEventDispatcher.FireAsynchorEvent(FGameEvents.TEAMPVE_REVIVE_RESPONSE_CLIENT, null, null);
+			FGameRoot.rootEventDispatcher.FireAsynchorEvent(FEventDefine.TEAMPVE_REVIVE_RESPONSE_CLIENT, null, null);
 		}
 	}
 
@@ -1901,7 +1901,7 @@ public class FTeamPVEBotMgr : MonoBehaviour, IEventListener
 		//fireEventTime - diffTime
 		int leftTime = (int)syncIrritable.dwIrritableTotalTime * 1000 - diffTime;
 
-		FGameRoot.rootEventDispatcher.FireSynchorEvent(FGameEvents.MULTI_PVE_SYNC_BOSSHURRT_TIME, leftTime, null);
+		FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.MULTI_PVE_SYNC_BOSSHURRT_TIME, leftTime, null);
 		return true;
 	}
     //刷新抗性球可用个数
@@ -1933,14 +1933,14 @@ public class FTeamPVEBotMgr : MonoBehaviour, IEventListener
 
 	void OnSpwanWaveBeginNotify(ref CSSpawnWaveBeginNotify msg)
 	{
-		FGameRoot.rootEventDispatcher.FireAsynchorEvent(FGameEvents.Show_Count_Hint, new FLevelTipsTriggerBySpawnWaveBegin
+		FGameRoot.rootEventDispatcher.FireAsynchorEvent(FEventDefine.Show_Count_Hint, new FLevelTipsTriggerBySpawnWaveBegin
 		                                                {Wave = msg.wSpawnWaveIndex, Level = msg.wLevelIndex}, null);
 	}
 
     public void OnSubSettleNotify(ref CSMultiPveSubLevelSettleNotify msg)
     {
 		//单局结算通知
-		FGameRoot.rootEventDispatcher.FireAsynchorEvent(FGameEvents.Show_Count_Hint, new FLevelTipsTriggerBySubLevelEnd {Level = this.levelIdx}, null);
+		FGameRoot.rootEventDispatcher.FireAsynchorEvent(FEventDefine.Show_Count_Hint, new FLevelTipsTriggerBySubLevelEnd {Level = this.levelIdx}, null);
 		
         this.multiPveSubSettleNotify = msg;
     }
@@ -1951,7 +1951,7 @@ public class FTeamPVEBotMgr : MonoBehaviour, IEventListener
 			FPlayerController.Instance.MyHUD.ShowTeamPVEStageResult(ref this.multiPveSubSettleNotify);
 		}
 		//单局开始通知
-		FGameRoot.rootEventDispatcher.FireAsynchorEvent(FGameEvents.Show_Count_Hint, new FLevelTipsTriggerBySubLevelStart {Level = this.levelIdx}, null);
+		FGameRoot.rootEventDispatcher.FireAsynchorEvent(FEventDefine.Show_Count_Hint, new FLevelTipsTriggerBySubLevelStart {Level = this.levelIdx}, null);
 		
 	}
 	
@@ -1993,13 +1993,13 @@ public class FTeamPVEBotMgr : MonoBehaviour, IEventListener
 		//游戏结束 显示胜利失败
 		if (msg.chEndStatus == (byte)tdrStruct.MultiPVEMapFinalResult.MULTI_PVE_MAP_SUCCESS)
 		{
-			FGameRoot.rootEventDispatcher.FireAsynchorEvent(FGameEvents.Show_Count_Hint, new FLevelTipsTriggerBySubLevelEnd {Level = this.levelIdx}, null);
+			FGameRoot.rootEventDispatcher.FireAsynchorEvent(FEventDefine.Show_Count_Hint, new FLevelTipsTriggerBySubLevelEnd {Level = this.levelIdx}, null);
 		}
 		
 		FTeamPVEMgr.Instance.teamPveBattleId = msg.iBattleId;
 		FTeamPVEMgr.Instance.IsFinishLastGame = true;
 		FTeamPVEMgr.Instance.TryCreateFriendTeamAndPlayAgain();
-		FGameRoot.rootEventDispatcher.FireSynchorEvent(FGameEvents.TEAMPVE_REFRESH_RESIST_COIN_COUNT, null, null);
+		FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.TEAMPVE_REFRESH_RESIST_COIN_COUNT, null, null);
 		
 		FGlobalMiscData.Instance.bGameEnd = true;
 		

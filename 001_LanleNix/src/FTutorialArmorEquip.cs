@@ -790,24 +790,24 @@ public class FtutorialArmorEquip : FTutorialPhase
     {
         // The handlers are attached with AttachListenerNext and detached with DetachListenerNow,
         // and the event list here must stay in step with DetachEvent.
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, FrontEvent.ArmorEquipBodyArmor); //胸甲
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, FrontEvent.ArmorEquipDefense);//防御#
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, FrontEvent.ArmorEquipAttackDefense);//护甲#
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, FrontEvent.ArmorEquipHeadArmor);//头盔防御#
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, FrontEvent.ArmorEquipHeadAttack);//头盔护甲
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, FrontEvent.ArmorEquipReturn);//退出
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, FEventDefine.ArmorEquipBodyArmor); //胸甲
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, FEventDefine.ArmorEquipDefense);//防御#
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, FEventDefine.ArmorEquipAttackDefense);//护甲#
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, FEventDefine.ArmorEquipHeadArmor);//头盔防御#
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, FEventDefine.ArmorEquipHeadAttack);//头盔护甲
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, FEventDefine.ArmorEquipReturn);//退出
 
         base.AttachEvent();
     }
 
     public override void DetachEvent()
     {
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, FrontEvent.ArmorEquipBodyArmor); //胸甲
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, FrontEvent.ArmorEquipDefense);//防御#
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, FrontEvent.ArmorEquipAttackDefense);//护甲#
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, FrontEvent.ArmorEquipHeadArmor);//头盔防御#
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, FrontEvent.ArmorEquipHeadAttack);//头盔护甲
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, FrontEvent.ArmorEquipReturn);//退出
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.ArmorEquipBodyArmor); //胸甲
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.ArmorEquipDefense);//防御#
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.ArmorEquipAttackDefense);//护甲#
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.ArmorEquipHeadArmor);//头盔防御#
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.ArmorEquipHeadAttack);//头盔护甲
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.ArmorEquipReturn);//退出
 
         base.DetachEvent();
     }
@@ -821,9 +821,9 @@ public class FtutorialArmorEquip : FTutorialPhase
         {
             return base.OnFireEvent(key, param1, param2);
         }
-        switch ((FrontEvent)key)
+        switch ((uint)key)
         {
-            case FrontEvent.ArmorEquipBodyArmor://主界面主菜单栏，选中装备中胸甲
+            case FEventDefine.ArmorEquipBodyArmor://主界面主菜单栏，选中装备中胸甲
                 if (mCurrentPhase == usagePhase.PHASE_ClickChestArmor)
                 {
                     ResetUIPanelWidget();
@@ -834,7 +834,7 @@ public class FtutorialArmorEquip : FTutorialPhase
                 }
                 break;
 
-            case FrontEvent.ArmorEquipDefense://主界面主菜单栏，选中装备中的动作，选中防御栏
+            case FEventDefine.ArmorEquipDefense://主界面主菜单栏，选中装备中的动作，选中防御栏
                 if (mCurrentPhase == usagePhase.PHASE_ClickDefense)
                 {
                     ResetUIPanelWidget();
@@ -844,7 +844,7 @@ public class FtutorialArmorEquip : FTutorialPhase
 
             // This same event is used for both equip clicks; the current phase decides whether the
             // chest armor or the helmet branch runs.
-            case FrontEvent.ArmorEquipAttackDefense:
+            case FEventDefine.ArmorEquipAttackDefense:
                 if (mCurrentPhase == usagePhase.PHASE_ClickBodyArmor)
                 {
                     ResetUIPanelWidget();
@@ -857,7 +857,7 @@ public class FtutorialArmorEquip : FTutorialPhase
                 }
                 break;
 
-            case FrontEvent.ArmorEquipHeadArmor:
+            case FEventDefine.ArmorEquipHeadArmor:
                 if (mCurrentPhase == usagePhase.PHASE_ClickHeadArmor)
                 {
                     ResetUIPanelWidget();
@@ -865,7 +865,7 @@ public class FtutorialArmorEquip : FTutorialPhase
                 }
                 break;
 
-            case FrontEvent.ArmorEquipHeadAttack:
+            case FEventDefine.ArmorEquipHeadAttack:
                 if (mCurrentPhase == usagePhase.PHASE_ClickDenfense2)
                 {
                     ResetUIPanelWidget();
@@ -873,7 +873,7 @@ public class FtutorialArmorEquip : FTutorialPhase
                 }
                 break;
 
-            case FrontEvent.ArmorEquipReturn:
+            case FEventDefine.ArmorEquipReturn:
                 // Only a return event whose first parameter is 14 ends the lesson; any other
                 // return event passes through to the base handler unchanged. The cast assumes
                 // param1 is a boxed int on this event.

@@ -78,35 +78,35 @@ public class FTutorialChallenge : FTutorialPhase
 	public override void AttachEvent()
 	{
         // 监听UI框打开关闭
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)ClientEventID.SHOW_UIPIECE);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)FEventDefine.SHOW_UIPIECE);
 
         // 临时功能屏蔽消息
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)ClientEventID.TEMPORARY_MODULE_CLOSE);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)FEventDefine.TEMPORARY_MODULE_CLOSE);
 
         // 监听状态切换成功通知
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)ClientEventID.UIMSG_GAMESTATE_SWITCH_OK);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)FEventDefine.UIMSG_GAMESTATE_SWITCH_OK);
 
         // 中途退出
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)ClientEventID.UIMSG_TUTORIAL_END);
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)ClientEventID.UIMSG_TUTORIAL_CHALLENGE_END);
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)ClientEventID.UIMSG_TUTORIAL_CLOSE);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)FEventDefine.UIMSG_TUTORIAL_END);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)FEventDefine.UIMSG_TUTORIAL_CHALLENGE_END);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)FEventDefine.UIMSG_TUTORIAL_CLOSE);
 
         base.AttachEvent();//将事件加到这个列表里
 	}
 	
 	public override void DetachEvent()
 	{
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)ClientEventID.SHOW_UIPIECE);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.SHOW_UIPIECE);
 
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)ClientEventID.TEMPORARY_MODULE_CLOSE);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.TEMPORARY_MODULE_CLOSE);
 
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)ClientEventID.UIMSG_GAMESTATE_SWITCH_OK);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.UIMSG_GAMESTATE_SWITCH_OK);
 
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)ClientEventID.UIMSG_TUTORIAL_END);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.UIMSG_TUTORIAL_END);
 
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)ClientEventID.UIMSG_TUTORIAL_CHALLENGE_END);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.UIMSG_TUTORIAL_CHALLENGE_END);
 
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)ClientEventID.UIMSG_TUTORIAL_CLOSE);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.UIMSG_TUTORIAL_CLOSE);
         base.DetachEvent();
 
     }
@@ -124,7 +124,7 @@ public class FTutorialChallenge : FTutorialPhase
 
         switch (key)
         {
-            case (uint)ClientEventID.LEVEL_CHANGE_STATUS_OK:
+            case (uint)FEventDefine.LEVEL_CHANGE_STATUS_OK:
                 if (mCurrentPhase == ChallengeUsagePhase.PHASE_EnterChallenge)
                 {
                     TutorialEnd();
@@ -132,7 +132,7 @@ public class FTutorialChallenge : FTutorialPhase
                     mCurrentPhase = ChallengeUsagePhase.PHASE_WaitLevelRsp;
                 }
                 break;
-            case (uint)ClientEventID.SHOW_UIPIECE:
+            case (uint)FEventDefine.SHOW_UIPIECE:
                 // param1 is the form id and param2 is taken as the open flag; a challenge-main
                 // form reaching here in any phase other than PHASE_ClickMainChallenge, or closing,
                 // aborts the tutorial.
@@ -215,7 +215,7 @@ public class FTutorialChallenge : FTutorialPhase
                 break;
             // A temporarily closed module drops every overlay yet parks in PHASE_WaitEnterGame, so
             // entering the fight prepare state afterwards still shows the final step.
-            case (uint)ClientEventID.TEMPORARY_MODULE_CLOSE:
+            case (uint)FEventDefine.TEMPORARY_MODULE_CLOSE:
                 RestoreUIWidget();
                 if (mMaskPanel)
                 {
@@ -236,7 +236,7 @@ public class FTutorialChallenge : FTutorialPhase
 
                 mCurrentPhase = ChallengeUsagePhase.PHASE_WaitEnterGame;
                 break;
-            case (uint)ClientEventID.UIMSG_GAMESTATE_SWITCH_OK:
+            case (uint)FEventDefine.UIMSG_GAMESTATE_SWITCH_OK:
                 // PHASE_WaitEnterGame and PHASE_ToPreFightWait both resume at the start-game
                 // button; the 0.5 s delay lets the prepare panel activate before its activeSelf
                 // check.
@@ -273,7 +273,7 @@ public class FTutorialChallenge : FTutorialPhase
                     }
                 }
                 break;
-            case (uint)ClientEventID.UIMSG_TUTORIAL_END:
+            case (uint)FEventDefine.UIMSG_TUTORIAL_END:
                 // The level step starts only after the tutorial-end message arrives while waiting
                 // for the level response; the 0.6 s delay lets the level panel open first.
                 if (mCurrentPhase == ChallengeUsagePhase.PHASE_WaitLevelRsp)
@@ -281,13 +281,13 @@ public class FTutorialChallenge : FTutorialPhase
                     TimeOutFunction(0.6f, Tutorial_LevelToPrefight, true);
                 }
                 break;
-            case (uint)ClientEventID.UIMSG_TUTORIAL_CHALLENGE_END:
+            case (uint)FEventDefine.UIMSG_TUTORIAL_CHALLENGE_END:
                 FPlayerReportMgr.SendPlayerReport((int)PlayerReportID.PR_CHALLENGE_TUTORIAL);
                 mCurrentPhase = ChallengeUsagePhase.PHASE_END;
                 break;
             // Detaching here stops this phase from reacting to further events after an external
             // close.
-            case (uint)ClientEventID.UIMSG_TUTORIAL_CLOSE:
+            case (uint)FEventDefine.UIMSG_TUTORIAL_CLOSE:
                 mCurrentPhase = ChallengeUsagePhase.PHASE_END;
                 Tutorial_ErrorClose();
                 DetachEvent();

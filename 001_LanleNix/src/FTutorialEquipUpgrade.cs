@@ -53,27 +53,27 @@ public class FTutorialEquipUpgrade : FTutorialPhase
     public override void AttachEvent()
     {
         base.AttachEvent();
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, EventID.E_UI_MAINPLAYER_UPGRADEINFO);
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, EventID.E_EQUIPUPGRADEINFO);
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, EventID.E_UI_EQUIPUPGRADE_USEDIAMOND);
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, EventID.E_UI_EQUIPUPGRADE_RETURN_CLICK);
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, EventID.E_EQUIPUPGRADEINFO_END);
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, EventID.E_CLOSED_EQUIPUPDATRE_PANEL);
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, EventID.GAMEROOT_NEWROLE_BEHAVIOR);
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, EventID.E_UI_MAIN_ROLE_INFOOK_CLICK);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, FEventDefine.E_UI_MAINPLAYER_UPGRADEINFO);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, FEventDefine.E_EQUIPUPGRADEINFO);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, FEventDefine.E_UI_EQUIPUPGRADE_USEDIAMOND);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, FEventDefine.E_UI_EQUIPUPGRADE_RETURN_CLICK);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, FEventDefine.E_EQUIPUPGRADEINFO_END);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, FEventDefine.E_CLOSED_EQUIPUPDATRE_PANEL);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, FEventDefine.GAMEROOT_NEWROLE_BEHAVIOR);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, FEventDefine.E_UI_MAIN_ROLE_INFOOK_CLICK);
     }
 
     public override void DetachEvent()
     {
         base.DetachEvent();
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, EventID.E_UI_MAINPLAYER_UPGRADEINFO);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, EventID.E_EQUIPUPGRADEINFO);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, EventID.E_UI_EQUIPUPGRADE_USEDIAMOND);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, EventID.E_UI_EQUIPUPGRADE_RETURN_CLICK);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, EventID.E_EQUIPUPGRADEINFO_END);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, EventID.E_CLOSED_EQUIPUPDATRE_PANEL);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, EventID.GAMEROOT_NEWROLE_BEHAVIOR);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, EventID.E_UI_MAIN_ROLE_INFOOK_CLICK);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.E_UI_MAINPLAYER_UPGRADEINFO);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.E_EQUIPUPGRADEINFO);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.E_UI_EQUIPUPGRADE_USEDIAMOND);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.E_UI_EQUIPUPGRADE_RETURN_CLICK);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.E_EQUIPUPGRADEINFO_END);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.E_CLOSED_EQUIPUPDATRE_PANEL);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.GAMEROOT_NEWROLE_BEHAVIOR);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.E_UI_MAIN_ROLE_INFOOK_CLICK);
     }
     /// <summary>
     /// Each event moves the walkthrough on only when mCurrentPhase matches the expected step, so
@@ -84,7 +84,7 @@ public class FTutorialEquipUpgrade : FTutorialPhase
     {
         switch (key)
         {
-            case EventID.E_UI_MAINPLAYER_UPGRADEINFO:
+            case FEventDefine.E_UI_MAINPLAYER_UPGRADEINFO:
                 {
                     if (FGlobalMiscData.TutorialPhase == TutorialPhase.TUTORIAL_PLAYERUPGRADE
                         && mCurrentPhase == EquipUpgradePhase.PHASE_ENTER_TEAMPANEL)
@@ -95,7 +95,7 @@ public class FTutorialEquipUpgrade : FTutorialPhase
                     }
                 }
                 break;
-            case EventID.E_EQUIPUPGRADEINFO:
+            case FEventDefine.E_EQUIPUPGRADEINFO:
                 {
                     if (FGlobalMiscData.TutorialPhase == TutorialPhase.TUTORIAL_PLAYERUPGRADE
                         && mCurrentPhase == EquipUpgradePhase.PHASE_ENTER_PLAYERUPGRADE)
@@ -105,7 +105,7 @@ public class FTutorialEquipUpgrade : FTutorialPhase
                     }
                 }
                 break;
-            case EventID.E_UI_EQUIPUPGRADE_USEDIAMOND:
+            case FEventDefine.E_UI_EQUIPUPGRADE_USEDIAMOND:
                 {
                     if (FGlobalMiscData.TutorialPhase == TutorialPhase.TUTORIAL_PLAYERUPGRADE
                          && mCurrentPhase == EquipUpgradePhase.PHASE_CLICK_EQUIPSLOT)
@@ -115,7 +115,7 @@ public class FTutorialEquipUpgrade : FTutorialPhase
                     }
                 }
                 break;
-            case EventID.E_UI_EQUIPUPGRADE_RETURN_CLICK:
+            case FEventDefine.E_UI_EQUIPUPGRADE_RETURN_CLICK:
                 {
                     if (FGlobalMiscData.TutorialPhase == TutorialPhase.TUTORIAL_PLAYERUPGRADE
                          && mCurrentPhase == EquipUpgradePhase.PHASE_CLICK_UPGRADE)
@@ -135,7 +135,7 @@ public class FTutorialEquipUpgrade : FTutorialPhase
                     }
                 }
                 break;
-            case EventID.E_EQUIPUPGRADEINFO_END:
+            case FEventDefine.E_EQUIPUPGRADEINFO_END:
                 {
                     // No TutorialPhase check here because EndTutorial has already changed it.
                     if (mCurrentPhase == EquipUpgradePhase.PHASE_WAIT_UPGRADEEND)
@@ -146,7 +146,7 @@ public class FTutorialEquipUpgrade : FTutorialPhase
                     }
                 }
                 break;
-            case EventID.E_CLOSED_EQUIPUPDATRE_PANEL:
+            case FEventDefine.E_CLOSED_EQUIPUPDATRE_PANEL:
                 {
                     // Also accepted while still waiting, so closing the panel before the upgrade
                     // end event still continues the flow.
@@ -159,7 +159,7 @@ public class FTutorialEquipUpgrade : FTutorialPhase
                     }
                 }
                 break;
-            case EventID.E_UI_MAIN_ROLE_INFOOK_CLICK:
+            case FEventDefine.E_UI_MAIN_ROLE_INFOOK_CLICK:
                 {
                     if (mCurrentPhase >= EquipUpgradePhase.PHASE_WAIT_UPGRADEEND
                         && mCurrentPhase < EquipUpgradePhase.PHASE_END)
@@ -170,7 +170,7 @@ public class FTutorialEquipUpgrade : FTutorialPhase
                     }
                 }
                 break;
-            case EventID.GAMEROOT_NEWROLE_BEHAVIOR:
+            case FEventDefine.GAMEROOT_NEWROLE_BEHAVIOR:
                 {
                     // Only behavior code 4 ends this phase; the tutorial then restarts to pick its
                     // next phase.

@@ -175,28 +175,28 @@ public class FTutorialGrenades : FTutorialPhase
         base.AttachEvent();
         // The AttachListenerNext handlers and the two AttachListenerNow resume handlers are
         // subscribed differently. Each one attached here must be detached in DetachEvent.
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)UnitAction.EGoOnVehicle);
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)UnitAction.EGoOffVehicle);
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)CTsMessage.SKILL_USED_SUCCESS);
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)CTsMessage.SKILL_ENDED_SUCCESS);
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)UnitAction.EActorJoinGame);
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)CTsMessage.ON_FIRE_STOP);
-        FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)CTsMessage.ON_GAME_RESUME);
-        FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)CTsMessage.JalvoLiaPauseResume);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)FEventDefine.EGoOnVehicle);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)FEventDefine.EGoOffVehicle);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)FEventDefine.SKILL_USED_SUCCESS);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)FEventDefine.SKILL_ENDED_SUCCESS);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)FEventDefine.EActorJoinGame);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)FEventDefine.ON_FIRE_STOP);
+        FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)FEventDefine.ON_GAME_RESUME);
+        FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)FEventDefine.JalvoLiaPauseResume);
     }
 
     //消除事件声明
     public override void DetachEvent()
     {
         base.DetachEvent();
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)UnitAction.EGoOnVehicle);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)UnitAction.EGoOffVehicle);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)CTsMessage.SKILL_USED_SUCCESS);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)CTsMessage.SKILL_ENDED_SUCCESS);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)UnitAction.EActorJoinGame);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)CTsMessage.ON_FIRE_STOP);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)CTsMessage.ON_GAME_RESUME);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)CTsMessage.JalvoLiaPauseResume);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.EGoOnVehicle);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.EGoOffVehicle);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.SKILL_USED_SUCCESS);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.SKILL_ENDED_SUCCESS);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.EActorJoinGame);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.ON_FIRE_STOP);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.ON_GAME_RESUME);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.JalvoLiaPauseResume);
     }
 
     //事件处理
@@ -204,7 +204,7 @@ public class FTutorialGrenades : FTutorialPhase
     {
         switch (key)
         {
-        case (uint)UnitAction.EGoOnVehicle:     //玩家上车
+        case (uint)FEventDefine.EGoOnVehicle:     //玩家上车
             {
                 // The vehicle-enter step is taken only from PHASE_WAITING, so only the first
                 // boarding after setup moves the phase on.
@@ -215,7 +215,7 @@ public class FTutorialGrenades : FTutorialPhase
                 }
             }
             break;
-        case (uint)UnitAction.EGoOffVehicle:    //玩家下车
+        case (uint)FEventDefine.EGoOffVehicle:    //玩家下车
             {
                 // Only leaving the vehicle after the vehicle phase starts the forced grenade step.
                 // Later exits are ignored.
@@ -228,7 +228,7 @@ public class FTutorialGrenades : FTutorialPhase
                 }
             }
             break;
-        case (uint)CTsMessage.SKILL_USED_SUCCESS:  //技能使用成功
+        case (uint)FEventDefine.SKILL_USED_SUCCESS:  //技能使用成功
             {
                 int skillID = (int)param1;
                 if (!IsCheckGrenadesSkill(skillID))
@@ -257,7 +257,7 @@ public class FTutorialGrenades : FTutorialPhase
                 }
             }
             break;
-        case (uint)CTsMessage.SKILL_ENDED_SUCCESS:
+        case (uint)FEventDefine.SKILL_ENDED_SUCCESS:
             {
                 // Whichever branch runs, a finished skill ends the tutorial.
                 if (GrenadesUsagePhase.PHASE_TIPSUSE == mCurrentPhase)
@@ -270,7 +270,7 @@ public class FTutorialGrenades : FTutorialPhase
                 }
             }
             break;
-        case (uint)UnitAction.EActorJoinGame:
+        case (uint)FEventDefine.EActorJoinGame:
             {
                 // A unit joining the game during the vehicle phase re-applies the scene lock,
                 // which keeps camera and combat buttons frozen until the grenade step takes over.
@@ -280,7 +280,7 @@ public class FTutorialGrenades : FTutorialPhase
                 }
             }
             break;
-        case (uint)CTsMessage.ON_FIRE_STOP:
+        case (uint)FEventDefine.ON_FIRE_STOP:
             {
                 if (GrenadesUsagePhase.PHASE_FORCEUSE_FIRE == mCurrentPhase)
                 {
@@ -288,8 +288,8 @@ public class FTutorialGrenades : FTutorialPhase
                 }
             }
             break;
-        case (uint)CTsMessage.JalvoLiaPauseResume:
-        case (uint)CTsMessage.ON_GAME_RESUME:
+        case (uint)FEventDefine.JalvoLiaPauseResume:
+        case (uint)FEventDefine.ON_GAME_RESUME:
             {
                 // The dispatcher may resume the game while the grenade step still holds it paused,
                 // so it is paused again at once. mIsPauseCurrent is set only between PauseGame in

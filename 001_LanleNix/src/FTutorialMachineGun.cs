@@ -333,16 +333,16 @@ public class FTutorialMachineGun : FTutorialPhase
 
     public override void AttachEvent()
     {
-        FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)GameEventsEnum.GUIDE_OP_MACHINEGUN_CROUCHDOWN);
-        FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)GameEventsEnum.GAME_LEVEL_INGAME_DONE);
+        FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)FEventDefine.GUIDE_OP_MACHINEGUN_CROUCHDOWN);
+        FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)FEventDefine.GAME_LEVEL_INGAME_DONE);
 
         base.AttachEvent();
     }
 
     public override void DetachEvent()
     {
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)GameEventsEnum.GUIDE_OP_MACHINEGUN_CROUCHDOWN);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)GameEventsEnum.GAME_LEVEL_INGAME_DONE);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.GUIDE_OP_MACHINEGUN_CROUCHDOWN);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.GAME_LEVEL_INGAME_DONE);
 
         base.DetachEvent();
     }
@@ -351,8 +351,8 @@ public class FTutorialMachineGun : FTutorialPhase
     {
         switch (key)
         {
-            case (uint)GameEventsEnum.GAME_LEVEL_INGAME_DONE:
-            case (uint)GameEventsEnum.GUIDE_OP_MACHINEGUN_CROUCHDOWN:
+            case (uint)FEventDefine.GAME_LEVEL_INGAME_DONE:
+            case (uint)FEventDefine.GUIDE_OP_MACHINEGUN_CROUCHDOWN:
                 // While the game is paused for the crouch step, these events resume it, so a pause
                 // cannot outlive the level or the crouch.
                 if (mIsPauseCurrent)
@@ -479,7 +479,7 @@ public class FTutorialMachineGun : FTutorialPhase
         mCurPhaseStatus = UsagePhaseStatus.PROCESSING;
         // push event
         FGameRoot.rootEventDispatcher.FireSynchorEvent(
-            (uint)GameEventsEnum.PLAYER_SHOW_UI, new PlayerShowUIEvent(false), null);
+            (uint)FEventDefine.PLAYER_SHOW_UI, new PlayerShowUIEvent(false), null);
 
         if (mGameUICtrl != null)
         {
@@ -584,7 +584,7 @@ public class FTutorialMachineGun : FTutorialPhase
     {
         // push event
         FGameRoot.rootEventDispatcher.FireSynchorEvent(
-            (uint)GameEventsEnum.PLAYER_SHOW_UI, new PlayerShowUIEvent(true), null);
+            (uint)FEventDefine.PLAYER_SHOW_UI, new PlayerShowUIEvent(true), null);
 
         LockTutorialScene(false);
 
@@ -1108,7 +1108,7 @@ public class FTutorialMachineGun : FTutorialPhase
 
             // push event
             FGameRoot.rootEventDispatcher.FireSynchorEvent(
-                (uint)GameEventsEnum.PLAYER_SHOW_UI, new PlayerShowUIEvent(false), null);
+                (uint)FEventDefine.PLAYER_SHOW_UI, new PlayerShowUIEvent(false), null);
 
             if (mAssisterDialog)
             {

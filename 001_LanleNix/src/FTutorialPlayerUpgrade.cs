@@ -62,14 +62,14 @@ public class FTutorialPlayerUpgrade : FTutorialPhase
         base.AttachEvent();
         if (FGlobalMiscData.TutorialPhase == TutorialPhase.TUTORIAL_PLAYERUPGRADEWAIT)
         {
-            FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)EventName.EPN_OpenBattleOverTurn);
-            FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)EventName.EPN_ClickBattleResultButton);
+            FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)FEventDefine.EPN_OpenBattleOverTurn);
+            FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)FEventDefine.EPN_ClickBattleResultButton);
         }
         else
         {
-            FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)EventName.EPN_ClickShowTeamPanel);
-            FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)EventName.EPN_ClickPropertyInfoPanel);
-            FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)EventName.EPN_ClickInGameUIEvent);
+            FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)FEventDefine.EPN_ClickShowTeamPanel);
+            FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)FEventDefine.EPN_ClickPropertyInfoPanel);
+            FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)FEventDefine.EPN_ClickInGameUIEvent);
         }
     }
     public override void DetachEvent()
@@ -77,21 +77,21 @@ public class FTutorialPlayerUpgrade : FTutorialPhase
         base.DetachEvent();
         if (FGlobalMiscData.TutorialPhase == TutorialPhase.TUTORIAL_PLAYERUPGRADEWAIT)
         {
-            FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)EventName.EPN_OpenBattleOverTurn);
-            FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)EventName.EPN_ClickBattleResultButton);
+            FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.EPN_OpenBattleOverTurn);
+            FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.EPN_ClickBattleResultButton);
         }
         else
         {
-            FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)EventName.EPN_ClickShowTeamPanel);
-            FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)EventName.EPN_ClickPropertyInfoPanel);
-            FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)EventName.EPN_ClickInGameUIEvent);
+            FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.EPN_ClickShowTeamPanel);
+            FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.EPN_ClickPropertyInfoPanel);
+            FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.EPN_ClickInGameUIEvent);
         }
     }
     public override bool OnFireEvent(UInt32 key, object param1, object param2)
     {
         switch (key)
         {
-            case (uint)EventName.EPN_OpenBattleOverTurn:
+            case (uint)FEventDefine.EPN_OpenBattleOverTurn:
                 {
                     int type = (int)param2;
                     // Only battle-over events with this type code react, and only while waiting.
@@ -102,7 +102,7 @@ public class FTutorialPlayerUpgrade : FTutorialPhase
                     }
                 }
                 break;
-            case (uint)EventName.EPN_ClickBattleResultButton:
+            case (uint)FEventDefine.EPN_ClickBattleResultButton:
                 {
                     if (FGlobalMiscData.TutorialPhase == TutorialPhase.TUTORIAL_PLAYERUPGRADEWAIT)
                     {
@@ -115,7 +115,7 @@ public class FTutorialPlayerUpgrade : FTutorialPhase
                     }
                 }
                 break;
-            case (uint)EventName.EPN_ClickShowTeamPanel:
+            case (uint)FEventDefine.EPN_ClickShowTeamPanel:
                 {
                     if (FGlobalMiscData.TutorialPhase == TutorialPhase.TUTORIAL_PLAYERUPGRADE)
                     {
@@ -130,7 +130,7 @@ public class FTutorialPlayerUpgrade : FTutorialPhase
                     }
                 }
                 break;
-            case (uint)EventName.EPN_ClickPropertyInfoPanel:
+            case (uint)FEventDefine.EPN_ClickPropertyInfoPanel:
                 {
                     if (FGlobalMiscData.TutorialPhase == TutorialPhase.TUTORIAL_PLAYERUPGRADE)
                     {
@@ -141,7 +141,7 @@ public class FTutorialPlayerUpgrade : FTutorialPhase
                     }
                 }
                 break;
-            case (uint)EventName.EPN_UIConfirmPanelReset:
+            case (uint)FEventDefine.EPN_UIConfirmPanelReset:
                 {
                     if (FGlobalMiscData.TutorialPhase == TutorialPhase.TUTORIAL_PLAYERUPGRADE)
                     {
@@ -150,7 +150,7 @@ public class FTutorialPlayerUpgrade : FTutorialPhase
                     }
                 }
                 break;
-            case (uint)EventName.EPN_ClickInGameUIEvent:
+            case (uint)FEventDefine.EPN_ClickInGameUIEvent:
                 {
                     int type = (int)param1;
                     //召唤部队

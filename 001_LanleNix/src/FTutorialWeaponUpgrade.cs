@@ -144,9 +144,9 @@ public class FTutorialWeaponUpgrade : FTutorialPhase
         base.AttachEvent();
 
         // The three events attached here must match the three detached in DetachEvent.
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)FEventProto.FEP_FEUIOpenPanel);
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)FEventProto.FEP_WeaponUpgradeUIOp);
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)FEventProto.FEP_FEUIClosePanel);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)FEventDefine.FEP_FEUIOpenPanel);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)FEventDefine.FEP_WeaponUpgradeUIOp);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)FEventDefine.FEP_FEUIClosePanel);
     }
 
     // 解绑
@@ -154,9 +154,9 @@ public class FTutorialWeaponUpgrade : FTutorialPhase
     {
         base.DetachEvent();
 
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventProto.FEP_FEUIOpenPanel);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventProto.FEP_WeaponUpgradeUIOp);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventProto.FEP_FEUIClosePanel);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.FEP_FEUIOpenPanel);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.FEP_WeaponUpgradeUIOp);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.FEP_FEUIClosePanel);
     }
 
     // 处理绑定的消息
@@ -164,7 +164,7 @@ public class FTutorialWeaponUpgrade : FTutorialPhase
     {
         switch (key)
         {
-            case (uint)FEventProto.FEP_FEUIOpenPanel:    // 打开一些UI
+            case (uint)FEventDefine.FEP_FEUIOpenPanel:    // 打开一些UI
                 // 如果是武器升级指引
                 if (FGlobalMiscData.TutorialPhase == TutorialPhase.TUTORIAL_WEAPONUPGRADE)
                 {
@@ -175,7 +175,7 @@ public class FTutorialWeaponUpgrade : FTutorialPhase
                     TimeOutFunction(0.4f, StepEnterWeaponPanel);
                 }
                 break;
-            case (uint)FEventProto.FEP_WeaponUpgradeUIOp:           // 武器升级UI操作
+            case (uint)FEventDefine.FEP_WeaponUpgradeUIOp:           // 武器升级UI操作
                 // Operations before the tutorial has started or after it has ended are ignored.
                 if (mCurrentPhase > WeaponUpgradeUsagePhase.PHASE_START && mCurrentPhase < WeaponUpgradeUsagePhase.PHASE_END)
                 {
@@ -183,7 +183,7 @@ public class FTutorialWeaponUpgrade : FTutorialPhase
                     HandleWeaponUpgradeOp(wOp);
                 }
                 break;
-            case (uint)FEventProto.FEP_FEUIClosePanel:   //关闭一些UI
+            case (uint)FEventDefine.FEP_FEUIClosePanel:   //关闭一些UI
                 // The tutorial only finishes normally when the upgrade menu closes while waiting
                 // for the last return click.
                 if ((FEUIClosePanelEnumType)param1 == FEUIClosePanelEnumType.FEPET_Weapon_UpgradeMenu

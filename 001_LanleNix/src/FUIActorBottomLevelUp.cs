@@ -87,7 +87,7 @@ public class FUIActorBottomLevelUp : MonoBehaviour {
             }
             else
             {
-                FGameRoot.rootEventDispatcher.FireSynchorEvent(EUIEvent.MaterialGuideShow, new FMaterialGuideInfo(tdrStruct.MATERIALGUIDE_TYPE.MATERIALGUIDE_LANSQUENET, 0, 0), null);
+                FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.MaterialGuideShow, new FMaterialGuideInfo(tdrStruct.MATERIALGUIDE_TYPE.MATERIALGUIDE_LANSQUENET, 0, 0), null);
             }
             return;
         }
@@ -116,7 +116,7 @@ public class FUIActorBottomLevelUp : MonoBehaviour {
         // The panel closes only on a true result.
         if (isTrue)
         {
-            FGameRoot.rootEventDispatcher.FireSynchorEvent(EUIEvent.ActorCangetPanelClose, null, null);
+            FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.ActorCangetPanelClose, null, null);
         }
     }
 }

@@ -126,25 +126,25 @@ public class FUIActorRefine : MonoBehaviour , IEventListener
     /// </summary>
     public void AttachEvent()
     {
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)Events.Event_SynchroPlayerData);
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)Events.Event_ReceiveProtocol_14001);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)FEventDefine.Event_SynchroPlayerData);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)FEventDefine.Event_ReceiveProtocol_14001);
 
     }
 
     public void DetachEvent()
     {
-        FGameRoot.rootEventDispatcher.DetachListenerNext(this, (uint)Events.Event_SynchroPlayerData);
-        FGameRoot.rootEventDispatcher.DetachListenerNext(this, (uint)Events.Event_ReceiveProtocol_14001);
+        FGameRoot.rootEventDispatcher.DetachListenerNext(this, (uint)FEventDefine.Event_SynchroPlayerData);
+        FGameRoot.rootEventDispatcher.DetachListenerNext(this, (uint)FEventDefine.Event_ReceiveProtocol_14001);
     }
 
     public bool OnFireEvent(uint key, object param1, object param2)
     {
-        switch ((Events)key)
+        switch ((uint)key)
         {
-            case Events.Event_SynchroPlayerData:
+            case FEventDefine.Event_SynchroPlayerData:
                 UpdateInfo();
                 break;
-            case Events.Event_ReceiveProtocol_14001:
+            case FEventDefine.Event_ReceiveProtocol_14001:
                 UpdateInfo();
                 break;
         }

@@ -35,20 +35,20 @@ public class FUIBuffShow : MonoBehaviour, IEventListener
 
     public void AttachEvent()
     {
-        FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)GameEvent.BUFF_Add);
-        FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)GameEvent.BUFF_RemoveByModification);
-        FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)GameEvent.BUFF_Update);
-        FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)GameEvent.BUFF_RemoveByModificationAttr);
-        FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)GameEvent.CLEAN_ALL_BUFF);
+        FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)FEventDefine.BUFF_Add);
+        FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)FEventDefine.BUFF_RemoveByModification);
+        FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)FEventDefine.BUFF_Update);
+        FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)FEventDefine.BUFF_RemoveByModificationAttr);
+        FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)FEventDefine.CLEAN_ALL_BUFF);
     }
 
     public void DetachEvent()
     {
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)GameEvent.BUFF_Add);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)GameEvent.BUFF_RemoveByModification);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)GameEvent.BUFF_Update);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)GameEvent.BUFF_RemoveByModificationAttr);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)GameEvent.CLEAN_ALL_BUFF);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.BUFF_Add);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.BUFF_RemoveByModification);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.BUFF_Update);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.BUFF_RemoveByModificationAttr);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.CLEAN_ALL_BUFF);
     }
 
     public bool OnFireEvent(uint key, object param1, object param2)
@@ -95,17 +95,17 @@ public class FUIBuffShow : MonoBehaviour, IEventListener
 
         switch (key)
         { 
-            case (uint)GameEvent.BUFF_Add:
+            case (uint)FEventDefine.BUFF_Add:
                 UpdateShowBuff(msg.buffID);
                 break;
-            case (uint)GameEvent.BUFF_RemoveByModification:
+            case (uint)FEventDefine.BUFF_RemoveByModification:
                 RemoveBuff(msg.buffID);
                 break;
-            case (uint)GameEvent.CLEAN_ALL_BUFF:
+            case (uint)FEventDefine.CLEAN_ALL_BUFF:
                 CleanBuff();
                 break;
-            case (uint)GameEvent.BUFF_RemoveByModificationAttr:
-            case (uint)GameEvent.BUFF_Update:
+            case (uint)FEventDefine.BUFF_RemoveByModificationAttr:
+            case (uint)FEventDefine.BUFF_Update:
             default:
                 break;
         }  

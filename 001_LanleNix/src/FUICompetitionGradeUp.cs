@@ -36,18 +36,18 @@ public class FUICompetitionGradeUp : MonoBehaviour, IEventListener
 
     public void AttachEvent()
     {
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)FShareEventKeys.FES_EXECUTE_SHARE_CB);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)FEventDefine.FES_EXECUTE_SHARE_CB);
     }
     public void DetachEvent()
     {
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FShareEventKeys.FES_EXECUTE_SHARE_CB);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.FES_EXECUTE_SHARE_CB);
     }
 
     public bool OnFireEvent(uint key, object param1, object param2)
     {
         switch (key)
         {
-            case (uint)FShareEventKeys.FES_EXECUTE_SHARE_CB:
+            case (uint)FEventDefine.FES_EXECUTE_SHARE_CB:
                 // The share callback is global. Buttons are re-laid out only when the share panel
                 // was opened for a competition grade-up.
                 if (FShareManager.currentPanel == FShareManager.SHAREPANELSTATE.COMPETITIONUP)

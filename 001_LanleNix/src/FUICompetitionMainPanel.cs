@@ -416,56 +416,56 @@ public class FUICompetitionMainPanel : MonoBehaviour,IEventListener
 
     public void AttachEvent()
     {
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)JalvoLiaEvent.EEVT_COMPETITIONS_CONFIG_INFO);
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)JalvoLiaEvent.EEVT_COMPETITIONS_DETAIL_INFO);
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)JalvoLiaEvent.EEVT_COMPETITIONS_RETURN_AREA_RANK_INFO);
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)JalvoLiaEvent.EEVT_COMPETITIONS_RETURN_MY_RANK_INFO);
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)JalvoLiaEvent.EEVT_LM_TESTDATA);
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)JalvoLiaEvent.EEVT_WEB_GET_USER_INFO_RESPONSE);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)FEventDefine.EEVT_COMPETITIONS_CONFIG_INFO);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)FEventDefine.EEVT_COMPETITIONS_DETAIL_INFO);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)FEventDefine.EEVT_COMPETITIONS_RETURN_AREA_RANK_INFO);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)FEventDefine.EEVT_COMPETITIONS_RETURN_MY_RANK_INFO);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)FEventDefine.EEVT_LM_TESTDATA);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)FEventDefine.EEVT_WEB_GET_USER_INFO_RESPONSE);
     }
 
     public void DetachEvent()
     {
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)JalvoLiaEvent.EEVT_COMPETITIONS_CONFIG_INFO);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)JalvoLiaEvent.EEVT_COMPETITIONS_DETAIL_INFO);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)JalvoLiaEvent.EEVT_COMPETITIONS_RETURN_AREA_RANK_INFO);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)JalvoLiaEvent.EEVT_COMPETITIONS_RETURN_MY_RANK_INFO);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)JalvoLiaEvent.EEVT_LM_TESTDATA);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)JalvoLiaEvent.EEVT_WEB_GET_USER_INFO_RESPONSE);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.EEVT_COMPETITIONS_CONFIG_INFO);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.EEVT_COMPETITIONS_DETAIL_INFO);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.EEVT_COMPETITIONS_RETURN_AREA_RANK_INFO);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.EEVT_COMPETITIONS_RETURN_MY_RANK_INFO);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.EEVT_LM_TESTDATA);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.EEVT_WEB_GET_USER_INFO_RESPONSE);
     }
 
     public bool OnFireEvent(uint key, object param1, object param2)
     {
-        switch ((JalvoLiaEvent)key)
+        switch ((uint)key)
         {
-            case JalvoLiaEvent.EEVT_COMPETITIONS_CONFIG_INFO:
+            case FEventDefine.EEVT_COMPETITIONS_CONFIG_INFO:
                 {
                     this.UpdateLMConfigInfo();
                     this.UpdateLeftTimeState();
                     break;
                 }
-            case JalvoLiaEvent.EEVT_COMPETITIONS_DETAIL_INFO:
+            case FEventDefine.EEVT_COMPETITIONS_DETAIL_INFO:
                 {
                     this.UpdateLMDetailInfo();
                     this.UpdateLeftTimeState();
                     break;
                 }
-            case JalvoLiaEvent.EEVT_COMPETITIONS_RETURN_MY_RANK_INFO:
+            case FEventDefine.EEVT_COMPETITIONS_RETURN_MY_RANK_INFO:
                 {
                     this.RefreshRankInfo(true);
                     break;
                 }
-            case JalvoLiaEvent.EEVT_COMPETITIONS_RETURN_AREA_RANK_INFO:
+            case FEventDefine.EEVT_COMPETITIONS_RETURN_AREA_RANK_INFO:
                 {
                     this.RefreshRankInfo(false);
                     break;
                 }
-            case JalvoLiaEvent.EEVT_LM_TESTDATA:
+            case FEventDefine.EEVT_LM_TESTDATA:
                 {
                     this.RefreshTestInfo();
                     break;
                 }
-            case JalvoLiaEvent.EEVT_WEB_GET_USER_INFO_RESPONSE:
+            case FEventDefine.EEVT_WEB_GET_USER_INFO_RESPONSE:
                 {
                     RefreshHeadInfo();
                     break;

@@ -140,7 +140,7 @@ public class FUIEquipmentUpgrade : MonoBehaviour
                 {
                     OnEquipmentLevelUpRep(pkg.stStrengthenEquipmentRsp);
                     // Fired after the response is applied, so listeners see the updated levels.
-                    FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)FEVENT_ID.EQUIPMENT_STRENGTHEN_OVER, 0);
+                    FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)FEventDefine.EQUIPMENT_STRENGTHEN_OVER, 0);
                     break;
                 }
         }
@@ -271,7 +271,7 @@ public class FUIEquipmentUpgrade : MonoBehaviour
 
     void OnClickBackToLastMenu()
     {
-        FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEVENT_ID.EQUIPMENT_MATERIAL_DESTROY, null);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.EQUIPMENT_MATERIAL_DESTROY, null);
         FUIPopMaterial material = materialPopup.transform.GetComponent<FUIPopMaterial>();
 
         OnUpgradeDisable();
@@ -348,7 +348,7 @@ public class FUIEquipmentUpgrade : MonoBehaviour
 			{
 				ShowEorror();
 			}
-			FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEVENT_ID.EQUIPMENT_KEY_IMPROVE_LEVEL_END, null);
+			FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.EQUIPMENT_KEY_IMPROVE_LEVEL_END, null);
             
 			return;
 		}
@@ -366,7 +366,7 @@ public class FUIEquipmentUpgrade : MonoBehaviour
 
     public void OneKeyUpgrade()
     {
-		FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEVENT_ID.EQUIPMENT_KEY_IMPROVE_LEVEL_START, null);
+		FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.EQUIPMENT_KEY_IMPROVE_LEVEL_START, null);
         OnkeyUpgrade = true;
 		FPopMsgMgr.Instance.Show(0, FTableMgr.Instance.GetPopMsgStr(299), null, false);
 		OnekeyUpgradeFirst = true;
@@ -633,7 +633,7 @@ public class FUIEquipmentUpgrade : MonoBehaviour
         if (repData.iEno != 0)
         {
             FPopMsgMgr.Instance.Show((int)repData.iEno);
-			FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEVENT_ID.EQUIPMENT_KEY_IMPROVE_LEVEL_END, repData.iEno);
+			FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.EQUIPMENT_KEY_IMPROVE_LEVEL_END, repData.iEno);
             return;
         }
         // A response for another role or slot, e.g. after the player switched while a request was

@@ -97,12 +97,12 @@ public class FUIGuildDialogApply : MonoBehaviour, IEventListener
 
 	public void AttachEvent()
 	{
-		FGameRoot.rootEventDispatcher.AttachListenerNext(this,FGameEvent.EventID.FEvent_RefreshGuildApplyRedPoint);
+		FGameRoot.rootEventDispatcher.AttachListenerNext(this,FEventDefine.FEvent_RefreshGuildApplyRedPoint);
 	}
 
 	public void DetachEvent()
 	{
-		FGameRoot.rootEventDispatcher.DetachListenerNow(this,FGameEvent.EventID.FEvent_RefreshGuildApplyRedPoint);
+		FGameRoot.rootEventDispatcher.DetachListenerNow(this,FEventDefine.FEvent_RefreshGuildApplyRedPoint);
 	}
 
 	/// <summary>
@@ -112,7 +112,7 @@ public class FUIGuildDialogApply : MonoBehaviour, IEventListener
 	{
 		switch (key)
 		{
-		case FGameEvent.EventID.FEvent_RefreshGuildApplyRedPoint:
+		case FEventDefine.FEvent_RefreshGuildApplyRedPoint:
 		{
 			//刷新申请加入君主红点
 			RefreshRedPointGo();

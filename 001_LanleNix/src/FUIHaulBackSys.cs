@@ -47,18 +47,18 @@ public class FUIHaulBackSys : MonoBehaviour, IEventListener
 
     public void AttachEvent()
     {
-        FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)EventSystem.EventID.EVT_OLDER_WELFARE_AWARD_REFRESH);
-        FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)EventSystem.EventID.EVT_SUMMON_FRIENDS_LIST_REFRESH);
-        FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)EventSystem.EventID.EVT_TASK_CHANGE);
-        FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)EventSystem.EventID.EVT_TASK_REFRESH_LIST);
+        FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)FEventDefine.EVT_OLDER_WELFARE_AWARD_REFRESH);
+        FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)FEventDefine.EVT_SUMMON_FRIENDS_LIST_REFRESH);
+        FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)FEventDefine.EVT_TASK_CHANGE);
+        FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)FEventDefine.EVT_TASK_REFRESH_LIST);
     }
 
     public void DetachEvent()
     {
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)EventSystem.EventID.EVT_OLDER_WELFARE_AWARD_REFRESH);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)EventSystem.EventID.EVT_SUMMON_FRIENDS_LIST_REFRESH);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)EventSystem.EventID.EVT_TASK_CHANGE);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)EventSystem.EventID.EVT_TASK_REFRESH_LIST);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.EVT_OLDER_WELFARE_AWARD_REFRESH);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.EVT_SUMMON_FRIENDS_LIST_REFRESH);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.EVT_TASK_CHANGE);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.EVT_TASK_REFRESH_LIST);
     }
 
     #region IEventListener Method
@@ -71,7 +71,7 @@ public class FUIHaulBackSys : MonoBehaviour, IEventListener
     {
         switch (key)
         {
-            case (uint)EventSystem.EventID.EVT_SUMMON_FRIENDS_LIST_REFRESH:
+            case (uint)FEventDefine.EVT_SUMMON_FRIENDS_LIST_REFRESH:
                 {
                     if (param1 != null && param1 is EHaulBackEvent)
                     {
@@ -93,7 +93,7 @@ public class FUIHaulBackSys : MonoBehaviour, IEventListener
                     }
                 }
                 break;
-            case (uint)EventSystem.EventID.EVT_OLDER_WELFARE_AWARD_REFRESH:
+            case (uint)FEventDefine.EVT_OLDER_WELFARE_AWARD_REFRESH:
                 {
                     if (param1 != null && param1 is EHaulBackEvent)
                     {
@@ -103,7 +103,7 @@ public class FUIHaulBackSys : MonoBehaviour, IEventListener
                         }
 
                         EHaulBackEvent e = (EHaulBackEvent)(int)param1;
-                        if (e == EHaulBackEvent.GetOlderAward)
+                        if (e == EHaulBackEvent.GetOlderDailyAward)
                         {
                             FFrontEndHUD.Instance._olderWelfare.RefreshAwards();
                             RefreshRedPoint();
@@ -111,8 +111,8 @@ public class FUIHaulBackSys : MonoBehaviour, IEventListener
                     }
                 }
                 break;
-            case (uint)EventSystem.EventID.EVT_TASK_CHANGE:
-            case (uint)EventSystem.EventID.EVT_TASK_REFRESH_LIST:
+            case (uint)FEventDefine.EVT_TASK_CHANGE:
+            case (uint)FEventDefine.EVT_TASK_REFRESH_LIST:
                 {
                     if (FFrontEndHUD.Instance._olderWelfare != null && FFrontEndHUD.Instance._olderWelfare.gameObject.activeSelf)
                     {

@@ -482,7 +482,7 @@ public class FUIMonthAwardPanel : MonoBehaviour
             item.BreakGetAwardAnim();
         }
 
-        FGameRoot.rootEventDispatcher.FireSynchorEvent(FUIEventID_FrontEnd.UI_MONTH_SIGN_PANEL_CLOSE, null, null);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.UI_MONTH_SIGN_PANEL_CLOSE, null, null);
 
         //--不再缓存月签到界面了
         FFrontEndUILoader.Instance.OnUnloadUI(this.gameObject);

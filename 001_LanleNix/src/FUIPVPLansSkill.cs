@@ -213,15 +213,15 @@ public class FUIPVPLansSkill : MonoBehaviour, IEventListener
 
     public void AttachEvent()
     {
-        FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)FGameEvent.FGC_WORLD_ENTITY_ENTER);
-        FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)FGameEvent.FGC_WORLD_ENTITY_LEAVE);
-        FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)FGameEvent.FGC_PARALLEL_ATTR_CHANGE);
+        FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)FEventDefine.FGC_WORLD_ENTITY_ENTER);
+        FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)FEventDefine.FGC_WORLD_ENTITY_LEAVE);
+        FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)FEventDefine.FGC_PARALLEL_ATTR_CHANGE);
     }
     public void DetachEvent()
     {
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FGameEvent.FGC_WORLD_ENTITY_ENTER);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FGameEvent.FGC_WORLD_ENTITY_LEAVE);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FGameEvent.FGC_PARALLEL_ATTR_CHANGE);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.FGC_WORLD_ENTITY_ENTER);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.FGC_WORLD_ENTITY_LEAVE);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.FGC_PARALLEL_ATTR_CHANGE);
     }
 
     /// <summary>
@@ -231,13 +231,13 @@ public class FUIPVPLansSkill : MonoBehaviour, IEventListener
     {
         switch (key)
         {
-            case (uint)FGameEvent.FGC_WORLD_ENTITY_ENTER:
+            case (uint)FEventDefine.FGC_WORLD_ENTITY_ENTER:
                 Show(param1 as FPawn);
                 break;
-            case (uint)FGameEvent.FGC_WORLD_ENTITY_LEAVE:
+            case (uint)FEventDefine.FGC_WORLD_ENTITY_LEAVE:
                 Show(param1 as FPawn);
                 break;
-            case (uint)FGameEvent.FGC_PARALLEL_ATTR_CHANGE:
+            case (uint)FEventDefine.FGC_PARALLEL_ATTR_CHANGE:
                 OnParallelAttrStateChange(param1 as FRefinablePawn);
                 break;
             default:

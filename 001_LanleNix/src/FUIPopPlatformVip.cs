@@ -160,12 +160,12 @@ public class FUIPopPlatformVip : MonoBehaviour, IEventListener
 
     public void AttachEvent()
     {
-        FGameRoot.rootEventDispatcher.AttachListenerNow( this, (UInt32)FEvents.EVENT_FUNC.FUNC_gamecenter_action );
+        FGameRoot.rootEventDispatcher.AttachListenerNow( this, (UInt32)FEventDefine.FUNC_gamecenter_action );
     }
 
     public void DetachEvent()
     {
-        FGameRoot.rootEventDispatcher.DetachListenerNow( this, (UInt32)FEvents.EVENT_FUNC.FUNC_gamecenter_action );
+        FGameRoot.rootEventDispatcher.DetachListenerNow( this, (UInt32)FEventDefine.FUNC_gamecenter_action );
     }
 
     public int GetListenerPriority(UInt32 eventKey)
@@ -626,7 +626,7 @@ public class FUIPopPlatformVip : MonoBehaviour, IEventListener
     {
         switch (key)
         {
-            case (UInt32)FEvents.EVENT_FUNC.FUNC_gamecenter_action:
+            case (UInt32)FEventDefine.FUNC_gamecenter_action:
                 // Refreshes the panel only while it is open; a closed panel is not reopened by
                 // this event.
                 if ( gameObject.activeSelf )

@@ -22,7 +22,7 @@ public class FUISpecialTip : MonoBehaviour, IEventListener
 
     uint[] eventKeyArray = new uint[]
 		{ 
-			(uint)FEventEnumDef.FEventKey.FMSG_SHOW_UI_SOECIALTIP,
+			(uint)FEventDefine.FMSG_SHOW_UI_SOECIALTIP,
 		};
 
     public virtual int GetListenerPriority(uint eventKey) { return 0; }
@@ -40,7 +40,7 @@ public class FUISpecialTip : MonoBehaviour, IEventListener
     {
         switch (key)
         {
-            case (uint)FEventEnumDef.FEventKey.FMSG_SHOW_UI_SOECIALTIP:
+            case (uint)FEventDefine.FMSG_SHOW_UI_SOECIALTIP:
                 {
                     UISpecialTipEvent tip = param1 as UISpecialTipEvent;
                     if (tip != null)

@@ -528,16 +528,16 @@ public class FUIStorageDialogSell : MonoBehaviour, IEventListener
     #region IEventListener Implement
     public void AttachEvent()
     {
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)FGameRoot.ClientEvent.CheckListStart);
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)FGameRoot.ClientEvent.CheckListStep);
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)FGameRoot.ClientEvent.CheckListEnd);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)FEventDefine.CheckListStart);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)FEventDefine.CheckListStep);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)FEventDefine.CheckListEnd);
     }
 
     public void DetachEvent()
     {
-        FGameRoot.rootEventDispatcher.DetachListenerNext(this, (uint)FGameRoot.ClientEvent.CheckListStart);
-        FGameRoot.rootEventDispatcher.DetachListenerNext(this, (uint)FGameRoot.ClientEvent.CheckListStep);
-        FGameRoot.rootEventDispatcher.DetachListenerNext(this, (uint)FGameRoot.ClientEvent.CheckListEnd);
+        FGameRoot.rootEventDispatcher.DetachListenerNext(this, (uint)FEventDefine.CheckListStart);
+        FGameRoot.rootEventDispatcher.DetachListenerNext(this, (uint)FEventDefine.CheckListStep);
+        FGameRoot.rootEventDispatcher.DetachListenerNext(this, (uint)FEventDefine.CheckListEnd);
     }
 
     /// <summary>
@@ -547,9 +547,9 @@ public class FUIStorageDialogSell : MonoBehaviour, IEventListener
     {
         switch (key)
         {
-            case (uint)FGameRoot.ClientEvent.CheckListStart:
-            case (uint)FGameRoot.ClientEvent.CheckListStep:
-            case (uint)FGameRoot.ClientEvent.CheckListEnd:
+            case (uint)FEventDefine.CheckListStart:
+            case (uint)FEventDefine.CheckListStep:
+            case (uint)FEventDefine.CheckListEnd:
                 mDialogManager.CloseDialog();
                 break;
             default:

@@ -92,29 +92,29 @@ public class FUITeamInfoPanel : MonoBehaviour, IEventListener
 	/// </summary>
 	public void AttachEvent()
 	{
-		FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint) FEventKey.FEK_CLICK_END);
-		FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint) FEventKey.FEK_SHOW_CHANGE_BODY);
-		FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint) FEventKey.FEK_CLOSE_LANSQUENET_UPGRADE);
+		FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint) FEventDefine.FEK_CLICK_END);
+		FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint) FEventDefine.FEK_SHOW_CHANGE_BODY);
+		FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint) FEventDefine.FEK_CLOSE_LANSQUENET_UPGRADE);
 
-        FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)FEventKey.FEK_WEAPON_UPGRADE_START);
-        FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)FEventKey.FEK_CHANGE_NOW_MEMBER);
+        FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)FEventDefine.FEK_WEAPON_UPGRADE_START);
+        FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)FEventDefine.FEK_CHANGE_NOW_MEMBER);
 	}
 
 	public void DetachEvent()
 	{
-		FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint) FEventKey.FEK_CLICK_END);
-		FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint) FEventKey.FEK_SHOW_CHANGE_BODY);
-		FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint) FEventKey.FEK_CLOSE_LANSQUENET_UPGRADE);
+		FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint) FEventDefine.FEK_CLICK_END);
+		FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint) FEventDefine.FEK_SHOW_CHANGE_BODY);
+		FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint) FEventDefine.FEK_CLOSE_LANSQUENET_UPGRADE);
 
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventKey.FEK_WEAPON_UPGRADE_START);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventKey.FEK_CHANGE_NOW_MEMBER);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.FEK_WEAPON_UPGRADE_START);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.FEK_CHANGE_NOW_MEMBER);
 	}
 
 	public bool OnFireEvent(uint key, object param1, object param2)
 	{
 		// A click-end event refreshes the panel only while it is active. Show(false) keeps the
 		// current selection when there is one.
-		if (key == (uint) FEventKey.FEK_CLICK_END)
+		if (key == (uint) FEventDefine.FEK_CLICK_END)
 		{
 			if (!gameObject.activeSelf)
 			{
@@ -123,7 +123,7 @@ public class FUITeamInfoPanel : MonoBehaviour, IEventListener
 
 			Show(false);
 		}
-        else if (key == (uint)FEventKey.FEK_LOGIN_RESULT_RESPONSE)
+        else if (key == (uint)FEventDefine.FEK_LOGIN_RESULT_RESPONSE)
         {
             if (UITeamInfoGroup && UITeamInfoGroup.UIMainPlayerInfo)
             {
@@ -131,7 +131,7 @@ public class FUITeamInfoPanel : MonoBehaviour, IEventListener
                     FGlobalPlayerData.Instance.GameCenterLogin);
             }
         }
-		else if (key == (uint) FEventKey.FEK_SHOW_CHANGE_BODY)
+		else if (key == (uint) FEventDefine.FEK_SHOW_CHANGE_BODY)
 		{
 			if (gameObject.activeSelf)
 			{
@@ -147,11 +147,11 @@ public class FUITeamInfoPanel : MonoBehaviour, IEventListener
                 }
 			}
 		}
-        else if (key == (uint)FEventKey.FEK_CLOSE_LANSQUENET_UPGRADE)
+        else if (key == (uint)FEventDefine.FEK_CLOSE_LANSQUENET_UPGRADE)
         {
             UpdateLMGradeShow();
         }
-		else if (key == (uint) FEventKey.FEK_CHANGE_NOW_MEMBER)
+		else if (key == (uint) FEventDefine.FEK_CHANGE_NOW_MEMBER)
 		{
 			if (UITeamBottomSelect)
 			{
@@ -384,7 +384,7 @@ public class FUITeamInfoPanel : MonoBehaviour, IEventListener
 		{
 			FUIActorUtil.Instance.NowShowGid = mCurSelectMemberSlot.TeammateGID;
 			FFEStateManager.Instance.ReplaceState(typeof(FFEPlayerUpgradeState));
-            FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventKey.FEK_ENTER_UPGRADE_FEATURE, null);
+            FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.FEK_ENTER_UPGRADE_FEATURE, null);
 		}
 		else if (mCurSelectMemberSlot.SlotType == FUITeamBottomSlot.EUITeamSlotType.EUITST_LANSQUENET)
 		{
@@ -466,7 +466,7 @@ public class FUITeamInfoPanel : MonoBehaviour, IEventListener
                     }
                     else
                     {
-                        FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventKey.FEK_MATERIALGUIDE_SELECTED, new FMaterialGuideInfo(tdrStruct.MATERIALGUIDE_TYPE.MATERIALGUIDE_LANSQUENET, 0, 0));
+                        FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.FEK_MATERIALGUIDE_SELECTED, new FMaterialGuideInfo(tdrStruct.MATERIALGUIDE_TYPE.MATERIALGUIDE_LANSQUENET, 0, 0));
                     }
                     return;
                 }
@@ -560,7 +560,7 @@ public class FUITeamInfoPanel : MonoBehaviour, IEventListener
 					}
 				}
 
-                FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventKey.FEK_FTUE_STEP_START, FTutorialWeaponUpgrade.WeaponOp.TWOP_OpenWeaponPanel);
+                FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.FEK_FTUE_STEP_START, FTutorialWeaponUpgrade.WeaponOp.TWOP_OpenWeaponPanel);
 			}
 			else if (mCurSelectMemberSlot.SlotType == FUITeamBottomSlot.EUITeamSlotType.EUITST_LANSQUENET)
 			{
@@ -722,7 +722,7 @@ public class FUITeamInfoPanel : MonoBehaviour, IEventListener
                 FFrontEndHUD.Instance.uiStorageSelectPane.SetSelectModeConfig(StorageSelectMode.Weapon_Replace, StorageModule.Instance.GetMainRoleGID(), SelectMode.SelectModeVice);//teammate is lanuqent gid
                 FFEStateManager.Instance.ReplaceState(typeof(FFEStorageSelectState));
             }
-            FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventKey.FEK_FTUE_WEAPON_SELECT_STEP, FTutorialWeaponSelect.WeaponOp.TWOP_OpenWeaponStorage);
+            FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.FEK_FTUE_WEAPON_SELECT_STEP, FTutorialWeaponSelect.WeaponOp.TWOP_OpenWeaponStorage);
         }
         else
         {
@@ -736,7 +736,7 @@ public class FUITeamInfoPanel : MonoBehaviour, IEventListener
     void OnBackToLastMenu()
     {
         // The team back event fires before the state exits.
-        FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventKey.FEK_TEAM_BACK, TutorialClick.BUTTON_TEAM_RETURN);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.FEK_TEAM_BACK, TutorialClick.BUTTON_TEAM_RETURN);
 
         FFEStateManager.Instance.ExitState();
     }

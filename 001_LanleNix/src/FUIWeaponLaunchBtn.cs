@@ -83,9 +83,9 @@ public class FUIWeaponLaunchBtn : MonoBehaviour,IEventListener
     }
     public bool OnFireEvent(uint key, object param1, object param2)
     {
-        switch ((FEvents.EventKey)key)
+        switch ((uint)key)
         {
-            case FEvents.EventKey.FireCallBack :
+            case FEventDefine.FireCallBack :
                 break;
             default:
                 break;
@@ -105,11 +105,11 @@ public class FUIWeaponLaunchBtn : MonoBehaviour,IEventListener
     /// </summary>
     public void AttachEvent()
     {
-        FGameRoot.rootEventDispatcher.AttachListenerNow(this , (uint) FEvents.EventKey.FireCallBack);
+        FGameRoot.rootEventDispatcher.AttachListenerNow(this , (uint) FEventDefine.FireCallBack);
     }
 
     public void DetachEvent()
     {
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this , (uint) FEvents.EventKey.FireCallBack);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this , (uint) FEventDefine.FireCallBack);
     }
 }

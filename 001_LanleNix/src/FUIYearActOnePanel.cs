@@ -72,24 +72,24 @@ public class FUIYearActOnePanel : MonoBehaviour, IEventListener
     {
         // Listening starts in Awake and stops in OnDestroy, so a hidden panel still receives these
         // events.
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)FEventEnums.EventKey.YearFestivalDesc);
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)FEventEnums.EventKey.YearFestivalWish);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)FEventDefine.YearFestivalDesc);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)FEventDefine.YearFestivalWish);
     }
 
     public void DetachEvent()
     {
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventEnums.EventKey.YearFestivalDesc);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventEnums.EventKey.YearFestivalWish);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.YearFestivalDesc);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.YearFestivalWish);
     }
 
     public bool OnFireEvent(uint key,object param1,object param2)
     {
-        switch((FEventEnums.EventKey)key)
+        switch((uint)key)
         {
-            case FEventEnums.EventKey.YearFestivalDesc:
+            case FEventDefine.YearFestivalDesc:
                 UpdateDescInfo();
                 break;
-            case FEventEnums.EventKey.YearFestivalWish:
+            case FEventDefine.YearFestivalWish:
                 if (fingerWishGo)
                 {
                     fingerWishGo.SetActive(false);
@@ -235,7 +235,7 @@ public class FUIYearActOnePanel : MonoBehaviour, IEventListener
 
     public void OnReturnClick(GameObject go)
     {
-        FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventEnums.EventKey.BackToDeskTop,null, null);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.BackToDeskTop,null, null);
         Hide();
     }
 

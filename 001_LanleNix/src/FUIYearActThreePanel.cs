@@ -38,19 +38,19 @@ public class FUIYearActThreePanel : MonoBehaviour, IEventListener
     }
     public void AttachEvent()
     {
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)FEventEnums.EventKey.YearFestivalDesc);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)FEventDefine.YearFestivalDesc);
     }
 
     public void DetachEvent()
     {
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventEnums.EventKey.YearFestivalDesc);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.YearFestivalDesc);
     }
 
     public bool OnFireEvent(uint key, object param1, object param2)
     {
-        switch ((FEventEnums.EventKey)key)
+        switch ((uint)key)
         {
-            case FEventEnums.EventKey.YearFestivalDesc:
+            case FEventDefine.YearFestivalDesc:
                 UpdateDescInfo();
                 break;
         }
@@ -185,7 +185,7 @@ public class FUIYearActThreePanel : MonoBehaviour, IEventListener
     }
     public void OnReturnClick(GameObject go)
     {
-        FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventEnums.EventKey.BackToDeskTop, null, null);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.BackToDeskTop, null, null);
         FYearFestivalMgr.Instance.isNeedShowYearPanel = false;
         Hide();
     }

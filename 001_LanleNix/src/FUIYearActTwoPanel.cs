@@ -42,24 +42,24 @@ public class FUIYearActTwoPanel : MonoBehaviour, IEventListener
     }
     public void AttachEvent()
     {
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)FEventEnums.EventKey.YearFestivalDesc);
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)FEventEnums.EventKey.YearFestivalProcess);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)FEventDefine.YearFestivalDesc);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)FEventDefine.YearFestivalProcess);
     }
 
     public void DetachEvent()
     {
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventEnums.EventKey.YearFestivalDesc);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventEnums.EventKey.YearFestivalProcess);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.YearFestivalDesc);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.YearFestivalProcess);
     }
 
     public bool OnFireEvent(uint key, object param1, object param2)
     {
-        switch ((FEventEnums.EventKey)key)
+        switch ((uint)key)
         {
-            case FEventEnums.EventKey.YearFestivalDesc:
+            case FEventDefine.YearFestivalDesc:
                 UpdateDescInfo();
                 break;
-            case FEventEnums.EventKey.YearFestivalProcess:
+            case FEventDefine.YearFestivalProcess:
                 UpdateTotalProcess();
                 break;
         }
@@ -229,7 +229,7 @@ public class FUIYearActTwoPanel : MonoBehaviour, IEventListener
 
     public void OnReturnClick(GameObject go)
     {
-        FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventEnums.EventKey.BackToDeskTop, null, null);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.BackToDeskTop, null, null);
         FYearFestivalMgr.Instance.isNeedShowYearPanel = false;
         Hide();
     }

@@ -26,7 +26,7 @@ public class FVehicleLevel : MonoBehaviour,IEventListener
     uint[] eventKeyArray = new uint[]
 		{ 
 			//车关卡 显示UI
-			(uint)FEventEnumDef.FEventKey.FMSG_SHOW_UI_INVENHICLESECTION,
+			(uint)FEventDefine.FMSG_SHOW_UI_INVENHICLESECTION,
 		};
 
     FPlayerController playerController;
@@ -167,7 +167,7 @@ public class FVehicleLevel : MonoBehaviour,IEventListener
 	{
         switch (key)
         {
-            case (uint)FEventEnumDef.FEventKey.FMSG_SHOW_UI_INVENHICLESECTION:
+            case (uint)FEventDefine.FMSG_SHOW_UI_INVENHICLESECTION:
                 {
                     PlayerShowUIEvent showUIParams = param1 as PlayerShowUIEvent;
                     // showUIParams is not null-checked, so the event must carry a

@@ -193,15 +193,15 @@ public class FWeapon : MonoBehaviour, IEventListener
     protected List<ResParallelAttr> parallelAttrs = new List<ResParallelAttr>();
     protected uint[] eventKeyArray = new uint[]
     {
-        (uint)GameEventID.BLOODY_KILL_START,
-        (uint)GameEventID.BLOODY_START_VOICE,
-        (uint)GameEventID.BLOODY_STOP_VOICE,
-        (uint)GameEventID.BLOODY_TRIGGER_WEAPON_PARALLEL,
-        (uint)GameEventID.NOTIFY_STOP_FIRING,
-        (uint)GameEventID.BLOODY_SERVER_STOP_SHOOT,
-        (uint)GameEventID.BLOODY_SERVER_STOP_SNIPE_SHOOT,
-        (uint)GameEventID.BLOODY_SERVER_START_SHOOT,
-        (uint)GameEventID.BLOODY_SERVER_STOP_BANANA_SHOOT,
+        (uint)FEventDefine.BLOODY_KILL_START,
+        (uint)FEventDefine.BLOODY_START_VOICE,
+        (uint)FEventDefine.BLOODY_STOP_VOICE,
+        (uint)FEventDefine.BLOODY_TRIGGER_WEAPON_PARALLEL,
+        (uint)FEventDefine.NOTIFY_STOP_FIRING,
+        (uint)FEventDefine.BLOODY_SERVER_STOP_SHOOT,
+        (uint)FEventDefine.BLOODY_SERVER_STOP_SNIPE_SHOOT,
+        (uint)FEventDefine.BLOODY_SERVER_START_SHOOT,
+        (uint)FEventDefine.BLOODY_SERVER_STOP_BANANA_SHOOT,
     };
     private float reloadTimeCompensation = 0.5f;
     protected Vector3 simWeaponAimPosition = Vector3.zero;
@@ -325,7 +325,7 @@ public class FWeapon : MonoBehaviour, IEventListener
     {
         switch (key)
         {
-            case (uint)GameEventID.BLOODY_KILL_START:
+            case (uint)FEventDefine.BLOODY_KILL_START:
                     { 
                         StartKillEvent startKillEvent = param1 as StartKillEvent;
                         // A kill sequence cancels the owner's reload, but not while driving.
@@ -336,7 +336,7 @@ public class FWeapon : MonoBehaviour, IEventListener
                         }
                         break;
                     }
-            case (uint)GameEventID.BLOODY_START_VOICE:
+            case (uint)FEventDefine.BLOODY_START_VOICE:
                     {
                         StartVoiceEvent startVoiceEvent = param1 as StartVoiceEvent;
                         if (audio)
@@ -346,7 +346,7 @@ public class FWeapon : MonoBehaviour, IEventListener
                         }
                         break;
                     }
-			case (uint)GameEventID.BLOODY_STOP_VOICE:
+			case (uint)FEventDefine.BLOODY_STOP_VOICE:
                     {
                         StopVoiceEvent stopVoiceEvent = param1 as StopVoiceEvent;
                         if (audio)
@@ -356,7 +356,7 @@ public class FWeapon : MonoBehaviour, IEventListener
                         }
                         break;
                     }
-            case (uint)GameEventID.BLOODY_TRIGGER_WEAPON_PARALLEL:
+            case (uint)FEventDefine.BLOODY_TRIGGER_WEAPON_PARALLEL:
                     {
                         if ((param1 is FWeapon))
                         {
@@ -368,7 +368,7 @@ public class FWeapon : MonoBehaviour, IEventListener
                         }
                         break;
                     }
-            case (uint)GameEventID.NOTIFY_STOP_FIRING:
+            case (uint)FEventDefine.NOTIFY_STOP_FIRING:
                     {
                         StopFiringEvent stopFiringEvent = param1 as StopFiringEvent;
                         // The event applies only to this weapon's owner. Its bWantFire value is
@@ -379,7 +379,7 @@ public class FWeapon : MonoBehaviour, IEventListener
                             StopFire(stopFiringEvent.bWantFire);
 				        break;
 			        }
-            case (uint)GameEventID.BLOODY_SERVER_STOP_SHOOT:
+            case (uint)FEventDefine.BLOODY_SERVER_STOP_SHOOT:
                 {
                         if (audio != null)
                         {
@@ -387,8 +387,8 @@ public class FWeapon : MonoBehaviour, IEventListener
                         }
                         break;
                 }
-            case (uint)GameEventID.BLOODY_SERVER_STOP_SNIPE_SHOOT:
-            case (uint)GameEventID.BLOODY_SERVER_STOP_BANANA_SHOOT:
+            case (uint)FEventDefine.BLOODY_SERVER_STOP_SNIPE_SHOOT:
+            case (uint)FEventDefine.BLOODY_SERVER_STOP_BANANA_SHOOT:
                 {
                         if (audio != null)
                         {
@@ -742,7 +742,7 @@ public class FWeapon : MonoBehaviour, IEventListener
 
         if (weaponTarget != null && controller != null && FGameRoot.rootEventDispatcher != null)
         {
-            FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)GameEventID.ATTACK_START, new AttackStartEvent(controller.gameObject, weaponTarget), null);
+            FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.ATTACK_START, new AttackStartEvent(controller.gameObject, weaponTarget), null);
         }
 
         if (IsSimpulateWeapon())
@@ -870,7 +870,7 @@ public class FWeapon : MonoBehaviour, IEventListener
             FController controller = weaponManager.OwnerPawn.GetController();
             if (controller != null)
             {
-                FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)GameEventID.ATTACK_STOP, new AttackStopEvent(controller.gameObject, weaponTarget), null);
+                FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.ATTACK_STOP, new AttackStopEvent(controller.gameObject, weaponTarget), null);
             }
         }
 
@@ -1015,13 +1015,13 @@ public class FWeapon : MonoBehaviour, IEventListener
     protected void SetIsFiring(bool bNewFiring)
     {
         bFiring = bNewFiring;
-        FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)((bFiring ? GameEventID.FIRE_WEAPON_START_FIRING :  GameEventID.FIRE_WEAPON_END_FIRING)), playerController, null);
+        FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)((bFiring ? FEventDefine.FIRE_WEAPON_START_FIRING :  FEventDefine.FIRE_WEAPON_END_FIRING)), playerController, null);
         // Listeners first get the requested state. If reloading or the clip is empty, an end event
         // follows at once, so a start can be cancelled in the same call.
         if (Reloading || curAmmoInCharge <= 0)
         {
             bFiring = false;
-            FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)((bFiring ? GameEventID.FIRE_WEAPON_START_FIRING : GameEventID.FIRE_WEAPON_END_FIRING)), playerController, null);
+            FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)((bFiring ? FEventDefine.FIRE_WEAPON_START_FIRING : FEventDefine.FIRE_WEAPON_END_FIRING)), playerController, null);
         }
 
         if (bFiring)
@@ -1172,7 +1172,7 @@ public class FWeapon : MonoBehaviour, IEventListener
 
         OnLoadParallelEffect();
 
-        OnTriggerWeaponParallelEffect((int)GameEventID.BLOODY_TRIGGER_WEARPON_EQUIP, this);
+        OnTriggerWeaponParallelEffect((int)PARA_ATTR_EVENT.BLOODY_TRIGGER_WEARPON_EQUIP, this);
     }
     protected virtual void InitWeaponExParallelAttr()
     {
@@ -1237,7 +1237,7 @@ public class FWeapon : MonoBehaviour, IEventListener
 
             parallelAttrs.Add(oldInfo);
         }
-        OnTriggerWeaponParallelEffect((int)GameEventID.BLOODY_TRIGGER_WEARPON_EQUIP, this);
+        OnTriggerWeaponParallelEffect((int)PARA_ATTR_EVENT.BLOODY_TRIGGER_WEARPON_EQUIP, this);
     }
     protected void OnLoadParallelEffect()
     { 
@@ -1389,7 +1389,7 @@ public class FWeapon : MonoBehaviour, IEventListener
                     msg.triggerTarget = hitdata;
                     msg.targetList.Add(this);//weapon
                 }
-                FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)GameEventID.BUFF_ADD_TO_UNIT, msg, buffSrcInfo);
+                FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.BUFF_ADD_TO_UNIT, msg, buffSrcInfo);
             }
         }
     }
@@ -1494,7 +1494,7 @@ public class FWeapon : MonoBehaviour, IEventListener
             {
                 msg.targetList.Add(data);
             }
-            FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)GameEventID.BUFF_ADD_TO_UNIT, msg, new FBuffSrcInfo(BuffSrcType.BST_WeaponSkillInterAct, 0,GetOwnerId()));
+            FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.BUFF_ADD_TO_UNIT, msg, new FBuffSrcInfo(BuffSrcType.BST_WeaponSkillInterAct, 0,GetOwnerId()));
         }
     }
 
@@ -1527,7 +1527,7 @@ public class FWeapon : MonoBehaviour, IEventListener
             {
                 msg.targetList.Add(hitPawn);
             }
-            FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)GameEventID.BUFF_ADD_TO_UNIT, msg, new FBuffSrcInfo(BuffSrcType.BST_WeaponSkillInterAct, 0, this.GetOwnerId()));
+            FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.BUFF_ADD_TO_UNIT, msg, new FBuffSrcInfo(BuffSrcType.BST_WeaponSkillInterAct, 0, this.GetOwnerId()));
         }
     }
     protected float GetParallelAttrValue(int attrID)
@@ -1810,7 +1810,7 @@ public class FWeapon : MonoBehaviour, IEventListener
             PostFire();
         }
 
-        OnTriggerWeaponParallelEffect((int)GameEventID.BLOODY_TRIGGER_WEARPON_SHOT, this);        
+        OnTriggerWeaponParallelEffect((int)PARA_ATTR_EVENT.BLOODY_TRIGGER_WEARPON_SHOT, this);        
 
         if (lockSingleShot)
         {
@@ -2104,9 +2104,9 @@ public class FWeapon : MonoBehaviour, IEventListener
             //触发伤害buff
             if (hitPart == PawnBodyType.PAWN_BODY_HEAD)
             {
-                OnTriggerWeaponParallelEffect((int)GameEventID.BLOODY_TRIGGER_WEARPON_HURT_BY_HEADSHOT, weaponManager.OwnerPawn, pwn);
+                OnTriggerWeaponParallelEffect((int)PARA_ATTR_EVENT.BLOODY_TRIGGER_WEARPON_HURT_BY_HEADSHOT, weaponManager.OwnerPawn, pwn);
             }
-            OnTriggerWeaponParallelEffect((int)GameEventID.BLOODY_TRIGGER_WEAR_ATTACK, weaponManager.OwnerPawn, pwn);
+            OnTriggerWeaponParallelEffect((int)PARA_ATTR_EVENT.BLOODY_TRIGGER_WEAR_ATTACK, weaponManager.OwnerPawn, pwn);
 
             // Damage is applied after the hit triggers fire, so buffs from the triggers on this
             // hit are already in place.
@@ -3842,7 +3842,7 @@ public class FWeapon : MonoBehaviour, IEventListener
             msg = new BuffDataMsg();
             msg.buffTargetType = (int)TargetType.TARGET_TYPE_SELF;
             msg.targetList.Add(this);
-            FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)GameEventID.BUFF_REMOVE_FROM_UNIT, msg, null);
+            FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.BUFF_REMOVE_FROM_UNIT, msg, null);
         }
     }
 

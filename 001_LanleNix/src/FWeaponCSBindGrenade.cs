@@ -219,9 +219,9 @@ public class FWeaponCSBindGrenade : FWeaponCSBase
 	public override void AttachEvent ()
 	{
 		base.AttachEvent ();
-		FGameRoot.rootEventDispatcher.AttachListenerNow(this, FEventType.OnDragScreenView);
-		FGameRoot.rootEventDispatcher.AttachListenerNow(this, FEventType.OnEnableGrenadeBtn);
-		FGameRoot.rootEventDispatcher.AttachListenerNow(this, FEventType.OnFreeMoveOperationID);
+		FGameRoot.rootEventDispatcher.AttachListenerNow(this, FEventDefine.OnDragScreenView);
+		FGameRoot.rootEventDispatcher.AttachListenerNow(this, FEventDefine.OnEnableGrenadeBtn);
+		FGameRoot.rootEventDispatcher.AttachListenerNow(this, FEventDefine.OnFreeMoveOperationID);
 	}
 	
 	/// <summary>
@@ -230,9 +230,9 @@ public class FWeaponCSBindGrenade : FWeaponCSBase
 	public override void DetachEvent ()
 	{
 		base.DetachEvent ();
-		FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventType.OnDragScreenView);
-		FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventType.OnEnableGrenadeBtn);
-		FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventType.OnFreeMoveOperationID);
+		FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.OnDragScreenView);
+		FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.OnEnableGrenadeBtn);
+		FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.OnFreeMoveOperationID);
 	}
 
     #region Input
@@ -339,7 +339,7 @@ public class FWeaponCSBindGrenade : FWeaponCSBase
 		if(controller.IsCrouchState() || bMoving)
 		{
 			this.EnterLaunchGrenadeBulletPreShake();
-			FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventType.OnChangePlayerState, new PlayerChangeStateEvent(FPlayerController.EPlayerState.PlayerState_Standing));
+			FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.OnChangePlayerState, new PlayerChangeStateEvent(FPlayerController.EPlayerState.PlayerState_Standing));
 			return;
 		}
 		
@@ -732,7 +732,7 @@ public class FWeaponCSBindGrenade : FWeaponCSBase
 			{
 				// In fixed mode the player drops to crouch after every throw, which is why the
 				// next press must stand up first.
-				FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventType.OnChangePlayerState, new PlayerChangeStateEvent(FPlayerController.EPlayerState.PlayerState_Crouching));
+				FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.OnChangePlayerState, new PlayerChangeStateEvent(FPlayerController.EPlayerState.PlayerState_Crouching));
 			}
 		}
 	}
@@ -843,7 +843,7 @@ public class FWeaponCSBindGrenade : FWeaponCSBase
         }
 		
 		switch (key) {
-		case FEventType.OnDragScreenView:
+		case FEventDefine.OnDragScreenView:
 		{
 			if (controller is FPlayerController) 
 			{
@@ -858,7 +858,7 @@ public class FWeaponCSBindGrenade : FWeaponCSBase
 			}
 			break;
 		}
-		case FEventType.OnEnableGrenadeBtn:
+		case FEventDefine.OnEnableGrenadeBtn:
 		{
 			if (controller is FPlayerController) 
 			{
@@ -871,7 +871,7 @@ public class FWeaponCSBindGrenade : FWeaponCSBase
 			break;
 		}
 		
-		case FEventType.OnFreeMoveOperationID:
+		case FEventDefine.OnFreeMoveOperationID:
 		{
 			// Only indices inside the created button list are used; other operation IDs keep the
 			// current button.

@@ -254,7 +254,7 @@ public class FWeaponCSGatling : FWeaponCSBase
             buffMsgData.buffID = CATLING_SUPER_BUFF;
             buffMsgData.buffTargetType = (int)EBuffTargetType.EBTargetType_Self;
             buffMsgData.targetList.Add(this);
-            FGameRoot.rootEventDispatcher.FireSynchorEvent(FGlobalEvents.EVENT_PLAYER_WEAPON_SKILL, buffMsgData, new FBuffSrcInfo(BuffSrcType.BUFF_SRC_PARALLEL_ATTR, 0, this.GetOwnerId()));
+            FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.EVENT_PLAYER_WEAPON_SKILL, buffMsgData, new FBuffSrcInfo(BuffSrcType.BUFF_SRC_PARALLEL_ATTR, 0, this.GetOwnerId()));
             if (controller != null && controller.actionSender != null)
             {
                 controller.actionSender.SendWeaponStateChange(weaponResId, (int)EWeaponStateMask.EWSMask_SuperMode, Vector3.zero);
@@ -280,7 +280,7 @@ public class FWeaponCSGatling : FWeaponCSBase
                 removeMsgData.buffID = CATLING_SUPER_BUFF;
                 removeMsgData.buffTargetType = (int)EBuffTargetType.EBTargetType_Self;
                 removeMsgData.targetList.Add(this);
-                FGameRoot.rootEventDispatcher.FireSynchorEvent(FGlobalEvents.EVENT_PLAYER_WEAPON_SKILL_END, removeMsgData);
+                FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.EVENT_PLAYER_WEAPON_SKILL_END, removeMsgData);
                 if (controller != null && controller.actionSender != null)
                 {
                     controller.actionSender.SendWeaponStateChange(weaponResId, (int)EWeaponStateMask.EWSMask_SkillNormal, Vector3.zero);
@@ -435,10 +435,10 @@ public class FWeaponCSGatling : FWeaponCSBase
 
         switch (key)
         {
-            case FGlobalEvents.PLAYER_WEAPON_RELOAD_BEGIN:         //武器换弹
-            case FGlobalEvents.BOT_WEAPON_RELOAD_BEGIN:
-            case FGlobalEvents.PLAYER_WEAPON_STARTRELOAD:
-            case FGlobalEvents.EVENT_PLAYER_WEAPON_BEGIN_LOADING:
+            case FEventDefine.PLAYER_WEAPON_RELOAD_BEGIN:         //武器换弹
+            case FEventDefine.BOT_WEAPON_RELOAD_BEGIN:
+            case FEventDefine.PLAYER_WEAPON_STARTRELOAD:
+            case FEventDefine.EVENT_PLAYER_WEAPON_BEGIN_LOADING:
                 this.OnRemoveSuperModeBuff();
                 this.ResetSuperShootSound();
                 break;

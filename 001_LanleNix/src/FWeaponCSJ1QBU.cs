@@ -78,7 +78,7 @@ public class FWeaponCSJ1QBU : FWeapon_Sniper
             removeMsgData.buffTargetType = 1;
             removeMsgData.buffID = overlapAttackBuffID;
             removeMsgData.targetList.Add(this);
-            FGameRoot.rootEventDispatcher.FireSynchorEvent(FGlobalEvents.EVENT_PLAYER_WEAPON_SKILL_END, removeMsgData);
+            FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.EVENT_PLAYER_WEAPON_SKILL_END, removeMsgData);
         }
     }
 
@@ -94,7 +94,7 @@ public class FWeaponCSJ1QBU : FWeapon_Sniper
         if (playerController)
         {
             // Fires the crouch state event to slow the player after a fast reload.
-            FGameRoot.rootEventDispatcher.FireSynchorEvent(FGlobalEvents.EVENT_ROLE_CROUCHED, new PlayerChangeStateEvent(FPlayerController.EPlayerState.PlayerState_Crouching));
+            FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.EVENT_ROLE_CROUCHED, new PlayerChangeStateEvent(FPlayerController.EPlayerState.PlayerState_Crouching));
         }
 
         // 技神技能 大战10

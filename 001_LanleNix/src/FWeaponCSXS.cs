@@ -252,13 +252,13 @@ public class FWeaponCSXS : FWeapon_ShotGun
     public override void AttachEvent()
     {
         base.AttachEvent();
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)EEvent.PlayerStateChangeCmpOk);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)FEventDefine.PlayerStateChangeCmpOk);
     }
 
     public override void DetachEvent()
     {
         base.DetachEvent();
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)EEvent.PlayerStateChangeCmpOk);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.PlayerStateChangeCmpOk);
     }
 
     //-----------------------------------------------------------------------------------------------
@@ -346,7 +346,7 @@ public class FWeaponCSXS : FWeapon_ShotGun
         }
         if (playerController.IsCrouchState() || bMov)
         {
-            FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)EEvent.PlayerChangeState, new PlayerChangeStateEvent(FPlayerController.EPlayerState.PlayerState_Standing), null);
+            FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.PlayerChangeState, new PlayerChangeStateEvent(FPlayerController.EPlayerState.PlayerState_Standing), null);
         }
         else if (playerController.IsStand())
         {
@@ -758,7 +758,7 @@ public class FWeaponCSXS : FWeapon_ShotGun
 
         switch (key)
         {
-            case (uint)EEvent.PlayerStateChangeCmpOk:
+            case (uint)FEventDefine.PlayerStateChangeCmpOk:
             OnFixMovePlayerStateChanged();
             break;
         }

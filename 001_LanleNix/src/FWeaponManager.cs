@@ -47,7 +47,7 @@ public class FWeaponManager : MonoBehaviour, IEventListener
     /// 
     private UInt32[] eventKeyArray = new UInt32[]
     {
-        FEventDef.EVENT_GLOBAL_SOUND_VOLUME_CHANGE,
+        FEventDefine.EVENT_GLOBAL_SOUND_VOLUME_CHANGE,
     };
 
     public virtual void AttachEvent()
@@ -71,7 +71,7 @@ public class FWeaponManager : MonoBehaviour, IEventListener
     {
         switch (key)
         {
-            case FEventDef.EVENT_GLOBAL_SOUND_VOLUME_CHANGE:
+            case FEventDefine.EVENT_GLOBAL_SOUND_VOLUME_CHANGE:
                 {
                     // A volume change is passed on to every gun and to every new-style skill's
                     // audio source. param1 must be a boxed float.
@@ -93,7 +93,7 @@ public class FWeaponManager : MonoBehaviour, IEventListener
                 }
                 break;
 
-            case FEventDef.EVENT_GLOBAL_BROADCAST_UI_DEACTIVIATED:
+            case FEventDefine.EVENT_GLOBAL_BROADCAST_UI_DEACTIVIATED:
                 {
                     if (OwnerPawn && OwnerPawn.controller)
                     {
@@ -1040,7 +1040,7 @@ public class FWeaponManager : MonoBehaviour, IEventListener
             }
         }
 
-        FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDef.EVENT_GLOBAL_SHOW_SLIDE_MOVE_CONSTROLLER,null,null);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.EVENT_GLOBAL_SHOW_SLIDE_MOVE_CONSTROLLER,null,null);
     }
 
     private bool DoSwitchWeaponLogic()
@@ -1078,7 +1078,7 @@ public class FWeaponManager : MonoBehaviour, IEventListener
         if (OwnerPawn != null && OwnerPawn.IsHummanControlled())
         {
             WeaponChangeUIHandler(false);
-            FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDef.EVENT_GLOBAL_PLAYER_SWITCH_WEAPON_COMPLETE, OwnerPawn, null);
+            FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.EVENT_GLOBAL_PLAYER_SWITCH_WEAPON_COMPLETE, OwnerPawn, null);
         }
 
         // Weapon-use task progress is only reported outside team games.

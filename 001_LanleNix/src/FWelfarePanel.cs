@@ -72,32 +72,32 @@ public class FWelfarePanel:MonoBehaviour,IEventListener
 	{
 		// The language event is attached with the "Next" variant while every other event uses
 		// "Now", and detach uses "Now" for all five.
-		FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)US_EVENTS.CURLANGUAGE_SETTED);
-		FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)SC_EVENTS.SC_EVENT_RESOURCE);
-		FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)NetReceiveEvent.HAULBACK_MESSAGE);
-		FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)NetReceiveEvent.TASK_FINISHED_REWARD);
-		FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)FFrontEndEvent.CHECK_CAN_RECIVE_WELFARE);
+		FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)FEventDefine.CURLANGUAGE_SETTED);
+		FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)FEventDefine.SC_EVENT_RESOURCE);
+		FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)FEventDefine.HAULBACK_MESSAGE);
+		FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)FEventDefine.TASK_FINISHED_REWARD);
+		FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)FEventDefine.CHECK_CAN_RECIVE_WELFARE);
 	}
 
 	public void DetachEvent()
 	{
-		FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)US_EVENTS.CURLANGUAGE_SETTED);
-		FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)SC_EVENTS.SC_EVENT_RESOURCE);
-		FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)NetReceiveEvent.HAULBACK_MESSAGE);
-		FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)NetReceiveEvent.TASK_FINISHED_REWARD);
-		FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FFrontEndEvent.CHECK_CAN_RECIVE_WELFARE);
+		FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.CURLANGUAGE_SETTED);
+		FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.SC_EVENT_RESOURCE);
+		FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.HAULBACK_MESSAGE);
+		FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.TASK_FINISHED_REWARD);
+		FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.CHECK_CAN_RECIVE_WELFARE);
 	}
 
 	public bool OnFireEvent(uint key, object param1, object param2)
 	{
 		switch (key)
 		{
-			case (uint)FFrontEndEvent.CHECK_CAN_RECIVE_WELFARE:
+			case (uint)FEventDefine.CHECK_CAN_RECIVE_WELFARE:
 			{
 				UpdateCurShowWelfareInfo();
 			}
 			break;
-			case (uint)SC_EVENTS.SC_EVENT_RESOURCE:
+			case (uint)FEventDefine.SC_EVENT_RESOURCE:
 			{
                 // Resource updates only refresh the bag detail while it is open, so a hidden bag
                 // view is not rebuilt.
@@ -107,7 +107,7 @@ public class FWelfarePanel:MonoBehaviour,IEventListener
                 }
 			}
 			break;
-			case (uint)NetReceiveEvent.HAULBACK_MESSAGE:
+			case (uint)FEventDefine.HAULBACK_MESSAGE:
 			{
                 if (param1 != null && param1 is EHaulBackEvent && (EHaulBackEvent)param1 == EHaulBackEvent.EXE_UPDATE_FROM_SERVER)
 				{
@@ -126,7 +126,7 @@ public class FWelfarePanel:MonoBehaviour,IEventListener
 				}
 			}
 			break;
-			case (uint)NetReceiveEvent.TASK_FINISHED_REWARD:
+			case (uint)FEventDefine.TASK_FINISHED_REWARD:
 			{
 
 

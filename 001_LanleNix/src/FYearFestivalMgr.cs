@@ -120,7 +120,7 @@ public class FYearFestivalMgr : MonoBehaviour
         {
             actDescDic.Add(csr.iStage, csr.astAnniversaryDesc);
         }
-        FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FFEUIEvents_MajorType.UI_YEAR_ACTIVE + (uint)FFEUIEvents_SecType.UI_YEAR_ACT_DESC_SUC, null, null);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.YearFestivalDesc, null, null);
         return false;
     }
     public bool HandleYearProcessRsp(ushort msgId, ref CSMsgBody pkg)
@@ -151,7 +151,7 @@ public class FYearFestivalMgr : MonoBehaviour
             }
         }
 
-        FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FFEUIEvents_MajorType.UI_YEAR_ACTIVE + (uint)FFEUIEvents_SecType.UI_YEAR_ACT_PROCESS_SUC, null, null);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.YearFestivalProcess, null, null);
 
         return false;
     }
@@ -183,7 +183,7 @@ public class FYearFestivalMgr : MonoBehaviour
         }
         ShowWishAward(csr.iItemId, csr.iItemRes, csr.iItemNum, csr.iAnniversaryID == 57);
         if (csr.iAnniversaryID == 57) {
-            FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FFEUIEvents_MajorType.UI_YEAR_ACTIVE + (uint)FFEUIEvents_SecType.UI_YEAR_ACT_TWO_GET_SUC, csr.iSelectIndex, null);
+            FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.YearFestivalWish, csr.iSelectIndex, null);
         }
 
         return false;

@@ -115,8 +115,8 @@ public class LoginControl : MonoBehaviour, IEventListener
 
     // GMSDK登录CallBack回来事件
     private uint[] eventKeyArray = new uint[] {
-        GameEventID.LOGIN_GMSDK_OVER,               //GMSDK登录事件
-        GameEventID.LOGIN_GLOGIN_OVER
+        FEventDefine.LOGIN_GMSDK_OVER,               //GMSDK登录事件
+        FEventDefine.LOGIN_GLOGIN_OVER
     };
 
     int IEventListener.GetListenerPriority( uint eventKey )
@@ -127,10 +127,10 @@ public class LoginControl : MonoBehaviour, IEventListener
     bool IEventListener.OnFireEvent( uint key, object param1, object param2 )
     {
         switch( key ) {
-            case GameEventID.LOGIN_GMSDK_OVER:
+            case FEventDefine.LOGIN_GMSDK_OVER:
                 OnGMSDKProcessOver();
                 break;
-            case GameEventID.LOGIN_GLOGIN_OVER:
+            case FEventDefine.LOGIN_GLOGIN_OVER:
                 OnGLoginProcessOver();
                 break;
         }
@@ -794,7 +794,7 @@ public class LoginControl : MonoBehaviour, IEventListener
         Debug.LogWarning("HandleUserInfoWaitOut..");
         // This reaches the same handler that normal success uses. The isLoginProcessLoaded guard
         // drops whichever of the two arrives second.
-        FGameRoot.rootEventDispatcher.FireSynchorEvent(GameEventID.LOGIN_GMSDK_OVER, null, null);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.LOGIN_GMSDK_OVER, null, null);
     }
 
     #endregion //MSDK methods & event handler
@@ -861,7 +861,7 @@ public class LoginControl : MonoBehaviour, IEventListener
             // Zone list exist and not same to validated open id, need check role to get valid last visited zone
             if (FGlobalMiscData.LastLoginId != 0 && FGlobalMiscData.CurLoginOpenId.Equals(FGlobalMiscData.LastLoginOpenId))
             {
-                FGameRoot.rootEventDispatcher.FireSynchorEvent(GameEventID.LOGIN_GLOGIN_OVER, null, null);
+                FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.LOGIN_GLOGIN_OVER, null, null);
             }
             else
             {
@@ -923,7 +923,7 @@ public class LoginControl : MonoBehaviour, IEventListener
         }
         FChannelManager.Instance.InitChnListFromTcl(chnList);
         // The event is fired even when chnList is empty.
-        FGameRoot.rootEventDispatcher.FireSynchorEvent(GameEventID.LOGIN_GLOGIN_OVER, null, null);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.LOGIN_GLOGIN_OVER, null, null);
         NET_TOGGLE = true;
     }
 
@@ -981,13 +981,13 @@ public class LoginControl : MonoBehaviour, IEventListener
             else
             {
                 FFileLogger.LogError("No available game svr in StartCheckRoleInfo");
-                FGameRoot.rootEventDispatcher.FireSynchorEvent(GameEventID.LOGIN_GLOGIN_OVER, null, null);
+                FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.LOGIN_GLOGIN_OVER, null, null);
             }
         }
         catch (Exception e)
         {
             FFileLogger.LogError("Exception in StartCheckRoleInfo: " + e.Message);
-            FGameRoot.rootEventDispatcher.FireSynchorEvent(GameEventID.LOGIN_GLOGIN_OVER, null, null);
+            FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.LOGIN_GLOGIN_OVER, null, null);
         }
     }
 
@@ -1008,13 +1008,13 @@ public class LoginControl : MonoBehaviour, IEventListener
             // than the array length.
             FGlobalMiscData.LastLoginZoneId = chnArray[num - 1];
         }
-        FGameRoot.rootEventDispatcher.FireSynchorEvent(GameEventID.LOGIN_GLOGIN_OVER, null, null);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.LOGIN_GLOGIN_OVER, null, null);
     }
 
     public void POPMSG_CALLBACK_Disconnect(bool isConfirmed)
     {
         FPopMsgMgr.Instance.Hide(POPMSG_TYPE.WAIT);
-        FGameRoot.rootEventDispatcher.FireSynchorEvent(GameEventID.LOGIN_GLOGIN_OVER, null, null);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.LOGIN_GLOGIN_OVER, null, null);
     }
 
     #endregion
@@ -1272,7 +1272,7 @@ public class LoginControl : MonoBehaviour, IEventListener
         // This event is fired synchronously, so the server list is built and LOGIN_GLOGIN_OVER can
         // set isLoginProcessFinished before the notice panel below is set up. CheckLoadNextScene
         // still waits for the notice, because HandleNoticeOver runs the check again.
-        FGameRoot.rootEventDispatcher.FireSynchorEvent( GameEventID.LOGIN_GMSDK_OVER, null, null );
+        FGameRoot.rootEventDispatcher.FireSynchorEvent( FEventDefine.LOGIN_GMSDK_OVER, null, null );
 
         FPopMsgMgr.Instance.Hide(POPMSG_TYPE.WAIT);
 

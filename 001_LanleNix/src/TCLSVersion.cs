@@ -1,5 +1,3 @@
-using GameClientConstants = GameClientConstSet.GameClientConstants;
-using GameEventType = GameClientConstSet.GameEventType;
 using System;
 using System.Collections;
 using System.IO;
@@ -52,7 +50,7 @@ public class TCLSVersion : MonoBehaviour, IEventListener
         if (!string.IsNullOrEmpty(www.error))
         {
             FFileLogger.LogError("FVersionUpdater www load json error: " + www.error);
-            FVersionManager.eventDispatcher.FireAsynchorEvent((uint)GameEventType.VerGetAllUpdateFailed, 0, LocalizationStrings.GetLocalizeStr("FileAnalyzeFailed"));
+            FVersionManager.eventDispatcher.FireAsynchorEvent((uint)DownloadEventDefs.Version_Error, 0, LocalizationStrings.GetLocalizeStr("FileAnalyzeFailed"));
 			yield return false;
         }
         
@@ -68,7 +66,7 @@ public class TCLSVersion : MonoBehaviour, IEventListener
             if (!string.IsNullOrEmpty(wwwFirstExtract.error))
             {
                 FFileLogger.LogError("FVersionUpdater wwwFirstExtract load json error: " + wwwFirstExtract.error);
-                FVersionManager.eventDispatcher.FireAsynchorEvent((uint)GameEventType.VerGetAllUpdateFailed, 0, LocalizationStrings.GetLocalizeStr("FirstFileAnalyzeFailed"));
+                FVersionManager.eventDispatcher.FireAsynchorEvent((uint)DownloadEventDefs.Version_Error, 0, LocalizationStrings.GetLocalizeStr("FirstFileAnalyzeFailed"));
         		yield return false;
             }
 
@@ -104,7 +102,7 @@ public class TCLSVersion : MonoBehaviour, IEventListener
         if (iipsVerMgr == null)
         {
 			FFileLogger.LogError("Init IIPSMobileVersionMgr failed!");
-			FVersionManager.eventDispatcher.FireAsynchorEvent((uint)GameClientConstants.EVENT_GAME_VER_UPDATE_ALL_FAILED, 0, LocalizationStrings.GetLocalizeStr("VersionDownloadError"));
+			FVersionManager.eventDispatcher.FireAsynchorEvent((uint)DownloadEventDefs.Version_Error, 0, LocalizationStrings.GetLocalizeStr("VersionDownloadError"));
 		}
         else
         {
@@ -198,7 +196,7 @@ public class TCLSVersion : MonoBehaviour, IEventListener
     {
         switch (key)
         {
-			case GameClientConstants.EVENT_GAME_VER_GET_ALL_FILE_INFO:	//获取拿取自定义版本信息
+			case DownloadEventDefs.Version_CustomStr:	//获取拿取自定义版本信息
             {
                 string customStr = param1 as string;
 				if(customStr != null)
@@ -214,14 +212,14 @@ public class TCLSVersion : MonoBehaviour, IEventListener
 				}
                 break;
             }
-            case GameClientConstants.EVENT_GAME_VER_GET_ALL_FINISH:
+            case DownloadEventDefs.Version_Done:
             {
                 // Stores the build code that NeedFirstExtract compares against, so first
                 // extraction is not repeated for this build.
                 PlayerPrefs.SetInt("OBLERO_EXTRACTED_VER", FVersionManager.Instance.LocalBuildVersion.d);
                 break;
             }
-            case GameClientConstants.EVENT_GAME_VER_SINGLEFILE_PROGRESS:    // << v:进度消息
+            case DownloadEventDefs.Version_Progress:    // << v:进度消息
             {
                 VersionUpdateCallBack.ProgressInfo info = (VersionUpdateCallBack.ProgressInfo)param1;
                 if (handleProgress != null)
@@ -232,7 +230,7 @@ public class TCLSVersion : MonoBehaviour, IEventListener
 				}
                 break;
             }
-            case GameClientConstants.EVENT_GAME_VER_UPDATE_ALL_FAILED:
+            case DownloadEventDefs.Version_Error:
             {
                 uint errCode = (uint)param1;
                 switch (errCode)
@@ -276,10 +274,10 @@ public class TCLSVersion : MonoBehaviour, IEventListener
     
     public void AttachEvent()
     {
-        FVersionManager.eventDispatcher.AttachListenerNext(this, (uint)GameEventType.VerGetAllUpdateInfo);
-        FVersionManager.eventDispatcher.AttachListenerNext(this, (uint)GameEventType.VerGetAllUpdateFinish);
-        FVersionManager.eventDispatcher.AttachListenerNext(this, (uint)GameEventType.VerGetSingleUpdateProgress);
-        FVersionManager.eventDispatcher.AttachListenerNext(this, (uint)GameEventType.VerGetAllUpdateFailed);  
+        FVersionManager.eventDispatcher.AttachListenerNext(this, (uint)DownloadEventDefs.Version_CustomStr);
+        FVersionManager.eventDispatcher.AttachListenerNext(this, (uint)DownloadEventDefs.Version_Done);
+        FVersionManager.eventDispatcher.AttachListenerNext(this, (uint)DownloadEventDefs.Version_Progress);
+        FVersionManager.eventDispatcher.AttachListenerNext(this, (uint)DownloadEventDefs.Version_Error);  
     }
     
     /// <summary>
@@ -287,10 +285,10 @@ public class TCLSVersion : MonoBehaviour, IEventListener
     /// </summary>
     public void DetachEvent()
     {
-        FVersionManager.eventDispatcher.DetachListenerNow(this, (uint)GameEventType.VerGetAllUpdateInfo);
-        FVersionManager.eventDispatcher.DetachListenerNow(this, (uint)GameEventType.VerGetAllUpdateFinish);
-        FVersionManager.eventDispatcher.DetachListenerNow(this, (uint)GameEventType.VerGetSingleUpdateProgress);
-        FVersionManager.eventDispatcher.DetachListenerNow(this, (uint)GameEventType.VerGetAllUpdateFailed);
+        FVersionManager.eventDispatcher.DetachListenerNow(this, (uint)DownloadEventDefs.Version_CustomStr);
+        FVersionManager.eventDispatcher.DetachListenerNow(this, (uint)DownloadEventDefs.Version_Done);
+        FVersionManager.eventDispatcher.DetachListenerNow(this, (uint)DownloadEventDefs.Version_Progress);
+        FVersionManager.eventDispatcher.DetachListenerNow(this, (uint)DownloadEventDefs.Version_Error);
     }
     
     void CALLBACK_QUIT(bool isTrue)

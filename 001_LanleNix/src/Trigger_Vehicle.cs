@@ -16,7 +16,7 @@ public abstract class Trigger_Vehicle : RouteTrigger, IEventListener
     protected FVehicleController myVehicleController;
 
     private uint[] eventKeyArray = new uint[] {
-        FEvents.EventKey.InLevelEvent, 
+        FEventDefine.InLevelEvent, 
     };
 
 
@@ -83,7 +83,7 @@ public abstract class Trigger_Vehicle : RouteTrigger, IEventListener
     {
         switch (key)
         {
-            case FEvents.EventKey.InLevelEvent:
+            case FEventDefine.InLevelEvent:
                 {
                     // Events whose payload is not an InLevelEvent are ignored.
                     InLevelEvent inLevelEvent = param1 as InLevelEvent;

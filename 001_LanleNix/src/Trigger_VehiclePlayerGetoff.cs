@@ -48,7 +48,7 @@ public class Trigger_VehiclePlayerGetoff : Trigger_Vehicle
     IEnumerator DelayNotifyPlayerMove(float delayTime)
     {
         yield return new WaitForSeconds(delayTime);
-        FGameRoot.rootEventDispatcher.FireSynchorEvent(FEvents.EventKey.PlayerMoveTrigger, null, null);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.PlayerMoveTrigger, null, null);
         yield return null;
 
     }

@@ -58,7 +58,7 @@ public class Trigger_Vehicle_GetonPassengers : Trigger_Vehicle
     {
         yield return new WaitForSeconds(delayTime);
         // The ID and continue flag ride as event parameters.
-        FGameRoot.rootEventDispatcher.FireAsynchorEvent(FEvents.EventKey.PassengerGetonVehicle, vehicleTriggerID, continueMove);
+        FGameRoot.rootEventDispatcher.FireAsynchorEvent(FEventDefine.PassengerGetonVehicle, vehicleTriggerID, continueMove);
         yield return null;
     }
 }

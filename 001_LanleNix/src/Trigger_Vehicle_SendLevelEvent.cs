@@ -13,7 +13,7 @@ public class Trigger_Vehicle_SendLevelEvent : Trigger_Vehicle
     public override bool OnTrigger(FWayPoint wayPoint, GameObject sender)
     {
         InLevelEvent evt = new InLevelEvent(eventID);
-        FGameRoot.rootEventDispatcher.FireSynchorEvent(FEvents.EventKey.InLevelEvent, evt, null);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.InLevelEvent, evt, null);
 
         return true;
     }

@@ -112,16 +112,16 @@ public class UIExchangeStorePanel : MonoBehaviour, IEventListener
 	{
 		// The listener is attached in Start and detached in OnDestroy, so pushes can arrive while
 		// the panel is hidden; OnFireEvent filters those out.
-		FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)ENUM_IDIPCloud_PushN2C.ENUM_IDIPCloud_PushN2C_PurchaseBuyStore);
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)ENUM_IDIPCloud_PushN2C.ENUM_IDIPCloud_PushN2C_PurchaseComposeWeapon);
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)ENUM_IDIPCloud_PushN2C.ENUM_IDIPCloud_PushN2C_PurchaseComposeActivity);
+		FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)FEventDefine.ENUM_IDIPCloud_PushN2C_PurchaseBuyStore);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)FEventDefine.ENUM_IDIPCloud_PushN2C_PurchaseComposeWeapon);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)FEventDefine.ENUM_IDIPCloud_PushN2C_PurchaseComposeActivity);
     }
 
 	public void DetachEvent()
 	{
-        FGameRoot.rootEventDispatcher.DetachListenerNext(this, (uint)ENUM_IDIPCloud_PushN2C.ENUM_IDIPCloud_PushN2C_PurchaseBuyStore);
-        FGameRoot.rootEventDispatcher.DetachListenerNext(this, (uint)ENUM_IDIPCloud_PushN2C.ENUM_IDIPCloud_PushN2C_PurchaseComposeWeapon);
-        FGameRoot.rootEventDispatcher.DetachListenerNext(this, (uint)ENUM_IDIPCloud_PushN2C.ENUM_IDIPCloud_PushN2C_PurchaseComposeActivity);
+        FGameRoot.rootEventDispatcher.DetachListenerNext(this, (uint)FEventDefine.ENUM_IDIPCloud_PushN2C_PurchaseBuyStore);
+        FGameRoot.rootEventDispatcher.DetachListenerNext(this, (uint)FEventDefine.ENUM_IDIPCloud_PushN2C_PurchaseComposeWeapon);
+        FGameRoot.rootEventDispatcher.DetachListenerNext(this, (uint)FEventDefine.ENUM_IDIPCloud_PushN2C_PurchaseComposeActivity);
     }
 
 	public int GetListenerPriority(uint eventKey)
@@ -150,7 +150,7 @@ public class UIExchangeStorePanel : MonoBehaviour, IEventListener
 
 		switch(key)
 		{
-            case (uint)ENUM_IDIPCloud_PushN2C.ENUM_IDIPCloud_PushN2C_PurchaseBuyStore:
+            case (uint)FEventDefine.ENUM_IDIPCloud_PushN2C_PurchaseBuyStore:
                 {
                     protocol.CSOtherComposeRsp rspComposeInfo = param1 as protocol.CSOtherComposeRsp;
                     if (rspComposeInfo != null)
@@ -164,7 +164,7 @@ public class UIExchangeStorePanel : MonoBehaviour, IEventListener
                     }
                 }
                 break;
-            case (uint)ENUM_IDIPCloud_PushN2C.ENUM_IDIPCloud_PushN2C_PurchaseComposeWeapon:
+            case (uint)FEventDefine.ENUM_IDIPCloud_PushN2C_PurchaseComposeWeapon:
                 {
                     // A weapon compose only rebuilds the list while the weapon part tab is
                     // showing.
@@ -172,7 +172,7 @@ public class UIExchangeStorePanel : MonoBehaviour, IEventListener
                         OnShow(ExChangeItemType.ExChangeItemType_Null);
                 }
 			break;
-            case (uint)ENUM_IDIPCloud_PushN2C.ENUM_IDIPCloud_PushN2C_PurchaseComposeActivity:
+            case (uint)FEventDefine.ENUM_IDIPCloud_PushN2C_PurchaseComposeActivity:
                 {
                         // An activity compose always rebuilds the current tab, because passing
                         // Null to OnShow keeps the current type.

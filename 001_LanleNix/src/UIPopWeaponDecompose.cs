@@ -457,18 +457,18 @@ public class UIPopWeaponDecompose : MonoBehaviour, IEventListener
 
 	public void AttachEvent()
 	{
-		FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)FFEEventID.EVENT_OnWeaponLearnSuccess );
-		FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)FFEEventID.EVENT_OnWeaponDecomposeSuccess );
-		FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)FFEEventID.EVENT_SwitchStateBegin );
-		FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)FFEEventID.EVENT_ShowMsgBoxBegin );
+		FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)FEventDefine.EVENT_OnWeaponLearnSuccess );
+		FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)FEventDefine.EVENT_OnWeaponDecomposeSuccess );
+		FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)FEventDefine.EVENT_SwitchStateBegin );
+		FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)FEventDefine.EVENT_ShowMsgBoxBegin );
 	}
 
 	public void DetachEvent()
 	{
-		FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FFEEventID.EVENT_OnWeaponLearnSuccess );
-		FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FFEEventID.EVENT_OnWeaponDecomposeSuccess );
-		FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FFEEventID.EVENT_SwitchStateBegin );
-		FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FFEEventID.EVENT_ShowMsgBoxBegin );
+		FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.EVENT_OnWeaponLearnSuccess );
+		FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.EVENT_OnWeaponDecomposeSuccess );
+		FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.EVENT_SwitchStateBegin );
+		FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.EVENT_ShowMsgBoxBegin );
 	}
 
 	void OnDestroy()
@@ -486,15 +486,15 @@ public class UIPopWeaponDecompose : MonoBehaviour, IEventListener
 		if(!gameObject.activeSelf)
 			return false;
 		
-		switch( (FFEEventID)key )
+		switch( (uint)key )
 		{
-		case FFEEventID.EVENT_OnWeaponLearnSuccess:
+		case FEventDefine.EVENT_OnWeaponLearnSuccess:
 			OnWeaponLearnSucess();
 			break;
-		case FFEEventID.EVENT_OnWeaponDecomposeSuccess:
+		case FEventDefine.EVENT_OnWeaponDecomposeSuccess:
 			OnWeaponDecomposeSucess();
 			break;
-		case FFEEventID.EVENT_SwitchStateBegin:
+		case FEventDefine.EVENT_SwitchStateBegin:
 			if(retItemShow != null)
 				retItemShow.OnHideRetItemShow();
 			gameObject.SetActive(false);

@@ -282,7 +282,7 @@ public class FVehicleManager
         UpdateVehicleLevelUpInfo();
 
         // 通知升级界面刷新
-        FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)LogicEventIDS.EVENT_VEHICLE_EXP_LEVEL_UP, null);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.EVENT_VEHICLE_EXP_LEVEL_UP, null);
 
         return retCode;
     }
@@ -556,12 +556,12 @@ public class FVehicleManager
             FPopMsgMgr.Instance.Show(POPMSG_TYPE.TIPS, upStr , 2.0f);
 
             FGameRoot.rootEventDispatcher.FireSynchorEvent(
-                (uint)(LogicEventIDS.EVENT_SYNC_PLAYERDB_STRENGTH), 
+                (uint)(FEventDefine.EVENT_SYNC_PLAYERDB_STRENGTH), 
                 increaseLevelCount * tableVehiclePower.iPower);
         }
 
         FGameRoot.rootEventDispatcher.FireSynchorEvent(
-            (uint)(LogicEventIDS.EVNET_SYNC_VEHICLE_REFINE_LEVEL), attrType, targetRefineLevel);
+            (uint)(FEventDefine.EVNET_SYNC_VEHICLE_REFINE_LEVEL), attrType, targetRefineLevel);
     }
 
     /// <summary>
@@ -683,7 +683,7 @@ public class FVehicleManager
 
 
         FGameRoot.rootEventDispatcher.FireSynchorEvent(
-            (uint)(LogicEventIDS.EVNET_SYNC_VEHICLE_EXP), null);
+            (uint)(FEventDefine.EVNET_SYNC_VEHICLE_EXP), null);
         return true;
     }
 

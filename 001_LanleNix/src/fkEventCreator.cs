@@ -59,9 +59,9 @@ public class fkEventCreator
         switch (mCheckEventType)
         {
             // CE_None passes with no idle check.
-            case fkCheckEventType.CE_None://有另外的策略决定是否要真的支持
+            case fkCheckEventType.TimeInterval://有另外的策略决定是否要真的支持
                 break;
-            case fkCheckEventType.CE_IdleState:
+            case fkCheckEventType.WhenActionIdle:
                 if (!aiEventMgr.IsActionIdle)
                 {
                     return false;

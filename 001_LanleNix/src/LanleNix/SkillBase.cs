@@ -484,7 +484,7 @@ namespace LanleNix{
             
             if (ownerPawn != null)
             {
-                FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventTable.eSHOW_SKILLNAME_DISPLAY, ownerPawn.PawnID, null);
+                FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.eSHOW_SKILLNAME_DISPLAY, ownerPawn.PawnID, null);
             }
             // Instant skills fire every stage's action right away and return 0 as their duration.
             if (IsInstant)
@@ -617,7 +617,7 @@ namespace LanleNix{
             }
             if (ownerPawn != null)
             {
-                FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventTable.eHIDE_SKILLNAME_DISPLAY, ownerPawn.PawnID, null);
+                FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.eHIDE_SKILLNAME_DISPLAY, ownerPawn.PawnID, null);
             }
             ClearSkillRunningEnv();
             
@@ -796,7 +796,7 @@ namespace LanleNix{
             
             if (ownerPawn != null)
             {
-                FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventTable.eHIDE_SKILLNAME_DISPLAY, ownerPawn.PawnID, null);
+                FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.eHIDE_SKILLNAME_DISPLAY, ownerPawn.PawnID, null);
                 ownerPawn.controller.OnNewSkillEnd(skillId);
                 OwnerPawn.OnNewSkillEnd(skillId);
             }

@@ -7,9 +7,9 @@ namespace LanleNix
 		/// instead of OnFireEvent.
 		/// </summary>
 		private uint[] eventKeyArray = {
-			FKEvent.UNIT_DIED_EVENT,
-			FKEvent.UNIT_SPAWN_EVENT,
-			FKEvent.UNIT_ARRIVEWAYPOINT_EVENT
+			FEventDefine.UNIT_DIED_EVENT,
+			FEventDefine.UNIT_SPAWN_EVENT,
+			FEventDefine.UNIT_ARRIVEWAYPOINT_EVENT
 		};
 
 		public virtual void AttachEvent ()
@@ -29,15 +29,15 @@ namespace LanleNix
 		public virtual bool OnFireEvent (uint key, object param1, object param2)
 		{
 			switch (key) {
-			case FKEvent.UNIT_DIED_EVENT:
+			case FEventDefine.UNIT_DIED_EVENT:
 				UnitDiedEvent unitDiedEvent = param1 as UnitDiedEvent;
 				OnUnitDiedEvent (unitDiedEvent);
 				break;
-			case FKEvent.UNIT_SPAWN_EVENT:
+			case FEventDefine.UNIT_SPAWN_EVENT:
 				UnitSpawnEvent unitSpawnEvent = param1 as UnitSpawnEvent;
 				OnUnitSpawnEvent (unitSpawnEvent);
 				break;
-			case FKEvent.UNIT_ARRIVEWAYPOINT_EVENT:
+			case FEventDefine.UNIT_ARRIVEWAYPOINT_EVENT:
 				UnitArriveWayPointEvent unitArriveWaypointEvent = param1 as UnitArriveWayPointEvent;
 				OnUnitArriveWaypointEvent (unitArriveWaypointEvent);
 				break;
