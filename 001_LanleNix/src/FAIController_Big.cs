@@ -15,14 +15,14 @@ public class FAIController_Big : FAIController
     {
         base.AttachEvent();
         // Listeners are attached with the Next variant but detached immediately on DetachEvent.
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, (System.UInt32)FEventDefine.EventID_OnUnitDied);
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, (System.UInt32)FEventDefine.EventID_OnUnitSpawn);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, (System.UInt32)GameLogicEventDefs.EVENT_UINT_DIED);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, (System.UInt32)GameLogicEventDefs.EVENT_UNIT_SPAWN);
     }
     public override void DetachEvent()
     {
         base.DetachEvent();
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (System.UInt32)FEventDefine.EventID_OnUnitDied);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (System.UInt32)FEventDefine.EventID_OnUnitSpawn);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (System.UInt32)GameLogicEventDefs.EVENT_UINT_DIED);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (System.UInt32)GameLogicEventDefs.EVENT_UNIT_SPAWN);
     }
     public override System.Boolean OnFireEvent(System.UInt32 key, System.Object param1, System.Object param2)
     {
@@ -31,13 +31,13 @@ public class FAIController_Big : FAIController
         base.OnFireEvent(key, param1, param2);
         switch (key)
         {
-            case (System.UInt32)FEventDefine.EventID_OnUnitDied:
+            case (System.UInt32)GameLogicEventDefs.EVENT_UINT_DIED:
                 {
                     var evt = param1 as UnitDiedEvent;
                     this.OnUnitDiedEvent(evt);
                 }
                 break;
-            case (System.UInt32)FEventDefine.EventID_OnUnitSpawn:
+            case (System.UInt32)GameLogicEventDefs.EVENT_UNIT_SPAWN:
                 {
                     var evt = param1 as UnitSpawnEvent;
                     this.OnUnitSpawnEvent(evt);

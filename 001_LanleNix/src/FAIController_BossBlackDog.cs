@@ -65,15 +65,15 @@ public class FAIController_BossBlackDog : FAIController {
 	public override void AttachEvent()
 	{
 		base.AttachEvent();
-		FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)FEventDefine.GameEventID_Unit_Died);
-		FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)FEventDefine.GameEventID_Unit_Spawn);
+		FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)GameLogicEventDefs.EVENT_UINT_DIED);
+		FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)GameLogicEventDefs.EVENT_UNIT_SPAWN);
 	}
 
 	public override void DetachEvent()
 	{
 		base.DetachEvent();
-		FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.GameEventID_Unit_Died);
-		FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.GameEventID_Unit_Spawn);
+		FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)GameLogicEventDefs.EVENT_UINT_DIED);
+		FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)GameLogicEventDefs.EVENT_UNIT_SPAWN);
 	}
 
 	public override bool OnFireEvent(uint key, object param1, object param2)
@@ -81,13 +81,13 @@ public class FAIController_BossBlackDog : FAIController {
 		base.OnFireEvent(key, param1, param2);
 		switch (key)
 		{
-			case (uint)FEventDefine.GameEventID_Unit_Died:
+			case (uint)GameLogicEventDefs.EVENT_UINT_DIED:
 			{
 				UnitDiedEvent notifyEvent = param1 as UnitDiedEvent;
 				OnUnitDiedEvent(notifyEvent);
 			}
 			break;
-			case (uint)FEventDefine.GameEventID_Unit_Spawn:
+			case (uint)GameLogicEventDefs.EVENT_UNIT_SPAWN:
 			{
 				UnitSpawnEvent notifyEvent = param1 as UnitSpawnEvent;
 				OnUnitSpawnEvent(notifyEvent);

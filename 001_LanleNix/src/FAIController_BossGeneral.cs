@@ -38,15 +38,15 @@ public class FAIController_BossGeneral : FAIController
 	public override void AttachEvent ()
 	{
 		base.AttachEvent ();
-		FGameRoot.rootEventDispatcher.AttachListenerNext (this, (uint)FEventDefine.UnitDied);
-		FGameRoot.rootEventDispatcher.AttachListenerNext (this, (uint)FEventDefine.UnitSpawn);
+		FGameRoot.rootEventDispatcher.AttachListenerNext (this, (uint)GameLogicEventDefs.EVENT_UINT_DIED);
+		FGameRoot.rootEventDispatcher.AttachListenerNext (this, (uint)GameLogicEventDefs.EVENT_UNIT_SPAWN);
 	}
 
 	public override void DetachEvent ()
 	{
 		base.DetachEvent ();
-		FGameRoot.rootEventDispatcher.DetachListenerNow (this, (uint)FEventDefine.UnitDied);
-		FGameRoot.rootEventDispatcher.DetachListenerNow (this, (uint)FEventDefine.UnitSpawn);
+		FGameRoot.rootEventDispatcher.DetachListenerNow (this, (uint)GameLogicEventDefs.EVENT_UINT_DIED);
+		FGameRoot.rootEventDispatcher.DetachListenerNow (this, (uint)GameLogicEventDefs.EVENT_UNIT_SPAWN);
 	}
 	
 	//返回true表示不把事件传给后续的兄弟监听器
@@ -54,11 +54,11 @@ public class FAIController_BossGeneral : FAIController
 	{
 		base.OnFireEvent (key, param1, param2);
 		switch (key) {
-		case (uint)FEventDefine.UnitDied:
+		case (uint)GameLogicEventDefs.EVENT_UINT_DIED:
 			UnitDiedEvent udEvt = param1 as UnitDiedEvent;
 			OnUnitDiedEvent (udEvt);
 			break;
-		case (uint)FEventDefine.UnitSpawn:
+		case (uint)GameLogicEventDefs.EVENT_UNIT_SPAWN:
 			UnitSpawnEvent usEvt = param1 as UnitSpawnEvent;
 			OnUnitSpawnEvent (usEvt);
 			break;

@@ -41,20 +41,20 @@ public class FBuffMgr : MonoBehaviour, IEventListener
 
     public virtual void AttachEvent()
     {
-        FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)FEventDefine.BUFFMGR_STARTBUFF);
-        FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)FEventDefine.BUFFMGR_ENDBUFF);
-        FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)FEventDefine.BUFFMGR_DISABLEBUFF);
-        FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)FEventDefine.BUFFMGR_ENABLEBUFF);
-        FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)FEventDefine.BUFFMGR_CLEAN);
+        FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)GameLogicEventDefs.BUFF_ADD_EVENT);
+        FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)GameLogicEventDefs.BUFF_REMOVE_EVENT);
+        FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)GameLogicEventDefs.BUFF_DISABLE_EVENT);
+        FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)GameLogicEventDefs.BUFF_ENABLE_EVENT);
+        FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)GameLogicEventDefs.BUFF_CLEAN_EVENT);
     }
 
     public virtual void DetachEvent()
     {
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.BUFFMGR_STARTBUFF);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.BUFFMGR_ENDBUFF);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.BUFFMGR_DISABLEBUFF);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.BUFFMGR_ENABLEBUFF);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.BUFFMGR_CLEAN);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)GameLogicEventDefs.BUFF_ADD_EVENT);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)GameLogicEventDefs.BUFF_REMOVE_EVENT);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)GameLogicEventDefs.BUFF_DISABLE_EVENT);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)GameLogicEventDefs.BUFF_ENABLE_EVENT);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)GameLogicEventDefs.BUFF_CLEAN_EVENT);
     }
 
     protected void OnDestroy()
@@ -77,7 +77,7 @@ public class FBuffMgr : MonoBehaviour, IEventListener
         int count = msg.targetList.Count;
         switch ((uint)key)
         {
-            case FEventDefine.BUFFMGR_STARTBUFF:
+            case GameLogicEventDefs.BUFF_ADD_EVENT:
                 // A null source info is replaced with the default executor source in ApplyBuff.
                 FBuffSrcInfo buffSrcInfo = param2 as FBuffSrcInfo;
                 for (int i = 0; i < count; i++)
@@ -85,25 +85,25 @@ public class FBuffMgr : MonoBehaviour, IEventListener
                     ApplyBuff(msg.buffID, msg.source, msg.targetList[i], msg.buffTargetType, msg.triggerTarget, msg.dataChange, buffSrcInfo, msg.bNetBuff);
                 }
                 break;
-            case FEventDefine.BUFFMGR_DISABLEBUFF:
+            case GameLogicEventDefs.BUFF_DISABLE_EVENT:
                 for (int i = 0; i < count; i++)
                 {
                     EnableBuff(msg.targetList[i], false);
                 }
                 break;
-            case FEventDefine.BUFFMGR_ENABLEBUFF:
+            case GameLogicEventDefs.BUFF_ENABLE_EVENT:
                 for (int i = 0; i < count; i++)
                 {
                     EnableBuff(msg.targetList[i], true);
                 }
                 break;
-            case FEventDefine.BUFFMGR_ENDBUFF:
+            case GameLogicEventDefs.BUFF_REMOVE_EVENT:
                 for (int i = 0; i < count; i++)
                 {
                     RemoveBuff(msg.buffID, msg.targetList[i]);
                 }
                 break;
-            case FEventDefine.BUFFMGR_CLEAN:
+            case GameLogicEventDefs.BUFF_CLEAN_EVENT:
                 for (int i = 0; i < count; i++)
                 {
                     CleanBuff(msg.targetList[i]);

@@ -106,13 +106,13 @@ public class FBulletCameraController : MonoBehaviour,IEventListener
 		isLookatTargetPawn = false;
 		gameObject.SetActive(true);
 		// Hides the battle UI for the shot; RealEnd shows it again.
-		FGameRoot.rootEventDispatcher.FireSynchorEvent ((uint)FEventDefine.PLAYER_SHOW_BATTLE_UI_TRIGGER,new PlayerShowUIEvent (false));
+		FGameRoot.rootEventDispatcher.FireSynchorEvent ((uint)GameLogicEventDefs.PLAYER_SHOW_UI,new PlayerShowUIEvent (false));
 	}
 
 	public void RealEnd()
 	{
 		gameObject.SetActive(false);
-		FGameRoot.rootEventDispatcher.FireSynchorEvent ((uint)FEventDefine.PLAYER_SHOW_BATTLE_UI_TRIGGER,new PlayerShowUIEvent (true));
+		FGameRoot.rootEventDispatcher.FireSynchorEvent ((uint)GameLogicEventDefs.PLAYER_SHOW_UI,new PlayerShowUIEvent (true));
 		// Reparents after deactivation so the next shot starts under defaultParent.
 		gameObject.transform.parent = defaultParent;
 	}

@@ -2312,7 +2312,7 @@ public class FChallengeNewManager : MonoBehaviour, IEventListener
         FFileLogger.Log(string.Format("FChallengeNewManager::ChlgRevive, DeathTimes {0} ReviveTimes {1}", ChlgDeathTimes, ChlgReviveTimes));
         FGameRoot.ResumeGame(EPauseSource.CHLG_REVIVE);
         IsInChlgRevivePause = false;
-        FGameRoot.rootEventDispatcher.FireAsynchorEvent(FEventDefine.ShowPlayerUI, new PlayerShowUIEvent(true));
+        FGameRoot.rootEventDispatcher.FireAsynchorEvent(GameLogicEventDefs.PLAYER_SHOW_UI, new PlayerShowUIEvent(true));
         FPlayerController.Instance.PlayerReborn(FPlayerController.Instance.CurBunker, invincibleTime);
     }
 

@@ -721,7 +721,7 @@ public class FCompetitionMgr : MonoBehaviour
             }
         }
         FFileLogger.Log("FCompetitionMgr::HandleLmResultRsp() FireSynchorEvent Lobby_LM_Result_Refresh");
-        FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.Lobby_LM_Result_Refresh, null, null);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent(LobbyUIEventDefs.Lobby_LM_Result_Refresh, null, null);
     }
     private void HandleLmAwardRsp(LmAwardCfg lmAwardData, int errCode, int lmID)
     {
@@ -744,7 +744,7 @@ public class FCompetitionMgr : MonoBehaviour
             lmAwardDic.Add(lmID, new LmAwardCfg());
         }
         lmAwardDic[lmID] = lmAwardData;
-        FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.Lobby_LM_Award_Refresh, null, null);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent(LobbyUIEventDefs.Lobby_LM_Award_Refresh, null, null);
     }
     private void HandleLmTestRsp(CSLmTestResData lmTestData, int errCode, int lmID)
     {

@@ -69,7 +69,7 @@ public partial class FCreateUnitManager : MonoBehaviour, IEventListener, ICreate
     uint[] eventKeyArray = new uint[]
         {
             (uint)FEventDefine.EID_WAVE_PASSED,    // 波数通过
-            (uint)FEventDefine.EID_INLEVEL_EVENT   // 事件关卡开始
+            (uint)GameLogicEventDefs.TaskLevel_InLevelEvent   // 事件关卡开始
         };
 
     public void AttachEvent()
@@ -267,7 +267,7 @@ public partial class FCreateUnitManager : MonoBehaviour, IEventListener, ICreate
                 this.ClearAircraft();
                 #endregion
                 break;
-            case (uint)FEventDefine.EID_INLEVEL_EVENT:
+            case (uint)GameLogicEventDefs.TaskLevel_InLevelEvent:
                 #region 过期AI
                 InLevelEvent curEvent = param1 as InLevelEvent;
                 if(curEvent == null)

@@ -58,7 +58,7 @@ public class FCrouchingState : FState
 
         SetCrosshair(FPlayerController.EPlayerState.PlayerState_Crouching);
 
-        FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.EUIEvent_PlayerAimingChange, new PlayerAimingEvent(false, Time.time));
+        FGameRoot.rootEventDispatcher.FireSynchorEvent(GameLogicEventDefs.PLAYER_AIMING_EVENT, new PlayerAimingEvent(false, Time.time));
 
         //Stand up from aiming need reset mouse sensitivity
         playerController.CameraController.SensitivityX = playerController.CameraController.DefaultSensitivityX;
@@ -167,6 +167,6 @@ public class FCrouchingState : FState
     {
         // The switch is queued asynchronously, so this state's Update still runs to the end of
         // this frame.
-        FGameRoot.rootEventDispatcher.FireAsynchorEvent(FEventDefine.EEvent_SwitchPlayerState,new PlayerChangeStateEvent(FPlayerController.EPlayerState.PlayerState_Min));
+        FGameRoot.rootEventDispatcher.FireAsynchorEvent(GameLogicEventDefs.PLAYER_CHANGE_STATE_EVENT,new PlayerChangeStateEvent(FPlayerController.EPlayerState.PlayerState_Min));
     }
 }

@@ -113,7 +113,7 @@ public class FCutSceneCamera : MonoBehaviour, IEventListener {
         bulletAnimation.targetPawn = cameraEvent.targetpawn;
         bulletAnimation.trigger = cameraEvent.trigger;
         bulletAnimation.Enter();
-        FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.EID_PlayerShowUI, new PlayerShowUIEvent(false), null);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)GameLogicEventDefs.PLAYER_SHOW_UI, new PlayerShowUIEvent(false), null);
     }
 
     public void BulletTimeEnd()
@@ -121,7 +121,7 @@ public class FCutSceneCamera : MonoBehaviour, IEventListener {
         IsinBulletTime = false;
         gameObject.SetActive( false );
         bulletAnimation.Leave();
-        FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.EID_PlayerShowUI, new PlayerShowUIEvent(true), null);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)GameLogicEventDefs.PLAYER_SHOW_UI, new PlayerShowUIEvent(true), null);
     }
     public void EnterAnimter(FCutScenCameraEvent cameraEvent)
     {
@@ -156,7 +156,7 @@ public class FCutSceneCamera : MonoBehaviour, IEventListener {
             actionLeaveTime = cameraEvent.totalTime;
             cutcontroller.nameTexPath = cameraEvent.trigger.nameTexPath;
             cutcontroller.namebgTextpath = cameraEvent.trigger.namebgTexPath;
-            FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.EID_PlayerShowUI, new PlayerShowUIEvent(false), null);
+            FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)GameLogicEventDefs.PLAYER_SHOW_UI, new PlayerShowUIEvent(false), null);
             gameObject.SetActive(true);
             // The camera is reparented under the trigger pawn's parent to follow it, and
             // AnimaterEnd moves it back. This requires trigger.myPawn to be non-null.
@@ -173,7 +173,7 @@ public class FCutSceneCamera : MonoBehaviour, IEventListener {
         gameObject.SetActive(false);
         // The camera is returned under this object, undoing the reparent done in EnterAnimter.
         cameraObject.transform.parent = gameObject.transform;
-        FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.EID_PlayerShowUI, new PlayerShowUIEvent(true), null);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)GameLogicEventDefs.PLAYER_SHOW_UI, new PlayerShowUIEvent(true), null);
         FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.EID_HIDE_EFFECT, null, null);
         actionLeaveTime = -1;
     }

@@ -139,7 +139,7 @@ public class FCutscenes : MonoBehaviour, IEventListener {
             }
             break;
 
-        case FEventDefine.FGAME_EVENT_KEY_COUNTDOWN_UI:
+        case GameLogicEventDefs.EVENT_UI_COUNTDOWN:
             {
                 CountdownUIEvent countdownUIEvent = param1 as CountdownUIEvent;
                 if(countdownUIEvent.isShow)
@@ -167,7 +167,7 @@ public class FCutscenes : MonoBehaviour, IEventListener {
             }
             break;
 
-        case FEventDefine.FGAME_EVENT_KEY_TIME_LIMIT_WARNNING:
+        case GameLogicEventDefs.EVENT_TIME_LIMIT_WARNNING:
             {
                 // Only the first warning event takes effect. Later events are ignored until the
                 // countdown runs past zero and clears isStartWarnning.
@@ -346,7 +346,7 @@ public class FCutscenes : MonoBehaviour, IEventListener {
             taskLevel.pauseToSpawn = true;
         }
         playerController.MyHUD.crosshairMgr.HideAllCrosshairs();
-        FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.FGAME_EVENT_KEY_PLAYER_AIMING_STATUS, new PlayerAimingEvent(false, Time.time), null);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent(GameLogicEventDefs.PLAYER_AIMING_EVENT, new PlayerAimingEvent(false, Time.time), null);
         FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.FGAME_EVENT_KEY_CONFIRMGUN_UI_SHOW, null, null);
         if (!gameEndResult)
         {
@@ -371,7 +371,7 @@ public class FCutscenes : MonoBehaviour, IEventListener {
         playerController.MyHUD.SetSniperScopeVisible(false);
 
         playerController.CameraController.LockCamera(false);
-        FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.FGAME_EVENT_KEY_PLAYER_SHOWUI, new PlayerShowUIEvent(false), null);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent(GameLogicEventDefs.PLAYER_SHOW_UI, new PlayerShowUIEvent(false), null);
     }
 
     /// <summary>
@@ -564,7 +564,7 @@ public class FCutscenes : MonoBehaviour, IEventListener {
                 FTaskManager.Instance.ClearTasks();
             }
 
-            FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.FGAME_EVENT_KEY_PLAYER_SHOWUI, new PlayerShowUIEvent(false), null);
+            FGameRoot.rootEventDispatcher.FireSynchorEvent(GameLogicEventDefs.PLAYER_SHOW_UI, new PlayerShowUIEvent(false), null);
         }
     }
 
@@ -575,7 +575,7 @@ public class FCutscenes : MonoBehaviour, IEventListener {
         }
         if (tipSound != null)
         {
-            FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.FGAME_EVENT_KEY_PLAYER_CUTSCENES_CUSTOM_VOICE_START, new StartVoiceEvent(backgroundSoundScale, backgroundSoundBlendDuration), null);
+            FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.EVENT_PLAY_VOICE, new StartVoiceEvent(backgroundSoundScale, backgroundSoundBlendDuration), null);
             // The pitch is the inverse of the background scale. A scale of 0.5 gives 2.
             playerController.PlaySound(tipSound, 1 / backgroundSoundScale);
             // AudioClip.length is in seconds, but Invoke uses scaled time. Under a reduced time
@@ -586,7 +586,7 @@ public class FCutscenes : MonoBehaviour, IEventListener {
 
     private void TipSoundEventEndCallback()
     {
-        FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.FGAME_EVENT_KEY_PLAYER_CUTSCENES_CUSTOM_VOICE_STOP, new StopVoiceEvent(1f, 0.5f), null);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.EVENT_STOP_VOICE, new StopVoiceEvent(1f, 0.5f), null);
     }
 
     private void NormalTipSoundEventCallback()
@@ -597,7 +597,7 @@ public class FCutscenes : MonoBehaviour, IEventListener {
         }
         if (tipEventSound != null)
         {
-            FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.FGAME_EVENT_KEY_PLAYER_CUTSCENES_CUSTOM_VOICE_START, new StartVoiceEvent(tipEventBackgroundSoundScale, backgroundSoundBlendDuration), null);
+            FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.EVENT_PLAY_VOICE, new StartVoiceEvent(tipEventBackgroundSoundScale, backgroundSoundBlendDuration), null);
             FDebug.Log("NormalTipSoundEventCallback:" + tipEventBackgroundSoundScale);
             playerController.PlaySound(tipEventSound, 1 / tipEventBackgroundSoundScale);
             Invoke("NormalTipSoundEventEndCallback", tipEventSoundDuration);
@@ -609,7 +609,7 @@ public class FCutscenes : MonoBehaviour, IEventListener {
         // After a game ends the custom voice is not stopped here.
         if (FPlayerController.Instance.gameEnd == false)
         {
-            FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.FGAME_EVENT_KEY_PLAYER_CUTSCENES_CUSTOM_VOICE_STOP, new StopVoiceEvent(1f, 0.5f), null);
+            FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.EVENT_STOP_VOICE, new StopVoiceEvent(1f, 0.5f), null);
         }
     }
 
@@ -659,7 +659,7 @@ public class FCutscenes : MonoBehaviour, IEventListener {
         // scaled by the cutscene's own time scale.
         FGameRoot.SetTimeScale(gameEventTimeScale);
         Invoke("NormalTipSoundEventCallback", tipEventSoundDelayTime * Time.timeScale);
-        FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.FGAME_EVENT_KEY_PLAYER_SHOWUI, new PlayerShowUIEvent(false), null);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent(GameLogicEventDefs.PLAYER_SHOW_UI, new PlayerShowUIEvent(false), null);
         playerController.StopAllSkill(false);
         if (playerController.MyHUD.billBoard != null && tipText != string.Empty)
         {
@@ -800,7 +800,7 @@ public class FCutscenes : MonoBehaviour, IEventListener {
 
         if (FPlayerController.Instance.gameEnd == false)
         {
-            FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.FGAME_EVENT_KEY_PLAYER_SHOWUI, new PlayerShowUIEvent(true), null);
+            FGameRoot.rootEventDispatcher.FireSynchorEvent(GameLogicEventDefs.PLAYER_SHOW_UI, new PlayerShowUIEvent(true), null);
         }
 		playerController.CameraController.UnlockCamera();
 		playerController.SetVisible(true);
@@ -1087,8 +1087,8 @@ public class FCutscenes : MonoBehaviour, IEventListener {
         FEventDefine.FGAME_EVENT_KEY_PLAYER_CUTSCENES_END ,
         FEventDefine.FGAME_EVENT_KEY_CHLG_REVIVE,
         FEventDefine.FGAME_EVENT_KEY_FESTIVAL_JOIN_MEMBER_C2S,
-        FEventDefine.FGAME_EVENT_KEY_COUNTDOWN_UI,
-        FEventDefine.FGAME_EVENT_KEY_TIME_LIMIT_WARNNING,
+        GameLogicEventDefs.EVENT_UI_COUNTDOWN,
+        GameLogicEventDefs.EVENT_TIME_LIMIT_WARNNING,
         FEventDefine.FGAME_EVENT_KEY_BOSS_BIRTH_CUTCENE_HINT,
         FEventDefine.FGAME_EVENT_KEY_PLAYER_CUTSCECES_GAMEEND2,
     };

@@ -34,7 +34,7 @@ public class FFXPlayer : FFXPlayerBase ,IEventListener
 	/********************
 	 * Event
 	 *******************/
-	uint[] eventKeyArray = { FEventDefine.FGE_LevelScriptEventInnerFilter};
+	uint[] eventKeyArray = { GameLogicEventDefs.TaskLevel_InLevelEvent};
     
 	/// <summary>
 	/// Null entries are kept in the list and skipped later, so an unassigned camaraShaker or music
@@ -124,7 +124,7 @@ public class FFXPlayer : FFXPlayerBase ,IEventListener
     {
         switch (key)
         {
-            case FEventDefine.FGE_LevelScriptEventInnerFilter:
+            case GameLogicEventDefs.TaskLevel_InLevelEvent:
                 tempEvent = param1 as InLevelEvent;
 			if(tempEvent!=null)
 			{

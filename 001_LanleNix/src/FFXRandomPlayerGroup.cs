@@ -111,7 +111,7 @@ public class FFXRandomPlayerGroup : FFXPlayerBase, IEventListener
 	 * Event
 	 *******************/
     uint[] eventKeyArray = { 
-                             FEventDefine.FGE_LevelScriptEventInnerFilter,
+                             GameLogicEventDefs.TaskLevel_InLevelEvent,
                              FEventDefine.FGE_OnTrainningTaskStart
                            };
 
@@ -190,7 +190,7 @@ public class FFXRandomPlayerGroup : FFXPlayerBase, IEventListener
     {
         switch (key)
         {
-            case FEventDefine.FGE_LevelScriptEventInnerFilter:
+            case GameLogicEventDefs.TaskLevel_InLevelEvent:
                 InLevelEvent inLevelEvent = param1 as InLevelEvent;
                 if (inLevelEvent != null)
                 {

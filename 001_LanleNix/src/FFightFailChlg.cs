@@ -735,7 +735,7 @@ public class FFightFailChlg : MonoBehaviour, IEventListener
     /// </summary>
     public void Show(int platVip, int platLogin, int platVipBonusValue, int platLoginBonusValue)
     {
-        FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.PlayerShow, new PlayerShowUIEvent(false), null);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)GameLogicEventDefs.PLAYER_SHOW_UI, new PlayerShowUIEvent(false), null);
 
         if (FShareManager.Instance != null)
             FShareManager.Instance.ResetState();

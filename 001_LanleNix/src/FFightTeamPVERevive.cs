@@ -146,7 +146,7 @@ public class FFightTeamPVERevive : MonoBehaviour
 		this.gameObject.SetActive(true);
 
 		// 团灭后需要清空技能并取消技能子弹显示
-		FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)FEventDefine.RebornEvent, new PlayerShowUIEvent(false));
+		FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)GameLogicEventDefs.PLAYER_SHOW_UI, new PlayerShowUIEvent(false));
 		FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)FEventDefine.InterruptSkill);
 	}
 	
@@ -179,7 +179,7 @@ public class FFightTeamPVERevive : MonoBehaviour
 		//展示技能栏UI
 		if (!FGlobalMiscData.Instance.bGameEnd)
 		{
-			FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)FEventDefine.RebornEvent, new PlayerShowUIEvent(true));
+			FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)GameLogicEventDefs.PLAYER_SHOW_UI, new PlayerShowUIEvent(true));
 		}
 	}
 	/// <summary>

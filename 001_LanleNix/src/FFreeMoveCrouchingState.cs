@@ -70,7 +70,7 @@ public class FFreeMoveCrouchingState : FState
 
     override public void Stop()
     {
-        FGameRoot.rootEventDispatcher.FireAsynchorEvent(FEventDefine.EEvent_SwitchPlayerState, new PlayerChangeStateEvent(FPlayerController.EPlayerState.PlayerState_Min));
+        FGameRoot.rootEventDispatcher.FireAsynchorEvent(GameLogicEventDefs.PLAYER_CHANGE_STATE_EVENT, new PlayerChangeStateEvent(FPlayerController.EPlayerState.PlayerState_Min));
     }
 
     /// <summary>

@@ -116,7 +116,7 @@ public class FFreeMoveStandingState : FState, IEventListener
 
     override public void Stop()
     {
-        FGameRoot.rootEventDispatcher.FireAsynchorEvent(FEventDefine.EEvent_SwitchPlayerState, new PlayerChangeStateEvent(FPlayerController.EPlayerState.PlayerState_Stand));
+        FGameRoot.rootEventDispatcher.FireAsynchorEvent(GameLogicEventDefs.PLAYER_CHANGE_STATE_EVENT, new PlayerChangeStateEvent(FPlayerController.EPlayerState.PlayerState_Stand));
 
     }
 }

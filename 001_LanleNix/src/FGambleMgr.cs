@@ -590,7 +590,7 @@ public class FGambleMgr
 		}
 
 		//关闭倒计时
-		FGameRoot.rootEventDispatcher.FireAsynchorEvent((UInt32)FEventDefine.ROOTEVENT_CHANGE_COUNT_DOWN, new CountdownUIEvent(false), null);
+		FGameRoot.rootEventDispatcher.FireAsynchorEvent((UInt32)GameLogicEventDefs.EVENT_UI_COUNTDOWN, new CountdownUIEvent(false), null);
 	}
 
 	void HandleSessionListRsp(CSMttGetListRsp rsp)

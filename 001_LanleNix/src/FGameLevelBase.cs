@@ -63,7 +63,7 @@ public class FGameLevelBase : MonoBehaviour, IEventListener {
      * Event
      *********************/
     uint[] eventKeyArray = { 
-                             FEventDefine.FGE_LevelScriptEventInnerFilter,
+                             GameLogicEventDefs.TaskLevel_InLevelEvent,
                              FEventDefine.FGE_GameStart
                            };
 
@@ -166,7 +166,7 @@ public class FGameLevelBase : MonoBehaviour, IEventListener {
     {
         switch (key)
         {
-            case FEventDefine.FGE_LevelScriptEventInnerFilter:
+            case GameLogicEventDefs.TaskLevel_InLevelEvent:
                 InLevelEvent evt = param1 as InLevelEvent;
                 // evt may be null if param1 is not an InLevelEvent; overrides must handle that.
                 OnInLevelEvent(evt);
@@ -207,7 +207,7 @@ public class FGameLevelBase : MonoBehaviour, IEventListener {
     public void SendInLevelEvent(int eventID, ushort unitId)
     {
         InLevelEvent evt = new InLevelEvent(eventID, gameObject, unitId);
-        FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.FGE_LevelScriptEventInnerFilter, evt, null);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent(GameLogicEventDefs.TaskLevel_InLevelEvent, evt, null);
     }
 
     public void DelaySendInLevelEvent(int eventID, float delayTime,ushort ownerUnitId)
@@ -222,7 +222,7 @@ public class FGameLevelBase : MonoBehaviour, IEventListener {
         yield return new WaitForSeconds(delayTime);
 
         InLevelEvent evt = new InLevelEvent(eventID, gameObject, ownerUnitId);
-        FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.FGE_LevelScriptEventInnerFilter, evt, null);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent(GameLogicEventDefs.TaskLevel_InLevelEvent, evt, null);
 
         yield return null;
     }

@@ -1178,7 +1178,7 @@ public class FGameManager : MonoBehaviour
             }
         }
         
-        FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.Event_CrossChlgPoint_State, new LastTargetPositionEvent(victim), null);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.FGAME_EVENT_KEY_LAST_TARGET_POS, new LastTargetPositionEvent(victim), null);
 
         if (isKilledByAvatar)
         {
@@ -2511,7 +2511,7 @@ public class FGameManager : MonoBehaviour
         FGlobalPlayerData.Instance.ChlgTotalDamageInput += FPlayerController.Instance.MyPawn.DamageInput;
 
         //显示复活通知
-        FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)FEventDefine.Event_PlayerShowUI_Request, new PlayerShowUIEvent(true), null);
+        FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)GameLogicEventDefs.PLAYER_SHOW_UI, new PlayerShowUIEvent(true), null);
 
         FPlayerController.Instance.PlayerReborn(FPlayerController.Instance.CurBunker, invincibleTime);
     }

@@ -655,7 +655,7 @@ public class FGamePause : MonoBehaviour, IEventListener
                 FGameManager.Instance.CalculateChlgScoreAndMoney();
                 FGameManager.Instance.SaveChlgLevelResult(FChallengeManager.curLevelIdx);
                 FGameManager.Instance.ChlgGameEndReq_C2S(false, true);
-                FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)FEventDefine.ClientLogicEvent_ChallengeOver, new CountdownUIEvent(false));
+                FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)GameLogicEventDefs.EVENT_UI_COUNTDOWN, new CountdownUIEvent(false));
             }
         }
         else if (FFestivalManager.IsFestivaling)
@@ -677,7 +677,7 @@ public class FGamePause : MonoBehaviour, IEventListener
             isPause = false;
             gameObject.SetActive(false);
             FChallengeNewManager.Instance.OnExitChallengeLevel(FGlobalMiscData.ProgressInfo.CurLevelID, false);
-            FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)FEventDefine.ClientLogicEvent_ChallengeOver, new CountdownUIEvent(false));
+            FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)GameLogicEventDefs.EVENT_UI_COUNTDOWN, new CountdownUIEvent(false));
         }
         else
         {

@@ -444,7 +444,7 @@ public class FGameRoutine : MonoBehaviour, IEventListener {
 		}
 
 		if (!FPlayerController.Instance.gameEnd) {
-			FGameRoot.rootEventDispatcher.FireAsynchorEvent(FEventDefine.AvatarShowUI, new PlayerShowUIEvent(true), null);	
+			FGameRoot.rootEventDispatcher.FireAsynchorEvent(GameLogicEventDefs.PLAYER_SHOW_UI, new PlayerShowUIEvent(true), null);	
 		}
 		
 		// Damage is switched back on here after the pathfinding routines switch it off.
@@ -502,30 +502,30 @@ public class FGameRoutine : MonoBehaviour, IEventListener {
 	}
 
 	private bool ShowCountDown() {
-		FGameRoot.rootEventDispatcher.FireAsynchorEvent(FEventDefine.AvatarShowCountdown, new CountdownUIEvent(true), null);
+		FGameRoot.rootEventDispatcher.FireAsynchorEvent(GameLogicEventDefs.EVENT_UI_COUNTDOWN, new CountdownUIEvent(true), null);
 		Invoke("DelayHideCounDown", showLevelTipDuration);
 		return true;
 	}
 
 	private void DelayHideCounDown() {
-		FGameRoot.rootEventDispatcher.FireAsynchorEvent(FEventDefine.AvatarShowCountdown, new CountdownUIEvent(false), null);
+		FGameRoot.rootEventDispatcher.FireAsynchorEvent(GameLogicEventDefs.EVENT_UI_COUNTDOWN, new CountdownUIEvent(false), null);
 	}
 
 	private bool WaitTimeEnterGame() {
-		FGameRoot.rootEventDispatcher.FireAsynchorEvent(FEventDefine.AvatarShowUI, new PlayerShowUIEvent(false), null);
+		FGameRoot.rootEventDispatcher.FireAsynchorEvent(GameLogicEventDefs.PLAYER_SHOW_UI, new PlayerShowUIEvent(false), null);
 		playerController.GotoBunker0(true);
 		if (playerVehicleController != null) {
 			playerVehicleController.StartPlayerVehicle();
 		}
-		FGameRoot.rootEventDispatcher.FireAsynchorEvent(FEventDefine.AvatarShowCountdown, new CountdownUIEvent(true), null);
+		FGameRoot.rootEventDispatcher.FireAsynchorEvent(GameLogicEventDefs.EVENT_UI_COUNTDOWN, new CountdownUIEvent(true), null);
 		Invoke("DelayWaitTimeEnterGame", showLevelTipDuration);
 		return true;
 	}
 
 	private void DelayWaitTimeEnterGame() {
-		FGameRoot.rootEventDispatcher.FireAsynchorEvent(FEventDefine.AvatarShowUI, new PlayerShowUIEvent(true), null);
+		FGameRoot.rootEventDispatcher.FireAsynchorEvent(GameLogicEventDefs.PLAYER_SHOW_UI, new PlayerShowUIEvent(true), null);
 		FGameRoot.rootEventDispatcher.FireAsynchorEvent(FEventDefine.AvatarCutsceneGameStart, new PlayerCutscecesGameStart(playerController), null);
-		FGameRoot.rootEventDispatcher.FireAsynchorEvent(FEventDefine.AvatarShowCountdown, new CountdownUIEvent(false), null);
+		FGameRoot.rootEventDispatcher.FireAsynchorEvent(GameLogicEventDefs.EVENT_UI_COUNTDOWN, new CountdownUIEvent(false), null);
 	}
 
 	private bool InstantEnterGame() {
@@ -570,7 +570,7 @@ public class FGameRoutine : MonoBehaviour, IEventListener {
 				}
 			}
 
-			FGameRoot.rootEventDispatcher.FireAsynchorEvent(FEventDefine.AvatarShowUI, new PlayerShowUIEvent(false), null);
+			FGameRoot.rootEventDispatcher.FireAsynchorEvent(GameLogicEventDefs.PLAYER_SHOW_UI, new PlayerShowUIEvent(false), null);
 			vehiclePushCamera.StartToPushCamera(playerController, moveVehicle);
 		}
 	}
@@ -737,7 +737,7 @@ public class FGameRoutine : MonoBehaviour, IEventListener {
     {
         OrderPlayerRunGetonVeichle();
         OrderLansquenetRunGetonVeichle();
-		FGameRoot.rootEventDispatcher.FireAsynchorEvent(FEventDefine.AvatarShowUI, new PlayerShowUIEvent(false), null);
+		FGameRoot.rootEventDispatcher.FireAsynchorEvent(GameLogicEventDefs.PLAYER_SHOW_UI, new PlayerShowUIEvent(false), null);
     }
 
     private bool OrderPlayerRunGetonVeichle()
@@ -829,7 +829,7 @@ public class FGameRoutine : MonoBehaviour, IEventListener {
 		playerController.FindPath(endPos);
 
 		FGameRoot.rootEventDispatcher.FireAsynchorEvent(FEventDefine.AvatarCancelCamera, null, null);
-		FGameRoot.rootEventDispatcher.FireAsynchorEvent(FEventDefine.AvatarShowUI, new PlayerShowUIEvent(false), null);
+		FGameRoot.rootEventDispatcher.FireAsynchorEvent(GameLogicEventDefs.PLAYER_SHOW_UI, new PlayerShowUIEvent(false), null);
 		return true;
 	}
 

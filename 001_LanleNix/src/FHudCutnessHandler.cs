@@ -15,7 +15,7 @@ public class FHudCutnessHandler : MonoBehaviour, IEventListener {
 	/// CameraResetEvent is not registered here, so its case in OnFireEvent only runs if the
 	/// dispatcher delivers it some other way.
 	/// </summary>
-	uint[] eventKeyArray = {(uint)FEventDefine.ShowUIEvent,
+	uint[] eventKeyArray = {(uint)GameLogicEventDefs.PLAYER_SHOW_UI,
 					        (uint)FEventDefine.CameraFadeInEvent,
 							(uint)FEventDefine.CameraFadeOutEvent,
 					        (uint)FEventDefine.ExitInstanceUIEvent,
@@ -78,7 +78,7 @@ public class FHudCutnessHandler : MonoBehaviour, IEventListener {
 	public virtual bool OnFireEvent (uint key, object param1, object param2)
 	{
 		switch (key) {
-		case (uint)FEventDefine.ShowUIEvent:
+		case (uint)GameLogicEventDefs.PLAYER_SHOW_UI:
 			// A null param1 or one of another type makes show1 null and throws on the next access.
 			PlayerShowUIEvent show1 = param1 as PlayerShowUIEvent;
 			

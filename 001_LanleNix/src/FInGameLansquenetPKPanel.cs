@@ -30,7 +30,7 @@ public class FInGameLansquenetPKPanel : MonoBehaviour,IEventListener {
 	/// instead of taking a new one.
 	/// </summary>
 	private Dictionary<ushort, FUIPVPLansquentInfo> usedLansInfoMapping = new Dictionary<ushort, FUIPVPLansquentInfo>();
-    private uint[] listenKeyList = new uint[] { FEventDefine.OnMyShowControlled,
+    private uint[] listenKeyList = new uint[] { GameLogicEventDefs.PLAYER_SHOW_UI,
                                          FEventDefine.PVPLansquentNewJoin, 
                                          FEventDefine.PVPLansquenetPKSelect,
                                          FEventDefine.PVPLansquenetPKRetain};
@@ -243,7 +243,7 @@ public class FInGameLansquenetPKPanel : MonoBehaviour,IEventListener {
             case FEventDefine.PVPLansquenetPKRetain:
                 HideSelectLansquenetPanel();
                 break;
-            case FEventDefine.OnMyShowControlled:
+            case GameLogicEventDefs.PLAYER_SHOW_UI:
                 PlayerShowUIEvent show = param1 as PlayerShowUIEvent;
                 if (show != null)
                 {

@@ -200,7 +200,7 @@ public class FInGameTeamPVEPanel : MonoBehaviour, IEventListener
                     }
                 }
                 break;
-            case FEventDefine.EVENT_MULTI_TALK_READY:
+            case GameLogicEventDefs.EVENT_ON_MULTI_TALK_READY:
                 {
                     _initMultiTalkSuccess = true;
 
@@ -252,34 +252,34 @@ public class FInGameTeamPVEPanel : MonoBehaviour, IEventListener
                 }
                 break;
 
-            case FEventDefine.EVENT_VIOP_STATE_CHANGED_NOTIFY:
+            case GameLogicEventDefs.EVENT_CHANGE_VOIP_STATE_NOTIFY:
                 VoipStateChangeEvent voipStateEvent = param1 as VoipStateChangeEvent;
                 if (null != voipStateEvent)
                 {
                     VoipStateChangedNotify(voipStateEvent.speakerCharID, voipStateEvent.speakTimeSec, voipStateEvent.nextSpeakCD);
                 }
                 break;
-            case FEventDefine.EVENT_VIOP_STATE_CHANGED_RSP_SUCCESS:
+            case GameLogicEventDefs.EVENT_CHANGE_VOIP_STATE_RSP_SUCCESS:
                 VoipStateChangeEvent voipStateEvent2 = param1 as VoipStateChangeEvent;
                 if (null != voipStateEvent2)
                 {
                     VoipStateChangedRspSuccess(voipStateEvent2.speakerCharID, voipStateEvent2.speakTimeSec, voipStateEvent2.nextSpeakCD);
                 }
                 break;
-            case FEventDefine.EVENT_VIOP_STATE_CHANGED_RSP_FAILED:
+            case GameLogicEventDefs.EVENT_CHANGE_VOIP_STATE_RSP_FAILED:
                 VoipStateChangedRspFailed((VoipErrType)(int)param1);
                 break;
-            case FEventDefine.EVENT_VIOP_SWITCH_STATE:
+            case GameLogicEventDefs.Event_Voip_Switch_State:
                 VoipSwitchState((ushort)param1, (int)param2);
                 break;
 
-            case FEventDefine.EVENT_SHOW_BOSS_CRAZY_TIMER:
+            case GameLogicEventDefs.Event_Boss_Crazy_Start_Time:
                 {
                    StartBossCrazyTimer((int)param1);
                 }
                 break;
 
-            case FEventDefine.EVENT_END_BOSS_CRAZY_TIMER:
+            case GameLogicEventDefs.Event_Boss_Crazy_End_Time:
                 {
                     EndBossCrazyTimer();
                 }
@@ -326,18 +326,18 @@ public class FInGameTeamPVEPanel : MonoBehaviour, IEventListener
     /// </summary>
     public virtual void AttachEvent()
     {
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, FEventDefine.EVENT_MULTI_TALK_READY);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, GameLogicEventDefs.EVENT_ON_MULTI_TALK_READY);
         FGameRoot.rootEventDispatcher.AttachListenerNext(this, FEventDefine.EVENT_UNINIT_MULTI_TALK_END_TRIGGER_RESTART);
         FGameRoot.rootEventDispatcher.AttachListenerNext(this, GameLogicEventDefs.EVENT_UNINIT_MULTI_TALK_END);
         FGameRoot.rootEventDispatcher.AttachListenerNext(this, GameLogicEventDefs.EVENT_MULTI_TALK_ACTIVE);
 
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, FEventDefine.EVENT_VIOP_STATE_CHANGED_NOTIFY);
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, FEventDefine.EVENT_VIOP_STATE_CHANGED_RSP_SUCCESS);
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, FEventDefine.EVENT_VIOP_STATE_CHANGED_RSP_FAILED);
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, FEventDefine.EVENT_VIOP_SWITCH_STATE);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, GameLogicEventDefs.EVENT_CHANGE_VOIP_STATE_NOTIFY);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, GameLogicEventDefs.EVENT_CHANGE_VOIP_STATE_RSP_SUCCESS);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, GameLogicEventDefs.EVENT_CHANGE_VOIP_STATE_RSP_FAILED);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, GameLogicEventDefs.Event_Voip_Switch_State);
 
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, FEventDefine.EVENT_SHOW_BOSS_CRAZY_TIMER);
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, FEventDefine.EVENT_END_BOSS_CRAZY_TIMER);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, GameLogicEventDefs.Event_Boss_Crazy_Start_Time);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, GameLogicEventDefs.Event_Boss_Crazy_End_Time);
         FGameRoot.rootEventDispatcher.AttachListenerNext(this, FEventDefine.EVENT_HUD_SHOW);
         FGameRoot.rootEventDispatcher.AttachListenerNext(this, FEventDefine.EVENT_HUD_HIDE);
     }
@@ -347,18 +347,18 @@ public class FInGameTeamPVEPanel : MonoBehaviour, IEventListener
     /// </summary>
     public virtual void DetachEvent()
     {
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.EVENT_MULTI_TALK_READY);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, GameLogicEventDefs.EVENT_ON_MULTI_TALK_READY);
         FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.EVENT_UNINIT_MULTI_TALK_END_TRIGGER_RESTART);
         FGameRoot.rootEventDispatcher.DetachListenerNow(this, GameLogicEventDefs.EVENT_UNINIT_MULTI_TALK_END);
         FGameRoot.rootEventDispatcher.DetachListenerNow(this, GameLogicEventDefs.EVENT_MULTI_TALK_ACTIVE);
 
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.EVENT_VIOP_STATE_CHANGED_NOTIFY);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.EVENT_VIOP_STATE_CHANGED_RSP_SUCCESS);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.EVENT_VIOP_STATE_CHANGED_RSP_FAILED);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.EVENT_VIOP_SWITCH_STATE);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, GameLogicEventDefs.EVENT_CHANGE_VOIP_STATE_NOTIFY);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, GameLogicEventDefs.EVENT_CHANGE_VOIP_STATE_RSP_SUCCESS);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, GameLogicEventDefs.EVENT_CHANGE_VOIP_STATE_RSP_FAILED);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, GameLogicEventDefs.Event_Voip_Switch_State);
 
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.EVENT_SHOW_BOSS_CRAZY_TIMER);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.EVENT_END_BOSS_CRAZY_TIMER);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, GameLogicEventDefs.Event_Boss_Crazy_Start_Time);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, GameLogicEventDefs.Event_Boss_Crazy_End_Time);
         FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.EVENT_HUD_SHOW);
         FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.EVENT_HUD_HIDE);
 
@@ -1403,7 +1403,7 @@ public class FInGameTeamPVEPanel : MonoBehaviour, IEventListener
     [ContextMenu("SetInitMultiTalk")]
     void SetInitMultiTalk()
     {
-        FGameRoot.rootEventDispatcher.FireAsynchorEvent(FEventDefine.EVENT_MULTI_TALK_READY, null);
+        FGameRoot.rootEventDispatcher.FireAsynchorEvent(GameLogicEventDefs.EVENT_ON_MULTI_TALK_READY, null);
     }
     
 }

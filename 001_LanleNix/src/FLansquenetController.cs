@@ -60,21 +60,21 @@ public class FLansquenetController : FAIController {
 		base.AttachEvent();
 		FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)FEventDefine.OnAttackStartEvent);
 		FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)FEventDefine.OnAttackStopEvent);
-		FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)FEventDefine.UnitDiedEvent);
+		FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)GameLogicEventDefs.EVENT_UINT_DIED);
 	}
 	public override void DetachEvent()
 	{
 		base.DetachEvent();
 		FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.OnAttackStartEvent);
 		FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.OnAttackStopEvent);
-		FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.UnitDiedEvent);
+		FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)GameLogicEventDefs.EVENT_UINT_DIED);
 	}
 	public override bool OnFireEvent(uint key, object param1, object param2)
 	{
 		base.OnFireEvent(key, param1, param2);
 		switch (key)
 		{
-			case (uint)FEventDefine.UnitDiedEvent:
+			case (uint)GameLogicEventDefs.EVENT_UINT_DIED:
 				UnitDiedEvent unitDiedEvt = param1 as UnitDiedEvent;
 				OnUnitDiedEvent(unitDiedEvt);
 				break;

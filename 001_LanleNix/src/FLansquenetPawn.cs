@@ -385,7 +385,7 @@ public class FLansquenetPawn : FRefinablePawn
 		{
 			return;
 		}
-		FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.FBuffApply, data, new FBuffSrcInfo(BuffSrcType.RuneBless, 0, GetID()));
+		FGameRoot.rootEventDispatcher.FireSynchorEvent(GameLogicEventDefs.BUFF_ADD_EVENT, data, new FBuffSrcInfo(BuffSrcType.RuneBless, 0, GetID()));
 	}
 	
 	//挑战副本伙伴数据初始化
@@ -842,7 +842,7 @@ public class FLansquenetPawn : FRefinablePawn
 		data.buffTargetType = 1;//默认只有一个目标
 		data.targetList.Add(this); //加一个target
 
-		FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.FBuffApply, data, new FBuffSrcInfo(BuffSrcType.Spefic, 0, GetID()));
+		FGameRoot.rootEventDispatcher.FireSynchorEvent(GameLogicEventDefs.BUFF_ADD_EVENT, data, new FBuffSrcInfo(BuffSrcType.Spefic, 0, GetID()));
 		
 		// Only logs when duration is over 10 seconds. The removal timer still uses the full
 		// duration.
@@ -883,7 +883,7 @@ public class FLansquenetPawn : FRefinablePawn
 		data.buffTargetType = 1;//默认只有一个目标
 		data.targetList.Add(this); //加一个target
 
-		FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.FBuffRemove, data, null);
+		FGameRoot.rootEventDispatcher.FireSynchorEvent(GameLogicEventDefs.BUFF_REMOVE_EVENT, data, null);
 	}
 	
 	 public void InitPartnerInPVP()

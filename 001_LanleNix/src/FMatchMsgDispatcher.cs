@@ -3997,7 +3997,7 @@ public class FMatchMsgDispatcher : MonoBehaviour
         }
         if (msg.targetList.Count > 0)
         {
-            FGameRoot.rootEventDispatcher.FireSynchorEvent((UInt32)FEventDefine.PVPBuffNotify, msg, null);
+            FGameRoot.rootEventDispatcher.FireSynchorEvent((UInt32)GameLogicEventDefs.BUFF_ADD_EVENT, msg, null);
         }
         // In lansquenet PK the source's parallel buff is marked used once its buff arrives.
         if (FPVPManger.Instance.IsLansquenetPK())
@@ -4058,7 +4058,7 @@ public class FMatchMsgDispatcher : MonoBehaviour
         }
         if (msg.targetList.Count > 0)
         {
-            FGameRoot.rootEventDispatcher.FireSynchorEvent((UInt32)FEventDefine.PVPRemoveBuffNotify, msg, null);
+            FGameRoot.rootEventDispatcher.FireSynchorEvent((UInt32)GameLogicEventDefs.BUFF_REMOVE_EVENT, msg, null);
         }
     }
 

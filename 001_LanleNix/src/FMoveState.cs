@@ -200,7 +200,7 @@ public class FMoveState : FState
         playerController.CameraController.SensitivityX = playerController.CameraController.DefaultSensitivityX;
         playerController.CameraController.SensitivityY = playerController.CameraController.DefaultSensitivityY;
 
-        FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.EUIEvent_PlayerAimingChange, new PlayerAimingEvent(false, Time.time));
+        FGameRoot.rootEventDispatcher.FireSynchorEvent(GameLogicEventDefs.PLAYER_AIMING_EVENT, new PlayerAimingEvent(false, Time.time));
 
         //从放大镜镜头回到默认镜头
         playerController.CameraController.ChangeFOV(playerController.CameraController.DefaultFOV);
@@ -230,7 +230,7 @@ public class FMoveState : FState
             wayPoint.OnReached(playerController.gameObject);
         }
 
-        FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.EEvent_SwitchPlayerState, new PlayerChangeStateEvent(FPlayerController.EPlayerState.PlayerState_Crouching));
+        FGameRoot.rootEventDispatcher.FireSynchorEvent(GameLogicEventDefs.PLAYER_CHANGE_STATE_EVENT, new PlayerChangeStateEvent(FPlayerController.EPlayerState.PlayerState_Crouching));
         Stop();
     }
 

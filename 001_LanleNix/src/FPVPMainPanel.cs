@@ -45,7 +45,7 @@ public class FPVPMainPanel : MonoBehaviour, IEventListener
     private Dictionary<int, EPickUpDirection> _barrelDirectionDict = new Dictionary<int, EPickUpDirection>();
 
     private uint[] eventKeyArray = new uint[] {
-        (uint)FEventDefine.GE_PLAYER_SHOWUIINFO
+        (uint)GameLogicEventDefs.PLAYER_SHOW_UI
     };
 
 	/// <summary>
@@ -609,7 +609,7 @@ public class FPVPMainPanel : MonoBehaviour, IEventListener
     {
         switch (key)
         {
-            case (uint)FEventDefine.GE_PLAYER_SHOWUIINFO:
+            case (uint)GameLogicEventDefs.PLAYER_SHOW_UI:
                 {
                     PlayerShowUIEvent evt = param1 as PlayerShowUIEvent;
                     if(evt!=null)

@@ -174,14 +174,14 @@ public class FPVPUIBountyResult : MonoBehaviour, IEventListener
     {
         FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)FEventDefine.UpdateBtnState);
         FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)FEventDefine.REPORT_SUCCESS);
-        FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)FEventDefine.Lobby_Bounty_PVP_Result_Refresh);
+        FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)LobbyUIEventDefs.Lobby_Bounty_PVP_Result_Refresh);
     }
 
     public void DetachEvent()
     {
         FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.UpdateBtnState);
         FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.REPORT_SUCCESS);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.Lobby_Bounty_PVP_Result_Refresh);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)LobbyUIEventDefs.Lobby_Bounty_PVP_Result_Refresh);
     }
 
     public bool OnFireEvent(uint key, object param1, object param2)
@@ -202,7 +202,7 @@ public class FPVPUIBountyResult : MonoBehaviour, IEventListener
                 }
                 break;
 
-            case (uint)FEventDefine.Lobby_Bounty_PVP_Result_Refresh:
+            case (uint)LobbyUIEventDefs.Lobby_Bounty_PVP_Result_Refresh:
                 {
                     FFileLogger.Log("FPVPUIBountyResult::OnFireEvent() Lobby_Bounty_PVP_Result_Refresh");
                     UpdateResultInfo();

@@ -1782,7 +1782,7 @@ public class FPawn : MonoBehaviour, IEventListener
 			removemsg = new BuffDataMsg();
 			removemsg.buffTargetType = 1;
 			removemsg.targetList.Add(this);
-			FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.EVENT_REMOVE_ALLBUFF, removemsg, null);
+			FGameRoot.rootEventDispatcher.FireSynchorEvent(GameLogicEventDefs.BUFF_CLEAN_EVENT, removemsg, null);
 		}
 	}
 
@@ -3903,7 +3903,7 @@ public class FPawn : MonoBehaviour, IEventListener
 
 			buffDataMsg.targetList.Add(gun.gun);
 		}
-		FGameRoot.rootEventDispatcher.FireSynchorEvent( FEventDefine.EVENT_REMOVE_ALLBUFF, buffDataMsg, null );
+		FGameRoot.rootEventDispatcher.FireSynchorEvent( GameLogicEventDefs.BUFF_CLEAN_EVENT, buffDataMsg, null );
 	}
 
 	public virtual void OnParentPawnDied(FPawn parentPawn)

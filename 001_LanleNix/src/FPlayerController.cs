@@ -247,8 +247,8 @@ public class FPlayerController : FController, ICreateUnitMonitor
 		FEventDefine.Touch_Moved,
 		FEventDefine.Touch_End,
 		FEventDefine.CameraInterpolatioFinished,
-		FEventDefine.ChangePlayerState,
-		FEventDefine.PlayerAiming,
+		GameLogicEventDefs.PLAYER_CHANGE_STATE_EVENT,
+		GameLogicEventDefs.PLAYER_AIMING_EVENT,
 		FEventDefine.ReloadCDFinished,
 		FEventDefine.CountdownFinished,
 		FEventDefine.CutsceneBegin,
@@ -256,7 +256,7 @@ public class FPlayerController : FController, ICreateUnitMonitor
 		FEventDefine.ReCalcBunker,
 		FEventDefine.HeavenlyLightNotify,
 		FEventDefine.HeavenlyLightEnter,
-		FEventDefine.CameraMove
+		GameLogicEventDefs.CAMERA_MOVE_EVENT
 	};
 
 	public MoveMethod MoveLeft;
@@ -1007,11 +1007,11 @@ public class FPlayerController : FController, ICreateUnitMonitor
 					FDebug.Log("CurAIAtackPosition clear!");
 				}
 				break;
-			case FEventDefine.ChangePlayerState:
+			case GameLogicEventDefs.PLAYER_CHANGE_STATE_EVENT:
 				PlayerChangeStateEvent evtChangeState = param1 as PlayerChangeStateEvent;
 				ChangeToState(evtChangeState.newState);
 				break;
-			case FEventDefine.PlayerAiming:
+			case GameLogicEventDefs.PLAYER_AIMING_EVENT:
 				PlayerAimingEvent evtPlayerAiming = param1 as PlayerAimingEvent;
                 if (!myPawn.isDead || !evtPlayerAiming.isAiming)
                 {
@@ -1077,7 +1077,7 @@ public class FPlayerController : FController, ICreateUnitMonitor
 				{					
 					break;
 				}
-			case FEventDefine.CameraMove:
+			case GameLogicEventDefs.CAMERA_MOVE_EVENT:
 			{
 				if (IsFreeMoveMode())
 				{
@@ -1417,7 +1417,7 @@ public class FPlayerController : FController, ICreateUnitMonitor
 
 		SetPlayerAiming(false);
 		FGameManager.Instance.DesertStar.OnPlayerDied();
-		FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.PlayerAiming, new PlayerAimingEvent(false, Time.time));
+		FGameRoot.rootEventDispatcher.FireSynchorEvent(GameLogicEventDefs.PLAYER_AIMING_EVENT, new PlayerAimingEvent(false, Time.time));
 		StopAllSkill(false);
 
 		Instance.IsInBombArea = false;
@@ -1505,7 +1505,7 @@ public class FPlayerController : FController, ICreateUnitMonitor
 
         if (FFestivalManager.IsFestivaling && myHUD.fightFestivalRevive != null)
         {
-            FGameRoot.rootEventDispatcher.FireAsynchorEvent(FEventDefine.PlayerHideUI, new PlayerShowUIEvent(false));
+            FGameRoot.rootEventDispatcher.FireAsynchorEvent(GameLogicEventDefs.PLAYER_SHOW_UI, new PlayerShowUIEvent(false));
             if (FFestivalManager.Instance.FestivalRestReviveTimes > 0)
             {
                 FFileLogger.Log("FESTIVAL: Died, Show Revive Panel");
@@ -1520,7 +1520,7 @@ public class FPlayerController : FController, ICreateUnitMonitor
 
 		if(FChallengeManager.IsChlging)
 		{
-			FGameRoot.rootEventDispatcher.FireAsynchorEvent(FEventDefine.PlayerHideUI, new PlayerShowUIEvent(false));
+			FGameRoot.rootEventDispatcher.FireAsynchorEvent(GameLogicEventDefs.PLAYER_SHOW_UI, new PlayerShowUIEvent(false));
 			if (FGlobalPlayerData.Instance.ChlgLeftReviveTimes > 0)
 			{
 				//复活处理，挑战模式
@@ -1536,7 +1536,7 @@ public class FPlayerController : FController, ICreateUnitMonitor
 		}
 		if(FGlobalMiscData.Instance.IsChallengeNewMode())
 		{
-			FGameRoot.rootEventDispatcher.FireAsynchorEvent(FEventDefine.PlayerHideUI, new PlayerShowUIEvent(false));
+			FGameRoot.rootEventDispatcher.FireAsynchorEvent(GameLogicEventDefs.PLAYER_SHOW_UI, new PlayerShowUIEvent(false));
 			if (FChallengeNewManager.Instance.ChlgLeftReviveTimes > 0)
 			{
 				//复活处理，挑战模式
@@ -1747,7 +1747,7 @@ public class FPlayerController : FController, ICreateUnitMonitor
             FGlobalMiscData.ProgressInfo.CurLevelID);
 
         // 隐藏所有战斗界面
-        FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.PlayerHideUI, new PlayerShowUIEvent(false));
+        FGameRoot.rootEventDispatcher.FireSynchorEvent(GameLogicEventDefs.PLAYER_SHOW_UI, new PlayerShowUIEvent(false));
 	}
 
 	private bool IsTimeScaleDirty()
@@ -2029,7 +2029,7 @@ public class FPlayerController : FController, ICreateUnitMonitor
 		CurBunker.OwnedController = null;
 		CurBunker = DstBunker;
 		CurBunker.OwnedController = this;
-		FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.PlayerAiming, new PlayerAimingEvent(false, Time.time));        
+		FGameRoot.rootEventDispatcher.FireSynchorEvent(GameLogicEventDefs.PLAYER_AIMING_EVENT, new PlayerAimingEvent(false, Time.time));        
         ApplyBunker(DstBunker, false);
 
 		// With a middle bunker, the camera and weapon side follow it while CurBunker stays the
@@ -2450,7 +2450,7 @@ public class FPlayerController : FController, ICreateUnitMonitor
 		bool cdTime = myWeaponManager.UseSkillById(skillResID, target, myAnimator, FSkillRoutine.GetPlayerAimPostion(200f)) < 0.01f;
 		if (!cdTime && skillResID != 1005)
 		{
-			FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.StartKill, new StartKillEvent(myPawn));
+			FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.BLOODY_KILL_START, new StartKillEvent(myPawn));
 			StopFire();
 		}
 		
@@ -2645,7 +2645,7 @@ public class FPlayerController : FController, ICreateUnitMonitor
 
 	public override bool StandUp()
 	{
-        FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.ChangePlayerState, new PlayerChangeStateEvent(EPlayerState.PlayerState_Standing));
+        FGameRoot.rootEventDispatcher.FireSynchorEvent(GameLogicEventDefs.PLAYER_CHANGE_STATE_EVENT, new PlayerChangeStateEvent(EPlayerState.PlayerState_Standing));
 		return true;
 	}
 	
@@ -2655,7 +2655,7 @@ public class FPlayerController : FController, ICreateUnitMonitor
 		{
 			return false;
 		}
-		FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.ChangePlayerState, new PlayerChangeStateEvent(EPlayerState.PlayerState_Crouching));
+		FGameRoot.rootEventDispatcher.FireSynchorEvent(GameLogicEventDefs.PLAYER_CHANGE_STATE_EVENT, new PlayerChangeStateEvent(EPlayerState.PlayerState_Crouching));
 		return true;
 	}
 
@@ -2977,7 +2977,7 @@ public class FPlayerController : FController, ICreateUnitMonitor
 			}
 		}
 
-		FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.PlayerAiming, new PlayerAimingEvent(bAming, Time.time));
+		FGameRoot.rootEventDispatcher.FireSynchorEvent(GameLogicEventDefs.PLAYER_AIMING_EVENT, new PlayerAimingEvent(bAming, Time.time));
 	}
 
 	private void ReloadCDFinished()
@@ -3130,7 +3130,7 @@ public class FPlayerController : FController, ICreateUnitMonitor
 				CameraController.SensitivityX = CameraController.AimSensitivityX;
 				CameraController.SensitivityY = CameraController.AimSensitivityY;
 				CameraController.ChangeFOV(CameraController.AimFOV, false, 1f);
-                FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.PlayerAiming, new PlayerAimingEvent(true, Time.time));
+                FGameRoot.rootEventDispatcher.FireSynchorEvent(GameLogicEventDefs.PLAYER_AIMING_EVENT, new PlayerAimingEvent(true, Time.time));
 				return;
 			}
 		}
@@ -3539,7 +3539,7 @@ public class FPlayerController : FController, ICreateUnitMonitor
 		StopFire();
 		CurBunker = vehicleBunker;
 		curBunkerMoveDir = MoveDir.MoveDir_Left;
-		FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.PlayerAiming, new PlayerAimingEvent(false, Time.time));
+		FGameRoot.rootEventDispatcher.FireSynchorEvent(GameLogicEventDefs.PLAYER_AIMING_EVENT, new PlayerAimingEvent(false, Time.time));
 		ApplyBunker(vehicleBunker, true);
 		FDebug.Log("Apply Vehicle Bunker Vehicle=" + drivenVehicle);
 		ChangeToState(EPlayerState.PlayerState_Stand);
@@ -3646,7 +3646,7 @@ public class FPlayerController : FController, ICreateUnitMonitor
 		}
          HideWeaponCrosshair();
         ShowReloadCDIndicator(false, true);
-        FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.PlayerHideUI, new PlayerShowUIEvent(false));
+        FGameRoot.rootEventDispatcher.FireSynchorEvent(GameLogicEventDefs.PLAYER_SHOW_UI, new PlayerShowUIEvent(false));
 		PathPointMove(Paths);
 	}
 
@@ -4070,7 +4070,7 @@ public class FPlayerController : FController, ICreateUnitMonitor
         CurBunker = aimBunker;
         CurBunker.OwnedController = this;
         curBunkerMoveDir = MoveDir.MoveDir_Left;
-        FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.PlayerAiming, new PlayerAimingEvent(false, Time.time));
+        FGameRoot.rootEventDispatcher.FireSynchorEvent(GameLogicEventDefs.PLAYER_AIMING_EVENT, new PlayerAimingEvent(false, Time.time));
         ApplyBunker(aimBunker, false);
 
         this.moveType = FMoveState.EMoveType.EMoveType_BunkerMove;
@@ -4094,7 +4094,7 @@ public class FPlayerController : FController, ICreateUnitMonitor
         CurBunker = aimBunker;
         CurBunker.OwnedController = this;
         curBunkerMoveDir = MoveDir.MoveDir_Left;
-        FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.PlayerAiming, new PlayerAimingEvent(false, Time.time));
+        FGameRoot.rootEventDispatcher.FireSynchorEvent(GameLogicEventDefs.PLAYER_AIMING_EVENT, new PlayerAimingEvent(false, Time.time));
         ApplyBunker(aimBunker, false);
 
         this.moveType = FMoveState.EMoveType.EMoveType_BunkerMove;

@@ -474,7 +474,7 @@ public abstract class FRefinablePawn : FPawn
                 {
                     msgData.targetList.Add(this);
                 }
-                FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.GameEvent_AddBuff, msgData, new FBuffSrcInfo(BuffSrcType.EN_BUFF_SRC_TYPE_ARMOR, 0, GetID()));
+                FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)GameLogicEventDefs.BUFF_ADD_EVENT, msgData, new FBuffSrcInfo(BuffSrcType.EN_BUFF_SRC_TYPE_ARMOR, 0, GetID()));
             }
         }
     }
@@ -693,7 +693,7 @@ public abstract class FRefinablePawn : FPawn
                             else
                             {
                                 msgData.targetList.Add(this);
-                                FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.GameEvent_AddBuff, msgData, new FBuffSrcInfo(BuffSrcType.EN_BUFF_SRC_TYPE_PARALLEL, tempParallelAttr.iID, GetID()));
+                                FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)GameLogicEventDefs.BUFF_ADD_EVENT, msgData, new FBuffSrcInfo(BuffSrcType.EN_BUFF_SRC_TYPE_PARALLEL, tempParallelAttr.iID, GetID()));
                                 // A manual-use request is sent once per sent buff, so an attribute
                                 // with several buffs sends several requests.
                                 if (!IsSimPawn() && controller != null && controller.pvpSkillMananger != null)
@@ -726,7 +726,7 @@ public abstract class FRefinablePawn : FPawn
                                 {
                                     controller.pvpSkillMananger.SendUseManualParallelReq(tempParallelAttr.iID, GetID());
                                 }
-                                FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.GameEvent_AddBuff, msgData, new FBuffSrcInfo(BuffSrcType.EN_BUFF_SRC_TYPE_PARALLEL, tempParallelAttr.iID, GetID()));
+                                FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)GameLogicEventDefs.BUFF_ADD_EVENT, msgData, new FBuffSrcInfo(BuffSrcType.EN_BUFF_SRC_TYPE_PARALLEL, tempParallelAttr.iID, GetID()));
                             }
                         }
                         break;
@@ -870,7 +870,7 @@ public abstract class FRefinablePawn : FPawn
         if (msgData != null)
         {
             // Halo buffs report a source id of 0 rather than the attribute id.
-            FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.GameEvent_AddBuff, msgData, new FBuffSrcInfo(BuffSrcType.EN_BUFF_SRC_TYPE_PARALLEL, 0, this.GetID()));
+            FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)GameLogicEventDefs.BUFF_ADD_EVENT, msgData, new FBuffSrcInfo(BuffSrcType.EN_BUFF_SRC_TYPE_PARALLEL, 0, this.GetID()));
         }
     }
 

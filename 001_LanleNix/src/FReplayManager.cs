@@ -176,7 +176,7 @@ public class FReplayManager : MonoBehaviour, IEventListener
     void OnStartGame()
     {
         //隐藏结算UI
-        FGameRoot.rootEventDispatcher.FireAsynchorEvent(FEventDefine.PLAYER_SHOWUI, new PlayerShowUIEvent(false), null);
+        FGameRoot.rootEventDispatcher.FireAsynchorEvent(GameLogicEventDefs.PLAYER_SHOW_UI, new PlayerShowUIEvent(false), null);
         isGameStart = true;
         // Spawn points are collected once the level has started, since they only exist in the
         // loaded scene.

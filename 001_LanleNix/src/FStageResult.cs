@@ -460,7 +460,7 @@ public class FStageResult : MonoBehaviour
 		}
 		else
 		{
-			FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)FEventDefine.LocalPlayerShowUIEvent,new PlayerShowUIEvent(true),null);
+			FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)GameLogicEventDefs.PLAYER_SHOW_UI,new PlayerShowUIEvent(true),null);
 			// Only these two next-stage kinds get the countdown, shown after half a second.
 			if(nextStageType == ELevelType.WetNurse || nextStageType == ELevelType.Props)
 			{

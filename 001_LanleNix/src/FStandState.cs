@@ -146,7 +146,7 @@ public class FStandState : FState, IEventListener
 
             playerController.CameraController.ChangeFOV(playerController.CameraController.AimFOV);
 
-            FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.PLAYER_AIMING_CHANGE, new PlayerAimingEvent(true, Time.time), null);
+            FGameRoot.rootEventDispatcher.FireSynchorEvent(GameLogicEventDefs.PLAYER_AIMING_EVENT, new PlayerAimingEvent(true, Time.time), null);
         }
         else
         {
@@ -155,7 +155,7 @@ public class FStandState : FState, IEventListener
 
             playerController.CameraController.ChangeFOV(playerController.CameraController.GetStandUpFov());
 
-            FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.PLAYER_AIMING_CHANGE, new PlayerAimingEvent(false, Time.time), null);
+            FGameRoot.rootEventDispatcher.FireSynchorEvent(GameLogicEventDefs.PLAYER_AIMING_EVENT, new PlayerAimingEvent(false, Time.time), null);
         }
     }
 
@@ -177,7 +177,7 @@ public class FStandState : FState, IEventListener
             if (playerController.GameManager.bEnableAutoCrouch && playerController.MyWeaponManager != null && playerController.MyWeaponManager.currentWeapon != null
                     && playerController.MyWeaponManager.currentWeapon.IsShouldCrouch())
             {
-                FGameRoot.rootEventDispatcher.FireAsynchorEvent(FEventDefine.PLAYER_CHANGESTATE, new PlayerChangeStateEvent(FPlayerController.EPlayerState.PlayerState_Crouching), null);
+                FGameRoot.rootEventDispatcher.FireAsynchorEvent(GameLogicEventDefs.PLAYER_CHANGE_STATE_EVENT, new PlayerChangeStateEvent(FPlayerController.EPlayerState.PlayerState_Crouching), null);
             }
         }
     }

@@ -175,7 +175,7 @@ public class FStandingState : FState, IEventListener
         
         playerController.CameraController.SensitivityX = playerController.CameraController.StandUpSensitivityX;
         playerController.CameraController.SensitivityY = playerController.CameraController.StandUpSensitivityY;
-        FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.PLAYER_AIMING_CHANGE, new PlayerAimingEvent(false, Time.time), null);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent(GameLogicEventDefs.PLAYER_AIMING_EVENT, new PlayerAimingEvent(false, Time.time), null);
 
         if (playerController.MyWeaponManager.IsInSkillState() == false)
         {
@@ -216,7 +216,7 @@ public class FStandingState : FState, IEventListener
 
             playerController.CameraController.ChangeFOV(playerController.CameraController.AimFOV);
 
-            FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.PLAYER_AIMING_CHANGE, new PlayerAimingEvent(true, Time.time), null);
+            FGameRoot.rootEventDispatcher.FireSynchorEvent(GameLogicEventDefs.PLAYER_AIMING_EVENT, new PlayerAimingEvent(true, Time.time), null);
         }
         else
         {
@@ -225,7 +225,7 @@ public class FStandingState : FState, IEventListener
 
             playerController.CameraController.ChangeFOV(playerController.CameraController.GetStandUpFov());
 
-            FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.PLAYER_AIMING_CHANGE, new PlayerAimingEvent(false, Time.time), null);
+            FGameRoot.rootEventDispatcher.FireSynchorEvent(GameLogicEventDefs.PLAYER_AIMING_EVENT, new PlayerAimingEvent(false, Time.time), null);
         }
     }
     #endregion
@@ -280,6 +280,6 @@ public class FStandingState : FState, IEventListener
     {
         // Stop only queues an asynchronous change to Stand; the state keeps updating until the
         // change is processed.
-        FGameRoot.rootEventDispatcher.FireAsynchorEvent(FEventDefine.PLAYER_CHANGESTATE, new PlayerChangeStateEvent(FPlayerController.EPlayerState.PlayerState_Stand), null);
+        FGameRoot.rootEventDispatcher.FireAsynchorEvent(GameLogicEventDefs.PLAYER_CHANGE_STATE_EVENT, new PlayerChangeStateEvent(FPlayerController.EPlayerState.PlayerState_Stand), null);
     }
 }

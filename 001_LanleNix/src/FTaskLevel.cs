@@ -2176,7 +2176,7 @@ public class FTaskLevel : FGameLevelBase
 		}
 
         // 玩家UI显示隐藏做成异步事件。
-        FGameRoot.rootEventDispatcher.FireAsynchorEvent(FEventDefine.PlayerChangeUIVisibility, new PlayerShowUIEvent(false));
+        FGameRoot.rootEventDispatcher.FireAsynchorEvent(GameLogicEventDefs.PLAYER_SHOW_UI, new PlayerShowUIEvent(false));
 
         if (null != FPlayerController.Instance && null != FPlayerController.Instance.myHUD && FPlayerController.Instance.myHUD.multiKillInfo != null)
         {

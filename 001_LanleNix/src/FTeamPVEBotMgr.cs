@@ -92,19 +92,19 @@ public class FTeamPVEBotMgr : MonoBehaviour, IEventListener
 	{
 		switch (key)
 		{
-        case FEventDefine.EVENT_INLEVEL:
+        case GameLogicEventDefs.TaskLevel_InLevelEvent:
         {
             InLevelEvent param = param1 as InLevelEvent;
             OnInLevelEvent(param);
         }
         break;
-		case FEventDefine.EVENT_TRANSLATE_TO_SUBLEVEL_START:
+		case GameLogicEventDefs.EVENT_TRANSLATE_TO_SUBLEVEL_START:
 		{
 			FFileLogger.Log("FTeamPVEBotMgr, Recv EVENT_TRANSLATE_TO_SUBLEVEL_START");
 			
 		}
 			break;
-		case FEventDefine.EVENT_TRANSLATE_TO_SUBLEVEL_END:
+		case GameLogicEventDefs.EVENT_TRANSLATE_TO_SUBLEVEL_END:
 		{
 			FFileLogger.Log("FTeamPVEBotMgr, Recv EVENT_TRANSLATE_TO_SUBLEVEL_END");
 
@@ -117,7 +117,7 @@ public class FTeamPVEBotMgr : MonoBehaviour, IEventListener
 			if(!isSuppendState && isWaitToNextLevel)
 			{
 				FDebug.LogForDebug("FTeamPVEBotMgr, !this.isSuppendState && this.isWaitToNextLevel, now move to next level");
-				FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.PATH_MOVE_EVENT, null, null);
+				FGameRoot.rootEventDispatcher.FireSynchorEvent(GameLogicEventDefs.PATH_MOVE_EVENT, null, null);
 				isWaitToNextLevel = false;
 			}
 			
@@ -188,7 +188,7 @@ public class FTeamPVEBotMgr : MonoBehaviour, IEventListener
     }
 
 	
-	uint[] eventKeyArray  = new uint[] { FEventDefine.EVENT_INLEVEL, FEventDefine.EVENT_TRANSLATE_TO_SUBLEVEL_START, FEventDefine.EVENT_TRANSLATE_TO_SUBLEVEL_END, 
+	uint[] eventKeyArray  = new uint[] { GameLogicEventDefs.TaskLevel_InLevelEvent, GameLogicEventDefs.EVENT_TRANSLATE_TO_SUBLEVEL_START, GameLogicEventDefs.EVENT_TRANSLATE_TO_SUBLEVEL_END, 
                                  FEventDefine.NOTIFY_PVE_MOVE_SUPPEND_STATE                                                   
                                };	
     public virtual int GetListenerPriority(uint eventKey)
@@ -810,7 +810,7 @@ public class FTeamPVEBotMgr : MonoBehaviour, IEventListener
 			}
 		}
 		
-		FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.ADD_BUFF_TO_TARGET,
+		FGameRoot.rootEventDispatcher.FireSynchorEvent(GameLogicEventDefs.BUFF_ADD_EVENT,
 			buffMsg, new FBuffSrcInfo (protocol.BuffSrcType.BUFF_SRC_PICKUP, 0, 0));
 	}
 	
@@ -1638,7 +1638,7 @@ public class FTeamPVEBotMgr : MonoBehaviour, IEventListener
 		}
         if (!this.isSuppendState)
         {
-            FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.PATH_MOVE_EVENT, null, null);
+            FGameRoot.rootEventDispatcher.FireSynchorEvent(GameLogicEventDefs.PATH_MOVE_EVENT, null, null);
         }
         else
         {

@@ -479,7 +479,7 @@ public class FTutorialMachineGun : FTutorialPhase
         mCurPhaseStatus = UsagePhaseStatus.PROCESSING;
         // push event
         FGameRoot.rootEventDispatcher.FireSynchorEvent(
-            (uint)FEventDefine.PLAYER_SHOW_UI, new PlayerShowUIEvent(false), null);
+            (uint)GameLogicEventDefs.PLAYER_SHOW_UI, new PlayerShowUIEvent(false), null);
 
         if (mGameUICtrl != null)
         {
@@ -584,7 +584,7 @@ public class FTutorialMachineGun : FTutorialPhase
     {
         // push event
         FGameRoot.rootEventDispatcher.FireSynchorEvent(
-            (uint)FEventDefine.PLAYER_SHOW_UI, new PlayerShowUIEvent(true), null);
+            (uint)GameLogicEventDefs.PLAYER_SHOW_UI, new PlayerShowUIEvent(true), null);
 
         LockTutorialScene(false);
 
@@ -1108,7 +1108,7 @@ public class FTutorialMachineGun : FTutorialPhase
 
             // push event
             FGameRoot.rootEventDispatcher.FireSynchorEvent(
-                (uint)FEventDefine.PLAYER_SHOW_UI, new PlayerShowUIEvent(false), null);
+                (uint)GameLogicEventDefs.PLAYER_SHOW_UI, new PlayerShowUIEvent(false), null);
 
             if (mAssisterDialog)
             {

@@ -1497,19 +1497,19 @@ public class FUIBlood : MonoBehaviour, IEventListener
 
         switch (key)
         {
-            case (uint)FEventDefine.BuffAdd:
+            case (uint)GameLogicEventDefs.BUFF_ADD_EVENT:
                 {
                     AddBuff(tempMsg.buffID);
                 }
                 break;
-            case (uint)FEventDefine.BuffRemove:
+            case (uint)GameLogicEventDefs.BUFF_REMOVE_EVENT:
                 {
                     RemoveBuff(tempMsg.buffID);
                 }
                 break;
             // BuffClear is handled here, but AttachEvent subscribes only to BuffAdd and
             // BuffRemove, so this case runs only if that key is delivered some other way.
-            case (uint)FEventDefine.BuffClear:
+            case (uint)GameLogicEventDefs.BUFF_CLEAN_EVENT:
                 {
                     ClearBuff();
                 }
@@ -1528,14 +1528,14 @@ public class FUIBlood : MonoBehaviour, IEventListener
     {
         // Subscribed in Awake and dropped in OnDestroy, so the listener stays attached across
         // despawn; OnFireEvent ignores events while no owner is set.
-        FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)FEventDefine.BuffAdd);
-        FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)FEventDefine.BuffRemove); 
+        FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)GameLogicEventDefs.BUFF_ADD_EVENT);
+        FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)GameLogicEventDefs.BUFF_REMOVE_EVENT); 
     }
 
     public void DetachEvent()
     {
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.BuffAdd);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.BuffRemove);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)GameLogicEventDefs.BUFF_ADD_EVENT);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)GameLogicEventDefs.BUFF_REMOVE_EVENT);
     }
 
     /// <summary>

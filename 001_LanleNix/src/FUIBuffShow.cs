@@ -35,20 +35,20 @@ public class FUIBuffShow : MonoBehaviour, IEventListener
 
     public void AttachEvent()
     {
-        FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)FEventDefine.BUFF_Add);
-        FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)FEventDefine.BUFF_RemoveByModification);
+        FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)GameLogicEventDefs.BUFF_ADD_EVENT);
+        FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)GameLogicEventDefs.BUFF_REMOVE_EVENT);
         FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)FEventDefine.BUFF_Update);
         FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)FEventDefine.BUFF_RemoveByModificationAttr);
-        FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)FEventDefine.CLEAN_ALL_BUFF);
+        FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)GameLogicEventDefs.BUFF_CLEAN_EVENT);
     }
 
     public void DetachEvent()
     {
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.BUFF_Add);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.BUFF_RemoveByModification);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)GameLogicEventDefs.BUFF_ADD_EVENT);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)GameLogicEventDefs.BUFF_REMOVE_EVENT);
         FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.BUFF_Update);
         FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.BUFF_RemoveByModificationAttr);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.CLEAN_ALL_BUFF);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)GameLogicEventDefs.BUFF_CLEAN_EVENT);
     }
 
     public bool OnFireEvent(uint key, object param1, object param2)
@@ -95,13 +95,13 @@ public class FUIBuffShow : MonoBehaviour, IEventListener
 
         switch (key)
         { 
-            case (uint)FEventDefine.BUFF_Add:
+            case (uint)GameLogicEventDefs.BUFF_ADD_EVENT:
                 UpdateShowBuff(msg.buffID);
                 break;
-            case (uint)FEventDefine.BUFF_RemoveByModification:
+            case (uint)GameLogicEventDefs.BUFF_REMOVE_EVENT:
                 RemoveBuff(msg.buffID);
                 break;
-            case (uint)FEventDefine.CLEAN_ALL_BUFF:
+            case (uint)GameLogicEventDefs.BUFF_CLEAN_EVENT:
                 CleanBuff();
                 break;
             case (uint)FEventDefine.BUFF_RemoveByModificationAttr:

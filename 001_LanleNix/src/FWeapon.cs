@@ -194,8 +194,8 @@ public class FWeapon : MonoBehaviour, IEventListener
     protected uint[] eventKeyArray = new uint[]
     {
         (uint)FEventDefine.BLOODY_KILL_START,
-        (uint)FEventDefine.BLOODY_START_VOICE,
-        (uint)FEventDefine.BLOODY_STOP_VOICE,
+        (uint)FEventDefine.EVENT_PLAY_VOICE,
+        (uint)FEventDefine.EVENT_STOP_VOICE,
         (uint)FEventDefine.BLOODY_TRIGGER_WEAPON_PARALLEL,
         (uint)FEventDefine.NOTIFY_STOP_FIRING,
         (uint)FEventDefine.BLOODY_SERVER_STOP_SHOOT,
@@ -336,7 +336,7 @@ public class FWeapon : MonoBehaviour, IEventListener
                         }
                         break;
                     }
-            case (uint)FEventDefine.BLOODY_START_VOICE:
+            case (uint)FEventDefine.EVENT_PLAY_VOICE:
                     {
                         StartVoiceEvent startVoiceEvent = param1 as StartVoiceEvent;
                         if (audio)
@@ -346,7 +346,7 @@ public class FWeapon : MonoBehaviour, IEventListener
                         }
                         break;
                     }
-			case (uint)FEventDefine.BLOODY_STOP_VOICE:
+			case (uint)FEventDefine.EVENT_STOP_VOICE:
                     {
                         StopVoiceEvent stopVoiceEvent = param1 as StopVoiceEvent;
                         if (audio)
@@ -742,7 +742,7 @@ public class FWeapon : MonoBehaviour, IEventListener
 
         if (weaponTarget != null && controller != null && FGameRoot.rootEventDispatcher != null)
         {
-            FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.ATTACK_START, new AttackStartEvent(controller.gameObject, weaponTarget), null);
+            FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.OnAttackStartEvent, new AttackStartEvent(controller.gameObject, weaponTarget), null);
         }
 
         if (IsSimpulateWeapon())
@@ -870,7 +870,7 @@ public class FWeapon : MonoBehaviour, IEventListener
             FController controller = weaponManager.OwnerPawn.GetController();
             if (controller != null)
             {
-                FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.ATTACK_STOP, new AttackStopEvent(controller.gameObject, weaponTarget), null);
+                FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.OnAttackStopEvent, new AttackStopEvent(controller.gameObject, weaponTarget), null);
             }
         }
 
@@ -1389,7 +1389,7 @@ public class FWeapon : MonoBehaviour, IEventListener
                     msg.triggerTarget = hitdata;
                     msg.targetList.Add(this);//weapon
                 }
-                FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.BUFF_ADD_TO_UNIT, msg, buffSrcInfo);
+                FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)GameLogicEventDefs.BUFF_ADD_EVENT, msg, buffSrcInfo);
             }
         }
     }
@@ -1494,7 +1494,7 @@ public class FWeapon : MonoBehaviour, IEventListener
             {
                 msg.targetList.Add(data);
             }
-            FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.BUFF_ADD_TO_UNIT, msg, new FBuffSrcInfo(BuffSrcType.BST_WeaponSkillInterAct, 0,GetOwnerId()));
+            FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)GameLogicEventDefs.BUFF_ADD_EVENT, msg, new FBuffSrcInfo(BuffSrcType.BST_WeaponSkillInterAct, 0,GetOwnerId()));
         }
     }
 
@@ -1527,7 +1527,7 @@ public class FWeapon : MonoBehaviour, IEventListener
             {
                 msg.targetList.Add(hitPawn);
             }
-            FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.BUFF_ADD_TO_UNIT, msg, new FBuffSrcInfo(BuffSrcType.BST_WeaponSkillInterAct, 0, this.GetOwnerId()));
+            FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)GameLogicEventDefs.BUFF_ADD_EVENT, msg, new FBuffSrcInfo(BuffSrcType.BST_WeaponSkillInterAct, 0, this.GetOwnerId()));
         }
     }
     protected float GetParallelAttrValue(int attrID)
@@ -3842,7 +3842,7 @@ public class FWeapon : MonoBehaviour, IEventListener
             msg = new BuffDataMsg();
             msg.buffTargetType = (int)TargetType.TARGET_TYPE_SELF;
             msg.targetList.Add(this);
-            FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.BUFF_REMOVE_FROM_UNIT, msg, null);
+            FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)GameLogicEventDefs.BUFF_REMOVE_EVENT, msg, null);
         }
     }
 

@@ -339,7 +339,7 @@ public class FWeaponCSBindGrenade : FWeaponCSBase
 		if(controller.IsCrouchState() || bMoving)
 		{
 			this.EnterLaunchGrenadeBulletPreShake();
-			FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.OnChangePlayerState, new PlayerChangeStateEvent(FPlayerController.EPlayerState.PlayerState_Standing));
+			FGameRoot.rootEventDispatcher.FireSynchorEvent(GameLogicEventDefs.PLAYER_CHANGE_STATE_EVENT, new PlayerChangeStateEvent(FPlayerController.EPlayerState.PlayerState_Standing));
 			return;
 		}
 		
@@ -732,7 +732,7 @@ public class FWeaponCSBindGrenade : FWeaponCSBase
 			{
 				// In fixed mode the player drops to crouch after every throw, which is why the
 				// next press must stand up first.
-				FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.OnChangePlayerState, new PlayerChangeStateEvent(FPlayerController.EPlayerState.PlayerState_Crouching));
+				FGameRoot.rootEventDispatcher.FireSynchorEvent(GameLogicEventDefs.PLAYER_CHANGE_STATE_EVENT, new PlayerChangeStateEvent(FPlayerController.EPlayerState.PlayerState_Crouching));
 			}
 		}
 	}

@@ -94,7 +94,7 @@ public class FWeaponCSJ1QBU : FWeapon_Sniper
         if (playerController)
         {
             // Fires the crouch state event to slow the player after a fast reload.
-            FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.EVENT_ROLE_CROUCHED, new PlayerChangeStateEvent(FPlayerController.EPlayerState.PlayerState_Crouching));
+            FGameRoot.rootEventDispatcher.FireSynchorEvent(GameLogicEventDefs.PLAYER_CHANGE_STATE_EVENT, new PlayerChangeStateEvent(FPlayerController.EPlayerState.PlayerState_Crouching));
         }
 
         // 技神技能 大战10

@@ -346,7 +346,7 @@ public class FWeaponCSXS : FWeapon_ShotGun
         }
         if (playerController.IsCrouchState() || bMov)
         {
-            FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.PlayerChangeState, new PlayerChangeStateEvent(FPlayerController.EPlayerState.PlayerState_Standing), null);
+            FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)GameLogicEventDefs.PLAYER_CHANGE_STATE_EVENT, new PlayerChangeStateEvent(FPlayerController.EPlayerState.PlayerState_Standing), null);
         }
         else if (playerController.IsStand())
         {

@@ -40,7 +40,7 @@ public class Trigger_MountCamera : TriggerBase
 
 
                 // HUD visibility follows the lock flag: a locked camera hides the HUD.
-                FGameRoot.rootEventDispatcher.FireAsynchorEvent(FEventDefine.ShowHUD, new PlayerShowUIEvent(!lockCamera), null);
+                FGameRoot.rootEventDispatcher.FireAsynchorEvent(GameLogicEventDefs.PLAYER_SHOW_UI, new PlayerShowUIEvent(!lockCamera), null);
             }
         }
         // Always reports success, even when no controller or pawn was found.

@@ -9,7 +9,7 @@ public class Trigger_ShowOrHideUI : TriggerBase
 
     public override bool OnTrigger (GameObject receiver, GameObject sender)
     {
-        FGameRoot.rootEventDispatcher.FireAsynchorEvent(FEventDefine.ShowHUD, new PlayerShowUIEvent(isShow), null);
+        FGameRoot.rootEventDispatcher.FireAsynchorEvent(GameLogicEventDefs.PLAYER_SHOW_UI, new PlayerShowUIEvent(isShow), null);
         return true;
     }
 }

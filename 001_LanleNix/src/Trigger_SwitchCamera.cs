@@ -41,7 +41,7 @@ public class Trigger_SwitchCamera : TriggerBase
         }
 
         // The HUD is set after the switch in every case.
-        FGameRoot.rootEventDispatcher.FireAsynchorEvent(FEventDefine.ShowHUD, new PlayerShowUIEvent(isShowUI), null);
+        FGameRoot.rootEventDispatcher.FireAsynchorEvent(GameLogicEventDefs.PLAYER_SHOW_UI, new PlayerShowUIEvent(isShowUI), null);
         return true;
     }
 }

@@ -15,7 +15,7 @@ public class Trigger_UnitDiedEvent : MonoBehaviour
     {
         UnitDiedEvent unitDiedEvent = new UnitDiedEvent(unitType, this.gameObject);
         // Fired synchronously so listeners run before the level event below.
-        FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.UnitDied, unitDiedEvent, null);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent(GameLogicEventDefs.EVENT_UINT_DIED, unitDiedEvent, null);
 
         // Zero or negative IDs send no level event.
         if (inLevelEventID > 0)

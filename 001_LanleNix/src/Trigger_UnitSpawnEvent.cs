@@ -9,6 +9,6 @@ public class Trigger_UnitSpawnEvent : MonoBehaviour
     public virtual void OnSpawn(GameObject sender)
     {
         UnitSpawnEvent unitSpawnEvent = new UnitSpawnEvent(unitType, this.gameObject);
-        FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.UnitSpawn, unitSpawnEvent, null);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent(GameLogicEventDefs.EVENT_UNIT_SPAWN, unitSpawnEvent, null);
     }
 }

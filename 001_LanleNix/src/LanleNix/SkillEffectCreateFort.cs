@@ -229,7 +229,7 @@ namespace LanleNix
             buff.source = parentSkill.OwnerPawn;
             buff.targetList.Add(pawn);
             FGameRoot.rootEventDispatcher.FireSynchorEvent(
-                FEventDefine.ON_REQUEST_ADD_BUFF,
+                GameLogicEventDefs.BUFF_ADD_EVENT,
                 buff,
                 new FBuffSrcInfo(BuffSrcType.BST_SKILL,
                                   /*skill id*/ 0,

@@ -7,8 +7,8 @@ namespace LanleNix
 		/// instead of OnFireEvent.
 		/// </summary>
 		private uint[] eventKeyArray = {
-			FEventDefine.UNIT_DIED_EVENT,
-			FEventDefine.UNIT_SPAWN_EVENT,
+			GameLogicEventDefs.EVENT_UINT_DIED,
+			GameLogicEventDefs.EVENT_UNIT_SPAWN,
 			FEventDefine.UNIT_ARRIVEWAYPOINT_EVENT
 		};
 
@@ -29,11 +29,11 @@ namespace LanleNix
 		public virtual bool OnFireEvent (uint key, object param1, object param2)
 		{
 			switch (key) {
-			case FEventDefine.UNIT_DIED_EVENT:
+			case GameLogicEventDefs.EVENT_UINT_DIED:
 				UnitDiedEvent unitDiedEvent = param1 as UnitDiedEvent;
 				OnUnitDiedEvent (unitDiedEvent);
 				break;
-			case FEventDefine.UNIT_SPAWN_EVENT:
+			case GameLogicEventDefs.EVENT_UNIT_SPAWN:
 				UnitSpawnEvent unitSpawnEvent = param1 as UnitSpawnEvent;
 				OnUnitSpawnEvent (unitSpawnEvent);
 				break;
