@@ -776,7 +776,7 @@ public class FFightPrepareKOF : MonoBehaviour, IEventListener
     {
         FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)FEventDefine.EVNET_USERINFO_REFRESH);
         FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)FEventDefine.EVENT_PVP_KOF_ATTR_CHANGE);
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)FEventDefine.EVENT_PVP_KOF_CFG_UPDATE);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)GameLogicEventDefs.Event_KOF_Cfg_Update);
     }
 
     //取消关联
@@ -784,7 +784,7 @@ public class FFightPrepareKOF : MonoBehaviour, IEventListener
     {
         FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.EVNET_USERINFO_REFRESH);
         FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.EVENT_PVP_KOF_ATTR_CHANGE);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.EVENT_PVP_KOF_CFG_UPDATE);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)GameLogicEventDefs.Event_KOF_Cfg_Update);
         
     }
 
@@ -802,7 +802,7 @@ public class FFightPrepareKOF : MonoBehaviour, IEventListener
         {
             return true;
         }
-        if (key == (uint)FEventDefine.EVENT_PVP_KOF_CFG_UPDATE
+        if (key == (uint)GameLogicEventDefs.Event_KOF_Cfg_Update
             && this.gameObject.activeSelf)
         {
             this.UpdateKOFCfg();

@@ -664,7 +664,7 @@ public class FGameRoot : MonoBehaviour, IEventListener
         pausePriority = priority;
 	    FGlobalMiscData.Instance.OnGamePause();
 
-        rootEventDispatcher.FireSynchorEvent(FEventDefine.GAME_PAUSE, null);
+        rootEventDispatcher.FireSynchorEvent(LogicCoreEventDefs.Game_Pause_Event, null);
     }
 
 	public static void ResumeGame(int priority = 0)
@@ -680,7 +680,7 @@ public class FGameRoot : MonoBehaviour, IEventListener
 
         FGlobalMiscData.Instance.CalcuPauseTime();
 
-        rootEventDispatcher.FireSynchorEvent(FEventDefine.GAME_RESUME, null);
+        rootEventDispatcher.FireSynchorEvent(LogicCoreEventDefs.Game_Resume_Event, null);
 	}
 
     public static void SetTimeScale(float timeScale)
@@ -810,7 +810,7 @@ public class FGameRoot : MonoBehaviour, IEventListener
         if (mIsPause == false)
         {
             StartCoroutine(AwakeFromPauseCo());
-            rootEventDispatcher.FireSynchorEvent(FEventDefine.AWAKE_FROM_PAUSE, null);
+            rootEventDispatcher.FireSynchorEvent(LogicCoreEventDefs.APPLICATION_RESUME, null);
         }
         else
         {
@@ -821,7 +821,7 @@ public class FGameRoot : MonoBehaviour, IEventListener
                 StopCoroutine("AwakeFromPauseCo");
                 mAwakingRuning = false;
             }
-            rootEventDispatcher.FireSynchorEvent(FEventDefine.GO_TO_PAUSE, null);
+            rootEventDispatcher.FireSynchorEvent(LogicCoreEventDefs.APPLICATION_PAUSE, null);
             FGlobalMiscData.Instance.OnGamePause();
             FFileLogger.Important(string.Format("OnApplicationPause End: {0}, {1}", Time.realtimeSinceStartup, pause));
         }

@@ -263,7 +263,7 @@ public class FPVPResultManger : IEventListener
         }
 
         // Fired last so listeners read the fully updated values.
-        FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.GAME_EVENT_PVP_RESULT, null, null);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent(PvpEventDefs.PVP_RESULT_NOTIFY, null, null);
         return true;
     }
 

@@ -834,7 +834,7 @@ public partial class FPVPRoomNetManager
 	/// </summary>
 	public int QuitRoomRsp(CSRoomQuitRep quitRsp, int eno)
 	{
-		FGameRoot.rootEventDispatcher.FireSynchorEvent(((uint)(FEventDefine.QuitRoom)), null, null);
+		FGameRoot.rootEventDispatcher.FireSynchorEvent(((uint)(FEventDefine.ROOM_QUIT_ROOM_EVENT_KEY_ID)), null, null);
 		return 0;
 	}
 
@@ -1311,7 +1311,7 @@ public partial class FPVPRoomNetManager
 
         if (notifydata.iSugguestAction == (Int32)(RoomNotifyActionType.ROOM_NOTIFY_ACTION_EXIT))
         {
-            FGameRoot.rootEventDispatcher.FireSynchorEvent(((uint)(FEventDefine.QuitRoom)), null, null);
+            FGameRoot.rootEventDispatcher.FireSynchorEvent(((uint)(FEventDefine.ROOM_QUIT_ROOM_EVENT_KEY_ID)), null, null);
         }
         else if (notifydata.iSugguestAction == (Int32)(RoomNotifyActionType.ROOM_NOTIFY_ACTION_RESET))
         {
@@ -1319,7 +1319,7 @@ public partial class FPVPRoomNetManager
         }
         else if (notifydata.iSugguestAction == (Int32)(RoomNotifyActionType.ROOM_NOTIFY_ACTION_SYNC))
         {
-            FGameRoot.rootEventDispatcher.FireSynchorEvent(((uint)FEventDefine.QuitRoom), null, null);
+            FGameRoot.rootEventDispatcher.FireSynchorEvent(((uint)FEventDefine.ROOM_QUIT_ROOM_EVENT_KEY_ID), null, null);
         }
     }
 
@@ -1568,7 +1568,7 @@ public partial class FPVPRoomNetManager
 		}
 		// nowRoominfo is read without a null check, unlike in the notify handler.
 		this.roomMgr.nowRoominfo.stJoinCond = rsp.stCurrCond;
-		FGameRoot.rootEventDispatcher.FireSynchorEvent(((uint)(FEventDefine.ChangePassword)), null, null);
+		FGameRoot.rootEventDispatcher.FireSynchorEvent(((uint)(FEventDefine.ROOM_CHANGE_PASSWORD_EVENT_KEY_ID)), null, null);
 	}
 
 	//密码更改成功的Notify

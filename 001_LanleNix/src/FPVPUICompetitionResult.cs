@@ -153,7 +153,7 @@ public class FPVPUICompetitionResult : MonoBehaviour, IEventListener
     {
         FGameRoot.rootEventDispatcher.AttachListenerNow(this, FEventDefine.PVP_LM_WIN); 
         FGameRoot.rootEventDispatcher.AttachListenerNow(this, FEventDefine.REPORT_SUCCESS);
-        FGameRoot.rootEventDispatcher.AttachListenerNow(this, FEventDefine.PVP_LM_REFRESH_RESULT);
+        FGameRoot.rootEventDispatcher.AttachListenerNow(this, LobbyUIEventDefs.Lobby_LM_Result_Refresh);
         FGameRoot.rootEventDispatcher.AttachListenerNow(this, FEventDefine.LMREWARD_SHOW);
     }
 
@@ -161,7 +161,7 @@ public class FPVPUICompetitionResult : MonoBehaviour, IEventListener
     {
         FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.PVP_LM_WIN);
         FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.REPORT_SUCCESS);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.PVP_LM_REFRESH_RESULT);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, LobbyUIEventDefs.Lobby_LM_Result_Refresh);
         FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.LMREWARD_SHOW);
 	}
 
@@ -181,7 +181,7 @@ public class FPVPUICompetitionResult : MonoBehaviour, IEventListener
         else if (key == FEventDefine.REPORT_SUCCESS) {
             ReportSuccessCallBack();
         }
-        else if (key == FEventDefine.PVP_LM_REFRESH_RESULT) {
+        else if (key == LobbyUIEventDefs.Lobby_LM_Result_Refresh) {
             FFileLogger.Log("FPVPUICompetitionResult::OnFireEvent() Lobby_LM_Result_Refresh");
             UpdateResultInfo();
         }

@@ -567,7 +567,7 @@ public class FPlayerController : FController, ICreateUnitMonitor
 
 			if(FGlobalMiscData.Instance.IsTeamPVEMode())
 			{
-				FGameRoot.rootEventDispatcher.FireAsynchorEvent(FEventDefine.LevelTipsTrigger, new FLevelTipsTriggerBySubLevelStart(), null);
+				FGameRoot.rootEventDispatcher.FireAsynchorEvent(GameLogicEventDefs.EVENT_TRIGGER_LEVEL_TIPS, new FLevelTipsTriggerBySubLevelStart(), null);
 			}
 		}
 	}
@@ -1647,7 +1647,7 @@ public class FPlayerController : FController, ICreateUnitMonitor
 
 			if (isInCutscene)
 			{
-				FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.EndCutscene, null);
+				FGameRoot.rootEventDispatcher.FireSynchorEvent(GameLogicEventDefs.EVENT_CUTSCENE_CAMERA_END, null);
 			}
 			CameraController.InitCamera();
 

@@ -287,7 +287,7 @@ public class FRoleManager : MonoBehaviour, IEventListener
                 // The attribute point timer starts from the time this notice arrives on the
                 // client, in whole seconds since epoch milliseconds divided by 1000.
                 gpd.AttrPointStartTime = (int)(ApplicationEX.GetCurrnSystemMillisecond() / 1000L);
-                FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.AttrPointChange, null, null);
+                FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.EGM_ATTR_POINT_CHANGE, null, null);
                 return true;
             }
             else
@@ -515,7 +515,7 @@ public class FRoleManager : MonoBehaviour, IEventListener
         FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.Battle_Process_RSPSTRENGTHROLE, curBattlePower - oldBattlePower, null);
         FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.RefineSuccess, attrType, targetRefineLevel);
         FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.AttrPointCtrlPanelUpdateCalAtrr, roleData.teamMemberDetail.iId, FGlobalPlayerData.Instance.AttrPoint);
-        FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.AttrPointChange, null, null);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.EGM_ATTR_POINT_CHANGE, null, null);
     }
 
     /// <summary>

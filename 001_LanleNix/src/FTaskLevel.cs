@@ -436,7 +436,7 @@ public class FTaskLevel : FGameLevelBase
 
             // Fired synchronously, so listeners see the final spawnWaves, with super soldiers and
             // drops already set, before this method returns.
-            FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.onLevelSpawnWavesInitFinish, new LevelSpawnWaveEvent(
+            FGameRoot.rootEventDispatcher.FireSynchorEvent(GameLogicEventDefs.Event_Level_Spawn_Waves, new LevelSpawnWaveEvent(
                     FGlobalMiscData.ProgressInfo.CurLevelID, levelVersion, spawnWaves));
 		}
 		return true;

@@ -181,7 +181,7 @@ public class FTutorialGrenades : FTutorialPhase
         FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)FEventDefine.SKILL_ENDED_SUCCESS);
         FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)FEventDefine.EActorJoinGame);
         FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)FEventDefine.ON_FIRE_STOP);
-        FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)FEventDefine.ON_GAME_RESUME);
+        FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)LogicCoreEventDefs.Game_Resume_Event);
         FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)FEventDefine.JalvoLiaPauseResume);
     }
 
@@ -195,7 +195,7 @@ public class FTutorialGrenades : FTutorialPhase
         FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.SKILL_ENDED_SUCCESS);
         FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.EActorJoinGame);
         FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.ON_FIRE_STOP);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.ON_GAME_RESUME);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)LogicCoreEventDefs.Game_Resume_Event);
         FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.JalvoLiaPauseResume);
     }
 
@@ -289,7 +289,7 @@ public class FTutorialGrenades : FTutorialPhase
             }
             break;
         case (uint)FEventDefine.JalvoLiaPauseResume:
-        case (uint)FEventDefine.ON_GAME_RESUME:
+        case (uint)LogicCoreEventDefs.Game_Resume_Event:
             {
                 // The dispatcher may resume the game while the grenade step still holds it paused,
                 // so it is paused again at once. mIsPauseCurrent is set only between PauseGame in

@@ -21,6 +21,6 @@ public class FUIGuildDialogIconItem : MonoBehaviour
 	/// </summary>
 	public void OnSelect()
 	{
-		FGameRoot.rootEventDispatcher.FireAsynchorEvent(FEventDefine.FEvent_CreateGuildSelectIcon, ID);
+		FGameRoot.rootEventDispatcher.FireAsynchorEvent(FEventDefine.EGVE_GUILD_ICON_SELECT, ID);
 	}
 }

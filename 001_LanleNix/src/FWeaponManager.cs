@@ -47,7 +47,7 @@ public class FWeaponManager : MonoBehaviour, IEventListener
     /// 
     private UInt32[] eventKeyArray = new UInt32[]
     {
-        FEventDefine.EVENT_GLOBAL_SOUND_VOLUME_CHANGE,
+        SoundEventDefs.GameSound_WeaponVolume_Change,
     };
 
     public virtual void AttachEvent()
@@ -71,7 +71,7 @@ public class FWeaponManager : MonoBehaviour, IEventListener
     {
         switch (key)
         {
-            case FEventDefine.EVENT_GLOBAL_SOUND_VOLUME_CHANGE:
+            case SoundEventDefs.GameSound_WeaponVolume_Change:
                 {
                     // A volume change is passed on to every gun and to every new-style skill's
                     // audio source. param1 must be a boxed float.

@@ -282,7 +282,7 @@ public class FVehicleManager
         UpdateVehicleLevelUpInfo();
 
         // 通知升级界面刷新
-        FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.EVENT_VEHICLE_EXP_LEVEL_UP, null);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.FE_VEHICLE_LEVEL_UP, null);
 
         return retCode;
     }
