@@ -422,762 +422,754 @@ public class FEventDefine
     public const uint Tutorial_Click = 30390u;
     public const uint WFActivity = 30391u;
 
-    // once named FApplicationEventEnum
-    public const uint APPLICATION_EVENT_GUILD_ADD_APPLYLIST = 30392u;
-    public const uint APPLICATION_EVENT_GUILD_LEAVE = 30393u;
-    public const uint APPLICATION_EVENT_GUILD_MEMBER_ACTIVITY_UPDATE = 30394u;
-    public const uint APPLICATION_EVENT_GUILD_MEMBER_LOGVIEW_SUCCESS = 30395u;
-    public const uint APPLICATION_EVENT_GUILD_MEMBER_SELF_UPDATE = 30396u;
-    public const uint APPLICATION_EVENT_GUILD_MEMBER_UPDATE = 30397u;
-    public const uint APPLICATION_EVENT_GUILD_MODIFY_SUCCESS = 30398u;
-    public const uint APPLICATION_EVENT_GUILD_OPEN_SET = 30399u;
-    public const uint APPLICATION_EVENT_GUILD_RANK_UPDATE = 30400u;
-    public const uint APPLICATION_EVENT_GUILD_RECOMMEND_LIST_HERO_APPLY = 30401u;
-    public const uint APPLICATION_EVENT_GUILD_RECOMMEND_LIST_UPDATE = 30402u;
-    public const uint APPLICATION_EVENT_GUILD_REWARD_GIFT_CHECK_GOT = 30403u;
-    public const uint APPLICATION_EVENT_GUILD_REWARD_GIFT_GET_CONFIG = 30404u;
-    public const uint APPLICATION_EVENT_GUILD_SELF_RANK_DETAIL_UPDATE = 30405u;
-    public const uint APPLICATION_EVENT_GUILD_UPDATE_NUM = 30406u;
-    public const uint APPLICATION_EVENT_UPDATE_GUILD_CONFIG = 30407u;
-
     // once named FGameEventID
-    public const uint AttrPointCtrlPanelUpdateCalAtrr = 30408u;
-    public const uint Battle_Process_RSPSTRENGTHROLE = 30409u;
-    public const uint CHLG_REFRESH_REMAIN_COUNT = 30410u;
-    public const uint CHLG_SHOW_HISTORIC_HIGH_AFTER_ENTERGAME = 30411u;
-    public const uint CHLG_STOP_WAITING_NET_RSP = 30412u;
-    public const uint DNA_TASK_ALARM_RANK_UPDATE = 30413u;
-    public const uint DNA_TASK_EXE_FINISH = 30414u;
-    public const uint DNA_TASK_UPLOAD_START = 30415u;
-    public const uint EL_AvatarSuit_Change_Result = 30416u;
-    public const uint EL_UPGRADE_ROLE_LEVEL = 30417u;
-    public const uint EnergyPointChange = 30418u;
-    public const uint RefineSuccess = 30419u;
-    public const uint SG_Blessing_Change = 30420u;
-    public const uint SG_STORAGE_CHLG_JUMP_INFO_CHANGE = 30421u;
-    public const uint SomethingChanged = 30422u;
-    public const uint UPDATE_IDIPACT_BUTTON = 30423u;
+    public const uint AttrPointCtrlPanelUpdateCalAtrr = 30392u;
+    public const uint Battle_Process_RSPSTRENGTHROLE = 30393u;
+    public const uint CHLG_REFRESH_REMAIN_COUNT = 30394u;
+    public const uint CHLG_SHOW_HISTORIC_HIGH_AFTER_ENTERGAME = 30395u;
+    public const uint CHLG_STOP_WAITING_NET_RSP = 30396u;
+    public const uint DNA_TASK_ALARM_RANK_UPDATE = 30397u;
+    public const uint DNA_TASK_EXE_FINISH = 30398u;
+    public const uint DNA_TASK_UPLOAD_START = 30399u;
+    public const uint EL_AvatarSuit_Change_Result = 30400u;
+    public const uint EL_UPGRADE_ROLE_LEVEL = 30401u;
+    public const uint EnergyPointChange = 30402u;
+    public const uint RefineSuccess = 30403u;
+    public const uint SG_Blessing_Change = 30404u;
+    public const uint SG_STORAGE_CHLG_JUMP_INFO_CHANGE = 30405u;
+    public const uint SomethingChanged = 30406u;
+    public const uint UPDATE_IDIPACT_BUTTON = 30407u;
 
     // once named GameEventID
-    public const uint BLOODY_KILL_START = 30424u;
-    public const uint BLOODY_SERVER_START_SHOOT = 30425u;
-    public const uint BLOODY_SERVER_STOP_BANANA_SHOOT = 30426u;
-    public const uint BLOODY_SERVER_STOP_SHOOT = 30427u;
-    public const uint BLOODY_SERVER_STOP_SNIPE_SHOOT = 30428u;
-    public const uint BLOODY_TRIGGER_WEAPON_PARALLEL = 30429u;
-    public const uint FIRE_WEAPON_END_FIRING = 30430u;
-    public const uint FIRE_WEAPON_START_FIRING = 30431u;
-    public const uint GCP_CONNECTION_CONNECTED = 30432u;
-    public const uint GCP_CONNECTION_ENABLED = 30433u;
-    public const uint LOAD_BATTLERED_SUC = 30434u;
-    public const uint LOGIN_GLOGIN_OVER = 30435u;
-    public const uint LOGIN_GMSDK_OVER = 30436u;
-    public const uint MSGDISPATCHER_ON_CACELED_RECONNECT = 30437u;
-    public const uint MSGDISPATCHER_ON_RECONNECTED = 30438u;
-    public const uint NOTIFY_STOP_FIRING = 30439u;
+    public const uint BLOODY_KILL_START = 30408u;
+    public const uint BLOODY_SERVER_START_SHOOT = 30409u;
+    public const uint BLOODY_SERVER_STOP_BANANA_SHOOT = 30410u;
+    public const uint BLOODY_SERVER_STOP_SHOOT = 30411u;
+    public const uint BLOODY_SERVER_STOP_SNIPE_SHOOT = 30412u;
+    public const uint BLOODY_TRIGGER_WEAPON_PARALLEL = 30413u;
+    public const uint FIRE_WEAPON_END_FIRING = 30414u;
+    public const uint FIRE_WEAPON_START_FIRING = 30415u;
+    public const uint GCP_CONNECTION_CONNECTED = 30416u;
+    public const uint GCP_CONNECTION_ENABLED = 30417u;
+    public const uint LOAD_BATTLERED_SUC = 30418u;
+    public const uint LOGIN_GLOGIN_OVER = 30419u;
+    public const uint LOGIN_GMSDK_OVER = 30420u;
+    public const uint MSGDISPATCHER_ON_CACELED_RECONNECT = 30421u;
+    public const uint MSGDISPATCHER_ON_RECONNECTED = 30422u;
+    public const uint NOTIFY_STOP_FIRING = 30423u;
 
     // once named GameLogicDef
-    public const uint GE_PVP_MATCH_CANCEL = 30440u;
-    public const uint GE_PVP_MATCH_ERR_CD = 30441u;
-    public const uint GE_PVP_MATCH_ERR_GLOW = 30442u;
-    public const uint GE_PVP_MATCH_ERR_GMOBILE = 30443u;
-    public const uint GE_PVP_MATCH_ERR_PENALTY = 30444u;
-    public const uint GE_PVP_MATCH_ERR_UNKNOW = 30445u;
-    public const uint GE_PVP_MATCH_OK = 30446u;
-    public const uint GE_TEAMPVE_CREAT_INVITE = 30447u;
-    public const uint GE_TEAMPVE_MEMBER_CANCEL = 30448u;
-    public const uint GE_UISKILLEFFNECTUI = 30449u;
-    public const uint GVIE_ARMOR_CHANGE_RESULT = 30450u;
-    public const uint GVIE_ARMOR_DATA_RECV = 30451u;
-    public const uint GVIE_ARMOR_INFO_REFRESH = 30452u;
-    public const uint GVIE_ARMOR_TIP_ONCLICK = 30453u;
-    public const uint GVIE_TUTORIAL_SYNCHOR = 30454u;
-    public const uint GVIE_UPDATE_DEFAULT_ARMOR = 30455u;
-
-    // once named FEvents
-    public const uint FEVENTS_LBS_UPDATE_NEAR_PERSON = 30456u;
-    public const uint FEVENTS_UPDATE_SNS_PAGE = 30457u;
-    public const uint FRIEND_RESFRESH_INVITE_LIST = 30458u;
-    public const uint FUNC_gamecenter_action = 30459u;
-    public const uint FireCallBack = 30460u;
-    public const uint GUILD_UPDATE_MEMBER_INFO = 30461u;
-    public const uint GUILD_UPDATE_MEMBER_VIP_INFO = 30462u;
-    public const uint InLevelEvent = 30463u;
-    public const uint LBS_GETING_LOCATION_FAILURE = 30464u;
-    public const uint LBS_GETING_LOCATION_SUCCEED = 30465u;
-    public const uint LBS_GETING_SEARCH_NEAR_PERSON_SUCCEED = 30466u;
-    public const uint PVE_PVP_CREATE_SUC = 30467u;
-    public const uint PVE_TEAM_INVITE_CANCELED_OR_REJECTED = 30468u;
-    public const uint PassengerGetonVehicle = 30469u;
-    public const uint PlayerMoveTrigger = 30470u;
+    public const uint GE_PVP_MATCH_CANCEL = 30424u;
+    public const uint GE_PVP_MATCH_ERR_CD = 30425u;
+    public const uint GE_PVP_MATCH_ERR_GLOW = 30426u;
+    public const uint GE_PVP_MATCH_ERR_GMOBILE = 30427u;
+    public const uint GE_PVP_MATCH_ERR_PENALTY = 30428u;
+    public const uint GE_PVP_MATCH_ERR_UNKNOW = 30429u;
+    public const uint GE_PVP_MATCH_OK = 30430u;
+    public const uint GE_TEAMPVE_CREAT_INVITE = 30431u;
+    public const uint GE_TEAMPVE_MEMBER_CANCEL = 30432u;
+    public const uint GE_UISKILLEFFNECTUI = 30433u;
+    public const uint GVIE_ARMOR_CHANGE_RESULT = 30434u;
+    public const uint GVIE_ARMOR_DATA_RECV = 30435u;
+    public const uint GVIE_ARMOR_INFO_REFRESH = 30436u;
+    public const uint GVIE_ARMOR_TIP_ONCLICK = 30437u;
+    public const uint GVIE_TUTORIAL_SYNCHOR = 30438u;
+    public const uint GVIE_UPDATE_DEFAULT_ARMOR = 30439u;
 
     // once named FPVPRoomNetManager.EPVPNetManagerEvent
-    public const uint ChangeMap = 30471u;
-    public const uint ChangeRoom = 30472u;
-    public const uint Connect = 30473u;
-    public const uint CreateRoom = 30474u;
-    public const uint GetRecommend = 30475u;
-    public const uint GetRoomList = 30476u;
-    public const uint GetServerList = 30477u;
-    public const uint InviteFriend = 30478u;
-    public const uint JoinRoom = 30479u;
-    public const uint OtherPlayerJoinRoom = 30480u;
-    public const uint OtherRejectInvite = 30481u;
-    public const uint PlayListChanged = 30482u;
-    public const uint ResetRoom = 30483u;
-    public const uint RoomKickPlayerOff = 30484u;
-    public const uint RoomReset = 30485u;
+    public const uint ChangeMap = 30440u;
+    public const uint ChangeRoom = 30441u;
+    public const uint Connect = 30442u;
+    public const uint CreateRoom = 30443u;
+    public const uint GetRecommend = 30444u;
+    public const uint GetRoomList = 30445u;
+    public const uint GetServerList = 30446u;
+    public const uint InviteFriend = 30447u;
+    public const uint JoinRoom = 30448u;
+    public const uint OtherPlayerJoinRoom = 30449u;
+    public const uint OtherRejectInvite = 30450u;
+    public const uint PlayListChanged = 30451u;
+    public const uint ResetRoom = 30452u;
+    public const uint RoomKickPlayerOff = 30453u;
+    public const uint RoomReset = 30454u;
 
     // once named EventKeys
-    public const uint EVENT_ADDBUF = 30486u;
-    public const uint EVENT_BULLET_KILLED = 30487u;
-    public const uint EVENT_CUTTHROAT_PLAYER_SUICID = 30488u;
-    public const uint EVENT_EXEC_CUTSCENES_DEAD = 30489u;
-    public const uint EVENT_GENERATE_SPECIAL_TIP = 30490u;
-    public const uint EVENT_LEVEL_DROPITEM = 30491u;
-    public const uint EVENT_MSGID_BUFFTIPS = 30492u;
-    public const uint EVENT_PAWN_NAME_CHANGED = 30493u;
-    public const uint EVENT_PLAYER_GAME_END = 30494u;
-    public const uint EVENT_PLAYER_HEALTH_CHANGE = 30495u;
-    public const uint EVENT_PLAYER_SHIELD_CHANGED = 30496u;
-    public const uint EVENT_PLAY_VOICE = 30497u;
-    public const uint EVENT_SHOW_PICKUP_ITEM = 30498u;
-    public const uint EVENT_STOP_VOICE = 30499u;
+    public const uint EVENT_ADDBUF = 30455u;
+    public const uint EVENT_BULLET_KILLED = 30456u;
+    public const uint EVENT_CUTTHROAT_PLAYER_SUICID = 30457u;
+    public const uint EVENT_EXEC_CUTSCENES_DEAD = 30458u;
+    public const uint EVENT_GENERATE_SPECIAL_TIP = 30459u;
+    public const uint EVENT_LEVEL_DROPITEM = 30460u;
+    public const uint EVENT_MSGID_BUFFTIPS = 30461u;
+    public const uint EVENT_PAWN_NAME_CHANGED = 30462u;
+    public const uint EVENT_PLAYER_GAME_END = 30463u;
+    public const uint EVENT_PLAYER_HEALTH_CHANGE = 30464u;
+    public const uint EVENT_PLAYER_SHIELD_CHANGED = 30465u;
+    public const uint EVENT_PLAY_VOICE = 30466u;
+    public const uint EVENT_SHOW_PICKUP_ITEM = 30467u;
+    public const uint EVENT_STOP_VOICE = 30468u;
+
+    // once named FEvents
+    public const uint FEVENTS_LBS_UPDATE_NEAR_PERSON = 30469u;
+    public const uint FEVENTS_UPDATE_SNS_PAGE = 30470u;
+    public const uint FRIEND_RESFRESH_INVITE_LIST = 30471u;
+    public const uint FUNC_gamecenter_action = 30472u;
+    public const uint FireCallBack = 30473u;
+    public const uint GUILD_UPDATE_MEMBER_VIP_INFO = 30474u;
+    public const uint InLevelEvent = 30475u;
+    public const uint LBS_GETING_LOCATION_FAILURE = 30476u;
+    public const uint LBS_GETING_LOCATION_SUCCEED = 30477u;
+    public const uint LBS_GETING_SEARCH_NEAR_PERSON_SUCCEED = 30478u;
+    public const uint PVE_PVP_CREATE_SUC = 30479u;
+    public const uint PVE_TEAM_INVITE_CANCELED_OR_REJECTED = 30480u;
+    public const uint PassengerGetonVehicle = 30481u;
+    public const uint PlayerMoveTrigger = 30482u;
 
     // once named PvpEventKey
-    public const uint NTF_CONNECT_PVPSERVER_FAIL = 30500u;
-    public const uint PVPCONNECT_CONNECTED = 30501u;
-    public const uint PVPCONNECT_DISCONNECTED = 30502u;
-    public const uint PVPCONNECT_FULLWRONGPASSWORD = 30503u;
-    public const uint PVPCONNECT_INIT_DISCONNECTED = 30504u;
-    public const uint PVP_OPERATE_DENY = 30505u;
-    public const uint PVP_ROOM_READY = 30506u;
-    public const uint PvpEventKey_BTN_CREATEROOM_CLICKED = 30507u;
-    public const uint PvpEventKey_BTN_ENTERROOM_CLICKED = 30508u;
-    public const uint PvpEventKey_BTN_WRONGPASSWORD = 30509u;
-    public const uint PvpEventKey_UPDATEROOMLIST_TIMER = 30510u;
-    public const uint PvpEventKey_UPDATESERVERLIST = 30511u;
-    public const uint UPDATEROOMLIST = 30512u;
+    public const uint NTF_CONNECT_PVPSERVER_FAIL = 30483u;
+    public const uint PVPCONNECT_CONNECTED = 30484u;
+    public const uint PVPCONNECT_DISCONNECTED = 30485u;
+    public const uint PVPCONNECT_FULLWRONGPASSWORD = 30486u;
+    public const uint PVPCONNECT_INIT_DISCONNECTED = 30487u;
+    public const uint PVP_OPERATE_DENY = 30488u;
+    public const uint PVP_ROOM_READY = 30489u;
+    public const uint PvpEventKey_BTN_CREATEROOM_CLICKED = 30490u;
+    public const uint PvpEventKey_BTN_ENTERROOM_CLICKED = 30491u;
+    public const uint PvpEventKey_BTN_WRONGPASSWORD = 30492u;
+    public const uint PvpEventKey_UPDATEROOMLIST_TIMER = 30493u;
+    public const uint PvpEventKey_UPDATESERVERLIST = 30494u;
+    public const uint UPDATEROOMLIST = 30495u;
 
     // once named FEnum
-    public const uint CHAT_SELECTGUILDICONINDEX = 30513u;
-    public const uint CLEAR_INVITE_LIST = 30514u;
-    public const uint FRIEND_INVITE_JOINROOM = 30515u;
-    public const uint PVP_CLOSE_ROOMLIST = 30516u;
-    public const uint PVP_INVITE_ROOM_FAILED = 30517u;
-    public const uint PVP_JoinRoomName = 30518u;
-    public const uint PVP_UPDATE_ONEMEMBERINFO = 30519u;
-    public const uint PVP_UpdatePlayerDetail = 30520u;
-    public const uint PWET_CREATE_RESET = 30521u;
-    public const uint PvpRoomBackEvent = 30522u;
-    public const uint RoomMemberKicked = 30523u;
-    public const uint SERVERLIST_CLOSED = 30524u;
+    public const uint CHAT_SELECTGUILDICONINDEX = 30496u;
+    public const uint CLEAR_INVITE_LIST = 30497u;
+    public const uint FRIEND_INVITE_JOINROOM = 30498u;
+    public const uint PVP_CLOSE_ROOMLIST = 30499u;
+    public const uint PVP_INVITE_ROOM_FAILED = 30500u;
+    public const uint PVP_JoinRoomName = 30501u;
+    public const uint PVP_UPDATE_ONEMEMBERINFO = 30502u;
+    public const uint PVP_UpdatePlayerDetail = 30503u;
+    public const uint PWET_CREATE_RESET = 30504u;
+    public const uint PvpRoomBackEvent = 30505u;
+    public const uint RoomMemberKicked = 30506u;
+    public const uint SERVERLIST_CLOSED = 30507u;
 
     // once named RootEventConfig
-    public const uint FETCH_SELF_ROLE_RSP = 30525u;
-    public const uint LBS_FUNTION_RESULT = 30526u;
-    public const uint LBS_LOCATION_FAILED = 30527u;
-    public const uint LBS_LOCATION_FINISH = 30528u;
-    public const uint LBS_RED_POINT_STATE_CHANGED = 30529u;
-    public const uint LBS_REPORT_RSP = 30530u;
-    public const uint LBS_SEARCH_NEAR_RSP = 30531u;
-    public const uint LBS_SHAKE_NOTIFY = 30532u;
-    public const uint LBS_SHAKE_RSP = 30533u;
-    public const uint LBS_SWITCH_RSP = 30534u;
-    public const uint SHAKE_RED_POINT_STATE_CHANGED = 30535u;
-    public const uint UPDATE_LBS_FUNCTION_LOCK = 30536u;
+    public const uint FETCH_SELF_ROLE_RSP = 30508u;
+    public const uint LBS_FUNTION_RESULT = 30509u;
+    public const uint LBS_LOCATION_FAILED = 30510u;
+    public const uint LBS_LOCATION_FINISH = 30511u;
+    public const uint LBS_RED_POINT_STATE_CHANGED = 30512u;
+    public const uint LBS_REPORT_RSP = 30513u;
+    public const uint LBS_SEARCH_NEAR_RSP = 30514u;
+    public const uint LBS_SHAKE_NOTIFY = 30515u;
+    public const uint LBS_SHAKE_RSP = 30516u;
+    public const uint LBS_SWITCH_RSP = 30517u;
+    public const uint SHAKE_RED_POINT_STATE_CHANGED = 30518u;
+    public const uint UPDATE_LBS_FUNCTION_LOCK = 30519u;
 
     // once named EUIEventID
-    public const uint DNA_Level_Start = 30537u;
-    public const uint IS_CHLG_SKIP_OPEN_REQ = 30538u;
-    public const uint NEW_CHLG_ENTER = 30539u;
-    public const uint NEW_CHLG_ENTER_LEVEL = 30540u;
-    public const uint NEW_CHLG_ENTER_LEVEL_END = 30541u;
-    public const uint NEW_CHLG_GOBLIN_DROP_ITEMS = 30542u;
-    public const uint NEW_CHLG_LOAD_SAME_SCENE = 30543u;
-    public const uint PopMsgLight = 30544u;
-    public const uint RefreshNewChallenge = 30545u;
-    public const uint SYS_ACCESS_UPDATE = 30546u;
-    public const uint StartGame = 30547u;
+    public const uint DNA_Level_Start = 30520u;
+    public const uint IS_CHLG_SKIP_OPEN_REQ = 30521u;
+    public const uint NEW_CHLG_ENTER = 30522u;
+    public const uint NEW_CHLG_ENTER_LEVEL = 30523u;
+    public const uint NEW_CHLG_ENTER_LEVEL_END = 30524u;
+    public const uint NEW_CHLG_GOBLIN_DROP_ITEMS = 30525u;
+    public const uint NEW_CHLG_LOAD_SAME_SCENE = 30526u;
+    public const uint PopMsgLight = 30527u;
+    public const uint RefreshNewChallenge = 30528u;
+    public const uint SYS_ACCESS_UPDATE = 30529u;
+    public const uint StartGame = 30530u;
 
     // once named FEkeyIDDefine
-    public const uint INIT_PLAYER_AFTER_USER_ENTER_ROOM_EVENT_KEY_ID = 30548u;
-    public const uint ROOM_CHANGE_PASSWORD_EVENT_KEY_ID = 30549u;
-    public const uint ROOM_CHANGE_ROOM_MASTER_EVENT_KEY_ID = 30550u;
-    public const uint ROOM_QUIT_ROOM_EVENT_KEY_ID = 30551u;
-    public const uint ROOM_REFRESH_PLAYER_INFO_EVENT_ROOM_CHGGUN = 30552u;
-    public const uint ROOM_SWITCH_OB_ROOM_NOTICE_EVENT_KEY_ID = 30553u;
-    public const uint UIEvent_OnGetClientReadyRes = 30554u;
-    public const uint UIEvent_OnGetGunUseRes = 30555u;
-    public const uint UIEvent_OnSearchRoomIdListRes = 30556u;
-    public const uint UIEvent_OnUIClickShowBg = 30557u;
-    public const uint USER_ENTER_ROOM_EVENT_KEY_ID = 30558u;
+    public const uint INIT_PLAYER_AFTER_USER_ENTER_ROOM_EVENT_KEY_ID = 30531u;
+    public const uint ROOM_CHANGE_PASSWORD_EVENT_KEY_ID = 30532u;
+    public const uint ROOM_CHANGE_ROOM_MASTER_EVENT_KEY_ID = 30533u;
+    public const uint ROOM_QUIT_ROOM_EVENT_KEY_ID = 30534u;
+    public const uint ROOM_REFRESH_PLAYER_INFO_EVENT_ROOM_CHGGUN = 30535u;
+    public const uint ROOM_SWITCH_OB_ROOM_NOTICE_EVENT_KEY_ID = 30536u;
+    public const uint UIEvent_OnGetClientReadyRes = 30537u;
+    public const uint UIEvent_OnGetGunUseRes = 30538u;
+    public const uint UIEvent_OnSearchRoomIdListRes = 30539u;
+    public const uint UIEvent_OnUIClickShowBg = 30540u;
+    public const uint USER_ENTER_ROOM_EVENT_KEY_ID = 30541u;
 
     // once named FEventID
-    public const uint BeginStageSwith = 30559u;
-    public const uint CompassLevelChange = 30560u;
-    public const uint EVENT_STATE_POST_ENTER = 30561u;
-    public const uint EVENT_TUTORIAL_OPTION = 30562u;
-    public const uint EVENT_TUTORIAL_SELECT_LEVEL = 30563u;
-    public const uint EVENT_TUTORIAL_TRY_AGAIN = 30564u;
-    public const uint EndStageSwith = 30565u;
-    public const uint OnTaskLevelLoadFinish = 30566u;
-    public const uint TriggleActionNotifyHUDLevelChanged = 30567u;
-    public const uint TriggleActionNotifyPlayerMoveing = 30568u;
-    public const uint TryFreeResource = 30569u;
+    public const uint BeginStageSwith = 30542u;
+    public const uint CompassLevelChange = 30543u;
+    public const uint EVENT_STATE_POST_ENTER = 30544u;
+    public const uint EVENT_TUTORIAL_OPTION = 30545u;
+    public const uint EVENT_TUTORIAL_SELECT_LEVEL = 30546u;
+    public const uint EVENT_TUTORIAL_TRY_AGAIN = 30547u;
+    public const uint EndStageSwith = 30548u;
+    public const uint OnTaskLevelLoadFinish = 30549u;
+    public const uint TriggleActionNotifyHUDLevelChanged = 30550u;
+    public const uint TriggleActionNotifyPlayerMoveing = 30551u;
+    public const uint TryFreeResource = 30552u;
 
     // once named GameEventFacade
-    public const uint EMCD_BUYITEM_FAILED = 30570u;
-    public const uint EMCD_BUYITEM_SUCCESS = 30571u;
-    public const uint EMCD_DISMANTLE_RETURN = 30572u;
-    public const uint EMCD_IDIPTIPS_CFG_RET = 30573u;
-    public const uint EMCD_IDIP_CFG_REQ = 30574u;
-    public const uint EMCD_LOTTERYINFO_RET = 30575u;
-    public const uint EMCD_LOTTERY_ONECLICK_SWITCH = 30576u;
-    public const uint EMCD_RDMBAGITEM_RETURN_SIGLE = 30577u;
-    public const uint EMCD_VIPCONFIG_RETURN = 30578u;
-    public const uint EMCD_WXPAY_AWARD = 30579u;
-    public const uint EMCD_WXPAY_MSG = 30580u;
+    public const uint EMCD_BUYITEM_FAILED = 30553u;
+    public const uint EMCD_BUYITEM_SUCCESS = 30554u;
+    public const uint EMCD_DISMANTLE_RETURN = 30555u;
+    public const uint EMCD_IDIPTIPS_CFG_RET = 30556u;
+    public const uint EMCD_IDIP_CFG_REQ = 30557u;
+    public const uint EMCD_LOTTERYINFO_RET = 30558u;
+    public const uint EMCD_LOTTERY_ONECLICK_SWITCH = 30559u;
+    public const uint EMCD_RDMBAGITEM_RETURN_SIGLE = 30560u;
+    public const uint EMCD_VIPCONFIG_RETURN = 30561u;
+    public const uint EMCD_WXPAY_AWARD = 30562u;
+    public const uint EMCD_WXPAY_MSG = 30563u;
 
     // once named EventKey
-    public const uint OnFreshShakeNearFriend = 30581u;
-    public const uint OnShakePanelRefesh = 30582u;
-    public const uint PlayerStartPVPMatching = 30583u;
-    public const uint PvpInviteeChange = 30584u;
-    public const uint Pvp_RoomConnectSuccess = 30585u;
-    public const uint Pvp_SelectServer = 30586u;
-    public const uint Pvp_SelectServerSuccess = 30587u;
-    public const uint TeamPVE_MemberChanged = 30588u;
-    public const uint TeamPVE_MemberStatusChanged = 30589u;
-    public const uint TeamPVE_MyselfLeaveTeam = 30590u;
+    public const uint OnFreshShakeNearFriend = 30564u;
+    public const uint OnShakePanelRefesh = 30565u;
+    public const uint PlayerStartPVPMatching = 30566u;
+    public const uint PvpInviteeChange = 30567u;
+    public const uint Pvp_RoomConnectSuccess = 30568u;
+    public const uint Pvp_SelectServer = 30569u;
+    public const uint Pvp_SelectServerSuccess = 30570u;
+    public const uint TeamPVE_MemberChanged = 30571u;
+    public const uint TeamPVE_MemberStatusChanged = 30572u;
+    public const uint TeamPVE_MyselfLeaveTeam = 30573u;
 
     // once named FEventDef
-    public const uint EEvent_DisplayDynEffect = 30591u;
-    public const uint EEvent_PlayerLastAlive = 30592u;
-    public const uint EVENT_GLOBAL_BROADCAST_UI_DEACTIVIATED = 30593u;
-    public const uint EVENT_GLOBAL_PLAYER_SWITCH_WEAPON_COMPLETE = 30594u;
-    public const uint EVENT_GLOBAL_SHOW_SLIDE_MOVE_CONSTROLLER = 30595u;
-    public const uint Event_PlayerGameEnd_State = 30596u;
-    public const uint FE_BUTTON_UP_CENTRAL_AIM = 30597u;
-    public const uint FE_SET_PLAYER_CONTROLLER = 30598u;
-    public const uint FE_SET_WEAPON_INFO = 30599u;
-    public const uint FE_SWITCH_WEAPON = 30600u;
+    public const uint EEvent_DisplayDynEffect = 30574u;
+    public const uint EEvent_PlayerLastAlive = 30575u;
+    public const uint EVENT_GLOBAL_BROADCAST_UI_DEACTIVIATED = 30576u;
+    public const uint EVENT_GLOBAL_PLAYER_SWITCH_WEAPON_COMPLETE = 30577u;
+    public const uint EVENT_GLOBAL_SHOW_SLIDE_MOVE_CONSTROLLER = 30578u;
+    public const uint Event_PlayerGameEnd_State = 30579u;
+    public const uint FE_BUTTON_UP_CENTRAL_AIM = 30580u;
+    public const uint FE_SET_PLAYER_CONTROLLER = 30581u;
+    public const uint FE_SET_WEAPON_INFO = 30582u;
+    public const uint FE_SWITCH_WEAPON = 30583u;
 
     // once named FGlobalLogicEvent
-    public const uint CHLL_CAN_NOT_CHLLPVP = 30601u;
-    public const uint CLOSE_NET_UPDATE_WEAPON = 30602u;
-    public const uint PLAYERFIGHT_SHOW_MESSAGE_BOX = 30603u;
-    public const uint PLAYERFIGHT_UPDATE_BLESSING = 30604u;
-    public const uint PLAYERFIGHT_UPDATE_ITEM = 30605u;
-    public const uint TUTORIAL_BUY_BLESS = 30606u;
-    public const uint TUTORIAL_BUY_RELIVEBI = 30607u;
-    public const uint TUTORIAL_INTELLECT_PVEONLY = 30608u;
-    public const uint TUTORIAL_PLAYERARENA_FORSHOW = 30609u;
-    public const uint UPDATE_WEAPON_MAIN_INFO = 30610u;
+    public const uint CHLL_CAN_NOT_CHLLPVP = 30584u;
+    public const uint CLOSE_NET_UPDATE_WEAPON = 30585u;
+    public const uint PLAYERFIGHT_SHOW_MESSAGE_BOX = 30586u;
+    public const uint PLAYERFIGHT_UPDATE_BLESSING = 30587u;
+    public const uint PLAYERFIGHT_UPDATE_ITEM = 30588u;
+    public const uint TUTORIAL_BUY_BLESS = 30589u;
+    public const uint TUTORIAL_BUY_RELIVEBI = 30590u;
+    public const uint TUTORIAL_INTELLECT_PVEONLY = 30591u;
+    public const uint TUTORIAL_PLAYERARENA_FORSHOW = 30592u;
+    public const uint UPDATE_WEAPON_MAIN_INFO = 30593u;
+
+    // once named FApplicationEventEnum
+    public const uint APPLICATION_EVENT_GUILD_LEAVE = 30594u;
+    public const uint APPLICATION_EVENT_GUILD_MEMBER_ACTIVITY_UPDATE = 30595u;
+    public const uint APPLICATION_EVENT_GUILD_MEMBER_LOGVIEW_SUCCESS = 30596u;
+    public const uint APPLICATION_EVENT_GUILD_MEMBER_SELF_UPDATE = 30597u;
+    public const uint APPLICATION_EVENT_GUILD_OPEN_SET = 30598u;
+    public const uint APPLICATION_EVENT_GUILD_REWARD_GIFT_CHECK_GOT = 30599u;
+    public const uint APPLICATION_EVENT_GUILD_REWARD_GIFT_GET_CONFIG = 30600u;
+    public const uint APPLICATION_EVENT_GUILD_SELF_RANK_DETAIL_UPDATE = 30601u;
+    public const uint APPLICATION_EVENT_GUILD_UPDATE_NUM = 30602u;
 
     // once named FEvent
-    public const uint FGE_CutsceneEnd = 30611u;
-    public const uint FGE_DeadCloseUp = 30612u;
-    public const uint FGE_GameStart = 30613u;
-    public const uint FGE_OnPropsEffectSoundPowerSet = 30614u;
-    public const uint FGE_OnTaskStartSoundPowerSet = 30615u;
-    public const uint FGE_OnTrainningTaskStart = 30616u;
-    public const uint FGE_SpawnIntroduceNew = 30617u;
-    public const uint FGE_StartTracePlayerEvent = 30618u;
-    public const uint IGE_ForceKillAll = 30619u;
+    public const uint FGE_CutsceneEnd = 30603u;
+    public const uint FGE_DeadCloseUp = 30604u;
+    public const uint FGE_GameStart = 30605u;
+    public const uint FGE_OnPropsEffectSoundPowerSet = 30606u;
+    public const uint FGE_OnTaskStartSoundPowerSet = 30607u;
+    public const uint FGE_OnTrainningTaskStart = 30608u;
+    public const uint FGE_SpawnIntroduceNew = 30609u;
+    public const uint FGE_StartTracePlayerEvent = 30610u;
+    public const uint IGE_ForceKillAll = 30611u;
 
     // once named RootEvents
-    public const uint CHALLENGE_ENTER_FAILED = 30620u;
-    public const uint CHLG_LEVEL_FORBID = 30621u;
-    public const uint CLOSE_WAIT_PANEL_EVENT = 30622u;
-    public const uint ENTER_LEVEL_REQ_RESPONSED = 30623u;
-    public const uint EVENT_TEAM_PVE_DROP_DETAIL_RSP = 30624u;
-    public const uint GoldRaid_End_RESET_TIMES = 30625u;
-    public const uint GoldRaid_RESPONSED = 30626u;
-    public const uint LOTTERY_DISCOUNT_UPDATE = 30627u;
-    public const uint TUTORIAL_TRACE_CONTROLLER = 30628u;
+    public const uint CHALLENGE_ENTER_FAILED = 30612u;
+    public const uint CHLG_LEVEL_FORBID = 30613u;
+    public const uint CLOSE_WAIT_PANEL_EVENT = 30614u;
+    public const uint ENTER_LEVEL_REQ_RESPONSED = 30615u;
+    public const uint EVENT_TEAM_PVE_DROP_DETAIL_RSP = 30616u;
+    public const uint GoldRaid_End_RESET_TIMES = 30617u;
+    public const uint GoldRaid_RESPONSED = 30618u;
+    public const uint LOTTERY_DISCOUNT_UPDATE = 30619u;
+    public const uint TUTORIAL_TRACE_CONTROLLER = 30620u;
 
     // once named ccUIEvent
-    public const uint CHAT_CLOSEPANEL_GROUP_REQ = 30629u;
-    public const uint CHAT_CLOSE_PANEL = 30630u;
-    public const uint CHAT_HORN_SUCCESS = 30631u;
-    public const uint CHAT_ROOM_MESSAGE_SEND_REQ = 30632u;
-    public const uint CHAT_SEND_FAIL = 30633u;
-    public const uint CHAT_SEND_SUCCESS = 30634u;
-    public const uint CHAT_SET_INPUT_SELECT_CHN = 30635u;
-    public const uint CHAT_UPDATE_SHOW = 30636u;
-    public const uint SYSNOTICE_UPDATE = 30637u;
+    public const uint CHAT_CLOSEPANEL_GROUP_REQ = 30621u;
+    public const uint CHAT_CLOSE_PANEL = 30622u;
+    public const uint CHAT_HORN_SUCCESS = 30623u;
+    public const uint CHAT_ROOM_MESSAGE_SEND_REQ = 30624u;
+    public const uint CHAT_SEND_FAIL = 30625u;
+    public const uint CHAT_SEND_SUCCESS = 30626u;
+    public const uint CHAT_SET_INPUT_SELECT_CHN = 30627u;
+    public const uint CHAT_UPDATE_SHOW = 30628u;
+    public const uint SYSNOTICE_UPDATE = 30629u;
 
     // once named EventEnum
-    public const uint EventType_SessionEndThrowGrenadeSkill = 30638u;
-    public const uint EventType_StartThrowGrenade = 30639u;
-    public const uint EventType_TakeGrenade = 30640u;
-    public const uint GAME_BACKGROUND = 30641u;
-    public const uint KEY_CODE_KEY_INPUT = 30642u;
-    public const uint LOADING_START_BACK = 30643u;
-    public const uint NETWORK_RECONNECT = 30644u;
-    public const uint ON_CAMERA_SHAKE = 30645u;
+    public const uint EventType_SessionEndThrowGrenadeSkill = 30630u;
+    public const uint EventType_StartThrowGrenade = 30631u;
+    public const uint EventType_TakeGrenade = 30632u;
+    public const uint GAME_BACKGROUND = 30633u;
+    public const uint KEY_CODE_KEY_INPUT = 30634u;
+    public const uint LOADING_START_BACK = 30635u;
+    public const uint NETWORK_RECONNECT = 30636u;
+    public const uint ON_CAMERA_SHAKE = 30637u;
 
     // once named ClientEventID
-    public const uint LEVEL_CHANGE_STATUS_OK = 30646u;
-    public const uint SHOW_UIPIECE = 30647u;
-    public const uint TEMPORARY_MODULE_CLOSE = 30648u;
-    public const uint UIMSG_GAMESTATE_SWITCH_OK = 30649u;
-    public const uint UIMSG_TUTORIAL_CHALLENGE_END = 30650u;
-    public const uint UIMSG_TUTORIAL_CLOSE = 30651u;
-    public const uint UIMSG_TUTORIAL_END = 30652u;
+    public const uint LEVEL_CHANGE_STATUS_OK = 30638u;
+    public const uint SHOW_UIPIECE = 30639u;
+    public const uint TEMPORARY_MODULE_CLOSE = 30640u;
+    public const uint UIMSG_GAMESTATE_SWITCH_OK = 30641u;
+    public const uint UIMSG_TUTORIAL_CHALLENGE_END = 30642u;
+    public const uint UIMSG_TUTORIAL_CLOSE = 30643u;
+    public const uint UIMSG_TUTORIAL_END = 30644u;
 
     // once named EEventKey
-    public const uint AccpetPowerUpdate = 30653u;
-    public const uint AllowLookUpdate = 30654u;
-    public const uint AllowPosiUpdate = 30655u;
-    public const uint CancelSecCodeStop = 30656u;
-    public const uint CancelSecCodeSuccess = 30657u;
-    public const uint ChangeSecCodeSuccess = 30658u;
-    public const uint SetSecCodeSuccess = 30659u;
+    public const uint AccpetPowerUpdate = 30645u;
+    public const uint AllowLookUpdate = 30646u;
+    public const uint AllowPosiUpdate = 30647u;
+    public const uint CancelSecCodeStop = 30648u;
+    public const uint CancelSecCodeSuccess = 30649u;
+    public const uint ChangeSecCodeSuccess = 30650u;
+    public const uint SetSecCodeSuccess = 30651u;
 
     // once named FGameSynchorEventType
-    public const uint Lobby_LMConfig_Refresh = 30660u;
-    public const uint Lobby_LMDetail_Refresh = 30661u;
-    public const uint Lobby_LMTest_Refresh = 30662u;
-    public const uint Lobby_LM_AreaRank_Refresh = 30663u;
-    public const uint Lobby_LM_HistoryConfig = 30664u;
-    public const uint Lobby_LM_Marquee_Refresh = 30665u;
-    public const uint Lobby_RankStatistics_Refresh = 30666u;
+    public const uint Lobby_LMConfig_Refresh = 30652u;
+    public const uint Lobby_LMDetail_Refresh = 30653u;
+    public const uint Lobby_LMTest_Refresh = 30654u;
+    public const uint Lobby_LM_AreaRank_Refresh = 30655u;
+    public const uint Lobby_LM_HistoryConfig = 30656u;
+    public const uint Lobby_LM_Marquee_Refresh = 30657u;
+    public const uint Lobby_RankStatistics_Refresh = 30658u;
 
     // once named EventName
-    public const uint EPN_ClickBattleResultButton = 30667u;
-    public const uint EPN_ClickInGameUIEvent = 30668u;
-    public const uint EPN_ClickPropertyInfoPanel = 30669u;
-    public const uint EPN_ClickShowTeamPanel = 30670u;
-    public const uint EPN_OpenBattleOverTurn = 30671u;
-    public const uint EPN_UIConfirmPanelReset = 30672u;
+    public const uint EPN_ClickBattleResultButton = 30659u;
+    public const uint EPN_ClickInGameUIEvent = 30660u;
+    public const uint EPN_ClickPropertyInfoPanel = 30661u;
+    public const uint EPN_ClickShowTeamPanel = 30662u;
+    public const uint EPN_OpenBattleOverTurn = 30663u;
+    public const uint EPN_UIConfirmPanelReset = 30664u;
 
     // once named FEVENT
-    public const uint AFTER_SHARE_SUCCESS = 30673u;
-    public const uint FREPORT_SUC = 30674u;
-    public const uint GUILD_ACTION_CHANGE = 30675u;
-    public const uint GUILD_SHOW_FIGHT = 30676u;
-    public const uint IMGE_GET_SUCCESS = 30677u;
-    public const uint PVE_SHARECLOSE = 30678u;
+    public const uint AFTER_SHARE_SUCCESS = 30665u;
+    public const uint FREPORT_SUC = 30666u;
+    public const uint GUILD_ACTION_CHANGE = 30667u;
+    public const uint GUILD_SHOW_FIGHT = 30668u;
+    public const uint IMGE_GET_SUCCESS = 30669u;
+    public const uint PVE_SHARECLOSE = 30670u;
 
     // once named FGameObjectMessageKey
-    public const uint GOMK_PLAYER_JOIN_TEAM = 30679u;
-    public const uint GOMK_PLAYER_LOGOUT = 30680u;
-    public const uint GOMK_PLAYER_OBSER_CHANGE = 30681u;
-    public const uint GOMK_PLAYER_ON_CARE = 30682u;
-    public const uint GOMK_PLAYER_ON_HURT = 30683u;
-    public const uint GOMK_PLAYER_ON_OBJECT_RELIVE = 30684u;
+    public const uint GOMK_PLAYER_JOIN_TEAM = 30671u;
+    public const uint GOMK_PLAYER_LOGOUT = 30672u;
+    public const uint GOMK_PLAYER_OBSER_CHANGE = 30673u;
+    public const uint GOMK_PLAYER_ON_CARE = 30674u;
+    public const uint GOMK_PLAYER_ON_HURT = 30675u;
+    public const uint GOMK_PLAYER_ON_OBJECT_RELIVE = 30676u;
 
     // once named FGlobalEvents
-    public const uint BOT_WEAPON_RELOAD_BEGIN = 30685u;
-    public const uint EVENT_PLAYER_WEAPON_BEGIN_LOADING = 30686u;
-    public const uint EVENT_PLAYER_WEAPON_SKILL = 30687u;
-    public const uint EVENT_PLAYER_WEAPON_SKILL_END = 30688u;
-    public const uint PLAYER_WEAPON_RELOAD_BEGIN = 30689u;
-    public const uint PLAYER_WEAPON_STARTRELOAD = 30690u;
+    public const uint BOT_WEAPON_RELOAD_BEGIN = 30677u;
+    public const uint EVENT_PLAYER_WEAPON_BEGIN_LOADING = 30678u;
+    public const uint EVENT_PLAYER_WEAPON_SKILL = 30679u;
+    public const uint EVENT_PLAYER_WEAPON_SKILL_END = 30680u;
+    public const uint PLAYER_WEAPON_RELOAD_BEGIN = 30681u;
+    public const uint PLAYER_WEAPON_STARTRELOAD = 30682u;
 
     // once named FrontEvent
-    public const uint ArmorEquipAttackDefense = 30691u;
-    public const uint ArmorEquipBodyArmor = 30692u;
-    public const uint ArmorEquipDefense = 30693u;
-    public const uint ArmorEquipHeadArmor = 30694u;
-    public const uint ArmorEquipHeadAttack = 30695u;
-    public const uint ArmorEquipReturn = 30696u;
+    public const uint ArmorEquipAttackDefense = 30683u;
+    public const uint ArmorEquipBodyArmor = 30684u;
+    public const uint ArmorEquipDefense = 30685u;
+    public const uint ArmorEquipHeadArmor = 30686u;
+    public const uint ArmorEquipHeadAttack = 30687u;
+    public const uint ArmorEquipReturn = 30688u;
 
     // once named GameLogicEventDefs
-    public const uint EVENT_GET_MULTI_TALK_HISTROY_INFO = 30697u;
-    public const uint EVENT_HIDE_OTHER_ACTOR = 30698u;
-    public const uint EVENT_HIDE_OTHER_ACTOR_DISAPPEAR = 30699u;
-    public const uint EVENT_HUD_HIDE = 30700u;
-    public const uint EVENT_HUD_SHOW = 30701u;
-    public const uint EVENT_UNINIT_MULTI_TALK_END_TRIGGER_RESTART = 30702u;
+    public const uint EVENT_GET_MULTI_TALK_HISTROY_INFO = 30689u;
+    public const uint EVENT_HIDE_OTHER_ACTOR = 30690u;
+    public const uint EVENT_HIDE_OTHER_ACTOR_DISAPPEAR = 30691u;
+    public const uint EVENT_HUD_HIDE = 30692u;
+    public const uint EVENT_HUD_SHOW = 30693u;
+    public const uint EVENT_UNINIT_MULTI_TALK_END_TRIGGER_RESTART = 30694u;
 
     // once named GameRootEventEnum
-    public const uint gainAward = 30703u;
-    public const uint gainNewAchievement = 30704u;
-    public const uint getAwardEnd = 30705u;
-    public const uint notifyAchievement = 30706u;
-    public const uint notifySharedAchievement = 30707u;
-    public const uint notifyTitle = 30708u;
+    public const uint gainAward = 30695u;
+    public const uint gainNewAchievement = 30696u;
+    public const uint getAwardEnd = 30697u;
+    public const uint notifyAchievement = 30698u;
+    public const uint notifySharedAchievement = 30699u;
+    public const uint notifyTitle = 30700u;
 
     // once named GlobalEventType
-    public const uint CLICK_PVETEAM_DIF = 30709u;
-    public const uint CLICK_PVETEAM_EASY = 30710u;
-    public const uint CORRECTTIME = 30711u;
-    public const uint SHOW_PVE_LIST = 30712u;
-    public const uint TUTORIAL_SKIP_PVE = 30713u;
-    public const uint UGCRSP_CS_MULTI_PVE_SUB_DROP_SHOW = 30714u;
+    public const uint CLICK_PVETEAM_DIF = 30701u;
+    public const uint CLICK_PVETEAM_EASY = 30702u;
+    public const uint CORRECTTIME = 30703u;
+    public const uint SHOW_PVE_LIST = 30704u;
+    public const uint TUTORIAL_SKIP_PVE = 30705u;
+    public const uint UGCRSP_CS_MULTI_PVE_SUB_DROP_SHOW = 30706u;
 
     // once named FEngineEventID
-    public const uint FRIENDSYS_CHANGED = 30715u;
-    public const uint FRIENDSYS_SIMPLEINFO_CHANGED = 30716u;
-    public const uint RANK_CHANGED = 30717u;
-    public const uint RANK_CHANGED_CHALG = 30718u;
-    public const uint RANK_CHANGED_MULTPVE = 30719u;
+    public const uint FRIENDSYS_CHANGED = 30707u;
+    public const uint FRIENDSYS_SIMPLEINFO_CHANGED = 30708u;
+    public const uint RANK_CHANGED = 30709u;
+    public const uint RANK_CHANGED_CHALG = 30710u;
+    public const uint RANK_CHANGED_MULTPVE = 30711u;
 
     // once named FEventNames
-    public const uint ActorPanelRefresh = 30720u;
-    public const uint RequestHandExitTutorialPhase = 30721u;
-    public const uint ShowActorPanel = 30722u;
-    public const uint UpdateActorInfo = 30723u;
-    public const uint UpdateLockInfo = 30724u;
+    public const uint ActorPanelRefresh = 30712u;
+    public const uint RequestHandExitTutorialPhase = 30713u;
+    public const uint ShowActorPanel = 30714u;
+    public const uint UpdateActorInfo = 30715u;
+    public const uint UpdateLockInfo = 30716u;
 
     // once named FGameEventsDefine
-    public const uint GAME_EVENT_FIND_SERVER_ERROR = 30725u;
-    public const uint GAME_EVENT_HIDE_PVPMATCH_UI = 30726u;
-    public const uint GAME_EVENT_PVP_FIND_SERVER_OK = 30727u;
-    public const uint GAME_EVENT_PVP_NETWORK_OK = 30728u;
-    public const uint GAME_EVENT_RECEIVE_PVP_BATTLE_RECORD = 30729u;
+    public const uint GAME_EVENT_FIND_SERVER_ERROR = 30717u;
+    public const uint GAME_EVENT_HIDE_PVPMATCH_UI = 30718u;
+    public const uint GAME_EVENT_PVP_FIND_SERVER_OK = 30719u;
+    public const uint GAME_EVENT_PVP_NETWORK_OK = 30720u;
+    public const uint GAME_EVENT_RECEIVE_PVP_BATTLE_RECORD = 30721u;
 
     // once named FMinorEventKeys
-    public const uint FES_NOTIFY_PVPINVITE_CB = 30730u;
-    public const uint FES_REFRESH_GUILD_MEMBER = 30731u;
-    public const uint FES_REQUEST_GET_NEAR_PERSON_FAILED = 30732u;
-    public const uint FGE_INPUT_LOCATION_INFO_CHANGED = 30733u;
-    public const uint FGE_LOCATION_INFO_CHANGED = 30734u;
+    public const uint FES_NOTIFY_PVPINVITE_CB = 30722u;
+    public const uint FES_REFRESH_GUILD_MEMBER = 30723u;
+    public const uint FES_REQUEST_GET_NEAR_PERSON_FAILED = 30724u;
+    public const uint FGE_INPUT_LOCATION_INFO_CHANGED = 30725u;
+    public const uint FGE_LOCATION_INFO_CHANGED = 30726u;
 
     // once named GLOBAL_EVENT
-    public const uint PAWN_DEATH_EVENT = 30735u;
-    public const uint PAWN_HP_LOW_TRIGGER_SCRIPT_EVENT = 30736u;
-    public const uint PVPLansquenetPKRetain = 30737u;
-    public const uint PVPLansquenetPKSelect = 30738u;
-    public const uint PVPLansquentNewJoin = 30739u;
+    public const uint PAWN_DEATH_EVENT = 30727u;
+    public const uint PAWN_HP_LOW_TRIGGER_SCRIPT_EVENT = 30728u;
+    public const uint PVPLansquenetPKRetain = 30729u;
+    public const uint PVPLansquenetPKSelect = 30730u;
+    public const uint PVPLansquentNewJoin = 30731u;
 
     // once named GlobalEvent
-    public const uint BOUNTY_CFG_LIST_UPDATE = 30740u;
-    public const uint BOUNTY_DETAIL_LIST_UPDATE = 30741u;
-    public const uint BOUNTY_RESULT_UPDATE = 30742u;
-    public const uint BOUNTY_TEST_UPDATE = 30743u;
-    public const uint MATCH_GAVE_UP = 30744u;
+    public const uint BOUNTY_CFG_LIST_UPDATE = 30732u;
+    public const uint BOUNTY_DETAIL_LIST_UPDATE = 30733u;
+    public const uint BOUNTY_RESULT_UPDATE = 30734u;
+    public const uint BOUNTY_TEST_UPDATE = 30735u;
+    public const uint MATCH_GAVE_UP = 30736u;
 
     // once named RootEventType
-    public const uint ROOTEVENT_CHLGFIGHT_SESSIONS_UPDATE = 30745u;
-    public const uint ROOTEVENT_CHLGFIGHT_SESSION_GAME_START = 30746u;
-    public const uint ROOTEVENT_CHLGFIGHT_UNREAD_RESULT_REMIND = 30747u;
-    public const uint ROOTEVENT_CHLGFIGHT_UPDATE_HISTORY = 30748u;
-    public const uint ROOTEVENT_CHLGFIGHT_UPDATE_RESULT = 30749u;
+    public const uint ROOTEVENT_CHLGFIGHT_SESSIONS_UPDATE = 30737u;
+    public const uint ROOTEVENT_CHLGFIGHT_SESSION_GAME_START = 30738u;
+    public const uint ROOTEVENT_CHLGFIGHT_UNREAD_RESULT_REMIND = 30739u;
+    public const uint ROOTEVENT_CHLGFIGHT_UPDATE_HISTORY = 30740u;
+    public const uint ROOTEVENT_CHLGFIGHT_UPDATE_RESULT = 30741u;
 
     // once named CTsMessage
-    public const uint JalvoLiaPauseResume = 30750u;
-    public const uint ON_FIRE_STOP = 30751u;
-    public const uint SKILL_ENDED_SUCCESS = 30752u;
-    public const uint SKILL_USED_SUCCESS = 30753u;
+    public const uint JalvoLiaPauseResume = 30742u;
+    public const uint ON_FIRE_STOP = 30743u;
+    public const uint SKILL_ENDED_SUCCESS = 30744u;
+    public const uint SKILL_USED_SUCCESS = 30745u;
 
     // once named EventSystem
-    public const uint EVT_OLDER_WELFARE_AWARD_REFRESH = 30754u;
-    public const uint EVT_SUMMON_FRIENDS_LIST_REFRESH = 30755u;
-    public const uint EVT_TASK_CHANGE = 30756u;
-    public const uint EVT_TASK_REFRESH_LIST = 30757u;
+    public const uint EVT_OLDER_WELFARE_AWARD_REFRESH = 30746u;
+    public const uint EVT_SUMMON_FRIENDS_LIST_REFRESH = 30747u;
+    public const uint EVT_TASK_CHANGE = 30748u;
+    public const uint EVT_TASK_REFRESH_LIST = 30749u;
 
     // once named FEVENT_ID
-    public const uint EQUIPMENT_KEY_IMPROVE_LEVEL_END = 30758u;
-    public const uint EQUIPMENT_KEY_IMPROVE_LEVEL_START = 30759u;
-    public const uint EQUIPMENT_MATERIAL_DESTROY = 30760u;
-    public const uint EQUIPMENT_STRENGTHEN_OVER = 30761u;
+    public const uint EQUIPMENT_KEY_IMPROVE_LEVEL_END = 30750u;
+    public const uint EQUIPMENT_KEY_IMPROVE_LEVEL_START = 30751u;
+    public const uint EQUIPMENT_MATERIAL_DESTROY = 30752u;
+    public const uint EQUIPMENT_STRENGTHEN_OVER = 30753u;
 
     // once named FEventEnums
-    public const uint BackToDeskTop = 30762u;
-    public const uint YearFestivalDesc = 30763u;
-    public const uint YearFestivalProcess = 30764u;
-    public const uint YearFestivalWish = 30765u;
+    public const uint BackToDeskTop = 30754u;
+    public const uint YearFestivalDesc = 30755u;
+    public const uint YearFestivalProcess = 30756u;
+    public const uint YearFestivalWish = 30757u;
 
     // once named FEventId
-    public const uint EVENT_SHOW_MATERIAL_GUIDE = 30766u;
-    public const uint EVENT_TUTORIAL_WEAPON_UPGRADE_OP = 30767u;
-    public const uint EVENT_WEAPON_RSP_LEVEL_SUCC = 30768u;
-    public const uint EVENT_WEAPON_RSP_QUALITY_SUCC = 30769u;
+    public const uint EVENT_SHOW_MATERIAL_GUIDE = 30758u;
+    public const uint EVENT_TUTORIAL_WEAPON_UPGRADE_OP = 30759u;
+    public const uint EVENT_WEAPON_RSP_LEVEL_SUCC = 30760u;
+    public const uint EVENT_WEAPON_RSP_QUALITY_SUCC = 30761u;
 
     // once named FEventType
-    public const uint FireBeforeUpdateResourceVersion = 30770u;
-    public const uint OnDragScreenView = 30771u;
-    public const uint OnEnableGrenadeBtn = 30772u;
-    public const uint OnFreeMoveOperationID = 30773u;
+    public const uint FireBeforeUpdateResourceVersion = 30762u;
+    public const uint OnDragScreenView = 30763u;
+    public const uint OnEnableGrenadeBtn = 30764u;
+    public const uint OnFreeMoveOperationID = 30765u;
 
     // once named FFEEventID
-    public const uint EVENT_OnWeaponDecomposeSuccess = 30774u;
-    public const uint EVENT_OnWeaponLearnSuccess = 30775u;
-    public const uint EVENT_ShowMsgBoxBegin = 30776u;
-    public const uint EVENT_SwitchStateBegin = 30777u;
+    public const uint EVENT_OnWeaponDecomposeSuccess = 30766u;
+    public const uint EVENT_OnWeaponLearnSuccess = 30767u;
+    public const uint EVENT_ShowMsgBoxBegin = 30768u;
+    public const uint EVENT_SwitchStateBegin = 30769u;
 
     // once named gameEventID
-    public const uint E_REWARD_GET_GOLD = 30778u;
-    public const uint E_TUTORIAL_ITEM_CHECK = 30779u;
-    public const uint E_TUTORIAL_ITEM_CHECK_ENTER = 30780u;
-    public const uint E_TUTORIAL_UI_PAGECHANGE = 30781u;
+    public const uint E_REWARD_GET_GOLD = 30770u;
+    public const uint E_TUTORIAL_ITEM_CHECK = 30771u;
+    public const uint E_TUTORIAL_ITEM_CHECK_ENTER = 30772u;
+    public const uint E_TUTORIAL_UI_PAGECHANGE = 30773u;
 
     // once named EEventType
-    public const uint OnAttackStartEvent = 30782u;
-    public const uint OnAttackStopEvent = 30783u;
-    public const uint UnitArriveWayPoint = 30784u;
+    public const uint OnAttackStartEvent = 30774u;
+    public const uint OnAttackStopEvent = 30775u;
+    public const uint UnitArriveWayPoint = 30776u;
 
     // once named ENUM_IDIPCloud_PushN2C
-    public const uint ENUM_IDIPCloud_PushN2C_PurchaseBuyStore = 30785u;
-    public const uint ENUM_IDIPCloud_PushN2C_PurchaseComposeActivity = 30786u;
-    public const uint ENUM_IDIPCloud_PushN2C_PurchaseComposeWeapon = 30787u;
+    public const uint ENUM_IDIPCloud_PushN2C_PurchaseBuyStore = 30777u;
+    public const uint ENUM_IDIPCloud_PushN2C_PurchaseComposeActivity = 30778u;
+    public const uint ENUM_IDIPCloud_PushN2C_PurchaseComposeWeapon = 30779u;
 
     // once named EUIEvent
-    public const uint ActorCangetPanelClose = 30788u;
-    public const uint EUIEvent_ShowNormalOP = 30789u;
-    public const uint MaterialGuideShow = 30790u;
+    public const uint ActorCangetPanelClose = 30780u;
+    public const uint EUIEvent_ShowNormalOP = 30781u;
+    public const uint MaterialGuideShow = 30782u;
 
     // once named EventIds, FEVENTID
-    public const uint LMREWARD_SHOW = 30791u;
-    public const uint PVP_LM_WIN = 30792u;
-    public const uint REPORT_SUCCESS = 30793u;
+    public const uint LMREWARD_SHOW = 30783u;
+    public const uint PVP_LM_WIN = 30784u;
+    public const uint REPORT_SUCCESS = 30785u;
 
     // once named EventType
-    public const uint EVT_FESTIVAL_GET_ACTIVITY_DETAIL_RSP = 30794u;
-    public const uint EVT_FESTIVAL_GET_GIFT_RSP = 30795u;
-    public const uint EVT_HIDE_ACTIVITY_PANEL = 30796u;
+    public const uint EVT_FESTIVAL_GET_ACTIVITY_DETAIL_RSP = 30786u;
+    public const uint EVT_FESTIVAL_GET_GIFT_RSP = 30787u;
+    public const uint EVT_HIDE_ACTIVITY_PANEL = 30788u;
 
     // once named Events
-    public const uint EVENT_OPRIGHTPANEL = 30797u;
-    public const uint Event_ReceiveProtocol_14001 = 30798u;
-    public const uint Event_SynchroPlayerData = 30799u;
+    public const uint EVENT_OPRIGHTPANEL = 30789u;
+    public const uint Event_ReceiveProtocol_14001 = 30790u;
+    public const uint Event_SynchroPlayerData = 30791u;
 
     // once named FEventProto
-    public const uint FEP_FEUIClosePanel = 30800u;
-    public const uint FEP_FEUIOpenPanel = 30801u;
-    public const uint FEP_WeaponUpgradeUIOp = 30802u;
+    public const uint FEP_FEUIClosePanel = 30792u;
+    public const uint FEP_FEUIOpenPanel = 30793u;
+    public const uint FEP_WeaponUpgradeUIOp = 30794u;
 
     // once named FGameRoot.ClientEvent
-    public const uint CheckListEnd = 30803u;
-    public const uint CheckListStart = 30804u;
-    public const uint CheckListStep = 30805u;
+    public const uint CheckListEnd = 30795u;
+    public const uint CheckListStart = 30796u;
+    public const uint CheckListStep = 30797u;
 
     // once named FTutorialConditionEvent
-    public const uint CONDITION_TASK_AWARD = 30806u;
-    public const uint CONDITION_TASK_AWARD_SURE = 30807u;
-    public const uint CONDITION_UI_CLICK = 30808u;
+    public const uint CONDITION_TASK_AWARD = 30798u;
+    public const uint CONDITION_TASK_AWARD_SURE = 30799u;
+    public const uint CONDITION_UI_CLICK = 30800u;
 
     // once named FUIEventName
-    public const uint IsPlayMusicChange = 30809u;
-    public const uint StopSpringObjectSound = 30810u;
-    public const uint StopSteelBoardObjectSound = 30811u;
+    public const uint IsPlayMusicChange = 30801u;
+    public const uint StopSpringObjectSound = 30802u;
+    public const uint StopSteelBoardObjectSound = 30803u;
 
     // once named LogicEventIDS
-    public const uint EVENT_SYNC_PLAYERDB_STRENGTH = 30812u;
-    public const uint EVNET_SYNC_VEHICLE_EXP = 30813u;
-    public const uint EVNET_SYNC_VEHICLE_REFINE_LEVEL = 30814u;
+    public const uint EVENT_SYNC_PLAYERDB_STRENGTH = 30804u;
+    public const uint EVNET_SYNC_VEHICLE_EXP = 30805u;
+    public const uint EVNET_SYNC_VEHICLE_REFINE_LEVEL = 30806u;
 
     // once named MKEvent
-    public const uint AIMING_BUTTON_DOWN = 30815u;
-    public const uint FORCELOSE_SECOND_CONFIRM = 30816u;
-    public const uint PLAYER_HIDE_END = 30817u;
+    public const uint AIMING_BUTTON_DOWN = 30807u;
+    public const uint FORCELOSE_SECOND_CONFIRM = 30808u;
+    public const uint PLAYER_HIDE_END = 30809u;
 
     // once named ProtoDefine
-    public const uint PROTO_CS_SC_ITEM_SKILL_FULL = 30818u;
-    public const uint PROTO_CS_SC_ITEM_UPDATE = 30819u;
-    public const uint PROTO_CS_SC_PICKUP_ITEM = 30820u;
+    public const uint PROTO_CS_SC_ITEM_SKILL_FULL = 30810u;
+    public const uint PROTO_CS_SC_ITEM_UPDATE = 30811u;
+    public const uint PROTO_CS_SC_PICKUP_ITEM = 30812u;
 
     // once named USR_MISC_SYSTEM_MESSAGE_TYPE
-    public const uint ON_SHOW_NEW_ITEM_COMPLETE = 30821u;
-    public const uint SHARE_EVENT = 30822u;
-    public const uint WEAPON_SHARE_SHOW_END = 30823u;
+    public const uint ON_SHOW_NEW_ITEM_COMPLETE = 30813u;
+    public const uint SHARE_EVENT = 30814u;
+    public const uint WEAPON_SHARE_SHOW_END = 30815u;
 
     // once named UnitAction
-    public const uint EActorJoinGame = 30824u;
-    public const uint EGoOffVehicle = 30825u;
-    public const uint EGoOnVehicle = 30826u;
+    public const uint EActorJoinGame = 30816u;
+    public const uint EGoOffVehicle = 30817u;
+    public const uint EGoOnVehicle = 30818u;
 
     // once named XScriptEvent
-    public const uint BULLET_END = 30827u;
-    public const uint BULLET_GOTO = 30828u;
-    public const uint BULLET_TIME_START = 30829u;
+    public const uint BULLET_END = 30819u;
+    public const uint BULLET_GOTO = 30820u;
+    public const uint BULLET_TIME_START = 30821u;
 
     // once named ASYNCHOR_EVENT
-    public const uint NETWORK_UPDATE_ROLE_NAME = 30830u;
-    public const uint ONLINE_QUERY_ROLE = 30831u;
+    public const uint NETWORK_UPDATE_ROLE_NAME = 30822u;
+    public const uint ONLINE_QUERY_ROLE = 30823u;
 
     // once named ClientLogicEvent
-    public const uint ClientLogicEvent_ChangeAllTitleState = 30832u;
-    public const uint ClientLogicEvent_PauseGame = 30833u;
+    public const uint ClientLogicEvent_ChangeAllTitleState = 30824u;
+    public const uint ClientLogicEvent_PauseGame = 30825u;
 
     // once named ECommonEvent
-    public const uint GuildShare = 30834u;
-    public const uint MedalShare = 30835u;
+    public const uint GuildShare = 30826u;
+    public const uint MedalShare = 30827u;
 
     // once named EEventName
-    public const uint InGameCinemaStart = 30836u;
-    public const uint InGameCinemaStop = 30837u;
+    public const uint InGameCinemaStart = 30828u;
+    public const uint InGameCinemaStop = 30829u;
 
     // once named EKEvent
-    public const uint EKE_FPK_FituionEnd = 30838u;
-    public const uint EKE_FightPreItemLoaded = 30839u;
+    public const uint EKE_FPK_FituionEnd = 30830u;
+    public const uint EKE_FightPreItemLoaded = 30831u;
 
     // once named EventDef
-    public const uint TUTORIAL_WEAPONSELECT = 30840u;
-    public const uint TUTORIAL_WEAPONUPGRADE = 30841u;
+    public const uint TUTORIAL_WEAPONSELECT = 30832u;
+    public const uint TUTORIAL_WEAPONUPGRADE = 30833u;
 
     // once named EventIDDefine
-    public const uint StartPlayPVEVoice = 30842u;
-    public const uint StopPlayPVEVoice = 30843u;
+    public const uint StartPlayPVEVoice = 30834u;
+    public const uint StopPlayPVEVoice = 30835u;
 
     // once named FEventTable
-    public const uint eHIDE_SKILLNAME_DISPLAY = 30844u;
-    public const uint eSHOW_SKILLNAME_DISPLAY = 30845u;
+    public const uint eHIDE_SKILLNAME_DISPLAY = 30836u;
+    public const uint eSHOW_SKILLNAME_DISPLAY = 30837u;
 
     // once named FGameAsynchorEventType
-    public const uint HIDE_PVP_LANE_CHOOSE_PANEL = 30846u;
-    public const uint LOBBY_MATCH_CANCEL_SUCC = 30847u;
+    public const uint HIDE_PVP_LANE_CHOOSE_PANEL = 30838u;
+    public const uint LOBBY_MATCH_CANCEL_SUCC = 30839u;
 
     // once named FGameEventDefine
-    public const uint EVENT_AI_WAYPOINT_LEAVED = 30848u;
-    public const uint EVENT_AI_WAYPOINT_OCCUPIED = 30849u;
+    public const uint EVENT_AI_WAYPOINT_LEAVED = 30840u;
+    public const uint EVENT_AI_WAYPOINT_OCCUPIED = 30841u;
 
     // once named FGameEventIDs
-    public const uint PawnReborn = 30850u;
-    public const uint SelectLan = 30851u;
+    public const uint PawnReborn = 30842u;
+    public const uint SelectLan = 30843u;
 
     // once named FGameEventTypes
-    public const uint FGameEvent_NaveMeshMover_End = 30852u;
-    public const uint FGameEvent_PathMover_End = 30853u;
+    public const uint FGameEvent_NaveMeshMover_End = 30844u;
+    public const uint FGameEvent_PathMover_End = 30845u;
 
     // once named FGlobalEventType
-    public const uint KG_LETME_LOOK_SWITCH_RESP = 30854u;
-    public const uint KG_REPORT_TIMES_RESET = 30855u;
+    public const uint KG_LETME_LOOK_SWITCH_RESP = 30846u;
+    public const uint KG_REPORT_TIMES_RESET = 30847u;
 
     // once named FTDEventId
-    public const uint BATCH_DELETE_WEAPON = 30856u;
-    public const uint STORAGE_WEAPON_DECOMPOSE_SUC = 30857u;
+    public const uint BATCH_DELETE_WEAPON = 30848u;
+    public const uint STORAGE_WEAPON_DECOMPOSE_SUC = 30849u;
 
     // once named FUIEventKeyDefine
-    public const uint EVENT_PVP_KOF_ATTR_CHANGE = 30858u;
-    public const uint EVNET_USERINFO_REFRESH = 30859u;
+    public const uint EVENT_PVP_KOF_ATTR_CHANGE = 30850u;
+    public const uint EVNET_USERINFO_REFRESH = 30851u;
 
     // once named GameEventsEnum
-    public const uint GAME_LEVEL_INGAME_DONE = 30860u;
-    public const uint GUIDE_OP_MACHINEGUN_CROUCHDOWN = 30861u;
+    public const uint GAME_LEVEL_INGAME_DONE = 30852u;
+    public const uint GUIDE_OP_MACHINEGUN_CROUCHDOWN = 30853u;
 
     // once named GameLogicEvent
-    public const uint GAME_VICTORY_REQUEST_LEAVE = 30862u;
-    public const uint GameLogicEvent_GamePause = 30863u;
+    public const uint GAME_VICTORY_REQUEST_LEAVE = 30854u;
+    public const uint GameLogicEvent_GamePause = 30855u;
 
     // once named NetReceiveEvent
-    public const uint HAULBACK_MESSAGE = 30864u;
-    public const uint TASK_FINISHED_REWARD = 30865u;
+    public const uint HAULBACK_MESSAGE = 30856u;
+    public const uint TASK_FINISHED_REWARD = 30857u;
 
     // once named PvpEvent
-    public const uint PVP_EVENT_BOMB_ACTIVE = 30866u;
-    public const uint PVP_EVENT_BOMB_KILLED = 30867u;
+    public const uint PVP_EVENT_BOMB_ACTIVE = 30858u;
+    public const uint PVP_EVENT_BOMB_KILLED = 30859u;
 
     // once named ROOT_EVENTS
-    public const uint ROOT_EVENT_MSDKTEST = 30868u;
-    public const uint ROOT_EVENT_TEST_LOGIN = 30869u;
+    public const uint ROOT_EVENT_MSDKTEST = 30860u;
+    public const uint ROOT_EVENT_TEST_LOGIN = 30861u;
 
     // once named SystemEventID
-    public const uint ON_BUY_EQUEMENT = 30870u;
-    public const uint ON_CLICK_EQUIP_BUTTON = 30871u;
+    public const uint ON_BUY_EQUEMENT = 30862u;
+    public const uint ON_CLICK_EQUIP_BUTTON = 30863u;
 
     // once named BasicEventID
-    public const uint BASIC_ON_BUNKER_ROUTE_MOVER_END = 30872u;
+    public const uint BASIC_ON_BUNKER_ROUTE_MOVER_END = 30864u;
 
     // once named EFRIEND
-    public const uint FRIEND_ONEHEALTHTIMEEND_EVENT = 30873u;
+    public const uint FRIEND_ONEHEALTHTIMEEND_EVENT = 30865u;
 
     // once named E_GAME_EVENT
-    public const uint E_OnShareCallBackEvent = 30874u;
+    public const uint E_OnShareCallBackEvent = 30866u;
 
     // once named EngineEventType
-    public const uint ENGINE_TASK_NUM_CHANGE = 30875u;
+    public const uint ENGINE_TASK_NUM_CHANGE = 30867u;
 
     // once named EventDefineSynchorInGame
-    public const uint UpdateAchievement = 30876u;
+    public const uint UpdateAchievement = 30868u;
 
     // once named FAppEventDef
-    public const uint FAPP_EVENT_POPUI_SHOW_END = 30877u;
+    public const uint FAPP_EVENT_POPUI_SHOW_END = 30869u;
 
     // once named FBaseEventID
-    public const uint EN_FriendTabChange = 30878u;
+    public const uint EN_FriendTabChange = 30870u;
 
     // once named FBetterKeyDefine
-    public const uint GCP_CONN_CLOSE = 30879u;
+    public const uint GCP_CONN_CLOSE = 30871u;
 
     // once named FDEventDefine
-    public const uint EVENT_MATCH_ENTER_OB = 30880u;
+    public const uint EVENT_MATCH_ENTER_OB = 30872u;
 
     // once named FEVENTID
-    public const uint UpdateBtnState = 30881u;
+    public const uint UpdateBtnState = 30873u;
 
     // once named FEngineGameEvent
-    public const uint EngineGameEvent_GLOBAL_ACTIVITY_POSTCHANGE = 30882u;
+    public const uint EngineGameEvent_GLOBAL_ACTIVITY_POSTCHANGE = 30874u;
 
     // once named FEventDefine2
-    public const uint FE_GMResponse = 30883u;
+    public const uint FE_GMResponse = 30875u;
 
     // once named FEventDispatcher
-    public const uint ShowLaunchWeapon_Confirm = 30884u;
+    public const uint ShowLaunchWeapon_Confirm = 30876u;
 
     // once named FEventEnumDef
-    public const uint FMSG_SHOW_UI_SOECIALTIP = 30885u;
+    public const uint FMSG_SHOW_UI_SOECIALTIP = 30877u;
 
     // once named FEventFrontEnd
-    public const uint EFE_VEHICLE_REFINE_SUCCESS = 30886u;
+    public const uint EFE_VEHICLE_REFINE_SUCCESS = 30878u;
 
     // once named FEventGameMisc
-    public const uint EGM_ATTR_POINT_CHANGE = 30887u;
+    public const uint EGM_ATTR_POINT_CHANGE = 30879u;
 
     // once named FEventKeyID
-    public const uint EnterRoomMatchState = 30888u;
+    public const uint EnterRoomMatchState = 30880u;
 
     // once named FEventTypes
-    public const uint OWN_AIR_CRAFT_ANI_END = 30889u;
+    public const uint OWN_AIR_CRAFT_ANI_END = 30881u;
 
     // once named FFrontEndEvent
-    public const uint CHECK_CAN_RECIVE_WELFARE = 30890u;
+    public const uint CHECK_CAN_RECIVE_WELFARE = 30882u;
 
     // once named FGameEventsKey
-    public const uint CompetitionClientStartShowBroadcast = 30891u;
+    public const uint CompetitionClientStartShowBroadcast = 30883u;
 
     // once named FGameRoot.RootEvent
-    public const uint TOGGLE_VISIBLE_TITLE = 30892u;
+    public const uint TOGGLE_VISIBLE_TITLE = 30884u;
 
     // once named FGlobalGameLogicEventDefine
-    public const uint SHARING_FINSHALL_EVENT = 30893u;
+    public const uint SHARING_FINSHALL_EVENT = 30885u;
 
     // once named FKEvent
-    public const uint UNIT_ARRIVEWAYPOINT_EVENT = 30894u;
+    public const uint UNIT_ARRIVEWAYPOINT_EVENT = 30886u;
 
     // once named FShareEventKeys
-    public const uint FES_EXECUTE_SHARE_CB = 30895u;
+    public const uint FES_EXECUTE_SHARE_CB = 30887u;
 
     // once named FUIEventID_FrontEnd
-    public const uint UI_MONTH_SIGN_PANEL_CLOSE = 30896u;
+    public const uint UI_MONTH_SIGN_PANEL_CLOSE = 30888u;
 
     // once named GAME_EVENT_ID
-    public const uint GE_FINISH_SHOPSYS_OP = 30897u;
+    public const uint GE_FINISH_SHOPSYS_OP = 30889u;
 
     // once named GameEventFilterKeys
-    public const uint BARREL_DESTORYED = 30898u;
+    public const uint BARREL_DESTORYED = 30890u;
 
     // once named IDIP_APP_SYSTEMMSG_ENUM
-    public const uint ENUM_IDIP_COSTMONEY = 30899u;
+    public const uint ENUM_IDIP_COSTMONEY = 30891u;
 
     // once named INTERNAL_EVENT_ENUM
-    public const uint INTERNAL_EVENT_PVE_FRIEND_INFO = 30900u;
+    public const uint INTERNAL_EVENT_PVE_FRIEND_INFO = 30892u;
 
     // once named JalvoLiaRootDispatchId
-    public const uint EGDI_HideStoreTip = 30901u;
+    public const uint EGDI_HideStoreTip = 30893u;
 
     // once named SC_EVENTS
-    public const uint SC_EVENT_RESOURCE = 30902u;
+    public const uint SC_EVENT_RESOURCE = 30894u;
 
     // once named SYNCHOR_EVENT
-    public const uint SHOW_LOGIN_CHOOSE = 30903u;
+    public const uint SHOW_LOGIN_CHOOSE = 30895u;
 
     // once named TutorialEvent
-    public const uint TE_CLICK = 30904u;
+    public const uint TE_CLICK = 30896u;
 
     // once named UEventID
-    public const uint ScenePVE_DestroyWidget = 30905u;
+    public const uint ScenePVE_DestroyWidget = 30897u;
 
     // once named UI_FEKEY
-    public const uint COMMON_WIDGET_UP = 30906u;
+    public const uint COMMON_WIDGET_UP = 30898u;
 
     // once named US_EVENTS
-    public const uint CURLANGUAGE_SETTED = 30907u;
+    public const uint CURLANGUAGE_SETTED = 30899u;
 
     // once named UnityGameEvents
-    public const uint EnableMouseEvent = 30908u;
+    public const uint EnableMouseEvent = 30900u;
 }

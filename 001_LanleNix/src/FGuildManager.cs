@@ -650,7 +650,7 @@ public class FGuildManager : MonoBehaviour
 		Gloabl_Create_UseLevel = rsp.iCreateGuildLevelLimit;
 		Global_MembetNum_Limit = rsp.iGuildMemberNumLimit;
 		Global_DilatationNum_PerCard = rsp.iDilatationNumPerCard;
-		FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.APPLICATION_EVENT_UPDATE_GUILD_CONFIG, null, null); //工会配置更新
+		FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)GuildEventDefs.Event_Guild_GetCfg_Done, null, null); //工会配置更新
 		return true;
 	}
 	#endregion
@@ -956,7 +956,7 @@ public class FGuildManager : MonoBehaviour
 			}
 		}
 		isGetRecommendGuild = true;
-		FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)FEventDefine.APPLICATION_EVENT_GUILD_RECOMMEND_LIST_UPDATE, null, null);
+		FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)FEventDefine.EGVE_GUILD_LIST_UPDATE, null, null);
 		return true;
 	}
 	#endregion
@@ -1014,7 +1014,7 @@ public class FGuildManager : MonoBehaviour
 				}
 			}
 		}
-		FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)FEventDefine.APPLICATION_EVENT_GUILD_RECOMMEND_LIST_UPDATE, null, null);
+		FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)FEventDefine.EGVE_GUILD_LIST_UPDATE, null, null);
 	}
 	#endregion
 
@@ -1051,14 +1051,14 @@ public class FGuildManager : MonoBehaviour
 			if (rsp.iEno == CSDefine.ERR_GUILD_MEMBER_NUM_FULL && mRecommendGuild.ContainsKey(rsp.ullGuildID))
 			{
 				mRecommendGuild[rsp.ullGuildID].nState = 2;
-				FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)FEventDefine.APPLICATION_EVENT_GUILD_RECOMMEND_LIST_HERO_APPLY, rsp.ullGuildID, null);
+				FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)FEventDefine.EGVE_GUILD_LIST_ITEM_UPDATE, rsp.ullGuildID, null);
 			}
 			// A guild that no longer exists is removed from the recommend list and the list is
 			// refreshed.
 			if (rsp.iEno == CSDefine.ERR_GUILD_HAS_NOT_EXIST && mRecommendGuild.ContainsKey(rsp.ullGuildID))
 			{
 				mRecommendGuild.Remove(rsp.ullGuildID);
-				FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)FEventDefine.APPLICATION_EVENT_GUILD_RECOMMEND_LIST_UPDATE, null, null);
+				FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)FEventDefine.EGVE_GUILD_LIST_UPDATE, null, null);
 			}
 			if (FTableMgr.Instance.GetPopMsgType(rsp.iEno) != POPMSG_TYPE.NONE)
 			{
@@ -1081,7 +1081,7 @@ public class FGuildManager : MonoBehaviour
 			tempApply.ullGuildID = rsp.ullGuildID;
 			tempApply.ullTime = 0;
 			AddApplyGuildListAdd(tempApply);
-			FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)FEventDefine.APPLICATION_EVENT_GUILD_RECOMMEND_LIST_HERO_APPLY, rsp.ullGuildID, null);
+			FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)FEventDefine.EGVE_GUILD_LIST_ITEM_UPDATE, rsp.ullGuildID, null);
 		}
 		else if (rsp.bResult == (int)GuildConfirmType.AGREE)
 		{
@@ -1185,7 +1185,7 @@ public class FGuildManager : MonoBehaviour
 			if (mApplyListMembers.ContainsKey(rsp.stMemberDetail.ullRoleID))
 			{
 				mApplyListMembers.Remove(rsp.stMemberDetail.ullRoleID);
-				FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)FEventDefine.APPLICATION_EVENT_GUILD_ADD_APPLYLIST, null, null);
+				FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)FEventDefine.EGVT_GUILD_APPLY_LIST_UPDATE, null, null);
 			}
 		}
 		else if (rsp.stMemberDetail.ullRoleID == FGlobalPlayerData.Instance.PlayerGid)
@@ -1338,7 +1338,7 @@ public class FGuildManager : MonoBehaviour
 			info.dwTime = rsp.stDetail.ullTime;
 			mApplyListMembers[info.ullRoleID] = info;
 			FFileLogger.Log("[FGuildManager]:HandleHRApplyJoinGuildNotify mApplyListMembers[data.ullRoleID] Notify info.ullRoleID is:" + info.ullRoleID);
-			FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)FEventDefine.APPLICATION_EVENT_GUILD_ADD_APPLYLIST, null, null);
+			FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)FEventDefine.EGVT_GUILD_APPLY_LIST_UPDATE, null, null);
 		}
 	}
 
@@ -1895,7 +1895,7 @@ public class FGuildManager : MonoBehaviour
 			FGlobalPlayerData.Instance.HandleHeadImgUrlReq(guildIdList, UrlImageIconType.GuildRank);
 		}
 		MSDKUserMgr.Instance.DownloadPics(null);
-		FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)FEventDefine.APPLICATION_EVENT_GUILD_RANK_UPDATE, null, null);
+		FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)FEventDefine.EGVT_GUILD_RANK_LIST_UPDATE, null, null);
 		return true;
 	}
 
@@ -1982,7 +1982,7 @@ public class FGuildManager : MonoBehaviour
 				FFileLogger.Log("[FGuildManager]:HandleApplyListRsp mApplyListMembers[data.ullRoleID] data.ullRoleID is:" + info.ullRoleID);
 			}
 		}
-		FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)FEventDefine.APPLICATION_EVENT_GUILD_ADD_APPLYLIST, null, null);
+		FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)FEventDefine.EGVT_GUILD_APPLY_LIST_UPDATE, null, null);
 	}
 
 	public void HandleAddApplyRoleReq(ulong ullRole, bool bAgree)
@@ -2054,7 +2054,7 @@ public class FGuildManager : MonoBehaviour
 		if (mApplyListMembers.ContainsKey(roleId))
 		{
 			mApplyListMembers.Remove(roleId);
-			FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)FEventDefine.APPLICATION_EVENT_GUILD_ADD_APPLYLIST, null, null);
+			FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)FEventDefine.EGVT_GUILD_APPLY_LIST_UPDATE, null, null);
 		}
 	}
 	#endregion
@@ -2091,7 +2091,7 @@ public class FGuildManager : MonoBehaviour
 			mMemberInfos.Remove(rsp.ullRoleID);
 			mSelfGuildDetailInfo.nMemberCount--;
 		}
-		FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)FEventDefine.APPLICATION_EVENT_GUILD_MEMBER_UPDATE, null, null);
+		FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)FEventDefine.EGVE_GUILD_MEMBER_INFO_LIST_UPDATE, null, null);
 	} 
 	#endregion
 
@@ -2546,7 +2546,7 @@ public class FGuildManager : MonoBehaviour
 		}
 		FFileLogger.Log("[FGuildManager]：HandleModifyGuildSlogonRsp Receive Netmessage.");
 		mSelfGuildDetailInfo.strSlogon = FTableMgr.BytesToString(ref rsp.szSlogon);
-		FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)FEventDefine.APPLICATION_EVENT_GUILD_MODIFY_SUCCESS, null, null);
+		FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)FEventDefine.EGVT_GUILD_SETTING_STATE_REFRESH, null, null);
 	}
 
 	private void HandleModifyGuildSlogonNodify(CSModifyGuildSlogonNotify rsp)
@@ -2558,7 +2558,7 @@ public class FGuildManager : MonoBehaviour
 		}
 
 		mSelfGuildDetailInfo.strSlogon = FTableMgr.BytesToString(ref rsp.szSlogon);
-		FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)FEventDefine.APPLICATION_EVENT_GUILD_MODIFY_SUCCESS, null, null);
+		FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)FEventDefine.EGVT_GUILD_SETTING_STATE_REFRESH, null, null);
 	}
 	#endregion
 
@@ -2596,7 +2596,7 @@ public class FGuildManager : MonoBehaviour
 		// The icon applied here is the value sent in the request. Two overlapping requests would
 		// both apply the later value.
 		mSelfGuildDetailInfo.nIconIndex = mLastModifyIcon;
-		FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)FEventDefine.APPLICATION_EVENT_GUILD_MODIFY_SUCCESS, null, null);
+		FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)FEventDefine.EGVT_GUILD_SETTING_STATE_REFRESH, null, null);
 	}
 
 	private void HandleModifyGuildIconNotify(CSModifyGuildBadgeNotify rsp)
@@ -2608,7 +2608,7 @@ public class FGuildManager : MonoBehaviour
 		}
 
 		mSelfGuildDetailInfo.nIconIndex = rsp.bBadge;
-		FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)FEventDefine.APPLICATION_EVENT_GUILD_MODIFY_SUCCESS, null, null);
+		FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)FEventDefine.EGVT_GUILD_SETTING_STATE_REFRESH, null, null);
 	}
 	#endregion
 
@@ -2642,7 +2642,7 @@ public class FGuildManager : MonoBehaviour
 		}
 		FFileLogger.Log("[FGuildManager]：HandleModifyGuildJoinStateRsp Receive Netmessage.");
 		mSelfGuildDetailInfo.nJoinState = mLastModifyJoinState;
-		FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)FEventDefine.APPLICATION_EVENT_GUILD_MODIFY_SUCCESS, null, null);
+		FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)FEventDefine.EGVT_GUILD_SETTING_STATE_REFRESH, null, null);
 	}
 
 	private void HandleModifyGuildJoinStateNotify(CSModifyGuildJoinStateNotify rsp)
@@ -2654,7 +2654,7 @@ public class FGuildManager : MonoBehaviour
 		}
 
 		mSelfGuildDetailInfo.nJoinState = rsp.bJoinState;
-		FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)FEventDefine.APPLICATION_EVENT_GUILD_MODIFY_SUCCESS, null, null);
+		FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)FEventDefine.EGVT_GUILD_SETTING_STATE_REFRESH, null, null);
 	}
 	#endregion
 
@@ -2688,7 +2688,7 @@ public class FGuildManager : MonoBehaviour
 		}
 		FFileLogger.Log("[FGuildManager]：HandleModifyGuildLevelLimitRsp Receive Netmessage.");
 		mSelfGuildDetailInfo.nJoinReviewLevel = rsp.wLevelLimit;
-		FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)FEventDefine.APPLICATION_EVENT_GUILD_MODIFY_SUCCESS, null, null);
+		FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)FEventDefine.EGVT_GUILD_SETTING_STATE_REFRESH, null, null);
 	}
 
 	private void HandleModifyGuildLevelLimitNotify(CSModifyGuildLevelLimitNotify rsp)
@@ -2699,7 +2699,7 @@ public class FGuildManager : MonoBehaviour
 			return;
 		}
 		mSelfGuildDetailInfo.nJoinReviewLevel = rsp.wLevelLimit;
-		FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)FEventDefine.APPLICATION_EVENT_GUILD_MODIFY_SUCCESS, null, null);
+		FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)FEventDefine.EGVT_GUILD_SETTING_STATE_REFRESH, null, null);
 	}
 	#endregion 
 
@@ -2735,7 +2735,7 @@ public class FGuildManager : MonoBehaviour
 		FFileLogger.Log("[FGuildManager]：HandleModifyGuildAnnouncementRsp Receive Netmessage.");
 		FPopMsgMgr.Instance.Show(POPMSG_TYPE.TIPS, FTableMgr.Instance.GetPopMsgStr(CSDefine.SUCCESS_GUILD_MODIFY_OK), FPopMsgMgr.TIME_COMMON_SHORT);
 		mSelfGuildDetailInfo.strAnnouncement = FTableMgr.BytesToString(ref rsp.szAnnouncement);
-		FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)FEventDefine.APPLICATION_EVENT_GUILD_MODIFY_SUCCESS, null, null);
+		FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)FEventDefine.EGVT_GUILD_SETTING_STATE_REFRESH, null, null);
 	}
 
 	private void HandleModifyGuildAnnouncementNotify(CSModifyGuildAnnouncementNotify rsp)
@@ -2747,7 +2747,7 @@ public class FGuildManager : MonoBehaviour
 		}
 
 		mSelfGuildDetailInfo.strAnnouncement = FTableMgr.BytesToString(ref rsp.szAnnouncement);
-		FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)FEventDefine.APPLICATION_EVENT_GUILD_MODIFY_SUCCESS, null, null);
+		FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)FEventDefine.EGVT_GUILD_SETTING_STATE_REFRESH, null, null);
 	}
 
 	#endregion
@@ -2801,9 +2801,9 @@ public class FGuildManager : MonoBehaviour
 			mMemberInfos[FGlobalPlayerData.Instance.PlayerGid].nActivity = rsp.stRoleLiveness.iLiveness;
 			mMemberInfos[FGlobalPlayerData.Instance.PlayerGid].iWeekActivity = rsp.stRoleLiveness.iWeeklyLiveness;
 			mMemberInfos[FGlobalPlayerData.Instance.PlayerGid].iDailyLiveness = rsp.stRoleLiveness.iDailyLiveness;
-			FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)FEventDefine.APPLICATION_EVENT_GUILD_MEMBER_UPDATE, FGlobalPlayerData.Instance.PlayerGid, null);
+			FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)FEventDefine.EGVE_GUILD_MEMBER_INFO_LIST_UPDATE, FGlobalPlayerData.Instance.PlayerGid, null);
 		}
-		FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)FEventDefine.APPLICATION_EVENT_GUILD_MODIFY_SUCCESS, null, null);
+		FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)FEventDefine.EGVT_GUILD_SETTING_STATE_REFRESH, null, null);
 		return true;
 	} 
 	#endregion
@@ -2837,9 +2837,9 @@ public class FGuildManager : MonoBehaviour
 				FPVPManger.Instance.ResultMgr.guildactionChange = rsp.iLivenessChange;
 				FPVPManger.Instance.ResultMgr.guildMoneyChange = rsp.iGuildMoneyChange;
 			}
-			FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)FEventDefine.APPLICATION_EVENT_GUILD_MEMBER_UPDATE, FGlobalPlayerData.Instance.PlayerGid, null);
+			FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)FEventDefine.EGVE_GUILD_MEMBER_INFO_LIST_UPDATE, FGlobalPlayerData.Instance.PlayerGid, null);
 		}
-		FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)FEventDefine.APPLICATION_EVENT_GUILD_MODIFY_SUCCESS, null, null);
+		FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)FEventDefine.EGVT_GUILD_SETTING_STATE_REFRESH, null, null);
 		return true;
 	}
 	#endregion
@@ -2877,9 +2877,9 @@ public class FGuildManager : MonoBehaviour
 			mMemberInfos[FGlobalPlayerData.Instance.PlayerGid].nActivity = rsp.stRoleLiveness.iLiveness;
 			mMemberInfos[FGlobalPlayerData.Instance.PlayerGid].iWeekActivity = rsp.stRoleLiveness.iWeeklyLiveness;
 			mMemberInfos[FGlobalPlayerData.Instance.PlayerGid].iDailyLiveness = rsp.stRoleLiveness.iDailyLiveness;
-			FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)FEventDefine.APPLICATION_EVENT_GUILD_MEMBER_UPDATE, FGlobalPlayerData.Instance.PlayerGid, changeAct);
+			FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)FEventDefine.EGVE_GUILD_MEMBER_INFO_LIST_UPDATE, FGlobalPlayerData.Instance.PlayerGid, changeAct);
 		}
-		FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)FEventDefine.APPLICATION_EVENT_GUILD_MODIFY_SUCCESS, null, null);
+		FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)FEventDefine.EGVT_GUILD_SETTING_STATE_REFRESH, null, null);
 		return true;
 	} 
 	#endregion
@@ -2901,7 +2901,7 @@ public class FGuildManager : MonoBehaviour
 		mSelfGuildDetailInfo.nActivity = rsp.stGrowth.iLiveness;
 		mSelfGuildDetailInfo.nLevel = rsp.stGrowth.iRank;
 		mSelfGuildDetailInfo.dwDailyLiveness = rsp.stGrowth.iDailyLiveness;
-		FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)FEventDefine.APPLICATION_EVENT_GUILD_MODIFY_SUCCESS, null, null);
+		FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)FEventDefine.EGVT_GUILD_SETTING_STATE_REFRESH, null, null);
 		return true;
 	} 
 	#endregion

@@ -342,7 +342,7 @@ public class FPVETeamInviteFriendPanel : MonoBehaviour, IEventListener
             RefreshList();
         }
 
-        if (key == FEventDefine.GUILD_UPDATE_MEMBER_INFO)
+        if (key == FEventDefine.EGVE_GUILD_MEMBER_INFO_LIST_UPDATE)
         {
             UpdateList(true);
         }
@@ -367,7 +367,7 @@ public class FPVETeamInviteFriendPanel : MonoBehaviour, IEventListener
 
     public void AttachEvent()
     {
-        FGameRoot.rootEventDispatcher.AttachListenerNow(this, FEventDefine.GUILD_UPDATE_MEMBER_INFO);
+        FGameRoot.rootEventDispatcher.AttachListenerNow(this, FEventDefine.EGVE_GUILD_MEMBER_INFO_LIST_UPDATE);
         FGameRoot.rootEventDispatcher.AttachListenerNow(this, FEventDefine.PVE_TEAM_INVITE_CANCELED_OR_REJECTED);
         FGameRoot.rootEventDispatcher.AttachListenerNow(this, FEventDefine.PVE_PVP_CREATE_SUC);
 
@@ -378,7 +378,7 @@ public class FPVETeamInviteFriendPanel : MonoBehaviour, IEventListener
 
     public void DetachEvent()
     {
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.GUILD_UPDATE_MEMBER_INFO);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.EGVE_GUILD_MEMBER_INFO_LIST_UPDATE);
         FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.PVE_TEAM_INVITE_CANCELED_OR_REJECTED);
         FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.PVE_PVP_CREATE_SUC);
 
