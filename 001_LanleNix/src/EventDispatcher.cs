@@ -20,6 +20,8 @@ public class EventDispatcher
         public IEventListener listener;
         public uint key;
         public bool attach;
+        public int priority;
+        public bool overridePriority;
     }
 
     private Dictionary<uint, List<ListenerEntry>> listenerTree = new Dictionary<uint, List<ListenerEntry>>();
@@ -35,17 +37,20 @@ public class EventDispatcher
         if (listener == null)
             return;
         CancelPending(listener, key);
-        Attach(listener, key);
+        Attach(listener, key, listener.GetListenerPriority(key));
     }
 
     /// <summary>
-    /// Attaches the listener to the key at the next UpdateTree.
+    /// Attaches the listener to the key at the next UpdateTree, at the priority it gives for the
+    /// key, or at the priority passed when overridePriority is set.
     /// </summary>
-    public void AttachListenerNext(IEventListener listener, uint key)
+    public void AttachListenerNext(IEventListener listener, uint key, int priority = 0, bool overridePriority = false)
     {
         if (listener == null)
             return;
-        AddPending(listener, key, true);
+        PendingChange change = AddPending(listener, key, true);
+        change.priority = priority;
+        change.overridePriority = overridePriority;
     }
 
     /// <summary>
@@ -91,10 +96,11 @@ public class EventDispatcher
         pendingChanges.Clear();
         for (int i = 0; i < changes.Length; i++)
         {
-            if (changes[i].attach)
-                Attach(changes[i].listener, changes[i].key);
+            PendingChange change = changes[i];
+            if (change.attach)
+                Attach(change.listener, change.key, change.overridePriority ? change.priority : change.listener.GetListenerPriority(change.key));
             else
-                Detach(changes[i].listener, changes[i].key);
+                Detach(change.listener, change.key);
         }
     }
 
@@ -140,7 +146,7 @@ public class EventDispatcher
         }
     }
 
-    private void Attach(IEventListener listener, uint key)
+    private void Attach(IEventListener listener, uint key, int priority)
     {
         List<ListenerEntry> list;
         if (!listenerTree.TryGetValue(key, out list))
@@ -153,7 +159,7 @@ public class EventDispatcher
 
         ListenerEntry entry = new ListenerEntry();
         entry.listener = listener;
-        entry.priority = listener.GetListenerPriority(key);
+        entry.priority = priority;
         int at = list.Count;
         while (at > 0 && list[at - 1].priority < entry.priority)
             at--;
@@ -170,13 +176,14 @@ public class EventDispatcher
             list.RemoveAt(index);
     }
 
-    private void AddPending(IEventListener listener, uint key, bool attach)
+    private PendingChange AddPending(IEventListener listener, uint key, bool attach)
     {
         PendingChange change = new PendingChange();
         change.listener = listener;
         change.key = key;
         change.attach = attach;
         pendingChanges.Add(change);
+        return change;
     }
 
     private void CancelPending(IEventListener listener, uint key)
