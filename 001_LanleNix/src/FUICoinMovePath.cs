@@ -99,7 +99,7 @@ public class FUICoinMovePath : MonoBehaviour
 			HOTween.Kill(transform);
 			Destroy(gameObject,0.2f);
 			// Each coin fires one move-end event, so the counter ticks once per arriving coin.
-			FGameRoot.rootEventDispatcher.FireSynchorEvent(FGameRoot.FIRE_UI_MOVEEND, null, null);
+			FGameRoot.rootEventDispatcher.FireSynchorEvent(GameLogicEventDefs.EVENT_UI_PLAY_COINGET, null, null);
 		}
 	}
 }

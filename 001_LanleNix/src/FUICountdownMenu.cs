@@ -103,7 +103,7 @@ public class FUICountdownMenu : MonoBehaviour
 		Hide();
 		
 		//倒计时结束，发UI结束事件
-		FGameRoot.rootEventDispatcher.FireSynchorEvent(FGameRoot.END_UI_CHLG_TIME,null,null);
+		FGameRoot.rootEventDispatcher.FireSynchorEvent(GameLogicEventDefs.UI_COUNTDOWNMENU_FINISHED,null,null);
 	}
 	
 	private void UpdateShowTime(float time)

@@ -59,24 +59,24 @@ public class FUIGetCoinAction : MonoBehaviour, IEventListener
 
 	public void AttachEvent()
 	{
-		FGameRoot.rootEventDispatcher.AttachListenerNext(this, FGameRoot.FIRE_UI_COIN);
-		FGameRoot.rootEventDispatcher.AttachListenerNext(this, FGameRoot.FIRE_UI_MOVEEND);
-		FGameRoot.rootEventDispatcher.AttachListenerNext(this, FGameRoot.SHOW_LEVELUP);
+		FGameRoot.rootEventDispatcher.AttachListenerNext(this, GameLogicEventDefs.EVENT_UI_PLAY_COINMOVE);
+		FGameRoot.rootEventDispatcher.AttachListenerNext(this, GameLogicEventDefs.EVENT_UI_PLAY_COINGET);
+		FGameRoot.rootEventDispatcher.AttachListenerNext(this, FEventDefine.SHOW_LEVELUP);
 	}
 
 
 	public void DetachEvent()
 	{
-		FGameRoot.rootEventDispatcher.DetachListenerNow(this, FGameRoot.FIRE_UI_COIN);
-		FGameRoot.rootEventDispatcher.DetachListenerNow(this, FGameRoot.FIRE_UI_MOVEEND);
-		FGameRoot.rootEventDispatcher.DetachListenerNow(this, FGameRoot.SHOW_LEVELUP);
+		FGameRoot.rootEventDispatcher.DetachListenerNow(this, GameLogicEventDefs.EVENT_UI_PLAY_COINMOVE);
+		FGameRoot.rootEventDispatcher.DetachListenerNow(this, GameLogicEventDefs.EVENT_UI_PLAY_COINGET);
+		FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.SHOW_LEVELUP);
 	}
 	
 	public bool OnFireEvent(uint key, System.Object param1, System.Object param2)
 	{
 		switch(key)
 		{
-		case FGameRoot.FIRE_UI_COIN:
+		case GameLogicEventDefs.EVENT_UI_PLAY_COINMOVE:
 			if(param1 != null)
 			{
 				// A Transform param comes from hitting an enemy; param2 must be the int coin count
@@ -93,11 +93,11 @@ public class FUIGetCoinAction : MonoBehaviour, IEventListener
 			}
 			break;
 		//移动完成
-		case FGameRoot.FIRE_UI_MOVEEND:
+		case GameLogicEventDefs.EVENT_UI_PLAY_COINGET:
 				// One move-end event arrives per coin that finished its path.
 				PlayGetCoin();
 				break;
-		case FGameRoot.SHOW_LEVELUP:
+		case FEventDefine.SHOW_LEVELUP:
 			PlayerShowUIEvent levelUpData = param1 as PlayerShowUIEvent;
 			if(levelUpData != null)
 			{
