@@ -4,7 +4,8 @@
 /// has a value of its own, clear of the other classes' ranges; listeners match on the number.
 /// </summary>
 public class FEventDefine
-{    // once named FEventDefine
+{
+    // named so by their callers
     public const uint AVATAR_CHANGE = 30000u;
     public const uint CameraFadeInEvent = 30001u;
     public const uint CameraFadeOutEvent = 30002u;
