@@ -18,7 +18,8 @@ namespace UnityEngine
 
         static int s_LoadedLevel;
         static string s_LoadedLevelName = string.Empty;
-        static readonly List<string> s_LevelNames = new List<string>();
+        // Level 0 is the scene the player started in; other names get the next numbers as they are loaded.
+        static readonly List<string> s_LevelNames = new List<string> { string.Empty };
         static bool s_LoadPending;
         static int s_PendingLevel;
         static string s_PendingLevelName;

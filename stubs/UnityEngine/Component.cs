@@ -22,6 +22,13 @@ namespace UnityEngine
             }
         }
 
+        // The engine's shortcuts to a sibling component.
+        public AudioSource audio { get { return GetComponent<AudioSource>(); } }
+        public Collider collider { get { return GetComponent<Collider>(); } }
+        public Rigidbody rigidbody { get { return GetComponent<Rigidbody>(); } }
+        public Renderer renderer { get { return GetComponent<Renderer>(); } }
+        public Light light { get { return GetComponent<Light>(); } }
+
         public string tag
         {
             get { return m_GameObject.tag; }

@@ -43,6 +43,10 @@ namespace UnityEngine
         public GameObject gameObject { get { return this; } }
         public Transform transform { get { return m_Transform; } }
 
+        public AudioSource audio { get { return GetComponent<AudioSource>(); } }
+        public Collider collider { get { return GetComponent<Collider>(); } }
+        public Rigidbody rigidbody { get { return GetComponent<Rigidbody>(); } }
+
         public string tag
         {
             get { return m_Tag; }
@@ -160,7 +164,8 @@ namespace UnityEngine
                 RequireComponent req = (RequireComponent)attr;
                 foreach (Type needed in new Type[] { req.m_Type0, req.m_Type1, req.m_Type2 })
                 {
-                    if (needed != null && GetComponent(needed) == null) AddComponent(needed);
+                    if (needed == typeof(RectTransform)) UseRectTransform();
+                    else if (needed != null && GetComponent(needed) == null) AddComponent(needed);
                 }
             }
             Component c = AttachNew(componentType);
@@ -171,6 +176,18 @@ namespace UnityEngine
                 mb.RefreshLive();
             }
             return c;
+        }
+
+        // UI components want a RectTransform: it takes the Transform's place, hierarchy and values.
+        void UseRectTransform()
+        {
+            if (m_Transform is RectTransform) return;
+            RectTransform rt = new RectTransform();
+            rt.m_GameObject = this;
+            m_Transform.HandOver(rt);
+            m_Components[m_Components.IndexOf(m_Transform)] = rt;
+            m_Transform.m_Destroyed = true;
+            m_Transform = rt;
         }
 
         public T AddComponent<T>() where T : Component

@@ -11,6 +11,8 @@ namespace UnityEngine
     public class Object
     {
         static int s_NextInstanceID;
+        // Objects other than GameObjects and components (textures, materials ...), for FindObjectsOfTypeAll.
+        static readonly List<WeakReference<Object>> s_Assets = new List<WeakReference<Object>>();
 
         int m_InstanceID;
         string m_Name;
@@ -23,6 +25,34 @@ namespace UnityEngine
         {
             m_InstanceID = ++s_NextInstanceID;
             m_Name = string.Empty;
+            if (!(this is GameObject) && !(this is Component)) TrackAsset(this);
+        }
+
+        static void TrackAsset(Object o)
+        {
+            lock (s_Assets)
+            {
+                if (s_Assets.Count >= 1024 && (s_Assets.Count & 1023) == 0)
+                {
+                    Object unused;
+                    s_Assets.RemoveAll(w => !w.TryGetTarget(out unused));
+                }
+                s_Assets.Add(new WeakReference<Object>(o));
+            }
+        }
+
+        internal static List<Object> LiveAssets(Type type)
+        {
+            List<Object> list = new List<Object>();
+            lock (s_Assets)
+            {
+                foreach (WeakReference<Object> w in s_Assets)
+                {
+                    Object o;
+                    if (w.TryGetTarget(out o) && !o.m_Destroyed && type.IsInstanceOfType(o)) list.Add(o);
+                }
+            }
+            return list;
         }
 
         public virtual string name
@@ -95,8 +125,9 @@ namespace UnityEngine
             if (sourceComponent != null) sourceGO = sourceComponent.gameObject;
             if (sourceGO == null)
             {
-                Object copy = (Object)original.MemberwiseClone();
+                Object copy = original.CloneAsset();
                 copy.m_InstanceID = ++s_NextInstanceID;
+                TrackAsset(copy);
                 copy.m_Destroyed = false;
                 copy.m_DestroyPending = false;
                 copy.name = original.name + "(Clone)";
@@ -125,6 +156,9 @@ namespace UnityEngine
             clone.AwakeTree();
             return sourceComponent != null ? map[sourceComponent] : clone;
         }
+
+        // A copy of an asset (material, mesh ...) for Instantiate.
+        internal virtual Object CloneAsset() { return (Object)MemberwiseClone(); }
 
         static GameObject CloneTree(GameObject source, Dictionary<Object, Object> map)
         {
@@ -168,7 +202,7 @@ namespace UnityEngine
                     if (f.IsNotSerialized) continue;
                     if (engineType)
                     {
-                        f.SetValue(target, RemapReference(f.GetValue(source), map));
+                        f.SetValue(target, CopyEngineValue(f.GetValue(source), map));
                     }
                     else if (IsSerializedField(f) && IsSerializableType(f.FieldType))
                     {
@@ -207,6 +241,27 @@ namespace UnityEngine
             Object mapped;
             if ((object)obj != null && map.TryGetValue(obj, out mapped)) return mapped;
             return value;
+        }
+
+        // An engine component's own state: collections are copied so the two objects share none.
+        static object CopyEngineValue(object value, Dictionary<Object, Object> map)
+        {
+            if (value == null) return null;
+            Array array = value as Array;
+            if (array != null)
+            {
+                Array copy = (Array)array.Clone();
+                for (int i = 0; i < copy.Length; i++) copy.SetValue(RemapReference(copy.GetValue(i), map), i);
+                return copy;
+            }
+            Type t = value.GetType();
+            if (t.IsGenericType)
+            {
+                Type def = t.GetGenericTypeDefinition();
+                if (def == typeof(List<>) || def == typeof(Dictionary<,>) || def == typeof(HashSet<>))
+                    return Activator.CreateInstance(t, value);
+            }
+            return RemapReference(value, map);
         }
 
         static object CopyValue(object value, Type declared, Dictionary<Object, Object> map, int depth)

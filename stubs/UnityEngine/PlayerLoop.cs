@@ -1,6 +1,7 @@
 // Stands in for the Unity engine: the player loop. A host calls PlayerLoop.RunFrame / RunFrames; each
-// frame advances Time and calls Start, FixedUpdate, Update, Invokes, coroutines, LateUpdate, end-of-frame
-// coroutines, then destroys what was destroyed, loads a requested level and honours Application.Quit.
+// frame advances Time and calls Start, FixedUpdate, Update, moves navigation agents, runs Invokes,
+// coroutines, LateUpdate, end-of-frame coroutines, then destroys what was destroyed, loads a requested
+// level and honours Application.Quit.
 using System;
 using System.Collections.Generic;
 using System.Reflection;
@@ -30,6 +31,7 @@ namespace UnityEngine
             StartPhase();
             FixedPhase();
             CallOnStarted("Update");
+            NavMeshAgent.StepAll();
             InvokePhase();
             CoroutinePhase();
             CallOnStarted("LateUpdate");

@@ -114,7 +114,7 @@ namespace UnityEngine
             angle %= 360f;
             if (angle < 0f) angle += 360f;
             if (angle >= 360f) angle -= 360f;
-            return angle;
+            return angle + 0f;
         }
 
         static Quaternion FromBasis(Vector3 right, Vector3 up, Vector3 forward)

@@ -87,12 +87,15 @@ namespace UnityEngine
 
         public static Object[] FindObjectsOfTypeAll(Type type)
         {
-            return GameObject.CollectObjects(type, true).ToArray();
+            List<Object> found = GameObject.CollectObjects(type, true);
+            found.AddRange(Object.LiveAssets(type));
+            return found.ToArray();
         }
 
         public static T[] FindObjectsOfTypeAll<T>() where T : Object
         {
             List<Object> found = GameObject.CollectObjects(typeof(T), true);
+            found.AddRange(Object.LiveAssets(typeof(T)));
             T[] result = new T[found.Count];
             for (int i = 0; i < found.Count; i++) result[i] = (T)found[i];
             return result;

@@ -80,6 +80,27 @@ namespace UnityEngine
             GameObject.ApplyActivity(before);
         }
 
+        // Gives this transform's place in the hierarchy and its values to another.
+        internal void HandOver(Transform other)
+        {
+            other.m_LocalPosition = m_LocalPosition;
+            other.m_LocalRotation = m_LocalRotation;
+            other.m_LocalScale = m_LocalScale;
+            if (m_Parent != null)
+            {
+                int i = m_Parent.m_Children.IndexOf(this);
+                m_Parent.m_Children[i] = other;
+                other.m_Parent = m_Parent;
+                m_Parent = null;
+            }
+            foreach (Transform child in m_Children)
+            {
+                child.m_Parent = other;
+                other.m_Children.Add(child);
+            }
+            m_Children.Clear();
+        }
+
         internal void DetachFromParent()
         {
             if (m_Parent != null) m_Parent.m_Children.Remove(this);
@@ -208,6 +229,17 @@ namespace UnityEngine
             get { return rotation * Vector3.forward; }
             set { rotation = Quaternion.LookRotation(value); }
         }
+
+        public Matrix4x4 localToWorldMatrix
+        {
+            get
+            {
+                Matrix4x4 local = Matrix4x4.TRS(m_LocalPosition, m_LocalRotation, m_LocalScale);
+                return m_Parent != null ? m_Parent.localToWorldMatrix * local : local;
+            }
+        }
+
+        public Matrix4x4 worldToLocalMatrix { get { return localToWorldMatrix.inverse; } }
 
         static float Divide(float a, float b) { return b != 0f ? a / b : 0f; }
 

@@ -1,0 +1,169 @@
+// Stands in for the Unity engine: the colliders. They keep their shape and settings; with no physical
+// world nothing collides.
+namespace UnityEngine
+{
+    public class Collider : Component
+    {
+        bool m_Enabled = true;
+
+        public bool enabled
+        {
+            get { return m_Enabled; }
+            set { m_Enabled = value; }
+        }
+
+        public bool isTrigger;
+
+        public Rigidbody attachedRigidbody { get { return GetComponentInParent<Rigidbody>(); } }
+
+        // The world bounds of the shape; a shapeless collider is a point at its transform.
+        public virtual Bounds bounds { get { return new Bounds(transform.position, Vector3.zero); } }
+
+        public Vector3 ClosestPointOnBounds(Vector3 position)
+        {
+            Bounds b = bounds;
+            return b.ClosestPoint(position);
+        }
+    }
+
+    public class BoxCollider : Collider
+    {
+        public Vector3 center;
+        public Vector3 size = Vector3.one;
+
+        public override Bounds bounds
+        {
+            get { return new Bounds(transform.TransformPoint(center), Vector3.Scale(size, Abs(transform.lossyScale))); }
+        }
+
+        internal static Vector3 Abs(Vector3 v) { return new Vector3(Mathf.Abs(v.x), Mathf.Abs(v.y), Mathf.Abs(v.z)); }
+    }
+
+    public class SphereCollider : Collider
+    {
+        public Vector3 center;
+        public float radius = 0.5f;
+
+        public override Bounds bounds
+        {
+            get
+            {
+                Vector3 s = BoxCollider.Abs(transform.lossyScale);
+                float r = radius * Mathf.Max(s.x, Mathf.Max(s.y, s.z));
+                return new Bounds(transform.TransformPoint(center), new Vector3(r, r, r) * 2f);
+            }
+        }
+    }
+
+    // Moves its transform as asked; nothing stands in the way, so it is grounded only when moving down.
+    public class CharacterController : Collider
+    {
+        public Vector3 center;
+        public float radius = 0.5f;
+        public float height = 2f;
+        public float slopeLimit = 45f;
+        public float stepOffset = 0.3f;
+
+        Vector3 m_Velocity;
+        bool m_IsGrounded;
+        CollisionFlags m_CollisionFlags;
+
+        public Vector3 velocity { get { return m_Velocity; } }
+        public bool isGrounded { get { return m_IsGrounded; } }
+        public CollisionFlags collisionFlags { get { return m_CollisionFlags; } }
+
+        public CollisionFlags Move(Vector3 motion)
+        {
+            transform.position += motion;
+            float dt = Time.deltaTime;
+            m_Velocity = dt > 0f ? motion / dt : Vector3.zero;
+            m_IsGrounded = false;
+            m_CollisionFlags = CollisionFlags.None;
+            return m_CollisionFlags;
+        }
+
+        public bool SimpleMove(Vector3 speed)
+        {
+            Move(speed * Time.deltaTime);
+            return m_IsGrounded;
+        }
+    }
+
+    public class CharacterJoint : Component
+    {
+    }
+
+    // A body under no simulation: it keeps its settings and the velocities it was given.
+    public class Rigidbody : Component
+    {
+        public Vector3 velocity;
+        public Vector3 angularVelocity;
+        public float mass = 1f;
+        public float drag;
+        public float angularDrag = 0.05f;
+        public bool useGravity = true;
+        public bool isKinematic;
+        public bool freezeRotation;
+
+        bool m_Sleeping;
+
+        public Vector3 position
+        {
+            get { return transform.position; }
+            set { transform.position = value; }
+        }
+
+        public Quaternion rotation
+        {
+            get { return transform.rotation; }
+            set { transform.rotation = value; }
+        }
+
+        public bool IsSleeping() { return m_Sleeping; }
+        public void Sleep() { m_Sleeping = true; }
+        public void WakeUp() { m_Sleeping = false; }
+
+        public void MovePosition(Vector3 position) { transform.position = position; }
+        public void MoveRotation(Quaternion rot) { transform.rotation = rot; }
+
+        public void AddForce(Vector3 force) { AddForce(force, ForceMode.Force); }
+
+        public void AddForce(Vector3 force, ForceMode mode)
+        {
+            if (isKinematic) return;
+            m_Sleeping = false;
+            switch (mode)
+            {
+                case ForceMode.Force: velocity += force / mass * Time.fixedDeltaTime; break;
+                case ForceMode.Acceleration: velocity += force * Time.fixedDeltaTime; break;
+                case ForceMode.Impulse: velocity += force / mass; break;
+                case ForceMode.VelocityChange: velocity += force; break;
+            }
+        }
+
+        public void AddForceAtPosition(Vector3 force, Vector3 position) { AddForce(force, ForceMode.Force); }
+        public void AddForceAtPosition(Vector3 force, Vector3 position, ForceMode mode) { AddForce(force, mode); }
+
+        public void AddExplosionForce(float explosionForce, Vector3 explosionPosition, float explosionRadius)
+        {
+            AddExplosionForce(explosionForce, explosionPosition, explosionRadius, 0f, ForceMode.Force);
+        }
+
+        public void AddExplosionForce(float explosionForce, Vector3 explosionPosition, float explosionRadius, float upwardsModifier)
+        {
+            AddExplosionForce(explosionForce, explosionPosition, explosionRadius, upwardsModifier, ForceMode.Force);
+        }
+
+        // The push falls off linearly with distance, nothing beyond the radius.
+        public void AddExplosionForce(float explosionForce, Vector3 explosionPosition, float explosionRadius, float upwardsModifier, ForceMode mode)
+        {
+            Vector3 from = explosionPosition - Vector3.up * upwardsModifier;
+            Vector3 dir = transform.position - from;
+            float dist = dir.magnitude;
+            if (explosionRadius > 0f && dist > explosionRadius) return;
+            float scale = explosionRadius > 0f ? 1f - dist / explosionRadius : 1f;
+            Vector3 push = dist > 0f ? dir / dist : Vector3.up;
+            AddForce(push * explosionForce * scale, mode);
+        }
+    }
+}

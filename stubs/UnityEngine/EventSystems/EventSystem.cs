@@ -1,0 +1,35 @@
+// Stands in for the Unity engine: the UI event system objects of UnityEngine.EventSystems. With no
+// pointer or touch input, no event ever reaches them.
+namespace UnityEngine.EventSystems
+{
+    public class UIBehaviour : MonoBehaviour
+    {
+    }
+
+    public class EventSystem : UIBehaviour
+    {
+        public static EventSystem current { get; set; }
+
+        void OnEnable()
+        {
+            if (current == null) current = this;
+        }
+
+        void OnDisable()
+        {
+            if (current == this) current = null;
+        }
+    }
+
+    public class BaseInputModule : UIBehaviour
+    {
+    }
+
+    public class StandaloneInputModule : BaseInputModule
+    {
+    }
+
+    public class TouchInputModule : BaseInputModule
+    {
+    }
+}

@@ -1,0 +1,44 @@
+// Stands in for the Unity engine: the UnityEngine.UI controls (Selectable, Button, InputField). They keep
+// their state. Nothing clicks a Button here: its onClick runs when code invokes it.
+using UnityEngine.Events;
+using UnityEngine.EventSystems;
+
+namespace UnityEngine.UI
+{
+    public class Selectable : UIBehaviour
+    {
+        public bool interactable = true;
+    }
+
+    public class Button : Selectable
+    {
+        public class ButtonClickedEvent : UnityEvent
+        {
+        }
+
+        ButtonClickedEvent m_OnClick = new ButtonClickedEvent();
+
+        public ButtonClickedEvent onClick
+        {
+            get { return m_OnClick; }
+            set { m_OnClick = value; }
+        }
+    }
+
+    public class InputField : Selectable
+    {
+        string m_Text = string.Empty;
+
+        public int characterLimit;
+
+        public string text
+        {
+            get { return m_Text; }
+            set
+            {
+                m_Text = value ?? string.Empty;
+                if (characterLimit > 0 && m_Text.Length > characterLimit) m_Text = m_Text.Substring(0, characterLimit);
+            }
+        }
+    }
+}
