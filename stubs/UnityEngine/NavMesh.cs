@@ -71,6 +71,8 @@ namespace UnityEngine
             m_Velocity = Vector3.zero;
         }
 
+        public void Stop(bool stopUpdates) { Stop(); }
+
         public void ResetPath()
         {
             m_HasPath = false;
