@@ -28,6 +28,7 @@ namespace UnityEngine
         public Rigidbody rigidbody { get { return GetComponent<Rigidbody>(); } }
         public Renderer renderer { get { return GetComponent<Renderer>(); } }
         public Light light { get { return GetComponent<Light>(); } }
+        public Camera camera { get { return GetComponent<Camera>(); } }
 
         public string tag
         {

@@ -145,5 +145,8 @@ namespace UnityEngine
         }
 
         public void SetFloat(string propertyName, float value) { m_Floats[propertyName] = value; }
+
+        public int GetInt(string propertyName) { return (int)GetFloat(propertyName); }
+        public void SetInt(string propertyName, int value) { SetFloat(propertyName, value); }
     }
 }

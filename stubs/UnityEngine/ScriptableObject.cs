@@ -1,0 +1,7 @@
+// Stands in for the Unity engine: UnityEngine.ScriptableObject, a data asset made by scripts.
+namespace UnityEngine
+{
+    public class ScriptableObject : Object
+    {
+    }
+}
