@@ -76,7 +76,8 @@ namespace UnityEngine
         // A component alone (not its GameObject) goes: the life cycle ends, then it leaves its GameObject.
         internal override void DestroyNow()
         {
-            if (m_Destroyed) return;
+            if (m_Destroyed || m_Destroying) return;
+            m_Destroying = true;
             MonoBehaviour mb = this as MonoBehaviour;
             if ((object)mb != null)
             {

@@ -492,8 +492,9 @@ namespace UnityEngine
 
         internal override void DestroyNow()
         {
-            if (m_Destroyed) return;
+            if (m_Destroyed || m_Destroying) return;
             List<KeyValuePair<GameObject, bool>> tree = SnapshotActivity();
+            foreach (KeyValuePair<GameObject, bool> pair in tree) pair.Key.m_Destroying = true;
             foreach (KeyValuePair<GameObject, bool> pair in tree)
             {
                 foreach (Component c in pair.Key.m_Components.ToArray())

@@ -17,7 +17,8 @@ namespace UnityEngine
         int m_InstanceID;
         string m_Name;
         internal bool m_Destroyed;
-        internal bool m_DestroyPending;
+        // Set while its OnDisable/OnDestroy run, so a Destroy from inside them does nothing more.
+        internal bool m_Destroying;
 
         public HideFlags hideFlags;
 
@@ -129,7 +130,7 @@ namespace UnityEngine
                 copy.m_InstanceID = ++s_NextInstanceID;
                 TrackAsset(copy);
                 copy.m_Destroyed = false;
-                copy.m_DestroyPending = false;
+                copy.m_Destroying = false;
                 copy.name = original.name + "(Clone)";
                 return copy;
             }
@@ -328,7 +329,6 @@ namespace UnityEngine
                 Debug.LogError("Destroying the transform component is not permitted. Destroy the GameObject instead.");
                 return;
             }
-            obj.m_DestroyPending = true;
             PendingDestroy p;
             p.target = obj;
             p.time = Time.time + Math.Max(0f, t);
