@@ -1,0 +1,66 @@
+// Stand-in for NGUI's UIButton (the game's UI plug-in): a click runs its onClick list while it is enabled; it tints its widget.
+using System.Collections.Generic;
+using UnityEngine;
+
+public class UIButton : MonoBehaviour
+{
+	// The button whose onClick list is running.
+	public static UIButton current;
+
+	public List<EventDelegate> onClick = new List<EventDelegate>();
+
+	Color mDefaultColor;
+	bool mColorRead;
+	static readonly Color disabledColor = Color.grey;
+
+	// The widget's colour while enabled; read from the widget at first.
+	public Color defaultColor
+	{
+		get
+		{
+			if (!mColorRead) { UIWidget w = GetComponent<UIWidget>(); mDefaultColor = w != null ? w.color : Color.white; mColorRead = true; }
+			return mDefaultColor;
+		}
+		set { mDefaultColor = value; mColorRead = true; }
+	}
+
+	// Clickable when enabled with an enabled collider (or none).
+	public bool isEnabled
+	{
+		get
+		{
+			Collider c = GetComponent<Collider>();
+			return enabled && (c == null || c.enabled);
+		}
+		set
+		{
+			Collider c = GetComponent<Collider>();
+			if (c != null) c.enabled = value;
+			else enabled = value;
+			UpdateColor(value, true);
+		}
+	}
+
+	// Tints the widget with the colour of the button's state.
+	public void UpdateColor(bool immediate)
+	{
+		UpdateColor(isEnabled, immediate);
+	}
+
+	// Tints the widget with the enabled or disabled colour.
+	public void UpdateColor(bool shouldBeEnabled, bool immediate)
+	{
+		UIWidget w = GetComponent<UIWidget>();
+		Color c = defaultColor;
+		if (w != null) w.color = shouldBeEnabled ? c : disabledColor;
+	}
+
+	void OnClick()
+	{
+		if (!isEnabled) return;
+		UIButton before = current;
+		current = this;
+		EventDelegate.Execute(onClick);
+		current = before;
+	}
+}
