@@ -20,8 +20,6 @@ public class UIProgressBar : MonoBehaviour
 			float v = Mathf.Clamp01(value);
 			if (v == mValue) return;
 			mValue = v;
-			UISprite fill = foregroundWidget as UISprite;
-			if (fill != null) fill.fillAmount = v;
 			UIProgressBar before = current;
 			current = this;
 			EventDelegate.Execute(onChange);
