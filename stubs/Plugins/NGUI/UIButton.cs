@@ -9,8 +9,8 @@ public class UIButton : MonoBehaviour
 
 	public List<EventDelegate> onClick = new List<EventDelegate>();
 
-	Color mDefaultColor;
-	bool mColorRead;
+	[SerializeField] Color mDefaultColor;
+	[SerializeField] bool mColorRead;
 	static readonly Color disabledColor = Color.grey;
 
 	// The widget's colour while enabled; read from the widget at first.

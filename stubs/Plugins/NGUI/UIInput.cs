@@ -17,8 +17,8 @@ public class UIInput : MonoBehaviour
 	public KeyboardType keyboardType = KeyboardType.Default;
 	public List<EventDelegate> onChange = new List<EventDelegate>();
 
-	string mValue = "";
-	string mDefaultText = "";
+	[SerializeField] string mValue = "";
+	[SerializeField] string mDefaultText = "";
 
 	public bool isSelected { get { return selection == this; } }
 

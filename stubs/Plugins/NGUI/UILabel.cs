@@ -30,14 +30,20 @@ public class UILabel : UIWidget
 
 	public readonly UIGeometry geometry = new UIGeometry();
 
-	string mText = "";
-	int mFontSize = 16;
-	int mSpacingY;
-	Overflow mOverflow = Overflow.ShrinkContent;
+	[SerializeField] string mText = "";
+	[SerializeField] int mFontSize = 16;
+	[SerializeField] int mSpacingY;
+	[SerializeField] Overflow mOverflow = Overflow.ShrinkContent;
 	Vector2 mPrinted;
 	readonly List<Glyph> mGlyphs = new List<Glyph>();
 
 	struct Glyph { public Rect rect; public string url; }
+
+	// A copy lays its text out again.
+	void Awake()
+	{
+		MarkAsChanged();
+	}
 
 	public string text
 	{

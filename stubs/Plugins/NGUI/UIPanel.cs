@@ -3,7 +3,7 @@ using UnityEngine;
 
 public class UIPanel : UIRect
 {
-	float mAlpha = 1f;
+	[SerializeField] float mAlpha = 1f;
 
 	public int depth;
 	public UIDrawCall.Clipping clipping = UIDrawCall.Clipping.None;

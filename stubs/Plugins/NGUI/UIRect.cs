@@ -4,6 +4,7 @@ using UnityEngine;
 public abstract class UIRect : MonoBehaviour
 {
 	// One side's anchor: a point between the target's two edges (relative 0..1) plus a pixel offset.
+	[System.Serializable]
 	public class AnchorPoint
 	{
 		public Transform target;

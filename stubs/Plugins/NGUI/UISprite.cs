@@ -6,7 +6,7 @@ public class UISprite : UIWidget
 	public UIAtlas atlas;
 	public string spriteName;
 
-	float mFillAmount = 1f;
+	[SerializeField] float mFillAmount = 1f;
 
 	// How much of a filled sprite shows, 0..1.
 	public float fillAmount { get { return mFillAmount; } set { mFillAmount = Mathf.Clamp01(value); } }
