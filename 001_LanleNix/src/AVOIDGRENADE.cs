@@ -1,7 +1,6 @@
 using UnityEngine;
 using BehaviorDesigner.Runtime;
 using BehaviorDesigner.Runtime.Tasks;
-using AnimationBlending;
 
 /// <summary>
 /// Dodge played as timed stages: wait, turn on root motion, play the dodge, stop it, turn off root

@@ -1,7 +1,6 @@
 using UnityEngine;
 using BehaviorDesigner.Runtime;
 using BehaviorDesigner.Runtime.Tasks;
-using Pathfinding;
 
 /// <summary>
 /// Turns the soldier toward whatever sits under the screen centre and feeds the aim angles to the

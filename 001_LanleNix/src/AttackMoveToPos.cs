@@ -1,6 +1,5 @@
 using UnityEngine;
 using BehaviorDesigner.Runtime.Tasks;
-using AnimationBlending;
 
 /// <summary>
 /// Behaviour-tree step that walks the soldier to the cover in curMoveToBunker and fires at the

@@ -1,8 +1,6 @@
-using CodeStage.AntiCheat.ObscuredTypes;
 using IIPSMobile;
 using UnityEngine;
 using Apollo;
-using Thrift.Protocol;
 using System.Linq.Expressions;
 using CryptProj;
 

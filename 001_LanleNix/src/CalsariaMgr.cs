@@ -1,5 +1,4 @@
 using ArabicSupport;
-using SimpleJSON;
 using UnityEngine;
 
 /// <summary>

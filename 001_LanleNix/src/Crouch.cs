@@ -1,7 +1,6 @@
 using UnityEngine;
 using BehaviorDesigner.Runtime;
 using BehaviorDesigner.Runtime.Tasks;
-using AnimationBlending;
 
 /// <summary>
 /// Hides in cover for a time. Success comes after the duration; an event during that time gives

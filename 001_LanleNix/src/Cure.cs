@@ -1,7 +1,6 @@
 using UnityEngine;
 using BehaviorDesigner.Runtime;
 using BehaviorDesigner.Runtime.Tasks;
-using AnimationBlending;
 
 /// <summary>
 /// Heals with skill slot 0 in the hiding state and runs for the length the skill returns.

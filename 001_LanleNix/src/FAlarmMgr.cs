@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using protocol;
 using UnityEngine;
 using tdrStruct;
-using Pathfinding;
 using HLib;
 using IFix.Core;
 using Random = UnityEngine.Random;

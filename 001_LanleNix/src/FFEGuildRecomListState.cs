@@ -4,7 +4,6 @@ using ProtoTable;
 using USpeedUI;
 using USpeedUI.TooltipAndDialog;
 using USpeedUI.UWidgets;
-using Pathfinding.Serialization.JsonFx;
 using USpeedUI.MessageBox;
 
 /// <summary>

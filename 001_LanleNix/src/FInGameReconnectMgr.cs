@@ -1,7 +1,6 @@
 using System;
 using UnityEngine;
 using protocol;
-using ProtoBuf;
 
 // 游戏中的重连
 public class FInGameReconnectMgr

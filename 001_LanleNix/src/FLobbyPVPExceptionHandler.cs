@@ -1,5 +1,4 @@
 using UnityEngine;
-using ProtoBuf;
 using protocol;
 
 /// <summary>

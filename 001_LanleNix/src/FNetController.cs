@@ -3,7 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using protocol;
-using HutongGames.PlayMaker;
 
 public class FNetController : FAIController
 {

@@ -3,7 +3,6 @@ using System;
 using System.Collections.Generic;
 using GCGame.Table;
 using protocol;
-using Vectrosity;
 using System.Collections;
 
 public class FPlayerController : FController, ICreateUnitMonitor

@@ -3,7 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System.IO;
 using UnityEngine;
-using ProtoBuf;
 using PD.SDK;
 using tsf4g_tdr_csharp;
 using PathologicalGames;

@@ -11,7 +11,6 @@ using BehaviorDesigner.Runtime;
 using ClientLogProtect;
 using Player;
 using DashFire;
-using SLua;
 
 /// <summary>
 /// Owns the storage dialogs, registers itself with the front-end HUD and slides detail, sell and

@@ -5,7 +5,6 @@ using ClientLogProtect;
 using Player;
 using GMDP;
 using DashFire;
-using SLua;
 using protocol;
 using tsf4g_tdr_csharp;
 

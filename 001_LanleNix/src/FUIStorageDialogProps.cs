@@ -4,7 +4,6 @@ using AssetBundles;
 using ClientLogProtect;
 using Player;
 using DashFire;
-using SLua;
 using protocol;
 using tsf4g_tdr_csharp;
 

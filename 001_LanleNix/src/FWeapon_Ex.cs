@@ -1,6 +1,5 @@
 using UnityEngine;
 
-using LuaInterface;
 
 // slowWeapon
 public class FWeapon_Ex : FWeaponCSBase

@@ -1,6 +1,5 @@
 using UnityEngine;
 using Object = UnityEngine.Object;
-using LuaInterface;
 
 /*
  * 散弹枪处理类

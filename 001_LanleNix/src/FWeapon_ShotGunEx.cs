@@ -1,6 +1,5 @@
 using UnityEngine;
 
-using LuaInterface;
 
 public class FWeapon_ShotGunEx : FWeapon_ShotGun
 {

@@ -1,4 +1,3 @@
-using ProtoBuf;
 using protocol;
 using System;
 using UnityEngine;

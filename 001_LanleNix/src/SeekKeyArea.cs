@@ -1,4 +1,3 @@
-using Spine;
 using System.Collections.Generic;
 using UnityEngine;
 

@@ -1,6 +1,4 @@
 using UnityEngine;
-using Thrift.Protocol;
-using CodeStage.AntiCheat.ObscuredTypes;
 using CryptProj;
 using EMClient;
 using Hotfix.Utility;

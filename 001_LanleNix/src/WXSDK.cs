@@ -1,11 +1,9 @@
 using System;
 using System.Diagnostics;
-using CodeStage.AntiCheat.ObscuredTypes;
 using UnityEngine;
 using Debug = UnityEngine.Debug;
 using Object = UnityEngine.Object;
 using System.Reflection.Emit;
-using Thrift.Protocol;
 using System.Linq.Expressions;
 using CryptProj;
 

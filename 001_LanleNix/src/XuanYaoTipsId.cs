@@ -1,6 +1,5 @@
 using System.Diagnostics;
 using ASUtil;
-using Thrift.Protocol;
 using UnityEngine;
 using Debug = UnityEngine.Debug;
 using Object = UnityEngine.Object;

@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Xml;
 using System.Xml.Serialization;
-using ProtoBuf;
 using ACTION;
 
 namespace LanleNix

@@ -1,6 +1,5 @@
 using UnityEngine;
 using protocol;
-using ProtoBuf;
 
 namespace LanleNix
 {
