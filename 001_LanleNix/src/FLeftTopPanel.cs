@@ -6,7 +6,6 @@ using protocol.task;
 using protocol;
 
 using Holoville.HOTween;
-using Holoville.HOTween.Core;
 
 /// <summary>
 /// Top-left HUD bar: shows gold, diamond and energy labels and badges, routes button presses to

@@ -1,8 +1,6 @@
 using FSM_AI;
 using Holoville.HOTween;
-using Holoville.HOTween.Core;
 using Holoville.HOTween.Plugins;
-using Holoville.HOTween.Plugins.Core;
 using System;
 using System.Collections.Generic;
 using UnityEngine;

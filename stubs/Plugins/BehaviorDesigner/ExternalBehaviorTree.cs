@@ -1,0 +1,9 @@
+// Stand-in for Behavior Designer's ExternalBehaviorTree: a tree kept as an asset.
+using UnityEngine;
+
+namespace BehaviorDesigner.Runtime
+{
+    public class ExternalBehaviorTree : ScriptableObject
+    {
+    }
+}

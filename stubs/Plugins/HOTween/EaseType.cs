@@ -1,0 +1,8 @@
+// Stand-in for HOTween's EaseType.
+namespace Holoville.HOTween
+{
+    public enum EaseType
+    {
+        Linear
+    }
+}
