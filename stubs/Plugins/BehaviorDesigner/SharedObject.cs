@@ -1,0 +1,7 @@
+// Stand-in for Behavior Designer's SharedObject: a shared UnityEngine.Object.
+namespace BehaviorDesigner.Runtime
+{
+    public class SharedObject : SharedVariable<UnityEngine.Object>
+    {
+    }
+}
