@@ -3,7 +3,7 @@ using UnityEngine;
 
 namespace BehaviorDesigner.Runtime
 {
-    public class ExternalBehaviorTree : ScriptableObject
+    public class ExternalBehaviorTree : Object
     {
     }
 }
