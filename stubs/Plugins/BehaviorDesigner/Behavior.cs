@@ -27,7 +27,11 @@ namespace BehaviorDesigner.Runtime
         public void EnableBehavior()
         {
             if (BehaviorManager.instance == null)
-                new GameObject("Behavior Manager").AddComponent<BehaviorManager>();
+            {
+                GameObject manager = new GameObject("Behavior Manager");
+                DontDestroyOnLoad(manager);
+                manager.AddComponent<BehaviorManager>();
+            }
             BehaviorManager.instance.EnableBehavior(this);
         }
 
