@@ -1,9 +1,7 @@
 using UnityEngine;
 using System.Collections;
 using System;
-using GCloud;
 using com.tencent.tplay.comm;
-using com.tencent.tplay.net;
 public class FGameRoot : MonoBehaviour, IEventListener
 {
     public const int SKIP_UPDATE_TYPE_NONE = 0;

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using com.tencent.pandora;
 using protocol;
 using tsf4g_tdr;
 using tsf4g_tdr_csharp;

@@ -1,4 +1,3 @@
-using com.tencent.pandora;
 using protocol.support.version;
 using System;
 using UnityEngine;

@@ -203,7 +203,7 @@ public class FRechargeMgr : MonoBehaviour
         FPopMsgMgr.Instance.Show(2f, string.Empty);
 
         CSPayRelatedReq req = new CSPayRelatedReq();
-        req.bType = (byte)PAY_RELATED_TYPE.PAY_RELATED_TYPE_CHARGE;
+        req.bType = (byte)Pay_Related_Type.PAY_RELATED_TYPE_CHARGE_INFO;
 
         if (!string.IsNullOrEmpty(MSDK.Instance.loginRetInfo.payToken))
         {
@@ -235,7 +235,7 @@ public class FRechargeMgr : MonoBehaviour
         if (rechargeType == 2 || rechargeType == 1)
         {
             CSPayRelatedReq req = new CSPayRelatedReq();
-            req.bType = (byte)PAY_RELATED_TYPE.PAY_RELATED_TYPE_CHARGE;
+            req.bType = (byte)Pay_Related_Type.PAY_RELATED_TYPE_CHARGE_INFO;
 
             if (!string.IsNullOrEmpty(MSDK.Instance.loginRetInfo.payToken))
             {
@@ -311,7 +311,7 @@ public class FRechargeMgr : MonoBehaviour
         if (rechargeType == 2 || rechargeType == 1)
         {
             CSPayRelatedReq req = new CSPayRelatedReq();
-            req.bType = (byte)PAY_RELATED_TYPE.PAY_RELATED_TYPE_CHARGE;
+            req.bType = (byte)Pay_Related_Type.PAY_RELATED_TYPE_CHARGE_INFO;
 
             if (!string.IsNullOrEmpty(MSDK.Instance.loginRetInfo.payToken))
             {
@@ -359,7 +359,7 @@ public class FRechargeMgr : MonoBehaviour
         // Charge replies are used only when both the response info and the charge info are
         // present. Their reason decides whether the card is granted, was already owned, or the
         // request timed out.
-        if (body.bType == (int)PAY_RELATED_TYPE.PAY_RELATED_TYPE_CHARGE && body.stRespInfo != null && body.stRespInfo.stCharge != null)
+        if (body.bType == (int)Pay_Related_Type.PAY_RELATED_TYPE_CHARGE_INFO && body.stRespInfo != null && body.stRespInfo.stCharge != null)
         {
             FFileLogger.Log("[FRechargeMgr]::HandlePayRelatedRes res reason=" + body.stRespInfo.stCharge.bReason + " type=" + body.stRespInfo.stCharge.bType);
 
@@ -379,7 +379,7 @@ public class FRechargeMgr : MonoBehaviour
                     break;
             }
         }
-        else if (body.bType == (int)PAY_RELATED_TYPE.PAY_RELATED_TYPE_QUERY_QUALITY)
+        else if (body.bType == (int)Pay_Related_Type.PAY_RELATED_TYPE_QUERY_QUALITY)
         {
             canJoinSpecialMp = (body.stRespInfo.stQueryQualityRsp.chQualified==1);
             // Note the inverted tests: Wechat and bank are taken as allowed when their field is 0,
@@ -606,22 +606,22 @@ public class FRechargeMgr : MonoBehaviour
             float elapsedRealTime = RealTime.time - startPayTime;           
             FGlobalMiscData.Instance.BeaconUploadPayInfo(info.type, info.extErrorCode, elapsedRealTime);
 
-            switch ((MidasCallBackType)info.type)
+            switch ((MidasPayResultType)info.type)
             {
-                case MidasCallBackType.PAYRESULT_ERROR:
-                case MidasCallBackType.PAYRESULT_PARAMERROR:
+                case MidasPayResultType.PAY_ERROR:
+                case MidasPayResultType.PAY_INIT_ERROR:
                     HandleRechargeFail();
                     FPopMsgMgr.Instance.Show(POPMSG_TYPE.TIPS, FTableMgr.Instance.GetPopMsgStr(169), 2f, 0f, 0f);
                     break;
-                case MidasCallBackType.PAYRESULT_CANCEL:
+                case MidasPayResultType.PAY_CANCEL:
                     HandleRechargeFail();
                     break;
-                case MidasCallBackType.PAYRESULT_SUCC:
+                case MidasPayResultType.PAY_RET:
                     // DRMMpInfoSuccess rebuilds the recharge list, which also moves weekCard and
                     // monthCard to the new entries.
                     HandleRechargeSuccess(true);
                     break;
-                case MidasCallBackType.DRMMpInfoSuccess:
+                case MidasPayResultType.REQUEST_MP_RET:
                     RefreshRechargeData();
                     break;
             }
@@ -656,7 +656,7 @@ public class FRechargeMgr : MonoBehaviour
                 // Marks the refresh as pending so that HandleResNotify can time the diamond notice
                 // it brings back.
                 sendRefreshGemReqTime = Time.unscaledTime;
-                HandlePayRelatedReq((int)PAY_RELATED_TYPE.PAY_RELATED_TYPE_UPDATE_DIAMOND_CASH, false);
+                HandlePayRelatedReq((int)Pay_Related_Type.PAY_RELATED_TYPE_NOTIFY_GEM_CHANGE, false);
                 break;
         }
 
@@ -694,7 +694,7 @@ public class FRechargeMgr : MonoBehaviour
                 HandlePayPlatVipFail(curRechargeType);
                 break;
             default:
-                HandlePayRelatedReq((int)PAY_RELATED_TYPE.PAY_RELATED_TYPE_UPDATE_DIAMOND_CASH, false);
+                HandlePayRelatedReq((int)Pay_Related_Type.PAY_RELATED_TYPE_NOTIFY_GEM_CHANGE, false);
                 break;
         }
         curRechargeType = 0;

@@ -1,5 +1,4 @@
 using UnityEngine;
-using com.tencent.pandora;
 public class FRoomPlayerItem : MonoBehaviour
 {
     public UILabel txtLevel;

@@ -1,4 +1,3 @@
-using MSDKDotNet;
 using protocol;
 using UnityEngine;
 
