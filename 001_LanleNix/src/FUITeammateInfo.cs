@@ -373,7 +373,7 @@ public class FUITeammateInfo : MonoBehaviour
                     {
                         if (SpriteIcon)
                         {
-                            FUICommon.SetItemIcon((iss_uint)data.resId, SpriteIcon, 0, null);                            
+                            FUICommon.SetItemIcon((int)data.resId, SpriteIcon, 0, null);                            
                         }
 
                         if (LabelName)
@@ -699,7 +699,7 @@ public class FUITeammateInfo : MonoBehaviour
 
                         if (SpriteIcon)
                         {                    
-                            FUICommon.SetItemIcon((iss_uint)info.iResId, SpriteIcon, 0, null);
+                            FUICommon.SetItemIcon((int)info.iResId, SpriteIcon, 0, null);
                         }
 
                         if ((LabelName != null) && (record != null))
