@@ -246,8 +246,9 @@ namespace Apollo
         }
 
         /// <summary>
-        /// Takes the next whole packet into buffer and sets length to its size; length is 0 when
-        /// none arrived within timeout milliseconds.
+        /// Takes the next whole packet into buffer (length is its room on entry) and sets length to
+        /// the packet's size; length is 0 when none arrived within timeout milliseconds, or when the
+        /// packet does not fit (it then stays queued).
         /// </summary>
         public int Recv(byte[] buffer, ref int length, int timeout)
         {
@@ -276,7 +277,7 @@ namespace Apollo
             }
             if (frame > buffer.Length || frame > length)
             {
-                length = frame;
+                length = 0;
                 return Fail(TGCP_ERROR.TGCP_ERR_SHORT_BUF_FOR_READ, "packet of " + frame + " bytes");
             }
             Array.Copy(_recvData, FRAME_HEAD_SIZE, buffer, 0, frame);
