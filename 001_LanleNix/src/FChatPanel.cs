@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Text.RegularExpressions;
-using com.game.Public.Message;
-using com.game.SysAccess;
 using protocol;
 using UnityEngine;
 

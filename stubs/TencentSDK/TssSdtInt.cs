@@ -1,4 +1,4 @@
-// Stand-in for the TSS SDK's TssSdtInt: a int kept behind the anti-cheat guard; it stores and returns the value and converts as int does.
+// Stand-in for the TSS SDK's TssSdtInt: an int kept behind the anti-cheat guard; it stores and returns the value and converts as int does.
 public struct TssSdtInt
 {
     private int value;
