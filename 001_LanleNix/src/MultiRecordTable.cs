@@ -35,6 +35,27 @@ public partial class MultiRecordTable<T> where T : tsf4g_csharp_interface, new()
     }
 
     private List<List<T>> lstItems = new List<List<T>>();
+
+    /// <summary>
+    /// Reads a table file as RecordTable does; the records of one key make one entry, in the
+    /// order the keys first appear.
+    /// </summary>
+    public bool LoadTdrBin(ref byte[] bytes, int keySize)
+    {
+        lstItems.Clear();
+        mItemMap.Clear();
+        return TdrBin.Read<T>(bytes, keySize, name, delegate(ulong key, T record)
+        {
+            List<T> items = (List<T>)mItemMap[key];
+            if (items == null)
+            {
+                items = new List<T>();
+                mItemMap.Add(key, items);
+                lstItems.Add(items);
+            }
+            items.Add(record);
+        });
+    }
     public int Count{ get { return lstItems.Count; } }
 
     public List<T> GetRecord(int idx)

@@ -1,0 +1,74 @@
+using tsf4g_tdr_csharp;
+using System;
+using System.Collections.Generic;
+using System.Reflection;
+
+/// <summary>
+/// Reads the records of a table file (the layout RecordTable describes) through each record's
+/// own load.
+/// </summary>
+public static class TdrBin
+{
+    public const int HEAD_SIZE = 140;
+
+    private delegate TdrError.ErrorType LoadFunc<K>(K record, ref TdrReadBuf srcBuf, uint cutVer);
+
+    private static Dictionary<Type, Delegate> loaders = new Dictionary<Type, Delegate>();
+
+    private static LoadFunc<K> Loader<K>()
+    {
+        Delegate loader;
+        if (!loaders.TryGetValue(typeof(K), out loader))
+        {
+            MethodInfo method = typeof(K).GetMethod("load", new Type[] { typeof(TdrReadBuf).MakeByRefType(), typeof(uint) });
+            loader = (method == null) ? null : Delegate.CreateDelegate(typeof(LoadFunc<K>), null, method);
+            loaders[typeof(K)] = loader;
+        }
+        return (LoadFunc<K>)loader;
+    }
+
+    public static bool Read<K>(byte[] bytes, int keySize, string tableName, Action<ulong, K> onRecord) where K : new()
+    {
+        LoadFunc<K> load = Loader<K>();
+        if (load == null || bytes == null || bytes.Length < HEAD_SIZE || keySize < 1 || keySize > 8)
+        {
+            FDebug.LogError("TableData.LoadTdrBin: bad table. table name=" + tableName);
+            return false;
+        }
+
+        int count = BitConverter.ToInt32(bytes, 0);
+        int unitSize = BitConverter.ToInt32(bytes, 4);
+        uint cutVer = BitConverter.ToUInt32(bytes, 8);
+
+        TdrReadBuf buf = new TdrReadBuf(ref bytes, bytes.Length);
+        int offset = HEAD_SIZE;
+        for (int i = 0; i < count; i++)
+        {
+            if (offset + keySize > bytes.Length || buf.setposition(offset) != TdrError.ErrorType.TDR_NO_ERROR)
+            {
+                FDebug.LogError("TableData.LoadTdrBin: table is short. table name=" + tableName + " record=" + i);
+                return false;
+            }
+
+            // The key is sign-extended so an int id widened to ulong finds its record.
+            long key = 0;
+            for (int b = keySize - 1; b >= 0; b--)
+            {
+                key = (key << 8) | bytes[offset + b];
+            }
+            int shift = 64 - keySize * 8;
+            key = (key << shift) >> shift;
+
+            K record = new K();
+            TdrError.ErrorType ret = load(record, ref buf, cutVer);
+            if (ret != TdrError.ErrorType.TDR_NO_ERROR)
+            {
+                FDebug.LogError("TableData.LoadTdrBin: load record error " + ret + ". table name=" + tableName + " record=" + i);
+                return false;
+            }
+            onRecord((ulong)key, record);
+            offset = (unitSize > 0) ? offset + unitSize : buf.getUsedSize();
+        }
+        return true;
+    }
+}
