@@ -1220,7 +1220,7 @@ public class StorageModule
         {
             return null;
         }
-        return FTableMgr.Instance.skillBaseTable.FindRecord(avatar.iSkillID);
+        return FTableMgr.Instance.skillBaseTable.FindRecord(avatar.iAvatarSkillID);
     }
 
     #endregion

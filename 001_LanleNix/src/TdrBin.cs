@@ -1,7 +1,6 @@
+using tdrStruct;
 using tsf4g_tdr_csharp;
 using System;
-using System.Collections.Generic;
-using System.Reflection;
 
 /// <summary>
 /// Reads the records of a table file (the layout RecordTable describes) through each record's
@@ -11,26 +10,9 @@ public static class TdrBin
 {
     public const int HEAD_SIZE = 140;
 
-    private delegate TdrError.ErrorType LoadFunc<K>(K record, ref TdrReadBuf srcBuf, uint cutVer);
-
-    private static Dictionary<Type, Delegate> loaders = new Dictionary<Type, Delegate>();
-
-    private static LoadFunc<K> Loader<K>()
+    public static bool Read<K>(byte[] bytes, int keySize, string tableName, Action<ulong, K> onRecord) where K : tsf4g_csharp_interface, new()
     {
-        Delegate loader;
-        if (!loaders.TryGetValue(typeof(K), out loader))
-        {
-            MethodInfo method = typeof(K).GetMethod("load", new Type[] { typeof(TdrReadBuf).MakeByRefType(), typeof(uint) });
-            loader = (method == null) ? null : Delegate.CreateDelegate(typeof(LoadFunc<K>), null, method);
-            loaders[typeof(K)] = loader;
-        }
-        return (LoadFunc<K>)loader;
-    }
-
-    public static bool Read<K>(byte[] bytes, int keySize, string tableName, Action<ulong, K> onRecord) where K : new()
-    {
-        LoadFunc<K> load = Loader<K>();
-        if (load == null || bytes == null || bytes.Length < HEAD_SIZE || keySize < 1 || keySize > 8)
+        if (bytes == null || bytes.Length < HEAD_SIZE || keySize < 1 || keySize > 8)
         {
             FDebug.LogError("TableData.LoadTdrBin: bad table. table name=" + tableName);
             return false;
@@ -60,7 +42,7 @@ public static class TdrBin
             key = (key << shift) >> shift;
 
             K record = new K();
-            TdrError.ErrorType ret = load(record, ref buf, cutVer);
+            TdrError.ErrorType ret = record.load(ref buf, cutVer);
             if (ret != TdrError.ErrorType.TDR_NO_ERROR)
             {
                 FDebug.LogError("TableData.LoadTdrBin: load record error " + ret + ". table name=" + tableName + " record=" + i);
