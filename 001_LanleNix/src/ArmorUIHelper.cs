@@ -1,5 +1,4 @@
 using UnityEngine;
-using ProtoTable;
 
 /// <summary>
 /// Shop button state for one armor entry, chosen by ArmorUIHelper.GetCurBuyBtnState.

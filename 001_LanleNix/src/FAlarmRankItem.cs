@@ -1,4 +1,3 @@
-using ProtoTable;
 
 using UnityEngine;
 using protocol;
@@ -95,7 +94,7 @@ public class FAlarmRankItem : MonoBehaviour
 
             if (TextureWeaponIcon)
             {
-                ProtoTable.WeaponDetail_TssSdt weaponDetail = null;
+                WeaponDetail_TssSdt weaponDetail = null;
                 // The weapon shown for the local player is the main hand from storage, not from
                 // friend data.
                 PlayListDetail mainPlayerDetail = StorageModule.Instance.GetPlayerWeaponTakenInfo(StorageModule.Instance.GetMainRoleGID());

@@ -1,5 +1,4 @@
 using UnityEngine;
-using ProtoTable;
 
 /// <summary>
 /// One armor shop entry. The property setters touch the UI only when the value changes, so repeated

@@ -1,6 +1,5 @@
 using UnityEngine;
 using protocol;
-using ProtoTable;
 /// <summary>
 /// 好友状态
 /// </summary>

@@ -1,6 +1,5 @@
 using UnityEngine;
 using protocol;
-using ProtoTable;
 using USpeedUI;
 using USpeedUI.TooltipAndDialog;
 using USpeedUI.UWidgets;

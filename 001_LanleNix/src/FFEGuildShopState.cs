@@ -1,6 +1,5 @@
 using UnityEngine;
 using protocol;
-using ProtoTable;
 /// <summary>
 /// 商城状态
 /// </summary>

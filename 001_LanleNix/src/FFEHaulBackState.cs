@@ -1,6 +1,5 @@
 using UnityEngine;
 using protocol;
-using ProtoTable;
 
 /// <summary>
 /// 召回状态

@@ -7,7 +7,6 @@ using tsf4g_tdr_csharp;
 using USpeedUI;
 using USpeedUI.WordBoxRichText;
 using ResData;
-using ProtoTable;
 
 /// <summary>
 /// A single server-configured activity, keyed by its activity id. args is a copy of the config's

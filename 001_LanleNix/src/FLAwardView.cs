@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections.Generic;
 using tsf4g_tdr_csharp;
 using protocol;
-using ProtoTable;
 
 /// <summary>
 /// Plain data holder for one award entry; nothing in the shown code reads or writes it.

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using FNetWork;
 using protocol;
 using ResData;
 using UnityEngine;

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using tsf4g_tdr_csharp;
-using ProtoTable;
 using UnityEngine;
 using Protocol;
 

@@ -1,7 +1,6 @@
 using Protocol;
 using tsf4g_tdr_csharp;
 using UnityEngine;
-using ProtoTable;
 
 /// <summary>
 /// Matchmaking wait screen. It starts hidden, and Show or a match event drives its lifecycle;

@@ -3,7 +3,6 @@ using System;
 using System.Collections.Generic;
 using System.Text;
 using protocol;
-using ProtoTable;
 
 /// <summary>
 /// This class is for create pickup and management offlinepaw when just offline pvp

@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using ProtoTable;
 
 public class FPVPPropConsumDetail : MonoBehaviour
 {

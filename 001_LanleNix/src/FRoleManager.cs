@@ -1,6 +1,5 @@
 using UnityEngine;
 using tsf4g_tdr_csharp;
-using ProtoTable;
 using tdrStruct;
 using protocol;
 using Mobalize;

@@ -155,6 +155,9 @@ public class FTableMgr
     public RecordTable<ResOfflineAIConfig> OfflineAITable;
     public RecordTable<ResourcePathIDMap> resourcePathIDMap;
     public RecordTable<ResSkipChlg> skipChlgCfg;
+    public RecordTable<ResWeaponDecomposQuality> weaponDecomposQualityTable;
+    public RecordTable<ResWeaponWidgetUpgrade> weaponWidgetUpgradeTable;
+    public RecordTable<ResWeaponLevelUpCost> weaponLevelUpCostTable;
 
     public FUnitTypeHelper unitTypeHelper;
 
@@ -294,6 +297,9 @@ public class FTableMgr
         OfflineAITable = RecordTable<ResOfflineAIConfig>.LoadTable<ResOfflineAIConfig>("ResOfflineAIConfig", KEY_SIZE);
         resourcePathIDMap = RecordTable<ResourcePathIDMap>.LoadTable<ResourcePathIDMap>("ResourcePathIDMap", KEY_SIZE);
         skipChlgCfg = RecordTable<ResSkipChlg>.LoadTable<ResSkipChlg>("ResSkipChlg", KEY_SIZE);
+        weaponDecomposQualityTable = RecordTable<ResWeaponDecomposQuality>.LoadTable<ResWeaponDecomposQuality>("ResWeaponDecomposQuality", KEY_SIZE);
+        weaponWidgetUpgradeTable = RecordTable<ResWeaponWidgetUpgrade>.LoadTable<ResWeaponWidgetUpgrade>("ResWeaponWidgetUpgrade", KEY_SIZE);
+        weaponLevelUpCostTable = RecordTable<ResWeaponLevelUpCost>.LoadTable<ResWeaponLevelUpCost>("ResWeaponLevelUpCost", KEY_SIZE);
         pvpRankLevelCfg = ResPvpRankLevelCfgTable;
         FResourceMgr.Instance.UnloadXmlBin();
 

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using GameData;
 using Phantom;
-using ProtoTable;
 using UnityEngine;
 using UI;
 

@@ -1,7 +1,6 @@
 using protocol;
 using UnityEngine;
 using tsf4g_tdr_csharp;
-using ProtoTable;
 
 /// <summary>
 /// Popup for a competition grade change. It registers itself on the HUD in Awake and stays inactive

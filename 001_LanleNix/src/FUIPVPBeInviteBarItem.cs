@@ -2,7 +2,6 @@ using protocol;
 
 using UnityEngine;
 using tsf4g_tdr_csharp;
-using ProtoTable;
 
 
 /// <summary>

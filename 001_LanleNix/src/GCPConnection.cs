@@ -3,7 +3,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 
-using FNet;
 
 /// <summary>
 /// Gateway connection over TGCP. Opening, per-frame event pumping and teardown all go through
@@ -303,7 +302,7 @@ public class GCPConnection : ConnectionBase
 
         SendInfo msg = _sendQueue.Peek();
         int sendLength = 0;
-        tsf4g_tdr_csharp.TdrError.ErrorType errType = TdrUtil.MsgToBuffer(msg, _sendBuffer, out sendLength);
+        tsf4g_tdr_csharp.TdrError.ErrorType errType = TdrUtil.MsgToBuffer(msg, _sendBuffer, ref sendLength);
         if (errType != tsf4g_tdr_csharp.TdrError.ErrorType.TDR_NO_ERROR)
         {
             FFileLogger.LogError("TdrUnil Msg to Buffer failed: " + errType + " msg:" + msg.msgID);
@@ -353,7 +352,7 @@ public class GCPConnection : ConnectionBase
         // it.
         recvInfo.msgBody = new protocol.CSMsgBody(); //缺了这个ui 注册接口不起作用
         recvInfo.len = recvLength;
-        tsf4g_tdr_csharp.TdrError.ErrorType errType = TdrUtil.BufferToMsg(out recvInfo.msgID, out recvInfo.msgBody, _recvBuffer, recvLength);
+        tsf4g_tdr_csharp.TdrError.ErrorType errType = TdrUtil.BufferToMsg(ref recvInfo.msgID, ref recvInfo.msgBody, _recvBuffer, recvLength);
         if (errType != tsf4g_tdr_csharp.TdrError.ErrorType.TDR_NO_ERROR)
         {
             FFileLogger.LogError("Unpack Msg fail: " + (protocol.MsgID)recvInfo.msgID + "  len:" + recvLength + "  error:" + errType);

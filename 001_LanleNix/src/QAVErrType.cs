@@ -1,5 +1,4 @@
 using UnityEngine;
-using ProtoTable;
 
 /// <summary>
 /// Audio/video SDK result codes. 0 is success and every failure is negative.
