@@ -2,7 +2,6 @@ using IIPSMobile;
 using UnityEngine;
 using Apollo;
 using System.Linq.Expressions;
-using CryptProj;
 
 
 /// <summary>

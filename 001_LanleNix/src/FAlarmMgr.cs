@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using protocol;
 using UnityEngine;
 using tdrStruct;
-using HLib;
-using IFix.Core;
 using Random = UnityEngine.Random;
 
 /// <summary>

@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections.Generic;
 using System;
 using tsf4g_tdr_csharp;
-using goa;
 
 /// <summary>
 /// Values map to how a stage marker is drawn on the skip map; the order matters if the numeric

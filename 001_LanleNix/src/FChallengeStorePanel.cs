@@ -1,5 +1,4 @@
 using UnityEngine;
-using table;
 using protocol.protoclient;
 using protocol;
 using FightShop;

@@ -1,6 +1,5 @@
 using protocol;
 using System;
-using UILib;
 using UnityEngine;
 
 /// <summary>

@@ -1,5 +1,4 @@
 using UnityEngine;
-using FetaEngine;
 
 /// <summary>
 /// Front-end state for the VIP shop. It opens the store panel on a chosen tab and shows purchase

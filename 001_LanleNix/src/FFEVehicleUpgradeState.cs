@@ -1,4 +1,3 @@
-using FetaEngine;
 
 /// <summary>
 /// Shows the vehicle upgrade panel with the top-left bar on and the bottom-left bar off. Entry

@@ -1,4 +1,3 @@
-using FetaEngine;
 
 /// <summary>
 /// Shows the vehicle weapon upgrade panel. The side bars are touched only when present, and the

@@ -1,4 +1,3 @@
-using FetaEngine;
 
 /// <summary>
 /// 武器对比强化界面

@@ -1,4 +1,3 @@
-using FetaEngine;
 
 public class FFEWeaponDrawState : FFEStateBase
 {

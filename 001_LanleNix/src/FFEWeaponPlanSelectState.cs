@@ -1,4 +1,3 @@
-using FetaEngine;
 
 /// <summary>
 /// Weapon plan selection screen. It reads FFrontEndHUD.Instance without a null check, so the HUD

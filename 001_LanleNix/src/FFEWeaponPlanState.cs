@@ -1,5 +1,4 @@
 using UnityEngine;
-using FetaEngine;
 
 /// <summary>
 /// Entry fails with a logged error when the HUD or the plan panel is missing.

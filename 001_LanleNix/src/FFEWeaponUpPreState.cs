@@ -1,5 +1,4 @@
 using System;
-using FetaEngine;
 
 /// <summary>
 /// 可升级武器展示

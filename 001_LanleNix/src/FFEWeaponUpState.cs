@@ -1,5 +1,4 @@
 using System;
-using FetaEngine;
 
 /// <summary>
 /// 武器强化升星

@@ -1,5 +1,4 @@
 using System;
-using FetaEngine;
 
 public class FFEWelfareState : FFEStateBase
 {

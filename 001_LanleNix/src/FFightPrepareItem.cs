@@ -1,5 +1,3 @@
-using ArchDesignN;
-using assembly_cs_DynamicScripts;
 using System;
 using UnityEngine;
 

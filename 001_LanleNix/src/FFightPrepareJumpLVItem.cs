@@ -1,7 +1,4 @@
 using UnityEngine;
-using ArchDesignN;
-using Markov;
-using assembly_cs_DynamicScripts;
 
 /// <summary>
 /// Time-limited skip item for challenge levels. Its resource id and shop id are fixed, and the

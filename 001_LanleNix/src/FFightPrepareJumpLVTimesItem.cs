@@ -1,7 +1,4 @@
 using UnityEngine;
-using ArchDesignN;
-using Markov;
-using assembly_cs_DynamicScripts;
 using System;
 
 /// <summary>

@@ -4,7 +4,6 @@ using System.Collections;
 using System.Collections.Generic;
 using protocol;
 using UnityEngine;
-using GameCmd;
 using UnityEngine.UI;
 
 /// <summary>

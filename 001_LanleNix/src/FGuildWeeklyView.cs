@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using FAudio;
 using FightShop;
 using UnityEngine;
 

@@ -1,6 +1,5 @@
 using UnityEngine;
 using ResData;
-using DataTable;
 using System.Collections.Generic;
 
 /// <summary>

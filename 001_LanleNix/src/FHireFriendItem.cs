@@ -1,4 +1,3 @@
-using Eden;
 using UnityEngine;
 
 public class FHireFriendItem : MonoBehaviour
@@ -170,7 +169,7 @@ public class FHireFriendItem : MonoBehaviour
         if (txtLevel)
             txtLevel.text = "LV." + friendInfo.stRoleBaseInfo.iLevel.ToString();
         if (txtName)
-            txtName.text = Eden.FTableMgr.BytesToString(ref friendInfo.stRoleBaseInfo.szName);
+            txtName.text = FTableMgr.BytesToString(ref friendInfo.stRoleBaseInfo.szName);
         if (txtStrength)
             txtStrength.text = friendInfo.stPowerInfo.dwCombatPower.ToString();
         if (txtWeaponPower)

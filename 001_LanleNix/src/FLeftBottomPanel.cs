@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using tutorial.guide;
 using protocol;
 
 public class FLeftBottomPanel : MonoBehaviour,IEventListener

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Engine;
 
 /// <summary>
 /// Incoming-threat icon: shows one warning sprite, hides it after maxDisplayTime, and hides it

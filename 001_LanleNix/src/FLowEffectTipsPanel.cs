@@ -1,6 +1,5 @@
 using UnityEngine;
 
-using Engine;
 using System;
 
 /// <summary>

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System;
-using Data;
 using protocol;
 using System.Collections.Generic;
 

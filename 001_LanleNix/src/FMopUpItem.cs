@@ -1,6 +1,4 @@
 using UnityEngine;
-using Game;
-using TF;
 
 /// <summary>
 /// Reward row inside a scroll view. Its effect turns off once the row extends past the panel edges.

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using protocol;
 using tsf4g_tdr;
 using tsf4g_tdr_csharp;
-using HLClient;
 
 /// <summary>
 /// Sweep panel for an already cleared sub-level. It validates VIP level, attempts, tickets, energy

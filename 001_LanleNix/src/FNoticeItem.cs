@@ -1,6 +1,5 @@
 using UnityEngine;
 using protocol;
-using Data;
 
 /// <summary>
 /// Notice list entry whose detail button opens the shared notice panel, creating it on first use.

@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using tdrStruct;
 using protocol;
 using Random=UnityEngine.Random;
-using FSDKPersist;
 
 //manager the data && logic
 public class FPVETeamEntrancePanel : MonoBehaviour, IEventListener

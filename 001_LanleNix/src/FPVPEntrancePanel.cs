@@ -1,7 +1,6 @@
 using System;
 using System.Text;
 using UnityEngine;
-using UIWidgets;
 using protocol;
 using tdrStruct;
 using tsf4g_csharp;

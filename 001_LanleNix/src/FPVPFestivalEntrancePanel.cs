@@ -1,4 +1,3 @@
-using FNet;
 using protocol;
 using UnityEngine;
 

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using tsf4g_tdr_csharp;
 using UnityEngine;
-using Protocol;
 
 /// <summary>
 /// In-match score and timer panel, shown only in PVP mode; it hides itself in Awake otherwise. It

@@ -1,4 +1,3 @@
-using Protocol;
 using tsf4g_tdr_csharp;
 using UnityEngine;
 

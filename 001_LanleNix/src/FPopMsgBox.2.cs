@@ -1,5 +1,4 @@
 using UnityEngine;
-using Data;
 
 /// <summary>
 /// Modal confirm/cancel box that slides in from y 800. After it slides out it hides and asks the

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Data;
 
 /// <summary>
 /// Stamina give/refuse dialog. Give mode shows the friend's nickname and icon when the gid is a

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using Game;
 
 /// <summary>
 /// Reward info panel for one sub-level. Init runs lazily on the first SetData or Show, so those

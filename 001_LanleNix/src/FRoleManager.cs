@@ -2,10 +2,8 @@ using UnityEngine;
 using tsf4g_tdr_csharp;
 using tdrStruct;
 using protocol;
-using Mobalize;
 using System;
 using Utility;
-using HelperFunc;
 
 public class FRoleManager : MonoBehaviour, IEventListener
 {

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Game;
 
 /// <summary>
 /// Registers itself with FFrontEndHUD on Awake and clears that reference on destroy.

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Game;
 
 /// <summary>
 /// Counts a UILabel up to a target score, one step every addScoreSpeed seconds of real time, and

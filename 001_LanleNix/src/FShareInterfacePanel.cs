@@ -1,5 +1,3 @@
-using HLibrary;
-using Battle;
 using System;
 using protocol;
 using UnityEngine;

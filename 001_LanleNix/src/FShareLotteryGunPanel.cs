@@ -1,8 +1,6 @@
 using System;
 using UnityEngine;
 using tdrStruct;
-using HLibrary;
-using platform;
 using protocol;
 /// <summary>
 /// Showcase panel for a won weapon. It shows the owner's icon and name, the weapon's level, current

@@ -1,10 +1,7 @@
 using System;
 using UnityEngine;
 using tdrStruct;
-using HLibrary;
-using platform;
 using protocol;
-using Battle;
 /// <summary>
 /// Showcase panel for a won mercenary. It shows name, body art, computed power, quality stars and
 /// the first skill of its quality tier.

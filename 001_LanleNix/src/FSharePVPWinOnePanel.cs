@@ -1,7 +1,6 @@
 using UnityEngine;
 using protocol.game;
 using tsf4g_tdr_csharp;
-using DataTable;
 
 /// <summary>
 /// Win-screen share card for the one-side PVP result; shows both teams and captures after

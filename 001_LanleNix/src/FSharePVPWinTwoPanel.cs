@@ -1,7 +1,6 @@
 using UnityEngine;
 using protocol.game;
 using tsf4g_tdr_csharp;
-using DataTable;
 
 /// <summary>
 /// Same layout and flow as the one-side PVP card, but registers as sharePVPWinTwo and uses

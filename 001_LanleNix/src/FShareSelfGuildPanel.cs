@@ -1,9 +1,6 @@
 using UnityEngine;
 using protocol.game;
 using tsf4g_tdr_csharp;
-using DataTable;
-using AccountInfo;
-using FinalSDKJar;
 
 /// <summary>
 /// Front-end share card for the player's own guild, captured after shareSelfGuildTime seconds.

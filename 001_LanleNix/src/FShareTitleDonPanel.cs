@@ -1,6 +1,5 @@
 using UnityEngine;
 using tsf4g_tdr_csharp;
-using DataTable;
 
 /// <summary>
 /// Front-end share card for an earned title, showing the medal and the equipped main and off-hand

@@ -1,7 +1,6 @@
 using UnityEngine;
 using System;
 using protocol;
-using behaviac;
 using System.Collections.Generic;
 using System.Text;
 

@@ -1,4 +1,3 @@
-using TelneTro.Data.GlobalConfig;
 using UnityEngine;
 
 /// <summary>

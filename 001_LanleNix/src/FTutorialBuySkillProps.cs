@@ -1,6 +1,4 @@
 using System.Collections.Generic;
-using GameData;
-using Phantom;
 using UnityEngine;
 using UI;
 

@@ -1,4 +1,3 @@
-using App.Module.Plugins;
 using System;
 using System.Collections.Generic;
 using tdrStruct;

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System;
-using Mono.Xml;
 using System.Xml.XPath;
 using System.Security;
 

@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Text;
 using UnityEngine;
-using DataTable;
-using ClientServiceCommon;
 
 public class FTutorialHelp : FTutorialPhase
 {

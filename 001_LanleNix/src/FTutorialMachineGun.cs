@@ -1,4 +1,3 @@
-using Utils;
 using Object = UnityEngine.Object;
 using System;
 using UnityEngine;

@@ -1,4 +1,3 @@
-using Qarth;
 using UnityEngine;
 using System.Collections.Generic;
 

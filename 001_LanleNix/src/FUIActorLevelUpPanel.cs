@@ -1,4 +1,3 @@
-using Qarth;
 using System;
 using UnityEngine;
 

@@ -1,5 +1,4 @@
 using UnityEngine;
-using HLibrary;
 using System;
 using System.Linq;
 using System.Text;

@@ -5,9 +5,6 @@ using tdr;
 using tdrType;
 using tdrStruct;
 using tdrUnion;
-using MWMiscDataStruct;
-using MWMiscDataUnion;
-using onlinetest;
 
 public class FUICommon : MonoBehaviour {
 

@@ -2,7 +2,6 @@ using UnityEngine;
 using protocol;
 using UI;
 using tsf4g_tdr_csharp;
-using ASpeedGame.Data.GameMode;
 using config;
 using tdrStruct;
 

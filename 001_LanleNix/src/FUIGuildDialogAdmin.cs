@@ -1,5 +1,4 @@
 using UnityEngine;
-using TNetSdk;
 
 /// <summary>
 /// Member management dialog for the member held in FGuildManager.Instance.mCurSelectMember; a value

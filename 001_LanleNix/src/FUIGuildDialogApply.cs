@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using TNetSdk;
 
 /// <summary>
 /// 加入申请

@@ -2,7 +2,6 @@ using protocol;
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using FSerialize;
 
 /// <summary>
 /// Guild ranking screen with three tabs (overall, battle, second contest). Each tab owns its own

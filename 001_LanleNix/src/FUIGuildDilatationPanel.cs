@@ -1,5 +1,3 @@
-using FSerialize;
-using FreeMessage;
 using UnityEngine;
 
 /// <summary>

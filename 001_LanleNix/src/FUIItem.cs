@@ -5,8 +5,6 @@ using tdr;
 using tdrType;
 using tdrStruct;
 using tdrUnion;
-using MWMiscDataStruct;
-using MWMiscDataUnion;
 
 public class FUIItem : MonoBehaviour
 {

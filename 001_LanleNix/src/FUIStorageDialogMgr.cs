@@ -6,11 +6,7 @@ using UnityEngine.UI;
 using protocol;
 using tsf4g_csharp;
 using tsf4g_tdr_csharp;
-using AssetBundles;
 using BehaviorDesigner.Runtime;
-using ClientLogProtect;
-using Player;
-using DashFire;
 
 /// <summary>
 /// Owns the storage dialogs, registers itself with the front-end HUD and slides detail, sell and

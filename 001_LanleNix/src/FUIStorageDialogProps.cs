@@ -1,9 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using AssetBundles;
-using ClientLogProtect;
-using Player;
-using DashFire;
 using protocol;
 using tsf4g_tdr_csharp;
 

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using Engine.Utility;
 using tsf4g_tdr_csharp;
 using tdrStruct;
 using protocol;

@@ -1,10 +1,5 @@
 using System;
 using System.Collections.Generic;
-using ASpeedGame.Data;
-using ASpeedGame.Data.GameMode;
-using ASpeedGame.Data.ScriptConfig;
-using ASpeedGame.Data.TutorialConfig;
-using Battle;
 using UnityEngine;
 using protocol;
 

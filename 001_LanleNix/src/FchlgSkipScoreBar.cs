@@ -1,5 +1,4 @@
 using UnityEngine;
-using Game;
 
 /// <summary>
 /// Score label that pops from a scale of 1.5 back to 1 whenever the value changes. Setting the same

@@ -1,5 +1,4 @@
 using System.IO;
-using BradeTor.Plugin.GameToolKit;
 using LitJson;
 using UnityEngine;
 

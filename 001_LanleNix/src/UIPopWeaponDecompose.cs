@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using tdrStruct;
 using protocol;
-using StoreBuyProtocol;
 
 public class UIPopWeaponDecompose : MonoBehaviour, IEventListener
 {

@@ -1,7 +1,4 @@
 using UnityEngine;
-using CryptProj;
-using EMClient;
-using Hotfix.Utility;
 
 /// <summary>
 /// Field names are lowercase to match the keys of the deep link response, so renaming them would

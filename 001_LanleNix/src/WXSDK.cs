@@ -5,7 +5,6 @@ using Debug = UnityEngine.Debug;
 using Object = UnityEngine.Object;
 using System.Reflection.Emit;
 using System.Linq.Expressions;
-using CryptProj;
 
 /// <summary>
 /// Only eFlag_Succ (0) means success and eFlag_Error is -1; the other codes are grouped by range:

@@ -1,6 +1,5 @@
 using UnityEngine;
 using protocol;
-using DataTable;
 
 /// <summary>
 /// List entry whose click toggles its selection flag and reports targetResID when selected, or 0

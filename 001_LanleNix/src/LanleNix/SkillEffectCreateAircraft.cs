@@ -1,6 +1,5 @@
 using UnityEngine;
 using protocol;
-using Utils;
 
 namespace LanleNix
 {
