@@ -337,7 +337,7 @@ public class FBookView : MonoBehaviour
         {
             // The lists are shared by reference, so the bound count must be refreshed whenever a
             // list is rebuilt.
-            bookScrollView.BindDataSource(tabList.Count, new UpdateItemByIndex(UpdateWeaponSlot), 0);
+            bookScrollView.BindDataSource(tabList.Count, new FListView.UpdateItemByIndex(UpdateWeaponSlot), 0);
         }
     }
 
@@ -541,7 +541,7 @@ public class FBookView : MonoBehaviour
         List<int> tabList = GetLansquenetTabList(mLansquenetTabIndex);
         if (tabList != null && bookScrollView != null)
         {
-            bookScrollView.BindDataSource(tabList.Count, new UpdateItemByIndex(UpdateLansquenetSlot), 0);
+            bookScrollView.BindDataSource(tabList.Count, new FListView.UpdateItemByIndex(UpdateLansquenetSlot), 0);
         }
     }
 

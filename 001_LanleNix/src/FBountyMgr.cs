@@ -532,12 +532,12 @@ public class FBountyMgr : MonoBehaviour
     /// <returns></returns>
     public bool CheckBountyLock()
     {
-        if (FGlobalMiscData.Instance.CheckFuncForbid((uint)FuncUnlockThresId.SOLOBET ))
+        if (FGlobalMiscData.Instance.CheckFuncForbid((int)FuncUnlockThresId.SOLOBET ))
         {
             return true;
         }
 
-        if (FGlobalMiscData.Instance.CheckFuncLock((uint)FuncUnlockThresId.SOLOBET))
+        if (FGlobalMiscData.Instance.CheckFuncLock((int)FuncUnlockThresId.SOLOBET))
         {
             return true;
         }

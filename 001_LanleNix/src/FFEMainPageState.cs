@@ -904,7 +904,7 @@ public class FFEMainPageState : FFEStateBase
                     FPVPManger.Instance.RoomMgr.ClearRoomData();
                     FPVPManger.Instance.ResetPvpData(false, true);
                     FFEStateManager.Instance.ResetState(typeof(FFETaskSysState));
-                    if (FMatchGCPConnection.Instance.GetNetState() != GCPConnectionState.NONE)
+                    if (FMatchGCPConnection.Instance.GetNetState() != NetState.Disconnected)
                     {
                         FPVPManger.Instance.JoinManager.DisconnectPVPServer();
                     }
@@ -938,7 +938,7 @@ public class FFEMainPageState : FFEStateBase
             case EExitGameType.Competition:
                 {
                     FFEStateManager.Instance.ResetState(typeof(FFECompetitionState));
-                    if (FMatchGCPConnection.Instance.GetNetState() != GCPConnectionState.NONE)
+                    if (FMatchGCPConnection.Instance.GetNetState() != NetState.Disconnected)
                     {
                         FPVPManger.Instance.JoinManager.DisconnectPVPServer();
                     }
@@ -947,7 +947,7 @@ public class FFEMainPageState : FFEStateBase
             case EExitGameType.Bounty:
                 {
                     FFEStateManager.Instance.ResetState(typeof(FFECompetitionTotalState));
-                    if (FMatchGCPConnection.Instance.GetNetState() != GCPConnectionState.NONE)
+                    if (FMatchGCPConnection.Instance.GetNetState() != NetState.Disconnected)
                     {
                         FPVPManger.Instance.JoinManager.DisconnectPVPServer();
                     }

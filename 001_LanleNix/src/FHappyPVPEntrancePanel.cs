@@ -1,6 +1,7 @@
 using UnityEngine;
 using ResData;
 using System.Collections.Generic;
+using protocol;
 
 /// <summary>
 /// Entrance panel for the casual versus modes. The solo buttons start a match right away, and the

@@ -663,7 +663,7 @@ public class FPVPUIRoomListPanel : MonoBehaviour,IEventListener
     {
         // Being still in the connecting state counts as not connected: a tip is shown and the
         // panel leaves PVP.
-        if (FMatchGCPConnection.Instance.GetNetState() == MatchGCPNetState.MATCHGCP_NETSTATE_CONNECTINT)
+        if (FMatchGCPConnection.Instance.GetNetState() == NetState.Connecting)
         {
             FPopMsgMgr.Instance.Show(POPMSG_TYPE.TIPS, FTableMgr.Instance.GetPopMsgStr(700267), 2);
             ReturnBtnClick();

@@ -30,7 +30,7 @@ public class FScrollView : MonoBehaviour
     [HideInInspector]
     public int iplayerData;
 
-    UpdateItemByIndex callback;
+    FListView.UpdateItemByIndex callback;
 
     UpdateScrollList updateScrollList;
 
@@ -334,7 +334,7 @@ public class FScrollView : MonoBehaviour
     }
 
     //绑定数据列表
-    public void BindDataSource(int count, UpdateItemByIndex callback, int toIndex = 0)
+    public void BindDataSource(int count, FListView.UpdateItemByIndex callback, int toIndex = 0)
     {
         if (scrollView == null)
         {
@@ -957,7 +957,7 @@ public class FScrollView : MonoBehaviour
     }
 
     //进度条所有显示格子淡出和淡入接口
-    public void OnRestItemTweenToStart(UpdateItemByIndex fadeInCall)
+    public void OnRestItemTweenToStart(FListView.UpdateItemByIndex fadeInCall)
     {
         //所有显示格子淡入
         if (fadeInCall != null)
@@ -971,7 +971,7 @@ public class FScrollView : MonoBehaviour
     }
 
     //进度条所有显示格子淡出和淡入接口
-    public void ScrllViewItemFadeIn(UpdateItemByIndex fadeInCall)
+    public void ScrllViewItemFadeIn(FListView.UpdateItemByIndex fadeInCall)
     {
         if (fadeInCall != null)
         {
@@ -984,7 +984,7 @@ public class FScrollView : MonoBehaviour
     }
 
     //进度条所有显示格子淡出和淡入接口
-    public void ScrllViewItemFadeOut(UpdateItemByIndex fadeOutCall)
+    public void ScrllViewItemFadeOut(FListView.UpdateItemByIndex fadeOutCall)
     {
         if (fadeOutCall != null)
         {

@@ -1162,11 +1162,11 @@ public class FSettingsPanel : MonoBehaviour, IEventListener
         // The request is sent even when no MSDK user exists, with an empty openId.
         var gid = (ulong) StorageModule.Instance.GetMainRoleGID();
         if (tog)
-            FFriendSysManager.Instance.ReqFriendOperation(msdkOpenID, gid, (uint) ENUM_FriendOperationType.ReceiveSpur,
-                (uint) ENUM_ReceiveError.Success);
+            FFriendSysManager.Instance.ReqFriendOperation(msdkOpenID, gid, (int) ENUM_FriendOperationType.ReceiveSpur,
+                (int) ENUM_ReceiveError.Success);
         else
-            FFriendSysManager.Instance.ReqFriendOperation(msdkOpenID, gid, (uint) ENUM_FriendOperationType.ReceiveSpur,
-                (uint) ENUM_ReceiveError.Reject);
+            FFriendSysManager.Instance.ReqFriendOperation(msdkOpenID, gid, (int) ENUM_FriendOperationType.ReceiveSpur,
+                (int) ENUM_ReceiveError.Reject);
     }
 
     /// <summary>

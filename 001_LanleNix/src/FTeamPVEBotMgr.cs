@@ -2075,7 +2075,7 @@ public class FTeamPVEBotMgr : MonoBehaviour, IEventListener
 	
     public void DelayShowTeamPVEResult()
     {
-        if (FMatchGCPConnection.Instance.GetNetState() != MatchGCPNetState.MGNS_NULL)
+        if (FMatchGCPConnection.Instance.GetNetState() != NetState.Disconnected)
 		{
 			FPVPManger.Instance.JoinManager.DisconnectPVPServer();
         }

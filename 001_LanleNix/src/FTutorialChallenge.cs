@@ -141,8 +141,8 @@ public class FTutorialChallenge : FTutorialPhase
                     // When practice play is locked or forbidden, the new-mode step is skipped: the
                     // tutorial ends at once and waits for the level response instead of
                     // highlighting btnChlgNewMode.
-                    if (FGlobalMiscData.Instance.CheckFuncLock((uint)functionopen_type_enum.FUNCTIONOPEN_PRACTICEPLAY)
-                        || FGlobalMiscData.Instance.CheckFuncForbid((uint)functionopen_type_enum.FUNCTIONOPEN_PRACTICEPLAY))
+                    if (FGlobalMiscData.Instance.CheckFuncLock((int)functionopen_type_enum.FUNCTIONOPEN_PRACTICEPLAY)
+                        || FGlobalMiscData.Instance.CheckFuncForbid((int)functionopen_type_enum.FUNCTIONOPEN_PRACTICEPLAY))
                     {
                         if (mCurrentPhase == ChallengeUsagePhase.PHASE_ClickMainChallenge && (bool)param2)
                         {

@@ -30,7 +30,7 @@ public class FUIWeaponPlanPanel : MonoBehaviour, IEventListener
 		}
 		// The plan list is fetched again on each enable, so the item count reflects current data.
 		this.planIDlist = FWeaponPlanMgr.Instance.GetPlanList();
-		this.weaponPlanScrollView.BindDataSource(this.planIDlist.Count, new UpdateItemByIndex(this.UpdateWeaponPlanItem), 0);
+		this.weaponPlanScrollView.BindDataSource(this.planIDlist.Count, new FListView.UpdateItemByIndex(this.UpdateWeaponPlanItem), 0);
 	}
 
 	public void OnDisable()

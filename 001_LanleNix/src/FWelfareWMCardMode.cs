@@ -390,7 +390,7 @@ public class FWelfareWMCardMode : MonoBehaviour
             }
             // The claim goes out only after the storage check passes. A full slot opens a dialog
             // and stops the request.
-            FTaskSysMgr.Instance.HandleTaskRewardReq(weekDailyTask.net.nID,FKTaskType.ftWeekMission);
+            FTaskSysMgr.Instance.HandleTaskRewardReq(weekDailyTask.net.nID,protocol.FKTaskType.ftWeekMission);
         }
     }
 
@@ -414,7 +414,7 @@ public class FWelfareWMCardMode : MonoBehaviour
                 return;
             }
             // The month claim is sent with the same task type as the week claim.
-            FTaskSysMgr.Instance.HandleTaskRewardReq(monthDailyTask.net.nID, FKTaskType.ftWeekMission);
+            FTaskSysMgr.Instance.HandleTaskRewardReq(monthDailyTask.net.nID, protocol.FKTaskType.ftWeekMission);
             
         }
     }

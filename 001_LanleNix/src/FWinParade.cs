@@ -173,7 +173,7 @@ public class FWinParade : MonoBehaviour
         {
             this.surpassList = FGameRoot.Instance.levelMgr.GetSurpassFriendsByLevel(curSublevel, FTaskResult.TotalScore);
         }
-        this.friendList.BindDataSource(this.surpassList.Count, new UpdateItemByIndex(this.ProcessItemByIndex), 0);
+        this.friendList.BindDataSource(this.surpassList.Count, new FListView.UpdateItemByIndex(this.ProcessItemByIndex), 0);
     }
 
     /// <summary>

@@ -824,7 +824,7 @@ public class UIPopWeaponWidgetUp : MonoBehaviour, IEventListener
             consume.iTarget = targetDetail.iId;
 
             //发送命令 
-            FWeaponUtil.Instance.HandleReqWeaponOp((protocol.MsgID)MsgID.TssHiheroOpReq,
+            FWeaponUtil.Instance.HandleReqWeaponOp(protocol.MsgID.MSGID_WEAPON_PART_LEVELUP_REQ,
                                                    targetDetail.iId,
                                                    TargetWidgetID,
                                                    0);//命令类型为0表示升级部件
@@ -898,7 +898,7 @@ public class UIPopWeaponWidgetUp : MonoBehaviour, IEventListener
             consume.iTarget = targetDetail.iId;
 
             //发送命令 
-            FWeaponUtil.Instance.HandleReqWeaponOp((protocol.MsgID)MsgID.TssHiheroOpReq,
+            FWeaponUtil.Instance.HandleReqWeaponOp(protocol.MsgID.MSGID_WEAPON_PART_LEVELUP_REQ,
                                                    targetDetail.iId,
                                                    TargetWidgetID,
                                                    0);//命令类型为0表示升级部件

@@ -1,0 +1,7 @@
+/// <summary>
+/// Kinds of server broadcast.
+/// </summary>
+public enum BroadcastType
+{
+    LOGIN_NOTICE = 1,
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// Pop message ids of common client errors.
+/// </summary>
+public enum CommonClientErrorCode
+{
+    UNFINISHCONDITION = 800801,
+}

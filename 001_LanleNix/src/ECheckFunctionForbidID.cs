@@ -1,0 +1,7 @@
+/// <summary>
+/// Function ids the mercenary HP bar checks for a ban.
+/// </summary>
+public enum ECheckFunctionForbidID
+{
+    ckLansquentSubTime = 601,
+}

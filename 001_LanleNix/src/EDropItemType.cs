@@ -1,0 +1,8 @@
+/// <summary>
+/// Drop kinds of the gold-up activity.
+/// </summary>
+public enum EDropItemType
+{
+    LevelDropItem = 1,
+    ChalllengeDropItem = 2,
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// Friend request operations as the settings panel names them (protocol.FriendOpType).
+/// </summary>
+public enum ENUM_FriendOperationType
+{
+    ReceiveSpur = (int)protocol.FriendOpType.FriendOpType_SetRefuseVigorStatus,
+}

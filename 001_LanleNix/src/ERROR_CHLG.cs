@@ -1,0 +1,16 @@
+/// <summary>
+/// Answer codes of the challenge requests.
+/// </summary>
+public enum ERROR_CHLG
+{
+    CHLG_SKIP_NOT_LOGIN_LOCK = -61401,
+    CHLG_SKIP_COST_LOCK,
+    CHLG_SKIP_COST_NO_VIP_LOCK,
+    CHLG_SKIP_COST_FAILED,
+    CHLG_SKIP_CARRY_NOT_ENOUGH,
+    CHLG_SKIP_TYPEC_NOT_OPEN,
+    CHLG_SKIP_UACARD_NOT_OPEN,
+    CHLG_WEAPON_EXPIRED,
+    CHLG_WEAPON_EXPIRED_SUBGUN,
+    CHLG_REBORN_TIME_LIMIT,
+}

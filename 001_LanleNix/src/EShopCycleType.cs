@@ -1,0 +1,7 @@
+/// <summary>
+/// How often a shop entry's stock renews.
+/// </summary>
+public enum EShopCycleType
+{
+    ESCT_Daily = 1,
+}

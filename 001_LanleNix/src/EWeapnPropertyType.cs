@@ -1,0 +1,7 @@
+/// <summary>
+/// Weapon attributes the mercenary pawn reads.
+/// </summary>
+public enum EWeapnPropertyType
+{
+    EWeapnPropertyType_WeaponLevel = 1,
+}

@@ -1,0 +1,10 @@
+/// <summary>
+/// The quality colours of materials.
+/// </summary>
+public enum FQualityColorDefine
+{
+    Green = 1,
+    Sapp,
+    Purple,
+    Gold,
+}

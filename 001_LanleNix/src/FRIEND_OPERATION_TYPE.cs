@@ -1,0 +1,9 @@
+/// <summary>
+/// Friend request operations as the ranking list names them (protocol.FriendOpType).
+/// </summary>
+public enum FRIEND_OPERATION_TYPE
+{
+    FRIEND_OP_SEND_POWER = (int)protocol.FriendOpType.FriendOpType_GiveFriendVigor,
+    FRIEND_OP_REQ_POWER = (int)protocol.FriendOpType.FriendOpType_SetRefuseVigorStatus,
+    FRIEND_OP_QUE_IND_INFO = (int)protocol.FriendOpType.FriendOpType_FriendDetail,
+}

@@ -1,0 +1,14 @@
+/// <summary>
+/// The kinds of VIP shop gift bag (the shop table's chGiftPackageType); 0 is none.
+/// </summary>
+public enum GIFT_BAG_TYPE
+{
+    GIFT_BAG_TYPE_BLUEPRINT_KIT = 1,
+    GIFT_BAG_TYPE_BUILD_MATERIAL,
+    GIFT_BAG_TYPE_FORGING_EXP_MATERIAL,
+    GIFT_BAG_TYPE_COUPON,
+    GIFT_BAG_TYPE_CARD_CARD,
+    GIFT_BAG_TYPE_CARD_BLUE_PRINT,
+    GIFT_BAG_TYPE_CARD_PRINT,
+    GIFT_BAG_TYPE_CARD_MATERIAL,
+}

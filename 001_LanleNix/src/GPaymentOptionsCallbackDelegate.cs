@@ -1,0 +1,2 @@
+/// <summary>Receives the platform SDK's payment options.</summary>
+public delegate void GPaymentOptionsCallbackDelegate(GPaymentOptionRetInfo info);

@@ -1,0 +1,7 @@
+/// <summary>
+/// Item ids the mop-up panel counts.
+/// </summary>
+public enum GlobalCfgItemId
+{
+    ItemId_MopUp = 3001,
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// Red-point keys saved per player.
+/// </summary>
+public enum HotPointSaveType
+{
+    Shake = 1,
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// The storage item groups.
+/// </summary>
+public enum ITEM_INFO_TYPE
+{
+    IIT_COMMON = 1,
+}

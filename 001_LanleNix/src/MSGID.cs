@@ -1,0 +1,7 @@
+/// <summary>
+/// Handbook name for its lobby notice (protocol.MsgID).
+/// </summary>
+public enum MSGID
+{
+    MSG_HANDBOOK = (int)protocol.MsgID.MSGID_HANDBOOK_NOTIFY,
+}

@@ -1,0 +1,18 @@
+/// <summary>
+/// Bounty-manager names for the solo bet (bounty) lobby messages (protocol.MsgID).
+/// </summary>
+public enum NetMessageDef
+{
+    NM_BETSOLOCFG_REQ = (int)protocol.MsgID.MSGID_BET_SOLO_CFG_REQ,
+    NM_BETSOLOCFG_RSP = (int)protocol.MsgID.MSGID_BET_SOLO_CFG_RSP,
+    NM_BETSOLODETAIL_REQ = (int)protocol.MsgID.MSGID_BET_SOLO_DETAIL_REQ,
+    NM_BETSOLODETAIL_RSP = (int)protocol.MsgID.MSGID_BET_SOLO_DETAIL_RSP,
+    NM_BETSOLOMATCH_REQ = (int)protocol.MsgID.MSGID_BET_SOLO_MATCH_REQ,
+    NM_BETSOLOMATCH_RSP = (int)protocol.MsgID.MSGID_BET_SOLO_MATCH_RSP,
+    NM_BETSOLOSETTLE_REQ = (int)protocol.MsgID.MSGID_BET_SOLO_SETTL_REQ,
+    NM_BETSOLOSETTLE_RSP = (int)protocol.MsgID.MSGID_BET_SOLO_SETTL_RSP,
+    NM_CSBETSOLOCANCELMATCH_REQ = (int)protocol.MsgID.MSGID_BET_SOLO_CANCEL_MATCH_REQ,
+    NM_CSBETSOLOCANCELMATCH_RSP = (int)protocol.MsgID.MSGID_BET_SOLO_CANCEL_MATCH_RSP,
+    NM_BETSOLOTESTINFO_REQ = (int)protocol.MsgID.MSGID_BET_SOLO_TEST_INFO_REQ,
+    NM_BETSOLOTESTINFO_RSP = (int)protocol.MsgID.MSGID_BET_SOLO_TEST_INFO_RSP,
+}

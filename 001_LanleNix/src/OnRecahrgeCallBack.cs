@@ -1,0 +1,2 @@
+/// <summary>Called when the player confirms the recharge panel.</summary>
+public delegate void OnRecahrgeCallBack();

@@ -1,0 +1,21 @@
+/// <summary>
+/// Pop message ids of the league screens.
+/// </summary>
+public enum POPMSG_ID
+{
+    LM_TIME_STATE_SIGN = 800301,
+    LM_TIME_STATE_MATCH,
+    LM_TIME_STATE_MATCH_DUAN,
+    LM_TIME_STATE_AWARD,
+    LM_TIME_STATE_END,
+    LM_TIME_END_AWARD,
+    LM_NOT_SIGN_TIP,
+    LM_NOT_END_DIN_JI,
+    LM_GRADE_MAX_JU,
+    LM_GRADE_MAX_DUAN,
+    LM_GRAY_APPLY,
+    LM_GRAY_MATCH,
+    SYSTOM_GAME_COMPETITION_TITLE,
+    TEAM_BANNED2,
+    SYSMSG_1000005 = 1000005,
+}

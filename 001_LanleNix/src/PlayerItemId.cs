@@ -1,0 +1,7 @@
+/// <summary>
+/// Item ids team PVE counts.
+/// </summary>
+public enum PlayerItemId
+{
+    InfieldCoin = 3002,
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// The success code of the team answers.
+/// </summary>
+public enum ProtocolErrorNumber
+{
+    PROTOCOL_ERROR_SUCCESS = 0,
+}

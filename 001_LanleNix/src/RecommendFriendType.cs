@@ -1,0 +1,10 @@
+/// <summary>
+/// Whether a friend request went to a recommended player.
+/// </summary>
+public enum RecommendFriendType
+{
+    noneSend = 0,
+    alreadySend,
+    notSend,
+    notAddSend,
+}

@@ -1,0 +1,17 @@
+/// <summary>Names the storage slots read.</summary>
+public class define
+{
+    /// <summary>Kinds of part a parts slot shows.</summary>
+    public enum Propstype
+    {
+        fragile = 1,
+    }
+
+    /// <summary>A skin's state (protocol SKIN_STATE_*): bought and unused, equipped, or given up.</summary>
+    public enum SKIN_STATE
+    {
+        ununsed = protocol.protocolMacros.SKIN_STATE_HAVE_BUY,
+        equip = protocol.protocolMacros.SKIN_STATE_ON,
+        unchsoft = protocol.protocolMacros.SKIN_STATE_DEL,
+    }
+}

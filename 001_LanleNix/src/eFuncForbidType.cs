@@ -1,0 +1,7 @@
+/// <summary>
+/// Function ids of the shake ban.
+/// </summary>
+public enum eFuncForbidType
+{
+    ShakeLbs = 615,
+}
