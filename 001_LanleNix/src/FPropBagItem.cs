@@ -396,14 +396,14 @@ public class FPropBagItem : MonoBehaviour {
         // packs the worth limit.
         switch (info.idip.chType)
         {
-            case (int)ShopType.EN_SHOP_TYPE_GENERAL:
+            case (int)tdrStruct.ShopType.EN_SHOP_TYPE_GENERAL:
                 SetIDIPWorth();
                 SetIDIPTimeLimit();
                 break;
-            case (int)ShopType.EN_SHOP_TYPE_VIPGIFT:
+            case (int)tdrStruct.ShopType.EN_SHOP_TYPE_VIPGIFT:
                 SetIDIPCountLimit();
                 break;
-            case (int)ShopType.EN_SHOP_TYPE_VIPBUY:
+            case (int)tdrStruct.ShopType.EN_SHOP_TYPE_VIPBUY:
                 SetIDIPWorth();
                 break;
         }

@@ -5,6 +5,14 @@ using UnityEngine;
 /// </summary>
 public class FUIStoragePropsSlot : MonoBehaviour
 {
+    /// <summary>Sub-kinds of consume items (the item table's iSubType) the selection panel lists per mode.</summary>
+    public enum PropsType
+    {
+        Weapon_PingJiJuan = 1,
+        Vehicle = 2,
+        Lansquenet_EXP = 3,
+    }
+
     #region Public variables.
 
     [Tooltip("道具的图标")]

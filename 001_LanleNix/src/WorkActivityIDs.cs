@@ -1,5 +1,5 @@
-/// <summary>Activity requests of the login; the activity centre asks for every activity.</summary>
+/// <summary>Activity requests of the login; the activity centre asks for every activity (type 0).</summary>
 public static class WorkActivityIDs
 {
-    public const protocol.WFActivityType HUODONGZHONGXIN = protocol.WFActivityType.WF_ACTIVITY_TYPE_INVALID;
+    public const protocol.WFActivityType HUODONGZHONGXIN = protocol.WFActivityType.ACTIVITY_TYPE_UNVALID;
 }
