@@ -1,9 +1,7 @@
 using UnityEngine;
 using System.Collections;
 using System;
-using GCloud;
 using com.tencent.tplay.comm;
-using com.tencent.tplay.net;
 public class FGameRoot : MonoBehaviour, IEventListener
 {
     public const int SKIP_UPDATE_TYPE_NONE = 0;
@@ -498,8 +496,8 @@ public class FGameRoot : MonoBehaviour, IEventListener
     private void Start()
     {
         FSystemSetting.SetTargetFrameRate(30);
-        rootEventDispatcher.AttachListenerNow(this, EventEnum.KEY_CODE_KEY_INPUT);
-        rootEventDispatcher.AttachListenerNow(this, EventEnum.ON_CAMERA_SHAKE);
+        rootEventDispatcher.AttachListenerNow(this, FEventDefine.KEY_CODE_KEY_INPUT);
+        rootEventDispatcher.AttachListenerNow(this, FEventDefine.ON_CAMERA_SHAKE);
     }
 
     // Update is called once per frame
@@ -566,7 +564,7 @@ public class FGameRoot : MonoBehaviour, IEventListener
     {
         switch(key)
         {
-            case EventEnum.KEY_CODE_KEY_INPUT:
+            case FEventDefine.KEY_CODE_KEY_INPUT:
                 {
 					KeyCodeEvent keyCode= param1 as KeyCodeEvent;
 
@@ -584,7 +582,7 @@ public class FGameRoot : MonoBehaviour, IEventListener
                     }
                     break;
                 }
-            case EventEnum.ON_CAMERA_SHAKE:
+            case FEventDefine.ON_CAMERA_SHAKE:
                 CameraMoveEvent moveEvent = param1 as CameraMoveEvent;
                 if (moveEvent != null)
                 {
@@ -627,7 +625,7 @@ public class FGameRoot : MonoBehaviour, IEventListener
         // Priority 1 lifts pauses of priority 0 or 1, but not higher ones.
         ResumeGame(1);
 
-        rootEventDispatcher.FireSynchorEvent(EventEnum.LOADING_START_BACK, null);
+        rootEventDispatcher.FireSynchorEvent(FEventDefine.LOADING_START_BACK, null);
     }
 
     /// <summary>
@@ -664,7 +662,7 @@ public class FGameRoot : MonoBehaviour, IEventListener
         pausePriority = priority;
 	    FGlobalMiscData.Instance.OnGamePause();
 
-        rootEventDispatcher.FireSynchorEvent(EventEnum.GAME_PAUSE, null);
+        rootEventDispatcher.FireSynchorEvent(LogicCoreEventDefs.Game_Pause_Event, null);
     }
 
 	public static void ResumeGame(int priority = 0)
@@ -680,7 +678,7 @@ public class FGameRoot : MonoBehaviour, IEventListener
 
         FGlobalMiscData.Instance.CalcuPauseTime();
 
-        rootEventDispatcher.FireSynchorEvent(EventEnum.GAME_RESUME, null);
+        rootEventDispatcher.FireSynchorEvent(LogicCoreEventDefs.Game_Resume_Event, null);
 	}
 
     public static void SetTimeScale(float timeScale)
@@ -810,7 +808,7 @@ public class FGameRoot : MonoBehaviour, IEventListener
         if (mIsPause == false)
         {
             StartCoroutine(AwakeFromPauseCo());
-            rootEventDispatcher.FireSynchorEvent(EventEnum.AWAKE_FROM_PAUSE, null);
+            rootEventDispatcher.FireSynchorEvent(LogicCoreEventDefs.APPLICATION_RESUME, null);
         }
         else
         {
@@ -821,7 +819,7 @@ public class FGameRoot : MonoBehaviour, IEventListener
                 StopCoroutine("AwakeFromPauseCo");
                 mAwakingRuning = false;
             }
-            rootEventDispatcher.FireSynchorEvent(EventEnum.GO_TO_PAUSE, null);
+            rootEventDispatcher.FireSynchorEvent(LogicCoreEventDefs.APPLICATION_PAUSE, null);
             FGlobalMiscData.Instance.OnGamePause();
             FFileLogger.Important(string.Format("OnApplicationPause End: {0}, {1}", Time.realtimeSinceStartup, pause));
         }
@@ -862,8 +860,8 @@ public class FGameRoot : MonoBehaviour, IEventListener
             mAwakingRuning = false;
         }))
         {
-            rootEventDispatcher.FireSynchorEvent(EventEnum.NETWORK_RECONNECT, null);
-            rootEventDispatcher.FireSynchorEvent(EventEnum.GAME_BACKGROUND, null);
+            rootEventDispatcher.FireSynchorEvent(FEventDefine.NETWORK_RECONNECT, null);
+            rootEventDispatcher.FireSynchorEvent(FEventDefine.GAME_BACKGROUND, null);
         }
         yield return null;
     }
