@@ -2,13 +2,21 @@ using tsf4g_tdr_csharp;
 
 namespace protocol
 {
+	/// <summary>
+	/// Carries the fields its callers use, in an order and with array bounds of its own: no file
+	/// of the project gives them.
+	/// </summary>
 	public class CSBatchGetImageUrlReq : tsf4g_csharp_interface, IPackable, IUnpackable
 	{
+		public int iNum;
+		public ulong[] RoleIDList;
+
 		public static readonly uint BASEVERSION = 1;
 		public static readonly uint CURRVERSION = 1;
 
 		public CSBatchGetImageUrlReq()
 		{
+			RoleIDList = new ulong[50];
 		}
 
 		public TdrError.ErrorType construct()
@@ -44,6 +52,32 @@ namespace protocol
 			{
 				return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
 			}
+			tdr_error = destBuf.writeInt32(iNum);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+			{
+				return tdr_error;
+			}
+
+			if (0 > iNum)
+			{
+				return TdrError.ErrorType.TDR_ERR_MINUS_REFER_VALUE;
+			}
+			if (50 < iNum)
+			{
+				return TdrError.ErrorType.TDR_ERR_REFER_SURPASS_COUNT;
+			}
+			if (RoleIDList.Length < iNum)
+			{
+				return TdrError.ErrorType.TDR_ERR_VAR_ARRAY_CONFLICT;
+			}
+			for (int i = 0; i < iNum; i++)
+			{
+				tdr_error = destBuf.writeUInt64(RoleIDList[i]);
+				if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+				{
+					return tdr_error;
+				}
+			}
 			return tdr_error;
 		}
 
@@ -70,6 +104,29 @@ namespace protocol
 			if (BASEVERSION > cutVer)
 			{
 				return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
+			}
+			tdr_error = srcBuf.readInt32(ref iNum);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+			{
+				return tdr_error;
+			}
+
+			if (0 > iNum)
+			{
+				return TdrError.ErrorType.TDR_ERR_MINUS_REFER_VALUE;
+			}
+			if (50 < iNum)
+			{
+				return TdrError.ErrorType.TDR_ERR_REFER_SURPASS_COUNT;
+			}
+			RoleIDList = new ulong[iNum];
+			for (int i = 0; i < iNum; i++)
+			{
+				tdr_error = srcBuf.readUInt64(ref RoleIDList[i]);
+				if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+				{
+					return tdr_error;
+				}
 			}
 			return tdr_error;
 		}

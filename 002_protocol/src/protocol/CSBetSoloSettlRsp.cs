@@ -2,13 +2,24 @@ using tsf4g_tdr_csharp;
 
 namespace protocol
 {
+	/// <summary>
+	/// Carries the fields its callers use, in an order and with array bounds of its own: no file
+	/// of the project gives them.
+	/// </summary>
 	public class CSBetSoloSettlRsp : tsf4g_csharp_interface, IPackable, IUnpackable
 	{
+		public int iAddPVPMoney;
+		public int iAddResNum;
+		public int iAddResType;
+		public int iEno;
+		public CSBetSoloDetailItem stDetailItem;
+
 		public static readonly uint BASEVERSION = 1;
 		public static readonly uint CURRVERSION = 1;
 
 		public CSBetSoloSettlRsp()
 		{
+			stDetailItem = new CSBetSoloDetailItem();
 		}
 
 		public TdrError.ErrorType construct()
@@ -44,6 +55,35 @@ namespace protocol
 			{
 				return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
 			}
+			tdr_error = destBuf.writeInt32(iAddPVPMoney);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+			{
+				return tdr_error;
+			}
+
+			tdr_error = destBuf.writeInt32(iAddResNum);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+			{
+				return tdr_error;
+			}
+
+			tdr_error = destBuf.writeInt32(iAddResType);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+			{
+				return tdr_error;
+			}
+
+			tdr_error = destBuf.writeInt32(iEno);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+			{
+				return tdr_error;
+			}
+
+			tdr_error = stDetailItem.pack(ref destBuf, cutVer);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+			{
+				return tdr_error;
+			}
 			return tdr_error;
 		}
 
@@ -70,6 +110,35 @@ namespace protocol
 			if (BASEVERSION > cutVer)
 			{
 				return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
+			}
+			tdr_error = srcBuf.readInt32(ref iAddPVPMoney);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+			{
+				return tdr_error;
+			}
+
+			tdr_error = srcBuf.readInt32(ref iAddResNum);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+			{
+				return tdr_error;
+			}
+
+			tdr_error = srcBuf.readInt32(ref iAddResType);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+			{
+				return tdr_error;
+			}
+
+			tdr_error = srcBuf.readInt32(ref iEno);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+			{
+				return tdr_error;
+			}
+
+			tdr_error = stDetailItem.unpack(ref srcBuf, cutVer);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+			{
+				return tdr_error;
 			}
 			return tdr_error;
 		}

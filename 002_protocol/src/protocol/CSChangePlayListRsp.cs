@@ -2,13 +2,26 @@ using tsf4g_tdr_csharp;
 
 namespace protocol
 {
+	/// <summary>
+	/// Carries the fields its callers use, in an order and with array bounds of its own: no file
+	/// of the project gives them.
+	/// </summary>
 	public class CSChangePlayListRsp : tsf4g_csharp_interface, IPackable, IUnpackable
 	{
+		public int iEno;
+		public int iPlayListCount;
+		public PlayListDetail[] astPlayList;
+
 		public static readonly uint BASEVERSION = 1;
 		public static readonly uint CURRVERSION = 1;
 
 		public CSChangePlayListRsp()
 		{
+			astPlayList = new PlayListDetail[10];
+			for (int i = 0; i < 10; i++)
+			{
+				astPlayList[i] = new PlayListDetail();
+			}
 		}
 
 		public TdrError.ErrorType construct()
@@ -44,6 +57,38 @@ namespace protocol
 			{
 				return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
 			}
+			tdr_error = destBuf.writeInt32(iEno);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+			{
+				return tdr_error;
+			}
+
+			tdr_error = destBuf.writeInt32(iPlayListCount);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+			{
+				return tdr_error;
+			}
+
+			if (0 > iPlayListCount)
+			{
+				return TdrError.ErrorType.TDR_ERR_MINUS_REFER_VALUE;
+			}
+			if (10 < iPlayListCount)
+			{
+				return TdrError.ErrorType.TDR_ERR_REFER_SURPASS_COUNT;
+			}
+			if (astPlayList.Length < iPlayListCount)
+			{
+				return TdrError.ErrorType.TDR_ERR_VAR_ARRAY_CONFLICT;
+			}
+			for (int i = 0; i < iPlayListCount; i++)
+			{
+				tdr_error = astPlayList[i].pack(ref destBuf, cutVer);
+				if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+				{
+					return tdr_error;
+				}
+			}
 			return tdr_error;
 		}
 
@@ -70,6 +115,39 @@ namespace protocol
 			if (BASEVERSION > cutVer)
 			{
 				return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
+			}
+			tdr_error = srcBuf.readInt32(ref iEno);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+			{
+				return tdr_error;
+			}
+
+			tdr_error = srcBuf.readInt32(ref iPlayListCount);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+			{
+				return tdr_error;
+			}
+
+			if (0 > iPlayListCount)
+			{
+				return TdrError.ErrorType.TDR_ERR_MINUS_REFER_VALUE;
+			}
+			if (10 < iPlayListCount)
+			{
+				return TdrError.ErrorType.TDR_ERR_REFER_SURPASS_COUNT;
+			}
+			astPlayList = new PlayListDetail[iPlayListCount];
+			for (int i = 0; i < iPlayListCount; i++)
+			{
+				astPlayList[i] = new PlayListDetail();
+			}
+			for (int i = 0; i < iPlayListCount; i++)
+			{
+				tdr_error = astPlayList[i].unpack(ref srcBuf, cutVer);
+				if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+				{
+					return tdr_error;
+				}
 			}
 			return tdr_error;
 		}

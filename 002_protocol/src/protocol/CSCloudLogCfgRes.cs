@@ -2,13 +2,22 @@ using tsf4g_tdr_csharp;
 
 namespace protocol
 {
+	/// <summary>
+	/// Carries the fields its callers use, in an order and with array bounds of its own: no file
+	/// of the project gives them.
+	/// </summary>
 	public class CSCloudLogCfgRes : tsf4g_csharp_interface, IPackable, IUnpackable
 	{
+		public sbyte chEnableReport;
+		public byte[] szCfg;
+
 		public static readonly uint BASEVERSION = 1;
 		public static readonly uint CURRVERSION = 1;
+		public const int LENGTH_szCfg = 256;
 
 		public CSCloudLogCfgRes()
 		{
+			szCfg = new byte[256];
 		}
 
 		public TdrError.ErrorType construct()
@@ -44,6 +53,38 @@ namespace protocol
 			{
 				return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
 			}
+			tdr_error = destBuf.writeInt8(chEnableReport);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+			{
+				return tdr_error;
+			}
+
+			int pos_szCfg = destBuf.getUsedSize();
+			tdr_error = destBuf.reserve(sizeof(uint));
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+			{
+				return tdr_error;
+			}
+			int len_szCfg = TdrTypeUtil.cstrlen(szCfg);
+			if (len_szCfg >= LENGTH_szCfg)
+			{
+				return TdrError.ErrorType.TDR_ERR_STR_LEN_TOO_BIG;
+			}
+			tdr_error = destBuf.writeCString(szCfg, len_szCfg);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+			{
+				return tdr_error;
+			}
+			tdr_error = destBuf.writeUInt8(0);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+			{
+				return tdr_error;
+			}
+			tdr_error = destBuf.writeUInt32((uint)(len_szCfg + 1), pos_szCfg);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+			{
+				return tdr_error;
+			}
 			return tdr_error;
 		}
 
@@ -70,6 +111,39 @@ namespace protocol
 			if (BASEVERSION > cutVer)
 			{
 				return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
+			}
+			tdr_error = srcBuf.readInt8(ref chEnableReport);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+			{
+				return tdr_error;
+			}
+
+			uint len_szCfg = 0;
+			tdr_error = srcBuf.readUInt32(ref len_szCfg);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+			{
+				return tdr_error;
+			}
+			if ((int)len_szCfg > srcBuf.getLeftSize())
+			{
+				return TdrError.ErrorType.TDR_ERR_SHORT_BUF_FOR_READ;
+			}
+			if (len_szCfg > LENGTH_szCfg)
+			{
+				return TdrError.ErrorType.TDR_ERR_STR_LEN_TOO_BIG;
+			}
+			if (len_szCfg < 1)
+			{
+				return TdrError.ErrorType.TDR_ERR_STR_LEN_TOO_SMALL;
+			}
+			tdr_error = srcBuf.readCString(ref szCfg, (int)len_szCfg);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+			{
+				return tdr_error;
+			}
+			if (szCfg[len_szCfg - 1] != 0 || TdrTypeUtil.cstrlen(szCfg) + 1 != len_szCfg)
+			{
+				return TdrError.ErrorType.TDR_ERR_STR_LEN_CONFLICT;
 			}
 			return tdr_error;
 		}

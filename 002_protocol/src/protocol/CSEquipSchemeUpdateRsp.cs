@@ -2,8 +2,16 @@ using tsf4g_tdr_csharp;
 
 namespace protocol
 {
+	/// <summary>
+	/// Carries the fields its callers use, in an order and with array bounds of its own: no file
+	/// of the project gives them.
+	/// </summary>
 	public class CSEquipSchemeUpdateRsp : tsf4g_csharp_interface, IPackable, IUnpackable
 	{
+		public int iId;
+		public int iSchemeId;
+		public int iUpdateType;
+
 		public static readonly uint BASEVERSION = 1;
 		public static readonly uint CURRVERSION = 1;
 
@@ -44,6 +52,23 @@ namespace protocol
 			{
 				return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
 			}
+			tdr_error = destBuf.writeInt32(iId);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+			{
+				return tdr_error;
+			}
+
+			tdr_error = destBuf.writeInt32(iSchemeId);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+			{
+				return tdr_error;
+			}
+
+			tdr_error = destBuf.writeInt32(iUpdateType);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+			{
+				return tdr_error;
+			}
 			return tdr_error;
 		}
 
@@ -70,6 +95,23 @@ namespace protocol
 			if (BASEVERSION > cutVer)
 			{
 				return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
+			}
+			tdr_error = srcBuf.readInt32(ref iId);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+			{
+				return tdr_error;
+			}
+
+			tdr_error = srcBuf.readInt32(ref iSchemeId);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+			{
+				return tdr_error;
+			}
+
+			tdr_error = srcBuf.readInt32(ref iUpdateType);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+			{
+				return tdr_error;
 			}
 			return tdr_error;
 		}

@@ -2,13 +2,26 @@ using tsf4g_tdr_csharp;
 
 namespace protocol
 {
+	/// <summary>
+	/// Carries the fields its callers use, in an order and with array bounds of its own: no file
+	/// of the project gives them.
+	/// </summary>
 	public class CSGameEndRsp : tsf4g_csharp_interface, IPackable, IUnpackable
 	{
+		public int iEno;
+		public sbyte chRewardCnt;
+		public CSItemEntry[] astRewards;
+
 		public static readonly uint BASEVERSION = 1;
 		public static readonly uint CURRVERSION = 1;
 
 		public CSGameEndRsp()
 		{
+			astRewards = new CSItemEntry[100];
+			for (int i = 0; i < 100; i++)
+			{
+				astRewards[i] = new CSItemEntry();
+			}
 		}
 
 		public TdrError.ErrorType construct()
@@ -44,6 +57,38 @@ namespace protocol
 			{
 				return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
 			}
+			tdr_error = destBuf.writeInt32(iEno);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+			{
+				return tdr_error;
+			}
+
+			tdr_error = destBuf.writeInt8(chRewardCnt);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+			{
+				return tdr_error;
+			}
+
+			if (0 > chRewardCnt)
+			{
+				return TdrError.ErrorType.TDR_ERR_MINUS_REFER_VALUE;
+			}
+			if (100 < chRewardCnt)
+			{
+				return TdrError.ErrorType.TDR_ERR_REFER_SURPASS_COUNT;
+			}
+			if (astRewards.Length < chRewardCnt)
+			{
+				return TdrError.ErrorType.TDR_ERR_VAR_ARRAY_CONFLICT;
+			}
+			for (int i = 0; i < chRewardCnt; i++)
+			{
+				tdr_error = astRewards[i].pack(ref destBuf, cutVer);
+				if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+				{
+					return tdr_error;
+				}
+			}
 			return tdr_error;
 		}
 
@@ -70,6 +115,39 @@ namespace protocol
 			if (BASEVERSION > cutVer)
 			{
 				return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
+			}
+			tdr_error = srcBuf.readInt32(ref iEno);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+			{
+				return tdr_error;
+			}
+
+			tdr_error = srcBuf.readInt8(ref chRewardCnt);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+			{
+				return tdr_error;
+			}
+
+			if (0 > chRewardCnt)
+			{
+				return TdrError.ErrorType.TDR_ERR_MINUS_REFER_VALUE;
+			}
+			if (100 < chRewardCnt)
+			{
+				return TdrError.ErrorType.TDR_ERR_REFER_SURPASS_COUNT;
+			}
+			astRewards = new CSItemEntry[chRewardCnt];
+			for (int i = 0; i < chRewardCnt; i++)
+			{
+				astRewards[i] = new CSItemEntry();
+			}
+			for (int i = 0; i < chRewardCnt; i++)
+			{
+				tdr_error = astRewards[i].unpack(ref srcBuf, cutVer);
+				if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+				{
+					return tdr_error;
+				}
 			}
 			return tdr_error;
 		}

@@ -2,13 +2,23 @@ using tsf4g_tdr_csharp;
 
 namespace protocol
 {
+	/// <summary>
+	/// Carries the fields its callers use, in an order and with array bounds of its own: no file
+	/// of the project gives them.
+	/// </summary>
 	public class CSGetPunishRuleRes : tsf4g_csharp_interface, IPackable, IUnpackable
 	{
+		public byte bRuleCnt;
+		public byte[] szRuleId;
+		public uint[] RuleEndTime;
+
 		public static readonly uint BASEVERSION = 1;
 		public static readonly uint CURRVERSION = 1;
 
 		public CSGetPunishRuleRes()
 		{
+			szRuleId = new byte[32];
+			RuleEndTime = new uint[32];
 		}
 
 		public TdrError.ErrorType construct()
@@ -44,6 +54,53 @@ namespace protocol
 			{
 				return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
 			}
+			tdr_error = destBuf.writeUInt8(bRuleCnt);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+			{
+				return tdr_error;
+			}
+
+			if (0 > bRuleCnt)
+			{
+				return TdrError.ErrorType.TDR_ERR_MINUS_REFER_VALUE;
+			}
+			if (32 < bRuleCnt)
+			{
+				return TdrError.ErrorType.TDR_ERR_REFER_SURPASS_COUNT;
+			}
+			if (szRuleId.Length < bRuleCnt)
+			{
+				return TdrError.ErrorType.TDR_ERR_VAR_ARRAY_CONFLICT;
+			}
+			for (int i = 0; i < bRuleCnt; i++)
+			{
+				tdr_error = destBuf.writeUInt8(szRuleId[i]);
+				if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+				{
+					return tdr_error;
+				}
+			}
+
+			if (0 > bRuleCnt)
+			{
+				return TdrError.ErrorType.TDR_ERR_MINUS_REFER_VALUE;
+			}
+			if (32 < bRuleCnt)
+			{
+				return TdrError.ErrorType.TDR_ERR_REFER_SURPASS_COUNT;
+			}
+			if (RuleEndTime.Length < bRuleCnt)
+			{
+				return TdrError.ErrorType.TDR_ERR_VAR_ARRAY_CONFLICT;
+			}
+			for (int i = 0; i < bRuleCnt; i++)
+			{
+				tdr_error = destBuf.writeUInt32(RuleEndTime[i]);
+				if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+				{
+					return tdr_error;
+				}
+			}
 			return tdr_error;
 		}
 
@@ -70,6 +127,47 @@ namespace protocol
 			if (BASEVERSION > cutVer)
 			{
 				return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
+			}
+			tdr_error = srcBuf.readUInt8(ref bRuleCnt);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+			{
+				return tdr_error;
+			}
+
+			if (0 > bRuleCnt)
+			{
+				return TdrError.ErrorType.TDR_ERR_MINUS_REFER_VALUE;
+			}
+			if (32 < bRuleCnt)
+			{
+				return TdrError.ErrorType.TDR_ERR_REFER_SURPASS_COUNT;
+			}
+			szRuleId = new byte[bRuleCnt];
+			for (int i = 0; i < bRuleCnt; i++)
+			{
+				tdr_error = srcBuf.readUInt8(ref szRuleId[i]);
+				if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+				{
+					return tdr_error;
+				}
+			}
+
+			if (0 > bRuleCnt)
+			{
+				return TdrError.ErrorType.TDR_ERR_MINUS_REFER_VALUE;
+			}
+			if (32 < bRuleCnt)
+			{
+				return TdrError.ErrorType.TDR_ERR_REFER_SURPASS_COUNT;
+			}
+			RuleEndTime = new uint[bRuleCnt];
+			for (int i = 0; i < bRuleCnt; i++)
+			{
+				tdr_error = srcBuf.readUInt32(ref RuleEndTime[i]);
+				if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+				{
+					return tdr_error;
+				}
 			}
 			return tdr_error;
 		}

@@ -2,13 +2,21 @@ using tsf4g_tdr_csharp;
 
 namespace protocol
 {
+	/// <summary>
+	/// Carries the fields its callers use, in an order and with array bounds of its own: no file
+	/// of the project gives them.
+	/// </summary>
 	public class CSGuildRenameReq : tsf4g_csharp_interface, IPackable, IUnpackable
 	{
+		public byte[] szName;
+
 		public static readonly uint BASEVERSION = 1;
 		public static readonly uint CURRVERSION = 1;
+		public const int LENGTH_szName = 32;
 
 		public CSGuildRenameReq()
 		{
+			szName = new byte[32];
 		}
 
 		public TdrError.ErrorType construct()
@@ -44,6 +52,32 @@ namespace protocol
 			{
 				return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
 			}
+			int pos_szName = destBuf.getUsedSize();
+			tdr_error = destBuf.reserve(sizeof(uint));
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+			{
+				return tdr_error;
+			}
+			int len_szName = TdrTypeUtil.cstrlen(szName);
+			if (len_szName >= LENGTH_szName)
+			{
+				return TdrError.ErrorType.TDR_ERR_STR_LEN_TOO_BIG;
+			}
+			tdr_error = destBuf.writeCString(szName, len_szName);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+			{
+				return tdr_error;
+			}
+			tdr_error = destBuf.writeUInt8(0);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+			{
+				return tdr_error;
+			}
+			tdr_error = destBuf.writeUInt32((uint)(len_szName + 1), pos_szName);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+			{
+				return tdr_error;
+			}
 			return tdr_error;
 		}
 
@@ -70,6 +104,33 @@ namespace protocol
 			if (BASEVERSION > cutVer)
 			{
 				return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
+			}
+			uint len_szName = 0;
+			tdr_error = srcBuf.readUInt32(ref len_szName);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+			{
+				return tdr_error;
+			}
+			if ((int)len_szName > srcBuf.getLeftSize())
+			{
+				return TdrError.ErrorType.TDR_ERR_SHORT_BUF_FOR_READ;
+			}
+			if (len_szName > LENGTH_szName)
+			{
+				return TdrError.ErrorType.TDR_ERR_STR_LEN_TOO_BIG;
+			}
+			if (len_szName < 1)
+			{
+				return TdrError.ErrorType.TDR_ERR_STR_LEN_TOO_SMALL;
+			}
+			tdr_error = srcBuf.readCString(ref szName, (int)len_szName);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+			{
+				return tdr_error;
+			}
+			if (szName[len_szName - 1] != 0 || TdrTypeUtil.cstrlen(szName) + 1 != len_szName)
+			{
+				return TdrError.ErrorType.TDR_ERR_STR_LEN_CONFLICT;
 			}
 			return tdr_error;
 		}

@@ -558,8 +558,13 @@ namespace protocol
 {
 	using tsf4g_tdr_csharp;
 
+	/// <summary>
+	/// Carries the fields its callers use, in an order of its own: no file of the project gives it.
+	/// </summary>
 	public class CSLmBroadcast : tsf4g_csharp_interface, IPackable, IUnpackable
 	{
+		public sbyte chType;
+
 		public static readonly uint BASEVERSION = 1;
 		public static readonly uint CURRVERSION = 1;
 
@@ -600,6 +605,11 @@ namespace protocol
 			{
 				return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
 			}
+			tdr_error = destBuf.writeInt8(chType);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+			{
+				return tdr_error;
+			}
 			return tdr_error;
 		}
 
@@ -626,6 +636,11 @@ namespace protocol
 			if (BASEVERSION > cutVer)
 			{
 				return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
+			}
+			tdr_error = srcBuf.readInt8(ref chType);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+			{
+				return tdr_error;
 			}
 			return tdr_error;
 		}

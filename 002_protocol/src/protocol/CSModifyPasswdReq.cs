@@ -2,13 +2,24 @@ using tsf4g_tdr_csharp;
 
 namespace protocol
 {
+	/// <summary>
+	/// Carries the fields its callers use, in an order and with array bounds of its own: no file
+	/// of the project gives them.
+	/// </summary>
 	public class CSModifyPasswdReq : tsf4g_csharp_interface, IPackable, IUnpackable
 	{
+		public byte[] szNewPasswd;
+		public byte[] szOldPasswd;
+
 		public static readonly uint BASEVERSION = 1;
 		public static readonly uint CURRVERSION = 1;
+		public const int LENGTH_szNewPasswd = 32;
+		public const int LENGTH_szOldPasswd = 32;
 
 		public CSModifyPasswdReq()
 		{
+			szNewPasswd = new byte[32];
+			szOldPasswd = new byte[32];
 		}
 
 		public TdrError.ErrorType construct()
@@ -44,6 +55,59 @@ namespace protocol
 			{
 				return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
 			}
+			int pos_szNewPasswd = destBuf.getUsedSize();
+			tdr_error = destBuf.reserve(sizeof(uint));
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+			{
+				return tdr_error;
+			}
+			int len_szNewPasswd = TdrTypeUtil.cstrlen(szNewPasswd);
+			if (len_szNewPasswd >= LENGTH_szNewPasswd)
+			{
+				return TdrError.ErrorType.TDR_ERR_STR_LEN_TOO_BIG;
+			}
+			tdr_error = destBuf.writeCString(szNewPasswd, len_szNewPasswd);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+			{
+				return tdr_error;
+			}
+			tdr_error = destBuf.writeUInt8(0);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+			{
+				return tdr_error;
+			}
+			tdr_error = destBuf.writeUInt32((uint)(len_szNewPasswd + 1), pos_szNewPasswd);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+			{
+				return tdr_error;
+			}
+
+			int pos_szOldPasswd = destBuf.getUsedSize();
+			tdr_error = destBuf.reserve(sizeof(uint));
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+			{
+				return tdr_error;
+			}
+			int len_szOldPasswd = TdrTypeUtil.cstrlen(szOldPasswd);
+			if (len_szOldPasswd >= LENGTH_szOldPasswd)
+			{
+				return TdrError.ErrorType.TDR_ERR_STR_LEN_TOO_BIG;
+			}
+			tdr_error = destBuf.writeCString(szOldPasswd, len_szOldPasswd);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+			{
+				return tdr_error;
+			}
+			tdr_error = destBuf.writeUInt8(0);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+			{
+				return tdr_error;
+			}
+			tdr_error = destBuf.writeUInt32((uint)(len_szOldPasswd + 1), pos_szOldPasswd);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+			{
+				return tdr_error;
+			}
 			return tdr_error;
 		}
 
@@ -70,6 +134,61 @@ namespace protocol
 			if (BASEVERSION > cutVer)
 			{
 				return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
+			}
+			uint len_szNewPasswd = 0;
+			tdr_error = srcBuf.readUInt32(ref len_szNewPasswd);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+			{
+				return tdr_error;
+			}
+			if ((int)len_szNewPasswd > srcBuf.getLeftSize())
+			{
+				return TdrError.ErrorType.TDR_ERR_SHORT_BUF_FOR_READ;
+			}
+			if (len_szNewPasswd > LENGTH_szNewPasswd)
+			{
+				return TdrError.ErrorType.TDR_ERR_STR_LEN_TOO_BIG;
+			}
+			if (len_szNewPasswd < 1)
+			{
+				return TdrError.ErrorType.TDR_ERR_STR_LEN_TOO_SMALL;
+			}
+			tdr_error = srcBuf.readCString(ref szNewPasswd, (int)len_szNewPasswd);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+			{
+				return tdr_error;
+			}
+			if (szNewPasswd[len_szNewPasswd - 1] != 0 || TdrTypeUtil.cstrlen(szNewPasswd) + 1 != len_szNewPasswd)
+			{
+				return TdrError.ErrorType.TDR_ERR_STR_LEN_CONFLICT;
+			}
+
+			uint len_szOldPasswd = 0;
+			tdr_error = srcBuf.readUInt32(ref len_szOldPasswd);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+			{
+				return tdr_error;
+			}
+			if ((int)len_szOldPasswd > srcBuf.getLeftSize())
+			{
+				return TdrError.ErrorType.TDR_ERR_SHORT_BUF_FOR_READ;
+			}
+			if (len_szOldPasswd > LENGTH_szOldPasswd)
+			{
+				return TdrError.ErrorType.TDR_ERR_STR_LEN_TOO_BIG;
+			}
+			if (len_szOldPasswd < 1)
+			{
+				return TdrError.ErrorType.TDR_ERR_STR_LEN_TOO_SMALL;
+			}
+			tdr_error = srcBuf.readCString(ref szOldPasswd, (int)len_szOldPasswd);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+			{
+				return tdr_error;
+			}
+			if (szOldPasswd[len_szOldPasswd - 1] != 0 || TdrTypeUtil.cstrlen(szOldPasswd) + 1 != len_szOldPasswd)
+			{
+				return TdrError.ErrorType.TDR_ERR_STR_LEN_CONFLICT;
 			}
 			return tdr_error;
 		}

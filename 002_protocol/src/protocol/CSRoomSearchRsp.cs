@@ -2,13 +2,25 @@ using tsf4g_tdr_csharp;
 
 namespace protocol
 {
+	/// <summary>
+	/// Carries the fields its callers use, in an order and with array bounds of its own: no file
+	/// of the project gives them.
+	/// </summary>
 	public class CSRoomSearchRsp : tsf4g_csharp_interface, IPackable, IUnpackable
 	{
+		public byte bRoomMode;
+		public sbyte chResult;
+		public int iPvpSvrId;
+		public byte[] szPvpSvrUrl;
+		public ulong ullRoomID;
+
 		public static readonly uint BASEVERSION = 1;
 		public static readonly uint CURRVERSION = 1;
+		public const int LENGTH_szPvpSvrUrl = 256;
 
 		public CSRoomSearchRsp()
 		{
+			szPvpSvrUrl = new byte[256];
 		}
 
 		public TdrError.ErrorType construct()
@@ -44,6 +56,56 @@ namespace protocol
 			{
 				return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
 			}
+			tdr_error = destBuf.writeUInt8(bRoomMode);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+			{
+				return tdr_error;
+			}
+
+			tdr_error = destBuf.writeInt8(chResult);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+			{
+				return tdr_error;
+			}
+
+			tdr_error = destBuf.writeInt32(iPvpSvrId);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+			{
+				return tdr_error;
+			}
+
+			int pos_szPvpSvrUrl = destBuf.getUsedSize();
+			tdr_error = destBuf.reserve(sizeof(uint));
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+			{
+				return tdr_error;
+			}
+			int len_szPvpSvrUrl = TdrTypeUtil.cstrlen(szPvpSvrUrl);
+			if (len_szPvpSvrUrl >= LENGTH_szPvpSvrUrl)
+			{
+				return TdrError.ErrorType.TDR_ERR_STR_LEN_TOO_BIG;
+			}
+			tdr_error = destBuf.writeCString(szPvpSvrUrl, len_szPvpSvrUrl);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+			{
+				return tdr_error;
+			}
+			tdr_error = destBuf.writeUInt8(0);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+			{
+				return tdr_error;
+			}
+			tdr_error = destBuf.writeUInt32((uint)(len_szPvpSvrUrl + 1), pos_szPvpSvrUrl);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+			{
+				return tdr_error;
+			}
+
+			tdr_error = destBuf.writeUInt64(ullRoomID);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+			{
+				return tdr_error;
+			}
 			return tdr_error;
 		}
 
@@ -70,6 +132,57 @@ namespace protocol
 			if (BASEVERSION > cutVer)
 			{
 				return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
+			}
+			tdr_error = srcBuf.readUInt8(ref bRoomMode);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+			{
+				return tdr_error;
+			}
+
+			tdr_error = srcBuf.readInt8(ref chResult);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+			{
+				return tdr_error;
+			}
+
+			tdr_error = srcBuf.readInt32(ref iPvpSvrId);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+			{
+				return tdr_error;
+			}
+
+			uint len_szPvpSvrUrl = 0;
+			tdr_error = srcBuf.readUInt32(ref len_szPvpSvrUrl);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+			{
+				return tdr_error;
+			}
+			if ((int)len_szPvpSvrUrl > srcBuf.getLeftSize())
+			{
+				return TdrError.ErrorType.TDR_ERR_SHORT_BUF_FOR_READ;
+			}
+			if (len_szPvpSvrUrl > LENGTH_szPvpSvrUrl)
+			{
+				return TdrError.ErrorType.TDR_ERR_STR_LEN_TOO_BIG;
+			}
+			if (len_szPvpSvrUrl < 1)
+			{
+				return TdrError.ErrorType.TDR_ERR_STR_LEN_TOO_SMALL;
+			}
+			tdr_error = srcBuf.readCString(ref szPvpSvrUrl, (int)len_szPvpSvrUrl);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+			{
+				return tdr_error;
+			}
+			if (szPvpSvrUrl[len_szPvpSvrUrl - 1] != 0 || TdrTypeUtil.cstrlen(szPvpSvrUrl) + 1 != len_szPvpSvrUrl)
+			{
+				return TdrError.ErrorType.TDR_ERR_STR_LEN_CONFLICT;
+			}
+
+			tdr_error = srcBuf.readUInt64(ref ullRoomID);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+			{
+				return tdr_error;
 			}
 			return tdr_error;
 		}

@@ -2,13 +2,22 @@ using tsf4g_tdr_csharp;
 
 namespace protocol
 {
+	/// <summary>
+	/// Carries the fields its callers use, in an order and with array bounds of its own: no file
+	/// of the project gives them.
+	/// </summary>
 	public class CSTeamChatNotify : tsf4g_csharp_interface, IPackable, IUnpackable
 	{
+		public byte[] szChatContent;
+		public ulong ullRoleId;
+
 		public static readonly uint BASEVERSION = 1;
 		public static readonly uint CURRVERSION = 1;
+		public const int LENGTH_szChatContent = 256;
 
 		public CSTeamChatNotify()
 		{
+			szChatContent = new byte[256];
 		}
 
 		public TdrError.ErrorType construct()
@@ -44,6 +53,38 @@ namespace protocol
 			{
 				return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
 			}
+			int pos_szChatContent = destBuf.getUsedSize();
+			tdr_error = destBuf.reserve(sizeof(uint));
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+			{
+				return tdr_error;
+			}
+			int len_szChatContent = TdrTypeUtil.cstrlen(szChatContent);
+			if (len_szChatContent >= LENGTH_szChatContent)
+			{
+				return TdrError.ErrorType.TDR_ERR_STR_LEN_TOO_BIG;
+			}
+			tdr_error = destBuf.writeCString(szChatContent, len_szChatContent);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+			{
+				return tdr_error;
+			}
+			tdr_error = destBuf.writeUInt8(0);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+			{
+				return tdr_error;
+			}
+			tdr_error = destBuf.writeUInt32((uint)(len_szChatContent + 1), pos_szChatContent);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+			{
+				return tdr_error;
+			}
+
+			tdr_error = destBuf.writeUInt64(ullRoleId);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+			{
+				return tdr_error;
+			}
 			return tdr_error;
 		}
 
@@ -70,6 +111,39 @@ namespace protocol
 			if (BASEVERSION > cutVer)
 			{
 				return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
+			}
+			uint len_szChatContent = 0;
+			tdr_error = srcBuf.readUInt32(ref len_szChatContent);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+			{
+				return tdr_error;
+			}
+			if ((int)len_szChatContent > srcBuf.getLeftSize())
+			{
+				return TdrError.ErrorType.TDR_ERR_SHORT_BUF_FOR_READ;
+			}
+			if (len_szChatContent > LENGTH_szChatContent)
+			{
+				return TdrError.ErrorType.TDR_ERR_STR_LEN_TOO_BIG;
+			}
+			if (len_szChatContent < 1)
+			{
+				return TdrError.ErrorType.TDR_ERR_STR_LEN_TOO_SMALL;
+			}
+			tdr_error = srcBuf.readCString(ref szChatContent, (int)len_szChatContent);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+			{
+				return tdr_error;
+			}
+			if (szChatContent[len_szChatContent - 1] != 0 || TdrTypeUtil.cstrlen(szChatContent) + 1 != len_szChatContent)
+			{
+				return TdrError.ErrorType.TDR_ERR_STR_LEN_CONFLICT;
+			}
+
+			tdr_error = srcBuf.readUInt64(ref ullRoleId);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+			{
+				return tdr_error;
 			}
 			return tdr_error;
 		}

@@ -2,6 +2,9 @@ using tsf4g_tdr_csharp;
 
 namespace protocol
 {
+	/// <summary>
+	/// Union whose members no file of the project names; every selector packs nothing.
+	/// </summary>
 	public class CSWxSwiftDataRsp
 	{
 		public static readonly uint BASEVERSION = 1;

@@ -2,13 +2,25 @@ using tsf4g_tdr_csharp;
 
 namespace protocol
 {
+	/// <summary>
+	/// Carries the fields its callers use, in an order and with array bounds of its own: no file
+	/// of the project gives them.
+	/// </summary>
 	public class LotteryRoleInfoResult : tsf4g_csharp_interface, IPackable, IUnpackable
 	{
+		public int iLotteryTypeNum;
+		public LotteryTypeInfo[] astLotteryTypeList;
+
 		public static readonly uint BASEVERSION = 1;
 		public static readonly uint CURRVERSION = 1;
 
 		public LotteryRoleInfoResult()
 		{
+			astLotteryTypeList = new LotteryTypeInfo[5];
+			for (int i = 0; i < 5; i++)
+			{
+				astLotteryTypeList[i] = new LotteryTypeInfo();
+			}
 		}
 
 		public TdrError.ErrorType construct()
@@ -44,6 +56,32 @@ namespace protocol
 			{
 				return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
 			}
+			tdr_error = destBuf.writeInt32(iLotteryTypeNum);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+			{
+				return tdr_error;
+			}
+
+			if (0 > iLotteryTypeNum)
+			{
+				return TdrError.ErrorType.TDR_ERR_MINUS_REFER_VALUE;
+			}
+			if (5 < iLotteryTypeNum)
+			{
+				return TdrError.ErrorType.TDR_ERR_REFER_SURPASS_COUNT;
+			}
+			if (astLotteryTypeList.Length < iLotteryTypeNum)
+			{
+				return TdrError.ErrorType.TDR_ERR_VAR_ARRAY_CONFLICT;
+			}
+			for (int i = 0; i < iLotteryTypeNum; i++)
+			{
+				tdr_error = astLotteryTypeList[i].pack(ref destBuf, cutVer);
+				if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+				{
+					return tdr_error;
+				}
+			}
 			return tdr_error;
 		}
 
@@ -70,6 +108,33 @@ namespace protocol
 			if (BASEVERSION > cutVer)
 			{
 				return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
+			}
+			tdr_error = srcBuf.readInt32(ref iLotteryTypeNum);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+			{
+				return tdr_error;
+			}
+
+			if (0 > iLotteryTypeNum)
+			{
+				return TdrError.ErrorType.TDR_ERR_MINUS_REFER_VALUE;
+			}
+			if (5 < iLotteryTypeNum)
+			{
+				return TdrError.ErrorType.TDR_ERR_REFER_SURPASS_COUNT;
+			}
+			astLotteryTypeList = new LotteryTypeInfo[iLotteryTypeNum];
+			for (int i = 0; i < iLotteryTypeNum; i++)
+			{
+				astLotteryTypeList[i] = new LotteryTypeInfo();
+			}
+			for (int i = 0; i < iLotteryTypeNum; i++)
+			{
+				tdr_error = astLotteryTypeList[i].unpack(ref srcBuf, cutVer);
+				if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+				{
+					return tdr_error;
+				}
 			}
 			return tdr_error;
 		}
