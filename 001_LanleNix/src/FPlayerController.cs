@@ -242,20 +242,20 @@ public class FPlayerController : FController, ICreateUnitMonitor
 
 	private uint[] eventKeyArray = new uint[]
 	{
-		FRootEventType.Touch_Begin,
-		FRootEventType.Touch_Moved,
-		FRootEventType.Touch_End,
-		FRootEventType.CameraInterpolatioFinished,
-		FRootEventType.ChangePlayerState,
-		FRootEventType.PlayerAiming,
-		FRootEventType.ReloadCDFinished,
-		FRootEventType.CountdownFinished,
-		FRootEventType.CutsceneBegin,
-		FRootEventType.CutsceneFinished,
-		FRootEventType.ReCalcBunker,
-		FRootEventType.HeavenlyLightNotify,
-		FRootEventType.HeavenlyLightEnter,
-		FRootEventType.CameraMove
+		FEventDefine.Touch_Begin,
+		FEventDefine.Touch_Moved,
+		FEventDefine.Touch_End,
+		FEventDefine.CameraInterpolatioFinished,
+		GameLogicEventDefs.PLAYER_CHANGE_STATE_EVENT,
+		GameLogicEventDefs.PLAYER_AIMING_EVENT,
+		FEventDefine.ReloadCDFinished,
+		FEventDefine.CountdownFinished,
+		FEventDefine.CutsceneBegin,
+		FEventDefine.CutsceneFinished,
+		FEventDefine.ReCalcBunker,
+		FEventDefine.HeavenlyLightNotify,
+		FEventDefine.HeavenlyLightEnter,
+		GameLogicEventDefs.CAMERA_MOVE_EVENT
 	};
 
 	public MoveMethod MoveLeft;
@@ -566,7 +566,7 @@ public class FPlayerController : FController, ICreateUnitMonitor
 
 			if(FGlobalMiscData.Instance.IsTeamPVEMode())
 			{
-				rootEventDispatcher.FireAsynchorEvent(FRootEventType.LevelTipsTrigger, new FLevelTipsTriggerBySubLevelStart(), null);
+				FGameRoot.rootEventDispatcher.FireAsynchorEvent(GameLogicEventDefs.EVENT_TRIGGER_LEVEL_TIPS, new FLevelTipsTriggerBySubLevelStart(), null);
 			}
 		}
 	}
@@ -625,13 +625,13 @@ public class FPlayerController : FController, ICreateUnitMonitor
 	public override void AttachEvent()
 	{
 		for (int i = 0; i < eventKeyArray.Length; ++i)
-			rootEventDispatcher.AttachListenerNext(this, eventKeyArray[i]);
+			FGameRoot.rootEventDispatcher.AttachListenerNext(this, eventKeyArray[i]);
 	}
 
 	public override void DetachEvent()
 	{
 		for (int i = 0; i < eventKeyArray.Length; ++i)
-			rootEventDispatcher.DetachListenerNow(this, eventKeyArray[i]);
+			FGameRoot.rootEventDispatcher.DetachListenerNow(this, eventKeyArray[i]);
 	}
 
 	public override void OnSceneChanged()
@@ -654,7 +654,7 @@ public class FPlayerController : FController, ICreateUnitMonitor
         {
             if (false == GotoVehicle())
             {
-                rootEventDispatcher.FireSynchorEvent(FRootEventType.Ending, null);
+                FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.Ending, null);
             }
         }
 	}
@@ -980,18 +980,18 @@ public class FPlayerController : FController, ICreateUnitMonitor
             CameraController.SetCameraProperty(false);
         }
 
-		rootEventDispatcher.FireSynchorEvent(2773u, null, null);
+		FGameRoot.rootEventDispatcher.FireSynchorEvent(2773u, null, null);
 	}
 
 	public override bool OnFireEvent(uint key, System.Object param1, System.Object param2)
 	{
 		switch (key)
 		{
-			case FRootEventType.Touch_Begin:
+			case FEventDefine.Touch_Begin:
 				break;
-			case FRootEventType.Touch_Moved:
+			case FEventDefine.Touch_Moved:
 				break;
-			case FRootEventType.Touch_End:
+			case FEventDefine.Touch_End:
 				TouchEndEvent evtTouchEnd = param1 as TouchEndEvent;
 				float DeltaX = evtTouchEnd.DeltaX;
 				float DeltaY = evtTouchEnd.DeltaY;
@@ -999,18 +999,18 @@ public class FPlayerController : FController, ICreateUnitMonitor
 				float TouchEndTime = evtTouchEnd.TouchEndTime;
 				HandleTouchEndEvent(DeltaX, DeltaY, TouchStartTime, TouchEndTime);
 				break;
-			case FRootEventType.CameraInterpolatioFinished: //The interpolation is done. Player may turn around if his head is facing toward the wrong direction
+			case FEventDefine.CameraInterpolatioFinished: //The interpolation is done. Player may turn around if his head is facing toward the wrong direction
 				FAIAttackPosition AIPosition = param1 as FAIAttackPosition;
 				if (CurAIPosition != null && CurAIPosition.GetComponent<FAIAttackPosition>() == AIPosition)
 				{
 					FDebug.Log("CurAIAtackPosition clear!");
 				}
 				break;
-			case FRootEventType.ChangePlayerState:
+			case GameLogicEventDefs.PLAYER_CHANGE_STATE_EVENT:
 				PlayerChangeStateEvent evtChangeState = param1 as PlayerChangeStateEvent;
 				ChangeToState(evtChangeState.newState);
 				break;
-			case FRootEventType.PlayerAiming:
+			case GameLogicEventDefs.PLAYER_AIMING_EVENT:
 				PlayerAimingEvent evtPlayerAiming = param1 as PlayerAimingEvent;
                 if (!myPawn.isDead || !evtPlayerAiming.isAiming)
                 {
@@ -1026,27 +1026,27 @@ public class FPlayerController : FController, ICreateUnitMonitor
                     }
                 }
 				break;
-			case FRootEventType.ReloadCDFinished:
+			case FEventDefine.ReloadCDFinished:
 				ReloadCDFinished();
 				break;
-			case FRootEventType.CountdownFinished:
+			case FEventDefine.CountdownFinished:
 				FDebug.Log("FUICountdownMenu is Finished.");
 				break;
-			case FRootEventType.CutsceneBegin:
+			case FEventDefine.CutsceneBegin:
 				PlayerStateSupend();
 				isInCutscene = true;
-				rootEventDispatcher.FireSynchorEvent(FRootEventType.ShowPauseBtn, null);
+				FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.ShowPauseBtn, null);
 				break;
-			case FRootEventType.CutsceneFinished:
+			case FEventDefine.CutsceneFinished:
 				PlayerStateResume();
 				isInCutscene = false;
 				if (PlayerState == null || PlayerState.GetState() != EPlayerState.PlayerState_Move)
 				{
 					ChangeToState(EPlayerState.PlayerState_Crouching, true);
 				}
-				rootEventDispatcher.FireSynchorEvent(FRootEventType.HidePauseBtn, null);
+				FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.HidePauseBtn, null);
 				break;
-			case FRootEventType.ReCalcBunker:
+			case FEventDefine.ReCalcBunker:
 				if (myPawn.isDead)
 				{
 					// A stage move that arrives while dead is deferred and run 0.5 s after reborn.
@@ -1058,7 +1058,7 @@ public class FPlayerController : FController, ICreateUnitMonitor
 				}
 				break;
 
-			case FRootEventType.HeavenlyLightNotify: //请求施展技能
+			case FEventDefine.HeavenlyLightNotify: //请求施展技能
 				{
 					if (FGlobalMiscData.Instance.IsStandalonePVEMode())
 					{
@@ -1072,11 +1072,11 @@ public class FPlayerController : FController, ICreateUnitMonitor
 					StopFire();
 					break;
 				}
-			case FRootEventType.HeavenlyLightEnter: //命中单位
+			case FEventDefine.HeavenlyLightEnter: //命中单位
 				{					
 					break;
 				}
-			case FRootEventType.CameraMove:
+			case GameLogicEventDefs.CAMERA_MOVE_EVENT:
 			{
 				if (IsFreeMoveMode())
 				{
@@ -1356,7 +1356,7 @@ public class FPlayerController : FController, ICreateUnitMonitor
 		{
 			playerState.Suspend();
 		}
-		rootEventDispatcher.FireSynchorEvent(FRootEventType.PlayerStateSuspend, true, null);
+		FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.PlayerStateSuspend, true, null);
 	}
 
 	public void PlayerStateResume()
@@ -1373,7 +1373,7 @@ public class FPlayerController : FController, ICreateUnitMonitor
 		{
 			playerState.Resume();
 		}
-		rootEventDispatcher.FireSynchorEvent(FRootEventType.PlayerStateSuspend, false, null);
+		FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.PlayerStateSuspend, false, null);
 	}
 
 	private void UpdateAIPosition()
@@ -1416,7 +1416,7 @@ public class FPlayerController : FController, ICreateUnitMonitor
 
 		SetPlayerAiming(false);
 		FGameManager.Instance.DesertStar.OnPlayerDied();
-		rootEventDispatcher.FireSynchorEvent(FRootEventType.PlayerAiming, new PlayerAimingEvent(false, Time.time));
+		FGameRoot.rootEventDispatcher.FireSynchorEvent(GameLogicEventDefs.PLAYER_AIMING_EVENT, new PlayerAimingEvent(false, Time.time));
 		StopAllSkill(false);
 
 		Instance.IsInBombArea = false;
@@ -1504,11 +1504,11 @@ public class FPlayerController : FController, ICreateUnitMonitor
 
         if (FFestivalManager.IsFestivaling && myHUD.fightFestivalRevive != null)
         {
-            rootEventDispatcher.FireAsynchorEvent(FRootEventType.PlayerHideUI, new PlayerShowUIEvent(false));
+            FGameRoot.rootEventDispatcher.FireAsynchorEvent(GameLogicEventDefs.PLAYER_SHOW_UI, new PlayerShowUIEvent(false));
             if (FFestivalManager.Instance.FestivalRestReviveTimes > 0)
             {
                 FFileLogger.Log("FESTIVAL: Died, Show Revive Panel");
-                rootEventDispatcher.FireAsynchorEvent(FRootEventType.FestivalPlayerRealDiedEvent);
+                FGameRoot.rootEventDispatcher.FireAsynchorEvent(FEventDefine.FestivalPlayerRealDiedEvent);
             }
             else
             {
@@ -1519,12 +1519,12 @@ public class FPlayerController : FController, ICreateUnitMonitor
 
 		if(FChallengeManager.IsChlging)
 		{
-			rootEventDispatcher.FireAsynchorEvent(FRootEventType.PlayerHideUI, new PlayerShowUIEvent(false));
+			FGameRoot.rootEventDispatcher.FireAsynchorEvent(GameLogicEventDefs.PLAYER_SHOW_UI, new PlayerShowUIEvent(false));
 			if (FGlobalPlayerData.Instance.ChlgLeftReviveTimes > 0)
 			{
 				//复活处理，挑战模式
 				FFileLogger.Log("CHALLENGE: Died, Show Revive Panel");
-				rootEventDispatcher.FireAsynchorEvent(FRootEventType.ChallengePlayerRealDiedEvent);
+				FGameRoot.rootEventDispatcher.FireAsynchorEvent(FEventDefine.ChallengePlayerRealDiedEvent);
 			}
 			//处理：在复活界面购买钻石少于复活所需的钻石数量，直接关闭复活界面，走玩家死亡失败流程
 			else
@@ -1535,12 +1535,12 @@ public class FPlayerController : FController, ICreateUnitMonitor
 		}
 		if(FGlobalMiscData.Instance.IsChallengeNewMode())
 		{
-			rootEventDispatcher.FireAsynchorEvent(FRootEventType.PlayerHideUI, new PlayerShowUIEvent(false));
+			FGameRoot.rootEventDispatcher.FireAsynchorEvent(GameLogicEventDefs.PLAYER_SHOW_UI, new PlayerShowUIEvent(false));
 			if (FChallengeNewManager.Instance.ChlgLeftReviveTimes > 0)
 			{
 				//复活处理，挑战模式
 				FFileLogger.Log("IsChallengeNewMode: Died, Show Revive Panel");
-				rootEventDispatcher.FireAsynchorEvent(FRootEventType.ChallengePlayerRealDiedEvent);
+				FGameRoot.rootEventDispatcher.FireAsynchorEvent(FEventDefine.ChallengePlayerRealDiedEvent);
 			}
 			//处理：在复活界面购买钻石少于复活所需的钻石数量，直接关闭复活界面，走玩家死亡失败流程
 			else
@@ -1576,7 +1576,7 @@ public class FPlayerController : FController, ICreateUnitMonitor
 			CameraController.SetGrayCameraState(false);
 		}
 
-        rootEventDispatcher.FireSynchorEvent(FRootEventType.PlayerReborn, null);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.PlayerReborn, null);
 		if (actionSender != null)
 		{
 			actionSender.ClearLastSendRotation();
@@ -1646,7 +1646,7 @@ public class FPlayerController : FController, ICreateUnitMonitor
 
 			if (isInCutscene)
 			{
-				rootEventDispatcher.FireSynchorEvent(FRootEventType.EndCutscene, null);
+				FGameRoot.rootEventDispatcher.FireSynchorEvent(GameLogicEventDefs.EVENT_CUTSCENE_CAMERA_END, null);
 			}
 			CameraController.InitCamera();
 
@@ -1738,15 +1738,15 @@ public class FPlayerController : FController, ICreateUnitMonitor
 		}
 		else
 		{
-			rootEventDispatcher.FireSynchorEvent(FRootEventType.GameResultShowUI, null);
+			FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.GameResultShowUI, null);
 		}
 
-		rootEventDispatcher.FireSynchorEvent(FRootEventType.ShowGamePassInfo, 
+		FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.ShowGamePassInfo, 
             bPlayerWin, 
             FGlobalMiscData.ProgressInfo.CurLevelID);
 
         // 隐藏所有战斗界面
-        rootEventDispatcher.FireSynchorEvent(FRootEventType.PlayerHideUI, new PlayerShowUIEvent(false));
+        FGameRoot.rootEventDispatcher.FireSynchorEvent(GameLogicEventDefs.PLAYER_SHOW_UI, new PlayerShowUIEvent(false));
 	}
 
 	private bool IsTimeScaleDirty()
@@ -2008,7 +2008,7 @@ public class FPlayerController : FController, ICreateUnitMonitor
 	public void StartMove(MoveDir bunkerMoveDir)
 	{
 		moveType = FMoveState.EMoveType.EMoveType_BunkerRouteMove;
-        rootEventDispatcher.FireSynchorEvent(2610u, this, null);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent(2610u, this, null);
 
         if (myPawn != null)
         {
@@ -2028,7 +2028,7 @@ public class FPlayerController : FController, ICreateUnitMonitor
 		CurBunker.OwnedController = null;
 		CurBunker = DstBunker;
 		CurBunker.OwnedController = this;
-		rootEventDispatcher.FireSynchorEvent(FRootEventType.PlayerAiming, new PlayerAimingEvent(false, Time.time));        
+		FGameRoot.rootEventDispatcher.FireSynchorEvent(GameLogicEventDefs.PLAYER_AIMING_EVENT, new PlayerAimingEvent(false, Time.time));        
         ApplyBunker(DstBunker, false);
 
 		// With a middle bunker, the camera and weapon side follow it while CurBunker stays the
@@ -2449,7 +2449,7 @@ public class FPlayerController : FController, ICreateUnitMonitor
 		bool cdTime = myWeaponManager.UseSkillById(skillResID, target, myAnimator, FSkillRoutine.GetPlayerAimPostion(200f)) < 0.01f;
 		if (!cdTime && skillResID != 1005)
 		{
-			rootEventDispatcher.FireSynchorEvent(FRootEventType.StartKill, new StartKillEvent(myPawn));
+			FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.BLOODY_KILL_START, new StartKillEvent(myPawn));
 			StopFire();
 		}
 		
@@ -2542,7 +2542,7 @@ public class FPlayerController : FController, ICreateUnitMonitor
 
 	public override void OnSkillUseTimeChanged(int skillId, float coolDown)
 	{
-		rootEventDispatcher.FireSynchorEvent(FRootEventType.ChargeBegin, null);
+		FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.ChargeBegin, null);
 	}
 
 	public override void StopFire()
@@ -2644,7 +2644,7 @@ public class FPlayerController : FController, ICreateUnitMonitor
 
 	public override bool StandUp()
 	{
-        rootEventDispatcher.FireSynchorEvent(FRootEventType.ChangePlayerState, new PlayerChangeStateEvent(EPlayerState.PlayerState_Standing));
+        FGameRoot.rootEventDispatcher.FireSynchorEvent(GameLogicEventDefs.PLAYER_CHANGE_STATE_EVENT, new PlayerChangeStateEvent(EPlayerState.PlayerState_Standing));
 		return true;
 	}
 	
@@ -2654,7 +2654,7 @@ public class FPlayerController : FController, ICreateUnitMonitor
 		{
 			return false;
 		}
-		rootEventDispatcher.FireSynchorEvent(FRootEventType.ChangePlayerState, new PlayerChangeStateEvent(EPlayerState.PlayerState_Crouching));
+		FGameRoot.rootEventDispatcher.FireSynchorEvent(GameLogicEventDefs.PLAYER_CHANGE_STATE_EVENT, new PlayerChangeStateEvent(EPlayerState.PlayerState_Crouching));
 		return true;
 	}
 
@@ -2976,7 +2976,7 @@ public class FPlayerController : FController, ICreateUnitMonitor
 			}
 		}
 
-		rootEventDispatcher.FireSynchorEvent(FRootEventType.PlayerAiming, new PlayerAimingEvent(bAming, Time.time));
+		FGameRoot.rootEventDispatcher.FireSynchorEvent(GameLogicEventDefs.PLAYER_AIMING_EVENT, new PlayerAimingEvent(bAming, Time.time));
 	}
 
 	private void ReloadCDFinished()
@@ -3129,7 +3129,7 @@ public class FPlayerController : FController, ICreateUnitMonitor
 				CameraController.SensitivityX = CameraController.AimSensitivityX;
 				CameraController.SensitivityY = CameraController.AimSensitivityY;
 				CameraController.ChangeFOV(CameraController.AimFOV, false, 1f);
-                rootEventDispatcher.FireSynchorEvent(FRootEventType.PlayerAiming, new PlayerAimingEvent(true, Time.time));
+                FGameRoot.rootEventDispatcher.FireSynchorEvent(GameLogicEventDefs.PLAYER_AIMING_EVENT, new PlayerAimingEvent(true, Time.time));
 				return;
 			}
 		}
@@ -3538,7 +3538,7 @@ public class FPlayerController : FController, ICreateUnitMonitor
 		StopFire();
 		CurBunker = vehicleBunker;
 		curBunkerMoveDir = MoveDir.MoveDir_Left;
-		rootEventDispatcher.FireSynchorEvent(FRootEventType.PlayerAiming, new PlayerAimingEvent(false, Time.time));
+		FGameRoot.rootEventDispatcher.FireSynchorEvent(GameLogicEventDefs.PLAYER_AIMING_EVENT, new PlayerAimingEvent(false, Time.time));
 		ApplyBunker(vehicleBunker, true);
 		FDebug.Log("Apply Vehicle Bunker Vehicle=" + drivenVehicle);
 		ChangeToState(EPlayerState.PlayerState_Stand);
@@ -3645,7 +3645,7 @@ public class FPlayerController : FController, ICreateUnitMonitor
 		}
          HideWeaponCrosshair();
         ShowReloadCDIndicator(false, true);
-        rootEventDispatcher.FireSynchorEvent(FRootEventType.PlayerHideUI, new PlayerShowUIEvent(false));
+        FGameRoot.rootEventDispatcher.FireSynchorEvent(GameLogicEventDefs.PLAYER_SHOW_UI, new PlayerShowUIEvent(false));
 		PathPointMove(Paths);
 	}
 
@@ -4069,7 +4069,7 @@ public class FPlayerController : FController, ICreateUnitMonitor
         CurBunker = aimBunker;
         CurBunker.OwnedController = this;
         curBunkerMoveDir = MoveDir.MoveDir_Left;
-        rootEventDispatcher.FireSynchorEvent(FRootEventType.PlayerAiming, new PlayerAimingEvent(false, Time.time));
+        FGameRoot.rootEventDispatcher.FireSynchorEvent(GameLogicEventDefs.PLAYER_AIMING_EVENT, new PlayerAimingEvent(false, Time.time));
         ApplyBunker(aimBunker, false);
 
         this.moveType = FMoveState.EMoveType.EMoveType_BunkerMove;
@@ -4093,7 +4093,7 @@ public class FPlayerController : FController, ICreateUnitMonitor
         CurBunker = aimBunker;
         CurBunker.OwnedController = this;
         curBunkerMoveDir = MoveDir.MoveDir_Left;
-        rootEventDispatcher.FireSynchorEvent(FRootEventType.PlayerAiming, new PlayerAimingEvent(false, Time.time));
+        FGameRoot.rootEventDispatcher.FireSynchorEvent(GameLogicEventDefs.PLAYER_AIMING_EVENT, new PlayerAimingEvent(false, Time.time));
         ApplyBunker(aimBunker, false);
 
         this.moveType = FMoveState.EMoveType.EMoveType_BunkerMove;
