@@ -42,9 +42,10 @@ public class UIToggle : MonoBehaviour
 
 	void Start()
 	{
+		// Starting active counts as a change; starting off does not.
 		mStarted = true;
-		mIsActive = !startsActive;
-		Set(startsActive, true);
+		mIsActive = false;
+		if (startsActive) Set(true, true);
 	}
 
 	void OnClick()
