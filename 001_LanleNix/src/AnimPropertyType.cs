@@ -1,5 +1,4 @@
 using UnityEngine;
-using LuaScriptView;
 
 /// <summary>
 /// Same names and values as the first two of AnimatorPropertyType, but a distinct type that needs a

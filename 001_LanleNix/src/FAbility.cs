@@ -1,6 +1,5 @@
 using UnityEngine;
 using protocol;
-using tsl.net;
 
 /// <summary>
 /// Parameters for an ability; type picks which ability the controller builds.

@@ -7,7 +7,6 @@ using System;
 using System.Text;
 using System.IO;
 
-using ASGame;
 
 
 public class FAdvManager : MonoBehaviour

@@ -2,7 +2,6 @@ using UnityEngine;
 
 using LitJson;
 
-using ASGame;
 
 public class FAdvTexture : MonoBehaviour
 {

@@ -1,5 +1,4 @@
 using UnityEngine;
-using StorageSetting;
 using Log = FFileLogger;
 
 /// <summary>

@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using tsv;
 
 public class FCutscenes : MonoBehaviour, IEventListener {
     public bool gameEnd {

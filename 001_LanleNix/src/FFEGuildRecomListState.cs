@@ -1,9 +1,5 @@
 using UnityEngine;
 using protocol;
-using USpeedUI;
-using USpeedUI.TooltipAndDialog;
-using USpeedUI.UWidgets;
-using USpeedUI.MessageBox;
 
 /// <summary>
 /// 公会推荐列表 状态

@@ -1,5 +1,4 @@
 using UnityEngine;
-using ASGame;
 
 public class FFestivalControl : MonoBehaviour
 {

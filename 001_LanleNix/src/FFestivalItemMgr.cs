@@ -1,5 +1,4 @@
 using UnityEngine;
-using ASGame;
 
 //节日管理类。
 

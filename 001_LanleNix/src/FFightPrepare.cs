@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using Games.LogicObj;
 using protocol;
 using tdrStruct;
 using UnityEngine;

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System;
-using d = MathDefine;
 
 public class FFLoatTipsItem : MonoBehaviour
 {

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using ASGame;
 using protocol;
 
 public class FForbidManager : MonoBehaviour

@@ -1,12 +1,8 @@
 using System;
-using Framework.Data;
-using Framework.Net;
-using DataCenter;
 using protocol;
 using tdrStruct;
 using tsf4g_tdr_csharp;
 using UnityEngine;
-using DataCenter.Exchange;
 using ScoreDataCenter;
 
 /// <summary>

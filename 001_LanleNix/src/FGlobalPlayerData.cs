@@ -3,9 +3,6 @@ using System.Collections.Generic;
 using protocol;
 using tsf4g_tdr_csharp;
 using UnityEngine;
-using proto_common;
-using cdense_csharp;
-using ccompact_csharp;
 
 
 public class FGlobalPlayerData : IEventListener

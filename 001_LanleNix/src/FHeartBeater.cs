@@ -3,7 +3,6 @@ using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
 using protocol;
-using XUtliPoolLib;
 
 /// <summary>
 /// 心跳类，处理房间服务器和PvpSvr的心跳

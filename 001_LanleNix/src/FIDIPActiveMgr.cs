@@ -4,8 +4,6 @@ using UnityEngine;
 using protocol;
 using tdrStruct;
 using tsf4g_tdr_csharp;
-using USpeedUI;
-using USpeedUI.WordBoxRichText;
 using ResData;
 
 /// <summary>

@@ -1,6 +1,5 @@
 using UnityEngine;
 using protocol;
-using tsl.net;
 
 public class FMovePathParam : FAbilityParam
 {

@@ -2,7 +2,6 @@ using UnityEngine;
 using System;
 using System.Collections.Generic;
 using protocol;
-using tsum.UI;
 
 
 /// <summary>
@@ -293,7 +292,7 @@ public class FPushMsgManager : MonoBehaviour
     private void PushMsgAtFreeLottery()
     {
         //未初始化
-        if (tsum.UI.FGameRoot.HasInstance() == false || tsum.UI.FGameRoot.Instance.lotteryMgr == null)
+        if (FGameRoot.HasInstance() == false || FGameRoot.Instance.lotteryMgr == null)
         {
             FFileLogger.LogError("[FPushMsgManager]:PushMsgAtFreeLottery lotteryMgr is null.");
             return;
@@ -341,24 +340,24 @@ public class FPushMsgManager : MonoBehaviour
         }
 
         // lotTimer[0] is the remaining cooldown in seconds for the first lottery.
-        if (tsum.UI.FGameRoot.Instance.lotteryMgr.lotTimer.Length <= 0)
+        if (FGameRoot.Instance.lotteryMgr.lotTimer.Length <= 0)
         {
             FFileLogger.LogError("[FPushMsgManager]:PushMsgAtFreeLottery G_MSGID_FreeLottery lotTimer length = 0.");
             return;
         }
 
-        if (tsum.UI.FGameRoot.Instance.lotteryMgr.lotteryInfo == null || tsum.UI.FGameRoot.Instance.lotteryMgr.lotteryInfo.data.Length <= 0)
+        if (FGameRoot.Instance.lotteryMgr.lotteryInfo == null || FGameRoot.Instance.lotteryMgr.lotteryInfo.data.Length <= 0)
         {
             return;
         }
 
         //有免费抽奖次数
-        if (tsum.UI.FGameRoot.Instance.lotteryMgr.lotTimer[0] > 0 && tsum.UI.FGameRoot.Instance.lotteryMgr.lotteryInfo.data[0].iCount < tsum.UI.FGameRoot.Instance.lotteryMgr.lotteryInfo.data[0].iNum)
+        if (FGameRoot.Instance.lotteryMgr.lotTimer[0] > 0 && FGameRoot.Instance.lotteryMgr.lotteryInfo.data[0].iCount < FGameRoot.Instance.lotteryMgr.lotteryInfo.data[0].iNum)
         {
             //检查时间 计算到下次免费抽奖还有多少时间
-            int timer = tsum.UI.FGameRoot.Instance.lotteryMgr.lotTimer[0] / 60;
+            int timer = FGameRoot.Instance.lotteryMgr.lotTimer[0] / 60;
 
-            if (tsum.UI.FGameRoot.Instance.lotteryMgr.lotTimer[0] % 60 > 0)
+            if (FGameRoot.Instance.lotteryMgr.lotTimer[0] % 60 > 0)
             {
                 timer++;
             }
@@ -438,14 +437,14 @@ public class FPushMsgManager : MonoBehaviour
     /// </summary>
     private void PushMsgAtChlgVS()
     {
-        if (tsum.UI.FGameRoot.HasInstance() == false || tsum.UI.FGameRoot.Instance.gamebleMgr == null)
+        if (FGameRoot.HasInstance() == false || FGameRoot.Instance.gamebleMgr == null)
         {
             FFileLogger.LogError("[FPushMsgManager]:PushMsgAtChlgVS gamebleMgr is null.");
             return;
         }
 
         //同时存储下玩游戏王者挑战赛的时间
-        tsum.UI.FGameRoot.Instance.gamebleMgr.SaveMaxSignupEndTime();
+        FGameRoot.Instance.gamebleMgr.SaveMaxSignupEndTime();
 
         //未登录成功
         if (null == FGlobalPlayerData.Instance.AccountInfo)
@@ -491,7 +490,7 @@ public class FPushMsgManager : MonoBehaviour
         string szContextTemp = string.Empty;
         System.DateTime time;
         CSMttRoundInfo neInfo = null;
-        List<CSMttRoundInfo> sessions = tsum.UI.FGameRoot.Instance.gamebleMgr.sessionsUnStart;
+        List<CSMttRoundInfo> sessions = FGameRoot.Instance.gamebleMgr.sessionsUnStart;
 
         for (int i = 0; i < sessions.Count; i++)
         {
@@ -522,7 +521,7 @@ public class FPushMsgManager : MonoBehaviour
     /// </summary>
     private void PushMsgAtCompetition()
     {
-        if (tsum.UI.FGameRoot.HasInstance() == false || tsum.UI.FGameRoot.Instance.competitionMgr == null)
+        if (FGameRoot.HasInstance() == false || FGameRoot.Instance.competitionMgr == null)
         {
             FFileLogger.LogError("[FPushMsgManager]:PushMsgAtCompetition competitionMgr is null.");
             return;
@@ -577,9 +576,9 @@ public class FPushMsgManager : MonoBehaviour
 
         // 小游戏推送.
         LmCommCfg tempCfg = null;
-        Dictionary<int, LmDetail> lmDetailDic = tsum.UI.FGameRoot.Instance.competitionMgr.lmDetailDic;
+        Dictionary<int, LmDetail> lmDetailDic = FGameRoot.Instance.competitionMgr.lmDetailDic;
         // <PlayId, LmCommCfg>
-        Dictionary<int,LmCommCfg> lmCfgDic = tsum.UI.FGameRoot.Instance.competitionMgr.lmCfgDic;
+        Dictionary<int,LmCommCfg> lmCfgDic = FGameRoot.Instance.competitionMgr.lmCfgDic;
         foreach (int id in lmDetailDic.Keys)
         {
             // Items without a config entry are logged and skipped rather than stopping the

@@ -1,5 +1,4 @@
 using UnityEngine;
-using d = MathDefine;
 
 /// <summary>
 /// 充值

@@ -2,11 +2,6 @@ using UnityEngine;
 using System.Collections.Generic;
 using protocol;
 using tdrStruct;
-using tsl.tdr;
-using tsl.tbus;
-using tsl.logger;
-using tsl.common;
-using tsl.net;
 
 //支援充值
 public class FTaskGivePowerNoon : FDailyTask

@@ -5,7 +5,6 @@ using tdrWriteCode;
 using tdrStruct;
 using FKUIMessageConsts;
 using ShootWndDefine;
-using DigitalRubyShared;
 
 public class FTaskSysMgr : MonoBehaviour, IEventListener
 {

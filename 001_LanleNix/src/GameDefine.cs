@@ -1,5 +1,4 @@
 using UnityEngine;
-using LuaScriptView;
 
 public delegate void BUTTON_ONCLICK_INDEX(int index);
 /// <summary>

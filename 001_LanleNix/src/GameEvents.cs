@@ -1,5 +1,4 @@
 using UnityEngine;
-using DataCenter;
 
 /// <summary>
 /// Camera drag amount in screen pixels since the last event.

@@ -1,5 +1,4 @@
 using UnityEngine;
-using FCode.Collections;
 
 //嘉年华玩法结果界面
 public class ObleRoFestivalResult : MonoBehaviour

@@ -1,7 +1,5 @@
 using UnityEngine;
 using System;
-using ProtoCo;
-using Porto;
 
 /// <summary>
 /// 处理观战模式的协议逻辑不分。ps.请注意观战模式的模拟战斗目前位于<see cref="FMatchMsgDispatcher"/>类中

@@ -2,8 +2,6 @@ using UnityEngine;
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using ProtoCo;
-using Porto;
 
 /// <summary>
 /// 观战模式到PVP模式的两个玩法 : 1 自由观战 根据人物走动摄像头跟随走动 2 锁定视角跟随玩家

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using protocol;
 using UnityEngine;
-using tsu;
 using ResData;
 using tdrStruct;
 

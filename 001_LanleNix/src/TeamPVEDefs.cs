@@ -1,4 +1,3 @@
-using DataCenter;
 
 /// <summary>
 /// Co-op team event IDs occupy 7000-7027, below the automated test range that starts at 7501.

@@ -1,4 +1,3 @@
-using Tables;
 
 /// <summary>
 /// Menu entry for one activity, with its sub index and flags kept for the welfare menu.

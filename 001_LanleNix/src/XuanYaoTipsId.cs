@@ -1,5 +1,4 @@
 using System.Diagnostics;
-using ASUtil;
 using UnityEngine;
 using Debug = UnityEngine.Debug;
 using Object = UnityEngine.Object;

@@ -1,0 +1,5 @@
+/// <summary>Buff types.</summary>
+public enum BUFF_TYPE
+{
+    BUFF_TYPE_ARLMOR = 1,
+}

@@ -1,0 +1,5 @@
+/// <summary>Match buff types.</summary>
+public enum EBuffType
+{
+    BUFFTYPE_BOSS_SKILL = 1,
+}

@@ -1,0 +1,6 @@
+/// <summary>Item types of goods: compounds and compose crystals.</summary>
+public enum EGoodsType
+{
+    ItmeType_Compound = 1,
+    ItmeType_ComposeCrytal = 2,
+}

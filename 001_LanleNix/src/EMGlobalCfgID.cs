@@ -1,0 +1,5 @@
+/// <summary>Ids of the global config table.</summary>
+public enum EMGlobalCfgID
+{
+    GLOBAL_CFG_PLAYER_MAX_LEVEL = 50011,
+}

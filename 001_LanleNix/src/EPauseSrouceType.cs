@@ -1,0 +1,5 @@
+/// <summary>Pause priorities of game flows.</summary>
+public static class EPauseSrouceType
+{
+    public const int CHALLENGE_SETTLE = 2;
+}

@@ -1,0 +1,7 @@
+/// <summary>PVP match sub types.</summary>
+public enum EPvpModeType
+{
+    MODE_NORMAL = 0,
+    MODE_POINTCOMPETE = 1,
+    MODE_BOUNTY = 2,
+}

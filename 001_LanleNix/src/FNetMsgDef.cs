@@ -1,0 +1,8 @@
+/// <summary>Message numbers of the random task messages.</summary>
+public class FNetMsgDef
+{
+    public enum EProtoType
+    {
+        CSRandTaskGetAwardReq = 788,
+    }
+}

@@ -1,0 +1,5 @@
+/// <summary>Friend operations.</summary>
+public enum FriendOprType
+{
+    FRIEND_OPR_VIEW_DETAIL_INFO = 6,
+}

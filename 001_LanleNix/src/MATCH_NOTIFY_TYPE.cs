@@ -1,0 +1,5 @@
+/// <summary>Match notification message numbers.</summary>
+public enum MATCH_NOTIFY_TYPE
+{
+    MATCH_NOTIFY_SPAWN = 503,
+}

@@ -1,0 +1,6 @@
+/// <summary>Team numbers of a match.</summary>
+public static class MatchTeamDef
+{
+    public const int E_KT_RED = 0;
+    public const int E_KT_BLUE = 1;
+}

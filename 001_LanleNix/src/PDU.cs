@@ -1,0 +1,5 @@
+/// <summary>Message numbers of the KOF mercenary messages.</summary>
+public static class PDU
+{
+    public const ushort PVP_LANS_OPT_KOF_CHG_REQ = 813;
+}

@@ -1,0 +1,6 @@
+/// <summary>What a QQ share does when it is opened.</summary>
+public enum QQShareMsgOper
+{
+    WakeupGame = 1,
+    OpenUrl = 2,
+}
