@@ -306,7 +306,8 @@ public class FDownloadMgr : MonoBehaviour
     public enum Stage
     {
         Download,
-        Unzip
+        Unzip,
+        Downloading = Download
     }
 	
 }

@@ -581,7 +581,7 @@ public class FFightWin : MonoBehaviour
 	}
 	private void DelayShowBtn()
 	{
-		if (FGlobalMiscData.TutorialPhase <= ETutorialPhase.Last)
+		if (FGlobalMiscData.TutorialPhase <= TutorialPhase.TUTORIAL_PVEINNER)
 		{
 			// During the tutorial only exit and detail are shown, with exit centered.
 			this.btnOK.transform.localPosition = new Vector3(0f, -30.25f, 0f);

@@ -2611,7 +2611,7 @@ public class FGlobalMiscData
     {
         get
         {
-            FLevelManager mLevelMgr = FGameRoot.Instance.levelMgr;
+            FLevelMgr mLevelMgr = FGameRoot.Instance.levelMgr;
             if (!mLevelMgr.HasScoreRecord(2001003)) return false;
             return hasSpecialVersionUpdate;
         }
@@ -2945,7 +2945,7 @@ public class FGlobalMiscData
     {
         get 
         {
-            FLevelManager mLevelMgr = FGameRoot.Instance.levelMgr;
+            FLevelMgr mLevelMgr = FGameRoot.Instance.levelMgr;
             if (!mLevelMgr.HasScoreRecord(2001003)) return false;
             if(FTreasureCodeManager.Instance == null)return false;
             SecondCodeState m_state = FTreasureCodeManager.Instance.GetSecCodeState();
@@ -2960,7 +2960,7 @@ public class FGlobalMiscData
     {
         get
         {
-            FLevelManager mLevelMgr = FGameRoot.Instance.levelMgr;
+            FLevelMgr mLevelMgr = FGameRoot.Instance.levelMgr;
             if (!mLevelMgr.HasScoreRecord(2001003)) return false;
             if (FAlarmMgr.Instance == null) return false;
             if(!FAlarmMgr.Instance.IsShowAlarmIcon())return false;

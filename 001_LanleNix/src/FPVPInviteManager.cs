@@ -325,7 +325,7 @@ public class FPVPInviteManager : IEventListener
         // activity.
         if (IsInPvpInvite()
             || FFrontEndHUD.Instance == null //主界面是否存在
-            || FPVPManger.Instance.PlayerState != PlayerStateType.LOBBY) //状态不是大厅
+            || FPVPManger.Instance.PlayerState != EMatchPlayerState.MATCH_PLAYER_STATE_NONE) //状态不是大厅
         {
             FDebug.LogWarning("Cann't accept invite, IsInPvpInvite=" + IsInPvpInvite()
                 + ",FPVPManger.Instance.PlayerState=" + FPVPManger.Instance.PlayerState);

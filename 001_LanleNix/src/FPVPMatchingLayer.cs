@@ -180,7 +180,7 @@ public class FPVPMatchingLayer : MonoBehaviour, IEventListener
 
 	public void TimeoutFunc(bool isconfirm)
 	{
-        if (FMatchGCPConnection.Instance.GetNetState() == tsf4g_tdr_csharp.NetState.Connected)
+        if (FMatchGCPConnection.Instance.GetNetState() == NetState.Connected)
         {
             // The leave request is sent only while the match connection is up. The team PVE cancel
             // is always sent.
@@ -249,7 +249,7 @@ public class FPVPMatchingLayer : MonoBehaviour, IEventListener
         {
             if (FPVPManger.Instance.InviteMgr.IsInPvpInvite() || FTeamPVEMgr.Instance.IsInTeamPVEInvite)
             {
-                if (FPVPManger.Instance.PlayerState > PlayerState.STATE_ZONE)
+                if (FPVPManger.Instance.PlayerState > EMatchPlayerState.MATCH_PLAYER_STATE_NONE)
                 {
                     FFEStateManager.Instance.ExitState();
                     FTeamPVEMgr.Instance.ResetData();
@@ -258,7 +258,7 @@ public class FPVPMatchingLayer : MonoBehaviour, IEventListener
         }
 
 		FPVPManger.Instance.ResetPvpData(false,false);
-        if (FMatchGCPConnection.Instance.GetNetState() == tsf4g_tdr_csharp.NetState.Connected)
+        if (FMatchGCPConnection.Instance.GetNetState() == NetState.Connected)
         {
             FPVPManger.Instance.JoinManager.DisconnectPVPServer();
         }
@@ -280,7 +280,7 @@ public class FPVPMatchingLayer : MonoBehaviour, IEventListener
         }
 
         //立即取消匹配
-		if (FMatchGCPConnection.Instance.GetNetState() == tsf4g_tdr_csharp.NetState.Connected)
+		if (FMatchGCPConnection.Instance.GetNetState() == NetState.Connected)
 		{
 			FPVPManger.Instance.JoinManager.SendLeaveMatchReq();
 		}

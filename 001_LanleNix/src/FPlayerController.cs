@@ -17,7 +17,8 @@ public class FPlayerController : FController, ICreateUnitMonitor
 		PlayerState_Crouching,
 		PlayerState_Move,
 		PlayerState_Driving,
-		PlayerState_Max
+		PlayerState_Max,
+		STANDING = PlayerState_Stand
 	};
 
 	[HideInInspector]

@@ -7,6 +7,7 @@ public enum MultiTalkSdkType
     WX,
     QQ,
     Max,
+    None = -1,
 }
 
 /// <summary>

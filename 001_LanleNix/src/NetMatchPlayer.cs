@@ -25,5 +25,10 @@ public enum EMatchPlayerState
     MATCH_PLAYER_STATE_JOINGAME,	        //匹配成功，已进入游戏服务器
     MATCH_PLAYER_STATE_LOADINGMAP,	        //正在地图加载中
     MATCH_PLAYER_STATE_INGAME,              //已加载地图，开始游戏
+    MATCH_PLAYER_STATE_NA = MATCH_PLAYER_STATE_NONE,
+    STATE_STANDUP = 5,
+    STATE_CROUCHDOWN = 6,
+    STATE_MOVING = 7,
+    STATE_DEAD = 8,
 
 }

@@ -4,6 +4,7 @@ public enum EPVPNetMode
 {
     PVP_MODE_OFFLINE = 0,
     PVP_MODE_ONLINE,
+    PVP_MODE_LOCAL,
 }
 
 /// <summary>

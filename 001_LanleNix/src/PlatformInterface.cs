@@ -44,6 +44,13 @@ public enum CallbackFlag
     /// <summary>
     /// Negative codes sit below Success, so a "&gt; 0" failure test misses them.
     /// </summary>
+    CALLBACK_SUCCESS = Success,
+    CALLBACK_ERROR = Error,
+    CALLBACK_CANCEL = -6,
+    NoRecord = -7,
+    QQ_AccessTokenInvalid = 1008,
+    QQ_TokenInvalid = 1009,
+    WX_RefreshTokenTokenExpired = WX_RefreshTokenExpired,
     Error           = -1,
 	LocalInvalid	= -2,
 	NotInWhiteList	= -3,

@@ -23,6 +23,8 @@ public enum ELoadResType
 
     Normal_Scene,             // Preload Scene
 
+    Normal = Default,
+
     ENUM_COUNT
 };
 

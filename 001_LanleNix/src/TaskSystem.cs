@@ -13,7 +13,8 @@ public class FNewerGoal
         UnStart,
         HaveGet,
         EnableGet,
-        OutOfDate    // add for USA
+        OutOfDate,    // add for USA
+        Unfinish = UnFinish
     }
 
     public tdrStruct.ResNewerGoalCfg cfg;
