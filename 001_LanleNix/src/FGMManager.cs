@@ -3,7 +3,6 @@ using protocol;
 using tdrStruct;
 using tsf4g_tdr_csharp;
 using UnityEngine;
-using ScoreDataCenter;
 
 /// <summary>
 /// GM command sender and role-data applier for test builds. One shared instance is used, and

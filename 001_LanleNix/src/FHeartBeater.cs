@@ -198,7 +198,7 @@ public class FHeartBeater
         else
         {
             // In team games before the countdown, a 10 s interval is used.
-            if (FGlobalMiscData.Instance.IsTeamGame() && FPVPManger.Instance.PlayerState < FPVPManger.EPVPPlayerState.eCountDown)
+            if (FGlobalMiscData.Instance.IsTeamGame() && FPVPManger.Instance.PlayerState < EMatchPlayerState.MATCH_PLAYER_STATE_INGAME)
             {
                 return 10000;
             }

@@ -11,6 +11,7 @@ public class FMatchGCPConnection : GCPConnection
     /// </summary>
     public const int LOG_WARN_MSG_COUNT = 2;        // 在Send队列中，日志内Msg种类数
     public const int MAX_RECV_PKG_PER_UPDATE = 10;  // 单次Update最大收包量
+    public const NetState NET_DISCONNECTED = NetState.Disconnected;
     /// <summary>
     /// Fixed per-packet head size added to every traffic sample.
     /// </summary>

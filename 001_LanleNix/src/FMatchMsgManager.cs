@@ -8,6 +8,9 @@ using protocol;
 ///</summary>
 public class FMatchMsgManager
 {
+	/// <summary>Message number of the free-move report.</summary>
+	public const int MSGOP_FREEMOVE = 609;
+
 	#region Singleton
 	/// <summary>
 	/// Created lazily on first access and never reset, so the handler table and sequence counter

@@ -32,6 +32,9 @@ public class FMatchTimerMgr
     /// </summary>
     public int minNetDelay = int.MaxValue;
 
+    /// <summary>Seconds a waiting box for a match server answer stays up.</summary>
+    public int nTimeout = 10;
+
     public int obdeltaTime = int.MinValue;
 
     private static FMatchTimerMgr timeMgr = new FMatchTimerMgr();

@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using protocol;
 using tdrWriteCode;
 using tdrStruct;
-using FKUIMessageConsts;
-using ShootWndDefine;
 
 public class FTaskSysMgr : MonoBehaviour, IEventListener
 {
@@ -36,6 +34,12 @@ public class FTaskSysMgr : MonoBehaviour, IEventListener
     public delegate void TaskUpdateHandler();
     private TaskUpdateHandler updateHandler = null;
     private List<Dictionary<int, TaskEventHandler>> eventHandler = new List<Dictionary<int, TaskEventHandler>>();
+    /// <summary>The task modes handlers register under (as TASKMODE numbers them).</summary>
+    public static class TASK_TYPE
+    {
+        public const int DAILY = (int)TASKMODE.DAILY;
+        public const int MAIN = (int)TASKMODE.MAIN;
+    }
 
     public bool isFirstReqTaskList = true;
     private bool listIsRefreshed = false;

@@ -1,7 +1,6 @@
-/// <summary>The task system an event counts for.</summary>
+/// <summary>The task system an event counts for: daily tasks (1) or main tasks (2).</summary>
 public enum TASKMODE
 {
-    DAILY = 0,
-    MAIN = 1,
-    ACHIEVEMENT = 2,
+    DAILY = 1,
+    MAIN = 2,
 }

@@ -1,0 +1,2 @@
+/// <summary>Told the player's location MSDK found.</summary>
+public delegate void GetLocationCallbackDelegate(LocationRetInfo ret);

@@ -1,0 +1,2 @@
+/// <summary>Told the result of an MSDK location report.</summary>
+public delegate void LocationCallbackDelegate(LocationRetInfo ret);

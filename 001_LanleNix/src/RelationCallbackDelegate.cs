@@ -1,0 +1,2 @@
+/// <summary>Told the result of an MSDK friend-relation query.</summary>
+public delegate void RelationCallbackDelegate(RelationRetInfo ret);
