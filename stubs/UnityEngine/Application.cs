@@ -28,10 +28,7 @@ namespace UnityEngine
         public static int targetFrameRate { get; set; }
         public static bool runInBackground { get; set; }
         public static bool isPlaying { get { return true; } }
-        public static bool isEditor { get { return false; } }
-        public static bool isMobilePlatform { get { return false; } }
         public static string unityVersion { get { return "4.7.2f1"; } }
-        public static SystemLanguage systemLanguage { get { return SystemLanguage.Chinese; } }
         public static NetworkReachability internetReachability { get { return NetworkReachability.ReachableViaLocalAreaNetwork; } }
 
         public static RuntimePlatform platform
@@ -104,8 +101,6 @@ namespace UnityEngine
 
         // ---- levels: the scene is cleared (what DontDestroyOnLoad kept stays), nothing is loaded ----
 
-        public static int loadedLevel { get { return s_LoadedLevel; } }
-        public static string loadedLevelName { get { return s_LoadedLevelName; } }
         public static bool isLoadingLevel { get { return s_LoadPending; } }
 
         static int LevelIndex(string name)
@@ -119,21 +114,7 @@ namespace UnityEngine
             return index;
         }
 
-        static string LevelName(int index)
-        {
-            while (s_LevelNames.Count <= index) s_LevelNames.Add("Level" + s_LevelNames.Count);
-            return s_LevelNames[index];
-        }
-
-        public static void LoadLevel(int index) { RequestLoad(index, LevelName(index), null); }
         public static void LoadLevel(string name) { RequestLoad(LevelIndex(name), name, null); }
-
-        public static AsyncOperation LoadLevelAsync(int index)
-        {
-            AsyncOperation op = new AsyncOperation();
-            RequestLoad(index, LevelName(index), op);
-            return op;
-        }
 
         public static AsyncOperation LoadLevelAsync(string levelName)
         {

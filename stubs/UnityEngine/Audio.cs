@@ -26,7 +26,6 @@ namespace UnityEngine
         public bool loop;
         public bool mute;
         public bool playOnAwake = true;
-        public float minDistance = 1f;
         public float maxDistance = 500f;
         public AudioRolloffMode rolloffMode = AudioRolloffMode.Logarithmic;
 
@@ -49,17 +48,6 @@ namespace UnityEngine
             }
         }
 
-        public float time
-        {
-            get
-            {
-                if (!m_Playing || clip == null) return 0f;
-                float elapsed = ((m_Paused ? m_PausedAt : Now) - m_StartedAt) * pitch;
-                if (loop && clip.length > 0f) return elapsed % clip.length;
-                return Math.Min(elapsed, clip.length);
-            }
-        }
-
         public void Play() { PlayDelayed(0f); }
 
         public void PlayDelayed(float delay)
@@ -77,13 +65,6 @@ namespace UnityEngine
             m_PausedAt = Now;
         }
 
-        public void UnPause()
-        {
-            if (!m_Paused) return;
-            m_Paused = false;
-            m_StartedAt += Now - m_PausedAt;
-        }
-
         public void Stop()
         {
             m_Playing = false;
@@ -98,6 +79,5 @@ namespace UnityEngine
     public sealed class AudioListener : Behaviour
     {
         public static float volume { get; set; } = 1f;
-        public static bool pause { get; set; }
     }
 }

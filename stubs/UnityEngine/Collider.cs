@@ -12,10 +12,6 @@ namespace UnityEngine
             set { m_Enabled = value; }
         }
 
-        public bool isTrigger;
-
-        public Rigidbody attachedRigidbody { get { return GetComponentInParent<Rigidbody>(); } }
-
         // The world bounds of the shape; a shapeless collider is a point at its transform.
         public virtual Bounds bounds { get { return new Bounds(transform.position, Vector3.zero); } }
 
@@ -55,22 +51,17 @@ namespace UnityEngine
         }
     }
 
-    // Moves its transform as asked; nothing stands in the way, so it is grounded only when moving down.
+    // Moves its transform as asked; with no world around it nothing stands in the way and no ground is met.
     public class CharacterController : Collider
     {
         public Vector3 center;
-        public float radius = 0.5f;
         public float height = 2f;
-        public float slopeLimit = 45f;
-        public float stepOffset = 0.3f;
 
         Vector3 m_Velocity;
         bool m_IsGrounded;
-        CollisionFlags m_CollisionFlags;
 
         public Vector3 velocity { get { return m_Velocity; } }
         public bool isGrounded { get { return m_IsGrounded; } }
-        public CollisionFlags collisionFlags { get { return m_CollisionFlags; } }
 
         public CollisionFlags Move(Vector3 motion)
         {
@@ -78,14 +69,7 @@ namespace UnityEngine
             float dt = Time.deltaTime;
             m_Velocity = dt > 0f ? motion / dt : Vector3.zero;
             m_IsGrounded = false;
-            m_CollisionFlags = CollisionFlags.None;
-            return m_CollisionFlags;
-        }
-
-        public bool SimpleMove(Vector3 speed)
-        {
-            Move(speed * Time.deltaTime);
-            return m_IsGrounded;
+            return CollisionFlags.None;
         }
     }
 
@@ -99,36 +83,15 @@ namespace UnityEngine
         public Vector3 velocity;
         public Vector3 angularVelocity;
         public float mass = 1f;
-        public float drag;
-        public float angularDrag = 0.05f;
         public bool useGravity = true;
         public bool isKinematic;
-        public bool freezeRotation;
 
         bool m_Sleeping;
 
-        public Vector3 position
-        {
-            get { return transform.position; }
-            set { transform.position = value; }
-        }
-
-        public Quaternion rotation
-        {
-            get { return transform.rotation; }
-            set { transform.rotation = value; }
-        }
-
-        public bool IsSleeping() { return m_Sleeping; }
         public void Sleep() { m_Sleeping = true; }
         public void WakeUp() { m_Sleeping = false; }
 
-        public void MovePosition(Vector3 position) { transform.position = position; }
-        public void MoveRotation(Quaternion rot) { transform.rotation = rot; }
-
-        public void AddForce(Vector3 force) { AddForce(force, ForceMode.Force); }
-
-        public void AddForce(Vector3 force, ForceMode mode)
+        void AddForce(Vector3 force, ForceMode mode)
         {
             if (isKinematic) return;
             m_Sleeping = false;
@@ -141,13 +104,7 @@ namespace UnityEngine
             }
         }
 
-        public void AddForceAtPosition(Vector3 force, Vector3 position) { AddForce(force, ForceMode.Force); }
         public void AddForceAtPosition(Vector3 force, Vector3 position, ForceMode mode) { AddForce(force, mode); }
-
-        public void AddExplosionForce(float explosionForce, Vector3 explosionPosition, float explosionRadius)
-        {
-            AddExplosionForce(explosionForce, explosionPosition, explosionRadius, 0f, ForceMode.Force);
-        }
 
         public void AddExplosionForce(float explosionForce, Vector3 explosionPosition, float explosionRadius, float upwardsModifier)
         {
@@ -155,7 +112,7 @@ namespace UnityEngine
         }
 
         // The push falls off linearly with distance, nothing beyond the radius.
-        public void AddExplosionForce(float explosionForce, Vector3 explosionPosition, float explosionRadius, float upwardsModifier, ForceMode mode)
+        void AddExplosionForce(float explosionForce, Vector3 explosionPosition, float explosionRadius, float upwardsModifier, ForceMode mode)
         {
             Vector3 from = explosionPosition - Vector3.up * upwardsModifier;
             Vector3 dir = transform.position - from;

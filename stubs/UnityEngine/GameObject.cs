@@ -81,13 +81,6 @@ namespace UnityEngine
             ApplyActivity(before);
         }
 
-        public void SetActiveRecursively(bool state)
-        {
-            List<KeyValuePair<GameObject, bool>> before = SnapshotActivity();
-            foreach (KeyValuePair<GameObject, bool> pair in before) pair.Key.m_ActiveSelf = state;
-            ApplyActivity(before);
-        }
-
         internal void SetActiveSelfSilently(bool value) { m_ActiveSelf = value; }
 
         // The subtree in depth-first order with each node's activeInHierarchy before a change.
@@ -195,25 +188,6 @@ namespace UnityEngine
             return (T)AddComponent(typeof(T));
         }
 
-        public Component AddComponent(string className)
-        {
-            return AddComponent(FindComponentType(className));
-        }
-
-        internal static Type FindComponentType(string className)
-        {
-            foreach (System.Reflection.Assembly asm in AppDomain.CurrentDomain.GetAssemblies())
-            {
-                Type t = asm.GetType(className, false);
-                if (t == null)
-                {
-                    t = asm.GetType("UnityEngine." + className, false);
-                }
-                if (t != null && typeof(Component).IsAssignableFrom(t)) return t;
-            }
-            return null;
-        }
-
         static bool IsOfType(Component c, Type type)
         {
             return !c.m_Destroyed && type.IsInstanceOfType(c);
@@ -260,17 +234,11 @@ namespace UnityEngine
         public T[] GetComponents<T>()
         {
             List<T> list = new List<T>();
-            GetComponents<T>(list);
-            return list.ToArray();
-        }
-
-        public void GetComponents<T>(List<T> results)
-        {
-            results.Clear();
             foreach (Component c in m_Components)
             {
-                if (IsOfType(c, typeof(T))) results.Add((T)(object)c);
+                if (IsOfType(c, typeof(T))) list.Add((T)(object)c);
             }
+            return list.ToArray();
         }
 
         public Component GetComponentInChildren(Type type) { return GetComponentInChildren(type, false); }
@@ -304,20 +272,12 @@ namespace UnityEngine
 
         public T[] GetComponentsInChildren<T>(bool includeInactive)
         {
-            List<T> list = new List<T>();
-            GetComponentsInChildren<T>(includeInactive, list);
-            return list.ToArray();
-        }
-
-        public void GetComponentsInChildren<T>(bool includeInactive, List<T> results)
-        {
             List<Component> list = new List<Component>();
             CollectInChildren(typeof(T), includeInactive, list);
-            results.Clear();
-            foreach (Component c in list) results.Add((T)(object)c);
+            T[] result = new T[list.Count];
+            for (int i = 0; i < list.Count; i++) result[i] = (T)(object)list[i];
+            return result;
         }
-
-        public void GetComponentsInChildren<T>(List<T> results) { GetComponentsInChildren<T>(false, results); }
 
         void CollectInChildren(Type type, bool includeInactive, List<Component> list)
         {
@@ -344,27 +304,6 @@ namespace UnityEngine
         }
 
         public T GetComponentInParent<T>() { return (T)(object)GetComponentInParent(typeof(T)); }
-
-        public Component[] GetComponentsInParent(Type type, bool includeInactive)
-        {
-            List<Component> list = new List<Component>();
-            for (Transform t = m_Transform; t != null; t = t.parent)
-            {
-                if (!includeInactive && !t.gameObject.activeInHierarchy) continue;
-                list.AddRange(t.gameObject.GetComponents(type));
-            }
-            return list.ToArray();
-        }
-
-        public T[] GetComponentsInParent<T>() { return GetComponentsInParent<T>(false); }
-
-        public T[] GetComponentsInParent<T>(bool includeInactive)
-        {
-            Component[] found = GetComponentsInParent(typeof(T), includeInactive);
-            T[] result = new T[found.Length];
-            for (int i = 0; i < found.Length; i++) result[i] = (T)(object)found[i];
-            return result;
-        }
 
         // ---- messages ----
 

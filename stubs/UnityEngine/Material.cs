@@ -11,7 +11,6 @@ namespace UnityEngine
         static readonly HashSet<string> s_Keywords = new HashSet<string>();
 
         public int maximumLOD = -1;
-        public static int globalMaximumLOD = -1;
 
         // Shaders are named assets of the player; each name answers one shader.
         public static Shader Find(string name)
@@ -29,15 +28,8 @@ namespace UnityEngine
 
         public static void SetGlobalFloat(string propertyName, float value) { s_GlobalFloats[propertyName] = value; }
 
-        public static float GetGlobalFloat(string propertyName)
-        {
-            float v;
-            return s_GlobalFloats.TryGetValue(propertyName, out v) ? v : 0f;
-        }
-
         public static void EnableKeyword(string keyword) { s_Keywords.Add(keyword); }
         public static void DisableKeyword(string keyword) { s_Keywords.Remove(keyword); }
-        public static bool IsKeywordEnabled(string keyword) { return s_Keywords.Contains(keyword); }
     }
 
     public class Material : Object
@@ -83,30 +75,7 @@ namespace UnityEngine
             set { SetTexture("_MainTex", value); }
         }
 
-        public Color color
-        {
-            get { return GetColor("_Color"); }
-            set { SetColor("_Color", value); }
-        }
-
-        public Vector2 mainTextureOffset
-        {
-            get { return GetTextureOffset("_MainTex"); }
-            set { SetTextureOffset("_MainTex", value); }
-        }
-
-        public Vector2 mainTextureScale
-        {
-            get { return GetTextureScale("_MainTex"); }
-            set { SetTextureScale("_MainTex", value); }
-        }
-
-        public bool HasProperty(string propertyName)
-        {
-            return m_Textures.ContainsKey(propertyName) || m_Colors.ContainsKey(propertyName) || m_Floats.ContainsKey(propertyName);
-        }
-
-        public Texture GetTexture(string propertyName)
+        Texture GetTexture(string propertyName)
         {
             Texture t;
             return m_Textures.TryGetValue(propertyName, out t) ? t : null;
@@ -121,20 +90,6 @@ namespace UnityEngine
         }
 
         public void SetTextureOffset(string propertyName, Vector2 offset) { m_Offsets[propertyName] = offset; }
-
-        public Vector2 GetTextureScale(string propertyName)
-        {
-            Vector2 v;
-            return m_Scales.TryGetValue(propertyName, out v) ? v : Vector2.one;
-        }
-
-        public void SetTextureScale(string propertyName, Vector2 scale) { m_Scales[propertyName] = scale; }
-
-        public Color GetColor(string propertyName)
-        {
-            Color c;
-            return m_Colors.TryGetValue(propertyName, out c) ? c : Color.white;
-        }
 
         public void SetColor(string propertyName, Color color) { m_Colors[propertyName] = color; }
 

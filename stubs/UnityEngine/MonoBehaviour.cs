@@ -13,10 +13,6 @@ namespace UnityEngine
         internal bool m_Live;
         bool m_DestroyCalled;
 
-        public bool useGUILayout = true;
-
-        public static void print(object message) { Debug.Log(message); }
-
         // ---- life cycle ----
 
         internal void EnsureAwake()
@@ -62,11 +58,6 @@ namespace UnityEngine
         // ---- coroutines ----
 
         public Coroutine StartCoroutine(IEnumerator routine)
-        {
-            return StartRoutine(routine, null);
-        }
-
-        public Coroutine StartCoroutine_Auto(IEnumerator routine)
         {
             return StartRoutine(routine, null);
         }
@@ -171,7 +162,6 @@ namespace UnityEngine
 
         public void CancelInvoke() { PlayerLoop.CancelInvokes(this, null); }
         public void CancelInvoke(string methodName) { PlayerLoop.CancelInvokes(this, methodName); }
-        public bool IsInvoking() { return PlayerLoop.HasInvoke(this, null); }
         public bool IsInvoking(string methodName) { return PlayerLoop.HasInvoke(this, methodName); }
     }
 }

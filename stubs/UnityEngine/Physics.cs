@@ -5,7 +5,6 @@ namespace UnityEngine
     public sealed class Physics
     {
         public const int AllLayers = -1;
-        public const int DefaultRaycastLayers = -5;
 
         static Vector3 s_Gravity = new Vector3(0f, -9.81f, 0f);
 
@@ -103,22 +102,17 @@ namespace UnityEngine
     public class Collision
     {
         internal Collider m_Collider;
-        internal Vector3 m_RelativeVelocity;
 
         public Collider collider { get { return m_Collider; } }
         public Transform transform { get { return m_Collider != null ? m_Collider.transform : null; } }
         public GameObject gameObject { get { return m_Collider != null ? m_Collider.gameObject : null; } }
-        public Vector3 relativeVelocity { get { return m_RelativeVelocity; } }
     }
 
     public class ControllerColliderHit
     {
-        internal CharacterController m_Controller;
         internal Collider m_Collider;
         internal Vector3 m_Normal;
 
-        public CharacterController controller { get { return m_Controller; } }
-        public Collider collider { get { return m_Collider; } }
         public GameObject gameObject { get { return m_Collider != null ? m_Collider.gameObject : null; } }
         public Vector3 normal { get { return m_Normal; } }
     }

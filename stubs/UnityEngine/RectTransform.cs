@@ -21,7 +21,9 @@ namespace UnityEngine
             get
             {
                 RectTransform p = parent as RectTransform;
-                return p != null ? p.rect.size : Vector2.zero;
+                if (p == null) return Vector2.zero;
+                Rect r = p.rect;
+                return new Vector2(r.width, r.height);
             }
         }
 

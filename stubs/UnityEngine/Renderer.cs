@@ -9,19 +9,11 @@ namespace UnityEngine
         bool m_InstancedMaterials;
         bool m_Enabled = true;
 
-        public bool castShadows;
-        public bool receiveShadows;
-        public int sortingOrder;
-        public int sortingLayerID;
-        public string sortingLayerName = "Default";
-
         public bool enabled
         {
             get { return m_Enabled; }
             set { m_Enabled = value; }
         }
-
-        public bool isVisible { get { return false; } }
 
         public virtual Bounds bounds { get { return new Bounds(transform.position, Vector3.zero); } }
 
@@ -94,9 +86,6 @@ namespace UnityEngine
 
     public class SkinnedMeshRenderer : Renderer
     {
-        public Mesh sharedMesh;
-        public Transform rootBone;
-        public Transform[] bones = new Transform[0];
     }
 
     public class LineRenderer : Renderer
@@ -127,24 +116,15 @@ namespace UnityEngine
             m_Positions[index] = position;
         }
 
-        public Vector3 GetPosition(int index) { return m_Positions[index]; }
-
         public void SetColors(Color start, Color end)
         {
             startColor = start;
             endColor = end;
         }
-
-        public void SetWidth(float start, float end)
-        {
-            startWidth = start;
-            endWidth = end;
-        }
     }
 
     public class TrailRenderer : Renderer
     {
-        public float time = 5f;
         public float startWidth = 1f;
         public float endWidth = 1f;
     }

@@ -5,9 +5,8 @@ namespace UnityEngine
     {
         public int width;
         public int height;
-        public int refreshRate;
 
-        public override string ToString() { return width + " x " + height + " @ " + refreshRate + "Hz"; }
+        public override string ToString() { return width + " x " + height; }
     }
 
     public sealed class Screen
@@ -17,8 +16,6 @@ namespace UnityEngine
 
         public static int width { get { return s_Width; } }
         public static int height { get { return s_Height; } }
-        public static float dpi { get { return 96f; } }
-        public static bool fullScreen { get; set; }
         public static int sleepTimeout { get; set; }
         static ScreenOrientation s_Orientation = ScreenOrientation.LandscapeLeft;
 
@@ -39,23 +36,14 @@ namespace UnityEngine
                 Resolution r;
                 r.width = s_Width;
                 r.height = s_Height;
-                r.refreshRate = 60;
                 return r;
             }
         }
-
-        public static Resolution[] resolutions { get { return new Resolution[] { currentResolution }; } }
 
         public static void SetResolution(int width, int height, bool fullscreen)
         {
             s_Width = width;
             s_Height = height;
-            fullScreen = fullscreen;
-        }
-
-        public static void SetResolution(int width, int height, bool fullscreen, int preferredRefreshRate)
-        {
-            SetResolution(width, height, fullscreen);
         }
     }
 }

@@ -46,34 +46,11 @@ namespace UnityEngine
             m_Pixels = new Color32[m_Width * m_Height];
         }
 
-        public bool Resize(int width, int height)
-        {
-            Allocate(width, height);
-            return true;
-        }
-
-        public Color GetPixel(int x, int y)
-        {
-            if (m_Width == 0 || m_Height == 0) return Color.clear;
-            x = Mathf.Clamp(x, 0, m_Width - 1);
-            y = Mathf.Clamp(y, 0, m_Height - 1);
-            return m_Pixels[y * m_Width + x];
-        }
-
         public void SetPixel(int x, int y, Color color)
         {
             if (x < 0 || y < 0 || x >= m_Width || y >= m_Height) return;
             m_Pixels[y * m_Width + x] = color;
         }
-
-        public Color[] GetPixels()
-        {
-            Color[] result = new Color[m_Pixels.Length];
-            for (int i = 0; i < result.Length; i++) result[i] = m_Pixels[i];
-            return result;
-        }
-
-        public Color32[] GetPixels32() { return (Color32[])m_Pixels.Clone(); }
 
         public void SetPixels(Color[] colors)
         {
