@@ -332,11 +332,29 @@ public class FShareManager : MonoBehaviour
         return Application.persistentDataPath + "/ShareInvite.png";
     }
 
+    /// <summary>The last snapshot taken (CaptureScreenShotByRect), or a screen capture when none was.</summary>
     private string TakeSnapshot()
     {
         string path = SnapshotPath;
-        Application.CaptureScreenshot(path);
+        if (!System.IO.File.Exists(path))
+        {
+            Application.CaptureScreenshot(path);
+        }
         return path;
+    }
+
+    /// <summary>
+    /// Takes the rectangle of the screen into tex once the frame is drawn; save keeps it as the
+    /// snapshot the share buttons send.
+    /// </summary>
+    public System.Collections.IEnumerator CaptureScreenShotByRect(Rect rect, Texture2D tex, bool save)
+    {
+        yield return new WaitForEndOfFrame();
+        tex.Apply();
+        if (save)
+        {
+            System.IO.File.WriteAllBytes(SnapshotPath, tex.EncodeToPNG());
+        }
     }
 
     /// <summary>Listens for the platform's answer to the next share.</summary>

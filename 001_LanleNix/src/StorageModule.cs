@@ -93,6 +93,9 @@ public class StorageModule
     private bool isChlgCarriedJumpLevel = false;
     public bool IsChlgJumpTimesCarried = false;
 
+    /// <summary>Told of each weapon that comes into storage after the role's data has loaded.</summary>
+    public Action<FWeaponProp> onWeaponAdded;
+
     public List<SkinOne> PlayerAvatorInfo { get { return playerAvatarInfo; } }
     public List<SkinOne> PlayerAvatarAllInfo { get { return playerAvatarInfo; } }
     public List<WeaponSkinInfo> WeaponAvatarInfoList { get { return weaponAvatarInfoList; } }
@@ -191,13 +194,18 @@ public class StorageModule
             {
                 continue;
             }
-            if (markNew && loaded && !weapons.ContainsKey(details[i].iId))
+            bool added = loaded && !weapons.ContainsKey(details[i].iId);
+            if (markNew && added)
             {
                 newWeapons.Add(details[i].iId);
             }
             FWeaponProp prop = new FWeaponProp();
             prop.SetWeaponInfo(details[i]);
             weapons[details[i].iId] = prop;
+            if (added && onWeaponAdded != null)
+            {
+                onWeaponAdded(prop);
+            }
         }
     }
 
@@ -488,6 +496,12 @@ public class StorageModule
             }
             role.iOffHandID = weaponGID;
         }
+    }
+
+    /// <summary>Puts a weapon in the main role's main (isMain) or off hand.</summary>
+    public void EquipWeapon(int weaponGID, bool isMain)
+    {
+        OnPlayerSwitchWeapon(GetMainRoleGID(), weaponGID, isMain);
     }
 
     /// <summary>Puts a mercenary into a slot (its position in GetLansquenetTaken).</summary>
