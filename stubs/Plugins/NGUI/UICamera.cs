@@ -8,7 +8,6 @@ public class UICamera : MonoBehaviour
 	// What one finger or mouse button is over and doing.
 	public class MouseOrTouch
 	{
-		public Vector2 pos;
 		public Vector2 delta;
 		public GameObject current;
 		public GameObject pressed;

@@ -12,10 +12,10 @@ public abstract class UIRect : MonoBehaviour
 		public int absolute;
 		public UIRect rect;
 
-		public AnchorPoint(float relative) { this.relative = relative; }
+		internal AnchorPoint(float relative) { this.relative = relative; }
 
 		// The anchored position along one axis, in world space (a point on the target's edge).
-		public Vector3 GetWorldPoint(bool horizontal)
+		internal Vector3 GetWorldPoint(bool horizontal)
 		{
 			if (target == null) return Vector3.zero;
 			if (rect == null) rect = target.GetComponent<UIRect>();
