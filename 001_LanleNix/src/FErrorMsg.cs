@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using UnityEngine;
-using UnityEngine.SceneManagement;
 using protocol;
 public class FErrorMsg : MonoBehaviour
 {
