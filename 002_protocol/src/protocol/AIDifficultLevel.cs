@@ -9,6 +9,10 @@ namespace protocol
         /// INVALID is 5, leaving 3 and 4 without a named level.
         /// </summary>
         AI_DIFFICULT_LEVEL_INVALID=5,
+        AI_LEVEL_NORMAL = AI_DIFFICULT_LEVEL_NORMAL,
+        LEVEL_MASTER = AI_DIFFICULT_LEVEL_HARD,
+        LEVEL_NORMAL = AI_DIFFICULT_LEVEL_NORMAL,
+        LEVEL_NOVICE = AI_DIFFICULT_LEVEL_EASY,
     }    
 
 }

@@ -44,6 +44,47 @@ namespace protocol {
         BUY_TYPE_SKIP_CHLG = 13,   
         BUY_TYPE_ARMER = 14,   
         BUY_TYPE_WEAPON_SKIN = 15,   
+        BT_ChipConsume = BUY_TYPE_FRAGMENT,
+        BT_MixWeaponProp = 16,
+        BT_WeaponAvatar = 17,
+        BT_WeaponAvatarCompose = 18,
+        BT_WeaponCompose = 19,
+        BUY_ACTION = 20,
+        BUY_AVATOR = BUY_TYPE_SKIN,
+        BUY_BAG = BUY_TYPE_GIFT_PACKAGE,
+        BUY_CONSUMABLE_ITEM = BUY_TYPE_CONSUM,
+        BUY_HEADICON = 21,
+        BUY_IDIP = 22,
+        BUY_LANSQUENET = BUY_TYPE_LANSQUENET,
+        BUY_ONE_CONSUME = BUY_TYPE_CONSUM,
+        BUY_ONE_WEAPON = BUY_TYPE_WEAPON,
+        BUY_SHOP = 23,
+        BUY_THEME = 24,
+        BUY_TYPE_GOU_PACK = 25,
+        BUY_TYPE_HOT_SALE = 26,
+        BUY_TYPE_MONTH_CARD = 27,
+        BUY_TYPE_YINBI_PACK = 28,
+        BUY_TYPE_YINBI_PACK_VIP = 29,
+        BUY_TYPE__WEEK_CARD = 30,
+        BUY_WEAPON = BUY_TYPE_WEAPON,
+        BUY_WEAPONMOUDLE = BUY_TYPE_MATERIAL,
+        BUY_WEAPON_AVATOR = BUY_TYPE_WEAPON_SKIN,
+        BUY_WEAPON_HAND_ARMOR = BUY_TYPE_ARMER,
+        BUY_WEAPON_SKIN = BUY_TYPE_WEAPON_SKIN,
+        EBuyType_VirtualAvatar = BUY_TYPE_SKIN,
+        EBuyType_VirtualConsum = BUY_TYPE_CONSUM,
+        EBuyType_VirtualGift = BUY_TYPE_GIFT_PACKAGE,
+        EBuyType_VirtualWeapon = BUY_TYPE_WEAPON,
+        EBuyType_WeaponDecorateSkin = BUY_TYPE_WEAPON_SKIN,
+        ESBT_DESTINY = 31,
+        ESBT_MONEY = 32,
+        ESBT_SOUL = 33,
+        ITEM_TYPE_CONSUME = BUY_TYPE_CONSUM,
+        ITEM_TYPE_GIFT = BUY_TYPE_GIFT_PACKAGE,
+        ITEM_TYPE_LANSQUENT = BUY_TYPE_LANSQUENET,
+        ITEM_TYPE_ROLE_SKIN = BUY_TYPE_SKIN,
+        ITEM_TYPE_WEAPON = BUY_TYPE_WEAPON,
+        ITEM_TYPE_WEAPON_SKIN = BUY_TYPE_WEAPON_SKIN,
     }
     public enum CSDamageType {
         /// <summary>
@@ -64,6 +105,19 @@ namespace protocol {
                 DAMAGETYPE_MEDIC_KIT_HEAL = 12, 
                 DAMAGETYPE_HOWITZER = 13,    
                 DAMAGETYPE_IMPACT = 14,    
+                CDT_Explode = DAMAGETYPE_EXPLOSION,
+                CSDAMAGETYPE_HEALHP = DAMAGETYPE_HEAL,
+                CSDamageType_Bomb = DAMAGETYPE_EXPLOSION,
+                CSDamageType_Bullet = DAMAGETYPE_BULLET,
+                CSDamageType_Grenade = DAMAGETYPE_GRENADE,
+                CSDamageType_RPG = DAMAGETYPE_RPG,
+                CSDamageType_Unknow = DAMAGETYPE_UNKNOW,
+                CS_DAMAGE_TYPE_BULLET = DAMAGETYPE_BULLET,
+                CS_DMGTYPE_BULLET = DAMAGETYPE_BULLET,
+                CS_DMGTYPE_ROCKET_IMPACT = DAMAGETYPE_IMPACT,
+                E_CSDAMAGE_ARTILLERY = DAMAGETYPE_HOWITZER,
+                E_CSDAMAGE_PARALLEL_BULLET = DAMAGETYPE_PARALLEL,
+                SKILL_REMEDY = DAMAGETYPE_HEAL,
     }
 
     public enum CSFriendStatus {
@@ -89,6 +143,11 @@ namespace protocol {
                                         CS_GAME_MODE_FIX_PVP = 3,   
                                                         CS_GAME_MODE_FREE_MOVE_PVP = 4, 
                                                                         CS_GAME_MODE_TEAM_PVE = 5, 
+                                                                        CS_GAMEMODE_CHALLENGE = CS_GAME_MODE_CHLG,
+                                                                        CS_GAMEMODE_FREEMOVE_PVP = CS_GAME_MODE_FREE_MOVE_PVP,
+                                                                        CS_GAMEMODE_MULTIPLE_PVE = CS_GAME_MODE_TEAM_PVE,
+                                                                        CS_GAMEMODE_STAND_ALONE_PVE = CS_GAME_MODE_PASS,
+                                                                        CS_GAMEMODE_STAND_ALONE_PVP = CS_GAME_MODE_FIX_PVP,
     }
 
     public enum CSGuideOPDef {
@@ -129,6 +188,9 @@ namespace protocol {
         CS_NEWYEAR_GIFT_STATE_DISABLE = 0,          
                 CS_NEWYEAR_GIFT_STATE_CANAWARD = 1,        
                 CS_NEWYEAR_GIFT_STATE_AWARDED = 2,        
+                NEWYEAR_CAN_GET = CS_NEWYEAR_GIFT_STATE_CANAWARD,
+                NEWYEAR_CAN_NOT_GET = CS_NEWYEAR_GIFT_STATE_DISABLE,
+                NEWYEAR_HAVE_GOT = CS_NEWYEAR_GIFT_STATE_AWARDED,
     }
 
     public enum CSPVPGameFlag {
@@ -155,6 +217,23 @@ namespace protocol {
         PVPModeOpType_SelectLansquenet = 15,   
         PVPModeOpType_ResPointSubWin = 16,    
         PVPModeOpType_ShowingResPt = 17,   
+        CSPVPMODE_OP_FREE_BOMB = 18,
+        CSPVPMODE_OP_TYPE_CONTROL_PAWN = PVPModeOpType_ControlPawn,
+        CS_PVPMODE_BLAST_BMB_NTF = PVPModeOpType_BlastingExplosion,
+        CS_PVPMODE_BLAST_OP_BMB_END_NTF = PVPModeOpType_BlastingOpBombEnd,
+        CS_PVPMODE_BLAST_OP_BMB_START_NTF = PVPModeOpType_BlastingOpBombStart,
+        CS_PVPMODE_BLAST_STOP_OP_BMB_NTF = PVPModeOpType_BlastingOpBombStop,
+        CS_PVPMODE_CONTROL_PAWN_NTF = PVPModeOpType_ControlPawn,
+        CS_PVPMODE_DISABLE_PAWN_NTF = PVPModeOpType_DisablePawn,
+        CS_PVPMODE_GETRES_POINT_SCORE_NTF = PVPModeOpType_SynResPointScore,
+        CS_PVPMODE_GETRES_RESPOINT_REFRESH_NTF = PVPModeOpType_SynResPoint,
+        CS_PVPMODE_GETRES_RESPOINT_SHOWING_NTF = PVPModeOpType_ShowingResPt,
+        CS_PVPMODE_GETRES_SUBWIN_NTF = PVPModeOpType_ResPointSubWin,
+        CS_PVPMODE_SELECT_LANSQUENET_NTF = PVPModeOpType_SelectLansquenet,
+        CS_PVP_MODE_OP_TYPE_BMB_STOP = PVPModeOpType_BlastingOpBombStop,
+        CS_PVP_MODE_OP_TYPE_START_SKILL = 19,
+        CS_PVP_MODE_OP_TYPE_STOP = 20,
+        SELECT_LANSQUENET = PVPModeOpType_SelectLansquenet,
     }
 
     public enum CSPVPParamFlag {
@@ -191,6 +270,15 @@ namespace protocol {
         CSReportType_Chat = 1,   
         CSReportType_Pvp = 2,   
         CSReportType_Team = 3,   
+        CSREPORT_TYPE_CHAT = CSReportType_Chat,
+        CSREPORT_TYPE_MULPVE = 4,
+        CSREPORT_TYPE_PVP = CSReportType_Pvp,
+        CS_REPORTTYPE_GAME = 5,
+        CS_REPORT_PVP = CSReportType_Pvp,
+        PVP_RESULT = 6,
+        REPORT_TYPE_PLAYER = 7,
+        REPORT_TYPE_PVE = 8,
+        ReportType_Chat = CSReportType_Chat,
     }
 
     public enum CSSpicielSkillResult {
@@ -203,6 +291,10 @@ namespace protocol {
                 SPECIAL_SKILL_RESULT_ZOMBIE_EXPLOSION = 4, 
                 SPECIAL_SKILL_RESULT_BLAST_EXPLOSION = 5, 
                         SPECIAL_SKILL_RESULT_RESERVER_2 = 6,
+                        CS_SPICIEL_SKILL_RESULT_EXPLODE = 7,
+                        RESULT_EXPLODE_AND_BLOOD = 8,
+                        RESULT_EXPLODE_AND_ZOMBIE = 9,
+                        SpicielSkillType_AreaDamage = 10,
     }
 
     public enum CSUseNewSynSkillIds {
@@ -258,6 +350,10 @@ namespace protocol {
                 ROLE_CHANGE = 3,  
                 LANSQUENET_CHANGE = 4,   
                         MAIN_AND_OFF_HAND = 5,   
+                        CHANGE_TYPE_MAINHAND = MAIN_HAND,
+                        CHANGE_TYPE_VICEHAND = OFF_HAND,
+                        CTM_MainHand = MAIN_HAND,
+                        CTM_OffHand = OFF_HAND,
     }
 
     public enum ChatAttachType {
@@ -323,6 +419,9 @@ namespace protocol {
                 /// accept either form.
                 /// </summary>
                 ChlgOp_GetEx = 11,  // 根据是否有灵活性下发 ChlgEx 或者 Get
+                EN_REQ_START_GAME = ChlgOp_Start,
+                EN_RESP_REPORT_GAME = ChlgOp_Report,
+                EN_RESP_START_GAME2 = ChlgOp_Start2,
     }
 
     public enum CommodityLable {
@@ -370,6 +469,14 @@ namespace protocol {
                 CrusadeOp_Reset = 6,
                 CrusadeOp_GetAward = 7,
                 CrusadeOp_FriendPlay = 8,
+                CRUSADE_OP_END = CrusadeOp_End,
+                CRUSADE_OP_FREIND_BATTLE = CrusadeOp_FriendPlay,
+                CRUSADE_OP_GET_AWARD = CrusadeOp_GetAward,
+                CRUSADE_OP_GET_STATE = CrusadeOp_GetState,
+                CRUSADE_OP_REBORN = CrusadeOp_Reborn,
+                CRUSADE_OP_REPORT = CrusadeOp_Report,
+                CRUSADE_OP_RESET = CrusadeOp_Reset,
+                CRUSADE_OP_START = CrusadeOp_Start,
     }
 
     public enum CrusadeReportResultType {
@@ -450,7 +557,13 @@ namespace protocol {
                 /// 0 or above is read against CSPVPTipType, so new non-negative reasons must line
                 /// up with that enum.
                 /// </summary>
-                END_MATCH_NORMAL = 0    /* 普通关局 */
+                END_MATCH_NORMAL = 0,    /* 普通关局 */
+                EMR_DAMAGE_TIMEOUT = 1,
+                EMR_INTERNAL_ERROR = 2,
+                EMR_PVE_NOT_CHALLENGED = 3,
+                EMR_PVE_TIMEOUT = 4,
+                EMR_SAME_TEAM_OFFLINE = 5,
+                EMR_SUCCESS = END_MATCH_NORMAL,
     }
 
     public enum ENM_BATTLETYPE {
@@ -541,6 +654,23 @@ namespace protocol {
                 PAWN_ENEMY_VEHICLE,         // 敌方载具
                 PAWN_PLAYER_SUMMON_UNIT,			// 玩家召唤单位
                 PAWN_UNKNOWN,
+                CAT_ZOMBIE = PAWN_ZOMBIE,
+                EPC_PlayerPawn = PAWN_PLAYER,
+                EPC_PlayerVehicle = PAWN_PLAYER_VEHICLE,
+                EPC_Summon = PAWN_PLAYER_SUMMON_UNIT,
+                PAWNCAT_BOT = PAWN_BOT,
+                PAWN_CATEGORY_LANSQUENET = PAWN_LANSQUENET,
+                PAWN_CAT_BARREL = PAWN_BARREL,
+                PAWN_CAT_FLYER = PAWN_AIRCRAFT,
+                PAWN_CAT_FLYING = PAWN_AIRCRAFT,
+                PAWN_CAT_HOSTAGE = PAWN_HOSTAGE,
+                PAWN_CAT_NONE = PAWN_UNKNOWN,
+                PAWN_CAT_SUMMON = PAWN_PLAYER_SUMMON_UNIT,
+                PC_Char = 11,
+                PC_Lansquenet = PAWN_LANSQUENET,
+                PC_TargetNPC = 12,
+                PC_Vehicle = 13,
+                VEHICLE = 14,
     }
 
     public enum EShootAntiMaskType {
@@ -559,6 +689,9 @@ namespace protocol {
         ThrowGrenadePhase_ArmAnimation = 1,		/* 手臂出现动画（气体） */
                 ThrowGrenadePhase_ThrowGrenade = 2,		/* 投掷道具（手榴弹） */
                 ThrowGrenadePhase_GetStartPos = 3,		/* 拿道具（手雷） */
+                EThrowGrenadeSkillPhase_FreeMoveThrowGrenade = 4,
+                EThrowGrenadeSkillPhase_SimThrowGrenade = 5,
+                EThrowGrenadeSkillPhase_TakeGrenade = 6,
     }
 
     public enum EWeaponStateMask {
@@ -568,6 +701,14 @@ namespace protocol {
         StateMask_Change = 1,				// 掩体转换
                 StateMask_Oper1 = 2,				// 操作指令一（快速拉栓）
                 StateMask_Oper2 = 4,				// 操作指令二(快速切枪)
+                EWSMask_SkillNormal = 8,
+                EWSMask_SuperMode = 16,
+                LJGrenadeCSShootStateFire = 32,
+                LJGrenadeCSShootStateShoot = 64,
+                LJGrenadeSimLaunchBullet = 128,
+                stateNone = 256,
+                statePostFire = 512,
+                statePreFire = 1024,
 
     }
 
@@ -650,6 +791,10 @@ namespace protocol {
         /// </summary>
         RC_NOERR = 0,
                 RC_NO_ROLEINDB = 1000,
+                ERR_FAILED = 1001,
+                ERR_SUCCESS = RC_NOERR,
+                ERR_WORLD_ONLINE_OTHERPLACE = 1002,
+                ERR_WORLD_ONLY_ONE_ROLE = 1003,
     }
 
     public enum FActivityStatus {
@@ -670,6 +815,9 @@ namespace protocol {
     public enum FKTaskType {
         TASKTYPE_DAILY = 1,                         /*任务类型:日常任务*/
                 TASKTYPE_MAINLINE = 2,                           /*任务类型:主线任务*/
+                DAILY = TASKTYPE_DAILY,
+                IDX_TASK_TYPE_DAILY = TASKTYPE_DAILY,
+                IDX_TASK_TYPE_MAIN = TASKTYPE_MAINLINE,
     }
 
     public enum FestivalChestErrCode {
@@ -769,6 +917,17 @@ namespace protocol {
                 FriendOpType_UpdateBlackList = 20, /* 刷新黑名单 */
                 FriendOpType_RefreshList = 21, /* 获取好友并刷新列表 */
                 FriendOpType_BatchGiveFriendVigor = 22, /* 批量赠送好友体力 */
+                FriendOpType_AddToBlackList = 23,
+                FriendOpType_DelFriend = FriendOpType_Del,
+                FriendOpType_FriendAdd = FriendOpType_Add,
+                FriendOpType_FriendDetailInfo = FriendOpType_FriendDetail,
+                FriendOpType_GetBranchList = 24,
+                FriendOpType_GetFriendIdList = FriendOpType_IdListNotify,
+                FriendOpType_GetFriendInfoList = FriendOpType_GetInfo,
+                FriendOpType_OffFriInviteReport = 25,
+                FriendOpType_RefreshFriLstState = 26,
+                FriendOpType_RemoveFromBlackList = 27,
+                FriendOpType_UpdateFriendInfo = 28,
     }
 
     public enum FriendType {
@@ -820,6 +979,9 @@ namespace protocol {
         Normal_PVP = 1,
                 Manual_PVP = 2,
                 Multi_PVE = 3,
+                GAME_MODE_DEFAULT = 4,
+                GAME_MODE_PVP = Normal_PVP,
+                GAME_MODE_TEAM = Multi_PVE,
     }
 
     public enum GameRatioType {
@@ -839,6 +1001,10 @@ namespace protocol {
                 MATCH_ENO_FRIEND_GET_TOO_FRENQUENT = 10802,    /* 好友获取过于频繁 */
                 MATCH_ENO_FRIEND_SERVER_FORBIT_PVP = 10803,    /* 大区禁止PVP */
                 MATCH_ENO_MAX_PVP_FRIEND_ERROR = 10849,    /* 最大好友错误 */
+                GET_FRIEND_ONLINE_LIST_SUCCEED = 10804,
+                GET_FRIEND_ONLINE_LIST_SYSTEM_ERROR = 10805,
+                GET_FRIEND_ONLINE_LIST_VALIUE_INVALID = 10806,
+                GET_FRIEND_ONLINE_LIST_XXXXX = 10807,
     }
 
     /* 邀请奖励错误码 */
@@ -869,6 +1035,10 @@ namespace protocol {
                 GiftInvitationOpType_ReceiveGift = 3,				/* 领取礼包 */
                 GiftInvitationOpType_InviteNotify = 4,				/* 邀请者通知 */
                 GiftInvitationOpType_SetInvitationTime = 5,   /* 设置邀请时间 */
+                InvitationOpType_AcceptInvitation = GiftInvitationOpType_AcceptInvitation,
+                InvitationOpType_GetInvitationInfo = GiftInvitationOpType_GetInvitationInfo,
+                InvitationOpType_ReceiveGift = GiftInvitationOpType_ReceiveGift,
+                InvitationOpType_Set_Invitation_Time = GiftInvitationOpType_SetInvitationTime,
     }
 
     public enum GiftPackageType {
@@ -900,6 +1070,53 @@ namespace protocol {
                 SHOP_GIFT_VIP_EQUIP = 26,//VIP装备礼包
                 SHOP_GIFT_VIP_EXP = 27, // VIP派系经验
                 SHOP_GIFT_VIP_PARTS = 28, // VIP配件
+                EN_GIFT_PACKAGE_CHIP_BLUE = SHOP_GIFT_BLUEWEAOPN,
+                EN_GIFT_PACKAGE_CHIP_GREEN = SHOP_GIFT_GREENWEAOPN,
+                EN_GIFT_PACKAGE_CHIP_ORANGE = SHOP_GIFT_ORANGEWEAOPN,
+                EN_GIFT_PACKAGE_CHIP_PURPLE = SHOP_GIFT_PURPLEWEAOPN,
+                EN_GIFT_PACKAGE_EQUIPMENT = SHOP_GIFT_EQUIP,
+                EN_GIFT_PACKAGE_EXCHANGE_DIAMOND = SHOP_GIFT_CD_DIAMOND,
+                EN_GIFT_PACKAGE_EXCHANGE_GOLD = SHOP_GIFT_CD_GOLD,
+                EN_GIFT_PACKAGE_EXP = SHOP_GIFT_EXP,
+                EN_GIFT_PACKAGE_EXPCARRIER = SHOP_GIFT_VEHICLE_EXP,
+                EN_GIFT_PACKAGE_EXPLANSQUENT = SHOP_GIFT_LANSQUENET_EXP,
+                EN_GIFT_PACKAGE_EXPWEAPOON = SHOP_GIFT_WEAPON_EXP,
+                EN_GIFT_PACKAGE_GOLD = SHOP_GIFT_GOLD,
+                EN_GIFT_PACKAGE_ITEM_BLUE = SHOP_GIFT_BLUEGOODS,
+                EN_GIFT_PACKAGE_ITEM_GREEN = SHOP_GIFT_GREENGOODS,
+                EN_GIFT_PACKAGE_ITEM_ORANGE = SHOP_GIFT_ORANGEGOODS,
+                EN_GIFT_PACKAGE_ITEM_PURPLE = SHOP_GIFT_PURPLEGOODS,
+                EN_GIFT_PACKAGE_MACHINECARBINE = SHOP_GIFT_MACHINE_CARBINE,
+                EN_GIFT_PACKAGE_MACHINEGUN = SHOP_GIFT_MACHINE_GUN,
+                EN_GIFT_PACKAGE_NEWPLAYER = SHOP_GIFT_NEW_PLAYER,
+                EN_GIFT_PACKAGE_OPERATION = SHOP_GIFT_OPERATION,
+                EN_GIFT_PACKAGE_RECRUITGIFE = SHOP_GIFT_RECRUIT,
+                EN_GIFT_PACKAGE_SHOTGUN = SHOP_GIFT_SHOTGUN,
+                EN_GIFT_PACKAGE_SNIPER = SHOP_GIFT_SNIPER,
+                EN_GIFT_PACKAGE_VIP = SHOP_GIFT_VIP,
+                EN_GIFT_PACKAGE_VIPACCESSORIES = SHOP_GIFT_VIP_PARTS,
+                EN_GIFT_PACKAGE_VIPEQUIPMENT = SHOP_GIFT_VIP_EQUIP,
+                EN_GIFT_PACKAGE_VIPEXP = SHOP_GIFT_VIP_EXP,
+                EN_GIFT_PACKAGE_VIPINTEGRATED = SHOP_GIFT_COMPLEX,
+                GIFT_EXCHANG_ACTIVITY = 29,
+                GIFT_EXCHANG_AUXILIARYFIRE = 30,
+                GIFT_EXCHANG_ENDLESS = 31,
+                GIFT_EXCHANG_EQUIPMENT = SHOP_GIFT_EQUIP,
+                GIFT_EXCHANG_EQUIPMENT_NEWER = 32,
+                GIFT_EXCHANG_EQUIPMENT_VIP = SHOP_GIFT_VIP_EQUIP,
+                GIFT_EXCHANG_EXPERIENCE = SHOP_GIFT_EXP,
+                GIFT_EXCHANG_GATLING = 33,
+                GIFT_EXCHANG_GEMSTONE = 34,
+                GIFT_EXCHANG_GEMSTONE_NEWER = 35,
+                GIFT_EXCHANG_GEMSTONE_VIP = 36,
+                GIFT_EXCHANG_GENERAL_OFFICER = 37,
+                GIFT_EXCHANG_GRENADELAUNCHER = 38,
+                GIFT_EXCHANG_HOMINGROCKET = 39,
+                GIFT_EXCHANG_LIEUTENANT_OFFICER = 40,
+                GIFT_EXCHANG_LIGHT_OFFICER = 41,
+                GIFT_EXCHANG_OFFICER_VIP = 42,
+                GIFT_EXCHANG_PART_VIP = SHOP_GIFT_VIP_PARTS,
+                GIFT_EXCHANG_SPECIAL_VIP = 43,
     }
 
     /* 全局配置错误码 */
@@ -920,6 +1137,9 @@ namespace protocol {
         GUILD_APPLY_STATE_NOT_AUDIT = 0,  //未审核
         GUILD_APPLY_STATE_DISAGREE = 1,  //不同意
         GUILD_APPLY_STATE_AGREE = 2,  //同意
+        AGREE = GUILD_APPLY_STATE_AGREE,
+        INIT = GUILD_APPLY_STATE_NOT_AUDIT,
+        REVIEW = GUILD_APPLY_STATE_NOT_AUDIT,
     }
 
     /* 公会确认 */

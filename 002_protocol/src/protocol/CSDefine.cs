@@ -1079,3 +1079,69 @@ namespace protocol
         }
     }
 }
+
+namespace protocol
+{
+    public class CSDefine
+    {
+        public const int CS_MSG_QUERY_GUILD_LIST_REQ = 260;
+        public const int CS_MSG_QUERY_GUILD_LIST_RSP = 261;
+        public const int CS_MSG_NEW_CREATE_GUILD_REQ = 262;
+        public const int CS_MSG_NEW_CREATE_GUILD_RSP = 263;
+        public const int CS_MSG_MANAGMENT_GUILD_REQ = 264;
+        public const int CS_MSG_MANAGMENT_GUILD_RSP = 265;
+        public const int CS_MSG_QUERY_GUILD_DETAIL_REQ = 266;
+        public const int CS_MSG_QUERY_GUILD_DETAIL_RSP = 267;
+        public const int CS_MSG_GUILD_HR_REQ = 268;
+        public const int CS_MSG_GUILD_HR_RSP = 269;
+        public const int CS_MSG_GUILD_HR_NOTIFY = 270;
+        public const int CS_MSG_QUERY_GUILD_RANK_LIST_REQ = 271;
+        public const int CS_MSG_QUERY_GUILD_RANK_LIST_RSP = 272;
+        public const int CS_MSG_QUERY_GUILD_LOG_REQ = 273;
+        public const int CS_MSG_QUERY_GUILD_LOG_RSP = 274;
+        public const int CS_MSG_QUERY_GUILD_MEMBER_REQ = 276;
+        public const int CS_MSG_QUERY_GUILD_MEMBER_RSP = 277;
+        public const int CS_MSG_QUERY_GUILD_ID_REQ = 278;
+        public const int CS_MSG_QUERY_GUILD_ID_RSP = 279;
+        public const int CS_MSG_GUILD_MEMBER_SIGN_REQ = 280;
+        public const int CS_MSG_GUILD_MEMBER_SIGN_RSP = 281;
+        public const int CS_MSG_GUILD_MEMBER_EXPEND_DIAMOND_RSP = 284;
+        public const int CS_MSG_GUILD_MEMBER_MATCH_FIGHT_RSP = 285;
+        public const int CS_MSG_MANAGMENT_GUILD_NOTIFY = 286;
+        public const int CS_MSG_GUILD_LIVENESS_CHANGE_NOTIFY = 287;
+        public const int CS_MSG_QUERY_GUILD_CFG_REQ = 288;
+        public const int CS_MSG_QUERY_GUILD_CFG_RSP = 289;
+        public const int CS_MSG_GUILD_MEMBER_LIVENESS_CHANGE_NOTIFY = 290;
+        public const int CS_MSG_GUILD_DILATATION_REQ = 293;
+        public const int CS_MSG_GUILD_DILATATION_RSP = 294;
+        public const int CS_MSG_GUILD_DILATATION_NOTIFY = 295;
+        public const int CS_MSG_QUERY_GUILD_RANK_DETAIL_REQ = 296;
+        public const int CS_MSG_QUERY_GUILD_RANK_DETAIL_RSP = 297;
+        public const int CS_MSG_GUILD_LIVENESS_GIFT_CFG_REQ = 325;
+        public const int CS_MSG_GUILD_LIVENESS_GIFT_CFG_RSP = 326;
+        public const int CS_MSG_GUILD_GET_LIVENESS_GIFT_REQ = 327;
+        public const int CS_MSG_GUILD_GET_LIVENESS_GIFT_RSP = 328;
+        public const int ERR_GUILD_MEMBER_NUM_FULL = (int)GuildErrCode.GUILD_ERR_JOIN_GUILD_TOTAL_MEMBER_LIMIT;
+        public const int ERR_GUILD_HAS_NOT_EXIST = (int)GuildErrCode.GUILD_ERR_JOIN_GUILD_NO_EXIST;
+        public const int ERR_GUILD_NUM_LIMIT = (int)GuildErrCode.GUILD_ERR_CREATE_GUILD_NUM_LIMIT;
+        public const int ERR_GUILD_LEVEL_UNENOUGH = (int)GuildErrCode.GUILD_ERR_CREATE_GUILD_LEVEL;
+        public const int ERR_GUILD_GOLD_UNENOUGH = (int)GuildErrCode.GUILD_ERR_CREATE_GUILD_NO_MONEY;
+        public const int ERR_GUILD_DIAMOND_UNENOUGH = -88090;
+        public const int ERR_GUILD_NAME_EMPTY = -88091;
+        public const int ERR_GUILD_SLOGON_EMPTY = -88092;
+        public const int ERR_GUILD_APPLY_ZERO = -88093;
+        public const int ERR_GUILD_AUTO_JOIN = -88094;
+        public const int ERR_GUILD_BEEN_FIRED = -88095;
+        public const int ERR_GUILD_HAVE_CANCEL_APPLY = -88096;
+        public const int ERR_GUILD_HAVE_LEAVE = -88097;
+        public const int SUCCESS_GUILD_CREATE = 88001;
+        public const int SUCCESS_GUILD_MODIFY_OK = 88002;
+    }
+
+    public enum CSDEFINE
+    {
+        CS_MSG_ALARM_GET_INFO_RSP = (int)MsgID.MSGID_ALARM_GETINFO_RSP,
+        CS_MSG_ALARM_ACCEPT_RSP = (int)MsgID.MSGID_ALARM_ACCEPT_RSP,
+        CS_MSG_ALARM_RESULT_NOTIFY = (int)MsgID.MSGID_ALARM_RESULT_NOTIFY,
+    }
+}

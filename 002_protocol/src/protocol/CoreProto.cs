@@ -70,7 +70,14 @@ namespace protocol
         CS_GUILD_HR_OP_TYPE_APPOINTMENT,
         CS_GUILD_HR_OP_TYPE_FIRED,
         CS_GUILD_HR_OP_TYPE_QUERY_APPLY_LIST,
-        CS_GUILD_HR_OP_TYPE_APPLY_GUILD_LIST
+        CS_GUILD_HR_OP_TYPE_APPLY_GUILD_LIST,
+        GuildHROpType_ApplyForJoinGuild = CS_GUILD_HR_OP_TYPE_JOIN_APPLY,
+        GuildHROpType_ConfirmJoinApply = CS_GUILD_HR_OP_TYPE_CONFIRM_APPLY,
+        GuildHROpType_GuildMemberAppointment = CS_GUILD_HR_OP_TYPE_APPOINTMENT,
+        GuildHROpType_GuildMemberFired = CS_GUILD_HR_OP_TYPE_FIRED,
+        GuildHROpType_LeaveGuild = CS_GUILD_HR_OP_TYPE_LEAVE,
+        GuildHROpType_QueryApplyGuildList = CS_GUILD_HR_OP_TYPE_APPLY_GUILD_LIST,
+        GuildHROpType_QueryApplyList = CS_GUILD_HR_OP_TYPE_QUERY_APPLY_LIST,
     }
     public enum GuildJoinResult
     {
@@ -150,7 +157,17 @@ namespace protocol
         /// Counts the rank types (4) because it follows the last real one, so it is usable as an
         /// array size. It must stay last, and it is not itself a rank type.
         /// </summary>
-        GuildRankType_Num
+        GuildRankType_Num,
+        GRT_FREEMOVE = GuildRankType_FreeMovePvp,
+        GRT_MAIN = GuildRankType_Comm,
+        GRT_PK = GuildRankType_Pvp,
+        GUILDDEFTIME_RANK = 5,
+        GUILDPKMATCH_RANK = 6,
+        GUILD_RANK = 7,
+        TypeAll = GuildRankType_Comm,
+        TypeFreeMove = GuildRankType_FreeMovePvp,
+        TypePVP = GuildRankType_Pvp,
+        TypeSelf = 8,
     }
     public enum HandShakeErrorDef
     {
@@ -185,7 +202,8 @@ namespace protocol
     }
     public enum ITEM_TYPE
     {
-        ITEM_TYPE_PROP = 1
+        ITEM_TYPE_PROP = 1,
+        ITEM_SUIPIAN = 2,
     }
     public enum InGameReconnErrDef
     {
@@ -255,7 +273,13 @@ namespace protocol
         LmBroadcastType_KillGod,
         LmBroadcastType_GodFirstChange,
         LmBroadcastType_BeGod,
-        LmBroadcastType_KillFirstGod
+        LmBroadcastType_KillFirstGod,
+        BroadcastTypeBeGod = LmBroadcastType_BeGod,
+        BroadcastTypeGodFirstChange = LmBroadcastType_GodFirstChange,
+        BroadcastTypeKillFirstGod = LmBroadcastType_KillFirstGod,
+        BroadcastTypeKillGod = LmBroadcastType_KillGod,
+        BroadcastTypePlace = LmBroadcastType_Place,
+        BroadcastTypePromote = LmBroadcastType_Promote,
     }
     public enum LmErrCode
     {
@@ -327,7 +351,11 @@ namespace protocol
     {
         PROMOTION_MATCH_RESULT_NOTBEGIN,
         PROMOTION_MATCH_RESULT_WIN,
-        PROMOTION_MATCH_RESULT_LOSE
+        PROMOTION_MATCH_RESULT_LOSE,
+        LM_PROMOMATCH_NO_START = PROMOTION_MATCH_RESULT_NOTBEGIN,
+        enLPMR_Lose = PROMOTION_MATCH_RESULT_LOSE,
+        enLPMR_NoMatch = PROMOTION_MATCH_RESULT_NOTBEGIN,
+        enLPMR_Win = PROMOTION_MATCH_RESULT_WIN,
     }
     public enum LoginErrorReasonDef
     {
@@ -371,7 +399,37 @@ namespace protocol
         LOGIN_ERR_CAN_NOT_TRANFER_GUEST_ROLE_DATA = -30035,
         LOGIN_ERR_ROLE_BAN = -30036,
         LOGIN_ERR_REG_FULL = -30037,
-        LOGIN_ERR_ONLINE_FULL = -30038
+        LOGIN_ERR_ONLINE_FULL = -30038,
+        CANNOT_FIND_ROLE_INFO = -30000,
+        CLIENT_NEW_RES_IN_PATCH_ERROR = -29999,
+        CLIENT_RES_SVN_ERROR = -29998,
+        CLIENT_TAP_IDIP_IMEI = -29997,
+        CLIENT_TAP_IDIP_ROLE = -29996,
+        CLIENT_TAP_IDIP_URS = -29995,
+        CLIENT_VERSION_ERROR = -29994,
+        GET_KICK_RECON_KEY_FAILED = -29993,
+        IMEI_BAN = -29992,
+        IVALID_LOGIN_CREATE_TYPE = -29991,
+        KICK_ROLE_FAILED = -29990,
+        LOGIN_SERVER_ALL_CONNECTED = -29989,
+        MAC_BAN = -29988,
+        MAX_ROLE_NUM = -29987,
+        MSDK_LOGIN_EXPIRED = -29986,
+        MSDK_LOGIN_TIME_INVALID = -29985,
+        NEW_ROLE_FLAG_LEGACY = -29984,
+        QUERY_BANIMEI = -29983,
+        QUERY_BANROLE = -29982,
+        ROLE_BAN = -29981,
+        ROLE_EXIST = -29980,
+        ROLE_FORBIT_LOGIN = -29979,
+        ROLE_NAME_EMPTY_STRING = -29978,
+        ROLE_NAME_INVALID_STRING = -29977,
+        ROLE_NAME_LEN_TOO_LONG = -29976,
+        ROLE_NAME_LEN_TOO_SHORT = -29975,
+        ROLE_NAME_SENSIVE_STRING = -29974,
+        ROLE_NAME_TOO_LONG = -29973,
+        ROLE_NAME_UTF8_ERROR = -29972,
+        UNVALID_LOGINWAY = -29971,
     }
     public enum LoginResDef
     {
@@ -386,12 +444,16 @@ namespace protocol
     public enum LotteryClassDef
     {
         LOTTERY_CLASS_ONE = 1,
-        LOTTERY_CLASS_TEN
+        LOTTERY_CLASS_TEN,
+        ONE = LOTTERY_CLASS_ONE,
+        TEN = LOTTERY_CLASS_TEN,
     }
     public enum LotteryContinueDef
     {
         LOTTERY_CONTINUE_NULL,
-        LOTTERY_CONTINUE_YES
+        LOTTERY_CONTINUE_YES,
+        CONTINUE_LOTTERY = LOTTERY_CONTINUE_YES,
+        NO_LOTTERY = LOTTERY_CONTINUE_NULL,
     }
     public enum LotteryErrCode
     {
@@ -426,7 +488,10 @@ namespace protocol
     {
         LOTTERY_TYPE_GOLD = 1,
         LOTTERY_TYPE_DIAMOND,
-        LOTTERY_TYPE_EXPENSIVE
+        LOTTERY_TYPE_EXPENSIVE,
+        DIAMOND = LOTTERY_TYPE_DIAMOND,
+        EXCHANGE = 4,
+        SCORE = 5,
     }
     public enum MSDK_PLATFORM_TYPE
     {
@@ -463,7 +528,10 @@ namespace protocol
     {
         MAIL_COMMTYPE_SYS = 1,
         MAIL_COMMTYPE_FRIEND,
-        MAIL_COMMTYPE_MUSTREAD
+        MAIL_COMMTYPE_MUSTREAD,
+        MailCommType_Friend = MAIL_COMMTYPE_FRIEND,
+        MailCommType_Important = MAIL_COMMTYPE_MUSTREAD,
+        MailCommType_System = MAIL_COMMTYPE_SYS,
     }
     public enum MailErrorReasonDef
     {
@@ -482,7 +550,8 @@ namespace protocol
         MAILOPTYPE_BATCH_GETATTACH,
         MAILOPTYPE_BATCH_DELETE,
         MAILOPTYPE_MARK_READ,
-        MAILOPTYPE_READMAIL_BYTYPE
+        MAILOPTYPE_READMAIL_BYTYPE,
+        MailOpType_Read = MAILOPTYPE_READMAIL,
     }
     public enum MailTypeDefine
     {
@@ -611,6 +680,15 @@ namespace protocol
         MATCH_INVITEESRC_UNKNOW,
         MATCH_INVITEESRC_FRIEND,
         MATCH_INVITEESRC_TEAM,
-        MATCH_INVITEESRC_NEAR
+        MATCH_INVITEESRC_NEAR,
+        FRIEND_INVITE = MATCH_INVITEESRC_FRIEND,
+        GUILD_MEMBER_INVITE = 4,
+        INVITE_TYPE_DEFAUT = MATCH_INVITEESRC_UNKNOW,
+        INVITE_TYPE_GUILD_MEMBER = 5,
+        INVITE_TYPE_NEAR_PERSON = MATCH_INVITEESRC_NEAR,
+        MIS_FRIEND = MATCH_INVITEESRC_FRIEND,
+        MIS_GUILD = 6,
+        MIS_NEARBY = MATCH_INVITEESRC_NEAR,
+        NEAR_FRIEND_INVITE = MATCH_INVITEESRC_NEAR,
     }
 }

@@ -30,6 +30,13 @@ namespace protocol
         MttOpType_ScoreNtf = 8,
         MttOpType_SetTimeNtf = 9,
         MttOpType_GetHistory = 10,
+        STAGE_CANCEL = 11,
+        STAGE_GET_HISTORY = MttOpType_GetHistory,
+        STAGE_GET_LIST = MttOpType_GetList,
+        STAGE_RESULT = MttOpType_Result,
+        STAGE_SIGNOUT = MttOpType_Signout,
+        STAGE_SIGNUP = MttOpType_Signup,
+        STAGE_START = MttOpType_Start,
     }
     
     public enum MttRemindReason
@@ -40,6 +47,12 @@ namespace protocol
         MttRemind_Withdraw = 4,
         MttRemind_HasResult = 5,
         MttRemind_ForceEnd = 6,
+        STAGE_ROUND_CANCEL_REMIND = MttRemind_SysCancel,
+        STAGE_ROUND_PAUSE_REMIND = 7,
+        STAGE_ROUND_SETTLE = MttRemind_HasResult,
+        STAGE_ROUND_START_REMIND = MttRemind_GameStart,
+        STAGE_SIGNUP_END_REMIND = 8,
+        STAGE_TAKE_AWARD_REMIND = 9,
     }
     
     public enum MttRoundStateDef

@@ -55,6 +55,13 @@ namespace protocol
         /// </summary>
         SyncType_StartSkill = 30,
         SyncType_FinishSkill = 31,
+        NEWSKILL_SYN_OP_FINISH = SyncType_FinishSkill,
+        NEWSKILL_SYN_OP_START = SyncType_StartSkill,
+        NSST_ALLOCATE_PAWN_ID = SyncType_AllocateSummonPawnId,
+        NewSkillSynType_FinishSkill = SyncType_FinishSkill,
+        NewSkillSynType_Position = 32,
+        NewSkillSynType_SummonPawd = SyncType_SummonPawn,
+        SyncEffect = 33,
     }
     
     public enum NewyearActivityErrCode

@@ -13,5 +13,13 @@ namespace protocol
         PKActType_FreeMove5V5 = 5,  /// 空降霸主5V5
         PKActType_LansKOF = 6,		/// 佣兵眼模式
         PKActType_HeadMode = 7,		/// 大头模式
+        PK_ACT_1V1 = PKActType_1V1,
+        PK_ACT_1V1_PVE = 8,
+        PK_ACT_3V3 = 9,
+        PK_ACT_ALL = PKActType_Any,
+        PK_ACT_COMPETITION = 10,
+        PK_ACT_KINGCOMPETITION = 11,
+        PK_ACT_TOPCOMPETITION = 12,
+        PK_ACT_ZONE = 13,
     }
 }

@@ -28,6 +28,7 @@ namespace tdrStruct
         UNIT_TYPE_TRUCK = 12, // 卡车
         UNIT_TYPE_TANK = 13, // 坦克
         UNIT_TYPE_ARMORED_CAR = 14, // 装甲车
+        None = 0,
     }
 
 	/*
@@ -57,6 +58,11 @@ namespace tdrStruct
 		RAND_TASKTYPE_PK = 3,
 		RAND_TASKTYPE_MPVE = 4,
 		RAND_TASKTYPE_END = 5,
+		CHLG = RAND_TASKTYPE_CHL,
+		PVP = RAND_TASKTYPE_PK,
+		SinglePVE = RAND_TASKTYPE_PVE,
+		TEAM_PVE = RAND_TASKTYPE_MPVE,
+		eRESRANDTASK_RANDTASKTYPE_ALARM_INVALID = 6,
 	}
 
 	/// <summary>
@@ -141,6 +147,43 @@ namespace tdrStruct
 		SHOP_TYPE_SKIP_CHLG = 13,
 		SHOP_TYPE_ARMER_DEFINE = 14,
 		SHOP_TYPE_WEAPON_SKIN_DEFINE = 15,
+		ARMORY = 16,
+		BIG_SKILLBOOK = 17,
+		CORE_CONSUM = 18,
+		DAREN_ITEM = 19,
+		DAREN_ROLE = 20,
+		DAREN_WEAPON = 21,
+		DIAMOND = SHOP_TYPE_GEM,
+		ELECTRIC_ITEM = 22,
+		EST_CONSUMABLE = SHOP_TYPE_CONSUM,
+		EST_MATERIALMODULE = SHOP_TYPE_MATERIAL,
+		EST_ROLE = SHOP_TYPE_LANSQUENET,
+		EST_WEAPON = SHOP_TYPE_WEAPON,
+		EST_WWEAPONPIECE = SHOP_TYPE_FRAGMENT,
+		FIRE_CRYSTAL_ITEM = 23,
+		FateCost = 24,
+		GOLD = SHOP_TYPE_GOLD,
+		GUILD_DAILY_RECOMMOND = 25,
+		Hero = 26,
+		ICE_CRYSTAL_ITEM = 27,
+		MoneyCost = 28,
+		PVP = 29,
+		PVP_ACTOR = 30,
+		PVP_ATTRIBUTE = 31,
+		PVP_BUFF = 32,
+		PVP_DAILY = 33,
+		PVP_EQUIP_SLOT = 34,
+		PVP_SKILL = 35,
+		PVP_WEAPON = 36,
+		Role = SHOP_TYPE_LANSQUENET,
+		SHOP_WEAPON_0 = 37,
+		SMALL_SKILLBOOK = 38,
+		SoulCost = 39,
+		StrBall = 40,
+		Time_Money = 41,
+		Time_Selling_CORE_CONSUM = 42,
+		Time_Selling_Consum = 43,
+		Weapon = SHOP_TYPE_WEAPON,
 	}
 
 	/// <summary>
@@ -151,6 +194,20 @@ namespace tdrStruct
 		Wu = 0,
 		XianXing = 1,
 		GuDingBaiFenBi = 2,
+		Attenuation_Linear = XianXing,
+		Attenuation_None = Wu,
+		Attenuation_Percent = GuDingBaiFenBi,
+		ESAT_CONST = 3,
+		ESAT_LINIER = XianXing,
+		SKILL_ATTENUATION_LINER = XianXing,
+		SKILL_ATTENUATION_UNDEFINED = Wu,
+		SKILL_ATTENUATION_WITH_DAMAGE = 4,
+		SKILL_ATTENUATION_WITH_RADIUS = 5,
+		SkillAttenuationType_0 = Wu,
+		SkillAttenuationType_1 = XianXing,
+		SkillAttenuationType_2 = GuDingBaiFenBi,
+		attenuType_None = Wu,
+		attenuType_Position = 6,
 	}
 
 	/// <summary>
@@ -161,6 +218,9 @@ namespace tdrStruct
 		SKILL_TARGET_TYPE_UNIT = 0,
 		SKILL_TARGET_TYPE_POSITION = 1,
 		SKILL_TARGET_TYPE_BUNKER = 2,
+		DR_TARGET_TYPE_POINT = SKILL_TARGET_TYPE_POSITION,
+		DR_TARGET_TYPE_UNIT = SKILL_TARGET_TYPE_UNIT,
+		ESTT_Position_Target = SKILL_TARGET_TYPE_POSITION,
 	}
 
 	/// <summary>
@@ -172,6 +232,12 @@ namespace tdrStruct
 		JingYing = 1,
 		TouMu = 2,
 		Boss = 3,
+		TAG_BOSS = Boss,
+		TAG_CHIEF = TouMu,
+		TAG_EXCELLENT = JingYing,
+		TAG_MIN = ZaBing,
+		emTag_JingYing = JingYing,
+		emTag_ToumuJuntuan = TouMu,
 	}
 
 	public enum TaskCondType
@@ -229,6 +295,19 @@ namespace tdrStruct
 		TASK_TYPE_ESCAPE_UNIT_BOSS = 27,
 		TASK_TYPE_REACHTIME_BYEVENT = 28,
 		TASK_TYPE_GOLD_LIMIT = 29,
+		CollectRedDiamond = 30,
+		KillMonsterByWeapon = 31,
+		KillMonsterNum = 32,
+		KillMonsterWithSkill = 33,
+		PVPKillMonsterNum = 34,
+		PVPMonsterFlow = 35,
+		PVPScoreAchieve = 36,
+		PVPWin = 37,
+		ScoreAchieve = 38,
+		ScoreRatio = 39,
+		SubUseWeapon = 40,
+		UseRoleFightPVP = 41,
+		WinRatePVP = 42,
 	}
 
 	/// <summary>

@@ -1,0 +1,7 @@
+namespace protocol
+{
+    public enum CSMsgLogicMatch
+    {
+        msgIDCSMatchReq = (int)MsgID.MSGID_MATCH_REQ,
+    }
+}

@@ -1,0 +1,12 @@
+namespace protocol
+{
+    public enum ERROR_CODE
+    {
+        ERROR_SUCCESSED = 0,
+        BUY_ITEM_SUCCESS = 0,
+        LEVEL_CHALLENGE_RES_NOT_FIT_ERR = (int)PveErrorReasonDef.PVE_ERR_CHLG_CFGERR,
+        LEVEL_CHALLENGE_NOT_IN_OPEN_TIME_ERR = (int)PveErrorReasonDef.PVE_ERR_CHLG_OVERTIME,
+        LEVEL_CHALLENGE_MONTHCARD_RES_LESS_ERR = -61150,
+        LEVEL_CHALLENGE_MONTHCARD_RES_NOT_ENOUGH_ERR = -61151,
+    }
+}

@@ -1,0 +1,7 @@
+namespace protocol
+{
+    public enum GLOBALSWITCH
+    {
+        GS_VOICE_OPEN = 1,
+    }
+}

@@ -1,0 +1,7 @@
+namespace protocol
+{
+    public enum ItemInfoType
+    {
+        ITEM_TYPE_LANSQUENET = 1,
+    }
+}

@@ -1,0 +1,7 @@
+namespace protocol
+{
+    public class MSDKRet
+    {
+        public const int Succ = 0;
+    }
+}

@@ -1,0 +1,7 @@
+namespace protocol
+{
+    public enum MatchReConnectStateType
+    {
+        MATCH_RE_CONNECT_STATE_ERROR = 1,
+    }
+}

@@ -1,0 +1,7 @@
+namespace protocol
+{
+    public enum OnlineStatusType
+    {
+        OnlineStatusType_OFFLINE = 0,
+    }
+}

@@ -1,0 +1,7 @@
+namespace protocol
+{
+    public enum Quality
+    {
+        EQUALITY_SSR = 5,
+    }
+}

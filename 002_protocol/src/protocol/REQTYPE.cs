@@ -1,0 +1,7 @@
+namespace protocol
+{
+    public enum REQTYPE
+    {
+        REQ_EXIT_PVE_CLIENT = 1,
+    }
+}

@@ -1,0 +1,7 @@
+namespace protocol
+{
+    public enum TitleOpType
+    {
+        _TITLE_OP_TYPE_EQUIP = 1,
+    }
+}

@@ -1,0 +1,7 @@
+namespace protocol
+{
+    public enum eRoomSharedCondition
+    {
+        eRSC_Func_LockPVP = 1,
+    }
+}

@@ -1,0 +1,7 @@
+namespace tdrStruct
+{
+    public enum CurrencyStatus
+    {
+        CS_LESS = 1,
+    }
+}

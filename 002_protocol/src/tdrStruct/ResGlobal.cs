@@ -1,0 +1,7 @@
+namespace tdrStruct
+{
+    public enum ResGlobal
+    {
+        GUILD_DILATATION_ITEMID = 1,
+    }
+}

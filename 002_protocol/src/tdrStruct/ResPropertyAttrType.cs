@@ -1,0 +1,7 @@
+namespace tdrStruct
+{
+    public enum ResPropertyAttrType
+    {
+        Res_PropertyAttr_AutoPvpSkill = 1,
+    }
+}
