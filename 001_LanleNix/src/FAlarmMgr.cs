@@ -444,7 +444,7 @@ public class FAlarmMgr : MonoBehaviour,IEventListener
                     for (int i = 0; i < alarmCommInfo.bTaskNum; i++)
                     {
                         if (i >= alarmCommInfo.astTaskList.Length) return false;
-                        tdrStruct.OneTask net = alarmCommInfo.astTaskList[i];
+                        protocol.OneTask net = alarmCommInfo.astTaskList[i];
                         tdrStruct.ResRandTaskCfg taskCfg = FTableMgr.Instance.alarmTaskCfg.FindRecord((int)net.nID);
                         AddAlarmTask(taskCfg, net);
                     }//for 加入任物

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using protocol.Game;
 using tdrStruct;
 
 public class FBuffMgr : MonoBehaviour, IEventListener

@@ -3,7 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using FARPSecurity;
 using protocol;
-using StorageInfo = protocol.StorageInfo;
 using PathologicalGames;
 
 public class FChallengeNewManager : MonoBehaviour, IEventListener

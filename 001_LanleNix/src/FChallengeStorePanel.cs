@@ -1,6 +1,5 @@
 using UnityEngine;
 using table;
-using protocol.protoclient;
 using protocol;
 using FightShop;
 

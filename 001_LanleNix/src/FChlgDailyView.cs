@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 using protocol;
-using protocol.protoclient;
 
 /// <summary>
 /// Daily goods list for the challenge shop. It fetches the list from the server on first show and

@@ -1,5 +1,4 @@
 using protocol;
-using protocol.protoclient;
 using System.Collections.Generic;
 using FightShop;
 using UnityEngine;

@@ -1,5 +1,4 @@
 using protocol;
-using protocol.protoclient;
 using System;
 using System.Collections.Generic;
 using UnityEngine;

@@ -2,7 +2,6 @@ using UnityEngine;
 using System;
 using System.Collections.Generic;
 using protocol;
-using protocol.game;
 
 /// <summary>
 /// Front-end state for the main lobby. On entry it resets mode flags. On EnterInit it runs a

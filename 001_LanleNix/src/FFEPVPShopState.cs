@@ -1,5 +1,4 @@
 using UnityEngine;
-using Message = protocol.Message;
 
 // 竞技场商店类
 public class FFEPVPShopState : FFEStateBase {

@@ -1,6 +1,5 @@
 using UnityEngine;
 using protocol;
-using ResData;
 
 /// <summary>
 /// One result card in the co-op stage result screen; the result panel fills these fields, and Score

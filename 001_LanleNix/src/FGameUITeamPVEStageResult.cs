@@ -2,7 +2,6 @@ using UnityEngine;
 using System;
 using System.Collections.Generic;
 using protocol;
-using ResData;
 
 /// <summary>
 /// Result screen for a co-op sub-level. It rolls scores from 0.4s to 2s after Show, marks every top

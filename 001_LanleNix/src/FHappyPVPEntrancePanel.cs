@@ -1,5 +1,4 @@
 using UnityEngine;
-using ResData;
 using DataTable;
 using System.Collections.Generic;
 

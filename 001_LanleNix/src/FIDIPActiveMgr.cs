@@ -6,7 +6,6 @@ using tdrStruct;
 using tsf4g_tdr_csharp;
 using USpeedUI;
 using USpeedUI.WordBoxRichText;
-using ResData;
 using ProtoTable;
 
 /// <summary>

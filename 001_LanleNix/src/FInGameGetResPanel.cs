@@ -1,4 +1,3 @@
-using ResData;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;

@@ -2,7 +2,6 @@ using UnityEngine;
 
 using tsf4g_tdr_csharp;
 using tdrStruct;
-using protocol.task;
 using protocol;
 
 using Holoville.HOTween;

@@ -1,5 +1,4 @@
 using UnityEngine;
-using protocol.match;
 
 /// <summary>
 /// Aircraft-support companion. It removes itself when the aircraft animation event arrives and

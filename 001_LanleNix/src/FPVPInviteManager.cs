@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using FNetWork;
 using protocol;
-using ResData;
 using UnityEngine;
 
 public class FPVPInviteManager : IEventListener

@@ -3,7 +3,6 @@ using protocol;
 using System;
 using System.Collections.Generic;
 using System.Text.RegularExpressions;
-using ResCommon;
 
 public class FPVPManger : IEventListener
 {

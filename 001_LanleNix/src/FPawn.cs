@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using protocol;
 using System;
 using PathologicalGames;
-using protocol.NewSkill;
 using UI.WorldSpace;
 
 public class FPawn : MonoBehaviour, IEventListener
@@ -3382,7 +3381,7 @@ public class FPawn : MonoBehaviour, IEventListener
 			{
 				if (weaponManager.guns[0].gun != null)
 				{
-					tdrStruct.ResWeaponTypeCfg cfg = FTableMgr.Instance.weaponTypeTable.FindRecord(weaponManager.guns[0].gun.weaponResId);
+					tdrStruct.ResWeaponType cfg = FTableMgr.Instance.weaponTypeTable.FindRecord(weaponManager.guns[0].gun.weaponResId);
 
 					if (cfg != null)
 					{

@@ -4,7 +4,6 @@ using UnityEngine;
 
 using Object = UnityEngine.Object;
 
-using protocol.Game;
 
 /// <summary>
 /// 玩家操纵的HUMMER载具控制器

@@ -5,7 +5,6 @@ using protocol;
 using tsf4g_tdr_csharp;
 using tdrContainer;
 using tdrStruct;
-using protocol.Business;
 
 public class FPropItem : MonoBehaviour
 {

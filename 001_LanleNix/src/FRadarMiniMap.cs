@@ -1,5 +1,4 @@
 using com.tencent.pandora;
-using protocol.support.version;
 using System;
 using UnityEngine;
 

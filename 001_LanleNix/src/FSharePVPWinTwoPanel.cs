@@ -1,5 +1,4 @@
 using UnityEngine;
-using protocol.game;
 using tsf4g_tdr_csharp;
 using DataTable;
 

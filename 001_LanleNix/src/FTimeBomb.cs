@@ -1,5 +1,4 @@
 using UnityEngine;
-using CSProtocol;
 using Datas;
 
 public class FTimeBomb : FProjectile

@@ -1,5 +1,4 @@
 using UnityEngine;
-using CSProto;
 using tsf4g_tdr_csharp;
 
 /// <summary>

@@ -1,5 +1,4 @@
 using UnityEngine;
-using CSProto;
 
 public class FWeaponCSBaseEx : FWeaponCSBase 
 {

@@ -5,7 +5,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Text;
 using protocol;
-using protocol.team_mode;
 using UnityEngine.UI;
 using tntsdk;
 using tntsdk.service;

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using protocol;
 using UnityEngine;
 using tsu;
-using ResData;
 using tdrStruct;
 
 // NewerTask - Newer Player's Goal
