@@ -4,7 +4,6 @@ using UnityEngine;
 using protocol;
 using tdrStruct;
 using tsf4g_tdr_csharp;
-using ResData;
 
 /// <summary>
 /// A single server-configured activity, keyed by its activity id. args is a copy of the config's

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using protocol;
-using ResData;
 using UnityEngine;
 
 public class FPVPInviteManager : IEventListener

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using protocol;
 using UnityEngine;
-using ResData;
 using tdrStruct;
 
 // NewerTask - Newer Player's Goal
