@@ -6,4 +6,5 @@ public enum BuffState
     BUFF_STATE_INI,
     BUFF_STATE_ENABLE,
     BUFF_STATE_DISABLE,
+    E_BS_WAITING_SERVER_MSG,
 }

@@ -3,7 +3,7 @@ using UnityEngine;
 /// <summary>
 /// Buff作用在武器上.
 /// </summary>
-[BuffTypeAttribute(EBufTargetType.BF_Weapon)]
+[BuffTypeAttribute(BuffTargetType.E_BuffTarget_Weapon)]
 public class FBuffWeapon : FBuffBase
 {
     /// <summary>

@@ -2270,10 +2270,10 @@ public class FPawn : MonoBehaviour, IEventListener
 	/// <returns></returns>
 	public bool HasInvincibleBuff()
 	{
-		int stackingCount = (int)BUFF_LAYER_TYPE.LAYER_TYPE_PLAYER;     //假定为角色层作为层数
+		int stackingCount = (int)BuffTargetType.E_BuffTarget_Player;     //假定为角色层作为层数
 		if (FBuffMgr.Instance != null)
 		{
-			FBuffBase buff = FBuffMgr.Instance.GetBuffBySubType((int)BUFF_ATTR.BUFFATTR_INVINCIBLE, this, out stackingCount);
+			FBuffBase buff = FBuffMgr.Instance.GetBuffBySubType((int)BuffSubType.BST_INVINCIBLE, this, out stackingCount);
 			return (buff != null);
 		}
 		return false;

@@ -296,7 +296,7 @@ public class FWeaponCSBase : FWeapon
         int buffID;
         // While the rocket fire mode buff is active the shot direction is used as given, with no
         // spread and no punch offset.
-        FBuffBase buff = FBuffMgr.Instance.GetBuffBySubType(FPawnBuffType.kFPawnBtWeaponRocketFireMode, this, out buffID);
+        FBuffBase buff = FBuffMgr.Instance.GetBuffBySubType((int)BuffSubType.kFPawnBtWeaponRocketFireMode, this, out buffID);
         //有buff时不执行玩家射击点修正
         if (buff == null)
         {

@@ -134,7 +134,7 @@ public class FWeapon_ShotGun : FWeapon_SingleShot
         if (!bBotOwnnedWeapon)
         {
             int valueUseIndex = 2;
-            FBuffBase buff = FBuffMgr.Instance.GetBuffBySubType(BuffProto.DuBuffEffect_Accuracy, this, out valueUseIndex);
+            FBuffBase buff = FBuffMgr.Instance.GetBuffBySubType((int)BuffSubType.DuBuffEffect_Accuracy, this, out valueUseIndex);
             // The buff scales accuracy only when its value slot is 2.
             if (buff != null && valueUseIndex == 2)
             {

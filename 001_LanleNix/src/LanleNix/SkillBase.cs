@@ -67,6 +67,8 @@ namespace LanleNix{
             SkillCastResult_Success,
             SkillCastResult_Break,
             SkillCastResult_Break_CoolDown,
+            SkillCastResult_None = SkillCastResult_Failed,
+            SkillCastResult_Undefined = SkillCastResult_Failed,
         };
 
         public enum SkillState
@@ -77,6 +79,8 @@ namespace LanleNix{
             SkillState_CoolDown,
             SkillState_Breaking,
             SkillState_Reset,
+            SkillState_NULL = SkillState_None,
+            SkillState_Run = SkillState_Running,
         };
 
         protected SkillCastResult castResult = SkillCastResult.SkillCastResult_Success;

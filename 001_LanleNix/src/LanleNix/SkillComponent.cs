@@ -156,7 +156,7 @@ namespace LanleNix
 				if(pp != null && pp.particle != null)
 				{
 					// Falls back to the pawn root when the socket cannot be found.
-					Transform targetTs = parentSkill.OwnerPawn.GetSocketTransform((UnitSocket)pp.unitSocket, pp.socketID);
+					Transform targetTs = parentSkill.OwnerPawn.GetSocketTransform((HoldWeaponType)pp.unitSocket, pp.socketID);
 					if(targetTs == null)
 					{
 						targetTs = parentSkill.OwnerPawn.transform;

@@ -1,0 +1,15 @@
+using System;
+
+/// <summary>
+/// Names the target type a buff class acts on; FBuffBase.BuffTargetType reads it.
+/// </summary>
+[AttributeUsage(AttributeTargets.Class, Inherited = true)]
+public class BuffTypeAttribute : Attribute
+{
+    public BuffTargetType targetType;
+
+    public BuffTypeAttribute(BuffTargetType type)
+    {
+        targetType = type;
+    }
+}
