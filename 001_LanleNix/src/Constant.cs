@@ -300,6 +300,7 @@ public enum ELevelCutsceneType
     ELevelCutsceneType_SpawnIntroduce = 0,    	                //敌人出生前面近距离镜头
     ELevelCutsceneType_DeadCloseUp = 1,    		                //主角死亡
     ELevelCutsceneType_SpawnIntroduceNew = 2,                   //1.5.0版本战地武器道具的过场
+    ELevelCutsceneType_SpawnZoom = ELevelCutsceneType_SpawnIntroduce,
 }
 
 /// <summary>

@@ -7,4 +7,5 @@ public enum EGraphicLevel
     MIDDLE = 1,  
     HIGH = 2,  
     INVALID = 3,  
+    Level_12 = LOW,  
 }

@@ -161,7 +161,24 @@ public class FAIController : FController, ICreateUnitMonitor
         EventFlag_Brand5,
         EventFlagType_RandomMove,
         EventFlagType_TakeLarge,
+        EAIRspPlayer_AddToFurious,
+        EAIRspPlayer_ForceRandomAttack,
+        EAIRspPlayer_ForceRandomKill,
+        EAIRspPlayer_EscapeSayHi,
+        EAIRspPlayer_UseSkill,
+        AIFlag_EnermyFar,
+        AIFlag_EnermyNear,
 		EAIRspPlayer_Max
+	};
+	/// <summary>
+	/// The boss timers' names for the response timers they reuse.
+	/// </summary>
+	public enum EFlagTimerType
+	{
+		ETimerType_FireSkillPointCounter = EAIResponsePlayer.EAIRspPlayer_CycleUseSkill,
+		ETimerType_FireSkill = EAIResponsePlayer.EAIRspPlayer_ActiveUseSkill,
+		ETimerType_SeekAttackBunker = EAIResponsePlayer.AIEventFlag_SeekAttackBunker,
+		ETimerType_SeekAttackBunkerCounter = EAIResponsePlayer.AIEventFlag_SeekAttackBunker,
 	};
 	/// <summary>
 	/// Copies timer flags into the public bool fields so they show in the inspector. It runs every

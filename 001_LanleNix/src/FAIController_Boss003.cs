@@ -505,7 +505,7 @@ public class FAIController_Boss003 : FAIController {
 	public override float UseSkillByType (int skillType, GameObject target)
 	{
 		// 只在Stage2中才需要计算扔手雷的次数
-		if(curBehaviorType == EBehaviorType.EBehaviorType_Stage2 && skillType == (int)FAIController.ESkillType.ESkillType_FireSkillPoint)
+		if(curBehaviorType == EBehaviorType.EBehaviorType_Stage2 && skillType == (int)EBotSkillType.EBotSkillType_ThrowGrenade)
 		{
 			countThrowGrenadeTimes++;
 			// Only every second grenade starts a new cycle. With useGrenadeCycle 3, poison is

@@ -38,15 +38,15 @@ public class FAIController_Melee : FAIController
         {
             // Reset before configuring so a re-Init starts the cycle timer from zero with the
             // configured interval.
-            eventFlagTimers[(int)FlagType.CycleUseSkill].Clear();
-            eventFlagTimers[(int)FlagType.CycleUseSkill].IsCycle = true;
-            eventFlagTimers[(int)FlagType.CycleUseSkill].FlagValue = true;
-            eventFlagTimers[(int)FlagType.CycleUseSkill].Duration = aiConfig.fCycleUseSkillInterval;
-            eventFlagTimers[(int)FlagType.CycleUseSkill].RestartTimer();
+            eventFlagTimers[(int)EAIResponsePlayer.EAIRspPlayer_CycleUseSkill].Clear();
+            eventFlagTimers[(int)EAIResponsePlayer.EAIRspPlayer_CycleUseSkill].IsCycle = true;
+            eventFlagTimers[(int)EAIResponsePlayer.EAIRspPlayer_CycleUseSkill].FlagValue = true;
+            eventFlagTimers[(int)EAIResponsePlayer.EAIRspPlayer_CycleUseSkill].Duration = aiConfig.fCycleUseSkillInterval;
+            eventFlagTimers[(int)EAIResponsePlayer.EAIRspPlayer_CycleUseSkill].RestartTimer();
             // Handler is added on every Init without removal, so repeated Init calls stack
             // OnCycleUseSkill; the isAssulting guard keeps stacked calls from doubling speed
             // twice.
-            eventFlagTimers[(int)FlagType.CycleUseSkill].onTimeOver += OnCycleUseSkill;
+            eventFlagTimers[(int)EAIResponsePlayer.EAIRspPlayer_CycleUseSkill].onTimeOver += OnCycleUseSkill;
             isAssulting = false;
         }
         return true;

@@ -1,5 +1,4 @@
 using UnityEngine;
-using BehaviorTasks;
 using tdrStruct;
 using System;
 using protocol;

@@ -377,11 +377,11 @@ public class FBunkerMover : FMover
 		this.curMoveState = FMover.MoveState.MoveState_UnMoving;
 		FGameRoot.rootEventDispatcher.FireAsynchorEvent(2611u, null, null);
 		// Sets the weapon hand by cover side; other side types keep the hand set at move start.
-		if (this.moveDestBunker.BunkerSideType == BUNKERSIDE_TYPE.BUNKERSIDE_LEFT)
+		if (this.moveDestBunker.BunkerSideType == (int)FBunker.SideType.SideType_Left)
 		{
 			this.controller.MyWeaponManager.SwitchHand(true);
 		}
-		else if (this.moveDestBunker.BunkerSideType == BUNKERSIDE_TYPE.BUNKERSIDE_RIGHT)
+		else if (this.moveDestBunker.BunkerSideType == (int)FBunker.SideType.SideType_Right)
 		{
 			this.controller.MyWeaponManager.SwitchHand(false);
 		}

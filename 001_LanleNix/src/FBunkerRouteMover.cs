@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using Love;
 
 public class FBunkerRouteMover : FMover
 {
@@ -301,7 +300,7 @@ public class FBunkerRouteMover : FMover
         {
             if (controller.MyWeaponManager != null && controller.MyWeaponManager.currentWeapon != null)
             {
-                if (controller.MyWeaponManager.currentWeapon.weaponType == FWeapon.EWeaponType.EWeaponType_Launcher)
+                if (controller.MyWeaponManager.currentWeapon.weaponType == (int)EWeaponType.EWeaponType_Launcher)
                 {
                     slideType = 0;
                 }
@@ -801,11 +800,11 @@ public class FBunkerRouteMover : FMover
         controller.MyAnimator.SetBool("IsSwitchBunker", false);
         controller.MyAnimator.SetInteger("SlideType", slideType);
         controller.MyAnimator.SetInteger("SlideDir", slideDir);
-        if (dstBunker.BunkerSideType == (int)FBunker.BunkerSide.BunkerSide_Left)
+        if (dstBunker.BunkerSideType == (int)FBunker.SideType.SideType_Left)
         {
             controller.MyWeaponManager.SwitchHand(true);
         }
-        else if (dstBunker.BunkerSideType == (int)FBunker.BunkerSide.BunkerSide_Right)
+        else if (dstBunker.BunkerSideType == (int)FBunker.SideType.SideType_Right)
         {
             controller.MyWeaponManager.SwitchHand(false);
         }

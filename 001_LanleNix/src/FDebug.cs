@@ -40,4 +40,9 @@ public class FDebug
     {
         Trace("syveria", color1, content);
     }
+
+    public static void DordevanTrace(string content, Color color1)
+    {
+        Trace("dordevan", color1, content);
+    }
 }

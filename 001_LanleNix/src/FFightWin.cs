@@ -49,7 +49,7 @@ public class FFightWin : MonoBehaviour
 	private float curTime;
 	private float delayDurTime;
 	private bool scorePlaying;
-	private LevelScore newScore = new LevelScore();
+	private protocol.LevelScore newScore = new protocol.LevelScore();
 	private float addScoreSpeed = 0.04f;
 	private float delayTime = 0.5f;
 	public float scoreMusicDelay = 1f;
@@ -471,7 +471,7 @@ public class FFightWin : MonoBehaviour
 			this.addExp = 0f;
 			this.exp.text = "0";
 		}
-		LevelScore levelScore = FGameRoot.Instance.levelMgr.GetLevelScore(curLevelID);
+		protocol.LevelScore levelScore = FGameRoot.Instance.levelMgr.GetLevelScore(curLevelID);
 		this.newScore.iHighScore = FTaskResult.TotalScore;
 		// The stored best score is kept when it is at least this run's score; otherwise the new
 		// record badge appears.

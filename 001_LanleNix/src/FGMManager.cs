@@ -1,6 +1,4 @@
 using System;
-using Framework.Data;
-using Framework.Net;
 using DataCenter;
 using protocol;
 using tdrStruct;

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using GState;
 
 public class FGamePause : MonoBehaviour, IEventListener
 {
@@ -1028,7 +1027,7 @@ public class FGamePause : MonoBehaviour, IEventListener
         // The server expects 1 for active and 0 for inactive.
         msg.stMatchDataReq.stVoipInGameActiveReq.chIsActive = (sbyte)(isOpen ? 1 : 0);
 
-        FMatchMsgManager.Instance.SendMsgToServer((int)COM_PROTOCOL_CMD_MATCH_IDS.cs_match_req, msg);
+        FMatchMsgManager.Instance.SendMsgToServer((int)protocol.MsgID.E_CS_MATCH, msg);
     }
 
     void OnToggleClick(GameObject btn)

@@ -1899,7 +1899,7 @@ public class FHUD : MonoBehaviour, IEventListener
             FFileLogger.Log("ShowTeamPVEResult exception:" + exception.Message);
         }
         // Runs outside the try block, so the game pauses even if cleanup failed.
-        FGameRoot.PauseGame(PauseReason.TEAMPVEOVER);
+        FGameRoot.PauseGame(FPauseType.TEAMPVEOVER);
         // The getter may load the result panel now, after the unused assets have been unloaded.
         if (teamPVEResultPanel != null)
         {

@@ -489,7 +489,7 @@ public class FLaunchRocketRoutine : FSkillRoutine
         {
             if (!FGlobalMiscData.Instance.isFreeMoveMode)
             {
-                ownerAnimator.CrossFade(player.CurBunker.BunkerSideType == BunkerSideType.LEFT ? "Bazooka_Aim_L" : "Bazooka_Aim_R", 0);
+                ownerAnimator.CrossFade(player.CurBunker.BunkerSideType == (int)FBunker.SideType.SideType_Left ? "Bazooka_Aim_L" : "Bazooka_Aim_R", 0);
             }
             player.EndFireDeadline();
         }
@@ -515,7 +515,7 @@ public class FLaunchRocketRoutine : FSkillRoutine
             FSimulateController player = ownerPawn.controller as FSimulateController;
             if (null != player)
             {
-                ownerAnimator.CrossFade(player.CurBunker.BunkerSideType == BunkerSideType.LEFT ? "Bazooka_Aim_L" : "Bazooka_Aim_R", 0);
+                ownerAnimator.CrossFade(player.CurBunker.BunkerSideType == (int)FBunker.SideType.SideType_Left ? "Bazooka_Aim_L" : "Bazooka_Aim_R", 0);
             }
         }
 

@@ -373,7 +373,7 @@ public class FLevelInfo : MonoBehaviour {
 
         sTasks.Clear();
         sbyte star = 0;
-        LevelScore score = FGameRoot.Instance.levelMgr.GetLevelScore(info.subLevelId);
+        protocol.LevelScore score = FGameRoot.Instance.levelMgr.GetLevelScore(info.subLevelId);
         if(score != null) {
             star = score.chStar;
 

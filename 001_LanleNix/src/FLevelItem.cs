@@ -2,7 +2,6 @@ using protocol;
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using XClient.Common;
 
 /// <summary>
 /// One stage entry in the selection list. SetData fills it, and the first call also validates the

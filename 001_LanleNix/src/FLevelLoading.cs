@@ -132,7 +132,7 @@ public class FLevelLoading : MonoBehaviour
         {
 			// isTriggerPVPException lets the disconnect handler fire at most once for each loading
 			// screen. OnDestroy clears it again.
-			if(!isTriggerPVPException&& FMatchGCPConnection.Instance.GetNetState()==EClientConnectNetStateEnum.CLIENT_CONNECT_DISCONNECTED)
+			if(!isTriggerPVPException&& FMatchGCPConnection.Instance.GetNetState()==NetState.Disconnected)
 			{
 				FPVPManger.Instance.ExceptionMgr.OnPVPNetDisconnected(-1, false);
                 isTriggerPVPException = true;

@@ -589,9 +589,9 @@ public class FLevelPanel : MonoBehaviour, IEventListener {
     /// lock caps at 1 even when nightmare is free.
     /// </summary>
     void SetEnableDifficult(int maxEnable) {
-        if(FGlobalMiscData.Instance.CheckFuncLock(FUncLockPopupID.Hard) || FGlobalMiscData.Instance.CheckFuncForbid(FFuncId.Hard)) {
+        if(FGlobalMiscData.Instance.CheckFuncLock(FFuncId.Hard) || FGlobalMiscData.Instance.CheckFuncForbid(FFuncId.Hard)) {
             maxEnable = Mathf.Min(1, maxEnable);
-        } else if(FGlobalMiscData.Instance.CheckFuncLock(FUncLockPopupID.Nightmare) || FGlobalMiscData.Instance.CheckFuncForbid(FFuncId.Nightmare)) {
+        } else if(FGlobalMiscData.Instance.CheckFuncLock(FFuncId.Nightmare) || FGlobalMiscData.Instance.CheckFuncForbid(FFuncId.Nightmare)) {
             maxEnable = Mathf.Min(2, maxEnable);
         }
         // The case for 3 leaves the tier-1 toggle as it is. Only cases 1 and 2 force it on.

@@ -5,7 +5,6 @@ using protocol;
 using System;
 using PathologicalGames;
 using protocol.NewSkill;
-using UI.WorldSpace;
 
 public class FPawn : MonoBehaviour, IEventListener
 {
@@ -2045,7 +2044,7 @@ public class FPawn : MonoBehaviour, IEventListener
 		FHUD hud = FPlayerController.Instance.myHUD;
 		if (hud != null)
 		{
-			bool isRightSide = FPlayerController.Instance.CurBunker.BunkerSideType == (int)FBunker.eBUNKER_SIDETYPE.BUNKER_SIDETYPE_RIGHT;
+			bool isRightSide = FPlayerController.Instance.CurBunker.BunkerSideType == (int)FBunker.SideType.SideType_Right;
 			if (hud.pickBuffTips != null)
 				hud.pickBuffTips.ShowPickBuffName(buffName, isRightSide);
 		}

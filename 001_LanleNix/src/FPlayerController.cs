@@ -1,7 +1,6 @@
 using UnityEngine;
 using System;
 using System.Collections.Generic;
-using GCGame.Table;
 using protocol;
 using System.Collections;
 
@@ -17,7 +16,9 @@ public class FPlayerController : FController, ICreateUnitMonitor
 		PlayerState_Crouching,
 		PlayerState_Move,
 		PlayerState_Driving,
-		PlayerState_Max
+		PlayerState_Max,
+		Crouch = PlayerState_Crouch,
+		STANDING = PlayerState_Standing,
 	};
 
 	[HideInInspector]
@@ -1399,7 +1400,7 @@ public class FPlayerController : FController, ICreateUnitMonitor
 		// Auto-aim lock is dropped once the camera drifts more than AutoAimAngleOffset degrees
 		// from the target; with the default 3 that threshold is cos(3°) ≈ 0.9986 on the dot
 		// product.
-		if (Angle < Mathf.Cos(MathHelper.Pi * (AutoAimAngleOffset / 180f)))
+		if (Angle < Mathf.Cos(Mathf.PI * (AutoAimAngleOffset / 180f)))
 		{
 			CurAIPosition = null;
 		}
@@ -2276,7 +2277,8 @@ public class FPlayerController : FController, ICreateUnitMonitor
 		MoveDir_Right,
 		MoveDir_Up,
 		MoveDir_Down,
-		MoveDir_Unknown
+		MoveDir_Unknown,
+		MoveDir_None = 2,	// the animator's no-slide value (SlideDir 2)
 	}
 
 	public override void StartFire()

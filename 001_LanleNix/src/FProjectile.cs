@@ -313,6 +313,14 @@ public class FProjectile : MonoBehaviour
 		return true;
 	}
 
+	/// <summary>
+	/// Values for SetTargetType: hostile hurts characters only (bit0).
+	/// </summary>
+	public static class TargetType
+	{
+		public const int TT_HOSTILE = 1;
+	}
+
 	public void SetTargetType(int type)//设置能伤害角色 bit0 角色，bit1 地块。默认只伤害角色（和其他FChunk区分）。
 	{
 		targetType = type;

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Datas;
 using System.Collections.Generic;
 
 public class FProjectile_Poison : FProjectile

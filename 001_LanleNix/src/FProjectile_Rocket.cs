@@ -1,5 +1,4 @@
 using UnityEngine;
-using Datas;
 public class FProjectile_Rocket : FProjectile
 {
     protected bool _isCrossObj;

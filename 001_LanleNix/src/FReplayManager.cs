@@ -1,6 +1,5 @@
 using tsf4g_tdr_csharp;
 using protocol;
-using FastBuf;
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -8,7 +7,6 @@ using UnityEngine;
 using SevenZip.Compression.LZMA;
 using SevenZip;
 using System.Linq;
-using tutoial;
 
 public class FReplayManager : MonoBehaviour, IEventListener
 {

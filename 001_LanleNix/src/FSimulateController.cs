@@ -274,7 +274,7 @@ public class FSimulateController : FController
         }
         if (myAnimator != null)
         {
-            myAnimator.SetInteger("SlideDir", (int)FController.SlideState.SlideState_None);
+            myAnimator.SetInteger("SlideDir", (int)FPlayerController.MoveDir.MoveDir_None);
         }
     }
 
@@ -1409,11 +1409,11 @@ public class FSimulateController : FController
         nowInRouteIndex = CurBunker.IndexInRoutMgr;
         myTransform.eulerAngles = new Vector3(myTransform.eulerAngles.x, CurBunker.PlayerYaw, myTransform.eulerAngles.z);
 
-        if (CurBunker.BunkerSideType == FBunker.BunkerType.LeftType)
+        if (CurBunker.BunkerSideType == (int)FBunker.SideType.SideType_Left)
         {
             this.MyWeaponManager.SwitchHand(true);
         }
-        else if (CurBunker.BunkerSideType == FBunker.BunkerType.RightType)
+        else if (CurBunker.BunkerSideType == (int)FBunker.SideType.SideType_Right)
         {
             this.MyWeaponManager.SwitchHand(false);
         }
@@ -1514,11 +1514,11 @@ public class FSimulateController : FController
         {
             return;
         }
-        if (bunker.BunkerSideType == FBunker.BunkerType.LeftType)
+        if (bunker.BunkerSideType == (int)FBunker.SideType.SideType_Left)
         {
             myWeaponManager.SwitchHand(true);
         }
-        else if (bunker.BunkerSideType == FBunker.BunkerType.RightType)
+        else if (bunker.BunkerSideType == (int)FBunker.SideType.SideType_Right)
         {
             myWeaponManager.SwitchHand(false);
         }
@@ -1675,7 +1675,7 @@ public class FSimulateController : FController
             myAnimator.SetBool("bFireLoop", false);
             myAnimator.SetBool("bFireStat", false);
             myAnimator.SetBool("bReload", false);
-            myAnimator.SetInteger("SlideDir", (int)FController.SlideState.SlideState_None);
+            myAnimator.SetInteger("SlideDir", (int)FPlayerController.MoveDir.MoveDir_None);
             MyAnimator.SetBool("IsSwitchBunker", false);
             MyAnimator.SetFloat("MoveSpeed", 0.0f);
 

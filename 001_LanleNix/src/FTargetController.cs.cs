@@ -1,4 +1,3 @@
-using FSM_AI;
 using UnityEngine;
 
 public class FTargetController : FAIController

@@ -3,7 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System.IO;
 using UnityEngine;
-using PD.SDK;
 using tsf4g_tdr_csharp;
 using PathologicalGames;
 using protocol;
@@ -802,7 +801,7 @@ public class FTeamPVEBotMgr : MonoBehaviour, IEventListener
 		FHUD hud = FPlayerController.Instance.myHUD;
 		if(null != hud)
 		{
-			bool isSelfCamp = FPlayerController.Instance.CurBunker.BunkerSideType == FBunker.BUNKER_SIDE_TYPE_SELF;
+			bool isSelfCamp = FPlayerController.Instance.CurBunker.BunkerSideType == (int)FBunker.SideType.SideType_Right;
 			if( hud.pickBuffTips != null )
 			{
 				hud.pickBuffTips.ShowPickBuffName(desc, isSelfCamp);

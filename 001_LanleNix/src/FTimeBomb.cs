@@ -1,6 +1,5 @@
 using UnityEngine;
 using CSProtocol;
-using Datas;
 
 public class FTimeBomb : FProjectile
 {

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using GameData;
 using Phantom;
 using UnityEngine;
-using UI;
 
 /// <summary>
 /// 购买道具引导，操作说明如下：

@@ -1,9 +1,7 @@
 using UnityEngine;
 using protocol;
-using UI;
 using tsf4g_tdr_csharp;
 using ASpeedGame.Data.GameMode;
-using config;
 using tdrStruct;
 
 public class FUIFriendInfoPanel : MonoBehaviour

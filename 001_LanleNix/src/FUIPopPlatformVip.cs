@@ -1,5 +1,4 @@
 using UnityEngine;
-using GCGame;
 using tsf4g_tdr_csharp;
 using tdrStruct;
 using System;

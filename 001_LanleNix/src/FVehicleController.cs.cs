@@ -1,4 +1,3 @@
-using FSM_AI;
 using Holoville.HOTween;
 using Holoville.HOTween.Plugins;
 using System;

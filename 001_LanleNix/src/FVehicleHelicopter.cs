@@ -3,11 +3,6 @@ using System.Collections.Generic;
 using System.Collections;
 using UnityEngine;
 using UnityEngine.UI;  //引入UI命名空间
-using Altelix.Debuger;
-using AlteLix.Script.SceneGraph;
-using AlteLix.Script.NewGame.TaskSystem;
-using AlteLix.Script.Weapons;
-using AlteLix.Script.RadarMap;
 
 /// <summary>
 /// 直升机

@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;  //引入UI命名空间
-using AlteLix.Script.RadarMap;
 
 /// <summary>
 /// 载具可控制部件，如炮台、夹板

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 
 using UnityEngine;
 using UnityEngine.UI;  //引入UI命名空间
-using AlteLix.Script.RadarMap;
 
 /// <summary>
 /// 地面车辆召唤系统,用于空中单位

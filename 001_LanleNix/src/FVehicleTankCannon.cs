@@ -1,7 +1,5 @@
-using Altelix.Debuger;
 using UnityEngine;
 using UnityEngine.UI;  //引入UI命名空间
-using AlteLix.Script.RadarMap;
 
 /// <summary>
 /// 坦克主炮

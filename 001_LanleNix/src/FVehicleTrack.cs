@@ -2,7 +2,6 @@ using System;
 
 using UnityEngine;
 using UnityEngine.UI;  //引入UI命名空间
-using AlteLix.Script.RadarMap;
 
 /// <summary>
 /// 坦克履带

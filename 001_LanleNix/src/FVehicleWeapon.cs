@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;  //引入UI命名空间
-using AlteLix.Script.RadarMap;
 
 /// <summary>
 /// 载具武器基类

@@ -7,9 +7,6 @@ using System.Text;
 using protocol;
 using protocol.team_mode;
 using UnityEngine.UI;
-using tntsdk;
-using tntsdk.service;
-using GameFramework;
 using tdrStruct;
 
 /// <summary>

@@ -94,13 +94,13 @@ public class FWeaponPlanMgr : MonoBehaviour
     public virtual void AttachEvent()
     {
         FNetMsgManager.Instance.RegisterMsgHandler((ushort)CSMsgId.CS_MSGID_CSEQUIPSCHEMEGAME_RSP, HandleWeaponPlanRsp);
-        FNetMsgManager.Instance.RegisterMsgHandler((ushort)SCMsgId.SC_MSGID_SCEQUIPSCHEMEGAME_NOTIFY, HandleWeaponPlanNotifyRsp);
+        FNetMsgManager.Instance.RegisterMsgHandler((ushort)MsgID.MSGID_EQUIP_SCHEME_NOTIFY, HandleWeaponPlanNotifyRsp);
     }
 
     public virtual void DetachEvent()
     {
         FNetMsgManager.Instance.UnRegisterMsgHandler((ushort)CSMsgId.CS_MSGID_CSEQUIPSCHEMEGAME_RSP, HandleWeaponPlanRsp);
-        FNetMsgManager.Instance.UnRegisterMsgHandler((ushort)SCMsgId.SC_MSGID_SCEQUIPSCHEMEGAME_NOTIFY, HandleWeaponPlanNotifyRsp);
+        FNetMsgManager.Instance.UnRegisterMsgHandler((ushort)MsgID.MSGID_EQUIP_SCHEME_NOTIFY, HandleWeaponPlanNotifyRsp);
     }
 
     public void HandleGetWeaponPlanListReq()

@@ -3,8 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System;
 using protocol;
-using UI;
-using config;
 using tdrStruct;
 
 //武器方案选择界面

@@ -270,7 +270,7 @@ public class Move : FKAction
         {
             case EMoveType.EMoveType_DefaultMove:
                 {
-                    eventId = (int)FAIController.EAIFlag.AIFlag_EnermyFar;
+                    eventId = (int)FAIController.EAIResponsePlayer.AIFlag_EnermyFar;
                     // Indexed by flag id, so eventFlagTimers must hold an entry for every EAIFlag
                     // value used here.
                     flagTimer = aiController.eventFlagTimers[eventId];
@@ -283,7 +283,7 @@ public class Move : FKAction
                 break;
             case EMoveType.EMoveType_StealthyMove:
                 {
-                    eventId = (int)FAIController.EAIFlag.AIFlag_EnermyNear;
+                    eventId = (int)FAIController.EAIResponsePlayer.AIFlag_EnermyNear;
                     flagTimer = aiController.eventFlagTimers[eventId];
                     if (flagTimer != null && flagTimer.RealValue)
                     {

@@ -4,6 +4,7 @@ public enum EPVPNetMode
 {
     PVP_MODE_OFFLINE = 0,
     PVP_MODE_ONLINE,
+    OfflinePVP = PVP_MODE_OFFLINE,
 }
 
 /// <summary>

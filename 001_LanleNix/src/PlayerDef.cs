@@ -37,6 +37,8 @@ public enum EAttackPoseType
     EAttackPoseType_Stand_R,
     EAttackPoseType_Hijack,
     EAttackPoseType_Stand_Shoot,
+    EAttackPoseType_LeftEdge,
+    EAttackPoseType_RightEdge,
 }
 
 public enum ECheckOperType

@@ -39,4 +39,5 @@ public enum EPoolType
     Effect,
     Unit,
     Projectile,
+    Story,
 }

@@ -166,7 +166,7 @@ public class SeekKeyArea : FKAction
             }
 
         }
-        else if (null == _freeMoveAIController || _freeMoveAIController.CurStatus != FAIController.EAIStatus.Live)
+        else if (null == _freeMoveAIController || _freeMoveAIController.CurStatus != FFreeMoveAIController.Status.SeekEnemy)
         {
             return BehaviorDesigner.Runtime.Tasks.TaskStatus.Failure;
         }

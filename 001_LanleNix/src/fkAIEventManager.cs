@@ -5,8 +5,6 @@ using BehaviorDesigner;
 using BehaviorDesigner.Runtime;
 using BehaviorDesigner.Runtime.Tasks;
 
-using tsprotoCommon;
-using tsprotoSoldier;
 using tdrStruct;
 
 //该类为事件驱动行为的基本核心管理器

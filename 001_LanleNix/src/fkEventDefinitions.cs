@@ -3,8 +3,6 @@ using BehaviorDesigner;
 using BehaviorDesigner.Runtime;
 using BehaviorDesigner.Runtime.Tasks;
 
-using tsprotoCommon;
-using tsprotoSoldier;
 using tdrStruct;
 
 //标记可用于Create fkEvent_Idle类型的行为

@@ -1,8 +1,5 @@
 using tdr;
 using tsf4g_tdr_csharp;
-using GCGame.Table;
-using Prota;
-using Prota.Unit;
 using UnityEngine;
 
 namespace LanleNix

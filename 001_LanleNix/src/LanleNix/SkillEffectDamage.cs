@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Xml;
 using System.Xml.Serialization;
-using ACTION;
 
 namespace LanleNix
 {

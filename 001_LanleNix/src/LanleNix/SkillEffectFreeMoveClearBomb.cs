@@ -1,5 +1,4 @@
 using UnityEngine;
-using Kite;
 
 namespace LanleNix
 {

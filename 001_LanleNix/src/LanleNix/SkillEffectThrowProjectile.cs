@@ -1,7 +1,6 @@
 using System;
 using System.Xml;
 using System.Xml.Serialization;
-using Prota;
 using UnityEngine;
 using tsf4g_tdr_csharp;
 

@@ -1,0 +1,8 @@
+/// <summary>
+/// Item parts a weapon manager can be using as its current skill.
+/// </summary>
+public enum EItemPartType
+{
+    EItemPartType_None = 0,
+    EItemPartType_LansquenetSpecialShoot = 1,
+}

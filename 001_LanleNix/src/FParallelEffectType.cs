@@ -1,0 +1,7 @@
+/// <summary>
+/// Kinds of weapon parallel effect trigger.
+/// </summary>
+public enum FParallelEffectType
+{
+    RunWeaponParallelEffect = 1,
+}
