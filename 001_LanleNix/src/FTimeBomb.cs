@@ -1,5 +1,4 @@
 using UnityEngine;
-using Datas;
 
 public class FTimeBomb : FProjectile
 {

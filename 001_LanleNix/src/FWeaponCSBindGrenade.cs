@@ -6,9 +6,6 @@ using System.Linq;
 using System.Text;
 using protocol;
 using UnityEngine.UI;
-using tntsdk;
-using tntsdk.service;
-using GameFramework;
 using tdrStruct;
 
 /// <summary>

@@ -41,4 +41,5 @@ public enum EPoolType
     Effect,
     Unit,
     Projectile,
+    Story,
 }

@@ -1,4 +1,6 @@
-/// <summary>What starts a spawn wave: a level event, an event then itself, itself, or a timer.</summary>
+/// <summary>
+/// What starts a spawn wave: the level on its own, a timer, an event, or an event then the level.
+/// </summary>
 public enum SpawnWaveActiveType
 {
     SWAT_Auto = 0,
