@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
 using protocol;
-using StorageInfo = protocol.StorageInfo;
 using PathologicalGames;
 
 public class FChallengeNewManager : MonoBehaviour, IEventListener

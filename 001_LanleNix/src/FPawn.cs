@@ -4,8 +4,6 @@ using System.Collections.Generic;
 using protocol;
 using System;
 using PathologicalGames;
-using protocol.NewSkill;
-using UI.WorldSpace;
 
 public class FPawn : MonoBehaviour, IEventListener
 {
@@ -2045,7 +2043,7 @@ public class FPawn : MonoBehaviour, IEventListener
 		FHUD hud = FPlayerController.Instance.myHUD;
 		if (hud != null)
 		{
-			bool isRightSide = FPlayerController.Instance.CurBunker.BunkerSideType == (int)FBunker.eBUNKER_SIDETYPE.BUNKER_SIDETYPE_RIGHT;
+			bool isRightSide = FPlayerController.Instance.CurBunker.BunkerSideType == (int)FBunker.SideType.SideType_Right;
 			if (hud.pickBuffTips != null)
 				hud.pickBuffTips.ShowPickBuffName(buffName, isRightSide);
 		}
@@ -2270,10 +2268,10 @@ public class FPawn : MonoBehaviour, IEventListener
 	/// <returns></returns>
 	public bool HasInvincibleBuff()
 	{
-		int stackingCount = (int)BUFF_LAYER_TYPE.LAYER_TYPE_PLAYER;     //假定为角色层作为层数
+		int stackingCount = (int)BuffTargetType.E_BuffTarget_Player;     //假定为角色层作为层数
 		if (FBuffMgr.Instance != null)
 		{
-			FBuffBase buff = FBuffMgr.Instance.GetBuffBySubType((int)BUFF_ATTR.BUFFATTR_INVINCIBLE, this, out stackingCount);
+			FBuffBase buff = FBuffMgr.Instance.GetBuffBySubType((int)BuffSubType.BST_INVINCIBLE, this, out stackingCount);
 			return (buff != null);
 		}
 		return false;
@@ -3382,7 +3380,7 @@ public class FPawn : MonoBehaviour, IEventListener
 			{
 				if (weaponManager.guns[0].gun != null)
 				{
-					tdrStruct.ResWeaponTypeCfg cfg = FTableMgr.Instance.weaponTypeTable.FindRecord(weaponManager.guns[0].gun.weaponResId);
+					tdrStruct.ResWeaponType cfg = FTableMgr.Instance.weaponTypeTable.FindRecord(weaponManager.guns[0].gun.weaponResId);
 
 					if (cfg != null)
 					{

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using UnityEngine;
-using UI;
 
 /// <summary>
 /// 购买道具引导，操作说明如下：

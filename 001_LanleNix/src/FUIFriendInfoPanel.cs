@@ -1,8 +1,6 @@
 using UnityEngine;
 using protocol;
-using UI;
 using tsf4g_tdr_csharp;
-using config;
 using tdrStruct;
 
 public class FUIFriendInfoPanel : MonoBehaviour

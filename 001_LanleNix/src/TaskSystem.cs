@@ -1,8 +1,6 @@
 using System.Collections.Generic;
 using protocol;
 using UnityEngine;
-using tsu;
-using ResData;
 using tdrStruct;
 
 // NewerTask - Newer Player's Goal
@@ -14,7 +12,8 @@ public class FNewerGoal
         UnStart,
         HaveGet,
         EnableGet,
-        OutOfDate    // add for USA
+        OutOfDate,    // add for USA
+        Unfinish = UnFinish
     }
 
     public tdrStruct.ResNewerGoalCfg cfg;

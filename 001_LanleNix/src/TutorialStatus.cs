@@ -1,11 +1,8 @@
-/// <summary>
-/// Whether the new-player tutorial is running, paused between steps or done; NA until the role's
-/// progress has been read.
-/// </summary>
+/// <summary>Whether the tutorial step is not started, running, paused or done.</summary>
 public enum TutorialStatus
 {
     NA = 0,
-    PROCESSING,
-    PAUSE,
-    DONE,
+    PROCESSING = 1,
+    PAUSE = 2,
+    DONE = 3,
 }
