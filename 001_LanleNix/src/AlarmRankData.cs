@@ -12,6 +12,7 @@ public enum AlarmRankSelfType
 {
     Times = 0,
     Speed,
+    Total,
 }
 
 /// <summary>

@@ -325,4 +325,5 @@ public enum ELevelType
     KOF,                         //决斗，暂时不用
     PlayerInVehicle,             //可操纵载具的关卡
     Boss,
+    Undefine,
 }

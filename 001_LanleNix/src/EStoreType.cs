@@ -1,7 +1,5 @@
-/// <summary>
-/// The store an armoury item is shown in.
-/// </summary>
+/// <summary>The store an armoury item is shown in (protocol STORE_TYPE_*).</summary>
 public enum EStoreType
 {
-    Pvp = 1,
+    Pvp = protocol.protocolMacros.STORE_TYPE_PVP,
 }

@@ -102,7 +102,7 @@ public class FChallengLevelItem : MonoBehaviour
             PassedContainer.gameObject.SetActive(true);
             SetLockDot(false);
         }
-        else if (state == FChallengeLevelState.Current)
+        else if (state == FChallengeLevelState.InProgress)
         {
             CurContainer.gameObject.SetActive(true);
             SetLockDot(true);
@@ -538,7 +538,7 @@ public class FChallengLevelPanel : MonoBehaviour
                     FChallengeLevelState status = FChallengeLevelState.Passed;
                     if (i == 0)
                     {
-                        status = FChallengeLevelState.Current;
+                        status = FChallengeLevelState.InProgress;
                     }
                     else if (i > FGlobalMiscData.Instance.weekMaxLevelIdx)
                     {
@@ -620,7 +620,7 @@ public class FChallengLevelPanel : MonoBehaviour
                     FChallengeLevelState status = FChallengeLevelState.Passed;
                     if (i == 0 )
                     {
-                        status = FChallengeLevelState.Current;
+                        status = FChallengeLevelState.InProgress;
                     }
                     else if (i > FGlobalMiscData.Instance.weekMaxLevelIdx)
                     {

@@ -206,8 +206,8 @@ public class FChallengeSkipLvItem : MonoBehaviour
         // 根据状态设置关卡间亮线
         if (SpriteLine)
         {
-            // Only Unlock gets the bright line sprite; Passed and locked share the other one.
-            if (state == FChallengeLevelState.Unlock)
+            // Only InProgress (unlocked, not passed) gets the bright line sprite; Passed and locked share the other one.
+            if (state == FChallengeLevelState.InProgress)
             {
                 SpriteLine.spriteName = @"T_BG_tiaozhan_07";
             }

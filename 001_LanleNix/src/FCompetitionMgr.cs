@@ -10,6 +10,17 @@ using tdrStruct;
 /// </summary>
 public class FCompetitionMgr : MonoBehaviour
 {
+    /// <summary>A league settlement's grade result (protocol PromotReult_*).</summary>
+    public enum PROMOTRESULT
+    {
+        Null = protocol.protocolMacros.PromotReult_Null,
+        Success = protocol.protocolMacros.PromotReult_Succ,
+        Failed = protocol.protocolMacros.PromotReult_Fail,
+    }
+
+    /// <summary>Which welfare activity asked for the player's arena info (2 to 4); 0 when none.</summary>
+    public int NeedGoto;
+
     public const int Phone_Num_Length = 11;
     public const int Conmetition_Tips_Id = 745;
     public const int Time_Before_Sign_Start_Tips_Id = 700268;

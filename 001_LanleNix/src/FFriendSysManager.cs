@@ -24,6 +24,12 @@ public enum AddFriendType
 /// </summary>
 public class FFriendSysManager : MonoBehaviour
 {
+    /// <summary>Friend request operations (protocol.FriendOpType).</summary>
+    public enum E_FriendOperation
+    {
+        ReqInfoDetail = protocol.FriendOpType.FriendOpType_FriendDetail,
+    }
+
     public const float REFRESH_FRIEND_STATE_CD  =   10f;
 
     // ---- 我的好友 ----

@@ -4,6 +4,12 @@ using System;
 using com.tencent.tplay.comm;
 public class FGameRoot : MonoBehaviour, IEventListener
 {
+    /// <summary>Pause priorities (see PauseGame) by the scene that lifts them; the platform (lobby) lifts every pause.</summary>
+    public static class GameRootSceneType
+    {
+        public const int Platform = 2;
+    }
+
     public const int SKIP_UPDATE_TYPE_NONE = 0;
     public const int SKIP_UPDATE_TYPE_CONTROLLER_AND_UI = 1;
     public const int SKIP_UPDATE_TYPE_PAWN_AND_PROJECTILE = 2;

@@ -7,6 +7,14 @@ using protocol;
 
 public class FGuildManager : MonoBehaviour
 {
+	/// <summary>A guild member's position (protocol GUILD_POSITION_*).</summary>
+	public enum GUILD_LEVEL
+	{
+		NORMAL = protocol.protocolMacros.GUILD_POSITION_MEMBERS,
+		ADMIN = protocol.protocolMacros.GUILD_POSITION_ADMIN,
+		LEADER = protocol.protocolMacros.GUILD_POSITION_CAPTAIN,
+	}
+
 	private const int DefaultSlogonTipsId = 50063;
 	public const int Slogon_Length_Limit = 20;
 	public const int Guild_Name_Length_Limit = 6;

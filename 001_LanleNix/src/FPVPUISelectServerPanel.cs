@@ -42,7 +42,7 @@ public class FPVPUISelectServerPanel : MonoBehaviour, IEventListener
     {
         AttachEvent();
 
-        if (roomMgr.firstType == EPVPRoomFirstRoomType.EPVPRoomFirstRoomType_ZhenDi)
+        if (roomMgr.firstType == EPVPRoomFirstRoomType.EPVPRoomFirstRoomType_Standing)
         {
             IsFreemMoveMode = false;
         }

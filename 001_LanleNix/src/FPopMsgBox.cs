@@ -400,6 +400,9 @@ public class TopTipsCfg : PopMsgCfg
 /// </summary>
 public class FPopMsgMgr : MonoBehaviour
 {
+    /// <summary>Seconds a short tip stays up.</summary>
+    public const float TIME_COMMON_SHORT = 2f;
+
 	public FPopMsgBox popMsgBox;
 	public FPopPowerBox popPowerBox;
 	public FPopTips popTips;

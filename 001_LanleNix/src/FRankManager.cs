@@ -5,6 +5,10 @@ using UnityEngine;
 
 public class FRankManager : MonoBehaviour, IEventListener
 {
+	public const int HOURS_PER_DAY = 24;
+	public const int MINUTES_PER_HOUR = 60;
+	public const int MINUTES_PER_DAY = HOURS_PER_DAY * MINUTES_PER_HOUR;
+
 	private static FRankManager mInstance = null;
 	public const uint TIME_ONE_WEEK_HOURS = 168u;
 	public const uint TIME_TWO_WEEK_MINUTES = 1209600u;

@@ -12,6 +12,32 @@ using tsf4g_csharp_interface;
 /// </summary>
 public class FShopItemInfo
 {
+    /// <summary>The daily stores a shop screen asks for (protocol STORE_TYPE_*).</summary>
+    public enum EShopFightType
+    {
+        PVE = protocol.protocolMacros.STORE_TYPE_PVE,
+        PVP = protocol.protocolMacros.STORE_TYPE_PVP,
+    }
+
+    /// <summary>The shop channel of an entry (its chShopType); prop bags are the gift packages.</summary>
+    public enum EShopChannelType
+    {
+        PropBag = tdrStruct.ShopType.SHOP_TYPE_GIFT_PACKAGE,
+    }
+
+    /// <summary>The random prop bags (a gift package's chGiftPackageType) whose contents the bag award view shows.</summary>
+    public enum EPropBagType
+    {
+        Lottery = 1,
+        DailyBox,
+        WeekyBox,
+        WeekyXBox,
+        MonthBox,
+        PVPRankBox,
+        CrusadeTaskBox,
+        CrusadeRankBox,
+    }
+
 	/// <summary>
 	/// cfg-id  = res-id, 都为唯一标识的ID, pvp商店的配置为pvp表
     /// Config为编辑器配置数据

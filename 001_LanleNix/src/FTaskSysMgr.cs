@@ -6,6 +6,9 @@ using tdrStruct;
 
 public class FTaskSysMgr : MonoBehaviour, IEventListener
 {
+    /// <summary>The series of the daily PVP task (see GetPVPTask).</summary>
+    public const int SERIES_ID_EVERYDAY = 2;
+
     #region member
     [HideInInspector]
     public List<FDailyTask> listDTask = new List<FDailyTask>();

@@ -492,7 +492,7 @@ public class FUIActorPanel : MonoBehaviour, IEventListener
             return;
 
         if (FSysAccessController.Instance.CheckAccessState(FSysAccessController.SystemType.TYPE_Storage_Lock) !=
-           FSysAccessController.AccessState.FSAS_ENABLE) 
+           FSysAccessController.AccessState.FSAS_NONE) 
         {
             return;
         }
@@ -579,7 +579,7 @@ public class FUIActorPanel : MonoBehaviour, IEventListener
 
         // When the security code is active and hasn't been entered yet, unlocking goes through the
         // code panel. Otherwise a confirmation dialog sends the unlock with an empty code.
-        if (FTreasureCodeManager.Instance != null && FTreasureCodeManager.Instance.GetSecCodeState() != FTreasureCodeManager.SecCodeState.ST_CLOSE &&
+        if (FTreasureCodeManager.Instance != null && FTreasureCodeManager.Instance.GetSecCodeState() != SecondCodeState.NULL &&
             !FTreasureCodeManager.Instance.IsHaveInputCodeUnlock())
         {
             FTempLansquenetData data = FUIActorUtil.Instance.GetNowLansquenetData();

@@ -66,7 +66,7 @@ public class FUIStorageDialogProps : MonoBehaviour
             if (structExtern.iType == (int)StorageSystem.PropsType.Props_Avatar)
             {
                 FSysAccessController.AccessState state = FSysAccessController.Instance.CheckAccessSkillByResType(structExtern.iSubType);
-                if (state == FSysAccessController.AccessState.FSAS_NORMAL)
+                if (state == FSysAccessController.AccessState.FSAS_NONE)
                 {
                     mIsCanSell = true;
                 }

@@ -966,7 +966,7 @@ public class FUITeamInfoPanel : MonoBehaviour, IEventListener
                     FUICommon.SetMainRoleIcon(0, UIPlayerPoster);
                 }
             }
-            else if (mCurSelectMemberSlot.SlotType == FUITeamBottomSlot.EUITeamSlotType.EUITST_MAINPLAYER)
+            else if (mCurSelectMemberSlot.SlotType == FUITeamBottomSlot.EUITeamSlotType.EUITST_MAIN)
             {   
                 UIPlayerPoster.gameObject.SetActive(true);                
                 FUICommon.SetMainRoleIcon(0, UIPlayerPoster);

@@ -85,7 +85,7 @@ public class FUITeamWeaponGroup : MonoBehaviour {
                 {   
                     // The package toggle is only activated when it is currently inactive, and only
                     // if the system is enabled and the weapon-plan feature is not disabled.
-                    if (FSysAccessController.Instance.CheckAccessState(FSysAccessController.SystemType.TYPE_SKILL_ReLiveCoin) == FSysAccessController.ESystemStatus.ENABLE
+                    if (FSysAccessController.Instance.CheckAccessState(FSysAccessController.SystemType.TYPE_SKILL_ReLiveCoin) == FSysAccessController.AccessState.FSAS_NONE
                         && !FWeaponPlanMgr.Instance.IsFuncDisable())
                     {
                         if (!pkgTypeGo.activeSelf)

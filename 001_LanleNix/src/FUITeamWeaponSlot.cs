@@ -496,7 +496,7 @@ public class FUITeamWeaponSlot : MonoBehaviour
         // On low graphics the icon keeps whatever material it already has; nothing is loaded or
         // cleared here. A null weapon is handled above, so empty slots are still cleared on every
         // setting.
-        if (FSystemSetting.GetGraphicLevel() == Utility.eGraphicLevel.Low)
+        if (FSystemSetting.GetGraphicLevel() == EGraphicLevel.LOW)
         {
             return;
         }

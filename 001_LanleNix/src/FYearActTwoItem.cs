@@ -89,8 +89,8 @@ public class FYearActTwoItem : MonoBehaviour {
         if (btnGo)
         {
             // The button needs the task done, the window open, and a jump type that has an action.
-            // Nothing and Realname never get a button.
-            btnGo.SetActive(isComplete && isInTime && actItemDesc.iJumpType != (int)AwardJumpType.Nothing 
+            // None and Realname never get a button.
+            btnGo.SetActive(isComplete && isInTime && actItemDesc.iJumpType != (int)AwardJumpType.None 
 						&& actItemDesc.iJumpType != (int)AwardJumpType.Realname);
         }
         if (goLabel)
@@ -271,7 +271,7 @@ public class FYearActTwoItem : MonoBehaviour {
                     FFrontEndHUD.Instance.shareAnniversary.Show();
                 }
                 break;
-            case AwardJumpType.Nothing:
+            case AwardJumpType.None:
             case AwardJumpType.Realname:
             default:
                 break;

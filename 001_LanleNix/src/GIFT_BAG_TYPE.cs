@@ -1,9 +1,9 @@
 /// <summary>
-/// The kinds of VIP shop gift bag (the shop table's chGiftPackageType); 0 is none.
+/// The kinds of VIP shop gift bag (the shop table's chGiftPackageType, numbered apart from FShopItemInfo.EPropBagType); 0 is none.
 /// </summary>
 public enum GIFT_BAG_TYPE
 {
-    GIFT_BAG_TYPE_BLUEPRINT_KIT = 1,
+    GIFT_BAG_TYPE_BLUEPRINT_KIT = 11,
     GIFT_BAG_TYPE_BUILD_MATERIAL,
     GIFT_BAG_TYPE_FORGING_EXP_MATERIAL,
     GIFT_BAG_TYPE_COUPON,

@@ -472,6 +472,12 @@ public class FPlayerPrefabLoader : MonoBehaviour
 }
 public class FPlayerReportMgr
 {
+    /// <summary>Report ids of how long the tutorial steps take.</summary>
+    public static class TutorialDurationStaticticsType
+    {
+        public const int Equip_Start = 4201;
+    }
+
     public static void SendPlayerReport(int reportId)
     {
         protocol.PlayerRecordReport stReport = new protocol.PlayerRecordReport();

@@ -113,4 +113,5 @@ public enum AwardJumpType
     Welfare = 8,
     GetAward = 9,
     Share = 10,
+    Realname = 11,
 }

@@ -1,11 +1,12 @@
 /// <summary>
-/// The money an armoury item is priced in.
+/// The money an armoury item is priced in: diamonds and gold as tdrStruct.PriceType numbers them,
+/// then the PVP, challenge and guild currencies.
 /// </summary>
 public enum ShopPriceType
 {
-    GOLD = 1,
-    DIAMOND,
-    PVP,
-    CHLG,
-    GUILD,
+    DIAMOND = tdrStruct.PriceType.PRICE_TYPE_GEM,
+    GOLD = tdrStruct.PriceType.PRICE_TYPE_GOLD,
+    PVP = 3,
+    CHLG = 4,
+    GUILD = 5,
 }

@@ -64,7 +64,7 @@ public class WXImageMsg : WXMessage
     {
         LitJson.JsonData jsonData = new LitJson.JsonData();
         // The image size goes out under "width" and "height", not under the field names.
-        jsonData[Key_type] = (LitJson.JsonData)(int)WXMsgType.WXMSG_Img;
+        jsonData[Key_type] = (LitJson.JsonData)(int)WXMsgType.Image;
         jsonData["imgUrl"] = (LitJson.JsonData)this.imgUrl;
         jsonData["width"] = (LitJson.JsonData)this.imgWidth;
         jsonData["height"] = (LitJson.JsonData)this.imgHeight;
@@ -99,7 +99,7 @@ public class WXLinkMsg : WXMessage
     {
         LitJson.JsonData jsonData = new LitJson.JsonData();
         // Link messages carry a thumbnail address and the address the message jumps to.
-        jsonData[Key_type] = (LitJson.JsonData)(int)WXMsgType.WXMSG_Link;
+        jsonData[Key_type] = (LitJson.JsonData)(int)WXMsgType.Link;
         jsonData["imgUrl"] = (LitJson.JsonData)imgUrl;
         jsonData["targetUrl"] = (LitJson.JsonData)targetUrl;
 
@@ -140,7 +140,7 @@ public class WXVideoMsg : WXMessage
     {
         LitJson.JsonData jsonData = new LitJson.JsonData();
         // The type is always written from the subclass; the msgType field is never read here.
-        jsonData[Key_type] = (LitJson.JsonData)(int)WXMsgType.WXMSG_Video;
+        jsonData[Key_type] = (LitJson.JsonData)(int)WXMsgType.Video;
 
         jsonData["imgUrl"] = (LitJson.JsonData)imgUrl;
         jsonData["mediaUrl"] = (LitJson.JsonData)mediaUrl;
