@@ -546,7 +546,7 @@ public class FMopUpPanel : MonoBehaviour
 			{
 	            // If a next VIP tier exists, the player is offered a recharge. Otherwise only a
 	            // plain notice is shown.
-	            FVipInfo vip = FTableMgr.Instance.vipcfg.FindRecord(FGlobalPlayerData.Instance.VipLevel + 1);
+	            tdrStruct.ResVipCfg vip = FTableMgr.Instance.vipcfg.FindRecord(FGlobalPlayerData.Instance.VipLevel + 1);
 	            if (vip != null)
 	            {
 	                FPopMsgMgr.Instance.Show((int)EPOPMSG_TYPE.MsgBoxTipIsRecharge, POPMSG_TYPE.OK_NO, null, OnCheckIsRecharge, FTableMgr.Instance.GetPopMsgStr(154), null);

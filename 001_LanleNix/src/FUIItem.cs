@@ -304,7 +304,7 @@ public class FUIItem : MonoBehaviour
     /// </summary>
     public bool SetDataTitle(int resID)
     {
-        FUITitleCfg tCfg = FTitleManager.Instance.GetTitleLocalCfg(resID);
+        ResTitleCfg tCfg = FTitleManager.Instance.GetTitleLocalCfg(resID);
         if (null == tCfg)
             return false;
         // Clearing res lets OnItemPress show the title tip in place of the item tip.
