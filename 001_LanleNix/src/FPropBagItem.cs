@@ -1,5 +1,6 @@
 using UnityEngine;
 using protocol;
+using tdrStruct;
 /// <summary>
 /// One entry of the gift pack list; the scroll view reuses it, so SetData must reset every piece of
 /// state a previous pack could have left behind.

@@ -1,6 +1,7 @@
 using UnityEngine;
 using System.Collections.Generic;
 using protocol;
+using tdrStruct;
 public class FPropBagView : MonoBehaviour {
 
     public FScrollView svList;

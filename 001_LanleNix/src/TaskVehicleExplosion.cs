@@ -59,7 +59,7 @@ public class TaskVehicleExplosion : FTask {
     }
 
     FVehicle vehicle = t.obj as FVehicle;
-    if (vehicle.vehicleType == (EVehicleType)conf.iParam1) {
+    if (vehicle.vehicleType == (VehicleType)conf.iParam1) {
       explodedVehicleNum++;
     }
   }

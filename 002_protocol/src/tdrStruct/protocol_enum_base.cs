@@ -535,6 +535,11 @@ namespace tdrStruct {
 	 	PRICE_TYPE_GOLD = 2,
 	 	EPRICETYPE_DIAMOND = PRICE_TYPE_GEM,
 	 	EPRICETYPE_GOLD = PRICE_TYPE_GOLD,
+	 	GoldPrice = PRICE_TYPE_GOLD,
+	 	DiamondPrice = PRICE_TYPE_GEM,
+	 	PVP_Price_Type = 4,
+	 	PVP_ChallengeCoin_Type = 5,
+	 	PVP_GuildCoin_Type = 6,
 	}
 	public enum RES_SKIP_ID
 	{
