@@ -917,16 +917,16 @@ namespace protocol {
                 FriendOpType_UpdateBlackList = 20, /* 刷新黑名单 */
                 FriendOpType_RefreshList = 21, /* 获取好友并刷新列表 */
                 FriendOpType_BatchGiveFriendVigor = 22, /* 批量赠送好友体力 */
-                FriendOpType_AddToBlackList = 23,
+                FriendOpType_AddToBlackList = FriendOpType_AddBlackList,
                 FriendOpType_DelFriend = FriendOpType_Del,
                 FriendOpType_FriendAdd = FriendOpType_Add,
                 FriendOpType_FriendDetailInfo = FriendOpType_FriendDetail,
                 FriendOpType_GetBranchList = 24,
                 FriendOpType_GetFriendIdList = FriendOpType_IdListNotify,
                 FriendOpType_GetFriendInfoList = FriendOpType_GetInfo,
-                FriendOpType_OffFriInviteReport = 25,
-                FriendOpType_RefreshFriLstState = 26,
-                FriendOpType_RemoveFromBlackList = 27,
+                FriendOpType_OffFriInviteReport = FriendOpType_OffFriReport,
+                FriendOpType_RefreshFriLstState = FriendOpType_RefreshList,
+                FriendOpType_RemoveFromBlackList = FriendOpType_RemoveBlackList,
                 FriendOpType_UpdateFriendInfo = 28,
     }
 

@@ -4,6 +4,10 @@ namespace protocol
 {
 	public class AwardNode : tsf4g_csharp_interface, IPackable, IUnpackable
 	{
+		public int iNum;
+		public int iResID;
+		public int iRevID;
+
 		public static readonly uint BASEVERSION = 1;
 		public static readonly uint CURRVERSION = 1;
 
@@ -44,6 +48,21 @@ namespace protocol
 			{
 				return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
 			}
+			tdr_error = destBuf.writeInt32(this.iNum);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+			{
+				return tdr_error;
+			}
+			tdr_error = destBuf.writeInt32(this.iResID);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+			{
+				return tdr_error;
+			}
+			tdr_error = destBuf.writeInt32(this.iRevID);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+			{
+				return tdr_error;
+			}
 			return tdr_error;
 		}
 
@@ -70,6 +89,21 @@ namespace protocol
 			if (BASEVERSION > cutVer)
 			{
 				return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
+			}
+			tdr_error = srcBuf.readInt32(ref this.iNum);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+			{
+				return tdr_error;
+			}
+			tdr_error = srcBuf.readInt32(ref this.iResID);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+			{
+				return tdr_error;
+			}
+			tdr_error = srcBuf.readInt32(ref this.iRevID);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+			{
+				return tdr_error;
 			}
 			return tdr_error;
 		}

@@ -4,11 +4,16 @@ namespace protocol
 {
 	public class CSActivityRes : tsf4g_csharp_interface, IPackable, IUnpackable
 	{
+		public ActivityCfgList stActivityCfgList;
+		public ActivityUDList stActivityUDList;
+
 		public static readonly uint BASEVERSION = 1;
 		public static readonly uint CURRVERSION = 1;
 
 		public CSActivityRes()
 		{
+			stActivityCfgList = new ActivityCfgList();
+			stActivityUDList = new ActivityUDList();
 		}
 
 		public TdrError.ErrorType construct()
@@ -44,6 +49,16 @@ namespace protocol
 			{
 				return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
 			}
+			tdr_error = this.stActivityCfgList.pack(ref destBuf, cutVer);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+			{
+				return tdr_error;
+			}
+			tdr_error = this.stActivityUDList.pack(ref destBuf, cutVer);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+			{
+				return tdr_error;
+			}
 			return tdr_error;
 		}
 
@@ -70,6 +85,16 @@ namespace protocol
 			if (BASEVERSION > cutVer)
 			{
 				return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
+			}
+			tdr_error = this.stActivityCfgList.unpack(ref srcBuf, cutVer);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+			{
+				return tdr_error;
+			}
+			tdr_error = this.stActivityUDList.unpack(ref srcBuf, cutVer);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+			{
+				return tdr_error;
 			}
 			return tdr_error;
 		}

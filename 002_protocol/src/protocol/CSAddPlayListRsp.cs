@@ -4,11 +4,20 @@ namespace protocol
 {
 	public class CSAddPlayListRsp : tsf4g_csharp_interface, IPackable, IUnpackable
 	{
+		public int iPlayListCount;
+		public PlayListDetail[] astPlayList;
+		public int iEno;
+
 		public static readonly uint BASEVERSION = 1;
 		public static readonly uint CURRVERSION = 1;
 
 		public CSAddPlayListRsp()
 		{
+			astPlayList = new PlayListDetail[32];
+			for (int i = 0; i < 32; i++)
+			{
+				astPlayList[i] = new PlayListDetail();
+			}
 		}
 
 		public TdrError.ErrorType construct()
@@ -44,6 +53,36 @@ namespace protocol
 			{
 				return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
 			}
+			tdr_error = destBuf.writeInt32(this.iPlayListCount);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+			{
+				return tdr_error;
+			}
+			if ((long)this.iPlayListCount < 0)
+			{
+				return TdrError.ErrorType.TDR_ERR_MINUS_REFER_VALUE;
+			}
+			if ((long)this.iPlayListCount > 32)
+			{
+				return TdrError.ErrorType.TDR_ERR_REFER_SURPASS_COUNT;
+			}
+			if (this.astPlayList.Length < (int)this.iPlayListCount)
+			{
+				return TdrError.ErrorType.TDR_ERR_VAR_ARRAY_CONFLICT;
+			}
+			for (int i = 0; i < (int)this.iPlayListCount; i++)
+			{
+				tdr_error = this.astPlayList[i].pack(ref destBuf, cutVer);
+				if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+				{
+					return tdr_error;
+				}
+			}
+			tdr_error = destBuf.writeInt32(this.iEno);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+			{
+				return tdr_error;
+			}
 			return tdr_error;
 		}
 
@@ -70,6 +109,36 @@ namespace protocol
 			if (BASEVERSION > cutVer)
 			{
 				return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
+			}
+			tdr_error = srcBuf.readInt32(ref this.iPlayListCount);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+			{
+				return tdr_error;
+			}
+			if ((long)this.iPlayListCount < 0)
+			{
+				return TdrError.ErrorType.TDR_ERR_MINUS_REFER_VALUE;
+			}
+			if ((long)this.iPlayListCount > 32)
+			{
+				return TdrError.ErrorType.TDR_ERR_REFER_SURPASS_COUNT;
+			}
+			for (int i = 0; i < (int)this.iPlayListCount; i++)
+			{
+				if (this.astPlayList[i] == null)
+				{
+					this.astPlayList[i] = new PlayListDetail();
+				}
+				tdr_error = this.astPlayList[i].unpack(ref srcBuf, cutVer);
+				if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+				{
+					return tdr_error;
+				}
+			}
+			tdr_error = srcBuf.readInt32(ref this.iEno);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+			{
+				return tdr_error;
 			}
 			return tdr_error;
 		}

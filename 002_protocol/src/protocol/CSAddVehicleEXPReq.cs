@@ -4,11 +4,20 @@ namespace protocol
 {
 	public class CSAddVehicleEXPReq : tsf4g_csharp_interface, IPackable, IUnpackable
 	{
+		public int iItemCnt;
+		public CSItemEntry[] astItemList;
+		public int iTarget;
+
 		public static readonly uint BASEVERSION = 1;
 		public static readonly uint CURRVERSION = 1;
 
 		public CSAddVehicleEXPReq()
 		{
+			astItemList = new CSItemEntry[32];
+			for (int i = 0; i < 32; i++)
+			{
+				astItemList[i] = new CSItemEntry();
+			}
 		}
 
 		public TdrError.ErrorType construct()
@@ -44,6 +53,36 @@ namespace protocol
 			{
 				return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
 			}
+			tdr_error = destBuf.writeInt32(this.iItemCnt);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+			{
+				return tdr_error;
+			}
+			if ((long)this.iItemCnt < 0)
+			{
+				return TdrError.ErrorType.TDR_ERR_MINUS_REFER_VALUE;
+			}
+			if ((long)this.iItemCnt > 32)
+			{
+				return TdrError.ErrorType.TDR_ERR_REFER_SURPASS_COUNT;
+			}
+			if (this.astItemList.Length < (int)this.iItemCnt)
+			{
+				return TdrError.ErrorType.TDR_ERR_VAR_ARRAY_CONFLICT;
+			}
+			for (int i = 0; i < (int)this.iItemCnt; i++)
+			{
+				tdr_error = this.astItemList[i].pack(ref destBuf, cutVer);
+				if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+				{
+					return tdr_error;
+				}
+			}
+			tdr_error = destBuf.writeInt32(this.iTarget);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+			{
+				return tdr_error;
+			}
 			return tdr_error;
 		}
 
@@ -70,6 +109,36 @@ namespace protocol
 			if (BASEVERSION > cutVer)
 			{
 				return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
+			}
+			tdr_error = srcBuf.readInt32(ref this.iItemCnt);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+			{
+				return tdr_error;
+			}
+			if ((long)this.iItemCnt < 0)
+			{
+				return TdrError.ErrorType.TDR_ERR_MINUS_REFER_VALUE;
+			}
+			if ((long)this.iItemCnt > 32)
+			{
+				return TdrError.ErrorType.TDR_ERR_REFER_SURPASS_COUNT;
+			}
+			for (int i = 0; i < (int)this.iItemCnt; i++)
+			{
+				if (this.astItemList[i] == null)
+				{
+					this.astItemList[i] = new CSItemEntry();
+				}
+				tdr_error = this.astItemList[i].unpack(ref srcBuf, cutVer);
+				if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+				{
+					return tdr_error;
+				}
+			}
+			tdr_error = srcBuf.readInt32(ref this.iTarget);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+			{
+				return tdr_error;
 			}
 			return tdr_error;
 		}

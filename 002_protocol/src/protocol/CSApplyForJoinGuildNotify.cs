@@ -4,11 +4,15 @@ namespace protocol
 {
 	public class CSApplyForJoinGuildNotify : tsf4g_csharp_interface, IPackable, IUnpackable
 	{
+		public ApplyForJoinGuildPlayer stDetail;
+		public ulong ullRoleID;
+
 		public static readonly uint BASEVERSION = 1;
 		public static readonly uint CURRVERSION = 1;
 
 		public CSApplyForJoinGuildNotify()
 		{
+			stDetail = new ApplyForJoinGuildPlayer();
 		}
 
 		public TdrError.ErrorType construct()
@@ -44,6 +48,16 @@ namespace protocol
 			{
 				return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
 			}
+			tdr_error = this.stDetail.pack(ref destBuf, cutVer);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+			{
+				return tdr_error;
+			}
+			tdr_error = destBuf.writeUInt64(this.ullRoleID);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+			{
+				return tdr_error;
+			}
 			return tdr_error;
 		}
 
@@ -70,6 +84,16 @@ namespace protocol
 			if (BASEVERSION > cutVer)
 			{
 				return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
+			}
+			tdr_error = this.stDetail.unpack(ref srcBuf, cutVer);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+			{
+				return tdr_error;
+			}
+			tdr_error = srcBuf.readUInt64(ref this.ullRoleID);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+			{
+				return tdr_error;
 			}
 			return tdr_error;
 		}

@@ -4,11 +4,19 @@ namespace protocol
 {
 	public class CSBatchGetImageUrlNotify : tsf4g_csharp_interface, IPackable, IUnpackable
 	{
+		public int iNum;
+		public ImageUrlInfo[] astImageUrlInfoList;
+
 		public static readonly uint BASEVERSION = 1;
 		public static readonly uint CURRVERSION = 1;
 
 		public CSBatchGetImageUrlNotify()
 		{
+			astImageUrlInfoList = new ImageUrlInfo[32];
+			for (int i = 0; i < 32; i++)
+			{
+				astImageUrlInfoList[i] = new ImageUrlInfo();
+			}
 		}
 
 		public TdrError.ErrorType construct()
@@ -44,6 +52,31 @@ namespace protocol
 			{
 				return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
 			}
+			tdr_error = destBuf.writeInt32(this.iNum);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+			{
+				return tdr_error;
+			}
+			if ((long)this.iNum < 0)
+			{
+				return TdrError.ErrorType.TDR_ERR_MINUS_REFER_VALUE;
+			}
+			if ((long)this.iNum > 32)
+			{
+				return TdrError.ErrorType.TDR_ERR_REFER_SURPASS_COUNT;
+			}
+			if (this.astImageUrlInfoList.Length < (int)this.iNum)
+			{
+				return TdrError.ErrorType.TDR_ERR_VAR_ARRAY_CONFLICT;
+			}
+			for (int i = 0; i < (int)this.iNum; i++)
+			{
+				tdr_error = this.astImageUrlInfoList[i].pack(ref destBuf, cutVer);
+				if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+				{
+					return tdr_error;
+				}
+			}
 			return tdr_error;
 		}
 
@@ -70,6 +103,31 @@ namespace protocol
 			if (BASEVERSION > cutVer)
 			{
 				return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
+			}
+			tdr_error = srcBuf.readInt32(ref this.iNum);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+			{
+				return tdr_error;
+			}
+			if ((long)this.iNum < 0)
+			{
+				return TdrError.ErrorType.TDR_ERR_MINUS_REFER_VALUE;
+			}
+			if ((long)this.iNum > 32)
+			{
+				return TdrError.ErrorType.TDR_ERR_REFER_SURPASS_COUNT;
+			}
+			for (int i = 0; i < (int)this.iNum; i++)
+			{
+				if (this.astImageUrlInfoList[i] == null)
+				{
+					this.astImageUrlInfoList[i] = new ImageUrlInfo();
+				}
+				tdr_error = this.astImageUrlInfoList[i].unpack(ref srcBuf, cutVer);
+				if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+				{
+					return tdr_error;
+				}
 			}
 			return tdr_error;
 		}

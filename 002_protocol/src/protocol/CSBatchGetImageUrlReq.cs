@@ -4,11 +4,15 @@ namespace protocol
 {
 	public class CSBatchGetImageUrlReq : tsf4g_csharp_interface, IPackable, IUnpackable
 	{
+		public ulong[] RoleIDList;
+		public int iNum;
+
 		public static readonly uint BASEVERSION = 1;
 		public static readonly uint CURRVERSION = 1;
 
 		public CSBatchGetImageUrlReq()
 		{
+			RoleIDList = new ulong[64];
 		}
 
 		public TdrError.ErrorType construct()
@@ -44,6 +48,23 @@ namespace protocol
 			{
 				return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
 			}
+			if (this.RoleIDList.Length < 64)
+			{
+				return TdrError.ErrorType.TDR_ERR_VAR_ARRAY_CONFLICT;
+			}
+			for (int i = 0; i < 64; i++)
+			{
+				tdr_error = destBuf.writeUInt64(this.RoleIDList[i]);
+				if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+				{
+					return tdr_error;
+				}
+			}
+			tdr_error = destBuf.writeInt32(this.iNum);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+			{
+				return tdr_error;
+			}
 			return tdr_error;
 		}
 
@@ -70,6 +91,19 @@ namespace protocol
 			if (BASEVERSION > cutVer)
 			{
 				return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
+			}
+			for (int i = 0; i < 64; i++)
+			{
+				tdr_error = srcBuf.readUInt64(ref this.RoleIDList[i]);
+				if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+				{
+					return tdr_error;
+				}
+			}
+			tdr_error = srcBuf.readInt32(ref this.iNum);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+			{
+				return tdr_error;
 			}
 			return tdr_error;
 		}

@@ -4,11 +4,18 @@ namespace protocol
 {
 	public class CSBetSoloSettlRsp : tsf4g_csharp_interface, IPackable, IUnpackable
 	{
+		public int iAddPVPMoney;
+		public int iAddResNum;
+		public int iAddResType;
+		public int iEno;
+		public CSBetSoloDetailItem stDetailItem;
+
 		public static readonly uint BASEVERSION = 1;
 		public static readonly uint CURRVERSION = 1;
 
 		public CSBetSoloSettlRsp()
 		{
+			stDetailItem = new CSBetSoloDetailItem();
 		}
 
 		public TdrError.ErrorType construct()
@@ -44,6 +51,31 @@ namespace protocol
 			{
 				return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
 			}
+			tdr_error = destBuf.writeInt32(this.iAddPVPMoney);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+			{
+				return tdr_error;
+			}
+			tdr_error = destBuf.writeInt32(this.iAddResNum);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+			{
+				return tdr_error;
+			}
+			tdr_error = destBuf.writeInt32(this.iAddResType);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+			{
+				return tdr_error;
+			}
+			tdr_error = destBuf.writeInt32(this.iEno);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+			{
+				return tdr_error;
+			}
+			tdr_error = this.stDetailItem.pack(ref destBuf, cutVer);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+			{
+				return tdr_error;
+			}
 			return tdr_error;
 		}
 
@@ -70,6 +102,31 @@ namespace protocol
 			if (BASEVERSION > cutVer)
 			{
 				return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
+			}
+			tdr_error = srcBuf.readInt32(ref this.iAddPVPMoney);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+			{
+				return tdr_error;
+			}
+			tdr_error = srcBuf.readInt32(ref this.iAddResNum);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+			{
+				return tdr_error;
+			}
+			tdr_error = srcBuf.readInt32(ref this.iAddResType);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+			{
+				return tdr_error;
+			}
+			tdr_error = srcBuf.readInt32(ref this.iEno);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+			{
+				return tdr_error;
+			}
+			tdr_error = this.stDetailItem.unpack(ref srcBuf, cutVer);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+			{
+				return tdr_error;
 			}
 			return tdr_error;
 		}

@@ -4,11 +4,19 @@ namespace protocol
 {
 	public class CSBetSoloTestInfoRsp : tsf4g_csharp_interface, IPackable, IUnpackable
 	{
+		public CSBetSoloTestInfo[] astInfoList;
+		public int iEno;
+
 		public static readonly uint BASEVERSION = 1;
 		public static readonly uint CURRVERSION = 1;
 
 		public CSBetSoloTestInfoRsp()
 		{
+			astInfoList = new CSBetSoloTestInfo[32];
+			for (int i = 0; i < 32; i++)
+			{
+				astInfoList[i] = new CSBetSoloTestInfo();
+			}
 		}
 
 		public TdrError.ErrorType construct()
@@ -44,6 +52,23 @@ namespace protocol
 			{
 				return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
 			}
+			if (this.astInfoList.Length < 32)
+			{
+				return TdrError.ErrorType.TDR_ERR_VAR_ARRAY_CONFLICT;
+			}
+			for (int i = 0; i < 32; i++)
+			{
+				tdr_error = this.astInfoList[i].pack(ref destBuf, cutVer);
+				if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+				{
+					return tdr_error;
+				}
+			}
+			tdr_error = destBuf.writeInt32(this.iEno);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+			{
+				return tdr_error;
+			}
 			return tdr_error;
 		}
 
@@ -70,6 +95,23 @@ namespace protocol
 			if (BASEVERSION > cutVer)
 			{
 				return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
+			}
+			for (int i = 0; i < 32; i++)
+			{
+				if (this.astInfoList[i] == null)
+				{
+					this.astInfoList[i] = new CSBetSoloTestInfo();
+				}
+				tdr_error = this.astInfoList[i].unpack(ref srcBuf, cutVer);
+				if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+				{
+					return tdr_error;
+				}
+			}
+			tdr_error = srcBuf.readInt32(ref this.iEno);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+			{
+				return tdr_error;
 			}
 			return tdr_error;
 		}

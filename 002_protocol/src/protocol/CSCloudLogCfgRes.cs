@@ -4,11 +4,15 @@ namespace protocol
 {
 	public class CSCloudLogCfgRes : tsf4g_csharp_interface, IPackable, IUnpackable
 	{
+		public sbyte chEnableReport;
+		public byte[] szCfg;
+
 		public static readonly uint BASEVERSION = 1;
 		public static readonly uint CURRVERSION = 1;
 
 		public CSCloudLogCfgRes()
 		{
+			szCfg = new byte[256];
 		}
 
 		public TdrError.ErrorType construct()
@@ -44,6 +48,38 @@ namespace protocol
 			{
 				return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
 			}
+			tdr_error = destBuf.writeInt8(this.chEnableReport);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+			{
+				return tdr_error;
+			}
+			int szCfg_pos = destBuf.getUsedSize();
+			tdr_error = destBuf.reserve(4);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+			{
+				return tdr_error;
+			}
+			int szCfg_begin = destBuf.getUsedSize();
+			int szCfg_len = TdrTypeUtil.cstrlen(this.szCfg);
+			if (szCfg_len >= 256)
+			{
+				return TdrError.ErrorType.TDR_ERR_STR_LEN_TOO_BIG;
+			}
+			tdr_error = destBuf.writeCString(this.szCfg, szCfg_len);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+			{
+				return tdr_error;
+			}
+			tdr_error = destBuf.writeUInt8(0);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+			{
+				return tdr_error;
+			}
+			tdr_error = destBuf.writeUInt32((uint)(destBuf.getUsedSize() - szCfg_begin), szCfg_pos);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+			{
+				return tdr_error;
+			}
 			return tdr_error;
 		}
 
@@ -70,6 +106,39 @@ namespace protocol
 			if (BASEVERSION > cutVer)
 			{
 				return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
+			}
+			tdr_error = srcBuf.readInt8(ref this.chEnableReport);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+			{
+				return tdr_error;
+			}
+			uint szCfg_len = 0;
+			tdr_error = srcBuf.readUInt32(ref szCfg_len);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+			{
+				return tdr_error;
+			}
+			if ((int)szCfg_len > srcBuf.getLeftSize())
+			{
+				return TdrError.ErrorType.TDR_ERR_SHORT_BUF_FOR_READ;
+			}
+			if (szCfg_len > 256)
+			{
+				return TdrError.ErrorType.TDR_ERR_STR_LEN_TOO_BIG;
+			}
+			if (szCfg_len < 1)
+			{
+				return TdrError.ErrorType.TDR_ERR_STR_LEN_TOO_SMALL;
+			}
+			this.szCfg = new byte[256];
+			tdr_error = srcBuf.readCString(ref this.szCfg, (int)szCfg_len);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+			{
+				return tdr_error;
+			}
+			if (this.szCfg[szCfg_len - 1] != 0)
+			{
+				return TdrError.ErrorType.TDR_ERR_STR_LEN_CONFLICT;
 			}
 			return tdr_error;
 		}

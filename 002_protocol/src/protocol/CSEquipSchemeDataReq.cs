@@ -4,11 +4,43 @@ namespace protocol
 {
 	public class CSEquipSchemeDataReq
 	{
+		public CSEquipSchemeQueryReq stEquipSchemeQueryReq;
+		public CSEquipSchemeUpdateReq stEquipSchemeUpdateReq;
+		public CSEquipSchemeSetReq stEquipSchemeSetReq;
+		public CSEquipSchemeUnlockReq stEquipSchemeUnlockReq;
+
 		public static readonly uint BASEVERSION = 1;
 		public static readonly uint CURRVERSION = 1;
 
 		public tsf4g_csharp_interface select(long selector)
 		{
+			switch (selector)
+			{
+				case (long)EquipSchemeOpType.EquipSchemeOpType_Query:
+					if (null == this.stEquipSchemeQueryReq)
+					{
+						this.stEquipSchemeQueryReq = new CSEquipSchemeQueryReq();
+					}
+					return this.stEquipSchemeQueryReq;
+				case (long)EquipSchemeOpType.EquipSchemeOpType_Update:
+					if (null == this.stEquipSchemeUpdateReq)
+					{
+						this.stEquipSchemeUpdateReq = new CSEquipSchemeUpdateReq();
+					}
+					return this.stEquipSchemeUpdateReq;
+				case (long)EquipSchemeOpType.EquipSchemeOpType_Set:
+					if (null == this.stEquipSchemeSetReq)
+					{
+						this.stEquipSchemeSetReq = new CSEquipSchemeSetReq();
+					}
+					return this.stEquipSchemeSetReq;
+				case (long)EquipSchemeOpType.EquipSchemeOpType_Unlock:
+					if (null == this.stEquipSchemeUnlockReq)
+					{
+						this.stEquipSchemeUnlockReq = new CSEquipSchemeUnlockReq();
+					}
+					return this.stEquipSchemeUnlockReq;
+			}
 			return null;
 		}
 

@@ -4,11 +4,19 @@ namespace protocol
 {
 	public class CSEquipSchemeQueryRsp : tsf4g_csharp_interface, IPackable, IUnpackable
 	{
+		public EquipScheme[] astEquipSchemeArray;
+		public int iCurrSchemeId;
+
 		public static readonly uint BASEVERSION = 1;
 		public static readonly uint CURRVERSION = 1;
 
 		public CSEquipSchemeQueryRsp()
 		{
+			astEquipSchemeArray = new EquipScheme[32];
+			for (int i = 0; i < 32; i++)
+			{
+				astEquipSchemeArray[i] = new EquipScheme();
+			}
 		}
 
 		public TdrError.ErrorType construct()
@@ -44,6 +52,23 @@ namespace protocol
 			{
 				return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
 			}
+			if (this.astEquipSchemeArray.Length < 32)
+			{
+				return TdrError.ErrorType.TDR_ERR_VAR_ARRAY_CONFLICT;
+			}
+			for (int i = 0; i < 32; i++)
+			{
+				tdr_error = this.astEquipSchemeArray[i].pack(ref destBuf, cutVer);
+				if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+				{
+					return tdr_error;
+				}
+			}
+			tdr_error = destBuf.writeInt32(this.iCurrSchemeId);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+			{
+				return tdr_error;
+			}
 			return tdr_error;
 		}
 
@@ -70,6 +95,23 @@ namespace protocol
 			if (BASEVERSION > cutVer)
 			{
 				return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
+			}
+			for (int i = 0; i < 32; i++)
+			{
+				if (this.astEquipSchemeArray[i] == null)
+				{
+					this.astEquipSchemeArray[i] = new EquipScheme();
+				}
+				tdr_error = this.astEquipSchemeArray[i].unpack(ref srcBuf, cutVer);
+				if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+				{
+					return tdr_error;
+				}
+			}
+			tdr_error = srcBuf.readInt32(ref this.iCurrSchemeId);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+			{
+				return tdr_error;
 			}
 			return tdr_error;
 		}

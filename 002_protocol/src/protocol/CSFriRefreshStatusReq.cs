@@ -4,11 +4,16 @@ namespace protocol
 {
 	public class CSFriRefreshStatusReq : tsf4g_csharp_interface, IPackable, IUnpackable
 	{
+		public byte bFriendType;
+		public byte bRefreshType;
+		public CSFriList stRefreshFriList;
+
 		public static readonly uint BASEVERSION = 1;
 		public static readonly uint CURRVERSION = 1;
 
 		public CSFriRefreshStatusReq()
 		{
+			stRefreshFriList = new CSFriList();
 		}
 
 		public TdrError.ErrorType construct()
@@ -44,6 +49,21 @@ namespace protocol
 			{
 				return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
 			}
+			tdr_error = destBuf.writeUInt8(this.bFriendType);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+			{
+				return tdr_error;
+			}
+			tdr_error = destBuf.writeUInt8(this.bRefreshType);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+			{
+				return tdr_error;
+			}
+			tdr_error = this.stRefreshFriList.pack(ref destBuf, cutVer);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+			{
+				return tdr_error;
+			}
 			return tdr_error;
 		}
 
@@ -70,6 +90,21 @@ namespace protocol
 			if (BASEVERSION > cutVer)
 			{
 				return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
+			}
+			tdr_error = srcBuf.readUInt8(ref this.bFriendType);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+			{
+				return tdr_error;
+			}
+			tdr_error = srcBuf.readUInt8(ref this.bRefreshType);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+			{
+				return tdr_error;
+			}
+			tdr_error = this.stRefreshFriList.unpack(ref srcBuf, cutVer);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+			{
+				return tdr_error;
 			}
 			return tdr_error;
 		}

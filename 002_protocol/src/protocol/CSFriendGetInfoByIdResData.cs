@@ -4,11 +4,19 @@ namespace protocol
 {
 	public class CSFriendGetInfoByIdResData : tsf4g_csharp_interface, IPackable, IUnpackable
 	{
+		public FriendNewBaseInfo[] astFriendBaseInfo;
+		public byte bIsInnerFriend;
+
 		public static readonly uint BASEVERSION = 1;
 		public static readonly uint CURRVERSION = 1;
 
 		public CSFriendGetInfoByIdResData()
 		{
+			astFriendBaseInfo = new FriendNewBaseInfo[32];
+			for (int i = 0; i < 32; i++)
+			{
+				astFriendBaseInfo[i] = new FriendNewBaseInfo();
+			}
 		}
 
 		public TdrError.ErrorType construct()
@@ -44,6 +52,23 @@ namespace protocol
 			{
 				return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
 			}
+			if (this.astFriendBaseInfo.Length < 32)
+			{
+				return TdrError.ErrorType.TDR_ERR_VAR_ARRAY_CONFLICT;
+			}
+			for (int i = 0; i < 32; i++)
+			{
+				tdr_error = this.astFriendBaseInfo[i].pack(ref destBuf, cutVer);
+				if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+				{
+					return tdr_error;
+				}
+			}
+			tdr_error = destBuf.writeUInt8(this.bIsInnerFriend);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+			{
+				return tdr_error;
+			}
 			return tdr_error;
 		}
 
@@ -70,6 +95,23 @@ namespace protocol
 			if (BASEVERSION > cutVer)
 			{
 				return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
+			}
+			for (int i = 0; i < 32; i++)
+			{
+				if (this.astFriendBaseInfo[i] == null)
+				{
+					this.astFriendBaseInfo[i] = new FriendNewBaseInfo();
+				}
+				tdr_error = this.astFriendBaseInfo[i].unpack(ref srcBuf, cutVer);
+				if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+				{
+					return tdr_error;
+				}
+			}
+			tdr_error = srcBuf.readUInt8(ref this.bIsInnerFriend);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+			{
+				return tdr_error;
 			}
 			return tdr_error;
 		}

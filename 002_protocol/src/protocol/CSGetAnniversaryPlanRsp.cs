@@ -4,11 +4,18 @@ namespace protocol
 {
 	public class CSGetAnniversaryPlanRsp : tsf4g_csharp_interface, IPackable, IUnpackable
 	{
+		public CSAnniversaryPlan[] astAnniversaryPlan;
+
 		public static readonly uint BASEVERSION = 1;
 		public static readonly uint CURRVERSION = 1;
 
 		public CSGetAnniversaryPlanRsp()
 		{
+			astAnniversaryPlan = new CSAnniversaryPlan[32];
+			for (int i = 0; i < 32; i++)
+			{
+				astAnniversaryPlan[i] = new CSAnniversaryPlan();
+			}
 		}
 
 		public TdrError.ErrorType construct()
@@ -44,6 +51,18 @@ namespace protocol
 			{
 				return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
 			}
+			if (this.astAnniversaryPlan.Length < 32)
+			{
+				return TdrError.ErrorType.TDR_ERR_VAR_ARRAY_CONFLICT;
+			}
+			for (int i = 0; i < 32; i++)
+			{
+				tdr_error = this.astAnniversaryPlan[i].pack(ref destBuf, cutVer);
+				if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+				{
+					return tdr_error;
+				}
+			}
 			return tdr_error;
 		}
 
@@ -70,6 +89,18 @@ namespace protocol
 			if (BASEVERSION > cutVer)
 			{
 				return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
+			}
+			for (int i = 0; i < 32; i++)
+			{
+				if (this.astAnniversaryPlan[i] == null)
+				{
+					this.astAnniversaryPlan[i] = new CSAnniversaryPlan();
+				}
+				tdr_error = this.astAnniversaryPlan[i].unpack(ref srcBuf, cutVer);
+				if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+				{
+					return tdr_error;
+				}
 			}
 			return tdr_error;
 		}

@@ -4,11 +4,15 @@ namespace protocol
 {
 	public class CSGiftInvitationGameNotify : tsf4g_csharp_interface, IPackable, IUnpackable
 	{
+		public sbyte chOperation;
+		public CSGiftInvitationDataNotify stDataNotify;
+
 		public static readonly uint BASEVERSION = 1;
 		public static readonly uint CURRVERSION = 1;
 
 		public CSGiftInvitationGameNotify()
 		{
+			stDataNotify = new CSGiftInvitationDataNotify();
 		}
 
 		public TdrError.ErrorType construct()
@@ -44,6 +48,16 @@ namespace protocol
 			{
 				return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
 			}
+			tdr_error = destBuf.writeInt8(this.chOperation);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+			{
+				return tdr_error;
+			}
+			tdr_error = this.stDataNotify.pack((long)this.chOperation, ref destBuf, cutVer);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+			{
+				return tdr_error;
+			}
 			return tdr_error;
 		}
 
@@ -70,6 +84,16 @@ namespace protocol
 			if (BASEVERSION > cutVer)
 			{
 				return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
+			}
+			tdr_error = srcBuf.readInt8(ref this.chOperation);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+			{
+				return tdr_error;
+			}
+			tdr_error = this.stDataNotify.unpack((long)this.chOperation, ref srcBuf, cutVer);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+			{
+				return tdr_error;
 			}
 			return tdr_error;
 		}

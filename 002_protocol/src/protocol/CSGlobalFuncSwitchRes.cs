@@ -4,11 +4,19 @@ namespace protocol
 {
 	public class CSGlobalFuncSwitchRes : tsf4g_csharp_interface, IPackable, IUnpackable
 	{
+		public ushort wSwitchNum;
+		public GlobalFuncSwitchInfo[] astSwitchList;
+
 		public static readonly uint BASEVERSION = 1;
 		public static readonly uint CURRVERSION = 1;
 
 		public CSGlobalFuncSwitchRes()
 		{
+			astSwitchList = new GlobalFuncSwitchInfo[32];
+			for (int i = 0; i < 32; i++)
+			{
+				astSwitchList[i] = new GlobalFuncSwitchInfo();
+			}
 		}
 
 		public TdrError.ErrorType construct()
@@ -44,6 +52,31 @@ namespace protocol
 			{
 				return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
 			}
+			tdr_error = destBuf.writeUInt16(this.wSwitchNum);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+			{
+				return tdr_error;
+			}
+			if ((long)this.wSwitchNum < 0)
+			{
+				return TdrError.ErrorType.TDR_ERR_MINUS_REFER_VALUE;
+			}
+			if ((long)this.wSwitchNum > 32)
+			{
+				return TdrError.ErrorType.TDR_ERR_REFER_SURPASS_COUNT;
+			}
+			if (this.astSwitchList.Length < (int)this.wSwitchNum)
+			{
+				return TdrError.ErrorType.TDR_ERR_VAR_ARRAY_CONFLICT;
+			}
+			for (int i = 0; i < (int)this.wSwitchNum; i++)
+			{
+				tdr_error = this.astSwitchList[i].pack(ref destBuf, cutVer);
+				if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+				{
+					return tdr_error;
+				}
+			}
 			return tdr_error;
 		}
 
@@ -70,6 +103,31 @@ namespace protocol
 			if (BASEVERSION > cutVer)
 			{
 				return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
+			}
+			tdr_error = srcBuf.readUInt16(ref this.wSwitchNum);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+			{
+				return tdr_error;
+			}
+			if ((long)this.wSwitchNum < 0)
+			{
+				return TdrError.ErrorType.TDR_ERR_MINUS_REFER_VALUE;
+			}
+			if ((long)this.wSwitchNum > 32)
+			{
+				return TdrError.ErrorType.TDR_ERR_REFER_SURPASS_COUNT;
+			}
+			for (int i = 0; i < (int)this.wSwitchNum; i++)
+			{
+				if (this.astSwitchList[i] == null)
+				{
+					this.astSwitchList[i] = new GlobalFuncSwitchInfo();
+				}
+				tdr_error = this.astSwitchList[i].unpack(ref srcBuf, cutVer);
+				if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+				{
+					return tdr_error;
+				}
 			}
 			return tdr_error;
 		}

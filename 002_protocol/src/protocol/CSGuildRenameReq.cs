@@ -4,11 +4,14 @@ namespace protocol
 {
 	public class CSGuildRenameReq : tsf4g_csharp_interface, IPackable, IUnpackable
 	{
+		public byte[] szName;
+
 		public static readonly uint BASEVERSION = 1;
 		public static readonly uint CURRVERSION = 1;
 
 		public CSGuildRenameReq()
 		{
+			szName = new byte[32];
 		}
 
 		public TdrError.ErrorType construct()
@@ -44,6 +47,33 @@ namespace protocol
 			{
 				return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
 			}
+			int szName_pos = destBuf.getUsedSize();
+			tdr_error = destBuf.reserve(4);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+			{
+				return tdr_error;
+			}
+			int szName_begin = destBuf.getUsedSize();
+			int szName_len = TdrTypeUtil.cstrlen(this.szName);
+			if (szName_len >= 32)
+			{
+				return TdrError.ErrorType.TDR_ERR_STR_LEN_TOO_BIG;
+			}
+			tdr_error = destBuf.writeCString(this.szName, szName_len);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+			{
+				return tdr_error;
+			}
+			tdr_error = destBuf.writeUInt8(0);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+			{
+				return tdr_error;
+			}
+			tdr_error = destBuf.writeUInt32((uint)(destBuf.getUsedSize() - szName_begin), szName_pos);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+			{
+				return tdr_error;
+			}
 			return tdr_error;
 		}
 
@@ -70,6 +100,34 @@ namespace protocol
 			if (BASEVERSION > cutVer)
 			{
 				return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
+			}
+			uint szName_len = 0;
+			tdr_error = srcBuf.readUInt32(ref szName_len);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+			{
+				return tdr_error;
+			}
+			if ((int)szName_len > srcBuf.getLeftSize())
+			{
+				return TdrError.ErrorType.TDR_ERR_SHORT_BUF_FOR_READ;
+			}
+			if (szName_len > 32)
+			{
+				return TdrError.ErrorType.TDR_ERR_STR_LEN_TOO_BIG;
+			}
+			if (szName_len < 1)
+			{
+				return TdrError.ErrorType.TDR_ERR_STR_LEN_TOO_SMALL;
+			}
+			this.szName = new byte[32];
+			tdr_error = srcBuf.readCString(ref this.szName, (int)szName_len);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+			{
+				return tdr_error;
+			}
+			if (this.szName[szName_len - 1] != 0)
+			{
+				return TdrError.ErrorType.TDR_ERR_STR_LEN_CONFLICT;
 			}
 			return tdr_error;
 		}

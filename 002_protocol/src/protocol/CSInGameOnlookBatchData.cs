@@ -4,11 +4,19 @@ namespace protocol
 {
 	public class CSInGameOnlookBatchData : tsf4g_csharp_interface, IPackable, IUnpackable
 	{
+		public int iOnlookPkgCount;
+		public CSInGameOnlookBattleData[] astOnlookPkgList;
+
 		public static readonly uint BASEVERSION = 1;
 		public static readonly uint CURRVERSION = 1;
 
 		public CSInGameOnlookBatchData()
 		{
+			astOnlookPkgList = new CSInGameOnlookBattleData[32];
+			for (int i = 0; i < 32; i++)
+			{
+				astOnlookPkgList[i] = new CSInGameOnlookBattleData();
+			}
 		}
 
 		public TdrError.ErrorType construct()
@@ -44,6 +52,31 @@ namespace protocol
 			{
 				return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
 			}
+			tdr_error = destBuf.writeInt32(this.iOnlookPkgCount);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+			{
+				return tdr_error;
+			}
+			if ((long)this.iOnlookPkgCount < 0)
+			{
+				return TdrError.ErrorType.TDR_ERR_MINUS_REFER_VALUE;
+			}
+			if ((long)this.iOnlookPkgCount > 32)
+			{
+				return TdrError.ErrorType.TDR_ERR_REFER_SURPASS_COUNT;
+			}
+			if (this.astOnlookPkgList.Length < (int)this.iOnlookPkgCount)
+			{
+				return TdrError.ErrorType.TDR_ERR_VAR_ARRAY_CONFLICT;
+			}
+			for (int i = 0; i < (int)this.iOnlookPkgCount; i++)
+			{
+				tdr_error = this.astOnlookPkgList[i].pack(ref destBuf, cutVer);
+				if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+				{
+					return tdr_error;
+				}
+			}
 			return tdr_error;
 		}
 
@@ -70,6 +103,31 @@ namespace protocol
 			if (BASEVERSION > cutVer)
 			{
 				return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
+			}
+			tdr_error = srcBuf.readInt32(ref this.iOnlookPkgCount);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+			{
+				return tdr_error;
+			}
+			if ((long)this.iOnlookPkgCount < 0)
+			{
+				return TdrError.ErrorType.TDR_ERR_MINUS_REFER_VALUE;
+			}
+			if ((long)this.iOnlookPkgCount > 32)
+			{
+				return TdrError.ErrorType.TDR_ERR_REFER_SURPASS_COUNT;
+			}
+			for (int i = 0; i < (int)this.iOnlookPkgCount; i++)
+			{
+				if (this.astOnlookPkgList[i] == null)
+				{
+					this.astOnlookPkgList[i] = new CSInGameOnlookBattleData();
+				}
+				tdr_error = this.astOnlookPkgList[i].unpack(ref srcBuf, cutVer);
+				if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+				{
+					return tdr_error;
+				}
 			}
 			return tdr_error;
 		}

@@ -4,11 +4,17 @@ namespace protocol
 {
 	public class CSInGameOnlookBattleData : tsf4g_csharp_interface, IPackable, IUnpackable
 	{
+		public sbyte chOperation;
+		public uint dwCurrTime;
+		public CSInGameOnlookBattleMsg stInGameOnlookBattleMsg;
+		public ushort wCharactorId;
+
 		public static readonly uint BASEVERSION = 1;
 		public static readonly uint CURRVERSION = 1;
 
 		public CSInGameOnlookBattleData()
 		{
+			stInGameOnlookBattleMsg = new CSInGameOnlookBattleMsg();
 		}
 
 		public TdrError.ErrorType construct()
@@ -44,6 +50,26 @@ namespace protocol
 			{
 				return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
 			}
+			tdr_error = destBuf.writeInt8(this.chOperation);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+			{
+				return tdr_error;
+			}
+			tdr_error = destBuf.writeUInt32(this.dwCurrTime);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+			{
+				return tdr_error;
+			}
+			tdr_error = this.stInGameOnlookBattleMsg.pack((long)this.chOperation, ref destBuf, cutVer);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+			{
+				return tdr_error;
+			}
+			tdr_error = destBuf.writeUInt16(this.wCharactorId);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+			{
+				return tdr_error;
+			}
 			return tdr_error;
 		}
 
@@ -70,6 +96,26 @@ namespace protocol
 			if (BASEVERSION > cutVer)
 			{
 				return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
+			}
+			tdr_error = srcBuf.readInt8(ref this.chOperation);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+			{
+				return tdr_error;
+			}
+			tdr_error = srcBuf.readUInt32(ref this.dwCurrTime);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+			{
+				return tdr_error;
+			}
+			tdr_error = this.stInGameOnlookBattleMsg.unpack((long)this.chOperation, ref srcBuf, cutVer);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+			{
+				return tdr_error;
+			}
+			tdr_error = srcBuf.readUInt16(ref this.wCharactorId);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+			{
+				return tdr_error;
 			}
 			return tdr_error;
 		}

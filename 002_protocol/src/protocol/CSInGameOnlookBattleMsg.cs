@@ -2,40 +2,46 @@ using tsf4g_tdr_csharp;
 
 namespace protocol
 {
-	public class CSInGameOnlookBattleMsg : tsf4g_csharp_interface, IPackable, IUnpackable
+	public class CSInGameOnlookBattleMsg
 	{
+		public CSInGameOnlookReq stInGameOnlookReq;
+		public CSInGameOnlookNotify stInGameOnlookNotify;
+
 		public static readonly uint BASEVERSION = 1;
 		public static readonly uint CURRVERSION = 1;
 
-		public CSInGameOnlookBattleMsg()
+		public tsf4g_csharp_interface select(long selector)
 		{
+			switch (selector)
+			{
+				case (long)OnlookPkgType.ONLOOK_REQ:
+					if (null == this.stInGameOnlookReq)
+					{
+						this.stInGameOnlookReq = new CSInGameOnlookReq();
+					}
+					return this.stInGameOnlookReq;
+				case (long)OnlookPkgType.ONLOOK_NOTIFY:
+					if (null == this.stInGameOnlookNotify)
+					{
+						this.stInGameOnlookNotify = new CSInGameOnlookNotify();
+					}
+					return this.stInGameOnlookNotify;
+			}
+			return null;
 		}
 
-		public TdrError.ErrorType construct()
+		public TdrError.ErrorType construct(long selector)
 		{
+			tsf4g_csharp_interface o = select(selector);
+			if (null != o)
+			{
+				return o.construct();
+			}
 			return TdrError.ErrorType.TDR_NO_ERROR;
 		}
 
-		public TdrError.ErrorType pack(ref byte[] buffer, int size, ref int usedSize, uint cutVer)
+		public TdrError.ErrorType pack(long selector, ref TdrWriteBuf destBuf, uint cutVer)
 		{
-			if (buffer == null || buffer.GetLength(0) == 0 || size > buffer.GetLength(0))
-			{
-				return TdrError.ErrorType.TDR_ERR_INVALID_BUFFER_PARAMETER;
-			}
-
-			TdrWriteBuf destBuf = new TdrWriteBuf(ref buffer, size);
-			TdrError.ErrorType iRet = pack(ref destBuf, cutVer);
-			if (iRet == TdrError.ErrorType.TDR_NO_ERROR)
-			{
-				buffer = destBuf.getBeginPtr();
-				usedSize = destBuf.getUsedSize();
-			}
-			return iRet;
-		}
-
-		public TdrError.ErrorType pack(ref TdrWriteBuf destBuf, uint cutVer)
-		{
-			TdrError.ErrorType tdr_error = TdrError.ErrorType.TDR_NO_ERROR;
 			if (cutVer == 0 || CURRVERSION < cutVer)
 			{
 				cutVer = CURRVERSION;
@@ -44,25 +50,16 @@ namespace protocol
 			{
 				return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
 			}
-			return tdr_error;
-		}
-
-		public TdrError.ErrorType unpack(ref byte[] buffer, int size, ref int usedSize, uint cutVer)
-		{
-			if (buffer == null || buffer.GetLength(0) == 0 || size > buffer.GetLength(0))
+			tsf4g_csharp_interface o = select(selector);
+			if (null != o)
 			{
-				return TdrError.ErrorType.TDR_ERR_INVALID_BUFFER_PARAMETER;
+				return o.pack(ref destBuf, cutVer);
 			}
-
-			TdrReadBuf srcBuf = new TdrReadBuf(ref buffer, size);
-			TdrError.ErrorType iRet = unpack(ref srcBuf, cutVer);
-			usedSize = srcBuf.getUsedSize();
-			return iRet;
+			return TdrError.ErrorType.TDR_NO_ERROR;
 		}
 
-		public TdrError.ErrorType unpack(ref TdrReadBuf srcBuf, uint cutVer)
+		public TdrError.ErrorType unpack(long selector, ref TdrReadBuf srcBuf, uint cutVer)
 		{
-			TdrError.ErrorType tdr_error = TdrError.ErrorType.TDR_NO_ERROR;
 			if (cutVer == 0 || CURRVERSION < cutVer)
 			{
 				cutVer = CURRVERSION;
@@ -71,7 +68,12 @@ namespace protocol
 			{
 				return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
 			}
-			return tdr_error;
+			tsf4g_csharp_interface o = select(selector);
+			if (null != o)
+			{
+				return o.unpack(ref srcBuf, cutVer);
+			}
+			return TdrError.ErrorType.TDR_NO_ERROR;
 		}
 	}
 }

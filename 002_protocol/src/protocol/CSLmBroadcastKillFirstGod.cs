@@ -4,11 +4,16 @@ namespace protocol
 {
 	public class CSLmBroadcastKillFirstGod : tsf4g_csharp_interface, IPackable, IUnpackable
 	{
+		public byte[] szBeKillName;
+		public byte[] szKillerName;
+
 		public static readonly uint BASEVERSION = 1;
 		public static readonly uint CURRVERSION = 1;
 
 		public CSLmBroadcastKillFirstGod()
 		{
+			szBeKillName = new byte[32];
+			szKillerName = new byte[32];
 		}
 
 		public TdrError.ErrorType construct()
@@ -44,6 +49,60 @@ namespace protocol
 			{
 				return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
 			}
+			int szBeKillName_pos = destBuf.getUsedSize();
+			tdr_error = destBuf.reserve(4);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+			{
+				return tdr_error;
+			}
+			int szBeKillName_begin = destBuf.getUsedSize();
+			int szBeKillName_len = TdrTypeUtil.cstrlen(this.szBeKillName);
+			if (szBeKillName_len >= 32)
+			{
+				return TdrError.ErrorType.TDR_ERR_STR_LEN_TOO_BIG;
+			}
+			tdr_error = destBuf.writeCString(this.szBeKillName, szBeKillName_len);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+			{
+				return tdr_error;
+			}
+			tdr_error = destBuf.writeUInt8(0);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+			{
+				return tdr_error;
+			}
+			tdr_error = destBuf.writeUInt32((uint)(destBuf.getUsedSize() - szBeKillName_begin), szBeKillName_pos);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+			{
+				return tdr_error;
+			}
+			int szKillerName_pos = destBuf.getUsedSize();
+			tdr_error = destBuf.reserve(4);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+			{
+				return tdr_error;
+			}
+			int szKillerName_begin = destBuf.getUsedSize();
+			int szKillerName_len = TdrTypeUtil.cstrlen(this.szKillerName);
+			if (szKillerName_len >= 32)
+			{
+				return TdrError.ErrorType.TDR_ERR_STR_LEN_TOO_BIG;
+			}
+			tdr_error = destBuf.writeCString(this.szKillerName, szKillerName_len);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+			{
+				return tdr_error;
+			}
+			tdr_error = destBuf.writeUInt8(0);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+			{
+				return tdr_error;
+			}
+			tdr_error = destBuf.writeUInt32((uint)(destBuf.getUsedSize() - szKillerName_begin), szKillerName_pos);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+			{
+				return tdr_error;
+			}
 			return tdr_error;
 		}
 
@@ -70,6 +129,62 @@ namespace protocol
 			if (BASEVERSION > cutVer)
 			{
 				return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
+			}
+			uint szBeKillName_len = 0;
+			tdr_error = srcBuf.readUInt32(ref szBeKillName_len);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+			{
+				return tdr_error;
+			}
+			if ((int)szBeKillName_len > srcBuf.getLeftSize())
+			{
+				return TdrError.ErrorType.TDR_ERR_SHORT_BUF_FOR_READ;
+			}
+			if (szBeKillName_len > 32)
+			{
+				return TdrError.ErrorType.TDR_ERR_STR_LEN_TOO_BIG;
+			}
+			if (szBeKillName_len < 1)
+			{
+				return TdrError.ErrorType.TDR_ERR_STR_LEN_TOO_SMALL;
+			}
+			this.szBeKillName = new byte[32];
+			tdr_error = srcBuf.readCString(ref this.szBeKillName, (int)szBeKillName_len);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+			{
+				return tdr_error;
+			}
+			if (this.szBeKillName[szBeKillName_len - 1] != 0)
+			{
+				return TdrError.ErrorType.TDR_ERR_STR_LEN_CONFLICT;
+			}
+			uint szKillerName_len = 0;
+			tdr_error = srcBuf.readUInt32(ref szKillerName_len);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+			{
+				return tdr_error;
+			}
+			if ((int)szKillerName_len > srcBuf.getLeftSize())
+			{
+				return TdrError.ErrorType.TDR_ERR_SHORT_BUF_FOR_READ;
+			}
+			if (szKillerName_len > 32)
+			{
+				return TdrError.ErrorType.TDR_ERR_STR_LEN_TOO_BIG;
+			}
+			if (szKillerName_len < 1)
+			{
+				return TdrError.ErrorType.TDR_ERR_STR_LEN_TOO_SMALL;
+			}
+			this.szKillerName = new byte[32];
+			tdr_error = srcBuf.readCString(ref this.szKillerName, (int)szKillerName_len);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+			{
+				return tdr_error;
+			}
+			if (this.szKillerName[szKillerName_len - 1] != 0)
+			{
+				return TdrError.ErrorType.TDR_ERR_STR_LEN_CONFLICT;
 			}
 			return tdr_error;
 		}

@@ -4,11 +4,14 @@ namespace protocol
 {
 	public class CSMatchStandUpNotify : tsf4g_csharp_interface, IPackable, IUnpackable
 	{
+		public CSVector3s stFaceDirection;
+
 		public static readonly uint BASEVERSION = 1;
 		public static readonly uint CURRVERSION = 1;
 
 		public CSMatchStandUpNotify()
 		{
+			stFaceDirection = new CSVector3s();
 		}
 
 		public TdrError.ErrorType construct()
@@ -44,6 +47,11 @@ namespace protocol
 			{
 				return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
 			}
+			tdr_error = this.stFaceDirection.pack(ref destBuf, cutVer);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+			{
+				return tdr_error;
+			}
 			return tdr_error;
 		}
 
@@ -70,6 +78,11 @@ namespace protocol
 			if (BASEVERSION > cutVer)
 			{
 				return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
+			}
+			tdr_error = this.stFaceDirection.unpack(ref srcBuf, cutVer);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+			{
+				return tdr_error;
 			}
 			return tdr_error;
 		}

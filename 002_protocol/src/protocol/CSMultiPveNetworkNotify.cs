@@ -4,11 +4,19 @@ namespace protocol
 {
 	public class CSMultiPveNetworkNotify : tsf4g_csharp_interface, IPackable, IUnpackable
 	{
+		public int iPlayerCnt;
+		public MultiPveNetworkItem[] astPlayersNetworkInfo;
+
 		public static readonly uint BASEVERSION = 1;
 		public static readonly uint CURRVERSION = 1;
 
 		public CSMultiPveNetworkNotify()
 		{
+			astPlayersNetworkInfo = new MultiPveNetworkItem[32];
+			for (int i = 0; i < 32; i++)
+			{
+				astPlayersNetworkInfo[i] = new MultiPveNetworkItem();
+			}
 		}
 
 		public TdrError.ErrorType construct()
@@ -44,6 +52,31 @@ namespace protocol
 			{
 				return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
 			}
+			tdr_error = destBuf.writeInt32(this.iPlayerCnt);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+			{
+				return tdr_error;
+			}
+			if ((long)this.iPlayerCnt < 0)
+			{
+				return TdrError.ErrorType.TDR_ERR_MINUS_REFER_VALUE;
+			}
+			if ((long)this.iPlayerCnt > 32)
+			{
+				return TdrError.ErrorType.TDR_ERR_REFER_SURPASS_COUNT;
+			}
+			if (this.astPlayersNetworkInfo.Length < (int)this.iPlayerCnt)
+			{
+				return TdrError.ErrorType.TDR_ERR_VAR_ARRAY_CONFLICT;
+			}
+			for (int i = 0; i < (int)this.iPlayerCnt; i++)
+			{
+				tdr_error = this.astPlayersNetworkInfo[i].pack(ref destBuf, cutVer);
+				if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+				{
+					return tdr_error;
+				}
+			}
 			return tdr_error;
 		}
 
@@ -70,6 +103,31 @@ namespace protocol
 			if (BASEVERSION > cutVer)
 			{
 				return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
+			}
+			tdr_error = srcBuf.readInt32(ref this.iPlayerCnt);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+			{
+				return tdr_error;
+			}
+			if ((long)this.iPlayerCnt < 0)
+			{
+				return TdrError.ErrorType.TDR_ERR_MINUS_REFER_VALUE;
+			}
+			if ((long)this.iPlayerCnt > 32)
+			{
+				return TdrError.ErrorType.TDR_ERR_REFER_SURPASS_COUNT;
+			}
+			for (int i = 0; i < (int)this.iPlayerCnt; i++)
+			{
+				if (this.astPlayersNetworkInfo[i] == null)
+				{
+					this.astPlayersNetworkInfo[i] = new MultiPveNetworkItem();
+				}
+				tdr_error = this.astPlayersNetworkInfo[i].unpack(ref srcBuf, cutVer);
+				if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+				{
+					return tdr_error;
+				}
 			}
 			return tdr_error;
 		}

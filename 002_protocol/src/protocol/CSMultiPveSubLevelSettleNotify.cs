@@ -4,11 +4,19 @@ namespace protocol
 {
 	public class CSMultiPveSubLevelSettleNotify : tsf4g_csharp_interface, IPackable, IUnpackable
 	{
+		public int iPlayerCount;
+		public MultiPveSettleItem[] astMultiPveSettleItems;
+
 		public static readonly uint BASEVERSION = 1;
 		public static readonly uint CURRVERSION = 1;
 
 		public CSMultiPveSubLevelSettleNotify()
 		{
+			astMultiPveSettleItems = new MultiPveSettleItem[32];
+			for (int i = 0; i < 32; i++)
+			{
+				astMultiPveSettleItems[i] = new MultiPveSettleItem();
+			}
 		}
 
 		public TdrError.ErrorType construct()
@@ -44,6 +52,31 @@ namespace protocol
 			{
 				return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
 			}
+			tdr_error = destBuf.writeInt32(this.iPlayerCount);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+			{
+				return tdr_error;
+			}
+			if ((long)this.iPlayerCount < 0)
+			{
+				return TdrError.ErrorType.TDR_ERR_MINUS_REFER_VALUE;
+			}
+			if ((long)this.iPlayerCount > 32)
+			{
+				return TdrError.ErrorType.TDR_ERR_REFER_SURPASS_COUNT;
+			}
+			if (this.astMultiPveSettleItems.Length < (int)this.iPlayerCount)
+			{
+				return TdrError.ErrorType.TDR_ERR_VAR_ARRAY_CONFLICT;
+			}
+			for (int i = 0; i < (int)this.iPlayerCount; i++)
+			{
+				tdr_error = this.astMultiPveSettleItems[i].pack(ref destBuf, cutVer);
+				if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+				{
+					return tdr_error;
+				}
+			}
 			return tdr_error;
 		}
 
@@ -70,6 +103,31 @@ namespace protocol
 			if (BASEVERSION > cutVer)
 			{
 				return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
+			}
+			tdr_error = srcBuf.readInt32(ref this.iPlayerCount);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+			{
+				return tdr_error;
+			}
+			if ((long)this.iPlayerCount < 0)
+			{
+				return TdrError.ErrorType.TDR_ERR_MINUS_REFER_VALUE;
+			}
+			if ((long)this.iPlayerCount > 32)
+			{
+				return TdrError.ErrorType.TDR_ERR_REFER_SURPASS_COUNT;
+			}
+			for (int i = 0; i < (int)this.iPlayerCount; i++)
+			{
+				if (this.astMultiPveSettleItems[i] == null)
+				{
+					this.astMultiPveSettleItems[i] = new MultiPveSettleItem();
+				}
+				tdr_error = this.astMultiPveSettleItems[i].unpack(ref srcBuf, cutVer);
+				if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+				{
+					return tdr_error;
+				}
 			}
 			return tdr_error;
 		}

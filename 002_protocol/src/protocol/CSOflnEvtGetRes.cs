@@ -4,11 +4,19 @@ namespace protocol
 {
 	public class CSOflnEvtGetRes : tsf4g_csharp_interface, IPackable, IUnpackable
 	{
+		public CSOfflineEvent[] astEventList;
+		public int iNotReadNum;
+
 		public static readonly uint BASEVERSION = 1;
 		public static readonly uint CURRVERSION = 1;
 
 		public CSOflnEvtGetRes()
 		{
+			astEventList = new CSOfflineEvent[32];
+			for (int i = 0; i < 32; i++)
+			{
+				astEventList[i] = new CSOfflineEvent();
+			}
 		}
 
 		public TdrError.ErrorType construct()
@@ -44,6 +52,23 @@ namespace protocol
 			{
 				return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
 			}
+			if (this.astEventList.Length < 32)
+			{
+				return TdrError.ErrorType.TDR_ERR_VAR_ARRAY_CONFLICT;
+			}
+			for (int i = 0; i < 32; i++)
+			{
+				tdr_error = this.astEventList[i].pack(ref destBuf, cutVer);
+				if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+				{
+					return tdr_error;
+				}
+			}
+			tdr_error = destBuf.writeInt32(this.iNotReadNum);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+			{
+				return tdr_error;
+			}
 			return tdr_error;
 		}
 
@@ -70,6 +95,23 @@ namespace protocol
 			if (BASEVERSION > cutVer)
 			{
 				return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
+			}
+			for (int i = 0; i < 32; i++)
+			{
+				if (this.astEventList[i] == null)
+				{
+					this.astEventList[i] = new CSOfflineEvent();
+				}
+				tdr_error = this.astEventList[i].unpack(ref srcBuf, cutVer);
+				if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+				{
+					return tdr_error;
+				}
+			}
+			tdr_error = srcBuf.readInt32(ref this.iNotReadNum);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+			{
+				return tdr_error;
 			}
 			return tdr_error;
 		}

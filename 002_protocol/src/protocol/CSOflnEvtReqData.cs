@@ -4,11 +4,29 @@ namespace protocol
 {
 	public class CSOflnEvtReqData
 	{
+		public CSOflnEvtHandleReqData stOflnEvtHandleReqData;
+		public CSOflnEvtDelTypeReq stOflnEvtDelTypeReq;
+
 		public static readonly uint BASEVERSION = 1;
 		public static readonly uint CURRVERSION = 1;
 
 		public tsf4g_csharp_interface select(long selector)
 		{
+			switch (selector)
+			{
+				case (long)OflnEvtOp.OflnEvtOp_Handle:
+					if (null == this.stOflnEvtHandleReqData)
+					{
+						this.stOflnEvtHandleReqData = new CSOflnEvtHandleReqData();
+					}
+					return this.stOflnEvtHandleReqData;
+				case (long)OflnEvtOp.OflnEvtOp_DelTypeEvt:
+					if (null == this.stOflnEvtDelTypeReq)
+					{
+						this.stOflnEvtDelTypeReq = new CSOflnEvtDelTypeReq();
+					}
+					return this.stOflnEvtDelTypeReq;
+			}
 			return null;
 		}
 

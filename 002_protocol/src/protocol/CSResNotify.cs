@@ -4,11 +4,18 @@ namespace protocol
 {
 	public class CSResNotify : tsf4g_csharp_interface, IPackable, IUnpackable
 	{
+		public CSOneResNotify[] astOneRes;
+
 		public static readonly uint BASEVERSION = 1;
 		public static readonly uint CURRVERSION = 1;
 
 		public CSResNotify()
 		{
+			astOneRes = new CSOneResNotify[32];
+			for (int i = 0; i < 32; i++)
+			{
+				astOneRes[i] = new CSOneResNotify();
+			}
 		}
 
 		public TdrError.ErrorType construct()
@@ -44,6 +51,18 @@ namespace protocol
 			{
 				return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
 			}
+			if (this.astOneRes.Length < 32)
+			{
+				return TdrError.ErrorType.TDR_ERR_VAR_ARRAY_CONFLICT;
+			}
+			for (int i = 0; i < 32; i++)
+			{
+				tdr_error = this.astOneRes[i].pack(ref destBuf, cutVer);
+				if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+				{
+					return tdr_error;
+				}
+			}
 			return tdr_error;
 		}
 
@@ -70,6 +89,18 @@ namespace protocol
 			if (BASEVERSION > cutVer)
 			{
 				return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
+			}
+			for (int i = 0; i < 32; i++)
+			{
+				if (this.astOneRes[i] == null)
+				{
+					this.astOneRes[i] = new CSOneResNotify();
+				}
+				tdr_error = this.astOneRes[i].unpack(ref srcBuf, cutVer);
+				if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+				{
+					return tdr_error;
+				}
 			}
 			return tdr_error;
 		}

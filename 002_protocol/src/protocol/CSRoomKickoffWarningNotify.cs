@@ -4,11 +4,19 @@ namespace protocol
 {
 	public class CSRoomKickoffWarningNotify : tsf4g_csharp_interface, IPackable, IUnpackable
 	{
+		public short nPlayerCount;
+		public CSRoomPlayerWarning[] astPlayerWarningList;
+
 		public static readonly uint BASEVERSION = 1;
 		public static readonly uint CURRVERSION = 1;
 
 		public CSRoomKickoffWarningNotify()
 		{
+			astPlayerWarningList = new CSRoomPlayerWarning[32];
+			for (int i = 0; i < 32; i++)
+			{
+				astPlayerWarningList[i] = new CSRoomPlayerWarning();
+			}
 		}
 
 		public TdrError.ErrorType construct()
@@ -44,6 +52,31 @@ namespace protocol
 			{
 				return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
 			}
+			tdr_error = destBuf.writeInt16(this.nPlayerCount);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+			{
+				return tdr_error;
+			}
+			if ((long)this.nPlayerCount < 0)
+			{
+				return TdrError.ErrorType.TDR_ERR_MINUS_REFER_VALUE;
+			}
+			if ((long)this.nPlayerCount > 32)
+			{
+				return TdrError.ErrorType.TDR_ERR_REFER_SURPASS_COUNT;
+			}
+			if (this.astPlayerWarningList.Length < (int)this.nPlayerCount)
+			{
+				return TdrError.ErrorType.TDR_ERR_VAR_ARRAY_CONFLICT;
+			}
+			for (int i = 0; i < (int)this.nPlayerCount; i++)
+			{
+				tdr_error = this.astPlayerWarningList[i].pack(ref destBuf, cutVer);
+				if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+				{
+					return tdr_error;
+				}
+			}
 			return tdr_error;
 		}
 
@@ -70,6 +103,31 @@ namespace protocol
 			if (BASEVERSION > cutVer)
 			{
 				return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
+			}
+			tdr_error = srcBuf.readInt16(ref this.nPlayerCount);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+			{
+				return tdr_error;
+			}
+			if ((long)this.nPlayerCount < 0)
+			{
+				return TdrError.ErrorType.TDR_ERR_MINUS_REFER_VALUE;
+			}
+			if ((long)this.nPlayerCount > 32)
+			{
+				return TdrError.ErrorType.TDR_ERR_REFER_SURPASS_COUNT;
+			}
+			for (int i = 0; i < (int)this.nPlayerCount; i++)
+			{
+				if (this.astPlayerWarningList[i] == null)
+				{
+					this.astPlayerWarningList[i] = new CSRoomPlayerWarning();
+				}
+				tdr_error = this.astPlayerWarningList[i].unpack(ref srcBuf, cutVer);
+				if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+				{
+					return tdr_error;
+				}
 			}
 			return tdr_error;
 		}

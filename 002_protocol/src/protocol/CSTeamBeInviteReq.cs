@@ -38,6 +38,9 @@ namespace protocol
 		public int iArmerSchemeID;
 		public ArmerEquipScheme stArmerEquipScheme;
 		public int iMatchSubType;
+		public uint iModelID;
+		public uint iCarrerID;
+		public uint iLookID;
 		 public tsf4g_tdr_csharp.TdrError.ErrorType construct()
 		{
 			tsf4g_tdr_csharp.TdrError.ErrorType iRet = tsf4g_tdr_csharp.TdrError.ErrorType.TDR_NO_ERROR;
@@ -253,6 +256,24 @@ stArmerEquipScheme = new ArmerEquipScheme();
 
 			}
 
+
+			iRet = destBuf.writeUInt32(iModelID);
+			if (iRet != tsf4g_tdr_csharp.TdrError.ErrorType.TDR_NO_ERROR)
+			{
+				return iRet;
+			}
+
+			iRet = destBuf.writeUInt32(iCarrerID);
+			if (iRet != tsf4g_tdr_csharp.TdrError.ErrorType.TDR_NO_ERROR)
+			{
+				return iRet;
+			}
+
+			iRet = destBuf.writeUInt32(iLookID);
+			if (iRet != tsf4g_tdr_csharp.TdrError.ErrorType.TDR_NO_ERROR)
+			{
+				return iRet;
+			}
 
 			return iRet;
 		}
@@ -516,6 +537,24 @@ stArmerEquipScheme = new ArmerEquipScheme();
 
 			}
 
+
+			iRet = srcBuf.readUInt32(ref iModelID);
+			if (iRet != tsf4g_tdr_csharp.TdrError.ErrorType.TDR_NO_ERROR)
+			{
+				return iRet;
+			}
+
+			iRet = srcBuf.readUInt32(ref iCarrerID);
+			if (iRet != tsf4g_tdr_csharp.TdrError.ErrorType.TDR_NO_ERROR)
+			{
+				return iRet;
+			}
+
+			iRet = srcBuf.readUInt32(ref iLookID);
+			if (iRet != tsf4g_tdr_csharp.TdrError.ErrorType.TDR_NO_ERROR)
+			{
+				return iRet;
+			}
 
 			return iRet;
 		}

@@ -95,6 +95,9 @@ namespace protocol
 			public int iArmerSchemeID;
 			public ArmerEquipScheme stArmerEquipScheme;
 			public int iMatchSubType;
+			public uint iModelID;
+			public uint iCarrerID;
+			public uint iLookID;
 			public TdrError.ErrorType construct()
 			{
 				TdrError.ErrorType iRet = TdrError.ErrorType.TDR_NO_ERROR;
@@ -259,6 +262,24 @@ namespace protocol
 						return iRet;
 					}
 				}
+				iRet = destBuf.writeUInt32(iModelID);
+				if (iRet != TdrError.ErrorType.TDR_NO_ERROR)
+				{
+					return iRet;
+				}
+
+				iRet = destBuf.writeUInt32(iCarrerID);
+				if (iRet != TdrError.ErrorType.TDR_NO_ERROR)
+				{
+					return iRet;
+				}
+
+				iRet = destBuf.writeUInt32(iLookID);
+				if (iRet != TdrError.ErrorType.TDR_NO_ERROR)
+				{
+					return iRet;
+				}
+
 				return iRet;
 			}
 			public TdrError.ErrorType unpack(ref byte[] buffer, int size, ref int usedSize, uint cutVer)
@@ -507,6 +528,24 @@ namespace protocol
 						iMatchSubType = 0 ;
 					}
 				}
+				iRet = srcBuf.readUInt32(ref iModelID);
+				if (iRet != TdrError.ErrorType.TDR_NO_ERROR)
+				{
+					return iRet;
+				}
+
+				iRet = srcBuf.readUInt32(ref iCarrerID);
+				if (iRet != TdrError.ErrorType.TDR_NO_ERROR)
+				{
+					return iRet;
+				}
+
+				iRet = srcBuf.readUInt32(ref iLookID);
+				if (iRet != TdrError.ErrorType.TDR_NO_ERROR)
+				{
+					return iRet;
+				}
+
 				return iRet;
 			}
 		}

@@ -104,6 +104,9 @@ namespace protocol
         /// </summary>
         /// 
         public int iNetworkDelay;
+        public uint iModelID;
+        public uint iCarrerID;
+        public uint iLookID;
 
         public static readonly UInt32 BASEVERSION = 1;
         /// <summary>
@@ -298,6 +301,24 @@ namespace protocol
                 {
                     return iRet;
                 }
+            }
+
+            iRet = destBuf.writeUInt32(iModelID);
+            if (iRet != TdrError.ErrorType.TDR_NO_ERROR)
+            {
+            	return iRet;
+            }
+
+            iRet = destBuf.writeUInt32(iCarrerID);
+            if (iRet != TdrError.ErrorType.TDR_NO_ERROR)
+            {
+            	return iRet;
+            }
+
+            iRet = destBuf.writeUInt32(iLookID);
+            if (iRet != TdrError.ErrorType.TDR_NO_ERROR)
+            {
+            	return iRet;
             }
 
             return iRet;
@@ -524,6 +545,24 @@ namespace protocol
                 // Older senders carry no delay requirement, so 0 stands in for it, the same as a
                 // freshly built request.
                 this.iNetworkDelay = 0;
+            }
+
+            iRet = srcBuf.readUInt32(ref iModelID);
+            if (iRet != TdrError.ErrorType.TDR_NO_ERROR)
+            {
+            	return iRet;
+            }
+
+            iRet = srcBuf.readUInt32(ref iCarrerID);
+            if (iRet != TdrError.ErrorType.TDR_NO_ERROR)
+            {
+            	return iRet;
+            }
+
+            iRet = srcBuf.readUInt32(ref iLookID);
+            if (iRet != TdrError.ErrorType.TDR_NO_ERROR)
+            {
+            	return iRet;
             }
 
             return iRet;

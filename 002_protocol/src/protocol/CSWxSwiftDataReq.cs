@@ -4,11 +4,36 @@ namespace protocol
 {
 	public class CSWxSwiftDataReq
 	{
+		public CSWxSwiftAuthReq stWxSwiftAuthReq;
+		public CSWxSwiftQQGetSigReq stWxSwiftQQGetSigReq;
+		public CSWxSwiftGetRoomIdCrc32Req stWxSwiftGetRoomIdCrc32Req;
+
 		public static readonly uint BASEVERSION = 1;
 		public static readonly uint CURRVERSION = 1;
 
 		public tsf4g_csharp_interface select(long selector)
 		{
+			switch (selector)
+			{
+				case 1:
+					if (null == this.stWxSwiftAuthReq)
+					{
+						this.stWxSwiftAuthReq = new CSWxSwiftAuthReq();
+					}
+					return this.stWxSwiftAuthReq;
+				case 2:
+					if (null == this.stWxSwiftQQGetSigReq)
+					{
+						this.stWxSwiftQQGetSigReq = new CSWxSwiftQQGetSigReq();
+					}
+					return this.stWxSwiftQQGetSigReq;
+				case 3:
+					if (null == this.stWxSwiftGetRoomIdCrc32Req)
+					{
+						this.stWxSwiftGetRoomIdCrc32Req = new CSWxSwiftGetRoomIdCrc32Req();
+					}
+					return this.stWxSwiftGetRoomIdCrc32Req;
+			}
 			return null;
 		}
 

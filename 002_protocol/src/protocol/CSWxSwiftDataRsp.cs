@@ -4,11 +4,36 @@ namespace protocol
 {
 	public class CSWxSwiftDataRsp
 	{
+		public CSWxSwiftAuthRsp stWxSwiftAuthRsp;
+		public CSWxSwiftQQGetSigRsp stWxSwiftQQGetSigRsp;
+		public CSWxSwiftGetRoomIdCrc32Rsp stWxSwiftGetRoomIdCrc32Rsp;
+
 		public static readonly uint BASEVERSION = 1;
 		public static readonly uint CURRVERSION = 1;
 
 		public tsf4g_csharp_interface select(long selector)
 		{
+			switch (selector)
+			{
+				case 1:
+					if (null == this.stWxSwiftAuthRsp)
+					{
+						this.stWxSwiftAuthRsp = new CSWxSwiftAuthRsp();
+					}
+					return this.stWxSwiftAuthRsp;
+				case 2:
+					if (null == this.stWxSwiftQQGetSigRsp)
+					{
+						this.stWxSwiftQQGetSigRsp = new CSWxSwiftQQGetSigRsp();
+					}
+					return this.stWxSwiftQQGetSigRsp;
+				case 3:
+					if (null == this.stWxSwiftGetRoomIdCrc32Rsp)
+					{
+						this.stWxSwiftGetRoomIdCrc32Rsp = new CSWxSwiftGetRoomIdCrc32Rsp();
+					}
+					return this.stWxSwiftGetRoomIdCrc32Rsp;
+			}
 			return null;
 		}
 

@@ -4,11 +4,16 @@ namespace protocol
 {
 	public class HandbookNeedShow : tsf4g_csharp_interface, IPackable, IUnpackable
 	{
+		public int[] LansquenetId;
+		public int[] WeaponId;
+
 		public static readonly uint BASEVERSION = 1;
 		public static readonly uint CURRVERSION = 1;
 
 		public HandbookNeedShow()
 		{
+			LansquenetId = new int[64];
+			WeaponId = new int[64];
 		}
 
 		public TdrError.ErrorType construct()
@@ -44,6 +49,30 @@ namespace protocol
 			{
 				return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
 			}
+			if (this.LansquenetId.Length < 64)
+			{
+				return TdrError.ErrorType.TDR_ERR_VAR_ARRAY_CONFLICT;
+			}
+			for (int i = 0; i < 64; i++)
+			{
+				tdr_error = destBuf.writeInt32(this.LansquenetId[i]);
+				if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+				{
+					return tdr_error;
+				}
+			}
+			if (this.WeaponId.Length < 64)
+			{
+				return TdrError.ErrorType.TDR_ERR_VAR_ARRAY_CONFLICT;
+			}
+			for (int i = 0; i < 64; i++)
+			{
+				tdr_error = destBuf.writeInt32(this.WeaponId[i]);
+				if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+				{
+					return tdr_error;
+				}
+			}
 			return tdr_error;
 		}
 
@@ -70,6 +99,22 @@ namespace protocol
 			if (BASEVERSION > cutVer)
 			{
 				return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
+			}
+			for (int i = 0; i < 64; i++)
+			{
+				tdr_error = srcBuf.readInt32(ref this.LansquenetId[i]);
+				if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+				{
+					return tdr_error;
+				}
+			}
+			for (int i = 0; i < 64; i++)
+			{
+				tdr_error = srcBuf.readInt32(ref this.WeaponId[i]);
+				if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+				{
+					return tdr_error;
+				}
 			}
 			return tdr_error;
 		}

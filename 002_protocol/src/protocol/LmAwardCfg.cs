@@ -4,11 +4,16 @@ namespace protocol
 {
 	public class LmAwardCfg : tsf4g_csharp_interface, IPackable, IUnpackable
 	{
+		public LmGodAwardCfg stLmGodAwardCfg;
+		public LmGradeAwardCfg stLmGradeAwardCfg;
+
 		public static readonly uint BASEVERSION = 1;
 		public static readonly uint CURRVERSION = 1;
 
 		public LmAwardCfg()
 		{
+			stLmGodAwardCfg = new LmGodAwardCfg();
+			stLmGradeAwardCfg = new LmGradeAwardCfg();
 		}
 
 		public TdrError.ErrorType construct()
@@ -44,6 +49,16 @@ namespace protocol
 			{
 				return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
 			}
+			tdr_error = this.stLmGodAwardCfg.pack(ref destBuf, cutVer);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+			{
+				return tdr_error;
+			}
+			tdr_error = this.stLmGradeAwardCfg.pack(ref destBuf, cutVer);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+			{
+				return tdr_error;
+			}
 			return tdr_error;
 		}
 
@@ -70,6 +85,16 @@ namespace protocol
 			if (BASEVERSION > cutVer)
 			{
 				return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
+			}
+			tdr_error = this.stLmGodAwardCfg.unpack(ref srcBuf, cutVer);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+			{
+				return tdr_error;
+			}
+			tdr_error = this.stLmGradeAwardCfg.unpack(ref srcBuf, cutVer);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+			{
+				return tdr_error;
 			}
 			return tdr_error;
 		}

@@ -4,11 +4,19 @@ namespace protocol
 {
 	public class LotteryRoleInfoResult : tsf4g_csharp_interface, IPackable, IUnpackable
 	{
+		public int iLotteryTypeNum;
+		public LotteryTypeInfo[] astLotteryTypeList;
+
 		public static readonly uint BASEVERSION = 1;
 		public static readonly uint CURRVERSION = 1;
 
 		public LotteryRoleInfoResult()
 		{
+			astLotteryTypeList = new LotteryTypeInfo[32];
+			for (int i = 0; i < 32; i++)
+			{
+				astLotteryTypeList[i] = new LotteryTypeInfo();
+			}
 		}
 
 		public TdrError.ErrorType construct()
@@ -44,6 +52,31 @@ namespace protocol
 			{
 				return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
 			}
+			tdr_error = destBuf.writeInt32(this.iLotteryTypeNum);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+			{
+				return tdr_error;
+			}
+			if ((long)this.iLotteryTypeNum < 0)
+			{
+				return TdrError.ErrorType.TDR_ERR_MINUS_REFER_VALUE;
+			}
+			if ((long)this.iLotteryTypeNum > 32)
+			{
+				return TdrError.ErrorType.TDR_ERR_REFER_SURPASS_COUNT;
+			}
+			if (this.astLotteryTypeList.Length < (int)this.iLotteryTypeNum)
+			{
+				return TdrError.ErrorType.TDR_ERR_VAR_ARRAY_CONFLICT;
+			}
+			for (int i = 0; i < (int)this.iLotteryTypeNum; i++)
+			{
+				tdr_error = this.astLotteryTypeList[i].pack(ref destBuf, cutVer);
+				if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+				{
+					return tdr_error;
+				}
+			}
 			return tdr_error;
 		}
 
@@ -70,6 +103,31 @@ namespace protocol
 			if (BASEVERSION > cutVer)
 			{
 				return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
+			}
+			tdr_error = srcBuf.readInt32(ref this.iLotteryTypeNum);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+			{
+				return tdr_error;
+			}
+			if ((long)this.iLotteryTypeNum < 0)
+			{
+				return TdrError.ErrorType.TDR_ERR_MINUS_REFER_VALUE;
+			}
+			if ((long)this.iLotteryTypeNum > 32)
+			{
+				return TdrError.ErrorType.TDR_ERR_REFER_SURPASS_COUNT;
+			}
+			for (int i = 0; i < (int)this.iLotteryTypeNum; i++)
+			{
+				if (this.astLotteryTypeList[i] == null)
+				{
+					this.astLotteryTypeList[i] = new LotteryTypeInfo();
+				}
+				tdr_error = this.astLotteryTypeList[i].unpack(ref srcBuf, cutVer);
+				if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+				{
+					return tdr_error;
+				}
 			}
 			return tdr_error;
 		}

@@ -3,13 +3,16 @@ namespace protocol
 	using tsf4g_tdr_csharp;
 
 	/// <summary>
-	/// Fixed record of three 32-bit integers, 12 bytes on the wire, written and read in declaration
+	/// Fixed record of six 32-bit integers, 24 bytes on the wire, written and read in declaration
 	/// order; both sides must keep that order.
 	/// </summary>
 	public class PlayListDetail : tsf4g_csharp_interface, IPackable, IUnpackable { 
 		public int	iMainHandID;
 		public int	iOffHandID;
 		public int	iRoleID;
+		public int	iModelID;
+		public int	iCarrerID;
+		public int	iLookID;
 
 		public PlayListDetail() {
 		}
@@ -64,6 +67,18 @@ namespace protocol
 			if (iRet != TdrError.ErrorType.TDR_NO_ERROR)
 				return iRet;
 
+			iRet = destBuf.writeInt32(iModelID);
+			if (iRet != TdrError.ErrorType.TDR_NO_ERROR)
+				return iRet;
+
+			iRet = destBuf.writeInt32(iCarrerID);
+			if (iRet != TdrError.ErrorType.TDR_NO_ERROR)
+				return iRet;
+
+			iRet = destBuf.writeInt32(iLookID);
+			if (iRet != TdrError.ErrorType.TDR_NO_ERROR)
+				return iRet;
+
 			return iRet;
 		}
 
@@ -100,6 +115,18 @@ namespace protocol
 				return iRet;
 
 			iRet = srcBuf.readInt32(ref iRoleID);
+			if (iRet != TdrError.ErrorType.TDR_NO_ERROR)
+				return iRet;
+
+			iRet = srcBuf.readInt32(ref iModelID);
+			if (iRet != TdrError.ErrorType.TDR_NO_ERROR)
+				return iRet;
+
+			iRet = srcBuf.readInt32(ref iCarrerID);
+			if (iRet != TdrError.ErrorType.TDR_NO_ERROR)
+				return iRet;
+
+			iRet = srcBuf.readInt32(ref iLookID);
 			if (iRet != TdrError.ErrorType.TDR_NO_ERROR)
 				return iRet;
 

@@ -277,6 +277,9 @@ public class CSTeamCreateReq : tsf4g_csharp_interface, IPackable, IUnpackable
 	public int iArmerSchemeID ;
 	public ArmerEquipScheme stArmerEquipScheme ;
 	public int iMatchSubType ;
+	public uint iModelID;
+	public uint iCarrerID;
+	public uint iLookID;
 	public CSTeamCreateReq() 
 	{
 		// Ten slots are made ahead of time to match the limit of 10 checked in pack and unpack.
@@ -438,6 +441,24 @@ public class CSTeamCreateReq : tsf4g_csharp_interface, IPackable, IUnpackable
 			{
 				return ret;
 			}
+		}
+
+		ret = destBuf.writeUInt32(iModelID);
+		if (ret != TdrError.ErrorType.TDR_NO_ERROR)
+		{
+			return ret;
+		}
+
+		ret = destBuf.writeUInt32(iCarrerID);
+		if (ret != TdrError.ErrorType.TDR_NO_ERROR)
+		{
+			return ret;
+		}
+
+		ret = destBuf.writeUInt32(iLookID);
+		if (ret != TdrError.ErrorType.TDR_NO_ERROR)
+		{
+			return ret;
 		}
 
 		return ret;
@@ -624,6 +645,24 @@ public class CSTeamCreateReq : tsf4g_csharp_interface, IPackable, IUnpackable
 		else
 		{
 			this.iMatchSubType = 0;
+		}
+
+		ret = srcBuf.readUInt32(ref iModelID);
+		if (ret != TdrError.ErrorType.TDR_NO_ERROR)
+		{
+			return ret;
+		}
+
+		ret = srcBuf.readUInt32(ref iCarrerID);
+		if (ret != TdrError.ErrorType.TDR_NO_ERROR)
+		{
+			return ret;
+		}
+
+		ret = srcBuf.readUInt32(ref iLookID);
+		if (ret != TdrError.ErrorType.TDR_NO_ERROR)
+		{
+			return ret;
 		}
 
 		return ret;

@@ -1,0 +1,135 @@
+using tsf4g_tdr_csharp;
+
+namespace protocol
+{
+	public class GuildLivenessGiftCfg : tsf4g_csharp_interface, IPackable, IUnpackable
+	{
+		public int iNum;
+		public GuildLivenessGiftCfgNode[] astLivenessGiftCfg;
+
+		public static readonly uint BASEVERSION = 1;
+		public static readonly uint CURRVERSION = 1;
+
+		public GuildLivenessGiftCfg()
+		{
+			astLivenessGiftCfg = new GuildLivenessGiftCfgNode[32];
+			for (int i = 0; i < 32; i++)
+			{
+				astLivenessGiftCfg[i] = new GuildLivenessGiftCfgNode();
+			}
+		}
+
+		public TdrError.ErrorType construct()
+		{
+			return TdrError.ErrorType.TDR_NO_ERROR;
+		}
+
+		public TdrError.ErrorType pack(ref byte[] buffer, int size, ref int usedSize, uint cutVer)
+		{
+			if (buffer == null || buffer.GetLength(0) == 0 || size > buffer.GetLength(0))
+			{
+				return TdrError.ErrorType.TDR_ERR_INVALID_BUFFER_PARAMETER;
+			}
+
+			TdrWriteBuf destBuf = new TdrWriteBuf(ref buffer, size);
+			TdrError.ErrorType iRet = pack(ref destBuf, cutVer);
+			if (iRet == TdrError.ErrorType.TDR_NO_ERROR)
+			{
+				buffer = destBuf.getBeginPtr();
+				usedSize = destBuf.getUsedSize();
+			}
+			return iRet;
+		}
+
+		public TdrError.ErrorType pack(ref TdrWriteBuf destBuf, uint cutVer)
+		{
+			TdrError.ErrorType tdr_error = TdrError.ErrorType.TDR_NO_ERROR;
+			if (cutVer == 0 || CURRVERSION < cutVer)
+			{
+				cutVer = CURRVERSION;
+			}
+			if (BASEVERSION > cutVer)
+			{
+				return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
+			}
+			tdr_error = destBuf.writeInt32(this.iNum);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+			{
+				return tdr_error;
+			}
+			if ((long)this.iNum < 0)
+			{
+				return TdrError.ErrorType.TDR_ERR_MINUS_REFER_VALUE;
+			}
+			if ((long)this.iNum > 32)
+			{
+				return TdrError.ErrorType.TDR_ERR_REFER_SURPASS_COUNT;
+			}
+			if (this.astLivenessGiftCfg.Length < (int)this.iNum)
+			{
+				return TdrError.ErrorType.TDR_ERR_VAR_ARRAY_CONFLICT;
+			}
+			for (int i = 0; i < (int)this.iNum; i++)
+			{
+				tdr_error = this.astLivenessGiftCfg[i].pack(ref destBuf, cutVer);
+				if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+				{
+					return tdr_error;
+				}
+			}
+			return tdr_error;
+		}
+
+		public TdrError.ErrorType unpack(ref byte[] buffer, int size, ref int usedSize, uint cutVer)
+		{
+			if (buffer == null || buffer.GetLength(0) == 0 || size > buffer.GetLength(0))
+			{
+				return TdrError.ErrorType.TDR_ERR_INVALID_BUFFER_PARAMETER;
+			}
+
+			TdrReadBuf srcBuf = new TdrReadBuf(ref buffer, size);
+			TdrError.ErrorType iRet = unpack(ref srcBuf, cutVer);
+			usedSize = srcBuf.getUsedSize();
+			return iRet;
+		}
+
+		public TdrError.ErrorType unpack(ref TdrReadBuf srcBuf, uint cutVer)
+		{
+			TdrError.ErrorType tdr_error = TdrError.ErrorType.TDR_NO_ERROR;
+			if (cutVer == 0 || CURRVERSION < cutVer)
+			{
+				cutVer = CURRVERSION;
+			}
+			if (BASEVERSION > cutVer)
+			{
+				return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
+			}
+			tdr_error = srcBuf.readInt32(ref this.iNum);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+			{
+				return tdr_error;
+			}
+			if ((long)this.iNum < 0)
+			{
+				return TdrError.ErrorType.TDR_ERR_MINUS_REFER_VALUE;
+			}
+			if ((long)this.iNum > 32)
+			{
+				return TdrError.ErrorType.TDR_ERR_REFER_SURPASS_COUNT;
+			}
+			for (int i = 0; i < (int)this.iNum; i++)
+			{
+				if (this.astLivenessGiftCfg[i] == null)
+				{
+					this.astLivenessGiftCfg[i] = new GuildLivenessGiftCfgNode();
+				}
+				tdr_error = this.astLivenessGiftCfg[i].unpack(ref srcBuf, cutVer);
+				if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+				{
+					return tdr_error;
+				}
+			}
+			return tdr_error;
+		}
+	}
+}
