@@ -1,4 +1,6 @@
 using UnityEngine;
+using protocol;
+using tdrStruct;
 
 /// <summary>
 /// Win screen for a finished level: stars, task list, counting score, gold, item rewards and an

@@ -9,6 +9,7 @@ using SevenZip.Compression.LZMA;
 using SevenZip;
 using System.Linq;
 using tutoial;
+using tdrStruct;
 
 public class FReplayManager : MonoBehaviour, IEventListener
 {

@@ -1,9 +1,9 @@
 namespace protocol
 {
-    public enum CSAnniversaryOp
+    public class CSAnniversaryOp
     {
-        ANNIVERSARYACT_C_GET_DESC1 = 1,
-        ANNIVERSARYACT_C_GET_DESC2 = 2,
-        ANNIVERSARYACT_C_GET_DESC3 = 3,
+        public const int ANNIVERSARYACT_C_GET_DESC1 = 1;
+        public const int ANNIVERSARYACT_C_GET_DESC2 = 2;
+        public const int ANNIVERSARYACT_C_GET_DESC3 = 3;
     }
 }

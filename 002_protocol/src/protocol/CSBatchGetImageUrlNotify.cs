@@ -117,6 +117,10 @@ namespace protocol
 			{
 				return TdrError.ErrorType.TDR_ERR_REFER_SURPASS_COUNT;
 			}
+			if (this.astImageUrlInfoList == null || this.astImageUrlInfoList.Length < (int)this.iNum)
+			{
+				this.astImageUrlInfoList = new ImageUrlInfo[32];
+			}
 			for (int i = 0; i < (int)this.iNum; i++)
 			{
 				if (this.astImageUrlInfoList[i] == null)

@@ -92,6 +92,10 @@ namespace protocol
 			{
 				return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
 			}
+			if (this.RoleIDList == null || this.RoleIDList.Length < 64)
+			{
+				this.RoleIDList = new ulong[64];
+			}
 			for (int i = 0; i < 64; i++)
 			{
 				tdr_error = srcBuf.readUInt64(ref this.RoleIDList[i]);

@@ -96,6 +96,10 @@ namespace protocol
 			{
 				return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
 			}
+			if (this.astInfoList == null || this.astInfoList.Length < 32)
+			{
+				this.astInfoList = new CSBetSoloTestInfo[32];
+			}
 			for (int i = 0; i < 32; i++)
 			{
 				if (this.astInfoList[i] == null)

@@ -96,6 +96,10 @@ namespace protocol
 			{
 				return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
 			}
+			if (this.astEquipSchemeArray == null || this.astEquipSchemeArray.Length < 32)
+			{
+				this.astEquipSchemeArray = new EquipScheme[32];
+			}
 			for (int i = 0; i < 32; i++)
 			{
 				if (this.astEquipSchemeArray[i] == null)

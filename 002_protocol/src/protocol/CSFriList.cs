@@ -92,6 +92,10 @@ namespace protocol
 			{
 				return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
 			}
+			if (this.FriListDetail == null || this.FriListDetail.Length < 64)
+			{
+				this.FriListDetail = new ulong[64];
+			}
 			for (int i = 0; i < 64; i++)
 			{
 				tdr_error = srcBuf.readUInt64(ref this.FriListDetail[i]);

@@ -90,6 +90,10 @@ namespace protocol
 			{
 				return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
 			}
+			if (this.astFriStatusDetail == null || this.astFriStatusDetail.Length < 32)
+			{
+				this.astFriStatusDetail = new CSFriStatusDetail[32];
+			}
 			for (int i = 0; i < 32; i++)
 			{
 				if (this.astFriStatusDetail[i] == null)

@@ -96,6 +96,10 @@ namespace protocol
 			{
 				return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
 			}
+			if (this.astFriendBaseInfo == null || this.astFriendBaseInfo.Length < 32)
+			{
+				this.astFriendBaseInfo = new FriendNewBaseInfo[32];
+			}
 			for (int i = 0; i < 32; i++)
 			{
 				if (this.astFriendBaseInfo[i] == null)

@@ -92,6 +92,10 @@ namespace protocol
 			{
 				return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
 			}
+			if (this.FriendIdList == null || this.FriendIdList.Length < 64)
+			{
+				this.FriendIdList = new int[64];
+			}
 			for (int i = 0; i < 64; i++)
 			{
 				tdr_error = srcBuf.readInt32(ref this.FriendIdList[i]);

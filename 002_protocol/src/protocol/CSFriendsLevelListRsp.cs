@@ -129,6 +129,10 @@ namespace protocol
 			{
 				return TdrError.ErrorType.TDR_ERR_REFER_SURPASS_COUNT;
 			}
+			if (this.astRoleLevelNode == null || this.astRoleLevelNode.Length < (int)this.iRoleNum)
+			{
+				this.astRoleLevelNode = new RoleLevelNode[32];
+			}
 			for (int i = 0; i < (int)this.iRoleNum; i++)
 			{
 				if (this.astRoleLevelNode[i] == null)

@@ -167,6 +167,10 @@ namespace protocol
 			{
 				return TdrError.ErrorType.TDR_ERR_REFER_SURPASS_COUNT;
 			}
+			if (this.astItems == null || this.astItems.Length < (int)this.chItemCnt)
+			{
+				this.astItems = new CSItemEntry[32];
+			}
 			for (int i = 0; i < (int)this.chItemCnt; i++)
 			{
 				if (this.astItems[i] == null)
@@ -191,6 +195,10 @@ namespace protocol
 			if ((long)this.iPlayListCount > 32)
 			{
 				return TdrError.ErrorType.TDR_ERR_REFER_SURPASS_COUNT;
+			}
+			if (this.astPlayList == null || this.astPlayList.Length < (int)this.iPlayListCount)
+			{
+				this.astPlayList = new PlayListDetail[32];
 			}
 			for (int i = 0; i < (int)this.iPlayListCount; i++)
 			{

@@ -90,6 +90,10 @@ namespace protocol
 			{
 				return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
 			}
+			if (this.astAnniversaryPlan == null || this.astAnniversaryPlan.Length < 32)
+			{
+				this.astAnniversaryPlan = new CSAnniversaryPlan[32];
+			}
 			for (int i = 0; i < 32; i++)
 			{
 				if (this.astAnniversaryPlan[i] == null)

@@ -123,6 +123,10 @@ namespace protocol
 			{
 				return TdrError.ErrorType.TDR_ERR_REFER_SURPASS_COUNT;
 			}
+			if (this.astBroadcast == null || this.astBroadcast.Length < (int)this.iNum)
+			{
+				this.astBroadcast = new CSBroadcast[32];
+			}
 			for (int i = 0; i < (int)this.iNum; i++)
 			{
 				if (this.astBroadcast[i] == null)

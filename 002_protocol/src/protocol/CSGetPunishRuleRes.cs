@@ -142,6 +142,10 @@ namespace protocol
 			{
 				return TdrError.ErrorType.TDR_ERR_REFER_SURPASS_COUNT;
 			}
+			if (this.RuleEndTime == null || this.RuleEndTime.Length < (int)this.bRuleCnt)
+			{
+				this.RuleEndTime = new int[64];
+			}
 			for (int i = 0; i < (int)this.bRuleCnt; i++)
 			{
 				tdr_error = srcBuf.readInt32(ref this.RuleEndTime[i]);

@@ -126,6 +126,10 @@ namespace protocol
 			{
 				return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
 			}
+			if (this.astGiftInvitationInfo == null || this.astGiftInvitationInfo.Length < 32)
+			{
+				this.astGiftInvitationInfo = new GiftInvitationInfo[32];
+			}
 			for (int i = 0; i < 32; i++)
 			{
 				if (this.astGiftInvitationInfo[i] == null)

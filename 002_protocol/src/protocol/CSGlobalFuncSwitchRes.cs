@@ -117,6 +117,10 @@ namespace protocol
 			{
 				return TdrError.ErrorType.TDR_ERR_REFER_SURPASS_COUNT;
 			}
+			if (this.astSwitchList == null || this.astSwitchList.Length < (int)this.wSwitchNum)
+			{
+				this.astSwitchList = new GlobalFuncSwitchInfo[32];
+			}
 			for (int i = 0; i < (int)this.wSwitchNum; i++)
 			{
 				if (this.astSwitchList[i] == null)

@@ -253,6 +253,10 @@ namespace protocol
 			{
 				return TdrError.ErrorType.TDR_ERR_REFER_SURPASS_COUNT;
 			}
+			if (this.astDestroyedStaticWidgetList == null || this.astDestroyedStaticWidgetList.Length < (int)this.iDestroyedStaticWidgetCount)
+			{
+				this.astDestroyedStaticWidgetList = new CSMatchDestroyWidgetNotify[32];
+			}
 			for (int i = 0; i < (int)this.iDestroyedStaticWidgetCount; i++)
 			{
 				if (this.astDestroyedStaticWidgetList[i] == null)
@@ -264,6 +268,10 @@ namespace protocol
 				{
 					return tdr_error;
 				}
+			}
+			if (this.astPlayerDataList == null || this.astPlayerDataList.Length < 32)
+			{
+				this.astPlayerDataList = new CSMatchPlayerData[32];
 			}
 			for (int i = 0; i < 32; i++)
 			{
@@ -290,6 +298,10 @@ namespace protocol
 			{
 				return TdrError.ErrorType.TDR_ERR_REFER_SURPASS_COUNT;
 			}
+			if (this.astPlayerStatusList == null || this.astPlayerStatusList.Length < (int)this.iPlayerCount)
+			{
+				this.astPlayerStatusList = new CSMatchPlayerStatusData[32];
+			}
 			for (int i = 0; i < (int)this.iPlayerCount; i++)
 			{
 				if (this.astPlayerStatusList[i] == null)
@@ -314,6 +326,10 @@ namespace protocol
 			if ((long)this.iSpawnedWidgetCount > 32)
 			{
 				return TdrError.ErrorType.TDR_ERR_REFER_SURPASS_COUNT;
+			}
+			if (this.astSpawnedWidgetList == null || this.astSpawnedWidgetList.Length < (int)this.iSpawnedWidgetCount)
+			{
+				this.astSpawnedWidgetList = new CSMatchSpawnPickupNotify[32];
 			}
 			for (int i = 0; i < (int)this.iSpawnedWidgetCount; i++)
 			{

@@ -6,14 +6,14 @@ namespace protocol
 	{
 		public int iContentLen;
 		public int iType;
-		public byte[] szContent;
+		public sbyte[] szContent;
 
 		public static readonly uint BASEVERSION = 1;
 		public static readonly uint CURRVERSION = 1;
 
 		public CSMatchCookieData()
 		{
-			szContent = new byte[256];
+			szContent = new sbyte[255];
 		}
 
 		public TdrError.ErrorType construct()
@@ -59,32 +59,25 @@ namespace protocol
 			{
 				return tdr_error;
 			}
-			int szContent_pos = destBuf.getUsedSize();
-			tdr_error = destBuf.reserve(4);
-			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+			if ((long)this.iContentLen < 0)
 			{
-				return tdr_error;
+				return TdrError.ErrorType.TDR_ERR_MINUS_REFER_VALUE;
 			}
-			int szContent_begin = destBuf.getUsedSize();
-			int szContent_len = TdrTypeUtil.cstrlen(this.szContent);
-			if (szContent_len >= 256)
+			if ((long)this.iContentLen > 255)
 			{
-				return TdrError.ErrorType.TDR_ERR_STR_LEN_TOO_BIG;
+				return TdrError.ErrorType.TDR_ERR_REFER_SURPASS_COUNT;
 			}
-			tdr_error = destBuf.writeCString(this.szContent, szContent_len);
-			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+			if (this.szContent.Length < (int)this.iContentLen)
 			{
-				return tdr_error;
+				return TdrError.ErrorType.TDR_ERR_VAR_ARRAY_CONFLICT;
 			}
-			tdr_error = destBuf.writeUInt8(0);
-			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+			for (int i = 0; i < (int)this.iContentLen; i++)
 			{
-				return tdr_error;
-			}
-			tdr_error = destBuf.writeUInt32((uint)(destBuf.getUsedSize() - szContent_begin), szContent_pos);
-			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
-			{
-				return tdr_error;
+				tdr_error = destBuf.writeInt8(this.szContent[i]);
+				if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+				{
+					return tdr_error;
+				}
 			}
 			return tdr_error;
 		}
@@ -123,33 +116,25 @@ namespace protocol
 			{
 				return tdr_error;
 			}
-			uint szContent_len = 0;
-			tdr_error = srcBuf.readUInt32(ref szContent_len);
-			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+			if ((long)this.iContentLen < 0)
 			{
-				return tdr_error;
+				return TdrError.ErrorType.TDR_ERR_MINUS_REFER_VALUE;
 			}
-			if ((int)szContent_len > srcBuf.getLeftSize())
+			if ((long)this.iContentLen > 255)
 			{
-				return TdrError.ErrorType.TDR_ERR_SHORT_BUF_FOR_READ;
+				return TdrError.ErrorType.TDR_ERR_REFER_SURPASS_COUNT;
 			}
-			if (szContent_len > 256)
+			if (this.szContent == null || this.szContent.Length < (int)this.iContentLen)
 			{
-				return TdrError.ErrorType.TDR_ERR_STR_LEN_TOO_BIG;
+				this.szContent = new sbyte[255];
 			}
-			if (szContent_len < 1)
+			for (int i = 0; i < (int)this.iContentLen; i++)
 			{
-				return TdrError.ErrorType.TDR_ERR_STR_LEN_TOO_SMALL;
-			}
-			this.szContent = new byte[256];
-			tdr_error = srcBuf.readCString(ref this.szContent, (int)szContent_len);
-			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
-			{
-				return tdr_error;
-			}
-			if (this.szContent[szContent_len - 1] != 0)
-			{
-				return TdrError.ErrorType.TDR_ERR_STR_LEN_CONFLICT;
+				tdr_error = srcBuf.readInt8(ref this.szContent[i]);
+				if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+				{
+					return tdr_error;
+				}
 			}
 			return tdr_error;
 		}

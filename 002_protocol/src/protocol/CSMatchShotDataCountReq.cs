@@ -114,6 +114,10 @@ namespace protocol
 			{
 				return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
 			}
+			if (this.astWeaponShootStat == null || this.astWeaponShootStat.Length < 32)
+			{
+				this.astWeaponShootStat = new CSMatchShootStat[32];
+			}
 			for (int i = 0; i < 32; i++)
 			{
 				if (this.astWeaponShootStat[i] == null)

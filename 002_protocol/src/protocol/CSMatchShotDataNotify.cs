@@ -131,6 +131,10 @@ namespace protocol
 			{
 				return TdrError.ErrorType.TDR_ERR_REFER_SURPASS_COUNT;
 			}
+			if (this.astShotList == null || this.astShotList.Length < (int)this.iShotCount)
+			{
+				this.astShotList = new CSMatchOneShootNotifyData[32];
+			}
 			for (int i = 0; i < (int)this.iShotCount; i++)
 			{
 				if (this.astShotList[i] == null)

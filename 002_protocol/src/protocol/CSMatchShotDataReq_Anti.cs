@@ -129,6 +129,10 @@ namespace protocol
 			{
 				return TdrError.ErrorType.TDR_ERR_REFER_SURPASS_COUNT;
 			}
+			if (this.astShotList == null || this.astShotList.Length < (int)this.iShotCount)
+			{
+				this.astShotList = new CSMatchShootData_Anti[32];
+			}
 			for (int i = 0; i < (int)this.iShotCount; i++)
 			{
 				if (this.astShotList[i] == null)

@@ -123,6 +123,10 @@ namespace protocol
 			{
 				return TdrError.ErrorType.TDR_ERR_REFER_SURPASS_COUNT;
 			}
+			if (this.astTargetList == null || this.astTargetList.Length < (int)this.iTargetNum)
+			{
+				this.astTargetList = new CSMatchSkillTargetData[32];
+			}
 			for (int i = 0; i < (int)this.iTargetNum; i++)
 			{
 				if (this.astTargetList[i] == null)

@@ -2,7 +2,7 @@ using tsf4g_tdr_csharp;
 namespace protocol
 {
 	/// <summary>
-	/// Message body of the protocol. Each message number from 1 to 852 maps to one field, and that
+	/// Message body of the protocol. Each message number from 1 to 854 maps to one field, and that
 	/// field holds the record for the number. A record is created on first use and then kept. Later
 	/// calls for the same number get the same instance back, so each unpack overwrites it in place,
 	/// and a caller holding a reference sees the new contents.
@@ -686,7 +686,7 @@ namespace protocol
 		}
 		/// <summary>
 		/// Returns the record for a message number and creates it if it does not exist yet. Returns
-		/// null for any number outside 1 to 852, and for any number inside that range that has no
+		/// null for any number outside 1 to 854, and for any number inside that range that has no
 		/// case below. Callers must treat null as "no body for this number".
 		/// </summary>
 		public tsf4g_csharp_interface select(long selector)
@@ -695,7 +695,7 @@ namespace protocol
 			// The range check must come before the cast below. Without it, a large long could wrap
 			// when cast to int and land on a valid case.
 			if ((selector_ >= 1)
-			 && (selector_ <= 852))
+			 && (selector_ <= 854))
 			{
 				// Case labels are the message number minus one. For example, message number 1 is
 				// case 0 (login request), and number 852 is case 851.
@@ -3548,9 +3548,17 @@ namespace protocol
 							this.stBetSoloTestInfoRsp = new CSBetSoloTestInfoRsp();
 						}
 						return this.stBetSoloTestInfoRsp;
+					// The observer's reconnect notice carries the same record as the player's (number
+					// 506) under its own number, so both read stReconnectNotify.
+					case 853:
+						if (null == this.stReconnectNotify)
+						{
+							this.stReconnectNotify = new CSReconnectNotify();
+						}
+						return this.stReconnectNotify;
 				}
 			}
-			// Reached for selectors below 1 or above 852, and for gaps inside the range.
+			// Reached for selectors below 1 or above 854, and for gaps inside the range.
 			return null;
 		}
 		/// <summary>

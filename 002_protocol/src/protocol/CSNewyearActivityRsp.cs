@@ -114,6 +114,10 @@ namespace protocol
 			{
 				return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
 			}
+			if (this.astGiftpacks == null || this.astGiftpacks.Length < 32)
+			{
+				this.astGiftpacks = new CSNewyearGiftpack[32];
+			}
 			for (int i = 0; i < 32; i++)
 			{
 				if (this.astGiftpacks[i] == null)

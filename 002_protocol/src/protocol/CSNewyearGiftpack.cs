@@ -114,6 +114,10 @@ namespace protocol
 			{
 				return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
 			}
+			if (this.astItems == null || this.astItems.Length < 32)
+			{
+				this.astItems = new NewyearRewardItem[32];
+			}
 			for (int i = 0; i < 32; i++)
 			{
 				if (this.astItems[i] == null)

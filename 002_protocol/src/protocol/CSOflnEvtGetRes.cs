@@ -96,6 +96,10 @@ namespace protocol
 			{
 				return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
 			}
+			if (this.astEventList == null || this.astEventList.Length < 32)
+			{
+				this.astEventList = new CSOfflineEvent[32];
+			}
 			for (int i = 0; i < 32; i++)
 			{
 				if (this.astEventList[i] == null)

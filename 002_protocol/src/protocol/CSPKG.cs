@@ -13,7 +13,7 @@ namespace protocol
 		public CSPKG()
 		{
 			stHead = new CSPKGHEAD();
-			szBodyBuffer = new byte[256];
+			szBodyBuffer = new byte[65536];
 		}
 
 		public TdrError.ErrorType construct()
@@ -54,32 +54,25 @@ namespace protocol
 			{
 				return tdr_error;
 			}
-			int szBodyBuffer_pos = destBuf.getUsedSize();
-			tdr_error = destBuf.reserve(4);
-			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+			if ((long)this.stHead.dwBodyLen < 0)
 			{
-				return tdr_error;
+				return TdrError.ErrorType.TDR_ERR_MINUS_REFER_VALUE;
 			}
-			int szBodyBuffer_begin = destBuf.getUsedSize();
-			int szBodyBuffer_len = TdrTypeUtil.cstrlen(this.szBodyBuffer);
-			if (szBodyBuffer_len >= 256)
+			if ((long)this.stHead.dwBodyLen > 65536)
 			{
-				return TdrError.ErrorType.TDR_ERR_STR_LEN_TOO_BIG;
+				return TdrError.ErrorType.TDR_ERR_REFER_SURPASS_COUNT;
 			}
-			tdr_error = destBuf.writeCString(this.szBodyBuffer, szBodyBuffer_len);
-			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+			if (this.szBodyBuffer.Length < (int)this.stHead.dwBodyLen)
 			{
-				return tdr_error;
+				return TdrError.ErrorType.TDR_ERR_VAR_ARRAY_CONFLICT;
 			}
-			tdr_error = destBuf.writeUInt8(0);
-			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+			for (int i = 0; i < (int)this.stHead.dwBodyLen; i++)
 			{
-				return tdr_error;
-			}
-			tdr_error = destBuf.writeUInt32((uint)(destBuf.getUsedSize() - szBodyBuffer_begin), szBodyBuffer_pos);
-			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
-			{
-				return tdr_error;
+				tdr_error = destBuf.writeUInt8(this.szBodyBuffer[i]);
+				if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+				{
+					return tdr_error;
+				}
 			}
 			return tdr_error;
 		}
@@ -113,33 +106,25 @@ namespace protocol
 			{
 				return tdr_error;
 			}
-			uint szBodyBuffer_len = 0;
-			tdr_error = srcBuf.readUInt32(ref szBodyBuffer_len);
-			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+			if ((long)this.stHead.dwBodyLen < 0)
 			{
-				return tdr_error;
+				return TdrError.ErrorType.TDR_ERR_MINUS_REFER_VALUE;
 			}
-			if ((int)szBodyBuffer_len > srcBuf.getLeftSize())
+			if ((long)this.stHead.dwBodyLen > 65536)
 			{
-				return TdrError.ErrorType.TDR_ERR_SHORT_BUF_FOR_READ;
+				return TdrError.ErrorType.TDR_ERR_REFER_SURPASS_COUNT;
 			}
-			if (szBodyBuffer_len > 256)
+			if (this.szBodyBuffer == null || this.szBodyBuffer.Length < (int)this.stHead.dwBodyLen)
 			{
-				return TdrError.ErrorType.TDR_ERR_STR_LEN_TOO_BIG;
+				this.szBodyBuffer = new byte[65536];
 			}
-			if (szBodyBuffer_len < 1)
+			for (int i = 0; i < (int)this.stHead.dwBodyLen; i++)
 			{
-				return TdrError.ErrorType.TDR_ERR_STR_LEN_TOO_SMALL;
-			}
-			this.szBodyBuffer = new byte[256];
-			tdr_error = srcBuf.readCString(ref this.szBodyBuffer, (int)szBodyBuffer_len);
-			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
-			{
-				return tdr_error;
-			}
-			if (this.szBodyBuffer[szBodyBuffer_len - 1] != 0)
-			{
-				return TdrError.ErrorType.TDR_ERR_STR_LEN_CONFLICT;
+				tdr_error = srcBuf.readUInt8(ref this.szBodyBuffer[i]);
+				if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+				{
+					return tdr_error;
+				}
 			}
 			return tdr_error;
 		}

@@ -4,9 +4,9 @@ namespace protocol
 {
 	public class CSPKGHEAD : tsf4g_csharp_interface, IPackable, IUnpackable
 	{
-		public uint dwBodyLen;
-		public uint dwSeq;
 		public ushort wMsgID;
+		public uint dwSeq;
+		public uint dwBodyLen;
 
 		public static readonly uint BASEVERSION = 1;
 		public static readonly uint CURRVERSION = 1;
@@ -48,7 +48,7 @@ namespace protocol
 			{
 				return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
 			}
-			tdr_error = destBuf.writeUInt32(this.dwBodyLen);
+			tdr_error = destBuf.writeUInt16(this.wMsgID);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;
@@ -58,7 +58,7 @@ namespace protocol
 			{
 				return tdr_error;
 			}
-			tdr_error = destBuf.writeUInt16(this.wMsgID);
+			tdr_error = destBuf.writeUInt32(this.dwBodyLen);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;
@@ -90,7 +90,7 @@ namespace protocol
 			{
 				return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
 			}
-			tdr_error = srcBuf.readUInt32(ref this.dwBodyLen);
+			tdr_error = srcBuf.readUInt16(ref this.wMsgID);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;
@@ -100,7 +100,7 @@ namespace protocol
 			{
 				return tdr_error;
 			}
-			tdr_error = srcBuf.readUInt16(ref this.wMsgID);
+			tdr_error = srcBuf.readUInt32(ref this.dwBodyLen);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;

@@ -102,6 +102,10 @@ namespace protocol
 			{
 				return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
 			}
+			if (this.astGuildList == null || this.astGuildList.Length < 32)
+			{
+				this.astGuildList = new GuildApplyInfo[32];
+			}
 			for (int i = 0; i < 32; i++)
 			{
 				if (this.astGuildList[i] == null)

@@ -102,6 +102,10 @@ namespace protocol
 			{
 				return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
 			}
+			if (this.astPlayerList == null || this.astPlayerList.Length < 32)
+			{
+				this.astPlayerList = new ApplyForJoinGuildPlayer[32];
+			}
 			for (int i = 0; i < 32; i++)
 			{
 				if (this.astPlayerList[i] == null)

@@ -102,6 +102,10 @@ namespace protocol
 			{
 				return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
 			}
+			if (this.astGuildLogList == null || this.astGuildLogList.Length < 32)
+			{
+				this.astGuildLogList = new GuildLogNode[32];
+			}
 			for (int i = 0; i < 32; i++)
 			{
 				if (this.astGuildLogList[i] == null)

@@ -135,6 +135,10 @@ namespace protocol
 			{
 				return TdrError.ErrorType.TDR_ERR_REFER_SURPASS_COUNT;
 			}
+			if (this.astGuildRankDetail == null || this.astGuildRankDetail.Length < (int)this.iNum)
+			{
+				this.astGuildRankDetail = new CSGuildRankDetail[32];
+			}
 			for (int i = 0; i < (int)this.iNum; i++)
 			{
 				if (this.astGuildRankDetail[i] == null)

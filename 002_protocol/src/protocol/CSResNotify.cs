@@ -90,6 +90,10 @@ namespace protocol
 			{
 				return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
 			}
+			if (this.astOneRes == null || this.astOneRes.Length < 32)
+			{
+				this.astOneRes = new CSOneResNotify[32];
+			}
 			for (int i = 0; i < 32; i++)
 			{
 				if (this.astOneRes[i] == null)

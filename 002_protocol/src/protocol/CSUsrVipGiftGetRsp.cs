@@ -123,6 +123,10 @@ namespace protocol
 			{
 				return TdrError.ErrorType.TDR_ERR_REFER_SURPASS_COUNT;
 			}
+			if (this.astItemInfo == null || this.astItemInfo.Length < (int)this.iItemCount)
+			{
+				this.astItemInfo = new ItemNode[32];
+			}
 			for (int i = 0; i < (int)this.iItemCount; i++)
 			{
 				if (this.astItemInfo[i] == null)

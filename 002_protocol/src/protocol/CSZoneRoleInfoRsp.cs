@@ -98,6 +98,10 @@ namespace protocol
 			{
 				return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
 			}
+			if (this.ZoneList == null || this.ZoneList.Length < 64)
+			{
+				this.ZoneList = new int[64];
+			}
 			for (int i = 0; i < 64; i++)
 			{
 				tdr_error = srcBuf.readInt32(ref this.ZoneList[i]);

@@ -171,6 +171,10 @@ namespace protocol
 			{
 				return TdrError.ErrorType.TDR_ERR_REFER_SURPASS_COUNT;
 			}
+			if (this.Levels == null || this.Levels.Length < (int)this.bLevelCnt)
+			{
+				this.Levels = new int[64];
+			}
 			for (int i = 0; i < (int)this.bLevelCnt; i++)
 			{
 				tdr_error = srcBuf.readInt32(ref this.Levels[i]);
@@ -179,6 +183,10 @@ namespace protocol
 					return tdr_error;
 				}
 			}
+			if (this.SpawnBotResID == null || this.SpawnBotResID.Length < 64)
+			{
+				this.SpawnBotResID = new int[64];
+			}
 			for (int i = 0; i < 64; i++)
 			{
 				tdr_error = srcBuf.readInt32(ref this.SpawnBotResID[i]);
@@ -186,6 +194,10 @@ namespace protocol
 				{
 					return tdr_error;
 				}
+			}
+			if (this.astDropUnit == null || this.astDropUnit.Length < 32)
+			{
+				this.astDropUnit = new CrusadeDropUnit[32];
 			}
 			for (int i = 0; i < 32; i++)
 			{
@@ -208,6 +220,10 @@ namespace protocol
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;
+			}
+			if (this.levelAddGrade == null || this.levelAddGrade.Length < 64)
+			{
+				this.levelAddGrade = new int[64];
 			}
 			for (int i = 0; i < 64; i++)
 			{

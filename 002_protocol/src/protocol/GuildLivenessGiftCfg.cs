@@ -117,6 +117,10 @@ namespace protocol
 			{
 				return TdrError.ErrorType.TDR_ERR_REFER_SURPASS_COUNT;
 			}
+			if (this.astLivenessGiftCfg == null || this.astLivenessGiftCfg.Length < (int)this.iNum)
+			{
+				this.astLivenessGiftCfg = new GuildLivenessGiftCfgNode[32];
+			}
 			for (int i = 0; i < (int)this.iNum; i++)
 			{
 				if (this.astLivenessGiftCfg[i] == null)

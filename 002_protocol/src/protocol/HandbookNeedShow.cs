@@ -100,6 +100,10 @@ namespace protocol
 			{
 				return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
 			}
+			if (this.LansquenetId == null || this.LansquenetId.Length < 64)
+			{
+				this.LansquenetId = new int[64];
+			}
 			for (int i = 0; i < 64; i++)
 			{
 				tdr_error = srcBuf.readInt32(ref this.LansquenetId[i]);
@@ -107,6 +111,10 @@ namespace protocol
 				{
 					return tdr_error;
 				}
+			}
+			if (this.WeaponId == null || this.WeaponId.Length < 64)
+			{
+				this.WeaponId = new int[64];
 			}
 			for (int i = 0; i < 64; i++)
 			{

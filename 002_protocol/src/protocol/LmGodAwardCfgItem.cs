@@ -108,6 +108,10 @@ namespace protocol
 			{
 				return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
 			}
+			if (this.astAwards == null || this.astAwards.Length < 32)
+			{
+				this.astAwards = new LmReward[32];
+			}
 			for (int i = 0; i < 32; i++)
 			{
 				if (this.astAwards[i] == null)

@@ -117,6 +117,10 @@ namespace protocol
 			{
 				return TdrError.ErrorType.TDR_ERR_REFER_SURPASS_COUNT;
 			}
+			if (this.astLotteryTypeList == null || this.astLotteryTypeList.Length < (int)this.iLotteryTypeNum)
+			{
+				this.astLotteryTypeList = new LotteryTypeInfo[32];
+			}
 			for (int i = 0; i < (int)this.iLotteryTypeNum; i++)
 			{
 				if (this.astLotteryTypeList[i] == null)

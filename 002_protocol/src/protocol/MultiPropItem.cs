@@ -123,6 +123,10 @@ namespace protocol
 			{
 				return TdrError.ErrorType.TDR_ERR_REFER_SURPASS_COUNT;
 			}
+			if (this.astSubPropInfo == null || this.astSubPropInfo.Length < (int)this.iSubPropCnt)
+			{
+				this.astSubPropInfo = new ItemNode[32];
+			}
 			for (int i = 0; i < (int)this.iSubPropCnt; i++)
 			{
 				if (this.astSubPropInfo[i] == null)

@@ -1,7 +1,7 @@
 namespace protocol
 {
-    public enum REQTYPE
+    public class REQTYPE
     {
-        REQ_EXIT_PVE_CLIENT = 1,
+        public const sbyte REQ_EXIT_PVE_CLIENT = 1;
     }
 }

@@ -96,6 +96,10 @@ namespace protocol
 			{
 				return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
 			}
+			if (this.astAchievements == null || this.astAchievements.Length < 32)
+			{
+				this.astAchievements = new OneAchievement[32];
+			}
 			for (int i = 0; i < 32; i++)
 			{
 				if (this.astAchievements[i] == null)

@@ -151,6 +151,10 @@ namespace protocol
 			{
 				return TdrError.ErrorType.TDR_ERR_REFER_SURPASS_COUNT;
 			}
+			if (this.HaveGets == null || this.HaveGets.Length < (int)this.chHaveGetCount)
+			{
+				this.HaveGets = new int[64];
+			}
 			for (int i = 0; i < (int)this.chHaveGetCount; i++)
 			{
 				tdr_error = srcBuf.readInt32(ref this.HaveGets[i]);
@@ -171,6 +175,10 @@ namespace protocol
 			if ((long)this.chSevenTaskCount > 32)
 			{
 				return TdrError.ErrorType.TDR_ERR_REFER_SURPASS_COUNT;
+			}
+			if (this.astSevenTaskAll == null || this.astSevenTaskAll.Length < (int)this.chSevenTaskCount)
+			{
+				this.astSevenTaskAll = new SevenTaskOne[32];
 			}
 			for (int i = 0; i < (int)this.chSevenTaskCount; i++)
 			{

@@ -117,6 +117,10 @@ namespace protocol
 			{
 				return TdrError.ErrorType.TDR_ERR_REFER_SURPASS_COUNT;
 			}
+			if (this.astSpawnInfoList == null || this.astSpawnInfoList.Length < (int)this.wWaveCount)
+			{
+				this.astSpawnInfoList = new SpawnInfoList[32];
+			}
 			for (int i = 0; i < (int)this.wWaveCount; i++)
 			{
 				if (this.astSpawnInfoList[i] == null)

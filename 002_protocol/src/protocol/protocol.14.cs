@@ -503,6 +503,16 @@ stSkillEffect = new CSSkillEffect();
 		public static readonly uint BASEVERSION = 1;
 		public static readonly uint CURRVERSION = 207;
 		public static readonly uint VERSION_bEffectSN = 207; 
+		public enum ChOperation
+		{
+			STAGE_CHANGE_NOTIFY = 1,
+		}
+		public enum EffectNotifytFlag
+		{
+			EFFECT_NOTIFY_HIT = 1,
+			EFFECT_NOTIFY_START = 2,
+			EFFECT_NOTIFY_STOP = 3,
+		}
 		//本身结构信息 BASEVERSION = 1  CURRVERSION = 207 CLASSNAME = CSSyncSkillEffectNotify  CLASSNAME_LEN = 23 
 		//成员变量定义  ushort wCharaterId  numEleofUint16
 		public ushort wCharaterId;

@@ -4,6 +4,5 @@ namespace tdrStruct
     {
         EIT_WEAPON = 1,
         EIT_WWARRIOR = 2,
-        ITEM_TYPE_GEM = 3,
     }
 }

@@ -1,4 +1,4 @@
-namespace tdrStruct
+namespace protocol
 {
     public enum ResGlobal
     {
