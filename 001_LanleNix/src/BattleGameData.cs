@@ -1,10 +1,7 @@
-using CodeStage.AntiCheat.ObscuredTypes;
 using IIPSMobile;
 using UnityEngine;
 using Apollo;
-using Thrift.Protocol;
 using System.Linq.Expressions;
-using CryptProj;
 
 
 /// <summary>

@@ -1,5 +1,3 @@
-using ArabicSupport;
-using SimpleJSON;
 using UnityEngine;
 
 /// <summary>

@@ -2,6 +2,7 @@ using UnityEngine;
 using System.Collections.Generic;
 using BehaviorDesigner.Runtime;
 using BehaviorDesigner.Runtime.Tasks;
+using TooltipAttribute = UnityEngine.TooltipAttribute;
 using tdrStruct;
 
 /// <summary>
@@ -148,7 +149,36 @@ public class FAIController : FController, ICreateUnitMonitor
         EAIRspPlayer_InHealth3,
         EAIRspPlayer_BeDiscover,     //被发现
         EAIRspPlayer_InSkilling,     //释放技能中，当AI溅射伤害范围内
+        AIEventFlag_KillWontedMan,
+        AIEventFlag_SeekAttackBunker,
+        AIEventFlag_MeleeAttack,
+        AIEventFlag_MeleeAttackInSquare,
+        MoveToAttackPos,
+        IssusedAttacking,
+        IssusedIdle,
+        DoSkill,
+        BreakSkillToMoveAndAttack,
+        EventFlag_Brand5,
+        EventFlagType_RandomMove,
+        EventFlagType_TakeLarge,
+        EAIRspPlayer_AddToFurious,
+        EAIRspPlayer_ForceRandomAttack,
+        EAIRspPlayer_ForceRandomKill,
+        EAIRspPlayer_EscapeSayHi,
+        EAIRspPlayer_UseSkill,
+        AIFlag_EnermyFar,
+        AIFlag_EnermyNear,
 		EAIRspPlayer_Max
+	};
+	/// <summary>
+	/// The boss timers' names for the response timers they reuse.
+	/// </summary>
+	public enum EFlagTimerType
+	{
+		ETimerType_FireSkillPointCounter = EAIResponsePlayer.EAIRspPlayer_CycleUseSkill,
+		ETimerType_FireSkill = EAIResponsePlayer.EAIRspPlayer_ActiveUseSkill,
+		ETimerType_SeekAttackBunker = EAIResponsePlayer.AIEventFlag_SeekAttackBunker,
+		ETimerType_SeekAttackBunkerCounter = EAIResponsePlayer.AIEventFlag_SeekAttackBunker,
 	};
 	/// <summary>
 	/// Copies timer flags into the public bool fields so they show in the inspector. It runs every

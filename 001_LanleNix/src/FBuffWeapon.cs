@@ -3,7 +3,7 @@ using UnityEngine;
 /// <summary>
 /// Buff作用在武器上.
 /// </summary>
-[BuffTypeAttribute(EBufTargetType.BF_Weapon)]
+[BuffTypeAttribute(BuffTargetType.E_BuffTarget_Weapon)]
 public class FBuffWeapon : FBuffBase
 {
     /// <summary>
@@ -219,7 +219,7 @@ public class FBuffWeapon : FBuffBase
                 case (int)EBaseAttributeValueId.EBA_SpecialBehaviour:
                     // The special behaviour event fires only when the buff ends, not when it is
                     // applied.
-                    FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)GameEvent.Special_PlayerUseTechSmash, GetBuffTarget(), modify.fValue);
+                    FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.Special_PlayerUseTechSmash, GetBuffTarget(), modify.fValue);
                     break;
                 case (int)EBaseAttributeValueId.EBA_EscapeReloadWhenSwap:
                     break;

@@ -51,7 +51,7 @@ public class FFightWin : MonoBehaviour
 	private float curTime;
 	private float delayDurTime;
 	private bool scorePlaying;
-	private LevelScore newScore = new LevelScore();
+	private protocol.LevelScore newScore = new protocol.LevelScore();
 	private float addScoreSpeed = 0.04f;
 	private float delayTime = 0.5f;
 	public float scoreMusicDelay = 1f;
@@ -473,7 +473,7 @@ public class FFightWin : MonoBehaviour
 			this.addExp = 0f;
 			this.exp.text = "0";
 		}
-		LevelScore levelScore = FGameRoot.Instance.levelMgr.GetLevelScore(curLevelID);
+		protocol.LevelScore levelScore = FGameRoot.Instance.levelMgr.GetLevelScore(curLevelID);
 		this.newScore.iHighScore = FTaskResult.TotalScore;
 		// The stored best score is kept when it is at least this run's score; otherwise the new
 		// record badge appears.
@@ -583,7 +583,7 @@ public class FFightWin : MonoBehaviour
 	}
 	private void DelayShowBtn()
 	{
-		if (FGlobalMiscData.TutorialPhase <= ETutorialPhase.Last)
+		if (FGlobalMiscData.TutorialPhase <= TutorialPhase.TUTORIAL_PVEINNER)
 		{
 			// During the tutorial only exit and detail are shown, with exit centered.
 			this.btnOK.transform.localPosition = new Vector3(0f, -30.25f, 0f);

@@ -1,13 +1,8 @@
 using System;
-using Framework.Data;
-using Framework.Net;
-using DataCenter;
 using protocol;
 using tdrStruct;
 using tsf4g_tdr_csharp;
 using UnityEngine;
-using DataCenter.Exchange;
-using ScoreDataCenter;
 
 /// <summary>
 /// GM command sender and role-data applier for test builds. One shared instance is used, and
@@ -55,7 +50,7 @@ public class FGMManager : IEventListener
     /// </summary>
     private uint[] eventKeyArray = new uint[]
     {
-        (uint) FEventDefine2.FE_GMResponse,
+        (uint) FEventDefine.FE_GMResponse,
     };
 
     public void Init()
@@ -105,7 +100,7 @@ public class FGMManager : IEventListener
         uint k = (uint)key;
         switch (k)
         {
-            case (uint)FEventDefine2.FE_GMResponse:
+            case (uint)FEventDefine.FE_GMResponse:
                 {
                     break;
                 }

@@ -1,10 +1,8 @@
 using UnityEngine;
 using System.Collections.Generic;
-using com.tencent.pandora;
 using protocol;
 using tsf4g_tdr;
 using tsf4g_tdr_csharp;
-using HLClient;
 
 /// <summary>
 /// Sweep panel for an already cleared sub-level. It validates VIP level, attempts, tickets, energy

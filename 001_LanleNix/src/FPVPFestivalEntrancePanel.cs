@@ -1,4 +1,3 @@
-using FNet;
 using protocol;
 using UnityEngine;
 
@@ -45,12 +44,12 @@ public class FPVPFestivalEntrancePanel : MonoBehaviour, IEventListener
 
     public void AttachEvent()
     {
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)FEventKeyID.EnterRoomMatchState);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)FEventDefine.EnterRoomMatchState);
     }
 
     public void DetachEvent()
     {
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventKeyID.EnterRoomMatchState);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.EnterRoomMatchState);
     }
 
     public bool OnFireEvent(uint key, object param1, object param2)

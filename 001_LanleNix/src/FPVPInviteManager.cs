@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using FNetWork;
 using protocol;
 using UnityEngine;
 
@@ -34,9 +33,9 @@ public class FPVPInviteManager : IEventListener
              
             // Rebuilds the near-person list whenever location data updates, then asks the social
             // page to redraw; returning false does not consume the event.
-            case FEvents.FEVENTS_LBS_UPDATE_NEAR_PERSON:
+            case FEventDefine.FEVENTS_LBS_UPDATE_NEAR_PERSON:
                 RefreshInviteNearPersonList();
-                FGameRoot.rootEventDispatcher.FireAsynchorEvent(FEvents.FEVENTS_UPDATE_SNS_PAGE, 0, 0);
+                FGameRoot.rootEventDispatcher.FireAsynchorEvent(FEventDefine.FEVENTS_UPDATE_SNS_PAGE, 0, 0);
                 break;
             default:
                 FDebug.Log("Unsolved key=" + key);
@@ -73,12 +72,12 @@ public class FPVPInviteManager : IEventListener
 
     public virtual void AttachEvent()
     {
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, FEvents.FEVENTS_LBS_UPDATE_NEAR_PERSON);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, FEventDefine.FEVENTS_LBS_UPDATE_NEAR_PERSON);
     }
 
     public virtual void DetachEvent()
     {
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEvents.FEVENTS_LBS_UPDATE_NEAR_PERSON);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.FEVENTS_LBS_UPDATE_NEAR_PERSON);
     }
 
     public int GetListenerPriority(uint eventKey)
@@ -236,7 +235,7 @@ public class FPVPInviteManager : IEventListener
         }
 
         RefreshPlatOfflineFriend();
-        FGameRoot.rootEventDispatcher.FireAsynchorEvent(FEvents.FEVENTS_UPDATE_SNS_PAGE, 0, 0);
+        FGameRoot.rootEventDispatcher.FireAsynchorEvent(FEventDefine.FEVENTS_UPDATE_SNS_PAGE, 0, 0);
         return true;
     }
 
@@ -307,7 +306,7 @@ public class FPVPInviteManager : IEventListener
         // Clears the previous list object after the new one is built, so any outside reference to
         // the old guild list ends up empty rather than stale.
         oldonlineGuildMemberlist.Clear();
-        FGameRoot.rootEventDispatcher.FireAsynchorEvent(FEvents.FEVENTS_UPDATE_SNS_PAGE, 0, 0);
+        FGameRoot.rootEventDispatcher.FireAsynchorEvent(FEventDefine.FEVENTS_UPDATE_SNS_PAGE, 0, 0);
         return true;
     }
 
@@ -325,7 +324,7 @@ public class FPVPInviteManager : IEventListener
         // activity.
         if (IsInPvpInvite()
             || FFrontEndHUD.Instance == null //主界面是否存在
-            || FPVPManger.Instance.PlayerState != PlayerStateType.LOBBY) //状态不是大厅
+            || FPVPManger.Instance.PlayerState != EMatchPlayerState.MATCH_PLAYER_STATE_NONE) //状态不是大厅
         {
             FDebug.LogWarning("Cann't accept invite, IsInPvpInvite=" + IsInPvpInvite()
                 + ",FPVPManger.Instance.PlayerState=" + FPVPManger.Instance.PlayerState);
@@ -550,7 +549,7 @@ public class FPVPInviteManager : IEventListener
                 ReceiveInviteList[i].dwCombatPower = dwCombatPower;
                 ReceiveInviteList[i].dwFirePower = dwFirePower;
                 ReceiveInviteList[i].titleID = title;
-                FGameRoot.rootEventDispatcher.FireSynchorEvent(FEvents.FRIEND_RESFRESH_INVITE_LIST, null, null);
+                FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.FRIEND_RESFRESH_INVITE_LIST, null, null);
                 return;
             }
         }
@@ -569,7 +568,7 @@ public class FPVPInviteManager : IEventListener
         data.dwFirePower = dwFirePower;
         data.titleID = title;
         ReceiveInviteList.Add(data);
-        FGameRoot.rootEventDispatcher.FireSynchorEvent(FEvents.FRIEND_RESFRESH_INVITE_LIST, null, null);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.FRIEND_RESFRESH_INVITE_LIST, null, null);
         return;
     }
 
@@ -590,7 +589,7 @@ public class FPVPInviteManager : IEventListener
                 // invites can fire it once at the end.
                 if (isRefresh)
                 {
-                    FGameRoot.rootEventDispatcher.FireSynchorEvent(FEvents.FRIEND_RESFRESH_INVITE_LIST, null, null);
+                    FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.FRIEND_RESFRESH_INVITE_LIST, null, null);
                 }
                 return;
             }
@@ -599,7 +598,7 @@ public class FPVPInviteManager : IEventListener
 
         if (isRefresh)
         {
-            FGameRoot.rootEventDispatcher.FireSynchorEvent(FEvents.FRIEND_RESFRESH_INVITE_LIST, null, null);
+            FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.FRIEND_RESFRESH_INVITE_LIST, null, null);
         }
     }
 
@@ -629,7 +628,7 @@ public class FPVPInviteManager : IEventListener
             if (ReceiveInviteList[i].friendId == roleId)
             {
                 ReceiveInviteList.RemoveAt(i);
-                FGameRoot.rootEventDispatcher.FireSynchorEvent(FEvents.FRIEND_RESFRESH_INVITE_LIST, null, null);
+                FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.FRIEND_RESFRESH_INVITE_LIST, null, null);
                 return;
             }
         }

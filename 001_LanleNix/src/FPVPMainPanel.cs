@@ -1,8 +1,6 @@
 using System.Collections.Generic;
 using tsf4g_tdr_csharp;
-using ProtoTable;
 using UnityEngine;
-using Protocol;
 
 /// <summary>
 /// In-match score and timer panel, shown only in PVP mode; it hides itself in Awake otherwise. It
@@ -45,7 +43,7 @@ public class FPVPMainPanel : MonoBehaviour, IEventListener
     private Dictionary<int, EPickUpDirection> _barrelDirectionDict = new Dictionary<int, EPickUpDirection>();
 
     private uint[] eventKeyArray = new uint[] {
-        (uint)GameLogicDef.GE_PLAYER_SHOWUIINFO
+        (uint)GameLogicEventDefs.PLAYER_SHOW_UI
     };
 
 	/// <summary>
@@ -609,7 +607,7 @@ public class FPVPMainPanel : MonoBehaviour, IEventListener
     {
         switch (key)
         {
-            case (uint)GameLogicDef.GE_PLAYER_SHOWUIINFO:
+            case (uint)GameLogicEventDefs.PLAYER_SHOW_UI:
                 {
                     PlayerShowUIEvent evt = param1 as PlayerShowUIEvent;
                     if(evt!=null)

@@ -1,7 +1,5 @@
-using Protocol;
 using tsf4g_tdr_csharp;
 using UnityEngine;
-using ProtoTable;
 
 /// <summary>
 /// Matchmaking wait screen. It starts hidden, and Show or a match event drives its lifecycle;
@@ -50,28 +48,28 @@ public class FPVPMatchingLayer : MonoBehaviour, IEventListener
 
 	bool IEventListener.OnFireEvent(uint key, object param1, object param2)
 	{
-		switch ((GameLogicDef)key)
+		switch ((uint)key)
 		{
-			case GameLogicDef.GE_PVP_MATCH_CANCEL:
+			case FEventDefine.GE_PVP_MATCH_CANCEL:
 			// Every cancel or error result, and a team member cancelling, closes the screen
 			// through Leave.
-			case GameLogicDef.GE_PVP_MATCH_ERR_PENALTY:
-			case GameLogicDef.GE_PVP_MATCH_ERR_CD:
-			case GameLogicDef.GE_PVP_MATCH_ERR_GLOW:
-			case GameLogicDef.GE_PVP_MATCH_ERR_GMOBILE:
-			case GameLogicDef.GE_PVP_MATCH_ERR_UNKNOW:
-		    case GameLogicDef.GE_TEAMPVE_MEMBER_CANCEL:
+			case FEventDefine.GE_PVP_MATCH_ERR_PENALTY:
+			case FEventDefine.GE_PVP_MATCH_ERR_CD:
+			case FEventDefine.GE_PVP_MATCH_ERR_GLOW:
+			case FEventDefine.GE_PVP_MATCH_ERR_GMOBILE:
+			case FEventDefine.GE_PVP_MATCH_ERR_UNKNOW:
+		    case FEventDefine.GE_TEAMPVE_MEMBER_CANCEL:
         {
 			Leave();
         }
 		break;
-		case GameLogicDef.GE_PVP_MATCH_OK:
+		case FEventDefine.GE_PVP_MATCH_OK:
 		{
 			//匹配成功隐藏取消按钮
 			EnterWaitState(); 
 		}
 		break;
-        case GameLogicDef.GE_TEAMPVE_CREAT_INVITE:
+        case FEventDefine.GE_TEAMPVE_CREAT_INVITE:
         {
             TeamPVECancle();
         }
@@ -181,7 +179,7 @@ public class FPVPMatchingLayer : MonoBehaviour, IEventListener
 
 	public void TimeoutFunc(bool isconfirm)
 	{
-        if (FMatchGCPConnection.Instance.GetNetState() == tsf4g_tdr_csharp.NetState.Connected)
+        if (FMatchGCPConnection.Instance.GetNetState() == NetState.Connected)
         {
             // The leave request is sent only while the match connection is up. The team PVE cancel
             // is always sent.
@@ -250,7 +248,7 @@ public class FPVPMatchingLayer : MonoBehaviour, IEventListener
         {
             if (FPVPManger.Instance.InviteMgr.IsInPvpInvite() || FTeamPVEMgr.Instance.IsInTeamPVEInvite)
             {
-                if (FPVPManger.Instance.PlayerState > PlayerState.STATE_ZONE)
+                if (FPVPManger.Instance.PlayerState > EMatchPlayerState.MATCH_PLAYER_STATE_NONE)
                 {
                     FFEStateManager.Instance.ExitState();
                     FTeamPVEMgr.Instance.ResetData();
@@ -259,7 +257,7 @@ public class FPVPMatchingLayer : MonoBehaviour, IEventListener
         }
 
 		FPVPManger.Instance.ResetPvpData(false,false);
-        if (FMatchGCPConnection.Instance.GetNetState() == tsf4g_tdr_csharp.NetState.Connected)
+        if (FMatchGCPConnection.Instance.GetNetState() == NetState.Connected)
         {
             FPVPManger.Instance.JoinManager.DisconnectPVPServer();
         }
@@ -281,7 +279,7 @@ public class FPVPMatchingLayer : MonoBehaviour, IEventListener
         }
 
         //立即取消匹配
-		if (FMatchGCPConnection.Instance.GetNetState() == tsf4g_tdr_csharp.NetState.Connected)
+		if (FMatchGCPConnection.Instance.GetNetState() == NetState.Connected)
 		{
 			FPVPManger.Instance.JoinManager.SendLeaveMatchReq();
 		}
@@ -309,30 +307,30 @@ public class FPVPMatchingLayer : MonoBehaviour, IEventListener
 
 	public virtual void AttachEvent()
 	{
-		FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)GameLogicDef.GE_PVP_MATCH_CANCEL);
-		FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)GameLogicDef.GE_PVP_MATCH_ERR_PENALTY);
-		FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)GameLogicDef.GE_PVP_MATCH_ERR_CD);
-		FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)GameLogicDef.GE_PVP_MATCH_ERR_GLOW);
-		FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)GameLogicDef.GE_PVP_MATCH_ERR_GMOBILE);
-		FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)GameLogicDef.GE_PVP_MATCH_ERR_UNKNOW);
+		FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)FEventDefine.GE_PVP_MATCH_CANCEL);
+		FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)FEventDefine.GE_PVP_MATCH_ERR_PENALTY);
+		FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)FEventDefine.GE_PVP_MATCH_ERR_CD);
+		FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)FEventDefine.GE_PVP_MATCH_ERR_GLOW);
+		FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)FEventDefine.GE_PVP_MATCH_ERR_GMOBILE);
+		FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)FEventDefine.GE_PVP_MATCH_ERR_UNKNOW);
 
-		FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)GameLogicDef.GE_PVP_MATCH_OK);
-        FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)GameLogicDef.GE_TEAMPVE_CREAT_INVITE);
-		FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)GameLogicDef.GE_TEAMPVE_MEMBER_CANCEL);
+		FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)FEventDefine.GE_PVP_MATCH_OK);
+        FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)FEventDefine.GE_TEAMPVE_CREAT_INVITE);
+		FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)FEventDefine.GE_TEAMPVE_MEMBER_CANCEL);
 	}
 
 	public virtual void DetachEvent()
 	{
-		FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)GameLogicDef.GE_PVP_MATCH_CANCEL);
-		FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)GameLogicDef.GE_PVP_MATCH_ERR_PENALTY);
-		FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)GameLogicDef.GE_PVP_MATCH_ERR_CD);
-		FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)GameLogicDef.GE_PVP_MATCH_ERR_GLOW);
-		FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)GameLogicDef.GE_PVP_MATCH_ERR_GMOBILE);
-		FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)GameLogicDef.GE_PVP_MATCH_ERR_UNKNOW);
+		FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.GE_PVP_MATCH_CANCEL);
+		FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.GE_PVP_MATCH_ERR_PENALTY);
+		FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.GE_PVP_MATCH_ERR_CD);
+		FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.GE_PVP_MATCH_ERR_GLOW);
+		FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.GE_PVP_MATCH_ERR_GMOBILE);
+		FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.GE_PVP_MATCH_ERR_UNKNOW);
 
-		FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)GameLogicDef.GE_PVP_MATCH_OK);
-		FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)GameLogicDef.GE_TEAMPVE_CREAT_INVITE);
-		FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)GameLogicDef.GE_TEAMPVE_MEMBER_CANCEL);
+		FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.GE_PVP_MATCH_OK);
+		FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.GE_TEAMPVE_CREAT_INVITE);
+		FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.GE_TEAMPVE_MEMBER_CANCEL);
 	}
 
 	public int GetListenerPriority(uint eventKey)

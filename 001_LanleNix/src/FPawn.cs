@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using protocol;
 using System;
 using PathologicalGames;
-using UI.WorldSpace;
 
 public class FPawn : MonoBehaviour, IEventListener
 {
@@ -160,14 +159,14 @@ public class FPawn : MonoBehaviour, IEventListener
 	public bool LansquenetCanSeek = true;
 	private uint[] eventKeyArray = new uint[]
 	{
-		EventKeys.EVENT_CUTTHROAT_PLAYER_SUICID,
+		FEventDefine.EVENT_CUTTHROAT_PLAYER_SUICID,
 		2632u,
-		EventKeys.EVENT_PLAYER_GAME_END,
+		FEventDefine.EVENT_PLAYER_GAME_END,
 		2667u,
-		EventKeys.EVENT_EXEC_CUTSCENES_DEAD,
-		EventKeys.EVENT_PAWN_NAME_CHANGED,
-		EventKeys.EVENT_PLAY_VOICE,
-		EventKeys.EVENT_STOP_VOICE
+		FEventDefine.EVENT_EXEC_CUTSCENES_DEAD,
+		FEventDefine.EVENT_PAWN_NAME_CHANGED,
+		FEventDefine.EVENT_PLAY_VOICE,
+		FEventDefine.EVENT_STOP_VOICE
 	};
 
 
@@ -281,7 +280,7 @@ public class FPawn : MonoBehaviour, IEventListener
 			if (this.controller is FPlayerController)
 			{
 				float progress = (float)_sheildValue / (float)this.maxSheildValue;
-				FGameRoot.rootEventDispatcher.FireSynchorEvent(EventKeys.EVENT_PLAYER_SHIELD_CHANGED, progress, (int)this._sheildValue);
+				FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.EVENT_PLAYER_SHIELD_CHANGED, progress, (int)this._sheildValue);
 			}
 
 		}
@@ -1008,7 +1007,7 @@ public class FPawn : MonoBehaviour, IEventListener
 	{
 		switch (key)
 		{
-			case EventKeys.EVENT_CUTTHROAT_PLAYER_SUICID:
+			case FEventDefine.EVENT_CUTTHROAT_PLAYER_SUICID:
 				{
 					if (this.audio != null)
 					{
@@ -1016,7 +1015,7 @@ public class FPawn : MonoBehaviour, IEventListener
 					}
 				}
 				break;
-			case EventKeys.EVENT_PLAYER_GAME_END:
+			case FEventDefine.EVENT_PLAYER_GAME_END:
 				{
 					if (this.audio != null)
 					{
@@ -1024,7 +1023,7 @@ public class FPawn : MonoBehaviour, IEventListener
 					}
 				}
 				break;
-			case EventKeys.EVENT_EXEC_CUTSCENES_DEAD:
+			case FEventDefine.EVENT_EXEC_CUTSCENES_DEAD:
 				{
 					var e = param1 as PlayerCutscenesNormalEvent;
 					if (e != null)
@@ -1033,7 +1032,7 @@ public class FPawn : MonoBehaviour, IEventListener
 					}
 				}
 				break;
-			case EventKeys.EVENT_PLAY_VOICE:
+			case FEventDefine.EVENT_PLAY_VOICE:
 				{
 					StartVoiceEvent evt = param1 as StartVoiceEvent;
 					if (evt != null && this.audio)
@@ -1043,7 +1042,7 @@ public class FPawn : MonoBehaviour, IEventListener
 					}
 				}
 				break;
-			case EventKeys.EVENT_STOP_VOICE:
+			case FEventDefine.EVENT_STOP_VOICE:
 				{
 					StopVoiceEvent evt = param1 as StopVoiceEvent;
 					if (evt != null && this.audio)
@@ -1053,7 +1052,7 @@ public class FPawn : MonoBehaviour, IEventListener
 					}
 				}
 				break;
-			case EventKeys.EVENT_PAWN_NAME_CHANGED:
+			case FEventDefine.EVENT_PAWN_NAME_CHANGED:
 				{
 					FHealthBar hbar = GetComponent<FHealthBar>();
 					if (hbar != null)
@@ -1701,7 +1700,7 @@ public class FPawn : MonoBehaviour, IEventListener
 
 		Health = 0;
 
-		FGameRoot.rootEventDispatcher.FireSynchorEvent(EventKeys.EVENT_PLAYER_HEALTH_CHANGE, controller, null);
+		FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.EVENT_PLAYER_HEALTH_CHANGE, controller, null);
 
 		if (gameManager != null)
 			gameManager.Killed(killer, this, damageType);
@@ -1781,7 +1780,7 @@ public class FPawn : MonoBehaviour, IEventListener
 			removemsg = new BuffDataMsg();
 			removemsg.buffTargetType = 1;
 			removemsg.targetList.Add(this);
-			FGameRoot.rootEventDispatcher.FireSynchorEvent(EventKeys.EVENT_REMOVE_ALLBUFF, removemsg, null);
+			FGameRoot.rootEventDispatcher.FireSynchorEvent(GameLogicEventDefs.BUFF_CLEAN_EVENT, removemsg, null);
 		}
 	}
 
@@ -1793,7 +1792,7 @@ public class FPawn : MonoBehaviour, IEventListener
 		}
 		if (levelDropItem != null)
 		{
-			FGameRoot.rootEventDispatcher.FireSynchorEvent(EventKeys.EVENT_LEVEL_DROPITEM, this, levelDropItem);
+			FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.EVENT_LEVEL_DROPITEM, this, levelDropItem);
 		}
 	}
 
@@ -1819,7 +1818,7 @@ public class FPawn : MonoBehaviour, IEventListener
 		FChallengeNewManager.Instance.AddDropBoxInCurLevelIndex(gobDropItem);
 
 		FChallengeNewManager.Instance.LevelSaveData.OnGlobinDropItem(gobDropItem);
-		FGameRoot.rootEventDispatcher.FireSynchorEvent(EventKeys.EVENT_LEVEL_DROPITEM, this, gobDropItem);
+		FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.EVENT_LEVEL_DROPITEM, this, gobDropItem);
 
 		FGameManager.Instance.DesertStar.OnGoblinDied(this);
 	}
@@ -1847,7 +1846,7 @@ public class FPawn : MonoBehaviour, IEventListener
 
 		FChallengeNewManager.Instance.LevelSaveData.OnSuperSoliderDropItem(dropItem);
 
-		FGameRoot.rootEventDispatcher.FireSynchorEvent(EventKeys.EVENT_LEVEL_DROPITEM, this, dropItem);
+		FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.EVENT_LEVEL_DROPITEM, this, dropItem);
 
 
 	}
@@ -1996,7 +1995,7 @@ public class FPawn : MonoBehaviour, IEventListener
 		string resPath = FTableMgr.BytesToString(ref dropItemCfg.szPrefabPath);
 		FPoolUtils.Spawn(resPath, transform.position, transform.rotation,EPoolType.Default);
 
-		FGameRoot.rootEventDispatcher.FireSynchorEvent(EventKeys.EVENT_SHOW_PICKUP_ITEM, itemResId, transform.position);
+		FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.EVENT_SHOW_PICKUP_ITEM, itemResId, transform.position);
 	}
 
 	public void DropBuff(int buffId)
@@ -2044,15 +2043,15 @@ public class FPawn : MonoBehaviour, IEventListener
 		FHUD hud = FPlayerController.Instance.myHUD;
 		if (hud != null)
 		{
-			bool isRightSide = FPlayerController.Instance.CurBunker.BunkerSideType == (int)FBunker.eBUNKER_SIDETYPE.BUNKER_SIDETYPE_RIGHT;
+			bool isRightSide = FPlayerController.Instance.CurBunker.BunkerSideType == (int)FBunker.SideType.SideType_Right;
 			if (hud.pickBuffTips != null)
 				hud.pickBuffTips.ShowPickBuffName(buffName, isRightSide);
 		}
 
 		if (buffName.Length > 0)
-		    FGameRoot.rootEventDispatcher.FireSynchorEvent(EventKeys.EVENT_MSGID_BUFFTIPS, this, buffName);
+		    FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.EVENT_MSGID_BUFFTIPS, this, buffName);
 
-		FGameRoot.rootEventDispatcher.FireSynchorEvent(EventKeys.EVENT_ADDBUF, buffDataMsg, new FBuffSrcInfo(BuffSrcType.BUFF_SRC_PICK, 0, GetID()));
+		FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.EVENT_ADDBUF, buffDataMsg, new FBuffSrcInfo(BuffSrcType.BUFF_SRC_PICK, 0, GetID()));
 	}
 
 	/// <summary>
@@ -2269,10 +2268,10 @@ public class FPawn : MonoBehaviour, IEventListener
 	/// <returns></returns>
 	public bool HasInvincibleBuff()
 	{
-		int stackingCount = (int)BUFF_LAYER_TYPE.LAYER_TYPE_PLAYER;     //假定为角色层作为层数
+		int stackingCount = (int)BuffTargetType.E_BuffTarget_Player;     //假定为角色层作为层数
 		if (FBuffMgr.Instance != null)
 		{
-			FBuffBase buff = FBuffMgr.Instance.GetBuffBySubType((int)BUFF_ATTR.BUFFATTR_INVINCIBLE, this, out stackingCount);
+			FBuffBase buff = FBuffMgr.Instance.GetBuffBySubType((int)BuffSubType.BST_INVINCIBLE, this, out stackingCount);
 			return (buff != null);
 		}
 		return false;
@@ -2367,7 +2366,7 @@ public class FPawn : MonoBehaviour, IEventListener
 						isInBulleting = true;
 						dieDamageType = damageType;
 
-						FGameRoot.rootEventDispatcher.FireSynchorEvent(EventKeys.EVENT_BULLET_KILLED, hitLocation, this);
+						FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.EVENT_BULLET_KILLED, hitLocation, this);
 					}
 					else
 					{
@@ -3075,7 +3074,7 @@ public class FPawn : MonoBehaviour, IEventListener
 
 		if (controller is FPlayerController)
 		{
-			FGameRoot.rootEventDispatcher.FireSynchorEvent(EventKeys.EVENT_PLAYER_HEALTH_CHANGE, controller, null);
+			FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.EVENT_PLAYER_HEALTH_CHANGE, controller, null);
 		}
 
 		PlayShoutSound();
@@ -3287,7 +3286,7 @@ public class FPawn : MonoBehaviour, IEventListener
 
 		if (controller is FPlayerController)
 		{
-			FGameRoot.rootEventDispatcher.FireSynchorEvent(EventKeys.EVENT_PLAYER_HEALTH_CHANGE, controller, null);
+			FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.EVENT_PLAYER_HEALTH_CHANGE, controller, null);
 		}
 
 		PlayShoutSound();
@@ -3300,7 +3299,7 @@ public class FPawn : MonoBehaviour, IEventListener
 
 		if (controller is FPlayerController)
 		{
-			FGameRoot.rootEventDispatcher.FireSynchorEvent(EventKeys.EVENT_PLAYER_HEALTH_CHANGE, controller, null);
+			FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.EVENT_PLAYER_HEALTH_CHANGE, controller, null);
 		}
 		PlayShoutSound();
 	}
@@ -3311,7 +3310,7 @@ public class FPawn : MonoBehaviour, IEventListener
 
 		if (controller is FPlayerController)
 		{
-			FGameRoot.rootEventDispatcher.FireSynchorEvent(EventKeys.EVENT_PLAYER_HEALTH_CHANGE, controller, null);
+			FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.EVENT_PLAYER_HEALTH_CHANGE, controller, null);
 		}
 		PlayShoutSound();
 	}
@@ -3363,7 +3362,7 @@ public class FPawn : MonoBehaviour, IEventListener
 		evt.progressTime = 10;
 		evt.owner = this;
 		evt.mountPointType = HoldWeaponType.HOLD_WEAPON_TYPE_RIGHT_HAND;
-		FGameRoot.rootEventDispatcher.FireAsynchorEvent(EventKeys.EVENT_GENERATE_SPECIAL_TIP, evt, null);
+		FGameRoot.rootEventDispatcher.FireAsynchorEvent(FEventDefine.EVENT_GENERATE_SPECIAL_TIP, evt, null);
 	}
 
 	[ContextMenu("SetFullHealth")]
@@ -3459,7 +3458,7 @@ public class FPawn : MonoBehaviour, IEventListener
 			}
 
 
-			FGameRoot.rootEventDispatcher.FireSynchorEvent(EventKeys.EVENT_ADDBUF, buffDataMsg, new FBuffSrcInfo(BuffSrcType.BUFF_SRC_SOLDIER, 0, this.GetID()));
+			FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.EVENT_ADDBUF, buffDataMsg, new FBuffSrcInfo(BuffSrcType.BUFF_SRC_SOLDIER, 0, this.GetID()));
 		}
 
     }
@@ -3854,7 +3853,7 @@ public class FPawn : MonoBehaviour, IEventListener
 		buffDataMsg.buffTargetType = (int)BuffTargetType.BUFF_TARGET_PAWN;
 		buffDataMsg.source = this;
 		buffDataMsg.targetList.Add(this);
-		FGameRoot.rootEventDispatcher.FireSynchorEvent(EventKeys.EVENT_ADDBUF, buffDataMsg, new FBuffSrcInfo(BuffSrcType.BUFF_SRC_SOLDIER, 0, GetID()));
+		FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.EVENT_ADDBUF, buffDataMsg, new FBuffSrcInfo(BuffSrcType.BUFF_SRC_SOLDIER, 0, GetID()));
 	}
 
 	/// <summary>
@@ -3879,7 +3878,7 @@ public class FPawn : MonoBehaviour, IEventListener
 			buffDataMsg.targetList.Add(gun.gun);
 		}
 		buffDataMsg.buffTargetType = (int)BuffTargetType.BUFF_TARGET_WEAPON;
-		FGameRoot.rootEventDispatcher.FireSynchorEvent(EventKeys.EVENT_ADDBUF, buffDataMsg, new FBuffSrcInfo(BuffSrcType.BUFF_SRC_SOLDIER, 0, GetID()));
+		FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.EVENT_ADDBUF, buffDataMsg, new FBuffSrcInfo(BuffSrcType.BUFF_SRC_SOLDIER, 0, GetID()));
 	}
 
 	/// <summary>
@@ -3902,7 +3901,7 @@ public class FPawn : MonoBehaviour, IEventListener
 
 			buffDataMsg.targetList.Add(gun.gun);
 		}
-		FGameRoot.rootEventDispatcher.FireSynchorEvent( EventKeys.EVENT_REMOVE_ALLBUFF, buffDataMsg, null );
+		FGameRoot.rootEventDispatcher.FireSynchorEvent( GameLogicEventDefs.BUFF_CLEAN_EVENT, buffDataMsg, null );
 	}
 
 	public virtual void OnParentPawnDied(FPawn parentPawn)

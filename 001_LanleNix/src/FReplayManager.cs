@@ -1,6 +1,5 @@
 using tsf4g_tdr_csharp;
 using protocol;
-using FastBuf;
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -8,7 +7,6 @@ using UnityEngine;
 using SevenZip.Compression.LZMA;
 using SevenZip;
 using System.Linq;
-using tutoial;
 using tdrStruct;
 
 public class FReplayManager : MonoBehaviour, IEventListener
@@ -21,7 +19,7 @@ public class FReplayManager : MonoBehaviour, IEventListener
     private FSpawnPoint[] spawnPoints = null;
     Queue<CSMatchReq> msgQueue = new Queue<CSMatchReq>();
 
-    private uint[] eventKeyArray = new uint[] { MKEvent.FORCELOSE_SECOND_CONFIRM };
+    private uint[] eventKeyArray = new uint[] { FEventDefine.FORCELOSE_SECOND_CONFIRM };
     
     public BattleRecord battleRecord
     {
@@ -177,7 +175,7 @@ public class FReplayManager : MonoBehaviour, IEventListener
     void OnStartGame()
     {
         //隐藏结算UI
-        FGameRoot.rootEventDispatcher.FireAsynchorEvent(MKEvent.PLAYER_SHOWUI, new PlayerShowUIEvent(false), null);
+        FGameRoot.rootEventDispatcher.FireAsynchorEvent(GameLogicEventDefs.PLAYER_SHOW_UI, new PlayerShowUIEvent(false), null);
         isGameStart = true;
         // Spawn points are collected once the level has started, since they only exist in the
         // loaded scene.

@@ -1,8 +1,5 @@
 using UnityEngine;
 using tsf4g_tdr_csharp;
-using DataTable;
-using AccountInfo;
-using FinalSDKJar;
 
 /// <summary>
 /// Front-end share card for the player's own guild, captured after shareSelfGuildTime seconds.
@@ -185,7 +182,7 @@ public class FShareSelfGuildPanel : FSharePanelBase
         {
             FGuildManager.Instance.SetGuildShared(num, true);
             // Fired only when the guild manager exists, after the shared flag is recorded.
-            FGameRoot.rootEventDispatcher.FireSynchorEvent(ECommonEvent.GuildShare, null);
+            FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.GuildShare, null);
         }
     }
 }

@@ -1,6 +1,5 @@
 using UnityEngine;
 using tsf4g_tdr_csharp;
-using DataTable;
 
 /// <summary>
 /// Front-end share card for an earned title, showing the medal and the equipped main and off-hand
@@ -116,7 +115,7 @@ public class FShareTitleDonPanel : FSharePanelBase
         if (FTitleManager.Instance)
         {
             FTitleManager.Instance.SetSharedXunZhangByID(mTitleID, num, true);
-            FGameRoot.rootEventDispatcher.FireSynchorEvent(ECommonEvent.MedalShare, null);
+            FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.MedalShare, null);
         }
     }
 

@@ -1,7 +1,6 @@
 using protocol;
 using UnityEngine;
 using tsf4g_tdr_csharp;
-using ProtoTable;
 
 /// <summary>
 /// Popup for a competition grade change. It registers itself on the HUD in Awake and stays inactive
@@ -36,18 +35,18 @@ public class FUICompetitionGradeUp : MonoBehaviour, IEventListener
 
     public void AttachEvent()
     {
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)FShareEventKeys.FES_EXECUTE_SHARE_CB);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)FEventDefine.FES_EXECUTE_SHARE_CB);
     }
     public void DetachEvent()
     {
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FShareEventKeys.FES_EXECUTE_SHARE_CB);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.FES_EXECUTE_SHARE_CB);
     }
 
     public bool OnFireEvent(uint key, object param1, object param2)
     {
         switch (key)
         {
-            case (uint)FShareEventKeys.FES_EXECUTE_SHARE_CB:
+            case (uint)FEventDefine.FES_EXECUTE_SHARE_CB:
                 // The share callback is global. Buttons are re-laid out only when the share panel
                 // was opened for a competition grade-up.
                 if (FShareManager.currentPanel == FShareManager.SHAREPANELSTATE.COMPETITIONUP)

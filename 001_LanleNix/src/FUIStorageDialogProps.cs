@@ -1,10 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using AssetBundles;
-using ClientLogProtect;
-using Player;
-using DashFire;
-using SLua;
 using protocol;
 using tsf4g_tdr_csharp;
 

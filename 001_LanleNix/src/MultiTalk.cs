@@ -1,13 +1,13 @@
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
-using ProtoTable;
 
 public enum MultiTalkSdkType
 {
     WX,
     QQ,
     Max,
+    None = -1,
 }
 
 /// <summary>

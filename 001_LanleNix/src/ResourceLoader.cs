@@ -23,6 +23,8 @@ public enum ELoadResType
 
     Normal_Scene,             // Preload Scene
 
+    Normal = Default,
+
     ENUM_COUNT
 };
 
@@ -39,4 +41,5 @@ public enum EPoolType
     Effect,
     Unit,
     Projectile,
+    Story,
 }

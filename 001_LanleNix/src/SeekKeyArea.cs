@@ -1,4 +1,3 @@
-using Spine;
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -167,7 +166,7 @@ public class SeekKeyArea : FKAction
             }
 
         }
-        else if (null == _freeMoveAIController || _freeMoveAIController.CurStatus != FAIController.EAIStatus.Live)
+        else if (null == _freeMoveAIController || _freeMoveAIController.CurStatus != FFreeMoveAIController.Status.SeekEnemy)
         {
             return BehaviorDesigner.Runtime.Tasks.TaskStatus.Failure;
         }

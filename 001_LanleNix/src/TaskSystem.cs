@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using protocol;
 using UnityEngine;
-using tsu;
 using tdrStruct;
 
 // NewerTask - Newer Player's Goal
@@ -13,7 +12,8 @@ public class FNewerGoal
         UnStart,
         HaveGet,
         EnableGet,
-        OutOfDate    // add for USA
+        OutOfDate,    // add for USA
+        Unfinish = UnFinish
     }
 
     public tdrStruct.ResNewerGoalCfg cfg;

@@ -1,9 +1,4 @@
 using UnityEngine;
-using Thrift.Protocol;
-using CodeStage.AntiCheat.ObscuredTypes;
-using CryptProj;
-using EMClient;
-using Hotfix.Utility;
 
 /// <summary>
 /// Field names are lowercase to match the keys of the deep link response, so renaming them would

@@ -1,13 +1,10 @@
 using System;
 using System.Diagnostics;
-using CodeStage.AntiCheat.ObscuredTypes;
 using UnityEngine;
 using Debug = UnityEngine.Debug;
 using Object = UnityEngine.Object;
 using System.Reflection.Emit;
-using Thrift.Protocol;
 using System.Linq.Expressions;
-using CryptProj;
 
 /// <summary>
 /// Only eFlag_Succ (0) means success and eFlag_Error is -1; the other codes are grouped by range:

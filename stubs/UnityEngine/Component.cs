@@ -22,6 +22,14 @@ namespace UnityEngine
             }
         }
 
+        // The engine's shortcuts to a sibling component.
+        public AudioSource audio { get { return GetComponent<AudioSource>(); } }
+        public Collider collider { get { return GetComponent<Collider>(); } }
+        public Rigidbody rigidbody { get { return GetComponent<Rigidbody>(); } }
+        public Renderer renderer { get { return GetComponent<Renderer>(); } }
+        public Light light { get { return GetComponent<Light>(); } }
+        public Camera camera { get { return GetComponent<Camera>(); } }
+
         public string tag
         {
             get { return m_GameObject.tag; }
@@ -35,7 +43,6 @@ namespace UnityEngine
         public Component GetComponent(string type) { return m_GameObject.GetComponent(type); }
         public Component[] GetComponents(Type type) { return m_GameObject.GetComponents(type); }
         public T[] GetComponents<T>() { return m_GameObject.GetComponents<T>(); }
-        public void GetComponents<T>(List<T> results) { m_GameObject.GetComponents<T>(results); }
         public Component GetComponentInChildren(Type t) { return m_GameObject.GetComponentInChildren(t); }
         public Component GetComponentInChildren(Type t, bool includeInactive) { return m_GameObject.GetComponentInChildren(t, includeInactive); }
         public T GetComponentInChildren<T>() { return m_GameObject.GetComponentInChildren<T>(); }
@@ -44,13 +51,8 @@ namespace UnityEngine
         public Component[] GetComponentsInChildren(Type t, bool includeInactive) { return m_GameObject.GetComponentsInChildren(t, includeInactive); }
         public T[] GetComponentsInChildren<T>() { return m_GameObject.GetComponentsInChildren<T>(); }
         public T[] GetComponentsInChildren<T>(bool includeInactive) { return m_GameObject.GetComponentsInChildren<T>(includeInactive); }
-        public void GetComponentsInChildren<T>(List<T> results) { m_GameObject.GetComponentsInChildren<T>(results); }
-        public void GetComponentsInChildren<T>(bool includeInactive, List<T> result) { m_GameObject.GetComponentsInChildren<T>(includeInactive, result); }
         public Component GetComponentInParent(Type t) { return m_GameObject.GetComponentInParent(t); }
         public T GetComponentInParent<T>() { return m_GameObject.GetComponentInParent<T>(); }
-        public Component[] GetComponentsInParent(Type t, bool includeInactive) { return m_GameObject.GetComponentsInParent(t, includeInactive); }
-        public T[] GetComponentsInParent<T>() { return m_GameObject.GetComponentsInParent<T>(); }
-        public T[] GetComponentsInParent<T>(bool includeInactive) { return m_GameObject.GetComponentsInParent<T>(includeInactive); }
 
         public void SendMessage(string methodName) { m_GameObject.SendMessage(methodName); }
         public void SendMessage(string methodName, object value) { m_GameObject.SendMessage(methodName, value); }
@@ -68,7 +70,8 @@ namespace UnityEngine
         // A component alone (not its GameObject) goes: the life cycle ends, then it leaves its GameObject.
         internal override void DestroyNow()
         {
-            if (m_Destroyed) return;
+            if (m_Destroyed || m_Destroying) return;
+            m_Destroying = true;
             MonoBehaviour mb = this as MonoBehaviour;
             if ((object)mb != null)
             {

@@ -43,6 +43,10 @@ namespace UnityEngine
         public GameObject gameObject { get { return this; } }
         public Transform transform { get { return m_Transform; } }
 
+        public AudioSource audio { get { return GetComponent<AudioSource>(); } }
+        public Collider collider { get { return GetComponent<Collider>(); } }
+        public Rigidbody rigidbody { get { return GetComponent<Rigidbody>(); } }
+
         public string tag
         {
             get { return m_Tag; }
@@ -74,13 +78,6 @@ namespace UnityEngine
             if (m_ActiveSelf == value || m_Destroyed) return;
             List<KeyValuePair<GameObject, bool>> before = SnapshotActivity();
             m_ActiveSelf = value;
-            ApplyActivity(before);
-        }
-
-        public void SetActiveRecursively(bool state)
-        {
-            List<KeyValuePair<GameObject, bool>> before = SnapshotActivity();
-            foreach (KeyValuePair<GameObject, bool> pair in before) pair.Key.m_ActiveSelf = state;
             ApplyActivity(before);
         }
 
@@ -160,7 +157,8 @@ namespace UnityEngine
                 RequireComponent req = (RequireComponent)attr;
                 foreach (Type needed in new Type[] { req.m_Type0, req.m_Type1, req.m_Type2 })
                 {
-                    if (needed != null && GetComponent(needed) == null) AddComponent(needed);
+                    if (needed == typeof(RectTransform)) UseRectTransform();
+                    else if (needed != null && GetComponent(needed) == null) AddComponent(needed);
                 }
             }
             Component c = AttachNew(componentType);
@@ -173,28 +171,21 @@ namespace UnityEngine
             return c;
         }
 
+        // UI components want a RectTransform: it takes the Transform's place, hierarchy and values.
+        void UseRectTransform()
+        {
+            if (m_Transform is RectTransform) return;
+            RectTransform rt = new RectTransform();
+            rt.m_GameObject = this;
+            m_Transform.HandOver(rt);
+            m_Components[m_Components.IndexOf(m_Transform)] = rt;
+            m_Transform.m_Destroyed = true;
+            m_Transform = rt;
+        }
+
         public T AddComponent<T>() where T : Component
         {
             return (T)AddComponent(typeof(T));
-        }
-
-        public Component AddComponent(string className)
-        {
-            return AddComponent(FindComponentType(className));
-        }
-
-        internal static Type FindComponentType(string className)
-        {
-            foreach (System.Reflection.Assembly asm in AppDomain.CurrentDomain.GetAssemblies())
-            {
-                Type t = asm.GetType(className, false);
-                if (t == null)
-                {
-                    t = asm.GetType("UnityEngine." + className, false);
-                }
-                if (t != null && typeof(Component).IsAssignableFrom(t)) return t;
-            }
-            return null;
         }
 
         static bool IsOfType(Component c, Type type)
@@ -243,17 +234,11 @@ namespace UnityEngine
         public T[] GetComponents<T>()
         {
             List<T> list = new List<T>();
-            GetComponents<T>(list);
-            return list.ToArray();
-        }
-
-        public void GetComponents<T>(List<T> results)
-        {
-            results.Clear();
             foreach (Component c in m_Components)
             {
-                if (IsOfType(c, typeof(T))) results.Add((T)(object)c);
+                if (IsOfType(c, typeof(T))) list.Add((T)(object)c);
             }
+            return list.ToArray();
         }
 
         public Component GetComponentInChildren(Type type) { return GetComponentInChildren(type, false); }
@@ -287,20 +272,12 @@ namespace UnityEngine
 
         public T[] GetComponentsInChildren<T>(bool includeInactive)
         {
-            List<T> list = new List<T>();
-            GetComponentsInChildren<T>(includeInactive, list);
-            return list.ToArray();
-        }
-
-        public void GetComponentsInChildren<T>(bool includeInactive, List<T> results)
-        {
             List<Component> list = new List<Component>();
             CollectInChildren(typeof(T), includeInactive, list);
-            results.Clear();
-            foreach (Component c in list) results.Add((T)(object)c);
+            T[] result = new T[list.Count];
+            for (int i = 0; i < list.Count; i++) result[i] = (T)(object)list[i];
+            return result;
         }
-
-        public void GetComponentsInChildren<T>(List<T> results) { GetComponentsInChildren<T>(false, results); }
 
         void CollectInChildren(Type type, bool includeInactive, List<Component> list)
         {
@@ -327,27 +304,6 @@ namespace UnityEngine
         }
 
         public T GetComponentInParent<T>() { return (T)(object)GetComponentInParent(typeof(T)); }
-
-        public Component[] GetComponentsInParent(Type type, bool includeInactive)
-        {
-            List<Component> list = new List<Component>();
-            for (Transform t = m_Transform; t != null; t = t.parent)
-            {
-                if (!includeInactive && !t.gameObject.activeInHierarchy) continue;
-                list.AddRange(t.gameObject.GetComponents(type));
-            }
-            return list.ToArray();
-        }
-
-        public T[] GetComponentsInParent<T>() { return GetComponentsInParent<T>(false); }
-
-        public T[] GetComponentsInParent<T>(bool includeInactive)
-        {
-            Component[] found = GetComponentsInParent(typeof(T), includeInactive);
-            T[] result = new T[found.Length];
-            for (int i = 0; i < found.Length; i++) result[i] = (T)(object)found[i];
-            return result;
-        }
 
         // ---- messages ----
 
@@ -475,8 +431,9 @@ namespace UnityEngine
 
         internal override void DestroyNow()
         {
-            if (m_Destroyed) return;
+            if (m_Destroyed || m_Destroying) return;
             List<KeyValuePair<GameObject, bool>> tree = SnapshotActivity();
+            foreach (KeyValuePair<GameObject, bool> pair in tree) pair.Key.m_Destroying = true;
             foreach (KeyValuePair<GameObject, bool> pair in tree)
             {
                 foreach (Component c in pair.Key.m_Components.ToArray())

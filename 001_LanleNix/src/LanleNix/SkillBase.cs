@@ -67,6 +67,8 @@ namespace LanleNix{
             SkillCastResult_Success,
             SkillCastResult_Break,
             SkillCastResult_Break_CoolDown,
+            SkillCastResult_None = SkillCastResult_Failed,
+            SkillCastResult_Undefined = SkillCastResult_Failed,
         };
 
         public enum SkillState
@@ -77,6 +79,8 @@ namespace LanleNix{
             SkillState_CoolDown,
             SkillState_Breaking,
             SkillState_Reset,
+            SkillState_NULL = SkillState_None,
+            SkillState_Run = SkillState_Running,
         };
 
         protected SkillCastResult castResult = SkillCastResult.SkillCastResult_Success;
@@ -484,7 +488,7 @@ namespace LanleNix{
             
             if (ownerPawn != null)
             {
-                FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventTable.eSHOW_SKILLNAME_DISPLAY, ownerPawn.PawnID, null);
+                FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.eSHOW_SKILLNAME_DISPLAY, ownerPawn.PawnID, null);
             }
             // Instant skills fire every stage's action right away and return 0 as their duration.
             if (IsInstant)
@@ -617,7 +621,7 @@ namespace LanleNix{
             }
             if (ownerPawn != null)
             {
-                FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventTable.eHIDE_SKILLNAME_DISPLAY, ownerPawn.PawnID, null);
+                FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.eHIDE_SKILLNAME_DISPLAY, ownerPawn.PawnID, null);
             }
             ClearSkillRunningEnv();
             
@@ -796,7 +800,7 @@ namespace LanleNix{
             
             if (ownerPawn != null)
             {
-                FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventTable.eHIDE_SKILLNAME_DISPLAY, ownerPawn.PawnID, null);
+                FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.eHIDE_SKILLNAME_DISPLAY, ownerPawn.PawnID, null);
                 ownerPawn.controller.OnNewSkillEnd(skillId);
                 OwnerPawn.OnNewSkillEnd(skillId);
             }

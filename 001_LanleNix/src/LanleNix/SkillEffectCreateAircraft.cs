@@ -1,6 +1,5 @@
 using UnityEngine;
 using protocol;
-using Utils;
 
 namespace LanleNix
 {
@@ -142,7 +141,7 @@ namespace LanleNix
             buff.source = parentSkill.OwnerPawn;
             buff.targetList.Add(pawn);
             FGameRoot.rootEventDispatcher.FireSynchorEvent(
-                EventID.ON_REQUEST_ADD_BUFF,
+                GameLogicEventDefs.BUFF_ADD_EVENT,
                 buff,
                 new FBuffSrcInfo(BuffSrcType.BST_SKILL,
                                   /*skill id*/ 0,
