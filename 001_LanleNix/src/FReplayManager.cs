@@ -7,6 +7,7 @@ using UnityEngine;
 using SevenZip.Compression.LZMA;
 using SevenZip;
 using System.Linq;
+using tdrStruct;
 
 public class FReplayManager : MonoBehaviour, IEventListener
 {

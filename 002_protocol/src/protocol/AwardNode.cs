@@ -2,10 +2,6 @@ using tsf4g_tdr_csharp;
 
 namespace protocol
 {
-	/// <summary>
-	/// Carries the fields its callers use, in an order and with array bounds of its own: no file
-	/// of the project gives them.
-	/// </summary>
 	public class AwardNode : tsf4g_csharp_interface, IPackable, IUnpackable
 	{
 		public int iNum;
@@ -52,19 +48,17 @@ namespace protocol
 			{
 				return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
 			}
-			tdr_error = destBuf.writeInt32(iNum);
+			tdr_error = destBuf.writeInt32(this.iNum);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;
 			}
-
-			tdr_error = destBuf.writeInt32(iResID);
+			tdr_error = destBuf.writeInt32(this.iResID);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;
 			}
-
-			tdr_error = destBuf.writeInt32(iRevID);
+			tdr_error = destBuf.writeInt32(this.iRevID);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;
@@ -96,19 +90,17 @@ namespace protocol
 			{
 				return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
 			}
-			tdr_error = srcBuf.readInt32(ref iNum);
+			tdr_error = srcBuf.readInt32(ref this.iNum);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;
 			}
-
-			tdr_error = srcBuf.readInt32(ref iResID);
+			tdr_error = srcBuf.readInt32(ref this.iResID);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;
 			}
-
-			tdr_error = srcBuf.readInt32(ref iRevID);
+			tdr_error = srcBuf.readInt32(ref this.iRevID);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;

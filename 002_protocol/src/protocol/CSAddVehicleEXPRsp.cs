@@ -2,10 +2,6 @@ using tsf4g_tdr_csharp;
 
 namespace protocol
 {
-	/// <summary>
-	/// Carries the fields its callers use, in an order and with array bounds of its own: no file
-	/// of the project gives them.
-	/// </summary>
 	public class CSAddVehicleEXPRsp : tsf4g_csharp_interface, IPackable, IUnpackable
 	{
 		public int iEno;
@@ -53,25 +49,22 @@ namespace protocol
 			{
 				return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
 			}
-			tdr_error = destBuf.writeInt32(iEno);
+			tdr_error = destBuf.writeInt32(this.iEno);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;
 			}
-
-			tdr_error = destBuf.writeInt32(iExp);
+			tdr_error = destBuf.writeInt32(this.iExp);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;
 			}
-
-			tdr_error = destBuf.writeInt32(iLevel);
+			tdr_error = destBuf.writeInt32(this.iLevel);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;
 			}
-
-			tdr_error = destBuf.writeInt32(iTarget);
+			tdr_error = destBuf.writeInt32(this.iTarget);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;
@@ -103,25 +96,22 @@ namespace protocol
 			{
 				return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
 			}
-			tdr_error = srcBuf.readInt32(ref iEno);
+			tdr_error = srcBuf.readInt32(ref this.iEno);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;
 			}
-
-			tdr_error = srcBuf.readInt32(ref iExp);
+			tdr_error = srcBuf.readInt32(ref this.iExp);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;
 			}
-
-			tdr_error = srcBuf.readInt32(ref iLevel);
+			tdr_error = srcBuf.readInt32(ref this.iLevel);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;
 			}
-
-			tdr_error = srcBuf.readInt32(ref iTarget);
+			tdr_error = srcBuf.readInt32(ref this.iTarget);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;

@@ -2,12 +2,9 @@ using tsf4g_tdr_csharp;
 
 namespace protocol
 {
-	/// <summary>
-	/// Carries the fields its callers use, in an order and with array bounds of its own: no file
-	/// of the project gives them.
-	/// </summary>
 	public class CSBetSoloTestInfoRsp : tsf4g_csharp_interface, IPackable, IUnpackable
 	{
+		public CSBetSoloTestInfo[] astInfoList;
 		public int iEno;
 
 		public static readonly uint BASEVERSION = 1;
@@ -15,6 +12,11 @@ namespace protocol
 
 		public CSBetSoloTestInfoRsp()
 		{
+			astInfoList = new CSBetSoloTestInfo[32];
+			for (int i = 0; i < 32; i++)
+			{
+				astInfoList[i] = new CSBetSoloTestInfo();
+			}
 		}
 
 		public TdrError.ErrorType construct()
@@ -50,7 +52,19 @@ namespace protocol
 			{
 				return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
 			}
-			tdr_error = destBuf.writeInt32(iEno);
+			if (this.astInfoList.Length < 32)
+			{
+				return TdrError.ErrorType.TDR_ERR_VAR_ARRAY_CONFLICT;
+			}
+			for (int i = 0; i < 32; i++)
+			{
+				tdr_error = this.astInfoList[i].pack(ref destBuf, cutVer);
+				if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+				{
+					return tdr_error;
+				}
+			}
+			tdr_error = destBuf.writeInt32(this.iEno);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;
@@ -82,7 +96,23 @@ namespace protocol
 			{
 				return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
 			}
-			tdr_error = srcBuf.readInt32(ref iEno);
+			if (this.astInfoList == null || this.astInfoList.Length < 32)
+			{
+				this.astInfoList = new CSBetSoloTestInfo[32];
+			}
+			for (int i = 0; i < 32; i++)
+			{
+				if (this.astInfoList[i] == null)
+				{
+					this.astInfoList[i] = new CSBetSoloTestInfo();
+				}
+				tdr_error = this.astInfoList[i].unpack(ref srcBuf, cutVer);
+				if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+				{
+					return tdr_error;
+				}
+			}
+			tdr_error = srcBuf.readInt32(ref this.iEno);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;

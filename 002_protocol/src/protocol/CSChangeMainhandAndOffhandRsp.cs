@@ -2,23 +2,19 @@ using tsf4g_tdr_csharp;
 
 namespace protocol
 {
-	/// <summary>
-	/// Carries the fields its callers use, in an order and with array bounds of its own: no file
-	/// of the project gives them.
-	/// </summary>
 	public class CSChangeMainhandAndOffhandRsp : tsf4g_csharp_interface, IPackable, IUnpackable
 	{
-		public int iEno;
 		public int iPlayListCount;
 		public PlayListDetail[] astPlayList;
+		public int iEno;
 
 		public static readonly uint BASEVERSION = 1;
 		public static readonly uint CURRVERSION = 1;
 
 		public CSChangeMainhandAndOffhandRsp()
 		{
-			astPlayList = new PlayListDetail[10];
-			for (int i = 0; i < 10; i++)
+			astPlayList = new PlayListDetail[32];
+			for (int i = 0; i < 32; i++)
 			{
 				astPlayList[i] = new PlayListDetail();
 			}
@@ -57,37 +53,35 @@ namespace protocol
 			{
 				return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
 			}
-			tdr_error = destBuf.writeInt32(iEno);
+			tdr_error = destBuf.writeInt32(this.iPlayListCount);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;
 			}
-
-			tdr_error = destBuf.writeInt32(iPlayListCount);
-			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
-			{
-				return tdr_error;
-			}
-
-			if (0 > iPlayListCount)
+			if ((long)this.iPlayListCount < 0)
 			{
 				return TdrError.ErrorType.TDR_ERR_MINUS_REFER_VALUE;
 			}
-			if (10 < iPlayListCount)
+			if ((long)this.iPlayListCount > 32)
 			{
 				return TdrError.ErrorType.TDR_ERR_REFER_SURPASS_COUNT;
 			}
-			if (astPlayList.Length < iPlayListCount)
+			if (this.astPlayList.Length < (int)this.iPlayListCount)
 			{
 				return TdrError.ErrorType.TDR_ERR_VAR_ARRAY_CONFLICT;
 			}
-			for (int i = 0; i < iPlayListCount; i++)
+			for (int i = 0; i < (int)this.iPlayListCount; i++)
 			{
-				tdr_error = astPlayList[i].pack(ref destBuf, cutVer);
+				tdr_error = this.astPlayList[i].pack(ref destBuf, cutVer);
 				if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 				{
 					return tdr_error;
 				}
+			}
+			tdr_error = destBuf.writeInt32(this.iEno);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+			{
+				return tdr_error;
 			}
 			return tdr_error;
 		}
@@ -116,38 +110,39 @@ namespace protocol
 			{
 				return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
 			}
-			tdr_error = srcBuf.readInt32(ref iEno);
+			tdr_error = srcBuf.readInt32(ref this.iPlayListCount);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;
 			}
-
-			tdr_error = srcBuf.readInt32(ref iPlayListCount);
-			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
-			{
-				return tdr_error;
-			}
-
-			if (0 > iPlayListCount)
+			if ((long)this.iPlayListCount < 0)
 			{
 				return TdrError.ErrorType.TDR_ERR_MINUS_REFER_VALUE;
 			}
-			if (10 < iPlayListCount)
+			if ((long)this.iPlayListCount > 32)
 			{
 				return TdrError.ErrorType.TDR_ERR_REFER_SURPASS_COUNT;
 			}
-			astPlayList = new PlayListDetail[iPlayListCount];
-			for (int i = 0; i < iPlayListCount; i++)
+			if (this.astPlayList == null || this.astPlayList.Length < (int)this.iPlayListCount)
 			{
-				astPlayList[i] = new PlayListDetail();
+				this.astPlayList = new PlayListDetail[32];
 			}
-			for (int i = 0; i < iPlayListCount; i++)
+			for (int i = 0; i < (int)this.iPlayListCount; i++)
 			{
-				tdr_error = astPlayList[i].unpack(ref srcBuf, cutVer);
+				if (this.astPlayList[i] == null)
+				{
+					this.astPlayList[i] = new PlayListDetail();
+				}
+				tdr_error = this.astPlayList[i].unpack(ref srcBuf, cutVer);
 				if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 				{
 					return tdr_error;
 				}
+			}
+			tdr_error = srcBuf.readInt32(ref this.iEno);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+			{
+				return tdr_error;
 			}
 			return tdr_error;
 		}

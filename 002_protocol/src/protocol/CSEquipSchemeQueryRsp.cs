@@ -2,12 +2,9 @@ using tsf4g_tdr_csharp;
 
 namespace protocol
 {
-	/// <summary>
-	/// Carries the fields its callers use, in an order and with array bounds of its own: no file
-	/// of the project gives them.
-	/// </summary>
 	public class CSEquipSchemeQueryRsp : tsf4g_csharp_interface, IPackable, IUnpackable
 	{
+		public EquipScheme[] astEquipSchemeArray;
 		public int iCurrSchemeId;
 
 		public static readonly uint BASEVERSION = 1;
@@ -15,6 +12,11 @@ namespace protocol
 
 		public CSEquipSchemeQueryRsp()
 		{
+			astEquipSchemeArray = new EquipScheme[32];
+			for (int i = 0; i < 32; i++)
+			{
+				astEquipSchemeArray[i] = new EquipScheme();
+			}
 		}
 
 		public TdrError.ErrorType construct()
@@ -50,7 +52,19 @@ namespace protocol
 			{
 				return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
 			}
-			tdr_error = destBuf.writeInt32(iCurrSchemeId);
+			if (this.astEquipSchemeArray.Length < 32)
+			{
+				return TdrError.ErrorType.TDR_ERR_VAR_ARRAY_CONFLICT;
+			}
+			for (int i = 0; i < 32; i++)
+			{
+				tdr_error = this.astEquipSchemeArray[i].pack(ref destBuf, cutVer);
+				if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+				{
+					return tdr_error;
+				}
+			}
+			tdr_error = destBuf.writeInt32(this.iCurrSchemeId);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;
@@ -82,7 +96,23 @@ namespace protocol
 			{
 				return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
 			}
-			tdr_error = srcBuf.readInt32(ref iCurrSchemeId);
+			if (this.astEquipSchemeArray == null || this.astEquipSchemeArray.Length < 32)
+			{
+				this.astEquipSchemeArray = new EquipScheme[32];
+			}
+			for (int i = 0; i < 32; i++)
+			{
+				if (this.astEquipSchemeArray[i] == null)
+				{
+					this.astEquipSchemeArray[i] = new EquipScheme();
+				}
+				tdr_error = this.astEquipSchemeArray[i].unpack(ref srcBuf, cutVer);
+				if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+				{
+					return tdr_error;
+				}
+			}
+			tdr_error = srcBuf.readInt32(ref this.iCurrSchemeId);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;

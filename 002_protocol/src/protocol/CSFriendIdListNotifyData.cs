@@ -2,12 +2,9 @@ using tsf4g_tdr_csharp;
 
 namespace protocol
 {
-	/// <summary>
-	/// Carries the fields its callers use, in an order and with array bounds of its own: no file
-	/// of the project gives them.
-	/// </summary>
 	public class CSFriendIdListNotifyData : tsf4g_csharp_interface, IPackable, IUnpackable
 	{
+		public int[] FriendIdList;
 		public byte bIsInnerFriend;
 
 		public static readonly uint BASEVERSION = 1;
@@ -15,6 +12,7 @@ namespace protocol
 
 		public CSFriendIdListNotifyData()
 		{
+			FriendIdList = new int[64];
 		}
 
 		public TdrError.ErrorType construct()
@@ -50,7 +48,19 @@ namespace protocol
 			{
 				return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
 			}
-			tdr_error = destBuf.writeUInt8(bIsInnerFriend);
+			if (this.FriendIdList.Length < 64)
+			{
+				return TdrError.ErrorType.TDR_ERR_VAR_ARRAY_CONFLICT;
+			}
+			for (int i = 0; i < 64; i++)
+			{
+				tdr_error = destBuf.writeInt32(this.FriendIdList[i]);
+				if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+				{
+					return tdr_error;
+				}
+			}
+			tdr_error = destBuf.writeUInt8(this.bIsInnerFriend);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;
@@ -82,7 +92,19 @@ namespace protocol
 			{
 				return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
 			}
-			tdr_error = srcBuf.readUInt8(ref bIsInnerFriend);
+			if (this.FriendIdList == null || this.FriendIdList.Length < 64)
+			{
+				this.FriendIdList = new int[64];
+			}
+			for (int i = 0; i < 64; i++)
+			{
+				tdr_error = srcBuf.readInt32(ref this.FriendIdList[i]);
+				if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+				{
+					return tdr_error;
+				}
+			}
+			tdr_error = srcBuf.readUInt8(ref this.bIsInnerFriend);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;

@@ -2,10 +2,6 @@ using tsf4g_tdr_csharp;
 
 namespace protocol
 {
-	/// <summary>
-	/// Carries the fields its callers use, in an order and with array bounds of its own: no file
-	/// of the project gives them.
-	/// </summary>
 	public class CSGuildMemberSignRsp : tsf4g_csharp_interface, IPackable, IUnpackable
 	{
 		public uint dwSignDate;
@@ -56,31 +52,27 @@ namespace protocol
 			{
 				return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
 			}
-			tdr_error = destBuf.writeUInt32(dwSignDate);
+			tdr_error = destBuf.writeUInt32(this.dwSignDate);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;
 			}
-
-			tdr_error = destBuf.writeInt32(iEno);
+			tdr_error = destBuf.writeInt32(this.iEno);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;
 			}
-
-			tdr_error = destBuf.writeInt32(iLivenessChange);
+			tdr_error = destBuf.writeInt32(this.iLivenessChange);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;
 			}
-
-			tdr_error = stGrowth.pack(ref destBuf, cutVer);
+			tdr_error = this.stGrowth.pack(ref destBuf, cutVer);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;
 			}
-
-			tdr_error = stRoleLiveness.pack(ref destBuf, cutVer);
+			tdr_error = this.stRoleLiveness.pack(ref destBuf, cutVer);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;
@@ -112,31 +104,27 @@ namespace protocol
 			{
 				return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
 			}
-			tdr_error = srcBuf.readUInt32(ref dwSignDate);
+			tdr_error = srcBuf.readUInt32(ref this.dwSignDate);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;
 			}
-
-			tdr_error = srcBuf.readInt32(ref iEno);
+			tdr_error = srcBuf.readInt32(ref this.iEno);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;
 			}
-
-			tdr_error = srcBuf.readInt32(ref iLivenessChange);
+			tdr_error = srcBuf.readInt32(ref this.iLivenessChange);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;
 			}
-
-			tdr_error = stGrowth.unpack(ref srcBuf, cutVer);
+			tdr_error = this.stGrowth.unpack(ref srcBuf, cutVer);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;
 			}
-
-			tdr_error = stRoleLiveness.unpack(ref srcBuf, cutVer);
+			tdr_error = this.stRoleLiveness.unpack(ref srcBuf, cutVer);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;

@@ -2,21 +2,19 @@ using tsf4g_tdr_csharp;
 
 namespace protocol
 {
-	/// <summary>
-	/// Carries the fields its callers use, in an order and with array bounds of its own: no file
-	/// of the project gives them.
-	/// </summary>
 	public class CSLoginRes : tsf4g_csharp_interface, IPackable, IUnpackable
 	{
 		public uint dwSeq;
 		public int iHandShakeMagicNumber;
 		public short nEno;
+		public CSLoginResult stResult;
 
 		public static readonly uint BASEVERSION = 1;
 		public static readonly uint CURRVERSION = 1;
 
 		public CSLoginRes()
 		{
+			stResult = new CSLoginResult();
 		}
 
 		public TdrError.ErrorType construct()
@@ -52,19 +50,22 @@ namespace protocol
 			{
 				return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
 			}
-			tdr_error = destBuf.writeUInt32(dwSeq);
+			tdr_error = destBuf.writeUInt32(this.dwSeq);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;
 			}
-
-			tdr_error = destBuf.writeInt32(iHandShakeMagicNumber);
+			tdr_error = destBuf.writeInt32(this.iHandShakeMagicNumber);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;
 			}
-
-			tdr_error = destBuf.writeInt16(nEno);
+			tdr_error = destBuf.writeInt16(this.nEno);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+			{
+				return tdr_error;
+			}
+			tdr_error = this.stResult.pack((long)this.nEno, ref destBuf, cutVer);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;
@@ -96,19 +97,22 @@ namespace protocol
 			{
 				return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
 			}
-			tdr_error = srcBuf.readUInt32(ref dwSeq);
+			tdr_error = srcBuf.readUInt32(ref this.dwSeq);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;
 			}
-
-			tdr_error = srcBuf.readInt32(ref iHandShakeMagicNumber);
+			tdr_error = srcBuf.readInt32(ref this.iHandShakeMagicNumber);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;
 			}
-
-			tdr_error = srcBuf.readInt16(ref nEno);
+			tdr_error = srcBuf.readInt16(ref this.nEno);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+			{
+				return tdr_error;
+			}
+			tdr_error = this.stResult.unpack((long)this.nEno, ref srcBuf, cutVer);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;

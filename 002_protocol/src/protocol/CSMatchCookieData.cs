@@ -2,14 +2,10 @@ using tsf4g_tdr_csharp;
 
 namespace protocol
 {
-	/// <summary>
-	/// Carries the fields its callers use, in an order and with array bounds of its own: no file
-	/// of the project gives them.
-	/// </summary>
 	public class CSMatchCookieData : tsf4g_csharp_interface, IPackable, IUnpackable
 	{
-		public int iType;
 		public int iContentLen;
+		public int iType;
 		public sbyte[] szContent;
 
 		public static readonly uint BASEVERSION = 1;
@@ -17,7 +13,7 @@ namespace protocol
 
 		public CSMatchCookieData()
 		{
-			szContent = new sbyte[1024];
+			szContent = new sbyte[255];
 		}
 
 		public TdrError.ErrorType construct()
@@ -53,33 +49,31 @@ namespace protocol
 			{
 				return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
 			}
-			tdr_error = destBuf.writeInt32(iType);
+			tdr_error = destBuf.writeInt32(this.iContentLen);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;
 			}
-
-			tdr_error = destBuf.writeInt32(iContentLen);
+			tdr_error = destBuf.writeInt32(this.iType);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;
 			}
-
-			if (0 > iContentLen)
+			if ((long)this.iContentLen < 0)
 			{
 				return TdrError.ErrorType.TDR_ERR_MINUS_REFER_VALUE;
 			}
-			if (1024 < iContentLen)
+			if ((long)this.iContentLen > 255)
 			{
 				return TdrError.ErrorType.TDR_ERR_REFER_SURPASS_COUNT;
 			}
-			if (szContent.Length < iContentLen)
+			if (this.szContent.Length < (int)this.iContentLen)
 			{
 				return TdrError.ErrorType.TDR_ERR_VAR_ARRAY_CONFLICT;
 			}
-			for (int i = 0; i < iContentLen; i++)
+			for (int i = 0; i < (int)this.iContentLen; i++)
 			{
-				tdr_error = destBuf.writeInt8(szContent[i]);
+				tdr_error = destBuf.writeInt8(this.szContent[i]);
 				if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 				{
 					return tdr_error;
@@ -112,30 +106,31 @@ namespace protocol
 			{
 				return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
 			}
-			tdr_error = srcBuf.readInt32(ref iType);
+			tdr_error = srcBuf.readInt32(ref this.iContentLen);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;
 			}
-
-			tdr_error = srcBuf.readInt32(ref iContentLen);
+			tdr_error = srcBuf.readInt32(ref this.iType);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;
 			}
-
-			if (0 > iContentLen)
+			if ((long)this.iContentLen < 0)
 			{
 				return TdrError.ErrorType.TDR_ERR_MINUS_REFER_VALUE;
 			}
-			if (1024 < iContentLen)
+			if ((long)this.iContentLen > 255)
 			{
 				return TdrError.ErrorType.TDR_ERR_REFER_SURPASS_COUNT;
 			}
-			szContent = new sbyte[iContentLen];
-			for (int i = 0; i < iContentLen; i++)
+			if (this.szContent == null || this.szContent.Length < (int)this.iContentLen)
 			{
-				tdr_error = srcBuf.readInt8(ref szContent[i]);
+				this.szContent = new sbyte[255];
+			}
+			for (int i = 0; i < (int)this.iContentLen; i++)
+			{
+				tdr_error = srcBuf.readInt8(ref this.szContent[i]);
 				if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 				{
 					return tdr_error;

@@ -2,10 +2,6 @@ using tsf4g_tdr_csharp;
 
 namespace protocol
 {
-	/// <summary>
-	/// Carries the fields its callers use, in an order and with array bounds of its own: no file
-	/// of the project gives them.
-	/// </summary>
 	public class CSMatchManageAINotify : tsf4g_csharp_interface, IPackable, IUnpackable
 	{
 		public sbyte chLadderLevel;
@@ -52,19 +48,17 @@ namespace protocol
 			{
 				return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
 			}
-			tdr_error = destBuf.writeInt8(chLadderLevel);
+			tdr_error = destBuf.writeInt8(this.chLadderLevel);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;
 			}
-
-			tdr_error = destBuf.writeInt32(iEloValue);
+			tdr_error = destBuf.writeInt32(this.iEloValue);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;
 			}
-
-			tdr_error = destBuf.writeUInt16(wTargetCharactorId);
+			tdr_error = destBuf.writeUInt16(this.wTargetCharactorId);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;
@@ -96,19 +90,17 @@ namespace protocol
 			{
 				return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
 			}
-			tdr_error = srcBuf.readInt8(ref chLadderLevel);
+			tdr_error = srcBuf.readInt8(ref this.chLadderLevel);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;
 			}
-
-			tdr_error = srcBuf.readInt32(ref iEloValue);
+			tdr_error = srcBuf.readInt32(ref this.iEloValue);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;
 			}
-
-			tdr_error = srcBuf.readUInt16(ref wTargetCharactorId);
+			tdr_error = srcBuf.readUInt16(ref this.wTargetCharactorId);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;

@@ -2,22 +2,20 @@ using tsf4g_tdr_csharp;
 
 namespace protocol
 {
-	/// <summary>
-	/// Carries the fields its callers use, in an order and with array bounds of its own: no file
-	/// of the project gives them.
-	/// </summary>
 	public class CSMatchOneShootDataNotify : tsf4g_csharp_interface, IPackable, IUnpackable
 	{
-		public CSVector3s stFaceDirection;
 		public CSVector3s stAimPosition;
+		public CSVector3s stFaceDirection;
+		public CSMatchOneShootNotifyData stShootData;
 
 		public static readonly uint BASEVERSION = 1;
 		public static readonly uint CURRVERSION = 1;
 
 		public CSMatchOneShootDataNotify()
 		{
-			stFaceDirection = new CSVector3s();
 			stAimPosition = new CSVector3s();
+			stFaceDirection = new CSVector3s();
+			stShootData = new CSMatchOneShootNotifyData();
 		}
 
 		public TdrError.ErrorType construct()
@@ -53,13 +51,17 @@ namespace protocol
 			{
 				return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
 			}
-			tdr_error = stFaceDirection.pack(ref destBuf, cutVer);
+			tdr_error = this.stAimPosition.pack(ref destBuf, cutVer);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;
 			}
-
-			tdr_error = stAimPosition.pack(ref destBuf, cutVer);
+			tdr_error = this.stFaceDirection.pack(ref destBuf, cutVer);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+			{
+				return tdr_error;
+			}
+			tdr_error = this.stShootData.pack(ref destBuf, cutVer);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;
@@ -91,13 +93,17 @@ namespace protocol
 			{
 				return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
 			}
-			tdr_error = stFaceDirection.unpack(ref srcBuf, cutVer);
+			tdr_error = this.stAimPosition.unpack(ref srcBuf, cutVer);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;
 			}
-
-			tdr_error = stAimPosition.unpack(ref srcBuf, cutVer);
+			tdr_error = this.stFaceDirection.unpack(ref srcBuf, cutVer);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+			{
+				return tdr_error;
+			}
+			tdr_error = this.stShootData.unpack(ref srcBuf, cutVer);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;

@@ -2,12 +2,9 @@ using tsf4g_tdr_csharp;
 
 namespace protocol
 {
-	/// <summary>
-	/// Carries the fields its callers use, in an order and with array bounds of its own: no file
-	/// of the project gives them.
-	/// </summary>
 	public class CSMatchShotDataCountReq : tsf4g_csharp_interface, IPackable, IUnpackable
 	{
+		public CSMatchShootStat[] astWeaponShootStat;
 		public int iCritCount;
 		public int iHitCount;
 		public int iShotCount;
@@ -18,6 +15,11 @@ namespace protocol
 
 		public CSMatchShotDataCountReq()
 		{
+			astWeaponShootStat = new CSMatchShootStat[32];
+			for (int i = 0; i < 32; i++)
+			{
+				astWeaponShootStat[i] = new CSMatchShootStat();
+			}
 		}
 
 		public TdrError.ErrorType construct()
@@ -53,25 +55,34 @@ namespace protocol
 			{
 				return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
 			}
-			tdr_error = destBuf.writeInt32(iCritCount);
+			if (this.astWeaponShootStat.Length < 32)
+			{
+				return TdrError.ErrorType.TDR_ERR_VAR_ARRAY_CONFLICT;
+			}
+			for (int i = 0; i < 32; i++)
+			{
+				tdr_error = this.astWeaponShootStat[i].pack(ref destBuf, cutVer);
+				if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+				{
+					return tdr_error;
+				}
+			}
+			tdr_error = destBuf.writeInt32(this.iCritCount);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;
 			}
-
-			tdr_error = destBuf.writeInt32(iHitCount);
+			tdr_error = destBuf.writeInt32(this.iHitCount);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;
 			}
-
-			tdr_error = destBuf.writeInt32(iShotCount);
+			tdr_error = destBuf.writeInt32(this.iShotCount);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;
 			}
-
-			tdr_error = destBuf.writeInt32(iSumDamage);
+			tdr_error = destBuf.writeInt32(this.iSumDamage);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;
@@ -103,25 +114,38 @@ namespace protocol
 			{
 				return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
 			}
-			tdr_error = srcBuf.readInt32(ref iCritCount);
+			if (this.astWeaponShootStat == null || this.astWeaponShootStat.Length < 32)
+			{
+				this.astWeaponShootStat = new CSMatchShootStat[32];
+			}
+			for (int i = 0; i < 32; i++)
+			{
+				if (this.astWeaponShootStat[i] == null)
+				{
+					this.astWeaponShootStat[i] = new CSMatchShootStat();
+				}
+				tdr_error = this.astWeaponShootStat[i].unpack(ref srcBuf, cutVer);
+				if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+				{
+					return tdr_error;
+				}
+			}
+			tdr_error = srcBuf.readInt32(ref this.iCritCount);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;
 			}
-
-			tdr_error = srcBuf.readInt32(ref iHitCount);
+			tdr_error = srcBuf.readInt32(ref this.iHitCount);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;
 			}
-
-			tdr_error = srcBuf.readInt32(ref iShotCount);
+			tdr_error = srcBuf.readInt32(ref this.iShotCount);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;
 			}
-
-			tdr_error = srcBuf.readInt32(ref iSumDamage);
+			tdr_error = srcBuf.readInt32(ref this.iSumDamage);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;

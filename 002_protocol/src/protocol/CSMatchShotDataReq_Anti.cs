@@ -2,24 +2,20 @@ using tsf4g_tdr_csharp;
 
 namespace protocol
 {
-	/// <summary>
-	/// Carries the fields its callers use, in an order and with array bounds of its own: no file
-	/// of the project gives them.
-	/// </summary>
 	public class CSMatchShotDataReq_Anti : tsf4g_csharp_interface, IPackable, IUnpackable
 	{
-		public byte bCurAmmoInCharge;
-		public int iWeaponResId;
 		public int iShotCount;
 		public CSMatchShootData_Anti[] astShotList;
+		public byte bCurAmmoInCharge;
+		public int iWeaponResId;
 
 		public static readonly uint BASEVERSION = 1;
 		public static readonly uint CURRVERSION = 1;
 
 		public CSMatchShotDataReq_Anti()
 		{
-			astShotList = new CSMatchShootData_Anti[5];
-			for (int i = 0; i < 5; i++)
+			astShotList = new CSMatchShootData_Anti[32];
+			for (int i = 0; i < 32; i++)
 			{
 				astShotList[i] = new CSMatchShootData_Anti();
 			}
@@ -58,43 +54,40 @@ namespace protocol
 			{
 				return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
 			}
-			tdr_error = destBuf.writeUInt8(bCurAmmoInCharge);
+			tdr_error = destBuf.writeInt32(this.iShotCount);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;
 			}
-
-			tdr_error = destBuf.writeInt32(iWeaponResId);
-			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
-			{
-				return tdr_error;
-			}
-
-			tdr_error = destBuf.writeInt32(iShotCount);
-			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
-			{
-				return tdr_error;
-			}
-
-			if (0 > iShotCount)
+			if ((long)this.iShotCount < 0)
 			{
 				return TdrError.ErrorType.TDR_ERR_MINUS_REFER_VALUE;
 			}
-			if (5 < iShotCount)
+			if ((long)this.iShotCount > 32)
 			{
 				return TdrError.ErrorType.TDR_ERR_REFER_SURPASS_COUNT;
 			}
-			if (astShotList.Length < iShotCount)
+			if (this.astShotList.Length < (int)this.iShotCount)
 			{
 				return TdrError.ErrorType.TDR_ERR_VAR_ARRAY_CONFLICT;
 			}
-			for (int i = 0; i < iShotCount; i++)
+			for (int i = 0; i < (int)this.iShotCount; i++)
 			{
-				tdr_error = astShotList[i].pack(ref destBuf, cutVer);
+				tdr_error = this.astShotList[i].pack(ref destBuf, cutVer);
 				if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 				{
 					return tdr_error;
 				}
+			}
+			tdr_error = destBuf.writeUInt8(this.bCurAmmoInCharge);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+			{
+				return tdr_error;
+			}
+			tdr_error = destBuf.writeInt32(this.iWeaponResId);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+			{
+				return tdr_error;
 			}
 			return tdr_error;
 		}
@@ -123,44 +116,44 @@ namespace protocol
 			{
 				return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
 			}
-			tdr_error = srcBuf.readUInt8(ref bCurAmmoInCharge);
+			tdr_error = srcBuf.readInt32(ref this.iShotCount);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;
 			}
-
-			tdr_error = srcBuf.readInt32(ref iWeaponResId);
-			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
-			{
-				return tdr_error;
-			}
-
-			tdr_error = srcBuf.readInt32(ref iShotCount);
-			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
-			{
-				return tdr_error;
-			}
-
-			if (0 > iShotCount)
+			if ((long)this.iShotCount < 0)
 			{
 				return TdrError.ErrorType.TDR_ERR_MINUS_REFER_VALUE;
 			}
-			if (5 < iShotCount)
+			if ((long)this.iShotCount > 32)
 			{
 				return TdrError.ErrorType.TDR_ERR_REFER_SURPASS_COUNT;
 			}
-			astShotList = new CSMatchShootData_Anti[iShotCount];
-			for (int i = 0; i < iShotCount; i++)
+			if (this.astShotList == null || this.astShotList.Length < (int)this.iShotCount)
 			{
-				astShotList[i] = new CSMatchShootData_Anti();
+				this.astShotList = new CSMatchShootData_Anti[32];
 			}
-			for (int i = 0; i < iShotCount; i++)
+			for (int i = 0; i < (int)this.iShotCount; i++)
 			{
-				tdr_error = astShotList[i].unpack(ref srcBuf, cutVer);
+				if (this.astShotList[i] == null)
+				{
+					this.astShotList[i] = new CSMatchShootData_Anti();
+				}
+				tdr_error = this.astShotList[i].unpack(ref srcBuf, cutVer);
 				if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 				{
 					return tdr_error;
 				}
+			}
+			tdr_error = srcBuf.readUInt8(ref this.bCurAmmoInCharge);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+			{
+				return tdr_error;
+			}
+			tdr_error = srcBuf.readInt32(ref this.iWeaponResId);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+			{
+				return tdr_error;
 			}
 			return tdr_error;
 		}

@@ -2,12 +2,9 @@ using tsf4g_tdr_csharp;
 
 namespace protocol
 {
-	/// <summary>
-	/// Carries the fields its callers use, in an order and with array bounds of its own: no file
-	/// of the project gives them.
-	/// </summary>
 	public class CSOflnEvtGetRes : tsf4g_csharp_interface, IPackable, IUnpackable
 	{
+		public CSOfflineEvent[] astEventList;
 		public int iNotReadNum;
 
 		public static readonly uint BASEVERSION = 1;
@@ -15,6 +12,11 @@ namespace protocol
 
 		public CSOflnEvtGetRes()
 		{
+			astEventList = new CSOfflineEvent[32];
+			for (int i = 0; i < 32; i++)
+			{
+				astEventList[i] = new CSOfflineEvent();
+			}
 		}
 
 		public TdrError.ErrorType construct()
@@ -50,7 +52,19 @@ namespace protocol
 			{
 				return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
 			}
-			tdr_error = destBuf.writeInt32(iNotReadNum);
+			if (this.astEventList.Length < 32)
+			{
+				return TdrError.ErrorType.TDR_ERR_VAR_ARRAY_CONFLICT;
+			}
+			for (int i = 0; i < 32; i++)
+			{
+				tdr_error = this.astEventList[i].pack(ref destBuf, cutVer);
+				if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+				{
+					return tdr_error;
+				}
+			}
+			tdr_error = destBuf.writeInt32(this.iNotReadNum);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;
@@ -82,7 +96,23 @@ namespace protocol
 			{
 				return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
 			}
-			tdr_error = srcBuf.readInt32(ref iNotReadNum);
+			if (this.astEventList == null || this.astEventList.Length < 32)
+			{
+				this.astEventList = new CSOfflineEvent[32];
+			}
+			for (int i = 0; i < 32; i++)
+			{
+				if (this.astEventList[i] == null)
+				{
+					this.astEventList[i] = new CSOfflineEvent();
+				}
+				tdr_error = this.astEventList[i].unpack(ref srcBuf, cutVer);
+				if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+				{
+					return tdr_error;
+				}
+			}
+			tdr_error = srcBuf.readInt32(ref this.iNotReadNum);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;

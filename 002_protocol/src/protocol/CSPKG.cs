@@ -4,11 +4,16 @@ namespace protocol
 {
 	public class CSPKG : tsf4g_csharp_interface, IPackable, IUnpackable
 	{
+		public CSPKGHEAD stHead;
+		public byte[] szBodyBuffer;
+
 		public static readonly uint BASEVERSION = 1;
 		public static readonly uint CURRVERSION = 1;
 
 		public CSPKG()
 		{
+			stHead = new CSPKGHEAD();
+			szBodyBuffer = new byte[65536];
 		}
 
 		public TdrError.ErrorType construct()
@@ -44,6 +49,31 @@ namespace protocol
 			{
 				return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
 			}
+			tdr_error = this.stHead.pack(ref destBuf, cutVer);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+			{
+				return tdr_error;
+			}
+			if ((long)this.stHead.dwBodyLen < 0)
+			{
+				return TdrError.ErrorType.TDR_ERR_MINUS_REFER_VALUE;
+			}
+			if ((long)this.stHead.dwBodyLen > 65536)
+			{
+				return TdrError.ErrorType.TDR_ERR_REFER_SURPASS_COUNT;
+			}
+			if (this.szBodyBuffer.Length < (int)this.stHead.dwBodyLen)
+			{
+				return TdrError.ErrorType.TDR_ERR_VAR_ARRAY_CONFLICT;
+			}
+			for (int i = 0; i < (int)this.stHead.dwBodyLen; i++)
+			{
+				tdr_error = destBuf.writeUInt8(this.szBodyBuffer[i]);
+				if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+				{
+					return tdr_error;
+				}
+			}
 			return tdr_error;
 		}
 
@@ -70,6 +100,31 @@ namespace protocol
 			if (BASEVERSION > cutVer)
 			{
 				return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
+			}
+			tdr_error = this.stHead.unpack(ref srcBuf, cutVer);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+			{
+				return tdr_error;
+			}
+			if ((long)this.stHead.dwBodyLen < 0)
+			{
+				return TdrError.ErrorType.TDR_ERR_MINUS_REFER_VALUE;
+			}
+			if ((long)this.stHead.dwBodyLen > 65536)
+			{
+				return TdrError.ErrorType.TDR_ERR_REFER_SURPASS_COUNT;
+			}
+			if (this.szBodyBuffer == null || this.szBodyBuffer.Length < (int)this.stHead.dwBodyLen)
+			{
+				this.szBodyBuffer = new byte[65536];
+			}
+			for (int i = 0; i < (int)this.stHead.dwBodyLen; i++)
+			{
+				tdr_error = srcBuf.readUInt8(ref this.szBodyBuffer[i]);
+				if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+				{
+					return tdr_error;
+				}
 			}
 			return tdr_error;
 		}

@@ -2,10 +2,6 @@ using tsf4g_tdr_csharp;
 
 namespace protocol
 {
-	/// <summary>
-	/// Carries the fields its callers use, in an order and with array bounds of its own: no file
-	/// of the project gives them.
-	/// </summary>
 	public class CSPVPModeControlPawnNtf : tsf4g_csharp_interface, IPackable, IUnpackable
 	{
 		public sbyte chIsNeedReborn;
@@ -53,25 +49,22 @@ namespace protocol
 			{
 				return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
 			}
-			tdr_error = destBuf.writeInt8(chIsNeedReborn);
+			tdr_error = destBuf.writeInt8(this.chIsNeedReborn);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;
 			}
-
-			tdr_error = destBuf.writeUInt32(dwInvincibleTime);
+			tdr_error = destBuf.writeUInt32(this.dwInvincibleTime);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;
 			}
-
-			tdr_error = destBuf.writeInt32(iSpawnCoverId);
+			tdr_error = destBuf.writeInt32(this.iSpawnCoverId);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;
 			}
-
-			tdr_error = destBuf.writeUInt16(wTargetCharId);
+			tdr_error = destBuf.writeUInt16(this.wTargetCharId);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;
@@ -103,25 +96,22 @@ namespace protocol
 			{
 				return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
 			}
-			tdr_error = srcBuf.readInt8(ref chIsNeedReborn);
+			tdr_error = srcBuf.readInt8(ref this.chIsNeedReborn);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;
 			}
-
-			tdr_error = srcBuf.readUInt32(ref dwInvincibleTime);
+			tdr_error = srcBuf.readUInt32(ref this.dwInvincibleTime);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;
 			}
-
-			tdr_error = srcBuf.readInt32(ref iSpawnCoverId);
+			tdr_error = srcBuf.readInt32(ref this.iSpawnCoverId);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;
 			}
-
-			tdr_error = srcBuf.readUInt16(ref wTargetCharId);
+			tdr_error = srcBuf.readUInt16(ref this.wTargetCharId);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;

@@ -2,28 +2,24 @@ using tsf4g_tdr_csharp;
 
 namespace protocol
 {
-	/// <summary>
-	/// Carries the fields its callers use, in an order and with array bounds of its own: no file
-	/// of the project gives them.
-	/// </summary>
 	public class CSPvpInGameReconnectReq : tsf4g_csharp_interface, IPackable, IUnpackable
 	{
 		public uint dwCliVer;
 		public int iCliProtoVer;
 		public int iHandShakeMagicNumber;
+		public CSVector3s stCurFaceDir;
+		public CSVector3s stCurPosition;
 		public ulong ullRoleId;
 		public ulong ullRoomId;
 		public ushort wCharactorId;
-		public CSVector3s stCurPosition;
-		public CSVector3s stCurFaceDir;
 
 		public static readonly uint BASEVERSION = 1;
 		public static readonly uint CURRVERSION = 1;
 
 		public CSPvpInGameReconnectReq()
 		{
-			stCurPosition = new CSVector3s();
 			stCurFaceDir = new CSVector3s();
+			stCurPosition = new CSVector3s();
 		}
 
 		public TdrError.ErrorType construct()
@@ -59,49 +55,42 @@ namespace protocol
 			{
 				return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
 			}
-			tdr_error = destBuf.writeUInt32(dwCliVer);
+			tdr_error = destBuf.writeUInt32(this.dwCliVer);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;
 			}
-
-			tdr_error = destBuf.writeInt32(iCliProtoVer);
+			tdr_error = destBuf.writeInt32(this.iCliProtoVer);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;
 			}
-
-			tdr_error = destBuf.writeInt32(iHandShakeMagicNumber);
+			tdr_error = destBuf.writeInt32(this.iHandShakeMagicNumber);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;
 			}
-
-			tdr_error = destBuf.writeUInt64(ullRoleId);
+			tdr_error = this.stCurFaceDir.pack(ref destBuf, cutVer);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;
 			}
-
-			tdr_error = destBuf.writeUInt64(ullRoomId);
+			tdr_error = this.stCurPosition.pack(ref destBuf, cutVer);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;
 			}
-
-			tdr_error = destBuf.writeUInt16(wCharactorId);
+			tdr_error = destBuf.writeUInt64(this.ullRoleId);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;
 			}
-
-			tdr_error = stCurPosition.pack(ref destBuf, cutVer);
+			tdr_error = destBuf.writeUInt64(this.ullRoomId);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;
 			}
-
-			tdr_error = stCurFaceDir.pack(ref destBuf, cutVer);
+			tdr_error = destBuf.writeUInt16(this.wCharactorId);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;
@@ -133,49 +122,42 @@ namespace protocol
 			{
 				return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
 			}
-			tdr_error = srcBuf.readUInt32(ref dwCliVer);
+			tdr_error = srcBuf.readUInt32(ref this.dwCliVer);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;
 			}
-
-			tdr_error = srcBuf.readInt32(ref iCliProtoVer);
+			tdr_error = srcBuf.readInt32(ref this.iCliProtoVer);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;
 			}
-
-			tdr_error = srcBuf.readInt32(ref iHandShakeMagicNumber);
+			tdr_error = srcBuf.readInt32(ref this.iHandShakeMagicNumber);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;
 			}
-
-			tdr_error = srcBuf.readUInt64(ref ullRoleId);
+			tdr_error = this.stCurFaceDir.unpack(ref srcBuf, cutVer);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;
 			}
-
-			tdr_error = srcBuf.readUInt64(ref ullRoomId);
+			tdr_error = this.stCurPosition.unpack(ref srcBuf, cutVer);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;
 			}
-
-			tdr_error = srcBuf.readUInt16(ref wCharactorId);
+			tdr_error = srcBuf.readUInt64(ref this.ullRoleId);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;
 			}
-
-			tdr_error = stCurPosition.unpack(ref srcBuf, cutVer);
+			tdr_error = srcBuf.readUInt64(ref this.ullRoomId);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;
 			}
-
-			tdr_error = stCurFaceDir.unpack(ref srcBuf, cutVer);
+			tdr_error = srcBuf.readUInt16(ref this.wCharactorId);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;

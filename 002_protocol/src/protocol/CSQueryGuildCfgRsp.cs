@@ -2,10 +2,6 @@ using tsf4g_tdr_csharp;
 
 namespace protocol
 {
-	/// <summary>
-	/// Carries the fields its callers use, in an order and with array bounds of its own: no file
-	/// of the project gives them.
-	/// </summary>
 	public class CSQueryGuildCfgRsp : tsf4g_csharp_interface, IPackable, IUnpackable
 	{
 		public int iApplyGuildDailyLimit;
@@ -56,43 +52,37 @@ namespace protocol
 			{
 				return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
 			}
-			tdr_error = destBuf.writeInt32(iApplyGuildDailyLimit);
+			tdr_error = destBuf.writeInt32(this.iApplyGuildDailyLimit);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;
 			}
-
-			tdr_error = destBuf.writeInt32(iApplyGuildMemberLimit);
+			tdr_error = destBuf.writeInt32(this.iApplyGuildMemberLimit);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;
 			}
-
-			tdr_error = destBuf.writeInt32(iCreateGuildGemConsum);
+			tdr_error = destBuf.writeInt32(this.iCreateGuildGemConsum);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;
 			}
-
-			tdr_error = destBuf.writeInt32(iCreateGuildGoldConsum);
+			tdr_error = destBuf.writeInt32(this.iCreateGuildGoldConsum);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;
 			}
-
-			tdr_error = destBuf.writeInt32(iCreateGuildLevelLimit);
+			tdr_error = destBuf.writeInt32(this.iCreateGuildLevelLimit);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;
 			}
-
-			tdr_error = destBuf.writeInt32(iDilatationNumPerCard);
+			tdr_error = destBuf.writeInt32(this.iDilatationNumPerCard);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;
 			}
-
-			tdr_error = destBuf.writeInt32(iGuildMemberNumLimit);
+			tdr_error = destBuf.writeInt32(this.iGuildMemberNumLimit);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;
@@ -124,43 +114,37 @@ namespace protocol
 			{
 				return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
 			}
-			tdr_error = srcBuf.readInt32(ref iApplyGuildDailyLimit);
+			tdr_error = srcBuf.readInt32(ref this.iApplyGuildDailyLimit);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;
 			}
-
-			tdr_error = srcBuf.readInt32(ref iApplyGuildMemberLimit);
+			tdr_error = srcBuf.readInt32(ref this.iApplyGuildMemberLimit);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;
 			}
-
-			tdr_error = srcBuf.readInt32(ref iCreateGuildGemConsum);
+			tdr_error = srcBuf.readInt32(ref this.iCreateGuildGemConsum);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;
 			}
-
-			tdr_error = srcBuf.readInt32(ref iCreateGuildGoldConsum);
+			tdr_error = srcBuf.readInt32(ref this.iCreateGuildGoldConsum);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;
 			}
-
-			tdr_error = srcBuf.readInt32(ref iCreateGuildLevelLimit);
+			tdr_error = srcBuf.readInt32(ref this.iCreateGuildLevelLimit);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;
 			}
-
-			tdr_error = srcBuf.readInt32(ref iDilatationNumPerCard);
+			tdr_error = srcBuf.readInt32(ref this.iDilatationNumPerCard);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;
 			}
-
-			tdr_error = srcBuf.readInt32(ref iGuildMemberNumLimit);
+			tdr_error = srcBuf.readInt32(ref this.iGuildMemberNumLimit);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;

@@ -2,23 +2,19 @@ using tsf4g_tdr_csharp;
 
 namespace protocol
 {
-	/// <summary>
-	/// Carries the fields its callers use, in an order and with array bounds of its own: no file
-	/// of the project gives them.
-	/// </summary>
 	public class CSUsrVipGiftGetRsp : tsf4g_csharp_interface, IPackable, IUnpackable
 	{
-		public int iErrNo;
 		public int iItemCount;
 		public ItemNode[] astItemInfo;
+		public int iErrNo;
 
 		public static readonly uint BASEVERSION = 1;
 		public static readonly uint CURRVERSION = 1;
 
 		public CSUsrVipGiftGetRsp()
 		{
-			astItemInfo = new ItemNode[5];
-			for (int i = 0; i < 5; i++)
+			astItemInfo = new ItemNode[32];
+			for (int i = 0; i < 32; i++)
 			{
 				astItemInfo[i] = new ItemNode();
 			}
@@ -57,37 +53,35 @@ namespace protocol
 			{
 				return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
 			}
-			tdr_error = destBuf.writeInt32(iErrNo);
+			tdr_error = destBuf.writeInt32(this.iItemCount);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;
 			}
-
-			tdr_error = destBuf.writeInt32(iItemCount);
-			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
-			{
-				return tdr_error;
-			}
-
-			if (0 > iItemCount)
+			if ((long)this.iItemCount < 0)
 			{
 				return TdrError.ErrorType.TDR_ERR_MINUS_REFER_VALUE;
 			}
-			if (5 < iItemCount)
+			if ((long)this.iItemCount > 32)
 			{
 				return TdrError.ErrorType.TDR_ERR_REFER_SURPASS_COUNT;
 			}
-			if (astItemInfo.Length < iItemCount)
+			if (this.astItemInfo.Length < (int)this.iItemCount)
 			{
 				return TdrError.ErrorType.TDR_ERR_VAR_ARRAY_CONFLICT;
 			}
-			for (int i = 0; i < iItemCount; i++)
+			for (int i = 0; i < (int)this.iItemCount; i++)
 			{
-				tdr_error = astItemInfo[i].pack(ref destBuf, cutVer);
+				tdr_error = this.astItemInfo[i].pack(ref destBuf, cutVer);
 				if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 				{
 					return tdr_error;
 				}
+			}
+			tdr_error = destBuf.writeInt32(this.iErrNo);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+			{
+				return tdr_error;
 			}
 			return tdr_error;
 		}
@@ -116,38 +110,39 @@ namespace protocol
 			{
 				return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
 			}
-			tdr_error = srcBuf.readInt32(ref iErrNo);
+			tdr_error = srcBuf.readInt32(ref this.iItemCount);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;
 			}
-
-			tdr_error = srcBuf.readInt32(ref iItemCount);
-			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
-			{
-				return tdr_error;
-			}
-
-			if (0 > iItemCount)
+			if ((long)this.iItemCount < 0)
 			{
 				return TdrError.ErrorType.TDR_ERR_MINUS_REFER_VALUE;
 			}
-			if (5 < iItemCount)
+			if ((long)this.iItemCount > 32)
 			{
 				return TdrError.ErrorType.TDR_ERR_REFER_SURPASS_COUNT;
 			}
-			astItemInfo = new ItemNode[iItemCount];
-			for (int i = 0; i < iItemCount; i++)
+			if (this.astItemInfo == null || this.astItemInfo.Length < (int)this.iItemCount)
 			{
-				astItemInfo[i] = new ItemNode();
+				this.astItemInfo = new ItemNode[32];
 			}
-			for (int i = 0; i < iItemCount; i++)
+			for (int i = 0; i < (int)this.iItemCount; i++)
 			{
-				tdr_error = astItemInfo[i].unpack(ref srcBuf, cutVer);
+				if (this.astItemInfo[i] == null)
+				{
+					this.astItemInfo[i] = new ItemNode();
+				}
+				tdr_error = this.astItemInfo[i].unpack(ref srcBuf, cutVer);
 				if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 				{
 					return tdr_error;
 				}
+			}
+			tdr_error = srcBuf.readInt32(ref this.iErrNo);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+			{
+				return tdr_error;
 			}
 			return tdr_error;
 		}

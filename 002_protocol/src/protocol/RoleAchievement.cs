@@ -2,22 +2,18 @@ using tsf4g_tdr_csharp;
 
 namespace protocol
 {
-	/// <summary>
-	/// Carries the fields its callers use, in an order and with array bounds of its own: no file
-	/// of the project gives them.
-	/// </summary>
 	public class RoleAchievement : tsf4g_csharp_interface, IPackable, IUnpackable
 	{
-		public short nNum;
 		public OneAchievement[] astAchievements;
+		public short nNum;
 
 		public static readonly uint BASEVERSION = 1;
 		public static readonly uint CURRVERSION = 1;
 
 		public RoleAchievement()
 		{
-			astAchievements = new OneAchievement[100];
-			for (int i = 0; i < 100; i++)
+			astAchievements = new OneAchievement[32];
+			for (int i = 0; i < 32; i++)
 			{
 				astAchievements[i] = new OneAchievement();
 			}
@@ -56,31 +52,22 @@ namespace protocol
 			{
 				return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
 			}
-			tdr_error = destBuf.writeInt16(nNum);
-			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
-			{
-				return tdr_error;
-			}
-
-			if (0 > nNum)
-			{
-				return TdrError.ErrorType.TDR_ERR_MINUS_REFER_VALUE;
-			}
-			if (100 < nNum)
-			{
-				return TdrError.ErrorType.TDR_ERR_REFER_SURPASS_COUNT;
-			}
-			if (astAchievements.Length < nNum)
+			if (this.astAchievements.Length < 32)
 			{
 				return TdrError.ErrorType.TDR_ERR_VAR_ARRAY_CONFLICT;
 			}
-			for (int i = 0; i < nNum; i++)
+			for (int i = 0; i < 32; i++)
 			{
-				tdr_error = astAchievements[i].pack(ref destBuf, cutVer);
+				tdr_error = this.astAchievements[i].pack(ref destBuf, cutVer);
 				if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 				{
 					return tdr_error;
 				}
+			}
+			tdr_error = destBuf.writeInt16(this.nNum);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+			{
+				return tdr_error;
 			}
 			return tdr_error;
 		}
@@ -109,32 +96,26 @@ namespace protocol
 			{
 				return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
 			}
-			tdr_error = srcBuf.readInt16(ref nNum);
-			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+			if (this.astAchievements == null || this.astAchievements.Length < 32)
 			{
-				return tdr_error;
+				this.astAchievements = new OneAchievement[32];
 			}
-
-			if (0 > nNum)
+			for (int i = 0; i < 32; i++)
 			{
-				return TdrError.ErrorType.TDR_ERR_MINUS_REFER_VALUE;
-			}
-			if (100 < nNum)
-			{
-				return TdrError.ErrorType.TDR_ERR_REFER_SURPASS_COUNT;
-			}
-			astAchievements = new OneAchievement[nNum];
-			for (int i = 0; i < nNum; i++)
-			{
-				astAchievements[i] = new OneAchievement();
-			}
-			for (int i = 0; i < nNum; i++)
-			{
-				tdr_error = astAchievements[i].unpack(ref srcBuf, cutVer);
+				if (this.astAchievements[i] == null)
+				{
+					this.astAchievements[i] = new OneAchievement();
+				}
+				tdr_error = this.astAchievements[i].unpack(ref srcBuf, cutVer);
 				if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 				{
 					return tdr_error;
 				}
+			}
+			tdr_error = srcBuf.readInt16(ref this.nNum);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+			{
+				return tdr_error;
 			}
 			return tdr_error;
 		}
