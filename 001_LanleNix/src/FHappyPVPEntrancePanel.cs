@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
+using protocol;
 
 /// <summary>
 /// Entrance panel for the casual versus modes. The solo buttons start a match right away, and the

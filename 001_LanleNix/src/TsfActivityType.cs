@@ -1,0 +1,7 @@
+/// <summary>
+/// Activity types of the lottery discount.
+/// </summary>
+public enum TsfActivityType
+{
+    TsfActivityTypeAddLotteryDisCount = (int)protocol.WFActivityType.ACTIVITY_TYPE_CLOTTERY_DISCOUNT,
+}
