@@ -174,7 +174,7 @@ public class AtomAttackMovePosition : FKAction
                 float aimX = myAnimator.GetFloat("AimX");
                 float aimY = myAnimator.GetFloat("AimY");
 
-                if (aiController.GetCurAimXAndAimY(targetPawn.GetController().gameObject, out finalX, out fisalY ))
+                if (aiController.GetCurAimXAndAimY(targetPawn.GetController().gameObject, ref finalX, ref fisalY ))
                 {
                     if (!IsShooting)
                     {

@@ -257,7 +257,7 @@ public class AttackMoveToPos : FKAction
         // is checked every tick, so a new target resumes fire on a later tick.
         if (curAttackTargetPawn != null && !curAttackTargetPawn.isDead)
         {
-            if (aiController.GetCurAimXAndAimY(aiController.curAttackTarget, out AimX, out AimY, false))
+            if (aiController.GetCurAimXAndAimY(aiController.curAttackTarget, ref AimX, ref AimY, false))
             {
                 // Speed and state change only on the change into attacking, not on every tick.
                 if (!isAttacking && myWeaponManager != null && myWeaponManager.currentWeapon != null)

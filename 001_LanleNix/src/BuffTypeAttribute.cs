@@ -6,9 +6,9 @@ using System;
 [AttributeUsage(AttributeTargets.Class, Inherited = true)]
 public class BuffTypeAttribute : Attribute
 {
-    public BuffTargetType targetType;
+    public EBufTargetType targetType;
 
-    public BuffTypeAttribute(BuffTargetType type)
+    public BuffTypeAttribute(EBufTargetType type)
     {
         targetType = type;
     }

@@ -19,4 +19,6 @@ public enum DamageType
     DAMAGETYPE_HOWITZER = 13,//榴弹
     DAMAGETYPE_AVATAR_DAMAGE = 14,//地图物件攻击
     DAMAGETYPE_IMPACT = 15,//冲击伤害
+    DamageType_DefenseMagic = 16,
+    DamageType_BulletDDZ = 17,
 }

@@ -1181,7 +1181,7 @@ public class FAIController : FController, ICreateUnitMonitor
     /// returns false without writing new aim values. If the change is smaller than TOLERATE_VALUE,
     /// the current animator value is kept so the aim does not jitter.
     /// </summary>
-    public bool GetCurAimXAndAimY(GameObject target, ref float outAimX, ref float outAimY, bool autoAdjustToTarget)
+    public bool GetCurAimXAndAimY(GameObject target, ref float outAimX, ref float outAimY, bool autoAdjustToTarget = true)
     {
         float outX = myAnimator.GetFloat("AimX");
         float outY = myAnimator.GetFloat("AimY");

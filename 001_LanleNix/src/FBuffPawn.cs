@@ -38,7 +38,7 @@ public class FBuffPawn : FBuffBase
         tdrStruct.BuffModification buffModification;
         FPawn pawn = null;
         FPawn srcPawn = null;
-        if (buffCfg.iSubType == (int)BuffSubType.BST_INVINCIBLE)
+        if (buffCfg.iSubType == BUFF_SUBTYPE.BST_INVINCIBLE)
         {
             pawn = GetBuffTarget() as FPawn;
             if (pawn != null && pawn.IsPlayerControlledPawn() && FGameManager.Instance != null )
@@ -395,7 +395,7 @@ public class FBuffPawn : FBuffBase
     //是无敌Buff啊。。。
     public override bool IsInvincibleBuff()
     {
-        if (buffCfg != null && buffCfg.iSubType == (int)BuffSubType.BST_INVINCIBLE)
+        if (buffCfg != null && buffCfg.iSubType == BUFF_SUBTYPE.BST_INVINCIBLE)
         {
             return true;
         }

@@ -3,7 +3,7 @@ using UnityEngine;
 /// <summary>
 /// Buff作用在武器上.
 /// </summary>
-[BuffTypeAttribute(BuffTargetType.E_BuffTarget_Weapon)]
+[BuffTypeAttribute(EBufTargetType.BF_Weapon)]
 public class FBuffWeapon : FBuffBase
 {
     /// <summary>

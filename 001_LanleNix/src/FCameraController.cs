@@ -917,7 +917,7 @@ public class FCameraController : MonoBehaviour, IEventListener
         return angle;
     }
 
-    public void ChangeFOV(float NewDesiredFOV, bool mannul, float manualTime)
+    public void ChangeFOV(float NewDesiredFOV, bool mannul = false, float manualTime = 1f)
     {
         if (this.bFOVDisable)
         {

@@ -725,7 +725,7 @@ public abstract class FController : MonoBehaviour, IEventListener
     /// <summary>
     /// 使用技能
     /// </summary>
-    public virtual float UseSkillByIndex(int skillIndex, GameObject target)
+    public virtual float UseSkillByIndex(int skillIndex, GameObject target = null)
     {
         // When the skill is unavailable, 0 is returned instead of calling use.
         if (!myWeaponManager.CanUseSkillByIndex(skillIndex))
@@ -1345,7 +1345,7 @@ public abstract class FController : MonoBehaviour, IEventListener
     {
     }
 
-    public virtual void TransportToBunker(FBunker targetBunker, float offsetTime, bool isShowTransferEffect)
+    public virtual void TransportToBunker(FBunker targetBunker, float offsetTime = 0f, bool isShowTransferEffect = false)
     {
     }
 

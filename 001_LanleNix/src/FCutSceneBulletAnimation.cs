@@ -184,7 +184,7 @@ public class FCutSceneBulletAnimation : FCutSceneAnimationBase
     /// </summary>
     public void RealEnd()
     {
-        FGameRoot.rootEventDispatcher.FireSynchorEvent(2643u, new PlayerShowUIEvent(isshow: true));
+        FGameRoot.rootEventDispatcher.FireSynchorEvent(2643u, new PlayerShowUIEvent(true));
         FGameRoot.rootEventDispatcher.FireSynchorEvent(2710u);
         cameraObject.transform.parent = defaultParent;
         if (trigger != null)

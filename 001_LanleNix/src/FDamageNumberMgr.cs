@@ -1,16 +1,5 @@
 using UnityEngine;
 
-public enum DamageNumberType
-{
-		TEXT_COMMSHOT,
-		TEXT_CRITSHOT,
-		TEXT_HEADSHOT,
-		TEXT_PARALLEL,
-		TEXT_PARALLEL_ICE,
-		TEXT_PARALLEL_DRAGON,
-		TEXT_PARALLEL_T2
-}
-
 //伤害数字管理类：挂到玩家或者怪物上
 public class FDamageNumberMgr : MonoBehaviour
 {

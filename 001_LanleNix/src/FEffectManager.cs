@@ -255,16 +255,16 @@ public class FEffectManager
     {
         switch (syncSkillEffect.chOperation)
         {
-            case (sbyte)SkillEffect.SkillEffect_Damage:
+            case (sbyte)SkillEffectType.SkillEffectType_Damage:
                 ExecuteEffectDamage(syncSkillEffect.wCharaterId, syncSkillEffect.dwSkillID, syncSkillEffect.stSkillEffect.stSkillEffectDamage);
                 break;
-            case (sbyte)SkillEffect.SkillEffect_AreaDamage:
+            case (sbyte)SkillEffectType.SkillEffectType_AreaDamage:
                 ExecuteEffectAreaDamage(syncSkillEffect.wCharaterId, syncSkillEffect.dwSkillID, syncSkillEffect.stSkillEffect.stSkillEffectAreaDamage);
                 break;
-            case (sbyte)SkillEffect.SkillEffect_AddHp:
+            case (sbyte)SkillEffectType.SkillEffectType_Add_Hp:
                 ExecuteEffectAddHp(syncSkillEffect.wCharaterId, syncSkillEffect.dwSkillID, syncSkillEffect.stSkillEffect.stSkillEffectAddHp);
                 break;
-            case (sbyte)SkillEffect.SkillEffect_ShoutOff:
+            case (sbyte)SkillEffectType.SkillEffectType_SkillBreak:
                 break;
             default:
                 break;

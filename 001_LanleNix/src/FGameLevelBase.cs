@@ -204,7 +204,7 @@ public class FGameLevelBase : MonoBehaviour, IEventListener {
     {
     }
 
-    public void SendInLevelEvent(int eventID, ushort unitId)
+    public void SendInLevelEvent(int eventID, ushort unitId = 0)
     {
         InLevelEvent evt = new InLevelEvent(eventID, gameObject, unitId);
         FGameRoot.rootEventDispatcher.FireSynchorEvent(GameLogicEventDefs.TaskLevel_InLevelEvent, evt, null);

@@ -314,7 +314,7 @@ public class FLevelInfo : MonoBehaviour {
                 // Left Top
                 int activeUid = FRoleManager.Instance.GetActiveRoleGID();
                 FTempRoleData tempData = FRoleManager.Instance.FindSingleRoleData(activeUid);
-                PlayListDetail tempDetail = StorageModule.Instance.GetPlayerWeaponTakenInfo(activeUid);
+                protocol.PlayListDetail tempDetail = StorageModule.Instance.GetPlayerWeaponTakenInfo(activeUid);
 
                 if(tempData != null) {
                     if(tempData.attrCalculator.BattlePower >= info.recommCombat) {

@@ -1399,7 +1399,7 @@ public class FOfflinePlayerAIController : FAIController
 
         if (myAnimator != null)
         {
-            myAnimator.SetInteger("SlideDir", (Int32)FPlayerController.SlideDir.NoSlide);
+            myAnimator.SetInteger("SlideDir", (Int32)FPlayerController.MoveDir.MoveDir_None);
             myAnimator.speed = 1;
         }
         charController = GetComponentInChildren<CharacterController>();
@@ -2149,7 +2149,7 @@ public class FOfflinePlayerAIController : FAIController
         return true;
     }
 
-    public override void TransportToBunker(FBunker targetBunker, Single offsetTime, Boolean isShowTransferEffect)
+    public override void TransportToBunker(FBunker targetBunker, Single offsetTime = 0f, Boolean isShowTransferEffect = false)
     {
         if (curBt != null)
         {

@@ -2105,7 +2105,7 @@ public class FPawn : MonoBehaviour, IEventListener
 	///  指挥官实战模式中, 船员复活完之后, 船员会呆在原地不动, 同时血条消失, 
 	///  鉴于出生点会动态更改, 故不采用原有的Rescued方式, 3秒消失且不复活
 	/// </summary>
-	virtual public void Disappear(bool imd, EPoolType pool = EPoolType.Unit)
+	virtual public void Disappear(bool imd = false, EPoolType pool = EPoolType.Unit)
 	{
 		isDead = true;
 
@@ -3015,7 +3015,7 @@ public class FPawn : MonoBehaviour, IEventListener
 			//这里要给服务器发送请求，如果是玩家自己主动爆炸的，则要发送技能到服务器；其它是npc被炸死，则需要通知服务器这里的爆炸伤害
 			if (null != killer && null != killer.controller && null != killer.controller.actionSender)
 			{
-				killer.controller.actionSender.SendSkillResult((int)GetPawnExploreSkillResult(), damageType, skillResultList, this.transform.position, 1);
+				killer.controller.actionSender.SendSkillResult((int)GetPawnExploreSkillResult(), (protocol.CSDamageType)damageType, skillResultList, this.transform.position, 1);
 			}
 
 			if (null != killer)

@@ -3284,7 +3284,7 @@ public class FPlayerController : FController, ICreateUnitMonitor
 		CameraController.ViberateCamera(MaxVibratePitch, MinVibratePitch, VibrateFrequency, VibrateFadeFactor, VibrateFadeRange);
 	}
 
-	public void PlaySound(AudioClip soundEvent, float soundVolume)
+	public void PlaySound(AudioClip soundEvent, float soundVolume = 1f)
 	{
         if (!FGlobalMiscData.IsPlaySound)       //音乐音效总开关关闭，立即返回
         {
@@ -3696,7 +3696,7 @@ public class FPlayerController : FController, ICreateUnitMonitor
 		return true;
 	}
 
-    public override void TransportToBunker(FBunker bunker, float offsetTime, bool isShowTransferEffect)
+    public override void TransportToBunker(FBunker bunker, float offsetTime = 0f, bool isShowTransferEffect = false)
     {
         if (bunker == null)
         {

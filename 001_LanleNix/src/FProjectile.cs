@@ -174,7 +174,7 @@ public class FProjectile : MonoBehaviour
             RaycastHit[] hits = Physics.RaycastAll(transform.position, Vector3.down,5f);
             if (null != hits)
             {
-                for (var i = 0 ,maxCount = hits.Length;i < maxCount;++i)
+                for (int i = 0 ,maxCount = hits.Length;i < maxCount;++i)
                 {
                     var temp = hits[i];
                     if (temp.collider.gameObject.layer == LayerMask.NameToLayer("Floor"))
@@ -1123,7 +1123,7 @@ public class FProjectile : MonoBehaviour
         // Runs through Invoke by name. Renaming it would silently break the delayed path.
         projRigidBody.Sleep();
     }
-    protected void DisableRigidBody(bool immediately)
+    protected void DisableRigidBody(bool immediately = false)
     {
         if (projRigidBody != null)
         {

@@ -623,16 +623,16 @@ public class FUnitTypeHelper
 
         soldierBases = new List<tdrStruct.ResSoldierBase>();
 
-        AddSoldierType((int)EUnitType.InfantryType, resRandomSoldierTypeSet.Infantry);
-        AddSoldierType((int)EUnitType.GreadenadeType, resRandomSoldierTypeSet.Grenade);
-        AddSoldierType((int)EUnitType.AssultType, resRandomSoldierTypeSet.Assult);
-        AddSoldierType((int)EUnitType.CureType, resRandomSoldierTypeSet.Cure);
-        AddSoldierType((int)EUnitType.SniperType, resRandomSoldierTypeSet.Sniper);
-        AddSoldierType((int)EUnitType.RPGSniperType, resRandomSoldierTypeSet.RPGSniper);
-        AddSoldierType((int)EUnitType.ShotgunType, resRandomSoldierTypeSet.Shotgun);
-        AddSoldierType((int)EUnitType.GreadenadeShotGunType, resRandomSoldierTypeSet.GrenadeShotgun);
-        AddSoldierType((int)EUnitType.ExploseDogType, resRandomSoldierTypeSet.ExplosionDog);
-        AddSoldierType((int)EUnitType.EnginnerType, resRandomSoldierTypeSet.Enginner);
+        AddSoldierType((int)EUnitType.EUnitType_Infantry, resRandomSoldierTypeSet.Infantry);
+        AddSoldierType((int)EUnitType.EUnitType_Grenade, resRandomSoldierTypeSet.Grenade);
+        AddSoldierType((int)EUnitType.EUnitType_Assult, resRandomSoldierTypeSet.Assult);
+        AddSoldierType((int)EUnitType.EUnitType_Cure, resRandomSoldierTypeSet.Cure);
+        AddSoldierType((int)EUnitType.EUnitType_Sniper, resRandomSoldierTypeSet.Sniper);
+        AddSoldierType((int)EUnitType.EUnitType_RPG_Sniper, resRandomSoldierTypeSet.RPGSniper);
+        AddSoldierType((int)EUnitType.EUnitType_Shotgun, resRandomSoldierTypeSet.Shotgun);
+        AddSoldierType((int)EUnitType.EUnitType_Grenade_Shotgun, resRandomSoldierTypeSet.GrenadeShotgun);
+        AddSoldierType((int)EUnitType.EUnitType_Explosion_Dog, resRandomSoldierTypeSet.ExplosionDog);
+        AddSoldierType((int)EUnitType.EUnitType_Enginner, resRandomSoldierTypeSet.Enginner);
     }
 
     public void InitVehicleBase(RecordTable<tdrStruct.ResVehicleBase> vehicleBaseTable)
@@ -695,9 +695,9 @@ public class FUnitTypeHelper
 
         vehicleBases = new List<tdrStruct.ResVehicleBase>();
 
-        AddVehicleType((int)EUnitType.HeilicopterType, resRandomVehicleTypeSet.Heilicopter);
-        AddVehicleType((int)EUnitType.TruckType, resRandomVehicleTypeSet.Truck);
-        AddVehicleType((int)EUnitType.TankType, resRandomVehicleTypeSet.Tank);
-        AddVehicleType((int)EUnitType.ArmoredCarType, resRandomVehicleTypeSet.ArmoredCar);
+        AddVehicleType((int)EUnitType.EUnitType_Heilicopter, resRandomVehicleTypeSet.Heilicopter);
+        AddVehicleType((int)EUnitType.EUnitType_Truck, resRandomVehicleTypeSet.Truck);
+        AddVehicleType((int)EUnitType.EUnitType_Tank, resRandomVehicleTypeSet.Tank);
+        AddVehicleType((int)EUnitType.EUnitType_Armored_Car, resRandomVehicleTypeSet.ArmoredCar);
     }
 }

@@ -1384,7 +1384,7 @@ public class FSimulateController : FController
         moveStartServerTime = moveInfo.moveStartTime;
     }
 
-    public override void TransportToBunker(FBunker targetBunker, float offsetTime, bool isShowTransferEffect)
+    public override void TransportToBunker(FBunker targetBunker, float offsetTime = 0f, bool isShowTransferEffect = false)
     {
         isBunkerMoving = false;
 

@@ -83,7 +83,7 @@ public class FVehicleExplosion : FVehicle
     }
 
 
-    public override void Suicide(SuicideReason reason)
+    public override void Suicide(protocol.SuicideReason reason)
     {
         // Killer is set before dying so that death counts as a self-kill.
         killer = this;

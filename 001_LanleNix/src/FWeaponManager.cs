@@ -1327,7 +1327,7 @@ public class FWeaponManager : MonoBehaviour, IEventListener
     /// <summary>
     /// Only new-style skills are broken here, and the sender is not used.
     /// </summary>
-    public void StopAllSkill(GameObject sender)
+    public void StopAllSkill(GameObject sender = null)
     {
         var tempSkillListCount = skillList.Count;
         for (int tempIndex = 0; tempIndex < tempSkillListCount; ++tempIndex)

@@ -318,7 +318,7 @@ public class UnitDiedEvent
     /// </summary>
     public FPawn owner; //杀敌者      
     public float timeStamp;
-    public UnitDiedEvent(UnitType identifier, GameObject sender, FPawn owner)
+    public UnitDiedEvent(UnitType identifier, GameObject sender, FPawn owner = null)
     {
         this.identifier = identifier;
         this.sender = sender;

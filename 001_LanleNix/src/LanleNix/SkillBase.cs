@@ -163,7 +163,7 @@ namespace LanleNix{
         /// damage, cooldown and duration from skillData. With null skillData the inspector values
         /// stay.
         /// </summary>
-        public virtual void Init(FPawn pawn, Animator animator, ResSkillBase skillData, int skillPower, int index, int skillType)
+        public virtual void Init(FPawn pawn, Animator animator, ResSkillBase skillData, int skillPower, int index = 0, int skillType = 0)
         {
             skillEnv.skillCastTimes = 0;
             OwnerPawn = pawn;

@@ -1,0 +1,9 @@
+/// <summary>
+/// The target types a buff class declares with BuffTypeAttribute (inside the buff classes
+/// BuffTargetType names the buff's own target type).
+/// </summary>
+public enum EBufTargetType
+{
+    BF_Pawn = (int)BuffTargetType.E_BuffTarget_Player,
+    BF_Weapon = (int)BuffTargetType.E_BuffTarget_Weapon,
+}
