@@ -1,9 +1,7 @@
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
-using FARPSecurity;
 using protocol;
-using StorageInfo = protocol.StorageInfo;
 using PathologicalGames;
 
 public class FChallengeNewManager : MonoBehaviour, IEventListener

@@ -3,7 +3,6 @@ using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
 using protocol;
-using XUtliPoolLib;
 
 /// <summary>
 /// 心跳类，处理房间服务器和PvpSvr的心跳
@@ -199,7 +198,7 @@ public class FHeartBeater
         else
         {
             // In team games before the countdown, a 10 s interval is used.
-            if (FGlobalMiscData.Instance.IsTeamGame() && FPVPManger.Instance.PlayerState < FPVPManger.EPVPPlayerState.eCountDown)
+            if (FGlobalMiscData.Instance.IsTeamGame() && FPVPManger.Instance.PlayerState < EMatchPlayerState.MATCH_PLAYER_STATE_INGAME)
             {
                 return 10000;
             }

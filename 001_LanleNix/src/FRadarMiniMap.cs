@@ -1,4 +1,3 @@
-using protocol.support.version;
 using System;
 using UnityEngine;
 

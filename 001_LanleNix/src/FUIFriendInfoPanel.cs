@@ -1,7 +1,6 @@
 using UnityEngine;
 using protocol;
 using tsf4g_tdr_csharp;
-using ASpeedGame.Data.GameMode;
 using tdrStruct;
 
 public class FUIFriendInfoPanel : MonoBehaviour
