@@ -31,4 +31,5 @@ public enum DamageNumberType
     TEXT_PARALLEL_ICE = 4,
     TEXT_PARALLEL_DRAGON = 5,
     TEXT_PARALLEL_T2 = 6,
+    TEXT_EXCRITSHOT = 7,
 }

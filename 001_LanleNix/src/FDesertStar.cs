@@ -1148,7 +1148,7 @@ public class FDesertStar : MonoBehaviour
     /// Vehicle levels also track main-hand reloads as gun reloads and off-hand reloads as rocket
     /// reloads. The infantry reload figures are still updated too.
     /// </summary>
-    public void OnPlayerReloadStateChanged(bool bStartReload, bool isReloadSuccess, float weaponReloadTime, bool isMainHand, int fillAmmoCount)
+    public void OnPlayerReloadStateChanged(bool bStartReload, bool isReloadSuccess, float weaponReloadTime, bool isMainHand, int fillAmmoCount = 0)
     {
         if (FGlobalMiscData.Instance.IsVehicleLevel())
         {
@@ -1981,7 +1981,7 @@ public class FDesertStar : MonoBehaviour
     /// The player hit check needs FPlayerController.Instance and MyPawn to exist whenever a hit
     /// target has an id of 8000 or more.
     /// </summary>
-    public void OnMonsterAttack(int finalDamage, int hitTargetId, bool isBoss, bool isPretrateDamage, int mutiRaycastIndex, bool isSkillAttack)
+    public void OnMonsterAttack(int finalDamage, int hitTargetId, bool isBoss, bool isPretrateDamage = false, int mutiRaycastIndex = 0, bool isSkillAttack = false)
     {
         if (hitTargetId >= 8000)
         {

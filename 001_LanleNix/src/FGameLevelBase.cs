@@ -210,7 +210,7 @@ public class FGameLevelBase : MonoBehaviour, IEventListener {
         FGameRoot.rootEventDispatcher.FireSynchorEvent(GameLogicEventDefs.TaskLevel_InLevelEvent, evt, null);
     }
 
-    public void DelaySendInLevelEvent(int eventID, float delayTime,ushort ownerUnitId)
+    public void DelaySendInLevelEvent(int eventID, float delayTime,ushort ownerUnitId = 0)
     {
         StartCoroutine(RealDelaySendInLevelEvent(eventID, delayTime,ownerUnitId));
     }

@@ -87,7 +87,7 @@ public class FGamePause : MonoBehaviour, IEventListener
         buttonSub.onPress = OnSub;
         // The forum button is live only for the Taiwan locale and never during App Store review.
         // In every other case it is hidden.
-        if (null != buttonBahamute && GMSDKLocalization.Taiwan == GMSDKLocalization.locale)
+        if (null != buttonBahamute && CalsariaLocale.Taiwan == GMSDKLocalization.locale)
         {
             if (!FGlobalMiscData.Instance.isAppleReview)
             {

@@ -39,7 +39,7 @@ public class FImageLoader : MonoBehaviour, IEventListener {
         DetachEvent();
     }
 
-    public void ImageLoad(Texture2D tex, bool bMain)
+    public void ImageLoad(Texture2D tex = null, bool bMain = false)
     {
         // 是否显示副武器icon
         if (tex == null) {

@@ -5120,7 +5120,7 @@ public class FMatchMsgDispatcher : MonoBehaviour
     /// Fills the list with up to maxCount live, active, non-mercenary pawns not on selfTeamNum. It
     /// returns -1 with no dispatcher and 0 otherwise, and clears the list first either way.
     /// </summary>
-    public static int FindEnemey(List<FPawn> pawnList, int selfTeamNum, int maxCount)
+    public static int FindEnemey(List<FPawn> pawnList, int selfTeamNum, int maxCount = int.MaxValue)
     {
         pawnList.Clear();
 

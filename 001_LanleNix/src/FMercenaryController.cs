@@ -3,13 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 
 
-public enum EMercenaryType
-{
-    Protect = 1,
-    Assist = 2,
-    Violent = 3,
-}
-
 /// <summary>
 /// Companion controller that picks one of three behaviours by mercenaryType. All modes share the
 /// hurt counter that forces a timed crouch.

@@ -165,7 +165,7 @@ public class FPVPExceptionMgr : IEventListener
         GetExceptionHandler().HeartBeatTimeout();
     }
 
-    public void OnPVPNetDisconnected(int retError, bool isReconnectError)
+    public void OnPVPNetDisconnected(int retError = 0, bool isReconnectError = false)
     {
         GetExceptionHandler().OnPVPNetDisconnected(retError, isReconnectError);
     }

@@ -3054,7 +3054,7 @@ public class FPawn : MonoBehaviour, IEventListener
 		despawnEffectList.Add(effect);
 	}
 
-	virtual public void HealDamage(int amount, FPawn instigatedBy, bool isMedikitHeal)
+	virtual public void HealDamage(int amount, FPawn instigatedBy, bool isMedikitHeal = false)
 	{
 		if (!FPVPManger.IsClientCalcuDamage())
 			return;

@@ -42,7 +42,7 @@ public class FPoolUtils
     }
 
     //实体化 GameObject
-    public static GameObject Spawn(GameObject prefab, EPoolType poolType)
+    public static GameObject Spawn(GameObject prefab, EPoolType poolType = EPoolType.Default)
     {
         SpawnPool npool = GetPool(poolType);
 

@@ -631,7 +631,7 @@ public class FTaskManager : MonoBehaviour, FLevelGameEvents.GameEventSender
     }
 
     //关卡准备
-    public static void NotifyLevelReady(FTaskTarget t)
+    public static void NotifyLevelReady(FTaskTarget t = null)
     {
         FTaskManager tm = FTaskManager.Instance;
         if (tm == null)

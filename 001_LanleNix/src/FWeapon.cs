@@ -971,7 +971,7 @@ public class FWeapon : MonoBehaviour, IEventListener
     }
 
 
-    public virtual void SwitchHand(HoldWeaponType holdType, bool bInit)
+    public virtual void SwitchHand(HoldWeaponType holdType, bool bInit = false)
     {
         if (weaponSockets == null || weaponSockets.Length <= 0) 
         	return;

@@ -296,7 +296,7 @@ public class InLevelEvent
     public float timeStamp = 0.2f;     //以秒为单位的时间戳。     
 
     public ushort ownerUnitId;
-    public InLevelEvent(int eventID, GameObject sender, ushort unitId)
+    public InLevelEvent(int eventID, GameObject sender = null, ushort unitId = 0)
     {
         this.eventID = eventID;
         this.sender = sender;

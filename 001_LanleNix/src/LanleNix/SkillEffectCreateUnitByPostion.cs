@@ -64,7 +64,7 @@ namespace LanleNix
             {
                 // The out value is used as given; if no aim point is found the barrel still spawns
                 // at the zero vector set above.
-                FPlayerController.Instance.GetNowAimFloorPoint( out offset);
+                FPlayerController.Instance.GetNowAimFloorPoint( ref offset);
             }
             // Unlike the PvP path, this spawn result is not checked for null before use.
             GameObject createdObj = FPoolUtils.Spawn(loadPrefab, EPoolType.Projectile);
@@ -118,7 +118,7 @@ namespace LanleNix
             // as an offline AI.
             if (parentSkill.OwnerPawn.controller is FPlayerController)
             {
-                FPlayerController.Instance.GetNowAimFloorPoint(out offset);
+                FPlayerController.Instance.GetNowAimFloorPoint(ref offset);
             }
             //离线AI
             else
