@@ -823,6 +823,14 @@ public class FControllerActionSender : MonoBehaviour
 		HandleMessage(MsgID.E_CS_MATCH, cSMatchReq);
 	}
 
+	/// <summary>
+	/// Game-side damage types are sent as the protocol's, whose numbers they share.
+	/// </summary>
+	public void SendSkillResult(int skillId, DamageType type, List<CSMatchSkillResultData> targets, Vector3 explorePosition, int repeatNum = 1)
+	{
+		SendSkillResult(skillId, (CSDamageType)type, targets, explorePosition, repeatNum);
+	}
+
 	public virtual void SendGainPickup(int pickID)
 	{
 		if (inGameOnlookReqSender != null)

@@ -1,7 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// A sound played once on its own audio source, or the player's when it has none.
+/// A sound on its own audio source, or the player's when it has none. It is handed to the source
+/// at the first ask with its delay, so a caller that asks once hears it after the delay.
 /// </summary>
 [System.Serializable]
 public class FFXAudio : FFXComponent
@@ -9,6 +10,16 @@ public class FFXAudio : FFXComponent
     public AudioClip sound;
     public AudioSource audioPlayer;
     public float volumeScale = 1.0f;
+
+    public override void UpdatePlay(FFXPlayerBase player)
+    {
+        if (played)
+        {
+            return;
+        }
+        played = true;
+        Play(player);
+    }
 
     protected override void Play(FFXPlayerBase player)
     {
@@ -23,7 +34,9 @@ public class FFXAudio : FFXComponent
         }
         if (source != null)
         {
-            source.PlayOneShot(sound, volumeScale);
+            source.clip = sound;
+            source.volume = volumeScale;
+            source.PlayDelayed(delay);
         }
     }
 }

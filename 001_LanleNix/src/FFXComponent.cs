@@ -10,13 +10,13 @@ public abstract class FFXComponent
     [Tooltip("延迟时间")]
     public float delay = 0f;
 
-    private bool played = false;
+    protected bool played = false;
     private bool waiting = false;
     private float waitStartTime = 0f;
 
     public bool Played { get { return played; } }
 
-    public void UpdatePlay(FFXPlayerBase player)
+    public virtual void UpdatePlay(FFXPlayerBase player)
     {
         if (played)
         {

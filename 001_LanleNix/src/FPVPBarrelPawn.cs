@@ -545,7 +545,7 @@ public class FPVPBarrelPawn : FBarrelPawn
                 // The result list is sent even if it is empty because every target was filtered
                 // out.
                 killer.controller.actionSender.SendSkillResult((int)GetPawnExploreSkillResult(),
-                            (protocol.CSDamageType)damageType, resultList, transform.position, 1);
+                            damageType, resultList, transform.position, 1);
             }
 
             if(killer != null)

@@ -3014,7 +3014,7 @@ public class FPawn : MonoBehaviour, IEventListener
 			//这里要给服务器发送请求，如果是玩家自己主动爆炸的，则要发送技能到服务器；其它是npc被炸死，则需要通知服务器这里的爆炸伤害
 			if (null != killer && null != killer.controller && null != killer.controller.actionSender)
 			{
-				killer.controller.actionSender.SendSkillResult((int)GetPawnExploreSkillResult(), (protocol.CSDamageType)damageType, skillResultList, this.transform.position, 1);
+				killer.controller.actionSender.SendSkillResult((int)GetPawnExploreSkillResult(), damageType, skillResultList, this.transform.position, 1);
 			}
 
 			if (null != killer)
