@@ -402,7 +402,7 @@ public class FVehicleLevelUpPanel : MonoBehaviour, IEventListener
         if (item != null)
         {
             // A non-card item only logs a message and its experience is still returned.
-            if (item.iType != (int)ITEM_TYPE.FROME_PART || item.iSubType != (int)ITEM_SUBTYPE.FROMCE_PART_EXP)
+            if (item.iType != (int)protocol.ITEM_TYPE.FROME_PART || item.iSubType != (int)ITEM_SUBTYPE.FROMCE_PART_EXP)
             {
                 FDebug.Log("Item itemResId=" + resId + " is not an exp card");
             }

@@ -204,6 +204,7 @@ namespace protocol
     {
         ITEM_TYPE_PROP = 1,
         ITEM_SUIPIAN = 2,
+        FROME_PART = 3,
     }
     public enum InGameReconnErrDef
     {
