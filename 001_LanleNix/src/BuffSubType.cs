@@ -1,13 +1,14 @@
 /// <summary>
-/// What a buff does (ResBuffCfg.iSubType), for the lookups that find a buff by its effect.
+/// What a buff does (ResBuffCfg.iSubType), for the lookups that find a buff by its effect. The
+/// armour defences (BUFF_SUB_TYPE) take 1 to 6.
 /// </summary>
 public enum BuffSubType
 {
     NONE = 0,
-    PASSIVE = 1,
-    BST_INVINCIBLE = 2,
-    DuBuffEffect_Accuracy = 3,
-    kFPawnBtWeaponRocketFireMode = 4,
+    PASSIVE = 11,
+    BST_INVINCIBLE = 12,
+    DuBuffEffect_Accuracy = 13,
+    kFPawnBtWeaponRocketFireMode = 14,
     BUFF_M88cd_RPG = 21,
     BUFF_APScpit_SpecAmmo = 22,
     BUFF_BULLET_BARBWIRE = 23,
