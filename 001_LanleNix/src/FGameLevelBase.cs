@@ -204,13 +204,13 @@ public class FGameLevelBase : MonoBehaviour, IEventListener {
     {
     }
 
-    public void SendInLevelEvent(int eventID, ushort unitId)
+    public void SendInLevelEvent(int eventID, ushort unitId = 0)
     {
         InLevelEvent evt = new InLevelEvent(eventID, gameObject, unitId);
         FGameRoot.rootEventDispatcher.FireSynchorEvent(GameLogicEventDefs.TaskLevel_InLevelEvent, evt, null);
     }
 
-    public void DelaySendInLevelEvent(int eventID, float delayTime,ushort ownerUnitId)
+    public void DelaySendInLevelEvent(int eventID, float delayTime,ushort ownerUnitId = 0)
     {
         StartCoroutine(RealDelaySendInLevelEvent(eventID, delayTime,ownerUnitId));
     }
