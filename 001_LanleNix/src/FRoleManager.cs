@@ -191,7 +191,7 @@ public class FRoleManager : MonoBehaviour, IEventListener
             else
             {
                 // The tip is shown only for error codes whose popup type is not 0.
-                ushort msgType = FTableMgr.Instance.GetPopMsgType(rspData.iEno);
+                ushort msgType = (ushort)FTableMgr.Instance.GetPopMsgType(rspData.iEno);
                 if (msgType != 0)
                 {
                     FPopMsgMgr.Instance.Show(POPMSG_TYPE.TIPS, FTableMgr.Instance.GetPopMsgStr(rspData.iEno), 2f, 0f, 0f);
@@ -224,7 +224,7 @@ public class FRoleManager : MonoBehaviour, IEventListener
             }
             else
             {
-                ushort msgType = FTableMgr.Instance.GetPopMsgType(rspData.iEno);
+                ushort msgType = (ushort)FTableMgr.Instance.GetPopMsgType(rspData.iEno);
                 if (msgType != 0)
                 {
                     FPopMsgMgr.Instance.Show(POPMSG_TYPE.TIPS, FTableMgr.Instance.GetPopMsgStr(rspData.iEno), 2f, 0f, 0f);
@@ -256,7 +256,7 @@ public class FRoleManager : MonoBehaviour, IEventListener
             }
             else
             {
-                ushort msgType = FTableMgr.Instance.GetPopMsgType(rspData.iENo);
+                ushort msgType = (ushort)FTableMgr.Instance.GetPopMsgType(rspData.iENo);
                 if (msgType != 0)
                 {
                     FPopMsgMgr.Instance.Show(POPMSG_TYPE.TIPS, FTableMgr.Instance.GetPopMsgStr(rspData.iENo), 2f, 0f, 0f);
@@ -289,7 +289,7 @@ public class FRoleManager : MonoBehaviour, IEventListener
             }
             else
             {
-                ushort msgType = FTableMgr.Instance.GetPopMsgType(rspData.iEno);
+                ushort msgType = (ushort)FTableMgr.Instance.GetPopMsgType(rspData.iEno);
                 if (msgType != 0)
                 {
                     FPopMsgMgr.Instance.Show(POPMSG_TYPE.TIPS, FTableMgr.Instance.GetPopMsgStr(rspData.iEno), 2f, 0f, 0f);
@@ -316,7 +316,7 @@ public class FRoleManager : MonoBehaviour, IEventListener
             }
             else
             {
-                ushort msgType = FTableMgr.Instance.GetPopMsgType(rspData.iEno);
+                ushort msgType = (ushort)FTableMgr.Instance.GetPopMsgType(rspData.iEno);
                 if (msgType != 0)
                 {
                     FPopMsgMgr.Instance.Show(POPMSG_TYPE.TIPS, FTableMgr.Instance.GetPopMsgStr(rspData.iEno), 2f, 0f, 0f);

@@ -1787,7 +1787,7 @@ public class FTaskLevel : FGameLevelBase
                     FVehicle pawn = Veh.GetComponentInChildren<FVehicle>();
                     if (controller == null || pawn == null)
                     {
-                        global::Logger.Log.Error("载具配置有误，没有找到载具的Controller组件！");
+                        FFileLogger.LogError("载具配置有误，没有找到载具的Controller组件！");
                         FPoolUtils.Despawn(Veh, EPoolType.Unit);
                         return null;
                     }
