@@ -117,10 +117,7 @@ namespace protocol
 			{
 				return TdrError.ErrorType.TDR_ERR_REFER_SURPASS_COUNT;
 			}
-			if (this.astSendVigorRecordList == null || this.astSendVigorRecordList.Length < (int)this.iNum)
-			{
-				this.astSendVigorRecordList = new CSSendVigorRecord[32];
-			}
+			this.astSendVigorRecordList = new CSSendVigorRecord[(int)this.iNum];
 			for (int i = 0; i < (int)this.iNum; i++)
 			{
 				if (this.astSendVigorRecordList[i] == null)

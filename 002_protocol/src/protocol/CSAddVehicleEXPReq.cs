@@ -123,10 +123,7 @@ namespace protocol
 			{
 				return TdrError.ErrorType.TDR_ERR_REFER_SURPASS_COUNT;
 			}
-			if (this.astItemList == null || this.astItemList.Length < (int)this.iItemCnt)
-			{
-				this.astItemList = new CSItemEntry[32];
-			}
+			this.astItemList = new CSItemEntry[(int)this.iItemCnt];
 			for (int i = 0; i < (int)this.iItemCnt; i++)
 			{
 				if (this.astItemList[i] == null)

@@ -117,10 +117,7 @@ namespace protocol
 			{
 				return TdrError.ErrorType.TDR_ERR_REFER_SURPASS_COUNT;
 			}
-			if (this.astImageUrlInfoList == null || this.astImageUrlInfoList.Length < (int)this.iNum)
-			{
-				this.astImageUrlInfoList = new ImageUrlInfo[32];
-			}
+			this.astImageUrlInfoList = new ImageUrlInfo[(int)this.iNum];
 			for (int i = 0; i < (int)this.iNum; i++)
 			{
 				if (this.astImageUrlInfoList[i] == null)

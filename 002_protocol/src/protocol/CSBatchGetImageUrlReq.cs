@@ -4,8 +4,8 @@ namespace protocol
 {
 	public class CSBatchGetImageUrlReq : tsf4g_csharp_interface, IPackable, IUnpackable
 	{
-		public ulong[] RoleIDList;
 		public int iNum;
+		public ulong[] RoleIDList;
 
 		public static readonly uint BASEVERSION = 1;
 		public static readonly uint CURRVERSION = 1;
@@ -48,22 +48,30 @@ namespace protocol
 			{
 				return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
 			}
-			if (this.RoleIDList.Length < 64)
+			tdr_error = destBuf.writeInt32(this.iNum);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+			{
+				return tdr_error;
+			}
+			if ((long)this.iNum < 0)
+			{
+				return TdrError.ErrorType.TDR_ERR_MINUS_REFER_VALUE;
+			}
+			if ((long)this.iNum > 64)
+			{
+				return TdrError.ErrorType.TDR_ERR_REFER_SURPASS_COUNT;
+			}
+			if (this.RoleIDList.Length < (int)this.iNum)
 			{
 				return TdrError.ErrorType.TDR_ERR_VAR_ARRAY_CONFLICT;
 			}
-			for (int i = 0; i < 64; i++)
+			for (int i = 0; i < (int)this.iNum; i++)
 			{
 				tdr_error = destBuf.writeUInt64(this.RoleIDList[i]);
 				if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 				{
 					return tdr_error;
 				}
-			}
-			tdr_error = destBuf.writeInt32(this.iNum);
-			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
-			{
-				return tdr_error;
 			}
 			return tdr_error;
 		}
@@ -92,22 +100,27 @@ namespace protocol
 			{
 				return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
 			}
-			if (this.RoleIDList == null || this.RoleIDList.Length < 64)
+			tdr_error = srcBuf.readInt32(ref this.iNum);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
-				this.RoleIDList = new ulong[64];
+				return tdr_error;
 			}
-			for (int i = 0; i < 64; i++)
+			if ((long)this.iNum < 0)
+			{
+				return TdrError.ErrorType.TDR_ERR_MINUS_REFER_VALUE;
+			}
+			if ((long)this.iNum > 64)
+			{
+				return TdrError.ErrorType.TDR_ERR_REFER_SURPASS_COUNT;
+			}
+			this.RoleIDList = new ulong[(int)this.iNum];
+			for (int i = 0; i < (int)this.iNum; i++)
 			{
 				tdr_error = srcBuf.readUInt64(ref this.RoleIDList[i]);
 				if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 				{
 					return tdr_error;
 				}
-			}
-			tdr_error = srcBuf.readInt32(ref this.iNum);
-			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
-			{
-				return tdr_error;
 			}
 			return tdr_error;
 		}

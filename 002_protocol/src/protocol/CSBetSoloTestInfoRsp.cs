@@ -4,6 +4,7 @@ namespace protocol
 {
 	public class CSBetSoloTestInfoRsp : tsf4g_csharp_interface, IPackable, IUnpackable
 	{
+		public int iInfoListCount;
 		public CSBetSoloTestInfo[] astInfoList;
 		public int iEno;
 
@@ -52,11 +53,24 @@ namespace protocol
 			{
 				return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
 			}
-			if (this.astInfoList.Length < 32)
+			tdr_error = destBuf.writeInt32(this.iInfoListCount);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+			{
+				return tdr_error;
+			}
+			if ((long)this.iInfoListCount < 0)
+			{
+				return TdrError.ErrorType.TDR_ERR_MINUS_REFER_VALUE;
+			}
+			if ((long)this.iInfoListCount > 32)
+			{
+				return TdrError.ErrorType.TDR_ERR_REFER_SURPASS_COUNT;
+			}
+			if (this.astInfoList.Length < (int)this.iInfoListCount)
 			{
 				return TdrError.ErrorType.TDR_ERR_VAR_ARRAY_CONFLICT;
 			}
-			for (int i = 0; i < 32; i++)
+			for (int i = 0; i < (int)this.iInfoListCount; i++)
 			{
 				tdr_error = this.astInfoList[i].pack(ref destBuf, cutVer);
 				if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
@@ -96,11 +110,21 @@ namespace protocol
 			{
 				return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
 			}
-			if (this.astInfoList == null || this.astInfoList.Length < 32)
+			tdr_error = srcBuf.readInt32(ref this.iInfoListCount);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
-				this.astInfoList = new CSBetSoloTestInfo[32];
+				return tdr_error;
 			}
-			for (int i = 0; i < 32; i++)
+			if ((long)this.iInfoListCount < 0)
+			{
+				return TdrError.ErrorType.TDR_ERR_MINUS_REFER_VALUE;
+			}
+			if ((long)this.iInfoListCount > 32)
+			{
+				return TdrError.ErrorType.TDR_ERR_REFER_SURPASS_COUNT;
+			}
+			this.astInfoList = new CSBetSoloTestInfo[(int)this.iInfoListCount];
+			for (int i = 0; i < (int)this.iInfoListCount; i++)
 			{
 				if (this.astInfoList[i] == null)
 				{

@@ -123,10 +123,7 @@ namespace protocol
 			{
 				return TdrError.ErrorType.TDR_ERR_REFER_SURPASS_COUNT;
 			}
-			if (this.astPlayList == null || this.astPlayList.Length < (int)this.iPlayListCount)
-			{
-				this.astPlayList = new PlayListDetail[32];
-			}
+			this.astPlayList = new PlayListDetail[(int)this.iPlayListCount];
 			for (int i = 0; i < (int)this.iPlayListCount; i++)
 			{
 				if (this.astPlayList[i] == null)

@@ -4,6 +4,7 @@ namespace protocol
 {
 	public class CSEquipSchemeQueryRsp : tsf4g_csharp_interface, IPackable, IUnpackable
 	{
+		public int iEquipSchemeArrayCount;
 		public EquipScheme[] astEquipSchemeArray;
 		public int iCurrSchemeId;
 
@@ -52,11 +53,24 @@ namespace protocol
 			{
 				return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
 			}
-			if (this.astEquipSchemeArray.Length < 32)
+			tdr_error = destBuf.writeInt32(this.iEquipSchemeArrayCount);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+			{
+				return tdr_error;
+			}
+			if ((long)this.iEquipSchemeArrayCount < 0)
+			{
+				return TdrError.ErrorType.TDR_ERR_MINUS_REFER_VALUE;
+			}
+			if ((long)this.iEquipSchemeArrayCount > 32)
+			{
+				return TdrError.ErrorType.TDR_ERR_REFER_SURPASS_COUNT;
+			}
+			if (this.astEquipSchemeArray.Length < (int)this.iEquipSchemeArrayCount)
 			{
 				return TdrError.ErrorType.TDR_ERR_VAR_ARRAY_CONFLICT;
 			}
-			for (int i = 0; i < 32; i++)
+			for (int i = 0; i < (int)this.iEquipSchemeArrayCount; i++)
 			{
 				tdr_error = this.astEquipSchemeArray[i].pack(ref destBuf, cutVer);
 				if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
@@ -96,11 +110,21 @@ namespace protocol
 			{
 				return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
 			}
-			if (this.astEquipSchemeArray == null || this.astEquipSchemeArray.Length < 32)
+			tdr_error = srcBuf.readInt32(ref this.iEquipSchemeArrayCount);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
-				this.astEquipSchemeArray = new EquipScheme[32];
+				return tdr_error;
 			}
-			for (int i = 0; i < 32; i++)
+			if ((long)this.iEquipSchemeArrayCount < 0)
+			{
+				return TdrError.ErrorType.TDR_ERR_MINUS_REFER_VALUE;
+			}
+			if ((long)this.iEquipSchemeArrayCount > 32)
+			{
+				return TdrError.ErrorType.TDR_ERR_REFER_SURPASS_COUNT;
+			}
+			this.astEquipSchemeArray = new EquipScheme[(int)this.iEquipSchemeArrayCount];
+			for (int i = 0; i < (int)this.iEquipSchemeArrayCount; i++)
 			{
 				if (this.astEquipSchemeArray[i] == null)
 				{

@@ -6,14 +6,14 @@ namespace protocol
 	{
 		public byte bFriendType;
 		public byte bRefreshType;
-		public CSFriList stRefreshFriList;
+		public FriList stRefreshFriList;
 
 		public static readonly uint BASEVERSION = 1;
 		public static readonly uint CURRVERSION = 1;
 
 		public CSFriRefreshStatusReq()
 		{
-			stRefreshFriList = new CSFriList();
+			stRefreshFriList = new FriList();
 		}
 
 		public TdrError.ErrorType construct()

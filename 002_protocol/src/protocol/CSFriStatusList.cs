@@ -4,6 +4,7 @@ namespace protocol
 {
 	public class CSFriStatusList : tsf4g_csharp_interface, IPackable, IUnpackable
 	{
+		public int iFriStatusDetailCount;
 		public CSFriStatusDetail[] astFriStatusDetail;
 
 		public static readonly uint BASEVERSION = 1;
@@ -51,11 +52,24 @@ namespace protocol
 			{
 				return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
 			}
-			if (this.astFriStatusDetail.Length < 32)
+			tdr_error = destBuf.writeInt32(this.iFriStatusDetailCount);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+			{
+				return tdr_error;
+			}
+			if ((long)this.iFriStatusDetailCount < 0)
+			{
+				return TdrError.ErrorType.TDR_ERR_MINUS_REFER_VALUE;
+			}
+			if ((long)this.iFriStatusDetailCount > 32)
+			{
+				return TdrError.ErrorType.TDR_ERR_REFER_SURPASS_COUNT;
+			}
+			if (this.astFriStatusDetail.Length < (int)this.iFriStatusDetailCount)
 			{
 				return TdrError.ErrorType.TDR_ERR_VAR_ARRAY_CONFLICT;
 			}
-			for (int i = 0; i < 32; i++)
+			for (int i = 0; i < (int)this.iFriStatusDetailCount; i++)
 			{
 				tdr_error = this.astFriStatusDetail[i].pack(ref destBuf, cutVer);
 				if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
@@ -90,11 +104,21 @@ namespace protocol
 			{
 				return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
 			}
-			if (this.astFriStatusDetail == null || this.astFriStatusDetail.Length < 32)
+			tdr_error = srcBuf.readInt32(ref this.iFriStatusDetailCount);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
-				this.astFriStatusDetail = new CSFriStatusDetail[32];
+				return tdr_error;
 			}
-			for (int i = 0; i < 32; i++)
+			if ((long)this.iFriStatusDetailCount < 0)
+			{
+				return TdrError.ErrorType.TDR_ERR_MINUS_REFER_VALUE;
+			}
+			if ((long)this.iFriStatusDetailCount > 32)
+			{
+				return TdrError.ErrorType.TDR_ERR_REFER_SURPASS_COUNT;
+			}
+			this.astFriStatusDetail = new CSFriStatusDetail[(int)this.iFriStatusDetailCount];
+			for (int i = 0; i < (int)this.iFriStatusDetailCount; i++)
 			{
 				if (this.astFriStatusDetail[i] == null)
 				{

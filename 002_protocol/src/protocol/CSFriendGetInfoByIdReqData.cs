@@ -4,9 +4,9 @@ namespace protocol
 {
 	public class CSFriendGetInfoByIdReqData : tsf4g_csharp_interface, IPackable, IUnpackable
 	{
+		public int iRoleNum;
 		public ulong[] FriendIdList;
 		public byte bIsInnerFriend;
-		public int iRoleNum;
 
 		public static readonly uint BASEVERSION = 1;
 		public static readonly uint CURRVERSION = 1;
@@ -49,11 +49,24 @@ namespace protocol
 			{
 				return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
 			}
-			if (this.FriendIdList.Length < 64)
+			tdr_error = destBuf.writeInt32(this.iRoleNum);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+			{
+				return tdr_error;
+			}
+			if ((long)this.iRoleNum < 0)
+			{
+				return TdrError.ErrorType.TDR_ERR_MINUS_REFER_VALUE;
+			}
+			if ((long)this.iRoleNum > 64)
+			{
+				return TdrError.ErrorType.TDR_ERR_REFER_SURPASS_COUNT;
+			}
+			if (this.FriendIdList.Length < (int)this.iRoleNum)
 			{
 				return TdrError.ErrorType.TDR_ERR_VAR_ARRAY_CONFLICT;
 			}
-			for (int i = 0; i < 64; i++)
+			for (int i = 0; i < (int)this.iRoleNum; i++)
 			{
 				tdr_error = destBuf.writeUInt64(this.FriendIdList[i]);
 				if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
@@ -62,11 +75,6 @@ namespace protocol
 				}
 			}
 			tdr_error = destBuf.writeUInt8(this.bIsInnerFriend);
-			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
-			{
-				return tdr_error;
-			}
-			tdr_error = destBuf.writeInt32(this.iRoleNum);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;
@@ -98,11 +106,21 @@ namespace protocol
 			{
 				return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
 			}
-			if (this.FriendIdList == null || this.FriendIdList.Length < 64)
+			tdr_error = srcBuf.readInt32(ref this.iRoleNum);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
-				this.FriendIdList = new ulong[64];
+				return tdr_error;
 			}
-			for (int i = 0; i < 64; i++)
+			if ((long)this.iRoleNum < 0)
+			{
+				return TdrError.ErrorType.TDR_ERR_MINUS_REFER_VALUE;
+			}
+			if ((long)this.iRoleNum > 64)
+			{
+				return TdrError.ErrorType.TDR_ERR_REFER_SURPASS_COUNT;
+			}
+			this.FriendIdList = new ulong[(int)this.iRoleNum];
+			for (int i = 0; i < (int)this.iRoleNum; i++)
 			{
 				tdr_error = srcBuf.readUInt64(ref this.FriendIdList[i]);
 				if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
@@ -111,11 +129,6 @@ namespace protocol
 				}
 			}
 			tdr_error = srcBuf.readUInt8(ref this.bIsInnerFriend);
-			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
-			{
-				return tdr_error;
-			}
-			tdr_error = srcBuf.readInt32(ref this.iRoleNum);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;

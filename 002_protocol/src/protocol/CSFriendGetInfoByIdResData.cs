@@ -4,6 +4,7 @@ namespace protocol
 {
 	public class CSFriendGetInfoByIdResData : tsf4g_csharp_interface, IPackable, IUnpackable
 	{
+		public int iFriendBaseInfoCount;
 		public FriendNewBaseInfo[] astFriendBaseInfo;
 		public byte bIsInnerFriend;
 
@@ -52,11 +53,24 @@ namespace protocol
 			{
 				return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
 			}
-			if (this.astFriendBaseInfo.Length < 32)
+			tdr_error = destBuf.writeInt32(this.iFriendBaseInfoCount);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+			{
+				return tdr_error;
+			}
+			if ((long)this.iFriendBaseInfoCount < 0)
+			{
+				return TdrError.ErrorType.TDR_ERR_MINUS_REFER_VALUE;
+			}
+			if ((long)this.iFriendBaseInfoCount > 32)
+			{
+				return TdrError.ErrorType.TDR_ERR_REFER_SURPASS_COUNT;
+			}
+			if (this.astFriendBaseInfo.Length < (int)this.iFriendBaseInfoCount)
 			{
 				return TdrError.ErrorType.TDR_ERR_VAR_ARRAY_CONFLICT;
 			}
-			for (int i = 0; i < 32; i++)
+			for (int i = 0; i < (int)this.iFriendBaseInfoCount; i++)
 			{
 				tdr_error = this.astFriendBaseInfo[i].pack(ref destBuf, cutVer);
 				if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
@@ -96,11 +110,21 @@ namespace protocol
 			{
 				return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
 			}
-			if (this.astFriendBaseInfo == null || this.astFriendBaseInfo.Length < 32)
+			tdr_error = srcBuf.readInt32(ref this.iFriendBaseInfoCount);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
-				this.astFriendBaseInfo = new FriendNewBaseInfo[32];
+				return tdr_error;
 			}
-			for (int i = 0; i < 32; i++)
+			if ((long)this.iFriendBaseInfoCount < 0)
+			{
+				return TdrError.ErrorType.TDR_ERR_MINUS_REFER_VALUE;
+			}
+			if ((long)this.iFriendBaseInfoCount > 32)
+			{
+				return TdrError.ErrorType.TDR_ERR_REFER_SURPASS_COUNT;
+			}
+			this.astFriendBaseInfo = new FriendNewBaseInfo[(int)this.iFriendBaseInfoCount];
+			for (int i = 0; i < (int)this.iFriendBaseInfoCount; i++)
 			{
 				if (this.astFriendBaseInfo[i] == null)
 				{

@@ -4,7 +4,8 @@ namespace protocol
 {
 	public class CSFriendIdListNotifyData : tsf4g_csharp_interface, IPackable, IUnpackable
 	{
-		public int[] FriendIdList;
+		public int iFriendIdListCount;
+		public ulong[] FriendIdList;
 		public byte bIsInnerFriend;
 
 		public static readonly uint BASEVERSION = 1;
@@ -12,7 +13,7 @@ namespace protocol
 
 		public CSFriendIdListNotifyData()
 		{
-			FriendIdList = new int[64];
+			FriendIdList = new ulong[64];
 		}
 
 		public TdrError.ErrorType construct()
@@ -48,13 +49,26 @@ namespace protocol
 			{
 				return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
 			}
-			if (this.FriendIdList.Length < 64)
+			tdr_error = destBuf.writeInt32(this.iFriendIdListCount);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+			{
+				return tdr_error;
+			}
+			if ((long)this.iFriendIdListCount < 0)
+			{
+				return TdrError.ErrorType.TDR_ERR_MINUS_REFER_VALUE;
+			}
+			if ((long)this.iFriendIdListCount > 64)
+			{
+				return TdrError.ErrorType.TDR_ERR_REFER_SURPASS_COUNT;
+			}
+			if (this.FriendIdList.Length < (int)this.iFriendIdListCount)
 			{
 				return TdrError.ErrorType.TDR_ERR_VAR_ARRAY_CONFLICT;
 			}
-			for (int i = 0; i < 64; i++)
+			for (int i = 0; i < (int)this.iFriendIdListCount; i++)
 			{
-				tdr_error = destBuf.writeInt32(this.FriendIdList[i]);
+				tdr_error = destBuf.writeUInt64(this.FriendIdList[i]);
 				if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 				{
 					return tdr_error;
@@ -92,13 +106,23 @@ namespace protocol
 			{
 				return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
 			}
-			if (this.FriendIdList == null || this.FriendIdList.Length < 64)
+			tdr_error = srcBuf.readInt32(ref this.iFriendIdListCount);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
-				this.FriendIdList = new int[64];
+				return tdr_error;
 			}
-			for (int i = 0; i < 64; i++)
+			if ((long)this.iFriendIdListCount < 0)
 			{
-				tdr_error = srcBuf.readInt32(ref this.FriendIdList[i]);
+				return TdrError.ErrorType.TDR_ERR_MINUS_REFER_VALUE;
+			}
+			if ((long)this.iFriendIdListCount > 64)
+			{
+				return TdrError.ErrorType.TDR_ERR_REFER_SURPASS_COUNT;
+			}
+			this.FriendIdList = new ulong[(int)this.iFriendIdListCount];
+			for (int i = 0; i < (int)this.iFriendIdListCount; i++)
+			{
+				tdr_error = srcBuf.readUInt64(ref this.FriendIdList[i]);
 				if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 				{
 					return tdr_error;

@@ -123,10 +123,7 @@ namespace protocol
 			{
 				return TdrError.ErrorType.TDR_ERR_REFER_SURPASS_COUNT;
 			}
-			if (this.astItemList == null || this.astItemList.Length < (int)this.iItemNum)
-			{
-				this.astItemList = new CSFriendTopAwardItem[32];
-			}
+			this.astItemList = new CSFriendTopAwardItem[(int)this.iItemNum];
 			for (int i = 0; i < (int)this.iItemNum; i++)
 			{
 				if (this.astItemList[i] == null)

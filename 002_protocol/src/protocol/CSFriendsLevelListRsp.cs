@@ -129,10 +129,7 @@ namespace protocol
 			{
 				return TdrError.ErrorType.TDR_ERR_REFER_SURPASS_COUNT;
 			}
-			if (this.astRoleLevelNode == null || this.astRoleLevelNode.Length < (int)this.iRoleNum)
-			{
-				this.astRoleLevelNode = new RoleLevelNode[32];
-			}
+			this.astRoleLevelNode = new RoleLevelNode[(int)this.iRoleNum];
 			for (int i = 0; i < (int)this.iRoleNum; i++)
 			{
 				if (this.astRoleLevelNode[i] == null)

@@ -123,10 +123,7 @@ namespace protocol
 			{
 				return TdrError.ErrorType.TDR_ERR_REFER_SURPASS_COUNT;
 			}
-			if (this.astRewards == null || this.astRewards.Length < (int)this.chRewardCnt)
-			{
-				this.astRewards = new CSItemEntry[32];
-			}
+			this.astRewards = new CSItemEntry[(int)this.chRewardCnt];
 			for (int i = 0; i < (int)this.chRewardCnt; i++)
 			{
 				if (this.astRewards[i] == null)

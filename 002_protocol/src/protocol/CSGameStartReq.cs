@@ -167,10 +167,7 @@ namespace protocol
 			{
 				return TdrError.ErrorType.TDR_ERR_REFER_SURPASS_COUNT;
 			}
-			if (this.astItems == null || this.astItems.Length < (int)this.chItemCnt)
-			{
-				this.astItems = new CSItemEntry[32];
-			}
+			this.astItems = new CSItemEntry[(int)this.chItemCnt];
 			for (int i = 0; i < (int)this.chItemCnt; i++)
 			{
 				if (this.astItems[i] == null)
@@ -196,10 +193,7 @@ namespace protocol
 			{
 				return TdrError.ErrorType.TDR_ERR_REFER_SURPASS_COUNT;
 			}
-			if (this.astPlayList == null || this.astPlayList.Length < (int)this.iPlayListCount)
-			{
-				this.astPlayList = new PlayListDetail[32];
-			}
+			this.astPlayList = new PlayListDetail[(int)this.iPlayListCount];
 			for (int i = 0; i < (int)this.iPlayListCount; i++)
 			{
 				if (this.astPlayList[i] == null)

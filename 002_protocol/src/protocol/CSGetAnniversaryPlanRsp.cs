@@ -7,6 +7,7 @@ namespace protocol
 	/// </summary>
 	public class CSGetAnniversaryPlanRsp : tsf4g_csharp_interface, IPackable, IUnpackable
 	{
+		public int iAnniversaryPlanCount;
 		public CSAnniversaryPlan[] astAnniversaryPlan;
 
 		public static readonly uint BASEVERSION = 1;
@@ -54,11 +55,24 @@ namespace protocol
 			{
 				return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
 			}
-			if (this.astAnniversaryPlan.Length < 32)
+			tdr_error = destBuf.writeInt32(this.iAnniversaryPlanCount);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+			{
+				return tdr_error;
+			}
+			if ((long)this.iAnniversaryPlanCount < 0)
+			{
+				return TdrError.ErrorType.TDR_ERR_MINUS_REFER_VALUE;
+			}
+			if ((long)this.iAnniversaryPlanCount > 32)
+			{
+				return TdrError.ErrorType.TDR_ERR_REFER_SURPASS_COUNT;
+			}
+			if (this.astAnniversaryPlan.Length < (int)this.iAnniversaryPlanCount)
 			{
 				return TdrError.ErrorType.TDR_ERR_VAR_ARRAY_CONFLICT;
 			}
-			for (int i = 0; i < 32; i++)
+			for (int i = 0; i < (int)this.iAnniversaryPlanCount; i++)
 			{
 				tdr_error = this.astAnniversaryPlan[i].pack(ref destBuf, cutVer);
 				if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
@@ -93,11 +107,21 @@ namespace protocol
 			{
 				return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
 			}
-			if (this.astAnniversaryPlan == null || this.astAnniversaryPlan.Length < 32)
+			tdr_error = srcBuf.readInt32(ref this.iAnniversaryPlanCount);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
-				this.astAnniversaryPlan = new CSAnniversaryPlan[32];
+				return tdr_error;
 			}
-			for (int i = 0; i < 32; i++)
+			if ((long)this.iAnniversaryPlanCount < 0)
+			{
+				return TdrError.ErrorType.TDR_ERR_MINUS_REFER_VALUE;
+			}
+			if ((long)this.iAnniversaryPlanCount > 32)
+			{
+				return TdrError.ErrorType.TDR_ERR_REFER_SURPASS_COUNT;
+			}
+			this.astAnniversaryPlan = new CSAnniversaryPlan[(int)this.iAnniversaryPlanCount];
+			for (int i = 0; i < (int)this.iAnniversaryPlanCount; i++)
 			{
 				if (this.astAnniversaryPlan[i] == null)
 				{

@@ -123,10 +123,7 @@ namespace protocol
 			{
 				return TdrError.ErrorType.TDR_ERR_REFER_SURPASS_COUNT;
 			}
-			if (this.astBroadcast == null || this.astBroadcast.Length < (int)this.iNum)
-			{
-				this.astBroadcast = new CSBroadcast[32];
-			}
+			this.astBroadcast = new CSBroadcast[(int)this.iNum];
 			for (int i = 0; i < (int)this.iNum; i++)
 			{
 				if (this.astBroadcast[i] == null)

@@ -142,10 +142,7 @@ namespace protocol
 			{
 				return TdrError.ErrorType.TDR_ERR_REFER_SURPASS_COUNT;
 			}
-			if (this.RuleEndTime == null || this.RuleEndTime.Length < (int)this.bRuleCnt)
-			{
-				this.RuleEndTime = new int[64];
-			}
+			this.RuleEndTime = new int[(int)this.bRuleCnt];
 			for (int i = 0; i < (int)this.bRuleCnt; i++)
 			{
 				tdr_error = srcBuf.readInt32(ref this.RuleEndTime[i]);

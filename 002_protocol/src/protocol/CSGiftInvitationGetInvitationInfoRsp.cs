@@ -4,6 +4,7 @@ namespace protocol
 {
 	public class CSGiftInvitationGetInvitationInfoRsp : tsf4g_csharp_interface, IPackable, IUnpackable
 	{
+		public int iGiftInvitationInfoCount;
 		public GiftInvitationInfo[] astGiftInvitationInfo;
 		public int iInviteeNum;
 		public int iMaxAcceptInvitationLevel;
@@ -57,11 +58,24 @@ namespace protocol
 			{
 				return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
 			}
-			if (this.astGiftInvitationInfo.Length < 32)
+			tdr_error = destBuf.writeInt32(this.iGiftInvitationInfoCount);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+			{
+				return tdr_error;
+			}
+			if ((long)this.iGiftInvitationInfoCount < 0)
+			{
+				return TdrError.ErrorType.TDR_ERR_MINUS_REFER_VALUE;
+			}
+			if ((long)this.iGiftInvitationInfoCount > 32)
+			{
+				return TdrError.ErrorType.TDR_ERR_REFER_SURPASS_COUNT;
+			}
+			if (this.astGiftInvitationInfo.Length < (int)this.iGiftInvitationInfoCount)
 			{
 				return TdrError.ErrorType.TDR_ERR_VAR_ARRAY_CONFLICT;
 			}
-			for (int i = 0; i < 32; i++)
+			for (int i = 0; i < (int)this.iGiftInvitationInfoCount; i++)
 			{
 				tdr_error = this.astGiftInvitationInfo[i].pack(ref destBuf, cutVer);
 				if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
@@ -126,11 +140,21 @@ namespace protocol
 			{
 				return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
 			}
-			if (this.astGiftInvitationInfo == null || this.astGiftInvitationInfo.Length < 32)
+			tdr_error = srcBuf.readInt32(ref this.iGiftInvitationInfoCount);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
-				this.astGiftInvitationInfo = new GiftInvitationInfo[32];
+				return tdr_error;
 			}
-			for (int i = 0; i < 32; i++)
+			if ((long)this.iGiftInvitationInfoCount < 0)
+			{
+				return TdrError.ErrorType.TDR_ERR_MINUS_REFER_VALUE;
+			}
+			if ((long)this.iGiftInvitationInfoCount > 32)
+			{
+				return TdrError.ErrorType.TDR_ERR_REFER_SURPASS_COUNT;
+			}
+			this.astGiftInvitationInfo = new GiftInvitationInfo[(int)this.iGiftInvitationInfoCount];
+			for (int i = 0; i < (int)this.iGiftInvitationInfoCount; i++)
 			{
 				if (this.astGiftInvitationInfo[i] == null)
 				{

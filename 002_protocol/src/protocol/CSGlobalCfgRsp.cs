@@ -123,10 +123,7 @@ namespace protocol
 			{
 				return TdrError.ErrorType.TDR_ERR_REFER_SURPASS_COUNT;
 			}
-			if (this.astGlobalCfg == null || this.astGlobalCfg.Length < (int)this.iNum)
-			{
-				this.astGlobalCfg = new GlobalCfg[32];
-			}
+			this.astGlobalCfg = new GlobalCfg[(int)this.iNum];
 			for (int i = 0; i < (int)this.iNum; i++)
 			{
 				if (this.astGlobalCfg[i] == null)

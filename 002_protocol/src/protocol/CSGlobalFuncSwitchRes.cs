@@ -117,10 +117,7 @@ namespace protocol
 			{
 				return TdrError.ErrorType.TDR_ERR_REFER_SURPASS_COUNT;
 			}
-			if (this.astSwitchList == null || this.astSwitchList.Length < (int)this.wSwitchNum)
-			{
-				this.astSwitchList = new GlobalFuncSwitchInfo[32];
-			}
+			this.astSwitchList = new GlobalFuncSwitchInfo[(int)this.wSwitchNum];
 			for (int i = 0; i < (int)this.wSwitchNum; i++)
 			{
 				if (this.astSwitchList[i] == null)

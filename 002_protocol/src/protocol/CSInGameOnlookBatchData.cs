@@ -117,10 +117,7 @@ namespace protocol
 			{
 				return TdrError.ErrorType.TDR_ERR_REFER_SURPASS_COUNT;
 			}
-			if (this.astOnlookPkgList == null || this.astOnlookPkgList.Length < (int)this.iOnlookPkgCount)
-			{
-				this.astOnlookPkgList = new CSInGameOnlookBattleData[32];
-			}
+			this.astOnlookPkgList = new CSInGameOnlookBattleData[(int)this.iOnlookPkgCount];
 			for (int i = 0; i < (int)this.iOnlookPkgCount; i++)
 			{
 				if (this.astOnlookPkgList[i] == null)

@@ -159,10 +159,7 @@ namespace protocol
 			{
 				return TdrError.ErrorType.TDR_ERR_REFER_SURPASS_COUNT;
 			}
-			if (this.astPlayerStatusList == null || this.astPlayerStatusList.Length < (int)this.iPlayerCount)
-			{
-				this.astPlayerStatusList = new CSMatchPlayerStatusData[32];
-			}
+			this.astPlayerStatusList = new CSMatchPlayerStatusData[(int)this.iPlayerCount];
 			for (int i = 0; i < (int)this.iPlayerCount; i++)
 			{
 				if (this.astPlayerStatusList[i] == null)

@@ -6,6 +6,7 @@ namespace protocol
 	{
 		public int iDestroyedStaticWidgetCount;
 		public CSMatchDestroyWidgetNotify[] astDestroyedStaticWidgetList;
+		public int iPlayerDataListCount;
 		public CSMatchPlayerData[] astPlayerDataList;
 		public int iPlayerCount;
 		public CSMatchPlayerStatusData[] astPlayerStatusList;
@@ -106,11 +107,24 @@ namespace protocol
 					return tdr_error;
 				}
 			}
-			if (this.astPlayerDataList.Length < 32)
+			tdr_error = destBuf.writeInt32(this.iPlayerDataListCount);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+			{
+				return tdr_error;
+			}
+			if ((long)this.iPlayerDataListCount < 0)
+			{
+				return TdrError.ErrorType.TDR_ERR_MINUS_REFER_VALUE;
+			}
+			if ((long)this.iPlayerDataListCount > 32)
+			{
+				return TdrError.ErrorType.TDR_ERR_REFER_SURPASS_COUNT;
+			}
+			if (this.astPlayerDataList.Length < (int)this.iPlayerDataListCount)
 			{
 				return TdrError.ErrorType.TDR_ERR_VAR_ARRAY_CONFLICT;
 			}
-			for (int i = 0; i < 32; i++)
+			for (int i = 0; i < (int)this.iPlayerDataListCount; i++)
 			{
 				tdr_error = this.astPlayerDataList[i].pack(ref destBuf, cutVer);
 				if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
@@ -253,10 +267,7 @@ namespace protocol
 			{
 				return TdrError.ErrorType.TDR_ERR_REFER_SURPASS_COUNT;
 			}
-			if (this.astDestroyedStaticWidgetList == null || this.astDestroyedStaticWidgetList.Length < (int)this.iDestroyedStaticWidgetCount)
-			{
-				this.astDestroyedStaticWidgetList = new CSMatchDestroyWidgetNotify[32];
-			}
+			this.astDestroyedStaticWidgetList = new CSMatchDestroyWidgetNotify[(int)this.iDestroyedStaticWidgetCount];
 			for (int i = 0; i < (int)this.iDestroyedStaticWidgetCount; i++)
 			{
 				if (this.astDestroyedStaticWidgetList[i] == null)
@@ -269,11 +280,21 @@ namespace protocol
 					return tdr_error;
 				}
 			}
-			if (this.astPlayerDataList == null || this.astPlayerDataList.Length < 32)
+			tdr_error = srcBuf.readInt32(ref this.iPlayerDataListCount);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
-				this.astPlayerDataList = new CSMatchPlayerData[32];
+				return tdr_error;
 			}
-			for (int i = 0; i < 32; i++)
+			if ((long)this.iPlayerDataListCount < 0)
+			{
+				return TdrError.ErrorType.TDR_ERR_MINUS_REFER_VALUE;
+			}
+			if ((long)this.iPlayerDataListCount > 32)
+			{
+				return TdrError.ErrorType.TDR_ERR_REFER_SURPASS_COUNT;
+			}
+			this.astPlayerDataList = new CSMatchPlayerData[(int)this.iPlayerDataListCount];
+			for (int i = 0; i < (int)this.iPlayerDataListCount; i++)
 			{
 				if (this.astPlayerDataList[i] == null)
 				{
@@ -298,10 +319,7 @@ namespace protocol
 			{
 				return TdrError.ErrorType.TDR_ERR_REFER_SURPASS_COUNT;
 			}
-			if (this.astPlayerStatusList == null || this.astPlayerStatusList.Length < (int)this.iPlayerCount)
-			{
-				this.astPlayerStatusList = new CSMatchPlayerStatusData[32];
-			}
+			this.astPlayerStatusList = new CSMatchPlayerStatusData[(int)this.iPlayerCount];
 			for (int i = 0; i < (int)this.iPlayerCount; i++)
 			{
 				if (this.astPlayerStatusList[i] == null)
@@ -327,10 +345,7 @@ namespace protocol
 			{
 				return TdrError.ErrorType.TDR_ERR_REFER_SURPASS_COUNT;
 			}
-			if (this.astSpawnedWidgetList == null || this.astSpawnedWidgetList.Length < (int)this.iSpawnedWidgetCount)
-			{
-				this.astSpawnedWidgetList = new CSMatchSpawnPickupNotify[32];
-			}
+			this.astSpawnedWidgetList = new CSMatchSpawnPickupNotify[(int)this.iSpawnedWidgetCount];
 			for (int i = 0; i < (int)this.iSpawnedWidgetCount; i++)
 			{
 				if (this.astSpawnedWidgetList[i] == null)

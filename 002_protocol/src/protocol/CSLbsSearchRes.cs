@@ -129,10 +129,7 @@ namespace protocol
 			{
 				return TdrError.ErrorType.TDR_ERR_REFER_SURPASS_COUNT;
 			}
-			if (this.astRoleList == null || this.astRoleList.Length < (int)this.iNum)
-			{
-				this.astRoleList = new CSLbsRole[32];
-			}
+			this.astRoleList = new CSLbsRole[(int)this.iNum];
 			for (int i = 0; i < (int)this.iNum; i++)
 			{
 				if (this.astRoleList[i] == null)

@@ -124,10 +124,7 @@ namespace protocol
 			{
 				return TdrError.ErrorType.TDR_ERR_REFER_SURPASS_COUNT;
 			}
-			if (this.szContent == null || this.szContent.Length < (int)this.iContentLen)
-			{
-				this.szContent = new sbyte[255];
-			}
+			this.szContent = new sbyte[(int)this.iContentLen];
 			for (int i = 0; i < (int)this.iContentLen; i++)
 			{
 				tdr_error = srcBuf.readInt8(ref this.szContent[i]);

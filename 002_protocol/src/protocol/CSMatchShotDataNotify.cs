@@ -131,10 +131,7 @@ namespace protocol
 			{
 				return TdrError.ErrorType.TDR_ERR_REFER_SURPASS_COUNT;
 			}
-			if (this.astShotList == null || this.astShotList.Length < (int)this.iShotCount)
-			{
-				this.astShotList = new CSMatchOneShootNotifyData[32];
-			}
+			this.astShotList = new CSMatchOneShootNotifyData[(int)this.iShotCount];
 			for (int i = 0; i < (int)this.iShotCount; i++)
 			{
 				if (this.astShotList[i] == null)

@@ -129,10 +129,7 @@ namespace protocol
 			{
 				return TdrError.ErrorType.TDR_ERR_REFER_SURPASS_COUNT;
 			}
-			if (this.astShotList == null || this.astShotList.Length < (int)this.iShotCount)
-			{
-				this.astShotList = new CSMatchShootData_Anti[32];
-			}
+			this.astShotList = new CSMatchShootData_Anti[(int)this.iShotCount];
 			for (int i = 0; i < (int)this.iShotCount; i++)
 			{
 				if (this.astShotList[i] == null)

@@ -123,10 +123,7 @@ namespace protocol
 			{
 				return TdrError.ErrorType.TDR_ERR_REFER_SURPASS_COUNT;
 			}
-			if (this.astTargetList == null || this.astTargetList.Length < (int)this.iTargetNum)
-			{
-				this.astTargetList = new CSMatchSkillTargetData[32];
-			}
+			this.astTargetList = new CSMatchSkillTargetData[(int)this.iTargetNum];
 			for (int i = 0; i < (int)this.iTargetNum; i++)
 			{
 				if (this.astTargetList[i] == null)

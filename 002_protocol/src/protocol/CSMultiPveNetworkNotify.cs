@@ -117,10 +117,7 @@ namespace protocol
 			{
 				return TdrError.ErrorType.TDR_ERR_REFER_SURPASS_COUNT;
 			}
-			if (this.astPlayersNetworkInfo == null || this.astPlayersNetworkInfo.Length < (int)this.iPlayerCnt)
-			{
-				this.astPlayersNetworkInfo = new MultiPveNetworkItem[32];
-			}
+			this.astPlayersNetworkInfo = new MultiPveNetworkItem[(int)this.iPlayerCnt];
 			for (int i = 0; i < (int)this.iPlayerCnt; i++)
 			{
 				if (this.astPlayersNetworkInfo[i] == null)

@@ -117,10 +117,7 @@ namespace protocol
 			{
 				return TdrError.ErrorType.TDR_ERR_REFER_SURPASS_COUNT;
 			}
-			if (this.astMultiPveScoreList == null || this.astMultiPveScoreList.Length < (int)this.iPlayerCnt)
-			{
-				this.astMultiPveScoreList = new CSMultiPvePlayerScore[32];
-			}
+			this.astMultiPveScoreList = new CSMultiPvePlayerScore[(int)this.iPlayerCnt];
 			for (int i = 0; i < (int)this.iPlayerCnt; i++)
 			{
 				if (this.astMultiPveScoreList[i] == null)

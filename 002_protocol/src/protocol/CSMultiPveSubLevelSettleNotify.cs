@@ -117,10 +117,7 @@ namespace protocol
 			{
 				return TdrError.ErrorType.TDR_ERR_REFER_SURPASS_COUNT;
 			}
-			if (this.astMultiPveSettleItems == null || this.astMultiPveSettleItems.Length < (int)this.iPlayerCount)
-			{
-				this.astMultiPveSettleItems = new MultiPveSettleItem[32];
-			}
+			this.astMultiPveSettleItems = new MultiPveSettleItem[(int)this.iPlayerCount];
 			for (int i = 0; i < (int)this.iPlayerCount; i++)
 			{
 				if (this.astMultiPveSettleItems[i] == null)

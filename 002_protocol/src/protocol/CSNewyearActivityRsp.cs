@@ -4,11 +4,11 @@ namespace protocol
 {
 	public class CSNewyearActivityRsp : tsf4g_csharp_interface, IPackable, IUnpackable
 	{
+		public int iGiftpacksCount;
 		public CSNewyearGiftpack[] astGiftpacks;
 		public byte bTheDayGiftState;
 		public int iCumulativeGifts;
 		public int iEno;
-		public int iGiftpacksCount;
 
 		public static readonly uint BASEVERSION = 1;
 		public static readonly uint CURRVERSION = 1;
@@ -55,11 +55,24 @@ namespace protocol
 			{
 				return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
 			}
-			if (this.astGiftpacks.Length < 32)
+			tdr_error = destBuf.writeInt32(this.iGiftpacksCount);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+			{
+				return tdr_error;
+			}
+			if ((long)this.iGiftpacksCount < 0)
+			{
+				return TdrError.ErrorType.TDR_ERR_MINUS_REFER_VALUE;
+			}
+			if ((long)this.iGiftpacksCount > 32)
+			{
+				return TdrError.ErrorType.TDR_ERR_REFER_SURPASS_COUNT;
+			}
+			if (this.astGiftpacks.Length < (int)this.iGiftpacksCount)
 			{
 				return TdrError.ErrorType.TDR_ERR_VAR_ARRAY_CONFLICT;
 			}
-			for (int i = 0; i < 32; i++)
+			for (int i = 0; i < (int)this.iGiftpacksCount; i++)
 			{
 				tdr_error = this.astGiftpacks[i].pack(ref destBuf, cutVer);
 				if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
@@ -78,11 +91,6 @@ namespace protocol
 				return tdr_error;
 			}
 			tdr_error = destBuf.writeInt32(this.iEno);
-			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
-			{
-				return tdr_error;
-			}
-			tdr_error = destBuf.writeInt32(this.iGiftpacksCount);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;
@@ -114,11 +122,21 @@ namespace protocol
 			{
 				return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
 			}
-			if (this.astGiftpacks == null || this.astGiftpacks.Length < 32)
+			tdr_error = srcBuf.readInt32(ref this.iGiftpacksCount);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
-				this.astGiftpacks = new CSNewyearGiftpack[32];
+				return tdr_error;
 			}
-			for (int i = 0; i < 32; i++)
+			if ((long)this.iGiftpacksCount < 0)
+			{
+				return TdrError.ErrorType.TDR_ERR_MINUS_REFER_VALUE;
+			}
+			if ((long)this.iGiftpacksCount > 32)
+			{
+				return TdrError.ErrorType.TDR_ERR_REFER_SURPASS_COUNT;
+			}
+			this.astGiftpacks = new CSNewyearGiftpack[(int)this.iGiftpacksCount];
+			for (int i = 0; i < (int)this.iGiftpacksCount; i++)
 			{
 				if (this.astGiftpacks[i] == null)
 				{
@@ -141,11 +159,6 @@ namespace protocol
 				return tdr_error;
 			}
 			tdr_error = srcBuf.readInt32(ref this.iEno);
-			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
-			{
-				return tdr_error;
-			}
-			tdr_error = srcBuf.readInt32(ref this.iGiftpacksCount);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;

@@ -4,11 +4,11 @@ namespace protocol
 {
 	public class CSNewyearGiftpack : tsf4g_csharp_interface, IPackable, IUnpackable
 	{
+		public int iItemsCount;
 		public NewyearRewardItem[] astItems;
 		public byte bGiftpacksState;
 		public int iGiftNeed;
 		public int iGiftpacksId;
-		public int iItemsCount;
 
 		public static readonly uint BASEVERSION = 1;
 		public static readonly uint CURRVERSION = 1;
@@ -55,11 +55,24 @@ namespace protocol
 			{
 				return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
 			}
-			if (this.astItems.Length < 32)
+			tdr_error = destBuf.writeInt32(this.iItemsCount);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+			{
+				return tdr_error;
+			}
+			if ((long)this.iItemsCount < 0)
+			{
+				return TdrError.ErrorType.TDR_ERR_MINUS_REFER_VALUE;
+			}
+			if ((long)this.iItemsCount > 32)
+			{
+				return TdrError.ErrorType.TDR_ERR_REFER_SURPASS_COUNT;
+			}
+			if (this.astItems.Length < (int)this.iItemsCount)
 			{
 				return TdrError.ErrorType.TDR_ERR_VAR_ARRAY_CONFLICT;
 			}
-			for (int i = 0; i < 32; i++)
+			for (int i = 0; i < (int)this.iItemsCount; i++)
 			{
 				tdr_error = this.astItems[i].pack(ref destBuf, cutVer);
 				if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
@@ -78,11 +91,6 @@ namespace protocol
 				return tdr_error;
 			}
 			tdr_error = destBuf.writeInt32(this.iGiftpacksId);
-			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
-			{
-				return tdr_error;
-			}
-			tdr_error = destBuf.writeInt32(this.iItemsCount);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;
@@ -114,11 +122,21 @@ namespace protocol
 			{
 				return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
 			}
-			if (this.astItems == null || this.astItems.Length < 32)
+			tdr_error = srcBuf.readInt32(ref this.iItemsCount);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
-				this.astItems = new NewyearRewardItem[32];
+				return tdr_error;
 			}
-			for (int i = 0; i < 32; i++)
+			if ((long)this.iItemsCount < 0)
+			{
+				return TdrError.ErrorType.TDR_ERR_MINUS_REFER_VALUE;
+			}
+			if ((long)this.iItemsCount > 32)
+			{
+				return TdrError.ErrorType.TDR_ERR_REFER_SURPASS_COUNT;
+			}
+			this.astItems = new NewyearRewardItem[(int)this.iItemsCount];
+			for (int i = 0; i < (int)this.iItemsCount; i++)
 			{
 				if (this.astItems[i] == null)
 				{
@@ -141,11 +159,6 @@ namespace protocol
 				return tdr_error;
 			}
 			tdr_error = srcBuf.readInt32(ref this.iGiftpacksId);
-			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
-			{
-				return tdr_error;
-			}
-			tdr_error = srcBuf.readInt32(ref this.iItemsCount);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;

@@ -4,6 +4,7 @@ namespace protocol
 {
 	public class CSOflnEvtGetRes : tsf4g_csharp_interface, IPackable, IUnpackable
 	{
+		public int iEventListCount;
 		public CSOfflineEvent[] astEventList;
 		public int iNotReadNum;
 
@@ -52,11 +53,24 @@ namespace protocol
 			{
 				return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
 			}
-			if (this.astEventList.Length < 32)
+			tdr_error = destBuf.writeInt32(this.iEventListCount);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+			{
+				return tdr_error;
+			}
+			if ((long)this.iEventListCount < 0)
+			{
+				return TdrError.ErrorType.TDR_ERR_MINUS_REFER_VALUE;
+			}
+			if ((long)this.iEventListCount > 32)
+			{
+				return TdrError.ErrorType.TDR_ERR_REFER_SURPASS_COUNT;
+			}
+			if (this.astEventList.Length < (int)this.iEventListCount)
 			{
 				return TdrError.ErrorType.TDR_ERR_VAR_ARRAY_CONFLICT;
 			}
-			for (int i = 0; i < 32; i++)
+			for (int i = 0; i < (int)this.iEventListCount; i++)
 			{
 				tdr_error = this.astEventList[i].pack(ref destBuf, cutVer);
 				if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
@@ -96,11 +110,21 @@ namespace protocol
 			{
 				return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
 			}
-			if (this.astEventList == null || this.astEventList.Length < 32)
+			tdr_error = srcBuf.readInt32(ref this.iEventListCount);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
-				this.astEventList = new CSOfflineEvent[32];
+				return tdr_error;
 			}
-			for (int i = 0; i < 32; i++)
+			if ((long)this.iEventListCount < 0)
+			{
+				return TdrError.ErrorType.TDR_ERR_MINUS_REFER_VALUE;
+			}
+			if ((long)this.iEventListCount > 32)
+			{
+				return TdrError.ErrorType.TDR_ERR_REFER_SURPASS_COUNT;
+			}
+			this.astEventList = new CSOfflineEvent[(int)this.iEventListCount];
+			for (int i = 0; i < (int)this.iEventListCount; i++)
 			{
 				if (this.astEventList[i] == null)
 				{

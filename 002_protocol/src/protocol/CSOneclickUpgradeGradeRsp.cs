@@ -143,10 +143,7 @@ namespace protocol
 			{
 				return TdrError.ErrorType.TDR_ERR_REFER_SURPASS_COUNT;
 			}
-			if (this.ConsumLanss == null || this.ConsumLanss.Length < (int)this.wCount)
-			{
-				this.ConsumLanss = new int[64];
-			}
+			this.ConsumLanss = new int[(int)this.wCount];
 			for (int i = 0; i < (int)this.wCount; i++)
 			{
 				tdr_error = srcBuf.readInt32(ref this.ConsumLanss[i]);

@@ -113,10 +113,7 @@ namespace protocol
 			{
 				return TdrError.ErrorType.TDR_ERR_REFER_SURPASS_COUNT;
 			}
-			if (this.CharIdList == null || this.CharIdList.Length < (int)this.iDisableCount)
-			{
-				this.CharIdList = new int[64];
-			}
+			this.CharIdList = new int[(int)this.iDisableCount];
 			for (int i = 0; i < (int)this.iDisableCount; i++)
 			{
 				tdr_error = srcBuf.readInt32(ref this.CharIdList[i]);

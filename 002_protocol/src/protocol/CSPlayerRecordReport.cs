@@ -117,10 +117,7 @@ namespace protocol
 			{
 				return TdrError.ErrorType.TDR_ERR_REFER_SURPASS_COUNT;
 			}
-			if (this.astReportList == null || this.astReportList.Length < (int)this.iReportNum)
-			{
-				this.astReportList = new PlayerRecordReport[32];
-			}
+			this.astReportList = new PlayerRecordReport[(int)this.iReportNum];
 			for (int i = 0; i < (int)this.iReportNum; i++)
 			{
 				if (this.astReportList[i] == null)

@@ -4,9 +4,9 @@ namespace protocol
 {
 	public class CSQueryApplyGuildListRsp : tsf4g_csharp_interface, IPackable, IUnpackable
 	{
+		public int iNum;
 		public GuildApplyInfo[] astGuildList;
 		public int iEno;
-		public int iNum;
 
 		public static readonly uint BASEVERSION = 1;
 		public static readonly uint CURRVERSION = 1;
@@ -53,11 +53,24 @@ namespace protocol
 			{
 				return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
 			}
-			if (this.astGuildList.Length < 32)
+			tdr_error = destBuf.writeInt32(this.iNum);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+			{
+				return tdr_error;
+			}
+			if ((long)this.iNum < 0)
+			{
+				return TdrError.ErrorType.TDR_ERR_MINUS_REFER_VALUE;
+			}
+			if ((long)this.iNum > 32)
+			{
+				return TdrError.ErrorType.TDR_ERR_REFER_SURPASS_COUNT;
+			}
+			if (this.astGuildList.Length < (int)this.iNum)
 			{
 				return TdrError.ErrorType.TDR_ERR_VAR_ARRAY_CONFLICT;
 			}
-			for (int i = 0; i < 32; i++)
+			for (int i = 0; i < (int)this.iNum; i++)
 			{
 				tdr_error = this.astGuildList[i].pack(ref destBuf, cutVer);
 				if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
@@ -66,11 +79,6 @@ namespace protocol
 				}
 			}
 			tdr_error = destBuf.writeInt32(this.iEno);
-			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
-			{
-				return tdr_error;
-			}
-			tdr_error = destBuf.writeInt32(this.iNum);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;
@@ -102,11 +110,21 @@ namespace protocol
 			{
 				return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
 			}
-			if (this.astGuildList == null || this.astGuildList.Length < 32)
+			tdr_error = srcBuf.readInt32(ref this.iNum);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
-				this.astGuildList = new GuildApplyInfo[32];
+				return tdr_error;
 			}
-			for (int i = 0; i < 32; i++)
+			if ((long)this.iNum < 0)
+			{
+				return TdrError.ErrorType.TDR_ERR_MINUS_REFER_VALUE;
+			}
+			if ((long)this.iNum > 32)
+			{
+				return TdrError.ErrorType.TDR_ERR_REFER_SURPASS_COUNT;
+			}
+			this.astGuildList = new GuildApplyInfo[(int)this.iNum];
+			for (int i = 0; i < (int)this.iNum; i++)
 			{
 				if (this.astGuildList[i] == null)
 				{
@@ -119,11 +137,6 @@ namespace protocol
 				}
 			}
 			tdr_error = srcBuf.readInt32(ref this.iEno);
-			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
-			{
-				return tdr_error;
-			}
-			tdr_error = srcBuf.readInt32(ref this.iNum);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;

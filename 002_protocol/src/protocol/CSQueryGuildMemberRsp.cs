@@ -123,10 +123,7 @@ namespace protocol
 			{
 				return TdrError.ErrorType.TDR_ERR_REFER_SURPASS_COUNT;
 			}
-			if (this.astMemberList == null || this.astMemberList.Length < (int)this.iNum)
-			{
-				this.astMemberList = new GuildMemberDetail[32];
-			}
+			this.astMemberList = new GuildMemberDetail[(int)this.iNum];
 			for (int i = 0; i < (int)this.iNum; i++)
 			{
 				if (this.astMemberList[i] == null)

@@ -135,10 +135,7 @@ namespace protocol
 			{
 				return TdrError.ErrorType.TDR_ERR_REFER_SURPASS_COUNT;
 			}
-			if (this.astGuildRankDetail == null || this.astGuildRankDetail.Length < (int)this.iNum)
-			{
-				this.astGuildRankDetail = new CSGuildRankDetail[32];
-			}
+			this.astGuildRankDetail = new CSGuildRankDetail[(int)this.iNum];
 			for (int i = 0; i < (int)this.iNum; i++)
 			{
 				if (this.astGuildRankDetail[i] == null)

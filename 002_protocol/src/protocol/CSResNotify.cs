@@ -7,6 +7,7 @@ namespace protocol
 	/// </summary>
 	public class CSResNotify : tsf4g_csharp_interface, IPackable, IUnpackable
 	{
+		public int iOneResCount;
 		public CSOneResNotify[] astOneRes;
 
 		public static readonly uint BASEVERSION = 1;
@@ -54,11 +55,24 @@ namespace protocol
 			{
 				return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
 			}
-			if (this.astOneRes.Length < 32)
+			tdr_error = destBuf.writeInt32(this.iOneResCount);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+			{
+				return tdr_error;
+			}
+			if ((long)this.iOneResCount < 0)
+			{
+				return TdrError.ErrorType.TDR_ERR_MINUS_REFER_VALUE;
+			}
+			if ((long)this.iOneResCount > 32)
+			{
+				return TdrError.ErrorType.TDR_ERR_REFER_SURPASS_COUNT;
+			}
+			if (this.astOneRes.Length < (int)this.iOneResCount)
 			{
 				return TdrError.ErrorType.TDR_ERR_VAR_ARRAY_CONFLICT;
 			}
-			for (int i = 0; i < 32; i++)
+			for (int i = 0; i < (int)this.iOneResCount; i++)
 			{
 				tdr_error = this.astOneRes[i].pack(ref destBuf, cutVer);
 				if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
@@ -93,11 +107,21 @@ namespace protocol
 			{
 				return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
 			}
-			if (this.astOneRes == null || this.astOneRes.Length < 32)
+			tdr_error = srcBuf.readInt32(ref this.iOneResCount);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
-				this.astOneRes = new CSOneResNotify[32];
+				return tdr_error;
 			}
-			for (int i = 0; i < 32; i++)
+			if ((long)this.iOneResCount < 0)
+			{
+				return TdrError.ErrorType.TDR_ERR_MINUS_REFER_VALUE;
+			}
+			if ((long)this.iOneResCount > 32)
+			{
+				return TdrError.ErrorType.TDR_ERR_REFER_SURPASS_COUNT;
+			}
+			this.astOneRes = new CSOneResNotify[(int)this.iOneResCount];
+			for (int i = 0; i < (int)this.iOneResCount; i++)
 			{
 				if (this.astOneRes[i] == null)
 				{

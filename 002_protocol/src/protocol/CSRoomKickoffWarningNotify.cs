@@ -117,10 +117,7 @@ namespace protocol
 			{
 				return TdrError.ErrorType.TDR_ERR_REFER_SURPASS_COUNT;
 			}
-			if (this.astPlayerWarningList == null || this.astPlayerWarningList.Length < (int)this.nPlayerCount)
-			{
-				this.astPlayerWarningList = new CSRoomPlayerWarning[32];
-			}
+			this.astPlayerWarningList = new CSRoomPlayerWarning[(int)this.nPlayerCount];
 			for (int i = 0; i < (int)this.nPlayerCount; i++)
 			{
 				if (this.astPlayerWarningList[i] == null)

@@ -141,10 +141,7 @@ namespace protocol
 			{
 				return TdrError.ErrorType.TDR_ERR_REFER_SURPASS_COUNT;
 			}
-			if (this.astPlayerList == null || this.astPlayerList.Length < (int)this.iPlayerCount)
-			{
-				this.astPlayerList = new CSRoomPlayerData[32];
-			}
+			this.astPlayerList = new CSRoomPlayerData[(int)this.iPlayerCount];
 			for (int i = 0; i < (int)this.iPlayerCount; i++)
 			{
 				if (this.astPlayerList[i] == null)

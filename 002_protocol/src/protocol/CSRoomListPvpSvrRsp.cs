@@ -117,10 +117,7 @@ namespace protocol
 			{
 				return TdrError.ErrorType.TDR_ERR_REFER_SURPASS_COUNT;
 			}
-			if (this.astPvpSvrList == null || this.astPvpSvrList.Length < (int)this.iPvpSvrNum)
-			{
-				this.astPvpSvrList = new PvpSvrInfo[32];
-			}
+			this.astPvpSvrList = new PvpSvrInfo[(int)this.iPvpSvrNum];
 			for (int i = 0; i < (int)this.iPvpSvrNum; i++)
 			{
 				if (this.astPvpSvrList[i] == null)

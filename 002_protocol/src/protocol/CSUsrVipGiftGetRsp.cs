@@ -123,10 +123,7 @@ namespace protocol
 			{
 				return TdrError.ErrorType.TDR_ERR_REFER_SURPASS_COUNT;
 			}
-			if (this.astItemInfo == null || this.astItemInfo.Length < (int)this.iItemCount)
-			{
-				this.astItemInfo = new ItemNode[32];
-			}
+			this.astItemInfo = new ItemNode[(int)this.iItemCount];
 			for (int i = 0; i < (int)this.iItemCount; i++)
 			{
 				if (this.astItemInfo[i] == null)

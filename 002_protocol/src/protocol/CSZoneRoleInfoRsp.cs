@@ -4,9 +4,9 @@ namespace protocol
 {
 	public class CSZoneRoleInfoRsp : tsf4g_csharp_interface, IPackable, IUnpackable
 	{
+		public int iNum;
 		public int[] ZoneList;
 		public int iEno;
-		public int iNum;
 
 		public static readonly uint BASEVERSION = 1;
 		public static readonly uint CURRVERSION = 1;
@@ -49,11 +49,24 @@ namespace protocol
 			{
 				return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
 			}
-			if (this.ZoneList.Length < 64)
+			tdr_error = destBuf.writeInt32(this.iNum);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+			{
+				return tdr_error;
+			}
+			if ((long)this.iNum < 0)
+			{
+				return TdrError.ErrorType.TDR_ERR_MINUS_REFER_VALUE;
+			}
+			if ((long)this.iNum > 64)
+			{
+				return TdrError.ErrorType.TDR_ERR_REFER_SURPASS_COUNT;
+			}
+			if (this.ZoneList.Length < (int)this.iNum)
 			{
 				return TdrError.ErrorType.TDR_ERR_VAR_ARRAY_CONFLICT;
 			}
-			for (int i = 0; i < 64; i++)
+			for (int i = 0; i < (int)this.iNum; i++)
 			{
 				tdr_error = destBuf.writeInt32(this.ZoneList[i]);
 				if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
@@ -62,11 +75,6 @@ namespace protocol
 				}
 			}
 			tdr_error = destBuf.writeInt32(this.iEno);
-			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
-			{
-				return tdr_error;
-			}
-			tdr_error = destBuf.writeInt32(this.iNum);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;
@@ -98,11 +106,21 @@ namespace protocol
 			{
 				return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
 			}
-			if (this.ZoneList == null || this.ZoneList.Length < 64)
+			tdr_error = srcBuf.readInt32(ref this.iNum);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
-				this.ZoneList = new int[64];
+				return tdr_error;
 			}
-			for (int i = 0; i < 64; i++)
+			if ((long)this.iNum < 0)
+			{
+				return TdrError.ErrorType.TDR_ERR_MINUS_REFER_VALUE;
+			}
+			if ((long)this.iNum > 64)
+			{
+				return TdrError.ErrorType.TDR_ERR_REFER_SURPASS_COUNT;
+			}
+			this.ZoneList = new int[(int)this.iNum];
+			for (int i = 0; i < (int)this.iNum; i++)
 			{
 				tdr_error = srcBuf.readInt32(ref this.ZoneList[i]);
 				if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
@@ -111,11 +129,6 @@ namespace protocol
 				}
 			}
 			tdr_error = srcBuf.readInt32(ref this.iEno);
-			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
-			{
-				return tdr_error;
-			}
-			tdr_error = srcBuf.readInt32(ref this.iNum);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;

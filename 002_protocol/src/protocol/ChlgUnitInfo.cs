@@ -135,10 +135,7 @@ namespace protocol
 			{
 				return TdrError.ErrorType.TDR_ERR_REFER_SURPASS_COUNT;
 			}
-			if (this.astList == null || this.astList.Length < (int)this.iNum)
-			{
-				this.astList = new LansquenetHp[32];
-			}
+			this.astList = new LansquenetHp[(int)this.iNum];
 			for (int i = 0; i < (int)this.iNum; i++)
 			{
 				if (this.astList[i] == null)

@@ -146,10 +146,7 @@ namespace protocol
 			{
 				return TdrError.ErrorType.TDR_ERR_REFER_SURPASS_COUNT;
 			}
-			if (this.astItem == null || this.astItem.Length < (int)this.wCnt)
-			{
-				this.astItem = new PropItem[32];
-			}
+			this.astItem = new PropItem[(int)this.wCnt];
 			for (int i = 0; i < (int)this.wCnt; i++)
 			{
 				if (this.astItem[i] == null)

@@ -85,11 +85,19 @@ namespace protocol
 					return tdr_error;
 				}
 			}
-			if (this.SpawnBotResID.Length < 64)
+			if ((long)this.bLevelCnt < 0)
+			{
+				return TdrError.ErrorType.TDR_ERR_MINUS_REFER_VALUE;
+			}
+			if ((long)this.bLevelCnt > 64)
+			{
+				return TdrError.ErrorType.TDR_ERR_REFER_SURPASS_COUNT;
+			}
+			if (this.SpawnBotResID.Length < (int)this.bLevelCnt)
 			{
 				return TdrError.ErrorType.TDR_ERR_VAR_ARRAY_CONFLICT;
 			}
-			for (int i = 0; i < 64; i++)
+			for (int i = 0; i < (int)this.bLevelCnt; i++)
 			{
 				tdr_error = destBuf.writeInt32(this.SpawnBotResID[i]);
 				if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
@@ -97,11 +105,19 @@ namespace protocol
 					return tdr_error;
 				}
 			}
-			if (this.astDropUnit.Length < 32)
+			if ((long)this.bLevelCnt < 0)
+			{
+				return TdrError.ErrorType.TDR_ERR_MINUS_REFER_VALUE;
+			}
+			if ((long)this.bLevelCnt > 32)
+			{
+				return TdrError.ErrorType.TDR_ERR_REFER_SURPASS_COUNT;
+			}
+			if (this.astDropUnit.Length < (int)this.bLevelCnt)
 			{
 				return TdrError.ErrorType.TDR_ERR_VAR_ARRAY_CONFLICT;
 			}
-			for (int i = 0; i < 32; i++)
+			for (int i = 0; i < (int)this.bLevelCnt; i++)
 			{
 				tdr_error = this.astDropUnit[i].pack(ref destBuf, cutVer);
 				if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
@@ -119,11 +135,19 @@ namespace protocol
 			{
 				return tdr_error;
 			}
-			if (this.levelAddGrade.Length < 64)
+			if ((long)this.bLevelCnt < 0)
+			{
+				return TdrError.ErrorType.TDR_ERR_MINUS_REFER_VALUE;
+			}
+			if ((long)this.bLevelCnt > 64)
+			{
+				return TdrError.ErrorType.TDR_ERR_REFER_SURPASS_COUNT;
+			}
+			if (this.levelAddGrade.Length < (int)this.bLevelCnt)
 			{
 				return TdrError.ErrorType.TDR_ERR_VAR_ARRAY_CONFLICT;
 			}
-			for (int i = 0; i < 64; i++)
+			for (int i = 0; i < (int)this.bLevelCnt; i++)
 			{
 				tdr_error = destBuf.writeInt32(this.levelAddGrade[i]);
 				if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
@@ -171,10 +195,7 @@ namespace protocol
 			{
 				return TdrError.ErrorType.TDR_ERR_REFER_SURPASS_COUNT;
 			}
-			if (this.Levels == null || this.Levels.Length < (int)this.bLevelCnt)
-			{
-				this.Levels = new int[64];
-			}
+			this.Levels = new int[(int)this.bLevelCnt];
 			for (int i = 0; i < (int)this.bLevelCnt; i++)
 			{
 				tdr_error = srcBuf.readInt32(ref this.Levels[i]);
@@ -183,11 +204,16 @@ namespace protocol
 					return tdr_error;
 				}
 			}
-			if (this.SpawnBotResID == null || this.SpawnBotResID.Length < 64)
+			if ((long)this.bLevelCnt < 0)
 			{
-				this.SpawnBotResID = new int[64];
+				return TdrError.ErrorType.TDR_ERR_MINUS_REFER_VALUE;
 			}
-			for (int i = 0; i < 64; i++)
+			if ((long)this.bLevelCnt > 64)
+			{
+				return TdrError.ErrorType.TDR_ERR_REFER_SURPASS_COUNT;
+			}
+			this.SpawnBotResID = new int[(int)this.bLevelCnt];
+			for (int i = 0; i < (int)this.bLevelCnt; i++)
 			{
 				tdr_error = srcBuf.readInt32(ref this.SpawnBotResID[i]);
 				if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
@@ -195,11 +221,16 @@ namespace protocol
 					return tdr_error;
 				}
 			}
-			if (this.astDropUnit == null || this.astDropUnit.Length < 32)
+			if ((long)this.bLevelCnt < 0)
 			{
-				this.astDropUnit = new CrusadeDropUnit[32];
+				return TdrError.ErrorType.TDR_ERR_MINUS_REFER_VALUE;
 			}
-			for (int i = 0; i < 32; i++)
+			if ((long)this.bLevelCnt > 32)
+			{
+				return TdrError.ErrorType.TDR_ERR_REFER_SURPASS_COUNT;
+			}
+			this.astDropUnit = new CrusadeDropUnit[(int)this.bLevelCnt];
+			for (int i = 0; i < (int)this.bLevelCnt; i++)
 			{
 				if (this.astDropUnit[i] == null)
 				{
@@ -221,11 +252,16 @@ namespace protocol
 			{
 				return tdr_error;
 			}
-			if (this.levelAddGrade == null || this.levelAddGrade.Length < 64)
+			if ((long)this.bLevelCnt < 0)
 			{
-				this.levelAddGrade = new int[64];
+				return TdrError.ErrorType.TDR_ERR_MINUS_REFER_VALUE;
 			}
-			for (int i = 0; i < 64; i++)
+			if ((long)this.bLevelCnt > 64)
+			{
+				return TdrError.ErrorType.TDR_ERR_REFER_SURPASS_COUNT;
+			}
+			this.levelAddGrade = new int[(int)this.bLevelCnt];
+			for (int i = 0; i < (int)this.bLevelCnt; i++)
 			{
 				tdr_error = srcBuf.readInt32(ref this.levelAddGrade[i]);
 				if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)

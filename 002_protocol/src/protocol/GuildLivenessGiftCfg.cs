@@ -117,10 +117,7 @@ namespace protocol
 			{
 				return TdrError.ErrorType.TDR_ERR_REFER_SURPASS_COUNT;
 			}
-			if (this.astLivenessGiftCfg == null || this.astLivenessGiftCfg.Length < (int)this.iNum)
-			{
-				this.astLivenessGiftCfg = new GuildLivenessGiftCfgNode[32];
-			}
+			this.astLivenessGiftCfg = new GuildLivenessGiftCfgNode[(int)this.iNum];
 			for (int i = 0; i < (int)this.iNum; i++)
 			{
 				if (this.astLivenessGiftCfg[i] == null)

@@ -123,10 +123,7 @@ namespace protocol
 			{
 				return TdrError.ErrorType.TDR_ERR_REFER_SURPASS_COUNT;
 			}
-			if (this.astAwards == null || this.astAwards.Length < (int)this.iAwardCount)
-			{
-				this.astAwards = new AwardNode[32];
-			}
+			this.astAwards = new AwardNode[(int)this.iAwardCount];
 			for (int i = 0; i < (int)this.iAwardCount; i++)
 			{
 				if (this.astAwards[i] == null)

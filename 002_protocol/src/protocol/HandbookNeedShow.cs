@@ -7,7 +7,9 @@ namespace protocol
 	/// </summary>
 	public class HandbookNeedShow : tsf4g_csharp_interface, IPackable, IUnpackable
 	{
+		public int iLansquenetIdCount;
 		public int[] LansquenetId;
+		public int iWeaponIdCount;
 		public int[] WeaponId;
 
 		public static readonly uint BASEVERSION = 1;
@@ -52,11 +54,24 @@ namespace protocol
 			{
 				return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
 			}
-			if (this.LansquenetId.Length < 64)
+			tdr_error = destBuf.writeInt32(this.iLansquenetIdCount);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+			{
+				return tdr_error;
+			}
+			if ((long)this.iLansquenetIdCount < 0)
+			{
+				return TdrError.ErrorType.TDR_ERR_MINUS_REFER_VALUE;
+			}
+			if ((long)this.iLansquenetIdCount > 64)
+			{
+				return TdrError.ErrorType.TDR_ERR_REFER_SURPASS_COUNT;
+			}
+			if (this.LansquenetId.Length < (int)this.iLansquenetIdCount)
 			{
 				return TdrError.ErrorType.TDR_ERR_VAR_ARRAY_CONFLICT;
 			}
-			for (int i = 0; i < 64; i++)
+			for (int i = 0; i < (int)this.iLansquenetIdCount; i++)
 			{
 				tdr_error = destBuf.writeInt32(this.LansquenetId[i]);
 				if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
@@ -64,11 +79,24 @@ namespace protocol
 					return tdr_error;
 				}
 			}
-			if (this.WeaponId.Length < 64)
+			tdr_error = destBuf.writeInt32(this.iWeaponIdCount);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+			{
+				return tdr_error;
+			}
+			if ((long)this.iWeaponIdCount < 0)
+			{
+				return TdrError.ErrorType.TDR_ERR_MINUS_REFER_VALUE;
+			}
+			if ((long)this.iWeaponIdCount > 64)
+			{
+				return TdrError.ErrorType.TDR_ERR_REFER_SURPASS_COUNT;
+			}
+			if (this.WeaponId.Length < (int)this.iWeaponIdCount)
 			{
 				return TdrError.ErrorType.TDR_ERR_VAR_ARRAY_CONFLICT;
 			}
-			for (int i = 0; i < 64; i++)
+			for (int i = 0; i < (int)this.iWeaponIdCount; i++)
 			{
 				tdr_error = destBuf.writeInt32(this.WeaponId[i]);
 				if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
@@ -103,11 +131,21 @@ namespace protocol
 			{
 				return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
 			}
-			if (this.LansquenetId == null || this.LansquenetId.Length < 64)
+			tdr_error = srcBuf.readInt32(ref this.iLansquenetIdCount);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
-				this.LansquenetId = new int[64];
+				return tdr_error;
 			}
-			for (int i = 0; i < 64; i++)
+			if ((long)this.iLansquenetIdCount < 0)
+			{
+				return TdrError.ErrorType.TDR_ERR_MINUS_REFER_VALUE;
+			}
+			if ((long)this.iLansquenetIdCount > 64)
+			{
+				return TdrError.ErrorType.TDR_ERR_REFER_SURPASS_COUNT;
+			}
+			this.LansquenetId = new int[(int)this.iLansquenetIdCount];
+			for (int i = 0; i < (int)this.iLansquenetIdCount; i++)
 			{
 				tdr_error = srcBuf.readInt32(ref this.LansquenetId[i]);
 				if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
@@ -115,11 +153,21 @@ namespace protocol
 					return tdr_error;
 				}
 			}
-			if (this.WeaponId == null || this.WeaponId.Length < 64)
+			tdr_error = srcBuf.readInt32(ref this.iWeaponIdCount);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
-				this.WeaponId = new int[64];
+				return tdr_error;
 			}
-			for (int i = 0; i < 64; i++)
+			if ((long)this.iWeaponIdCount < 0)
+			{
+				return TdrError.ErrorType.TDR_ERR_MINUS_REFER_VALUE;
+			}
+			if ((long)this.iWeaponIdCount > 64)
+			{
+				return TdrError.ErrorType.TDR_ERR_REFER_SURPASS_COUNT;
+			}
+			this.WeaponId = new int[(int)this.iWeaponIdCount];
+			for (int i = 0; i < (int)this.iWeaponIdCount; i++)
 			{
 				tdr_error = srcBuf.readInt32(ref this.WeaponId[i]);
 				if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)

@@ -4,6 +4,7 @@ namespace protocol
 {
 	public class LmGradeAwardCfg : tsf4g_csharp_interface, IPackable, IUnpackable
 	{
+		public int iAwardsCount;
 		public LmGodAwardCfgItem[] astAwards;
 
 		public static readonly uint BASEVERSION = 1;
@@ -51,11 +52,24 @@ namespace protocol
 			{
 				return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
 			}
-			if (this.astAwards.Length < 32)
+			tdr_error = destBuf.writeInt32(this.iAwardsCount);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+			{
+				return tdr_error;
+			}
+			if ((long)this.iAwardsCount < 0)
+			{
+				return TdrError.ErrorType.TDR_ERR_MINUS_REFER_VALUE;
+			}
+			if ((long)this.iAwardsCount > 32)
+			{
+				return TdrError.ErrorType.TDR_ERR_REFER_SURPASS_COUNT;
+			}
+			if (this.astAwards.Length < (int)this.iAwardsCount)
 			{
 				return TdrError.ErrorType.TDR_ERR_VAR_ARRAY_CONFLICT;
 			}
-			for (int i = 0; i < 32; i++)
+			for (int i = 0; i < (int)this.iAwardsCount; i++)
 			{
 				tdr_error = this.astAwards[i].pack(ref destBuf, cutVer);
 				if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
@@ -90,11 +104,21 @@ namespace protocol
 			{
 				return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
 			}
-			if (this.astAwards == null || this.astAwards.Length < 32)
+			tdr_error = srcBuf.readInt32(ref this.iAwardsCount);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
-				this.astAwards = new LmGodAwardCfgItem[32];
+				return tdr_error;
 			}
-			for (int i = 0; i < 32; i++)
+			if ((long)this.iAwardsCount < 0)
+			{
+				return TdrError.ErrorType.TDR_ERR_MINUS_REFER_VALUE;
+			}
+			if ((long)this.iAwardsCount > 32)
+			{
+				return TdrError.ErrorType.TDR_ERR_REFER_SURPASS_COUNT;
+			}
+			this.astAwards = new LmGodAwardCfgItem[(int)this.iAwardsCount];
+			for (int i = 0; i < (int)this.iAwardsCount; i++)
 			{
 				if (this.astAwards[i] == null)
 				{

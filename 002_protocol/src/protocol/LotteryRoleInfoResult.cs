@@ -117,10 +117,7 @@ namespace protocol
 			{
 				return TdrError.ErrorType.TDR_ERR_REFER_SURPASS_COUNT;
 			}
-			if (this.astLotteryTypeList == null || this.astLotteryTypeList.Length < (int)this.iLotteryTypeNum)
-			{
-				this.astLotteryTypeList = new LotteryTypeInfo[32];
-			}
+			this.astLotteryTypeList = new LotteryTypeInfo[(int)this.iLotteryTypeNum];
 			for (int i = 0; i < (int)this.iLotteryTypeNum; i++)
 			{
 				if (this.astLotteryTypeList[i] == null)

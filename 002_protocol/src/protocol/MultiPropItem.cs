@@ -123,10 +123,7 @@ namespace protocol
 			{
 				return TdrError.ErrorType.TDR_ERR_REFER_SURPASS_COUNT;
 			}
-			if (this.astSubPropInfo == null || this.astSubPropInfo.Length < (int)this.iSubPropCnt)
-			{
-				this.astSubPropInfo = new ItemNode[32];
-			}
+			this.astSubPropInfo = new ItemNode[(int)this.iSubPropCnt];
 			for (int i = 0; i < (int)this.iSubPropCnt; i++)
 			{
 				if (this.astSubPropInfo[i] == null)

@@ -151,10 +151,7 @@ namespace protocol
 			{
 				return TdrError.ErrorType.TDR_ERR_REFER_SURPASS_COUNT;
 			}
-			if (this.HaveGets == null || this.HaveGets.Length < (int)this.chHaveGetCount)
-			{
-				this.HaveGets = new int[64];
-			}
+			this.HaveGets = new int[(int)this.chHaveGetCount];
 			for (int i = 0; i < (int)this.chHaveGetCount; i++)
 			{
 				tdr_error = srcBuf.readInt32(ref this.HaveGets[i]);
@@ -176,10 +173,7 @@ namespace protocol
 			{
 				return TdrError.ErrorType.TDR_ERR_REFER_SURPASS_COUNT;
 			}
-			if (this.astOlderTasks == null || this.astOlderTasks.Length < (int)this.chTaskCount)
-			{
-				this.astOlderTasks = new OlderTaskOne[32];
-			}
+			this.astOlderTasks = new OlderTaskOne[(int)this.chTaskCount];
 			for (int i = 0; i < (int)this.chTaskCount; i++)
 			{
 				if (this.astOlderTasks[i] == null)

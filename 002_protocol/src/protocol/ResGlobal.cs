@@ -1,7 +1,7 @@
 namespace protocol
 {
-    public enum ResGlobal
+    public class ResGlobal
     {
-        GUILD_DILATATION_ITEMID = 1,
+        public const int GUILD_DILATATION_ITEMID = 1;
     }
 }

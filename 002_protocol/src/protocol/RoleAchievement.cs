@@ -4,8 +4,8 @@ namespace protocol
 {
 	public class RoleAchievement : tsf4g_csharp_interface, IPackable, IUnpackable
 	{
-		public OneAchievement[] astAchievements;
 		public short nNum;
+		public OneAchievement[] astAchievements;
 
 		public static readonly uint BASEVERSION = 1;
 		public static readonly uint CURRVERSION = 1;
@@ -52,22 +52,30 @@ namespace protocol
 			{
 				return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
 			}
-			if (this.astAchievements.Length < 32)
+			tdr_error = destBuf.writeInt16(this.nNum);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+			{
+				return tdr_error;
+			}
+			if ((long)this.nNum < 0)
+			{
+				return TdrError.ErrorType.TDR_ERR_MINUS_REFER_VALUE;
+			}
+			if ((long)this.nNum > 32)
+			{
+				return TdrError.ErrorType.TDR_ERR_REFER_SURPASS_COUNT;
+			}
+			if (this.astAchievements.Length < (int)this.nNum)
 			{
 				return TdrError.ErrorType.TDR_ERR_VAR_ARRAY_CONFLICT;
 			}
-			for (int i = 0; i < 32; i++)
+			for (int i = 0; i < (int)this.nNum; i++)
 			{
 				tdr_error = this.astAchievements[i].pack(ref destBuf, cutVer);
 				if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 				{
 					return tdr_error;
 				}
-			}
-			tdr_error = destBuf.writeInt16(this.nNum);
-			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
-			{
-				return tdr_error;
 			}
 			return tdr_error;
 		}
@@ -96,11 +104,21 @@ namespace protocol
 			{
 				return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
 			}
-			if (this.astAchievements == null || this.astAchievements.Length < 32)
+			tdr_error = srcBuf.readInt16(ref this.nNum);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
-				this.astAchievements = new OneAchievement[32];
+				return tdr_error;
 			}
-			for (int i = 0; i < 32; i++)
+			if ((long)this.nNum < 0)
+			{
+				return TdrError.ErrorType.TDR_ERR_MINUS_REFER_VALUE;
+			}
+			if ((long)this.nNum > 32)
+			{
+				return TdrError.ErrorType.TDR_ERR_REFER_SURPASS_COUNT;
+			}
+			this.astAchievements = new OneAchievement[(int)this.nNum];
+			for (int i = 0; i < (int)this.nNum; i++)
 			{
 				if (this.astAchievements[i] == null)
 				{
@@ -111,11 +129,6 @@ namespace protocol
 				{
 					return tdr_error;
 				}
-			}
-			tdr_error = srcBuf.readInt16(ref this.nNum);
-			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
-			{
-				return tdr_error;
 			}
 			return tdr_error;
 		}

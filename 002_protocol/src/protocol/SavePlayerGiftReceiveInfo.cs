@@ -117,10 +117,7 @@ namespace protocol
 			{
 				return TdrError.ErrorType.TDR_ERR_REFER_SURPASS_COUNT;
 			}
-			if (this.astAwards == null || this.astAwards.Length < (int)this.iAwardCount)
-			{
-				this.astAwards = new SavePlayerAwardInfo[32];
-			}
+			this.astAwards = new SavePlayerAwardInfo[(int)this.iAwardCount];
 			for (int i = 0; i < (int)this.iAwardCount; i++)
 			{
 				if (this.astAwards[i] == null)

@@ -151,10 +151,7 @@ namespace protocol
 			{
 				return TdrError.ErrorType.TDR_ERR_REFER_SURPASS_COUNT;
 			}
-			if (this.HaveGets == null || this.HaveGets.Length < (int)this.chHaveGetCount)
-			{
-				this.HaveGets = new int[64];
-			}
+			this.HaveGets = new int[(int)this.chHaveGetCount];
 			for (int i = 0; i < (int)this.chHaveGetCount; i++)
 			{
 				tdr_error = srcBuf.readInt32(ref this.HaveGets[i]);
@@ -176,10 +173,7 @@ namespace protocol
 			{
 				return TdrError.ErrorType.TDR_ERR_REFER_SURPASS_COUNT;
 			}
-			if (this.astSevenTaskAll == null || this.astSevenTaskAll.Length < (int)this.chSevenTaskCount)
-			{
-				this.astSevenTaskAll = new SevenTaskOne[32];
-			}
+			this.astSevenTaskAll = new SevenTaskOne[(int)this.chSevenTaskCount];
 			for (int i = 0; i < (int)this.chSevenTaskCount; i++)
 			{
 				if (this.astSevenTaskAll[i] == null)

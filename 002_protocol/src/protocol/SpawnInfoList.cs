@@ -117,10 +117,7 @@ namespace protocol
 			{
 				return TdrError.ErrorType.TDR_ERR_REFER_SURPASS_COUNT;
 			}
-			if (this.astRandSpawnInfo == null || this.astRandSpawnInfo.Length < (int)this.wCount)
-			{
-				this.astRandSpawnInfo = new CSRandSpawnInfo[32];
-			}
+			this.astRandSpawnInfo = new CSRandSpawnInfo[(int)this.wCount];
 			for (int i = 0; i < (int)this.wCount; i++)
 			{
 				if (this.astRandSpawnInfo[i] == null)

@@ -117,10 +117,7 @@ namespace protocol
 			{
 				return TdrError.ErrorType.TDR_ERR_REFER_SURPASS_COUNT;
 			}
-			if (this.astSpawnInfoList == null || this.astSpawnInfoList.Length < (int)this.wWaveCount)
-			{
-				this.astSpawnInfoList = new SpawnInfoList[32];
-			}
+			this.astSpawnInfoList = new SpawnInfoList[(int)this.wWaveCount];
 			for (int i = 0; i < (int)this.wWaveCount; i++)
 			{
 				if (this.astSpawnInfoList[i] == null)

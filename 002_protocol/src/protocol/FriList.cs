@@ -2,17 +2,13 @@ using tsf4g_tdr_csharp;
 
 namespace protocol
 {
-	public class CSFriList : tsf4g_csharp_interface, IPackable, IUnpackable
+	public class FriList : tsf4g_csharp_interface, IPackable, IUnpackable
 	{
-		public ulong[] FriListDetail;
-		public int iFriCount;
-
 		public static readonly uint BASEVERSION = 1;
 		public static readonly uint CURRVERSION = 1;
 
-		public CSFriList()
+		public FriList()
 		{
-			FriListDetail = new ulong[64];
 		}
 
 		public TdrError.ErrorType construct()
@@ -48,23 +44,6 @@ namespace protocol
 			{
 				return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
 			}
-			if (this.FriListDetail.Length < 64)
-			{
-				return TdrError.ErrorType.TDR_ERR_VAR_ARRAY_CONFLICT;
-			}
-			for (int i = 0; i < 64; i++)
-			{
-				tdr_error = destBuf.writeUInt64(this.FriListDetail[i]);
-				if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
-				{
-					return tdr_error;
-				}
-			}
-			tdr_error = destBuf.writeInt32(this.iFriCount);
-			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
-			{
-				return tdr_error;
-			}
 			return tdr_error;
 		}
 
@@ -91,23 +70,6 @@ namespace protocol
 			if (BASEVERSION > cutVer)
 			{
 				return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
-			}
-			if (this.FriListDetail == null || this.FriListDetail.Length < 64)
-			{
-				this.FriListDetail = new ulong[64];
-			}
-			for (int i = 0; i < 64; i++)
-			{
-				tdr_error = srcBuf.readUInt64(ref this.FriListDetail[i]);
-				if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
-				{
-					return tdr_error;
-				}
-			}
-			tdr_error = srcBuf.readInt32(ref this.iFriCount);
-			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
-			{
-				return tdr_error;
 			}
 			return tdr_error;
 		}
