@@ -4,7 +4,6 @@ namespace protocol
 {
 	public class CSFriendGetInfoByIdResData : tsf4g_csharp_interface, IPackable, IUnpackable
 	{
-		public int iFriendBaseInfoCount;
 		public FriendNewBaseInfo[] astFriendBaseInfo;
 		public byte bIsInnerFriend;
 
@@ -52,11 +51,6 @@ namespace protocol
 			if (BASEVERSION > cutVer)
 			{
 				return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
-			}
-			tdr_error = destBuf.writeInt32(this.iFriendBaseInfoCount);
-			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
-			{
-				return tdr_error;
 			}
 			if ((long)this.iFriendBaseInfoCount < 0)
 			{
@@ -109,11 +103,6 @@ namespace protocol
 			if (BASEVERSION > cutVer)
 			{
 				return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
-			}
-			tdr_error = srcBuf.readInt32(ref this.iFriendBaseInfoCount);
-			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
-			{
-				return tdr_error;
 			}
 			if ((long)this.iFriendBaseInfoCount < 0)
 			{
