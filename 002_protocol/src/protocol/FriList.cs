@@ -2,15 +2,15 @@ using tsf4g_tdr_csharp;
 
 namespace protocol
 {
-	public class CSFriList : tsf4g_csharp_interface, IPackable, IUnpackable
+	public class FriList : tsf4g_csharp_interface, IPackable, IUnpackable
 	{
-		public ulong[] FriListDetail;
 		public int iFriCount;
+		public ulong[] FriListDetail;
 
 		public static readonly uint BASEVERSION = 1;
 		public static readonly uint CURRVERSION = 1;
 
-		public CSFriList()
+		public FriList()
 		{
 			FriListDetail = new ulong[64];
 		}
@@ -48,22 +48,30 @@ namespace protocol
 			{
 				return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
 			}
-			if (this.FriListDetail.Length < 64)
+			tdr_error = destBuf.writeInt32(this.iFriCount);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+			{
+				return tdr_error;
+			}
+			if ((long)this.iFriCount < 0)
+			{
+				return TdrError.ErrorType.TDR_ERR_MINUS_REFER_VALUE;
+			}
+			if ((long)this.iFriCount > 64)
+			{
+				return TdrError.ErrorType.TDR_ERR_REFER_SURPASS_COUNT;
+			}
+			if (this.FriListDetail.Length < (int)this.iFriCount)
 			{
 				return TdrError.ErrorType.TDR_ERR_VAR_ARRAY_CONFLICT;
 			}
-			for (int i = 0; i < 64; i++)
+			for (int i = 0; i < (int)this.iFriCount; i++)
 			{
 				tdr_error = destBuf.writeUInt64(this.FriListDetail[i]);
 				if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 				{
 					return tdr_error;
 				}
-			}
-			tdr_error = destBuf.writeInt32(this.iFriCount);
-			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
-			{
-				return tdr_error;
 			}
 			return tdr_error;
 		}
@@ -92,22 +100,27 @@ namespace protocol
 			{
 				return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
 			}
-			if (this.FriListDetail == null || this.FriListDetail.Length < 64)
+			tdr_error = srcBuf.readInt32(ref this.iFriCount);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
-				this.FriListDetail = new ulong[64];
+				return tdr_error;
 			}
-			for (int i = 0; i < 64; i++)
+			if ((long)this.iFriCount < 0)
+			{
+				return TdrError.ErrorType.TDR_ERR_MINUS_REFER_VALUE;
+			}
+			if ((long)this.iFriCount > 64)
+			{
+				return TdrError.ErrorType.TDR_ERR_REFER_SURPASS_COUNT;
+			}
+			this.FriListDetail = new ulong[(int)this.iFriCount];
+			for (int i = 0; i < (int)this.iFriCount; i++)
 			{
 				tdr_error = srcBuf.readUInt64(ref this.FriListDetail[i]);
 				if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 				{
 					return tdr_error;
 				}
-			}
-			tdr_error = srcBuf.readInt32(ref this.iFriCount);
-			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
-			{
-				return tdr_error;
 			}
 			return tdr_error;
 		}
