@@ -903,7 +903,7 @@ public class FFEMainPageState : FFEStateBase
                     FPVPManger.Instance.RoomMgr.ClearRoomData();
                     FPVPManger.Instance.ResetPvpData(false, true);
                     FFEStateManager.Instance.ResetState(typeof(FFETaskSysState));
-                    if (FMatchGCPConnection.Instance.GetNetState() != GCPConnectionState.NONE)
+                    if (FMatchGCPConnection.Instance.GetNetState() != NetState.Disconnected)
                     {
                         FPVPManger.Instance.JoinManager.DisconnectPVPServer();
                     }
@@ -937,7 +937,7 @@ public class FFEMainPageState : FFEStateBase
             case EExitGameType.Competition:
                 {
                     FFEStateManager.Instance.ResetState(typeof(FFECompetitionState));
-                    if (FMatchGCPConnection.Instance.GetNetState() != GCPConnectionState.NONE)
+                    if (FMatchGCPConnection.Instance.GetNetState() != NetState.Disconnected)
                     {
                         FPVPManger.Instance.JoinManager.DisconnectPVPServer();
                     }
@@ -946,7 +946,7 @@ public class FFEMainPageState : FFEStateBase
             case EExitGameType.Bounty:
                 {
                     FFEStateManager.Instance.ResetState(typeof(FFECompetitionTotalState));
-                    if (FMatchGCPConnection.Instance.GetNetState() != GCPConnectionState.NONE)
+                    if (FMatchGCPConnection.Instance.GetNetState() != NetState.Disconnected)
                     {
                         FPVPManger.Instance.JoinManager.DisconnectPVPServer();
                     }

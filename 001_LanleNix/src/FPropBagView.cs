@@ -1,6 +1,7 @@
 using UnityEngine;
 using System.Collections.Generic;
 using protocol;
+using tdrStruct;
 public class FPropBagView : MonoBehaviour {
 
     public FScrollView svList;
@@ -22,7 +23,7 @@ public class FPropBagView : MonoBehaviour {
     {
         this.gameObject.SetActive(true);
         // The list is read anew on every show; a null list leaves the scroll view unbound.
-        curList = FGameRoot.Instance.businessMgr.GetShopItemList((int)ShopType.EN_SHOP_TYPE_RANDOMGIFT);
+        curList = FGameRoot.Instance.businessMgr.GetShopItemList((int)tdrStruct.ShopType.EN_SHOP_TYPE_RANDOMGIFT);
         if (curList == null)
         {
             return;
@@ -43,7 +44,7 @@ public class FPropBagView : MonoBehaviour {
         {
             return;
         }
-        curList = FGameRoot.Instance.businessMgr.GetShopItemList((int)ShopType.EN_SHOP_TYPE_RANDOMGIFT);
+        curList = FGameRoot.Instance.businessMgr.GetShopItemList((int)tdrStruct.ShopType.EN_SHOP_TYPE_RANDOMGIFT);
         if (curList == null)
         {
             return;

@@ -2,10 +2,6 @@ using tsf4g_tdr_csharp;
 
 namespace protocol
 {
-	/// <summary>
-	/// Carries the fields its callers use, in an order and with array bounds of its own: no file
-	/// of the project gives them.
-	/// </summary>
 	public class CSAnniversaryWishRsp : tsf4g_csharp_interface, IPackable, IUnpackable
 	{
 		public int iAnniversaryID;
@@ -55,37 +51,32 @@ namespace protocol
 			{
 				return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
 			}
-			tdr_error = destBuf.writeInt32(iAnniversaryID);
+			tdr_error = destBuf.writeInt32(this.iAnniversaryID);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;
 			}
-
-			tdr_error = destBuf.writeInt32(iEno);
+			tdr_error = destBuf.writeInt32(this.iEno);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;
 			}
-
-			tdr_error = destBuf.writeInt32(iItemId);
+			tdr_error = destBuf.writeInt32(this.iItemId);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;
 			}
-
-			tdr_error = destBuf.writeInt32(iItemNum);
+			tdr_error = destBuf.writeInt32(this.iItemNum);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;
 			}
-
-			tdr_error = destBuf.writeInt32(iItemRes);
+			tdr_error = destBuf.writeInt32(this.iItemRes);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;
 			}
-
-			tdr_error = destBuf.writeInt32(iSelectIndex);
+			tdr_error = destBuf.writeInt32(this.iSelectIndex);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;
@@ -117,37 +108,32 @@ namespace protocol
 			{
 				return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
 			}
-			tdr_error = srcBuf.readInt32(ref iAnniversaryID);
+			tdr_error = srcBuf.readInt32(ref this.iAnniversaryID);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;
 			}
-
-			tdr_error = srcBuf.readInt32(ref iEno);
+			tdr_error = srcBuf.readInt32(ref this.iEno);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;
 			}
-
-			tdr_error = srcBuf.readInt32(ref iItemId);
+			tdr_error = srcBuf.readInt32(ref this.iItemId);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;
 			}
-
-			tdr_error = srcBuf.readInt32(ref iItemNum);
+			tdr_error = srcBuf.readInt32(ref this.iItemNum);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;
 			}
-
-			tdr_error = srcBuf.readInt32(ref iItemRes);
+			tdr_error = srcBuf.readInt32(ref this.iItemRes);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;
 			}
-
-			tdr_error = srcBuf.readInt32(ref iSelectIndex);
+			tdr_error = srcBuf.readInt32(ref this.iSelectIndex);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;

@@ -2,21 +2,17 @@ using tsf4g_tdr_csharp;
 
 namespace protocol
 {
-	/// <summary>
-	/// Carries the fields its callers use, in an order and with array bounds of its own: no file
-	/// of the project gives them.
-	/// </summary>
 	public class CSBatchGetImageUrlReq : tsf4g_csharp_interface, IPackable, IUnpackable
 	{
-		public int iNum;
 		public ulong[] RoleIDList;
+		public int iNum;
 
 		public static readonly uint BASEVERSION = 1;
 		public static readonly uint CURRVERSION = 1;
 
 		public CSBatchGetImageUrlReq()
 		{
-			RoleIDList = new ulong[50];
+			RoleIDList = new ulong[64];
 		}
 
 		public TdrError.ErrorType construct()
@@ -52,31 +48,22 @@ namespace protocol
 			{
 				return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
 			}
-			tdr_error = destBuf.writeInt32(iNum);
-			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
-			{
-				return tdr_error;
-			}
-
-			if (0 > iNum)
-			{
-				return TdrError.ErrorType.TDR_ERR_MINUS_REFER_VALUE;
-			}
-			if (50 < iNum)
-			{
-				return TdrError.ErrorType.TDR_ERR_REFER_SURPASS_COUNT;
-			}
-			if (RoleIDList.Length < iNum)
+			if (this.RoleIDList.Length < 64)
 			{
 				return TdrError.ErrorType.TDR_ERR_VAR_ARRAY_CONFLICT;
 			}
-			for (int i = 0; i < iNum; i++)
+			for (int i = 0; i < 64; i++)
 			{
-				tdr_error = destBuf.writeUInt64(RoleIDList[i]);
+				tdr_error = destBuf.writeUInt64(this.RoleIDList[i]);
 				if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 				{
 					return tdr_error;
 				}
+			}
+			tdr_error = destBuf.writeInt32(this.iNum);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+			{
+				return tdr_error;
 			}
 			return tdr_error;
 		}
@@ -105,28 +92,22 @@ namespace protocol
 			{
 				return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
 			}
-			tdr_error = srcBuf.readInt32(ref iNum);
-			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+			if (this.RoleIDList == null || this.RoleIDList.Length < 64)
 			{
-				return tdr_error;
+				this.RoleIDList = new ulong[64];
 			}
-
-			if (0 > iNum)
+			for (int i = 0; i < 64; i++)
 			{
-				return TdrError.ErrorType.TDR_ERR_MINUS_REFER_VALUE;
-			}
-			if (50 < iNum)
-			{
-				return TdrError.ErrorType.TDR_ERR_REFER_SURPASS_COUNT;
-			}
-			RoleIDList = new ulong[iNum];
-			for (int i = 0; i < iNum; i++)
-			{
-				tdr_error = srcBuf.readUInt64(ref RoleIDList[i]);
+				tdr_error = srcBuf.readUInt64(ref this.RoleIDList[i]);
 				if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 				{
 					return tdr_error;
 				}
+			}
+			tdr_error = srcBuf.readInt32(ref this.iNum);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+			{
+				return tdr_error;
 			}
 			return tdr_error;
 		}

@@ -2,10 +2,6 @@ using tsf4g_tdr_csharp;
 
 namespace protocol
 {
-	/// <summary>
-	/// Carries the fields its callers use, in an order and with array bounds of its own: no file
-	/// of the project gives them.
-	/// </summary>
 	public class CSBetSoloSettlRsp : tsf4g_csharp_interface, IPackable, IUnpackable
 	{
 		public int iAddPVPMoney;
@@ -55,31 +51,27 @@ namespace protocol
 			{
 				return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
 			}
-			tdr_error = destBuf.writeInt32(iAddPVPMoney);
+			tdr_error = destBuf.writeInt32(this.iAddPVPMoney);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;
 			}
-
-			tdr_error = destBuf.writeInt32(iAddResNum);
+			tdr_error = destBuf.writeInt32(this.iAddResNum);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;
 			}
-
-			tdr_error = destBuf.writeInt32(iAddResType);
+			tdr_error = destBuf.writeInt32(this.iAddResType);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;
 			}
-
-			tdr_error = destBuf.writeInt32(iEno);
+			tdr_error = destBuf.writeInt32(this.iEno);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;
 			}
-
-			tdr_error = stDetailItem.pack(ref destBuf, cutVer);
+			tdr_error = this.stDetailItem.pack(ref destBuf, cutVer);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;
@@ -111,31 +103,27 @@ namespace protocol
 			{
 				return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
 			}
-			tdr_error = srcBuf.readInt32(ref iAddPVPMoney);
+			tdr_error = srcBuf.readInt32(ref this.iAddPVPMoney);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;
 			}
-
-			tdr_error = srcBuf.readInt32(ref iAddResNum);
+			tdr_error = srcBuf.readInt32(ref this.iAddResNum);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;
 			}
-
-			tdr_error = srcBuf.readInt32(ref iAddResType);
+			tdr_error = srcBuf.readInt32(ref this.iAddResType);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;
 			}
-
-			tdr_error = srcBuf.readInt32(ref iEno);
+			tdr_error = srcBuf.readInt32(ref this.iEno);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;
 			}
-
-			tdr_error = stDetailItem.unpack(ref srcBuf, cutVer);
+			tdr_error = this.stDetailItem.unpack(ref srcBuf, cutVer);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;

@@ -2,10 +2,6 @@ using tsf4g_tdr_csharp;
 
 namespace protocol
 {
-	/// <summary>
-	/// Carries the fields its callers use, in an order and with array bounds of its own: no file
-	/// of the project gives them.
-	/// </summary>
 	public class CSCloudLogReq : tsf4g_csharp_interface, IPackable, IUnpackable
 	{
 		public int iLogLevel;
@@ -14,13 +10,11 @@ namespace protocol
 
 		public static readonly uint BASEVERSION = 1;
 		public static readonly uint CURRVERSION = 1;
-		public const int LENGTH_szContent = 256;
-		public const int LENGTH_szModule = 256;
 
 		public CSCloudLogReq()
 		{
 			szContent = new byte[256];
-			szModule = new byte[256];
+			szModule = new byte[32];
 		}
 
 		public TdrError.ErrorType construct()
@@ -56,24 +50,24 @@ namespace protocol
 			{
 				return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
 			}
-			tdr_error = destBuf.writeInt32(iLogLevel);
+			tdr_error = destBuf.writeInt32(this.iLogLevel);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;
 			}
-
-			int pos_szContent = destBuf.getUsedSize();
-			tdr_error = destBuf.reserve(sizeof(uint));
+			int szContent_pos = destBuf.getUsedSize();
+			tdr_error = destBuf.reserve(4);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;
 			}
-			int len_szContent = TdrTypeUtil.cstrlen(szContent);
-			if (len_szContent >= LENGTH_szContent)
+			int szContent_begin = destBuf.getUsedSize();
+			int szContent_len = TdrTypeUtil.cstrlen(this.szContent);
+			if (szContent_len >= 256)
 			{
 				return TdrError.ErrorType.TDR_ERR_STR_LEN_TOO_BIG;
 			}
-			tdr_error = destBuf.writeCString(szContent, len_szContent);
+			tdr_error = destBuf.writeCString(this.szContent, szContent_len);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;
@@ -83,24 +77,24 @@ namespace protocol
 			{
 				return tdr_error;
 			}
-			tdr_error = destBuf.writeUInt32((uint)(len_szContent + 1), pos_szContent);
+			tdr_error = destBuf.writeUInt32((uint)(destBuf.getUsedSize() - szContent_begin), szContent_pos);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;
 			}
-
-			int pos_szModule = destBuf.getUsedSize();
-			tdr_error = destBuf.reserve(sizeof(uint));
+			int szModule_pos = destBuf.getUsedSize();
+			tdr_error = destBuf.reserve(4);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;
 			}
-			int len_szModule = TdrTypeUtil.cstrlen(szModule);
-			if (len_szModule >= LENGTH_szModule)
+			int szModule_begin = destBuf.getUsedSize();
+			int szModule_len = TdrTypeUtil.cstrlen(this.szModule);
+			if (szModule_len >= 32)
 			{
 				return TdrError.ErrorType.TDR_ERR_STR_LEN_TOO_BIG;
 			}
-			tdr_error = destBuf.writeCString(szModule, len_szModule);
+			tdr_error = destBuf.writeCString(this.szModule, szModule_len);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;
@@ -110,7 +104,7 @@ namespace protocol
 			{
 				return tdr_error;
 			}
-			tdr_error = destBuf.writeUInt32((uint)(len_szModule + 1), pos_szModule);
+			tdr_error = destBuf.writeUInt32((uint)(destBuf.getUsedSize() - szModule_begin), szModule_pos);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;
@@ -142,64 +136,64 @@ namespace protocol
 			{
 				return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
 			}
-			tdr_error = srcBuf.readInt32(ref iLogLevel);
+			tdr_error = srcBuf.readInt32(ref this.iLogLevel);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;
 			}
-
-			uint len_szContent = 0;
-			tdr_error = srcBuf.readUInt32(ref len_szContent);
+			uint szContent_len = 0;
+			tdr_error = srcBuf.readUInt32(ref szContent_len);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;
 			}
-			if ((int)len_szContent > srcBuf.getLeftSize())
+			if ((int)szContent_len > srcBuf.getLeftSize())
 			{
 				return TdrError.ErrorType.TDR_ERR_SHORT_BUF_FOR_READ;
 			}
-			if (len_szContent > LENGTH_szContent)
+			if (szContent_len > 256)
 			{
 				return TdrError.ErrorType.TDR_ERR_STR_LEN_TOO_BIG;
 			}
-			if (len_szContent < 1)
+			if (szContent_len < 1)
 			{
 				return TdrError.ErrorType.TDR_ERR_STR_LEN_TOO_SMALL;
 			}
-			tdr_error = srcBuf.readCString(ref szContent, (int)len_szContent);
+			this.szContent = new byte[256];
+			tdr_error = srcBuf.readCString(ref this.szContent, (int)szContent_len);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;
 			}
-			if (szContent[len_szContent - 1] != 0 || TdrTypeUtil.cstrlen(szContent) + 1 != len_szContent)
+			if (this.szContent[szContent_len - 1] != 0)
 			{
 				return TdrError.ErrorType.TDR_ERR_STR_LEN_CONFLICT;
 			}
-
-			uint len_szModule = 0;
-			tdr_error = srcBuf.readUInt32(ref len_szModule);
+			uint szModule_len = 0;
+			tdr_error = srcBuf.readUInt32(ref szModule_len);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;
 			}
-			if ((int)len_szModule > srcBuf.getLeftSize())
+			if ((int)szModule_len > srcBuf.getLeftSize())
 			{
 				return TdrError.ErrorType.TDR_ERR_SHORT_BUF_FOR_READ;
 			}
-			if (len_szModule > LENGTH_szModule)
+			if (szModule_len > 32)
 			{
 				return TdrError.ErrorType.TDR_ERR_STR_LEN_TOO_BIG;
 			}
-			if (len_szModule < 1)
+			if (szModule_len < 1)
 			{
 				return TdrError.ErrorType.TDR_ERR_STR_LEN_TOO_SMALL;
 			}
-			tdr_error = srcBuf.readCString(ref szModule, (int)len_szModule);
+			this.szModule = new byte[32];
+			tdr_error = srcBuf.readCString(ref this.szModule, (int)szModule_len);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;
 			}
-			if (szModule[len_szModule - 1] != 0 || TdrTypeUtil.cstrlen(szModule) + 1 != len_szModule)
+			if (this.szModule[szModule_len - 1] != 0)
 			{
 				return TdrError.ErrorType.TDR_ERR_STR_LEN_CONFLICT;
 			}

@@ -2,10 +2,6 @@ using tsf4g_tdr_csharp;
 
 namespace protocol
 {
-	/// <summary>
-	/// Carries the fields its callers use, in an order and with array bounds of its own: no file
-	/// of the project gives them.
-	/// </summary>
 	public class CSFActivityReliveRsp : tsf4g_csharp_interface, IPackable, IUnpackable
 	{
 		public int iErrno;
@@ -53,25 +49,22 @@ namespace protocol
 			{
 				return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
 			}
-			tdr_error = destBuf.writeInt32(iErrno);
+			tdr_error = destBuf.writeInt32(this.iErrno);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;
 			}
-
-			tdr_error = destBuf.writeInt32(iInvincibleTime);
+			tdr_error = destBuf.writeInt32(this.iInvincibleTime);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;
 			}
-
-			tdr_error = destBuf.writeInt32(iLeftReliveCnt);
+			tdr_error = destBuf.writeInt32(this.iLeftReliveCnt);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;
 			}
-
-			tdr_error = destBuf.writeInt32(iReliveCnt);
+			tdr_error = destBuf.writeInt32(this.iReliveCnt);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;
@@ -103,25 +96,22 @@ namespace protocol
 			{
 				return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
 			}
-			tdr_error = srcBuf.readInt32(ref iErrno);
+			tdr_error = srcBuf.readInt32(ref this.iErrno);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;
 			}
-
-			tdr_error = srcBuf.readInt32(ref iInvincibleTime);
+			tdr_error = srcBuf.readInt32(ref this.iInvincibleTime);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;
 			}
-
-			tdr_error = srcBuf.readInt32(ref iLeftReliveCnt);
+			tdr_error = srcBuf.readInt32(ref this.iLeftReliveCnt);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;
 			}
-
-			tdr_error = srcBuf.readInt32(ref iReliveCnt);
+			tdr_error = srcBuf.readInt32(ref this.iReliveCnt);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;

@@ -2,23 +2,19 @@ using tsf4g_tdr_csharp;
 
 namespace protocol
 {
-	/// <summary>
-	/// Carries the fields its callers use, in an order and with array bounds of its own: no file
-	/// of the project gives them.
-	/// </summary>
 	public class CSGameEndRsp : tsf4g_csharp_interface, IPackable, IUnpackable
 	{
-		public int iEno;
 		public sbyte chRewardCnt;
 		public CSItemEntry[] astRewards;
+		public int iEno;
 
 		public static readonly uint BASEVERSION = 1;
 		public static readonly uint CURRVERSION = 1;
 
 		public CSGameEndRsp()
 		{
-			astRewards = new CSItemEntry[100];
-			for (int i = 0; i < 100; i++)
+			astRewards = new CSItemEntry[32];
+			for (int i = 0; i < 32; i++)
 			{
 				astRewards[i] = new CSItemEntry();
 			}
@@ -57,37 +53,35 @@ namespace protocol
 			{
 				return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
 			}
-			tdr_error = destBuf.writeInt32(iEno);
+			tdr_error = destBuf.writeInt8(this.chRewardCnt);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;
 			}
-
-			tdr_error = destBuf.writeInt8(chRewardCnt);
-			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
-			{
-				return tdr_error;
-			}
-
-			if (0 > chRewardCnt)
+			if ((long)this.chRewardCnt < 0)
 			{
 				return TdrError.ErrorType.TDR_ERR_MINUS_REFER_VALUE;
 			}
-			if (100 < chRewardCnt)
+			if ((long)this.chRewardCnt > 32)
 			{
 				return TdrError.ErrorType.TDR_ERR_REFER_SURPASS_COUNT;
 			}
-			if (astRewards.Length < chRewardCnt)
+			if (this.astRewards.Length < (int)this.chRewardCnt)
 			{
 				return TdrError.ErrorType.TDR_ERR_VAR_ARRAY_CONFLICT;
 			}
-			for (int i = 0; i < chRewardCnt; i++)
+			for (int i = 0; i < (int)this.chRewardCnt; i++)
 			{
-				tdr_error = astRewards[i].pack(ref destBuf, cutVer);
+				tdr_error = this.astRewards[i].pack(ref destBuf, cutVer);
 				if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 				{
 					return tdr_error;
 				}
+			}
+			tdr_error = destBuf.writeInt32(this.iEno);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+			{
+				return tdr_error;
 			}
 			return tdr_error;
 		}
@@ -116,38 +110,39 @@ namespace protocol
 			{
 				return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
 			}
-			tdr_error = srcBuf.readInt32(ref iEno);
+			tdr_error = srcBuf.readInt8(ref this.chRewardCnt);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;
 			}
-
-			tdr_error = srcBuf.readInt8(ref chRewardCnt);
-			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
-			{
-				return tdr_error;
-			}
-
-			if (0 > chRewardCnt)
+			if ((long)this.chRewardCnt < 0)
 			{
 				return TdrError.ErrorType.TDR_ERR_MINUS_REFER_VALUE;
 			}
-			if (100 < chRewardCnt)
+			if ((long)this.chRewardCnt > 32)
 			{
 				return TdrError.ErrorType.TDR_ERR_REFER_SURPASS_COUNT;
 			}
-			astRewards = new CSItemEntry[chRewardCnt];
-			for (int i = 0; i < chRewardCnt; i++)
+			if (this.astRewards == null || this.astRewards.Length < (int)this.chRewardCnt)
 			{
-				astRewards[i] = new CSItemEntry();
+				this.astRewards = new CSItemEntry[32];
 			}
-			for (int i = 0; i < chRewardCnt; i++)
+			for (int i = 0; i < (int)this.chRewardCnt; i++)
 			{
-				tdr_error = astRewards[i].unpack(ref srcBuf, cutVer);
+				if (this.astRewards[i] == null)
+				{
+					this.astRewards[i] = new CSItemEntry();
+				}
+				tdr_error = this.astRewards[i].unpack(ref srcBuf, cutVer);
 				if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 				{
 					return tdr_error;
 				}
+			}
+			tdr_error = srcBuf.readInt32(ref this.iEno);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+			{
+				return tdr_error;
 			}
 			return tdr_error;
 		}

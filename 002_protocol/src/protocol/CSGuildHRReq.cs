@@ -2,19 +2,17 @@ using tsf4g_tdr_csharp;
 
 namespace protocol
 {
-	/// <summary>
-	/// Carries the fields its callers use, in an order and with array bounds of its own: no file
-	/// of the project gives them.
-	/// </summary>
 	public class CSGuildHRReq : tsf4g_csharp_interface, IPackable, IUnpackable
 	{
 		public sbyte chOperation;
+		public CSGuildHRDataReq stDataReq;
 
 		public static readonly uint BASEVERSION = 1;
 		public static readonly uint CURRVERSION = 1;
 
 		public CSGuildHRReq()
 		{
+			stDataReq = new CSGuildHRDataReq();
 		}
 
 		public TdrError.ErrorType construct()
@@ -50,7 +48,12 @@ namespace protocol
 			{
 				return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
 			}
-			tdr_error = destBuf.writeInt8(chOperation);
+			tdr_error = destBuf.writeInt8(this.chOperation);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+			{
+				return tdr_error;
+			}
+			tdr_error = this.stDataReq.pack((long)this.chOperation, ref destBuf, cutVer);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;
@@ -82,7 +85,12 @@ namespace protocol
 			{
 				return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
 			}
-			tdr_error = srcBuf.readInt8(ref chOperation);
+			tdr_error = srcBuf.readInt8(ref this.chOperation);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+			{
+				return tdr_error;
+			}
+			tdr_error = this.stDataReq.unpack((long)this.chOperation, ref srcBuf, cutVer);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;

@@ -2,14 +2,10 @@ using tsf4g_tdr_csharp;
 
 namespace protocol
 {
-	/// <summary>
-	/// Carries the fields its callers use, in an order and with array bounds of its own: no file
-	/// of the project gives them.
-	/// </summary>
 	public class CSGuildMemberLivenessChangeNotify : tsf4g_csharp_interface, IPackable, IUnpackable
 	{
-		public ulong ullRoleID;
 		public GuildMemberLiveness stMemberLiveness;
+		public ulong ullRoleID;
 
 		public static readonly uint BASEVERSION = 1;
 		public static readonly uint CURRVERSION = 1;
@@ -52,13 +48,12 @@ namespace protocol
 			{
 				return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
 			}
-			tdr_error = destBuf.writeUInt64(ullRoleID);
+			tdr_error = this.stMemberLiveness.pack(ref destBuf, cutVer);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;
 			}
-
-			tdr_error = stMemberLiveness.pack(ref destBuf, cutVer);
+			tdr_error = destBuf.writeUInt64(this.ullRoleID);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;
@@ -90,13 +85,12 @@ namespace protocol
 			{
 				return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
 			}
-			tdr_error = srcBuf.readUInt64(ref ullRoleID);
+			tdr_error = this.stMemberLiveness.unpack(ref srcBuf, cutVer);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;
 			}
-
-			tdr_error = stMemberLiveness.unpack(ref srcBuf, cutVer);
+			tdr_error = srcBuf.readUInt64(ref this.ullRoleID);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;

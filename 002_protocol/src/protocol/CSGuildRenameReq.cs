@@ -2,17 +2,12 @@ using tsf4g_tdr_csharp;
 
 namespace protocol
 {
-	/// <summary>
-	/// Carries the fields its callers use, in an order and with array bounds of its own: no file
-	/// of the project gives them.
-	/// </summary>
 	public class CSGuildRenameReq : tsf4g_csharp_interface, IPackable, IUnpackable
 	{
 		public byte[] szName;
 
 		public static readonly uint BASEVERSION = 1;
 		public static readonly uint CURRVERSION = 1;
-		public const int LENGTH_szName = 32;
 
 		public CSGuildRenameReq()
 		{
@@ -52,18 +47,19 @@ namespace protocol
 			{
 				return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
 			}
-			int pos_szName = destBuf.getUsedSize();
-			tdr_error = destBuf.reserve(sizeof(uint));
+			int szName_pos = destBuf.getUsedSize();
+			tdr_error = destBuf.reserve(4);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;
 			}
-			int len_szName = TdrTypeUtil.cstrlen(szName);
-			if (len_szName >= LENGTH_szName)
+			int szName_begin = destBuf.getUsedSize();
+			int szName_len = TdrTypeUtil.cstrlen(this.szName);
+			if (szName_len >= 32)
 			{
 				return TdrError.ErrorType.TDR_ERR_STR_LEN_TOO_BIG;
 			}
-			tdr_error = destBuf.writeCString(szName, len_szName);
+			tdr_error = destBuf.writeCString(this.szName, szName_len);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;
@@ -73,7 +69,7 @@ namespace protocol
 			{
 				return tdr_error;
 			}
-			tdr_error = destBuf.writeUInt32((uint)(len_szName + 1), pos_szName);
+			tdr_error = destBuf.writeUInt32((uint)(destBuf.getUsedSize() - szName_begin), szName_pos);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;
@@ -105,30 +101,31 @@ namespace protocol
 			{
 				return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
 			}
-			uint len_szName = 0;
-			tdr_error = srcBuf.readUInt32(ref len_szName);
+			uint szName_len = 0;
+			tdr_error = srcBuf.readUInt32(ref szName_len);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;
 			}
-			if ((int)len_szName > srcBuf.getLeftSize())
+			if ((int)szName_len > srcBuf.getLeftSize())
 			{
 				return TdrError.ErrorType.TDR_ERR_SHORT_BUF_FOR_READ;
 			}
-			if (len_szName > LENGTH_szName)
+			if (szName_len > 32)
 			{
 				return TdrError.ErrorType.TDR_ERR_STR_LEN_TOO_BIG;
 			}
-			if (len_szName < 1)
+			if (szName_len < 1)
 			{
 				return TdrError.ErrorType.TDR_ERR_STR_LEN_TOO_SMALL;
 			}
-			tdr_error = srcBuf.readCString(ref szName, (int)len_szName);
+			this.szName = new byte[32];
+			tdr_error = srcBuf.readCString(ref this.szName, (int)szName_len);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;
 			}
-			if (szName[len_szName - 1] != 0 || TdrTypeUtil.cstrlen(szName) + 1 != len_szName)
+			if (this.szName[szName_len - 1] != 0)
 			{
 				return TdrError.ErrorType.TDR_ERR_STR_LEN_CONFLICT;
 			}

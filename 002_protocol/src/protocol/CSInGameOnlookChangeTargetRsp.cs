@@ -2,12 +2,15 @@ using tsf4g_tdr_csharp;
 
 namespace protocol
 {
-	/// <summary>
-	/// Carries the fields its callers use, in an order and with array bounds of its own: no file
-	/// of the project gives them.
-	/// </summary>
 	public class CSInGameOnlookChangeTargetRsp : tsf4g_csharp_interface, IPackable, IUnpackable
 	{
+		public int iDestroyedStaticWidgetCount;
+		public CSMatchDestroyWidgetNotify[] astDestroyedStaticWidgetList;
+		public CSMatchPlayerData[] astPlayerDataList;
+		public int iPlayerCount;
+		public CSMatchPlayerStatusData[] astPlayerStatusList;
+		public int iSpawnedWidgetCount;
+		public CSMatchSpawnPickupNotify[] astSpawnedWidgetList;
 		public byte bHeartBeatTick;
 		public byte bShowDelaySec;
 		public sbyte chBlueScore;
@@ -17,26 +20,24 @@ namespace protocol
 		public uint dwMinNetdelay;
 		public uint dwNowServerTime;
 		public int iEno;
-		public int iPlayerCount;
-		public CSMatchPlayerData[] astPlayerDataList;
-		public CSMatchPlayerStatusData[] astPlayerStatusList;
-		public int iSpawnedWidgetCount;
-		public CSMatchSpawnPickupNotify[] astSpawnedWidgetList;
-		public int iDestroyedStaticWidgetCount;
-		public CSMatchDestroyWidgetNotify[] astDestroyedStaticWidgetList;
 
 		public static readonly uint BASEVERSION = 1;
 		public static readonly uint CURRVERSION = 1;
 
 		public CSInGameOnlookChangeTargetRsp()
 		{
-			astPlayerDataList = new CSMatchPlayerData[10];
-			for (int i = 0; i < 10; i++)
+			astDestroyedStaticWidgetList = new CSMatchDestroyWidgetNotify[32];
+			for (int i = 0; i < 32; i++)
+			{
+				astDestroyedStaticWidgetList[i] = new CSMatchDestroyWidgetNotify();
+			}
+			astPlayerDataList = new CSMatchPlayerData[32];
+			for (int i = 0; i < 32; i++)
 			{
 				astPlayerDataList[i] = new CSMatchPlayerData();
 			}
-			astPlayerStatusList = new CSMatchPlayerStatusData[10];
-			for (int i = 0; i < 10; i++)
+			astPlayerStatusList = new CSMatchPlayerStatusData[32];
+			for (int i = 0; i < 32; i++)
 			{
 				astPlayerStatusList[i] = new CSMatchPlayerStatusData();
 			}
@@ -44,11 +45,6 @@ namespace protocol
 			for (int i = 0; i < 32; i++)
 			{
 				astSpawnedWidgetList[i] = new CSMatchSpawnPickupNotify();
-			}
-			astDestroyedStaticWidgetList = new CSMatchDestroyWidgetNotify[32];
-			for (int i = 0; i < 32; i++)
-			{
-				astDestroyedStaticWidgetList[i] = new CSMatchDestroyWidgetNotify();
 			}
 		}
 
@@ -85,160 +81,137 @@ namespace protocol
 			{
 				return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
 			}
-			tdr_error = destBuf.writeUInt8(bHeartBeatTick);
+			tdr_error = destBuf.writeInt32(this.iDestroyedStaticWidgetCount);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;
 			}
-
-			tdr_error = destBuf.writeUInt8(bShowDelaySec);
-			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
-			{
-				return tdr_error;
-			}
-
-			tdr_error = destBuf.writeInt8(chBlueScore);
-			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
-			{
-				return tdr_error;
-			}
-
-			tdr_error = destBuf.writeInt8(chRedScore);
-			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
-			{
-				return tdr_error;
-			}
-
-			tdr_error = destBuf.writeUInt32(dwCurrentTick);
-			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
-			{
-				return tdr_error;
-			}
-
-			tdr_error = destBuf.writeUInt32(dwGameStartTime);
-			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
-			{
-				return tdr_error;
-			}
-
-			tdr_error = destBuf.writeUInt32(dwMinNetdelay);
-			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
-			{
-				return tdr_error;
-			}
-
-			tdr_error = destBuf.writeUInt32(dwNowServerTime);
-			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
-			{
-				return tdr_error;
-			}
-
-			tdr_error = destBuf.writeInt32(iEno);
-			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
-			{
-				return tdr_error;
-			}
-
-			tdr_error = destBuf.writeInt32(iPlayerCount);
-			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
-			{
-				return tdr_error;
-			}
-
-			if (0 > iPlayerCount)
+			if ((long)this.iDestroyedStaticWidgetCount < 0)
 			{
 				return TdrError.ErrorType.TDR_ERR_MINUS_REFER_VALUE;
 			}
-			if (10 < iPlayerCount)
+			if ((long)this.iDestroyedStaticWidgetCount > 32)
 			{
 				return TdrError.ErrorType.TDR_ERR_REFER_SURPASS_COUNT;
 			}
-			if (astPlayerDataList.Length < iPlayerCount)
+			if (this.astDestroyedStaticWidgetList.Length < (int)this.iDestroyedStaticWidgetCount)
 			{
 				return TdrError.ErrorType.TDR_ERR_VAR_ARRAY_CONFLICT;
 			}
-			for (int i = 0; i < iPlayerCount; i++)
+			for (int i = 0; i < (int)this.iDestroyedStaticWidgetCount; i++)
 			{
-				tdr_error = astPlayerDataList[i].pack(ref destBuf, cutVer);
+				tdr_error = this.astDestroyedStaticWidgetList[i].pack(ref destBuf, cutVer);
 				if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 				{
 					return tdr_error;
 				}
 			}
-
-			if (0 > iPlayerCount)
-			{
-				return TdrError.ErrorType.TDR_ERR_MINUS_REFER_VALUE;
-			}
-			if (10 < iPlayerCount)
-			{
-				return TdrError.ErrorType.TDR_ERR_REFER_SURPASS_COUNT;
-			}
-			if (astPlayerStatusList.Length < iPlayerCount)
+			if (this.astPlayerDataList.Length < 32)
 			{
 				return TdrError.ErrorType.TDR_ERR_VAR_ARRAY_CONFLICT;
 			}
-			for (int i = 0; i < iPlayerCount; i++)
+			for (int i = 0; i < 32; i++)
 			{
-				tdr_error = astPlayerStatusList[i].pack(ref destBuf, cutVer);
+				tdr_error = this.astPlayerDataList[i].pack(ref destBuf, cutVer);
 				if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 				{
 					return tdr_error;
 				}
 			}
-
-			tdr_error = destBuf.writeInt32(iSpawnedWidgetCount);
+			tdr_error = destBuf.writeInt32(this.iPlayerCount);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;
 			}
-
-			if (0 > iSpawnedWidgetCount)
+			if ((long)this.iPlayerCount < 0)
 			{
 				return TdrError.ErrorType.TDR_ERR_MINUS_REFER_VALUE;
 			}
-			if (32 < iSpawnedWidgetCount)
+			if ((long)this.iPlayerCount > 32)
 			{
 				return TdrError.ErrorType.TDR_ERR_REFER_SURPASS_COUNT;
 			}
-			if (astSpawnedWidgetList.Length < iSpawnedWidgetCount)
+			if (this.astPlayerStatusList.Length < (int)this.iPlayerCount)
 			{
 				return TdrError.ErrorType.TDR_ERR_VAR_ARRAY_CONFLICT;
 			}
-			for (int i = 0; i < iSpawnedWidgetCount; i++)
+			for (int i = 0; i < (int)this.iPlayerCount; i++)
 			{
-				tdr_error = astSpawnedWidgetList[i].pack(ref destBuf, cutVer);
+				tdr_error = this.astPlayerStatusList[i].pack(ref destBuf, cutVer);
 				if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 				{
 					return tdr_error;
 				}
 			}
-
-			tdr_error = destBuf.writeInt32(iDestroyedStaticWidgetCount);
+			tdr_error = destBuf.writeInt32(this.iSpawnedWidgetCount);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;
 			}
-
-			if (0 > iDestroyedStaticWidgetCount)
+			if ((long)this.iSpawnedWidgetCount < 0)
 			{
 				return TdrError.ErrorType.TDR_ERR_MINUS_REFER_VALUE;
 			}
-			if (32 < iDestroyedStaticWidgetCount)
+			if ((long)this.iSpawnedWidgetCount > 32)
 			{
 				return TdrError.ErrorType.TDR_ERR_REFER_SURPASS_COUNT;
 			}
-			if (astDestroyedStaticWidgetList.Length < iDestroyedStaticWidgetCount)
+			if (this.astSpawnedWidgetList.Length < (int)this.iSpawnedWidgetCount)
 			{
 				return TdrError.ErrorType.TDR_ERR_VAR_ARRAY_CONFLICT;
 			}
-			for (int i = 0; i < iDestroyedStaticWidgetCount; i++)
+			for (int i = 0; i < (int)this.iSpawnedWidgetCount; i++)
 			{
-				tdr_error = astDestroyedStaticWidgetList[i].pack(ref destBuf, cutVer);
+				tdr_error = this.astSpawnedWidgetList[i].pack(ref destBuf, cutVer);
 				if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 				{
 					return tdr_error;
 				}
+			}
+			tdr_error = destBuf.writeUInt8(this.bHeartBeatTick);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+			{
+				return tdr_error;
+			}
+			tdr_error = destBuf.writeUInt8(this.bShowDelaySec);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+			{
+				return tdr_error;
+			}
+			tdr_error = destBuf.writeInt8(this.chBlueScore);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+			{
+				return tdr_error;
+			}
+			tdr_error = destBuf.writeInt8(this.chRedScore);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+			{
+				return tdr_error;
+			}
+			tdr_error = destBuf.writeUInt32(this.dwCurrentTick);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+			{
+				return tdr_error;
+			}
+			tdr_error = destBuf.writeUInt32(this.dwGameStartTime);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+			{
+				return tdr_error;
+			}
+			tdr_error = destBuf.writeUInt32(this.dwMinNetdelay);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+			{
+				return tdr_error;
+			}
+			tdr_error = destBuf.writeUInt32(this.dwNowServerTime);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+			{
+				return tdr_error;
+			}
+			tdr_error = destBuf.writeInt32(this.iEno);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+			{
+				return tdr_error;
 			}
 			return tdr_error;
 		}
@@ -267,164 +240,153 @@ namespace protocol
 			{
 				return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
 			}
-			tdr_error = srcBuf.readUInt8(ref bHeartBeatTick);
+			tdr_error = srcBuf.readInt32(ref this.iDestroyedStaticWidgetCount);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;
 			}
-
-			tdr_error = srcBuf.readUInt8(ref bShowDelaySec);
-			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
-			{
-				return tdr_error;
-			}
-
-			tdr_error = srcBuf.readInt8(ref chBlueScore);
-			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
-			{
-				return tdr_error;
-			}
-
-			tdr_error = srcBuf.readInt8(ref chRedScore);
-			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
-			{
-				return tdr_error;
-			}
-
-			tdr_error = srcBuf.readUInt32(ref dwCurrentTick);
-			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
-			{
-				return tdr_error;
-			}
-
-			tdr_error = srcBuf.readUInt32(ref dwGameStartTime);
-			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
-			{
-				return tdr_error;
-			}
-
-			tdr_error = srcBuf.readUInt32(ref dwMinNetdelay);
-			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
-			{
-				return tdr_error;
-			}
-
-			tdr_error = srcBuf.readUInt32(ref dwNowServerTime);
-			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
-			{
-				return tdr_error;
-			}
-
-			tdr_error = srcBuf.readInt32(ref iEno);
-			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
-			{
-				return tdr_error;
-			}
-
-			tdr_error = srcBuf.readInt32(ref iPlayerCount);
-			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
-			{
-				return tdr_error;
-			}
-
-			if (0 > iPlayerCount)
+			if ((long)this.iDestroyedStaticWidgetCount < 0)
 			{
 				return TdrError.ErrorType.TDR_ERR_MINUS_REFER_VALUE;
 			}
-			if (10 < iPlayerCount)
+			if ((long)this.iDestroyedStaticWidgetCount > 32)
 			{
 				return TdrError.ErrorType.TDR_ERR_REFER_SURPASS_COUNT;
 			}
-			astPlayerDataList = new CSMatchPlayerData[iPlayerCount];
-			for (int i = 0; i < iPlayerCount; i++)
+			if (this.astDestroyedStaticWidgetList == null || this.astDestroyedStaticWidgetList.Length < (int)this.iDestroyedStaticWidgetCount)
 			{
-				astPlayerDataList[i] = new CSMatchPlayerData();
+				this.astDestroyedStaticWidgetList = new CSMatchDestroyWidgetNotify[32];
 			}
-			for (int i = 0; i < iPlayerCount; i++)
+			for (int i = 0; i < (int)this.iDestroyedStaticWidgetCount; i++)
 			{
-				tdr_error = astPlayerDataList[i].unpack(ref srcBuf, cutVer);
+				if (this.astDestroyedStaticWidgetList[i] == null)
+				{
+					this.astDestroyedStaticWidgetList[i] = new CSMatchDestroyWidgetNotify();
+				}
+				tdr_error = this.astDestroyedStaticWidgetList[i].unpack(ref srcBuf, cutVer);
 				if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 				{
 					return tdr_error;
 				}
 			}
-
-			if (0 > iPlayerCount)
+			if (this.astPlayerDataList == null || this.astPlayerDataList.Length < 32)
 			{
-				return TdrError.ErrorType.TDR_ERR_MINUS_REFER_VALUE;
+				this.astPlayerDataList = new CSMatchPlayerData[32];
 			}
-			if (10 < iPlayerCount)
+			for (int i = 0; i < 32; i++)
 			{
-				return TdrError.ErrorType.TDR_ERR_REFER_SURPASS_COUNT;
-			}
-			astPlayerStatusList = new CSMatchPlayerStatusData[iPlayerCount];
-			for (int i = 0; i < iPlayerCount; i++)
-			{
-				astPlayerStatusList[i] = new CSMatchPlayerStatusData();
-			}
-			for (int i = 0; i < iPlayerCount; i++)
-			{
-				tdr_error = astPlayerStatusList[i].unpack(ref srcBuf, cutVer);
+				if (this.astPlayerDataList[i] == null)
+				{
+					this.astPlayerDataList[i] = new CSMatchPlayerData();
+				}
+				tdr_error = this.astPlayerDataList[i].unpack(ref srcBuf, cutVer);
 				if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 				{
 					return tdr_error;
 				}
 			}
-
-			tdr_error = srcBuf.readInt32(ref iSpawnedWidgetCount);
+			tdr_error = srcBuf.readInt32(ref this.iPlayerCount);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;
 			}
-
-			if (0 > iSpawnedWidgetCount)
+			if ((long)this.iPlayerCount < 0)
 			{
 				return TdrError.ErrorType.TDR_ERR_MINUS_REFER_VALUE;
 			}
-			if (32 < iSpawnedWidgetCount)
+			if ((long)this.iPlayerCount > 32)
 			{
 				return TdrError.ErrorType.TDR_ERR_REFER_SURPASS_COUNT;
 			}
-			astSpawnedWidgetList = new CSMatchSpawnPickupNotify[iSpawnedWidgetCount];
-			for (int i = 0; i < iSpawnedWidgetCount; i++)
+			if (this.astPlayerStatusList == null || this.astPlayerStatusList.Length < (int)this.iPlayerCount)
 			{
-				astSpawnedWidgetList[i] = new CSMatchSpawnPickupNotify();
+				this.astPlayerStatusList = new CSMatchPlayerStatusData[32];
 			}
-			for (int i = 0; i < iSpawnedWidgetCount; i++)
+			for (int i = 0; i < (int)this.iPlayerCount; i++)
 			{
-				tdr_error = astSpawnedWidgetList[i].unpack(ref srcBuf, cutVer);
+				if (this.astPlayerStatusList[i] == null)
+				{
+					this.astPlayerStatusList[i] = new CSMatchPlayerStatusData();
+				}
+				tdr_error = this.astPlayerStatusList[i].unpack(ref srcBuf, cutVer);
 				if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 				{
 					return tdr_error;
 				}
 			}
-
-			tdr_error = srcBuf.readInt32(ref iDestroyedStaticWidgetCount);
+			tdr_error = srcBuf.readInt32(ref this.iSpawnedWidgetCount);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;
 			}
-
-			if (0 > iDestroyedStaticWidgetCount)
+			if ((long)this.iSpawnedWidgetCount < 0)
 			{
 				return TdrError.ErrorType.TDR_ERR_MINUS_REFER_VALUE;
 			}
-			if (32 < iDestroyedStaticWidgetCount)
+			if ((long)this.iSpawnedWidgetCount > 32)
 			{
 				return TdrError.ErrorType.TDR_ERR_REFER_SURPASS_COUNT;
 			}
-			astDestroyedStaticWidgetList = new CSMatchDestroyWidgetNotify[iDestroyedStaticWidgetCount];
-			for (int i = 0; i < iDestroyedStaticWidgetCount; i++)
+			if (this.astSpawnedWidgetList == null || this.astSpawnedWidgetList.Length < (int)this.iSpawnedWidgetCount)
 			{
-				astDestroyedStaticWidgetList[i] = new CSMatchDestroyWidgetNotify();
+				this.astSpawnedWidgetList = new CSMatchSpawnPickupNotify[32];
 			}
-			for (int i = 0; i < iDestroyedStaticWidgetCount; i++)
+			for (int i = 0; i < (int)this.iSpawnedWidgetCount; i++)
 			{
-				tdr_error = astDestroyedStaticWidgetList[i].unpack(ref srcBuf, cutVer);
+				if (this.astSpawnedWidgetList[i] == null)
+				{
+					this.astSpawnedWidgetList[i] = new CSMatchSpawnPickupNotify();
+				}
+				tdr_error = this.astSpawnedWidgetList[i].unpack(ref srcBuf, cutVer);
 				if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 				{
 					return tdr_error;
 				}
+			}
+			tdr_error = srcBuf.readUInt8(ref this.bHeartBeatTick);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+			{
+				return tdr_error;
+			}
+			tdr_error = srcBuf.readUInt8(ref this.bShowDelaySec);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+			{
+				return tdr_error;
+			}
+			tdr_error = srcBuf.readInt8(ref this.chBlueScore);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+			{
+				return tdr_error;
+			}
+			tdr_error = srcBuf.readInt8(ref this.chRedScore);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+			{
+				return tdr_error;
+			}
+			tdr_error = srcBuf.readUInt32(ref this.dwCurrentTick);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+			{
+				return tdr_error;
+			}
+			tdr_error = srcBuf.readUInt32(ref this.dwGameStartTime);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+			{
+				return tdr_error;
+			}
+			tdr_error = srcBuf.readUInt32(ref this.dwMinNetdelay);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+			{
+				return tdr_error;
+			}
+			tdr_error = srcBuf.readUInt32(ref this.dwNowServerTime);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+			{
+				return tdr_error;
+			}
+			tdr_error = srcBuf.readInt32(ref this.iEno);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+			{
+				return tdr_error;
 			}
 			return tdr_error;
 		}

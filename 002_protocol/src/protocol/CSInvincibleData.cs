@@ -2,10 +2,6 @@ using tsf4g_tdr_csharp;
 
 namespace protocol
 {
-	/// <summary>
-	/// Carries the fields its callers use, in an order and with array bounds of its own: no file
-	/// of the project gives them.
-	/// </summary>
 	public class CSInvincibleData : tsf4g_csharp_interface, IPackable, IUnpackable
 	{
 		public uint dwInvincibleDuration;
@@ -51,13 +47,12 @@ namespace protocol
 			{
 				return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
 			}
-			tdr_error = destBuf.writeUInt32(dwInvincibleDuration);
+			tdr_error = destBuf.writeUInt32(this.dwInvincibleDuration);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;
 			}
-
-			tdr_error = destBuf.writeInt16(nInvincibleHitCount);
+			tdr_error = destBuf.writeInt16(this.nInvincibleHitCount);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;
@@ -89,13 +84,12 @@ namespace protocol
 			{
 				return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
 			}
-			tdr_error = srcBuf.readUInt32(ref dwInvincibleDuration);
+			tdr_error = srcBuf.readUInt32(ref this.dwInvincibleDuration);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;
 			}
-
-			tdr_error = srcBuf.readInt16(ref nInvincibleHitCount);
+			tdr_error = srcBuf.readInt16(ref this.nInvincibleHitCount);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;

@@ -2,10 +2,6 @@ using tsf4g_tdr_csharp;
 
 namespace protocol
 {
-	/// <summary>
-	/// Carries the fields its callers use, in an order and with array bounds of its own: no file
-	/// of the project gives them.
-	/// </summary>
 	public class CSItemList : tsf4g_csharp_interface, IPackable, IUnpackable
 	{
 		public ushort wCnt;
@@ -56,27 +52,26 @@ namespace protocol
 			{
 				return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
 			}
-			tdr_error = destBuf.writeUInt16(wCnt);
+			tdr_error = destBuf.writeUInt16(this.wCnt);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;
 			}
-
-			if (0 > wCnt)
+			if ((long)this.wCnt < 0)
 			{
 				return TdrError.ErrorType.TDR_ERR_MINUS_REFER_VALUE;
 			}
-			if (32 < wCnt)
+			if ((long)this.wCnt > 32)
 			{
 				return TdrError.ErrorType.TDR_ERR_REFER_SURPASS_COUNT;
 			}
-			if (astItem.Length < wCnt)
+			if (this.astItem.Length < (int)this.wCnt)
 			{
 				return TdrError.ErrorType.TDR_ERR_VAR_ARRAY_CONFLICT;
 			}
-			for (int i = 0; i < wCnt; i++)
+			for (int i = 0; i < (int)this.wCnt; i++)
 			{
-				tdr_error = astItem[i].pack(ref destBuf, cutVer);
+				tdr_error = this.astItem[i].pack(ref destBuf, cutVer);
 				if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 				{
 					return tdr_error;
@@ -109,28 +104,30 @@ namespace protocol
 			{
 				return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
 			}
-			tdr_error = srcBuf.readUInt16(ref wCnt);
+			tdr_error = srcBuf.readUInt16(ref this.wCnt);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;
 			}
-
-			if (0 > wCnt)
+			if ((long)this.wCnt < 0)
 			{
 				return TdrError.ErrorType.TDR_ERR_MINUS_REFER_VALUE;
 			}
-			if (32 < wCnt)
+			if ((long)this.wCnt > 32)
 			{
 				return TdrError.ErrorType.TDR_ERR_REFER_SURPASS_COUNT;
 			}
-			astItem = new PropItem[wCnt];
-			for (int i = 0; i < wCnt; i++)
+			if (this.astItem == null || this.astItem.Length < (int)this.wCnt)
 			{
-				astItem[i] = new PropItem();
+				this.astItem = new PropItem[32];
 			}
-			for (int i = 0; i < wCnt; i++)
+			for (int i = 0; i < (int)this.wCnt; i++)
 			{
-				tdr_error = astItem[i].unpack(ref srcBuf, cutVer);
+				if (this.astItem[i] == null)
+				{
+					this.astItem[i] = new PropItem();
+				}
+				tdr_error = this.astItem[i].unpack(ref srcBuf, cutVer);
 				if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 				{
 					return tdr_error;

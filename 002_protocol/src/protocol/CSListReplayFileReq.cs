@@ -2,10 +2,6 @@ using tsf4g_tdr_csharp;
 
 namespace protocol
 {
-	/// <summary>
-	/// Carries the fields its callers use, in an order and with array bounds of its own: no file
-	/// of the project gives them.
-	/// </summary>
 	public class CSListReplayFileReq : tsf4g_csharp_interface, IPackable, IUnpackable
 	{
 		public uint dwEndTime;
@@ -52,19 +48,17 @@ namespace protocol
 			{
 				return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
 			}
-			tdr_error = destBuf.writeUInt32(dwEndTime);
+			tdr_error = destBuf.writeUInt32(this.dwEndTime);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;
 			}
-
-			tdr_error = destBuf.writeUInt32(dwStartTime);
+			tdr_error = destBuf.writeUInt32(this.dwStartTime);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;
 			}
-
-			tdr_error = destBuf.writeUInt64(ullRoleId);
+			tdr_error = destBuf.writeUInt64(this.ullRoleId);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;
@@ -96,19 +90,17 @@ namespace protocol
 			{
 				return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
 			}
-			tdr_error = srcBuf.readUInt32(ref dwEndTime);
+			tdr_error = srcBuf.readUInt32(ref this.dwEndTime);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;
 			}
-
-			tdr_error = srcBuf.readUInt32(ref dwStartTime);
+			tdr_error = srcBuf.readUInt32(ref this.dwStartTime);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;
 			}
-
-			tdr_error = srcBuf.readUInt64(ref ullRoleId);
+			tdr_error = srcBuf.readUInt64(ref this.ullRoleId);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;

@@ -2,23 +2,25 @@ using tsf4g_tdr_csharp;
 
 namespace protocol
 {
-	/// <summary>
-	/// Carries the fields its callers use, in an order and with array bounds of its own: no file
-	/// of the project gives them.
-	/// </summary>
 	public class CSMatchShotDataNotify : tsf4g_csharp_interface, IPackable, IUnpackable
 	{
 		public int iShotCount;
-		public CSVector3s stFaceDirection;
+		public CSMatchOneShootNotifyData[] astShotList;
 		public CSVector3s stAimPosition;
+		public CSVector3s stFaceDirection;
 
 		public static readonly uint BASEVERSION = 1;
 		public static readonly uint CURRVERSION = 1;
 
 		public CSMatchShotDataNotify()
 		{
-			stFaceDirection = new CSVector3s();
+			astShotList = new CSMatchOneShootNotifyData[32];
+			for (int i = 0; i < 32; i++)
+			{
+				astShotList[i] = new CSMatchOneShootNotifyData();
+			}
 			stAimPosition = new CSVector3s();
+			stFaceDirection = new CSVector3s();
 		}
 
 		public TdrError.ErrorType construct()
@@ -54,19 +56,37 @@ namespace protocol
 			{
 				return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
 			}
-			tdr_error = destBuf.writeInt32(iShotCount);
+			tdr_error = destBuf.writeInt32(this.iShotCount);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;
 			}
-
-			tdr_error = stFaceDirection.pack(ref destBuf, cutVer);
+			if ((long)this.iShotCount < 0)
+			{
+				return TdrError.ErrorType.TDR_ERR_MINUS_REFER_VALUE;
+			}
+			if ((long)this.iShotCount > 32)
+			{
+				return TdrError.ErrorType.TDR_ERR_REFER_SURPASS_COUNT;
+			}
+			if (this.astShotList.Length < (int)this.iShotCount)
+			{
+				return TdrError.ErrorType.TDR_ERR_VAR_ARRAY_CONFLICT;
+			}
+			for (int i = 0; i < (int)this.iShotCount; i++)
+			{
+				tdr_error = this.astShotList[i].pack(ref destBuf, cutVer);
+				if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+				{
+					return tdr_error;
+				}
+			}
+			tdr_error = this.stAimPosition.pack(ref destBuf, cutVer);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;
 			}
-
-			tdr_error = stAimPosition.pack(ref destBuf, cutVer);
+			tdr_error = this.stFaceDirection.pack(ref destBuf, cutVer);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;
@@ -98,19 +118,41 @@ namespace protocol
 			{
 				return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
 			}
-			tdr_error = srcBuf.readInt32(ref iShotCount);
+			tdr_error = srcBuf.readInt32(ref this.iShotCount);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;
 			}
-
-			tdr_error = stFaceDirection.unpack(ref srcBuf, cutVer);
+			if ((long)this.iShotCount < 0)
+			{
+				return TdrError.ErrorType.TDR_ERR_MINUS_REFER_VALUE;
+			}
+			if ((long)this.iShotCount > 32)
+			{
+				return TdrError.ErrorType.TDR_ERR_REFER_SURPASS_COUNT;
+			}
+			if (this.astShotList == null || this.astShotList.Length < (int)this.iShotCount)
+			{
+				this.astShotList = new CSMatchOneShootNotifyData[32];
+			}
+			for (int i = 0; i < (int)this.iShotCount; i++)
+			{
+				if (this.astShotList[i] == null)
+				{
+					this.astShotList[i] = new CSMatchOneShootNotifyData();
+				}
+				tdr_error = this.astShotList[i].unpack(ref srcBuf, cutVer);
+				if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+				{
+					return tdr_error;
+				}
+			}
+			tdr_error = this.stAimPosition.unpack(ref srcBuf, cutVer);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;
 			}
-
-			tdr_error = stAimPosition.unpack(ref srcBuf, cutVer);
+			tdr_error = this.stFaceDirection.unpack(ref srcBuf, cutVer);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;

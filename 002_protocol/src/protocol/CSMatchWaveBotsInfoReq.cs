@@ -2,10 +2,6 @@ using tsf4g_tdr_csharp;
 
 namespace protocol
 {
-	/// <summary>
-	/// Carries the fields its callers use, in an order and with array bounds of its own: no file
-	/// of the project gives them.
-	/// </summary>
 	public class CSMatchWaveBotsInfoReq : tsf4g_csharp_interface, IPackable, IUnpackable
 	{
 		public int iAllAliveBotCount;
@@ -52,19 +48,17 @@ namespace protocol
 			{
 				return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
 			}
-			tdr_error = destBuf.writeInt32(iAllAliveBotCount);
+			tdr_error = destBuf.writeInt32(this.iAllAliveBotCount);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;
 			}
-
-			tdr_error = destBuf.writeInt32(iCurrentWaveIndex);
+			tdr_error = destBuf.writeInt32(this.iCurrentWaveIndex);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;
 			}
-
-			tdr_error = destBuf.writeInt32(iRealSpawnBotCount);
+			tdr_error = destBuf.writeInt32(this.iRealSpawnBotCount);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;
@@ -96,19 +90,17 @@ namespace protocol
 			{
 				return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
 			}
-			tdr_error = srcBuf.readInt32(ref iAllAliveBotCount);
+			tdr_error = srcBuf.readInt32(ref this.iAllAliveBotCount);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;
 			}
-
-			tdr_error = srcBuf.readInt32(ref iCurrentWaveIndex);
+			tdr_error = srcBuf.readInt32(ref this.iCurrentWaveIndex);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;
 			}
-
-			tdr_error = srcBuf.readInt32(ref iRealSpawnBotCount);
+			tdr_error = srcBuf.readInt32(ref this.iRealSpawnBotCount);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;

@@ -2,15 +2,11 @@ using tsf4g_tdr_csharp;
 
 namespace protocol
 {
-	/// <summary>
-	/// Carries the fields its callers use, in an order and with array bounds of its own: no file
-	/// of the project gives them.
-	/// </summary>
 	public class CSMercenaryAttrData : tsf4g_csharp_interface, IPackable, IUnpackable
 	{
 		public short nAccuracy;
 		public short nCritical;
-		public short nDefence;
+		public int nDefence;
 		public short nDodge;
 		public short nMagazineAccelerate;
 
@@ -54,31 +50,27 @@ namespace protocol
 			{
 				return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
 			}
-			tdr_error = destBuf.writeInt16(nAccuracy);
+			tdr_error = destBuf.writeInt16(this.nAccuracy);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;
 			}
-
-			tdr_error = destBuf.writeInt16(nCritical);
+			tdr_error = destBuf.writeInt16(this.nCritical);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;
 			}
-
-			tdr_error = destBuf.writeInt16(nDefence);
+			tdr_error = destBuf.writeInt32(this.nDefence);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;
 			}
-
-			tdr_error = destBuf.writeInt16(nDodge);
+			tdr_error = destBuf.writeInt16(this.nDodge);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;
 			}
-
-			tdr_error = destBuf.writeInt16(nMagazineAccelerate);
+			tdr_error = destBuf.writeInt16(this.nMagazineAccelerate);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;
@@ -110,31 +102,27 @@ namespace protocol
 			{
 				return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
 			}
-			tdr_error = srcBuf.readInt16(ref nAccuracy);
+			tdr_error = srcBuf.readInt16(ref this.nAccuracy);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;
 			}
-
-			tdr_error = srcBuf.readInt16(ref nCritical);
+			tdr_error = srcBuf.readInt16(ref this.nCritical);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;
 			}
-
-			tdr_error = srcBuf.readInt16(ref nDefence);
+			tdr_error = srcBuf.readInt32(ref this.nDefence);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;
 			}
-
-			tdr_error = srcBuf.readInt16(ref nDodge);
+			tdr_error = srcBuf.readInt16(ref this.nDodge);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;
 			}
-
-			tdr_error = srcBuf.readInt16(ref nMagazineAccelerate);
+			tdr_error = srcBuf.readInt16(ref this.nMagazineAccelerate);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;

@@ -2,12 +2,9 @@ using tsf4g_tdr_csharp;
 
 namespace protocol
 {
-	/// <summary>
-	/// Carries the fields its callers use, in an order and with array bounds of its own: no file
-	/// of the project gives them.
-	/// </summary>
 	public class CSNewyearActivityRsp : tsf4g_csharp_interface, IPackable, IUnpackable
 	{
+		public CSNewyearGiftpack[] astGiftpacks;
 		public byte bTheDayGiftState;
 		public int iCumulativeGifts;
 		public int iEno;
@@ -18,6 +15,11 @@ namespace protocol
 
 		public CSNewyearActivityRsp()
 		{
+			astGiftpacks = new CSNewyearGiftpack[32];
+			for (int i = 0; i < 32; i++)
+			{
+				astGiftpacks[i] = new CSNewyearGiftpack();
+			}
 		}
 
 		public TdrError.ErrorType construct()
@@ -53,25 +55,34 @@ namespace protocol
 			{
 				return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
 			}
-			tdr_error = destBuf.writeUInt8(bTheDayGiftState);
+			if (this.astGiftpacks.Length < 32)
+			{
+				return TdrError.ErrorType.TDR_ERR_VAR_ARRAY_CONFLICT;
+			}
+			for (int i = 0; i < 32; i++)
+			{
+				tdr_error = this.astGiftpacks[i].pack(ref destBuf, cutVer);
+				if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+				{
+					return tdr_error;
+				}
+			}
+			tdr_error = destBuf.writeUInt8(this.bTheDayGiftState);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;
 			}
-
-			tdr_error = destBuf.writeInt32(iCumulativeGifts);
+			tdr_error = destBuf.writeInt32(this.iCumulativeGifts);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;
 			}
-
-			tdr_error = destBuf.writeInt32(iEno);
+			tdr_error = destBuf.writeInt32(this.iEno);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;
 			}
-
-			tdr_error = destBuf.writeInt32(iGiftpacksCount);
+			tdr_error = destBuf.writeInt32(this.iGiftpacksCount);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;
@@ -103,25 +114,38 @@ namespace protocol
 			{
 				return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
 			}
-			tdr_error = srcBuf.readUInt8(ref bTheDayGiftState);
+			if (this.astGiftpacks == null || this.astGiftpacks.Length < 32)
+			{
+				this.astGiftpacks = new CSNewyearGiftpack[32];
+			}
+			for (int i = 0; i < 32; i++)
+			{
+				if (this.astGiftpacks[i] == null)
+				{
+					this.astGiftpacks[i] = new CSNewyearGiftpack();
+				}
+				tdr_error = this.astGiftpacks[i].unpack(ref srcBuf, cutVer);
+				if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+				{
+					return tdr_error;
+				}
+			}
+			tdr_error = srcBuf.readUInt8(ref this.bTheDayGiftState);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;
 			}
-
-			tdr_error = srcBuf.readInt32(ref iCumulativeGifts);
+			tdr_error = srcBuf.readInt32(ref this.iCumulativeGifts);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;
 			}
-
-			tdr_error = srcBuf.readInt32(ref iEno);
+			tdr_error = srcBuf.readInt32(ref this.iEno);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;
 			}
-
-			tdr_error = srcBuf.readInt32(ref iGiftpacksCount);
+			tdr_error = srcBuf.readInt32(ref this.iGiftpacksCount);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;

@@ -2,10 +2,6 @@ using tsf4g_tdr_csharp;
 
 namespace protocol
 {
-	/// <summary>
-	/// Carries the fields its callers use, in an order and with array bounds of its own: no file
-	/// of the project gives them.
-	/// </summary>
 	public class CSRoomCreateRoomReq : tsf4g_csharp_interface, IPackable, IUnpackable
 	{
 		public byte bMatchSubType;
@@ -16,7 +12,6 @@ namespace protocol
 
 		public static readonly uint BASEVERSION = 1;
 		public static readonly uint CURRVERSION = 1;
-		public const int LENGTH_szRoomName = 32;
 
 		public CSRoomCreateRoomReq()
 		{
@@ -56,42 +51,39 @@ namespace protocol
 			{
 				return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
 			}
-			tdr_error = destBuf.writeUInt8(bMatchSubType);
+			tdr_error = destBuf.writeUInt8(this.bMatchSubType);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;
 			}
-
-			tdr_error = destBuf.writeUInt8(bRoomMode);
+			tdr_error = destBuf.writeUInt8(this.bRoomMode);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;
 			}
-
-			tdr_error = destBuf.writeInt32(iMapID);
+			tdr_error = destBuf.writeInt32(this.iMapID);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;
 			}
-
-			tdr_error = destBuf.writeInt32(iRoomType);
+			tdr_error = destBuf.writeInt32(this.iRoomType);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;
 			}
-
-			int pos_szRoomName = destBuf.getUsedSize();
-			tdr_error = destBuf.reserve(sizeof(uint));
+			int szRoomName_pos = destBuf.getUsedSize();
+			tdr_error = destBuf.reserve(4);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;
 			}
-			int len_szRoomName = TdrTypeUtil.cstrlen(szRoomName);
-			if (len_szRoomName >= LENGTH_szRoomName)
+			int szRoomName_begin = destBuf.getUsedSize();
+			int szRoomName_len = TdrTypeUtil.cstrlen(this.szRoomName);
+			if (szRoomName_len >= 32)
 			{
 				return TdrError.ErrorType.TDR_ERR_STR_LEN_TOO_BIG;
 			}
-			tdr_error = destBuf.writeCString(szRoomName, len_szRoomName);
+			tdr_error = destBuf.writeCString(this.szRoomName, szRoomName_len);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;
@@ -101,7 +93,7 @@ namespace protocol
 			{
 				return tdr_error;
 			}
-			tdr_error = destBuf.writeUInt32((uint)(len_szRoomName + 1), pos_szRoomName);
+			tdr_error = destBuf.writeUInt32((uint)(destBuf.getUsedSize() - szRoomName_begin), szRoomName_pos);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;
@@ -133,54 +125,51 @@ namespace protocol
 			{
 				return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
 			}
-			tdr_error = srcBuf.readUInt8(ref bMatchSubType);
+			tdr_error = srcBuf.readUInt8(ref this.bMatchSubType);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;
 			}
-
-			tdr_error = srcBuf.readUInt8(ref bRoomMode);
+			tdr_error = srcBuf.readUInt8(ref this.bRoomMode);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;
 			}
-
-			tdr_error = srcBuf.readInt32(ref iMapID);
+			tdr_error = srcBuf.readInt32(ref this.iMapID);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;
 			}
-
-			tdr_error = srcBuf.readInt32(ref iRoomType);
+			tdr_error = srcBuf.readInt32(ref this.iRoomType);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;
 			}
-
-			uint len_szRoomName = 0;
-			tdr_error = srcBuf.readUInt32(ref len_szRoomName);
+			uint szRoomName_len = 0;
+			tdr_error = srcBuf.readUInt32(ref szRoomName_len);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;
 			}
-			if ((int)len_szRoomName > srcBuf.getLeftSize())
+			if ((int)szRoomName_len > srcBuf.getLeftSize())
 			{
 				return TdrError.ErrorType.TDR_ERR_SHORT_BUF_FOR_READ;
 			}
-			if (len_szRoomName > LENGTH_szRoomName)
+			if (szRoomName_len > 32)
 			{
 				return TdrError.ErrorType.TDR_ERR_STR_LEN_TOO_BIG;
 			}
-			if (len_szRoomName < 1)
+			if (szRoomName_len < 1)
 			{
 				return TdrError.ErrorType.TDR_ERR_STR_LEN_TOO_SMALL;
 			}
-			tdr_error = srcBuf.readCString(ref szRoomName, (int)len_szRoomName);
+			this.szRoomName = new byte[32];
+			tdr_error = srcBuf.readCString(ref this.szRoomName, (int)szRoomName_len);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;
 			}
-			if (szRoomName[len_szRoomName - 1] != 0 || TdrTypeUtil.cstrlen(szRoomName) + 1 != len_szRoomName)
+			if (this.szRoomName[szRoomName_len - 1] != 0)
 			{
 				return TdrError.ErrorType.TDR_ERR_STR_LEN_CONFLICT;
 			}

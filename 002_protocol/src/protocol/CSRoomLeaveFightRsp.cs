@@ -2,26 +2,22 @@ using tsf4g_tdr_csharp;
 
 namespace protocol
 {
-	/// <summary>
-	/// Carries the fields its callers use, in an order and with array bounds of its own: no file
-	/// of the project gives them.
-	/// </summary>
 	public class CSRoomLeaveFightRsp : tsf4g_csharp_interface, IPackable, IUnpackable
 	{
+		public int iPlayerCount;
+		public CSRoomPlayerData[] astPlayerList;
 		public sbyte chManualRoomState;
 		public uint dwCountDown;
 		public int iMapID;
 		public int iRoomType;
-		public int iPlayerCount;
-		public CSRoomPlayerData[] astPlayerList;
 
 		public static readonly uint BASEVERSION = 1;
 		public static readonly uint CURRVERSION = 1;
 
 		public CSRoomLeaveFightRsp()
 		{
-			astPlayerList = new CSRoomPlayerData[10];
-			for (int i = 0; i < 10; i++)
+			astPlayerList = new CSRoomPlayerData[32];
+			for (int i = 0; i < 32; i++)
 			{
 				astPlayerList[i] = new CSRoomPlayerData();
 			}
@@ -60,55 +56,50 @@ namespace protocol
 			{
 				return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
 			}
-			tdr_error = destBuf.writeInt8(chManualRoomState);
+			tdr_error = destBuf.writeInt32(this.iPlayerCount);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;
 			}
-
-			tdr_error = destBuf.writeUInt32(dwCountDown);
-			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
-			{
-				return tdr_error;
-			}
-
-			tdr_error = destBuf.writeInt32(iMapID);
-			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
-			{
-				return tdr_error;
-			}
-
-			tdr_error = destBuf.writeInt32(iRoomType);
-			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
-			{
-				return tdr_error;
-			}
-
-			tdr_error = destBuf.writeInt32(iPlayerCount);
-			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
-			{
-				return tdr_error;
-			}
-
-			if (0 > iPlayerCount)
+			if ((long)this.iPlayerCount < 0)
 			{
 				return TdrError.ErrorType.TDR_ERR_MINUS_REFER_VALUE;
 			}
-			if (10 < iPlayerCount)
+			if ((long)this.iPlayerCount > 32)
 			{
 				return TdrError.ErrorType.TDR_ERR_REFER_SURPASS_COUNT;
 			}
-			if (astPlayerList.Length < iPlayerCount)
+			if (this.astPlayerList.Length < (int)this.iPlayerCount)
 			{
 				return TdrError.ErrorType.TDR_ERR_VAR_ARRAY_CONFLICT;
 			}
-			for (int i = 0; i < iPlayerCount; i++)
+			for (int i = 0; i < (int)this.iPlayerCount; i++)
 			{
-				tdr_error = astPlayerList[i].pack(ref destBuf, cutVer);
+				tdr_error = this.astPlayerList[i].pack(ref destBuf, cutVer);
 				if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 				{
 					return tdr_error;
 				}
+			}
+			tdr_error = destBuf.writeInt8(this.chManualRoomState);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+			{
+				return tdr_error;
+			}
+			tdr_error = destBuf.writeUInt32(this.dwCountDown);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+			{
+				return tdr_error;
+			}
+			tdr_error = destBuf.writeInt32(this.iMapID);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+			{
+				return tdr_error;
+			}
+			tdr_error = destBuf.writeInt32(this.iRoomType);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+			{
+				return tdr_error;
 			}
 			return tdr_error;
 		}
@@ -137,56 +128,54 @@ namespace protocol
 			{
 				return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
 			}
-			tdr_error = srcBuf.readInt8(ref chManualRoomState);
+			tdr_error = srcBuf.readInt32(ref this.iPlayerCount);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;
 			}
-
-			tdr_error = srcBuf.readUInt32(ref dwCountDown);
-			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
-			{
-				return tdr_error;
-			}
-
-			tdr_error = srcBuf.readInt32(ref iMapID);
-			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
-			{
-				return tdr_error;
-			}
-
-			tdr_error = srcBuf.readInt32(ref iRoomType);
-			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
-			{
-				return tdr_error;
-			}
-
-			tdr_error = srcBuf.readInt32(ref iPlayerCount);
-			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
-			{
-				return tdr_error;
-			}
-
-			if (0 > iPlayerCount)
+			if ((long)this.iPlayerCount < 0)
 			{
 				return TdrError.ErrorType.TDR_ERR_MINUS_REFER_VALUE;
 			}
-			if (10 < iPlayerCount)
+			if ((long)this.iPlayerCount > 32)
 			{
 				return TdrError.ErrorType.TDR_ERR_REFER_SURPASS_COUNT;
 			}
-			astPlayerList = new CSRoomPlayerData[iPlayerCount];
-			for (int i = 0; i < iPlayerCount; i++)
+			if (this.astPlayerList == null || this.astPlayerList.Length < (int)this.iPlayerCount)
 			{
-				astPlayerList[i] = new CSRoomPlayerData();
+				this.astPlayerList = new CSRoomPlayerData[32];
 			}
-			for (int i = 0; i < iPlayerCount; i++)
+			for (int i = 0; i < (int)this.iPlayerCount; i++)
 			{
-				tdr_error = astPlayerList[i].unpack(ref srcBuf, cutVer);
+				if (this.astPlayerList[i] == null)
+				{
+					this.astPlayerList[i] = new CSRoomPlayerData();
+				}
+				tdr_error = this.astPlayerList[i].unpack(ref srcBuf, cutVer);
 				if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 				{
 					return tdr_error;
 				}
+			}
+			tdr_error = srcBuf.readInt8(ref this.chManualRoomState);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+			{
+				return tdr_error;
+			}
+			tdr_error = srcBuf.readUInt32(ref this.dwCountDown);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+			{
+				return tdr_error;
+			}
+			tdr_error = srcBuf.readInt32(ref this.iMapID);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+			{
+				return tdr_error;
+			}
+			tdr_error = srcBuf.readInt32(ref this.iRoomType);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+			{
+				return tdr_error;
 			}
 			return tdr_error;
 		}

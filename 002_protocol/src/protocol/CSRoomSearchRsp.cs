@@ -2,10 +2,6 @@ using tsf4g_tdr_csharp;
 
 namespace protocol
 {
-	/// <summary>
-	/// Carries the fields its callers use, in an order and with array bounds of its own: no file
-	/// of the project gives them.
-	/// </summary>
 	public class CSRoomSearchRsp : tsf4g_csharp_interface, IPackable, IUnpackable
 	{
 		public byte bRoomMode;
@@ -16,7 +12,6 @@ namespace protocol
 
 		public static readonly uint BASEVERSION = 1;
 		public static readonly uint CURRVERSION = 1;
-		public const int LENGTH_szPvpSvrUrl = 256;
 
 		public CSRoomSearchRsp()
 		{
@@ -56,36 +51,34 @@ namespace protocol
 			{
 				return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
 			}
-			tdr_error = destBuf.writeUInt8(bRoomMode);
+			tdr_error = destBuf.writeUInt8(this.bRoomMode);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;
 			}
-
-			tdr_error = destBuf.writeInt8(chResult);
+			tdr_error = destBuf.writeInt8(this.chResult);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;
 			}
-
-			tdr_error = destBuf.writeInt32(iPvpSvrId);
+			tdr_error = destBuf.writeInt32(this.iPvpSvrId);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;
 			}
-
-			int pos_szPvpSvrUrl = destBuf.getUsedSize();
-			tdr_error = destBuf.reserve(sizeof(uint));
+			int szPvpSvrUrl_pos = destBuf.getUsedSize();
+			tdr_error = destBuf.reserve(4);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;
 			}
-			int len_szPvpSvrUrl = TdrTypeUtil.cstrlen(szPvpSvrUrl);
-			if (len_szPvpSvrUrl >= LENGTH_szPvpSvrUrl)
+			int szPvpSvrUrl_begin = destBuf.getUsedSize();
+			int szPvpSvrUrl_len = TdrTypeUtil.cstrlen(this.szPvpSvrUrl);
+			if (szPvpSvrUrl_len >= 256)
 			{
 				return TdrError.ErrorType.TDR_ERR_STR_LEN_TOO_BIG;
 			}
-			tdr_error = destBuf.writeCString(szPvpSvrUrl, len_szPvpSvrUrl);
+			tdr_error = destBuf.writeCString(this.szPvpSvrUrl, szPvpSvrUrl_len);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;
@@ -95,13 +88,12 @@ namespace protocol
 			{
 				return tdr_error;
 			}
-			tdr_error = destBuf.writeUInt32((uint)(len_szPvpSvrUrl + 1), pos_szPvpSvrUrl);
+			tdr_error = destBuf.writeUInt32((uint)(destBuf.getUsedSize() - szPvpSvrUrl_begin), szPvpSvrUrl_pos);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;
 			}
-
-			tdr_error = destBuf.writeUInt64(ullRoomID);
+			tdr_error = destBuf.writeUInt64(this.ullRoomID);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;
@@ -133,53 +125,50 @@ namespace protocol
 			{
 				return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
 			}
-			tdr_error = srcBuf.readUInt8(ref bRoomMode);
+			tdr_error = srcBuf.readUInt8(ref this.bRoomMode);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;
 			}
-
-			tdr_error = srcBuf.readInt8(ref chResult);
+			tdr_error = srcBuf.readInt8(ref this.chResult);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;
 			}
-
-			tdr_error = srcBuf.readInt32(ref iPvpSvrId);
+			tdr_error = srcBuf.readInt32(ref this.iPvpSvrId);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;
 			}
-
-			uint len_szPvpSvrUrl = 0;
-			tdr_error = srcBuf.readUInt32(ref len_szPvpSvrUrl);
+			uint szPvpSvrUrl_len = 0;
+			tdr_error = srcBuf.readUInt32(ref szPvpSvrUrl_len);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;
 			}
-			if ((int)len_szPvpSvrUrl > srcBuf.getLeftSize())
+			if ((int)szPvpSvrUrl_len > srcBuf.getLeftSize())
 			{
 				return TdrError.ErrorType.TDR_ERR_SHORT_BUF_FOR_READ;
 			}
-			if (len_szPvpSvrUrl > LENGTH_szPvpSvrUrl)
+			if (szPvpSvrUrl_len > 256)
 			{
 				return TdrError.ErrorType.TDR_ERR_STR_LEN_TOO_BIG;
 			}
-			if (len_szPvpSvrUrl < 1)
+			if (szPvpSvrUrl_len < 1)
 			{
 				return TdrError.ErrorType.TDR_ERR_STR_LEN_TOO_SMALL;
 			}
-			tdr_error = srcBuf.readCString(ref szPvpSvrUrl, (int)len_szPvpSvrUrl);
+			this.szPvpSvrUrl = new byte[256];
+			tdr_error = srcBuf.readCString(ref this.szPvpSvrUrl, (int)szPvpSvrUrl_len);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;
 			}
-			if (szPvpSvrUrl[len_szPvpSvrUrl - 1] != 0 || TdrTypeUtil.cstrlen(szPvpSvrUrl) + 1 != len_szPvpSvrUrl)
+			if (this.szPvpSvrUrl[szPvpSvrUrl_len - 1] != 0)
 			{
 				return TdrError.ErrorType.TDR_ERR_STR_LEN_CONFLICT;
 			}
-
-			tdr_error = srcBuf.readUInt64(ref ullRoomID);
+			tdr_error = srcBuf.readUInt64(ref this.ullRoomID);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;

@@ -2,17 +2,12 @@ using tsf4g_tdr_csharp;
 
 namespace protocol
 {
-	/// <summary>
-	/// Carries the fields its callers use, in an order and with array bounds of its own: no file
-	/// of the project gives them.
-	/// </summary>
 	public class CSTeamChatReq : tsf4g_csharp_interface, IPackable, IUnpackable
 	{
 		public byte[] szChatContent;
 
 		public static readonly uint BASEVERSION = 1;
 		public static readonly uint CURRVERSION = 1;
-		public const int LENGTH_szChatContent = 256;
 
 		public CSTeamChatReq()
 		{
@@ -52,18 +47,19 @@ namespace protocol
 			{
 				return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
 			}
-			int pos_szChatContent = destBuf.getUsedSize();
-			tdr_error = destBuf.reserve(sizeof(uint));
+			int szChatContent_pos = destBuf.getUsedSize();
+			tdr_error = destBuf.reserve(4);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;
 			}
-			int len_szChatContent = TdrTypeUtil.cstrlen(szChatContent);
-			if (len_szChatContent >= LENGTH_szChatContent)
+			int szChatContent_begin = destBuf.getUsedSize();
+			int szChatContent_len = TdrTypeUtil.cstrlen(this.szChatContent);
+			if (szChatContent_len >= 256)
 			{
 				return TdrError.ErrorType.TDR_ERR_STR_LEN_TOO_BIG;
 			}
-			tdr_error = destBuf.writeCString(szChatContent, len_szChatContent);
+			tdr_error = destBuf.writeCString(this.szChatContent, szChatContent_len);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;
@@ -73,7 +69,7 @@ namespace protocol
 			{
 				return tdr_error;
 			}
-			tdr_error = destBuf.writeUInt32((uint)(len_szChatContent + 1), pos_szChatContent);
+			tdr_error = destBuf.writeUInt32((uint)(destBuf.getUsedSize() - szChatContent_begin), szChatContent_pos);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;
@@ -105,30 +101,31 @@ namespace protocol
 			{
 				return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
 			}
-			uint len_szChatContent = 0;
-			tdr_error = srcBuf.readUInt32(ref len_szChatContent);
+			uint szChatContent_len = 0;
+			tdr_error = srcBuf.readUInt32(ref szChatContent_len);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;
 			}
-			if ((int)len_szChatContent > srcBuf.getLeftSize())
+			if ((int)szChatContent_len > srcBuf.getLeftSize())
 			{
 				return TdrError.ErrorType.TDR_ERR_SHORT_BUF_FOR_READ;
 			}
-			if (len_szChatContent > LENGTH_szChatContent)
+			if (szChatContent_len > 256)
 			{
 				return TdrError.ErrorType.TDR_ERR_STR_LEN_TOO_BIG;
 			}
-			if (len_szChatContent < 1)
+			if (szChatContent_len < 1)
 			{
 				return TdrError.ErrorType.TDR_ERR_STR_LEN_TOO_SMALL;
 			}
-			tdr_error = srcBuf.readCString(ref szChatContent, (int)len_szChatContent);
+			this.szChatContent = new byte[256];
+			tdr_error = srcBuf.readCString(ref this.szChatContent, (int)szChatContent_len);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;
 			}
-			if (szChatContent[len_szChatContent - 1] != 0 || TdrTypeUtil.cstrlen(szChatContent) + 1 != len_szChatContent)
+			if (this.szChatContent[szChatContent_len - 1] != 0)
 			{
 				return TdrError.ErrorType.TDR_ERR_STR_LEN_CONFLICT;
 			}

@@ -2,10 +2,6 @@ using tsf4g_tdr_csharp;
 
 namespace protocol
 {
-	/// <summary>
-	/// Carries the fields its callers use, in an order and with array bounds of its own: no file
-	/// of the project gives them.
-	/// </summary>
 	public class CSTransAntiData : tsf4g_csharp_interface, IPackable, IUnpackable
 	{
 		public uint dwAntiDataLen;
@@ -13,7 +9,6 @@ namespace protocol
 
 		public static readonly uint BASEVERSION = 1;
 		public static readonly uint CURRVERSION = 1;
-		public const int LENGTH_szAntidata = 256;
 
 		public CSTransAntiData()
 		{
@@ -53,24 +48,24 @@ namespace protocol
 			{
 				return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
 			}
-			tdr_error = destBuf.writeUInt32(dwAntiDataLen);
+			tdr_error = destBuf.writeUInt32(this.dwAntiDataLen);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;
 			}
-
-			int pos_szAntidata = destBuf.getUsedSize();
-			tdr_error = destBuf.reserve(sizeof(uint));
+			int szAntidata_pos = destBuf.getUsedSize();
+			tdr_error = destBuf.reserve(4);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;
 			}
-			int len_szAntidata = TdrTypeUtil.cstrlen(szAntidata);
-			if (len_szAntidata >= LENGTH_szAntidata)
+			int szAntidata_begin = destBuf.getUsedSize();
+			int szAntidata_len = TdrTypeUtil.cstrlen(this.szAntidata);
+			if (szAntidata_len >= 256)
 			{
 				return TdrError.ErrorType.TDR_ERR_STR_LEN_TOO_BIG;
 			}
-			tdr_error = destBuf.writeCString(szAntidata, len_szAntidata);
+			tdr_error = destBuf.writeCString(this.szAntidata, szAntidata_len);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;
@@ -80,7 +75,7 @@ namespace protocol
 			{
 				return tdr_error;
 			}
-			tdr_error = destBuf.writeUInt32((uint)(len_szAntidata + 1), pos_szAntidata);
+			tdr_error = destBuf.writeUInt32((uint)(destBuf.getUsedSize() - szAntidata_begin), szAntidata_pos);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;
@@ -112,36 +107,36 @@ namespace protocol
 			{
 				return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
 			}
-			tdr_error = srcBuf.readUInt32(ref dwAntiDataLen);
+			tdr_error = srcBuf.readUInt32(ref this.dwAntiDataLen);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;
 			}
-
-			uint len_szAntidata = 0;
-			tdr_error = srcBuf.readUInt32(ref len_szAntidata);
+			uint szAntidata_len = 0;
+			tdr_error = srcBuf.readUInt32(ref szAntidata_len);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;
 			}
-			if ((int)len_szAntidata > srcBuf.getLeftSize())
+			if ((int)szAntidata_len > srcBuf.getLeftSize())
 			{
 				return TdrError.ErrorType.TDR_ERR_SHORT_BUF_FOR_READ;
 			}
-			if (len_szAntidata > LENGTH_szAntidata)
+			if (szAntidata_len > 256)
 			{
 				return TdrError.ErrorType.TDR_ERR_STR_LEN_TOO_BIG;
 			}
-			if (len_szAntidata < 1)
+			if (szAntidata_len < 1)
 			{
 				return TdrError.ErrorType.TDR_ERR_STR_LEN_TOO_SMALL;
 			}
-			tdr_error = srcBuf.readCString(ref szAntidata, (int)len_szAntidata);
+			this.szAntidata = new byte[256];
+			tdr_error = srcBuf.readCString(ref this.szAntidata, (int)szAntidata_len);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;
 			}
-			if (szAntidata[len_szAntidata - 1] != 0 || TdrTypeUtil.cstrlen(szAntidata) + 1 != len_szAntidata)
+			if (this.szAntidata[szAntidata_len - 1] != 0)
 			{
 				return TdrError.ErrorType.TDR_ERR_STR_LEN_CONFLICT;
 			}

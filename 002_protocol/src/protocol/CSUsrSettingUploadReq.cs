@@ -2,10 +2,6 @@ using tsf4g_tdr_csharp;
 
 namespace protocol
 {
-	/// <summary>
-	/// Carries the fields its callers use, in an order and with array bounds of its own: no file
-	/// of the project gives them.
-	/// </summary>
 	public class CSUsrSettingUploadReq : tsf4g_csharp_interface, IPackable, IUnpackable
 	{
 		public UsrSettingInfo stUsrUploadSetting;
@@ -51,7 +47,7 @@ namespace protocol
 			{
 				return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
 			}
-			tdr_error = stUsrUploadSetting.pack(ref destBuf, cutVer);
+			tdr_error = this.stUsrUploadSetting.pack(ref destBuf, cutVer);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;
@@ -83,7 +79,7 @@ namespace protocol
 			{
 				return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
 			}
-			tdr_error = stUsrUploadSetting.unpack(ref srcBuf, cutVer);
+			tdr_error = this.stUsrUploadSetting.unpack(ref srcBuf, cutVer);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;

@@ -2,17 +2,12 @@ using tsf4g_tdr_csharp;
 
 namespace protocol
 {
-	/// <summary>
-	/// Carries the fields its callers use, in an order and with array bounds of its own: no file
-	/// of the project gives them.
-	/// </summary>
 	public class JoinCondDetail : tsf4g_csharp_interface, IPackable, IUnpackable
 	{
 		public byte[] szPasswd;
 
 		public static readonly uint BASEVERSION = 1;
 		public static readonly uint CURRVERSION = 1;
-		public const int LENGTH_szPasswd = 32;
 
 		public JoinCondDetail()
 		{
@@ -52,18 +47,19 @@ namespace protocol
 			{
 				return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
 			}
-			int pos_szPasswd = destBuf.getUsedSize();
-			tdr_error = destBuf.reserve(sizeof(uint));
+			int szPasswd_pos = destBuf.getUsedSize();
+			tdr_error = destBuf.reserve(4);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;
 			}
-			int len_szPasswd = TdrTypeUtil.cstrlen(szPasswd);
-			if (len_szPasswd >= LENGTH_szPasswd)
+			int szPasswd_begin = destBuf.getUsedSize();
+			int szPasswd_len = TdrTypeUtil.cstrlen(this.szPasswd);
+			if (szPasswd_len >= 32)
 			{
 				return TdrError.ErrorType.TDR_ERR_STR_LEN_TOO_BIG;
 			}
-			tdr_error = destBuf.writeCString(szPasswd, len_szPasswd);
+			tdr_error = destBuf.writeCString(this.szPasswd, szPasswd_len);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;
@@ -73,7 +69,7 @@ namespace protocol
 			{
 				return tdr_error;
 			}
-			tdr_error = destBuf.writeUInt32((uint)(len_szPasswd + 1), pos_szPasswd);
+			tdr_error = destBuf.writeUInt32((uint)(destBuf.getUsedSize() - szPasswd_begin), szPasswd_pos);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;
@@ -105,30 +101,31 @@ namespace protocol
 			{
 				return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
 			}
-			uint len_szPasswd = 0;
-			tdr_error = srcBuf.readUInt32(ref len_szPasswd);
+			uint szPasswd_len = 0;
+			tdr_error = srcBuf.readUInt32(ref szPasswd_len);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;
 			}
-			if ((int)len_szPasswd > srcBuf.getLeftSize())
+			if ((int)szPasswd_len > srcBuf.getLeftSize())
 			{
 				return TdrError.ErrorType.TDR_ERR_SHORT_BUF_FOR_READ;
 			}
-			if (len_szPasswd > LENGTH_szPasswd)
+			if (szPasswd_len > 32)
 			{
 				return TdrError.ErrorType.TDR_ERR_STR_LEN_TOO_BIG;
 			}
-			if (len_szPasswd < 1)
+			if (szPasswd_len < 1)
 			{
 				return TdrError.ErrorType.TDR_ERR_STR_LEN_TOO_SMALL;
 			}
-			tdr_error = srcBuf.readCString(ref szPasswd, (int)len_szPasswd);
+			this.szPasswd = new byte[32];
+			tdr_error = srcBuf.readCString(ref this.szPasswd, (int)szPasswd_len);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;
 			}
-			if (szPasswd[len_szPasswd - 1] != 0 || TdrTypeUtil.cstrlen(szPasswd) + 1 != len_szPasswd)
+			if (this.szPasswd[szPasswd_len - 1] != 0)
 			{
 				return TdrError.ErrorType.TDR_ERR_STR_LEN_CONFLICT;
 			}

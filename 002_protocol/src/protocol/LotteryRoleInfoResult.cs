@@ -2,10 +2,6 @@ using tsf4g_tdr_csharp;
 
 namespace protocol
 {
-	/// <summary>
-	/// Carries the fields its callers use, in an order and with array bounds of its own: no file
-	/// of the project gives them.
-	/// </summary>
 	public class LotteryRoleInfoResult : tsf4g_csharp_interface, IPackable, IUnpackable
 	{
 		public int iLotteryTypeNum;
@@ -16,8 +12,8 @@ namespace protocol
 
 		public LotteryRoleInfoResult()
 		{
-			astLotteryTypeList = new LotteryTypeInfo[5];
-			for (int i = 0; i < 5; i++)
+			astLotteryTypeList = new LotteryTypeInfo[32];
+			for (int i = 0; i < 32; i++)
 			{
 				astLotteryTypeList[i] = new LotteryTypeInfo();
 			}
@@ -56,27 +52,26 @@ namespace protocol
 			{
 				return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
 			}
-			tdr_error = destBuf.writeInt32(iLotteryTypeNum);
+			tdr_error = destBuf.writeInt32(this.iLotteryTypeNum);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;
 			}
-
-			if (0 > iLotteryTypeNum)
+			if ((long)this.iLotteryTypeNum < 0)
 			{
 				return TdrError.ErrorType.TDR_ERR_MINUS_REFER_VALUE;
 			}
-			if (5 < iLotteryTypeNum)
+			if ((long)this.iLotteryTypeNum > 32)
 			{
 				return TdrError.ErrorType.TDR_ERR_REFER_SURPASS_COUNT;
 			}
-			if (astLotteryTypeList.Length < iLotteryTypeNum)
+			if (this.astLotteryTypeList.Length < (int)this.iLotteryTypeNum)
 			{
 				return TdrError.ErrorType.TDR_ERR_VAR_ARRAY_CONFLICT;
 			}
-			for (int i = 0; i < iLotteryTypeNum; i++)
+			for (int i = 0; i < (int)this.iLotteryTypeNum; i++)
 			{
-				tdr_error = astLotteryTypeList[i].pack(ref destBuf, cutVer);
+				tdr_error = this.astLotteryTypeList[i].pack(ref destBuf, cutVer);
 				if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 				{
 					return tdr_error;
@@ -109,28 +104,30 @@ namespace protocol
 			{
 				return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
 			}
-			tdr_error = srcBuf.readInt32(ref iLotteryTypeNum);
+			tdr_error = srcBuf.readInt32(ref this.iLotteryTypeNum);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;
 			}
-
-			if (0 > iLotteryTypeNum)
+			if ((long)this.iLotteryTypeNum < 0)
 			{
 				return TdrError.ErrorType.TDR_ERR_MINUS_REFER_VALUE;
 			}
-			if (5 < iLotteryTypeNum)
+			if ((long)this.iLotteryTypeNum > 32)
 			{
 				return TdrError.ErrorType.TDR_ERR_REFER_SURPASS_COUNT;
 			}
-			astLotteryTypeList = new LotteryTypeInfo[iLotteryTypeNum];
-			for (int i = 0; i < iLotteryTypeNum; i++)
+			if (this.astLotteryTypeList == null || this.astLotteryTypeList.Length < (int)this.iLotteryTypeNum)
 			{
-				astLotteryTypeList[i] = new LotteryTypeInfo();
+				this.astLotteryTypeList = new LotteryTypeInfo[32];
 			}
-			for (int i = 0; i < iLotteryTypeNum; i++)
+			for (int i = 0; i < (int)this.iLotteryTypeNum; i++)
 			{
-				tdr_error = astLotteryTypeList[i].unpack(ref srcBuf, cutVer);
+				if (this.astLotteryTypeList[i] == null)
+				{
+					this.astLotteryTypeList[i] = new LotteryTypeInfo();
+				}
+				tdr_error = this.astLotteryTypeList[i].unpack(ref srcBuf, cutVer);
 				if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 				{
 					return tdr_error;

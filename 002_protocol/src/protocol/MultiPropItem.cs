@@ -2,20 +2,22 @@ using tsf4g_tdr_csharp;
 
 namespace protocol
 {
-	/// <summary>
-	/// Carries the fields its callers use, in an order and with array bounds of its own: no file
-	/// of the project gives them.
-	/// </summary>
 	public class MultiPropItem : tsf4g_csharp_interface, IPackable, IUnpackable
 	{
-		public sbyte chSubLevelId;
 		public int iSubPropCnt;
+		public ItemNode[] astSubPropInfo;
+		public sbyte chSubLevelId;
 
 		public static readonly uint BASEVERSION = 1;
 		public static readonly uint CURRVERSION = 1;
 
 		public MultiPropItem()
 		{
+			astSubPropInfo = new ItemNode[32];
+			for (int i = 0; i < 32; i++)
+			{
+				astSubPropInfo[i] = new ItemNode();
+			}
 		}
 
 		public TdrError.ErrorType construct()
@@ -51,13 +53,32 @@ namespace protocol
 			{
 				return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
 			}
-			tdr_error = destBuf.writeInt8(chSubLevelId);
+			tdr_error = destBuf.writeInt32(this.iSubPropCnt);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;
 			}
-
-			tdr_error = destBuf.writeInt32(iSubPropCnt);
+			if ((long)this.iSubPropCnt < 0)
+			{
+				return TdrError.ErrorType.TDR_ERR_MINUS_REFER_VALUE;
+			}
+			if ((long)this.iSubPropCnt > 32)
+			{
+				return TdrError.ErrorType.TDR_ERR_REFER_SURPASS_COUNT;
+			}
+			if (this.astSubPropInfo.Length < (int)this.iSubPropCnt)
+			{
+				return TdrError.ErrorType.TDR_ERR_VAR_ARRAY_CONFLICT;
+			}
+			for (int i = 0; i < (int)this.iSubPropCnt; i++)
+			{
+				tdr_error = this.astSubPropInfo[i].pack(ref destBuf, cutVer);
+				if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+				{
+					return tdr_error;
+				}
+			}
+			tdr_error = destBuf.writeInt8(this.chSubLevelId);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;
@@ -89,13 +110,36 @@ namespace protocol
 			{
 				return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
 			}
-			tdr_error = srcBuf.readInt8(ref chSubLevelId);
+			tdr_error = srcBuf.readInt32(ref this.iSubPropCnt);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;
 			}
-
-			tdr_error = srcBuf.readInt32(ref iSubPropCnt);
+			if ((long)this.iSubPropCnt < 0)
+			{
+				return TdrError.ErrorType.TDR_ERR_MINUS_REFER_VALUE;
+			}
+			if ((long)this.iSubPropCnt > 32)
+			{
+				return TdrError.ErrorType.TDR_ERR_REFER_SURPASS_COUNT;
+			}
+			if (this.astSubPropInfo == null || this.astSubPropInfo.Length < (int)this.iSubPropCnt)
+			{
+				this.astSubPropInfo = new ItemNode[32];
+			}
+			for (int i = 0; i < (int)this.iSubPropCnt; i++)
+			{
+				if (this.astSubPropInfo[i] == null)
+				{
+					this.astSubPropInfo[i] = new ItemNode();
+				}
+				tdr_error = this.astSubPropInfo[i].unpack(ref srcBuf, cutVer);
+				if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+				{
+					return tdr_error;
+				}
+			}
+			tdr_error = srcBuf.readInt8(ref this.chSubLevelId);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;

@@ -2,29 +2,25 @@ using tsf4g_tdr_csharp;
 
 namespace protocol
 {
-	/// <summary>
-	/// Carries the fields its callers use, in an order and with array bounds of its own: no file
-	/// of the project gives them.
-	/// </summary>
 	public class SevenTaskAllInfo : tsf4g_csharp_interface, IPackable, IUnpackable
 	{
-		public uint dwStartTime;
-		public sbyte chSevenTaskCount;
-		public SevenTaskOne[] astSevenTaskAll;
 		public sbyte chHaveGetCount;
 		public int[] HaveGets;
+		public sbyte chSevenTaskCount;
+		public SevenTaskOne[] astSevenTaskAll;
+		public uint dwStartTime;
 
 		public static readonly uint BASEVERSION = 1;
 		public static readonly uint CURRVERSION = 1;
 
 		public SevenTaskAllInfo()
 		{
-			astSevenTaskAll = new SevenTaskOne[10];
-			for (int i = 0; i < 10; i++)
+			HaveGets = new int[64];
+			astSevenTaskAll = new SevenTaskOne[32];
+			for (int i = 0; i < 32; i++)
 			{
 				astSevenTaskAll[i] = new SevenTaskOne();
 			}
-			HaveGets = new int[10];
 		}
 
 		public TdrError.ErrorType construct()
@@ -60,64 +56,60 @@ namespace protocol
 			{
 				return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
 			}
-			tdr_error = destBuf.writeUInt32(dwStartTime);
+			tdr_error = destBuf.writeInt8(this.chHaveGetCount);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;
 			}
-
-			tdr_error = destBuf.writeInt8(chSevenTaskCount);
-			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
-			{
-				return tdr_error;
-			}
-
-			if (0 > chSevenTaskCount)
+			if ((long)this.chHaveGetCount < 0)
 			{
 				return TdrError.ErrorType.TDR_ERR_MINUS_REFER_VALUE;
 			}
-			if (10 < chSevenTaskCount)
+			if ((long)this.chHaveGetCount > 64)
 			{
 				return TdrError.ErrorType.TDR_ERR_REFER_SURPASS_COUNT;
 			}
-			if (astSevenTaskAll.Length < chSevenTaskCount)
+			if (this.HaveGets.Length < (int)this.chHaveGetCount)
 			{
 				return TdrError.ErrorType.TDR_ERR_VAR_ARRAY_CONFLICT;
 			}
-			for (int i = 0; i < chSevenTaskCount; i++)
+			for (int i = 0; i < (int)this.chHaveGetCount; i++)
 			{
-				tdr_error = astSevenTaskAll[i].pack(ref destBuf, cutVer);
+				tdr_error = destBuf.writeInt32(this.HaveGets[i]);
 				if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 				{
 					return tdr_error;
 				}
 			}
-
-			tdr_error = destBuf.writeInt8(chHaveGetCount);
+			tdr_error = destBuf.writeInt8(this.chSevenTaskCount);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;
 			}
-
-			if (0 > chHaveGetCount)
+			if ((long)this.chSevenTaskCount < 0)
 			{
 				return TdrError.ErrorType.TDR_ERR_MINUS_REFER_VALUE;
 			}
-			if (10 < chHaveGetCount)
+			if ((long)this.chSevenTaskCount > 32)
 			{
 				return TdrError.ErrorType.TDR_ERR_REFER_SURPASS_COUNT;
 			}
-			if (HaveGets.Length < chHaveGetCount)
+			if (this.astSevenTaskAll.Length < (int)this.chSevenTaskCount)
 			{
 				return TdrError.ErrorType.TDR_ERR_VAR_ARRAY_CONFLICT;
 			}
-			for (int i = 0; i < chHaveGetCount; i++)
+			for (int i = 0; i < (int)this.chSevenTaskCount; i++)
 			{
-				tdr_error = destBuf.writeInt32(HaveGets[i]);
+				tdr_error = this.astSevenTaskAll[i].pack(ref destBuf, cutVer);
 				if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 				{
 					return tdr_error;
 				}
+			}
+			tdr_error = destBuf.writeUInt32(this.dwStartTime);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+			{
+				return tdr_error;
 			}
 			return tdr_error;
 		}
@@ -146,62 +138,64 @@ namespace protocol
 			{
 				return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
 			}
-			tdr_error = srcBuf.readUInt32(ref dwStartTime);
+			tdr_error = srcBuf.readInt8(ref this.chHaveGetCount);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;
 			}
-
-			tdr_error = srcBuf.readInt8(ref chSevenTaskCount);
-			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
-			{
-				return tdr_error;
-			}
-
-			if (0 > chSevenTaskCount)
+			if ((long)this.chHaveGetCount < 0)
 			{
 				return TdrError.ErrorType.TDR_ERR_MINUS_REFER_VALUE;
 			}
-			if (10 < chSevenTaskCount)
+			if ((long)this.chHaveGetCount > 64)
 			{
 				return TdrError.ErrorType.TDR_ERR_REFER_SURPASS_COUNT;
 			}
-			astSevenTaskAll = new SevenTaskOne[chSevenTaskCount];
-			for (int i = 0; i < chSevenTaskCount; i++)
+			if (this.HaveGets == null || this.HaveGets.Length < (int)this.chHaveGetCount)
 			{
-				astSevenTaskAll[i] = new SevenTaskOne();
+				this.HaveGets = new int[64];
 			}
-			for (int i = 0; i < chSevenTaskCount; i++)
+			for (int i = 0; i < (int)this.chHaveGetCount; i++)
 			{
-				tdr_error = astSevenTaskAll[i].unpack(ref srcBuf, cutVer);
+				tdr_error = srcBuf.readInt32(ref this.HaveGets[i]);
 				if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 				{
 					return tdr_error;
 				}
 			}
-
-			tdr_error = srcBuf.readInt8(ref chHaveGetCount);
+			tdr_error = srcBuf.readInt8(ref this.chSevenTaskCount);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;
 			}
-
-			if (0 > chHaveGetCount)
+			if ((long)this.chSevenTaskCount < 0)
 			{
 				return TdrError.ErrorType.TDR_ERR_MINUS_REFER_VALUE;
 			}
-			if (10 < chHaveGetCount)
+			if ((long)this.chSevenTaskCount > 32)
 			{
 				return TdrError.ErrorType.TDR_ERR_REFER_SURPASS_COUNT;
 			}
-			HaveGets = new int[chHaveGetCount];
-			for (int i = 0; i < chHaveGetCount; i++)
+			if (this.astSevenTaskAll == null || this.astSevenTaskAll.Length < (int)this.chSevenTaskCount)
 			{
-				tdr_error = srcBuf.readInt32(ref HaveGets[i]);
+				this.astSevenTaskAll = new SevenTaskOne[32];
+			}
+			for (int i = 0; i < (int)this.chSevenTaskCount; i++)
+			{
+				if (this.astSevenTaskAll[i] == null)
+				{
+					this.astSevenTaskAll[i] = new SevenTaskOne();
+				}
+				tdr_error = this.astSevenTaskAll[i].unpack(ref srcBuf, cutVer);
 				if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 				{
 					return tdr_error;
 				}
+			}
+			tdr_error = srcBuf.readUInt32(ref this.dwStartTime);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+			{
+				return tdr_error;
 			}
 			return tdr_error;
 		}

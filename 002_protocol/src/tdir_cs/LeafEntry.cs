@@ -2,12 +2,10 @@ using tsf4g_tdr_csharp;
 
 namespace tdir_cs
 {
-	/// <summary>
-	/// Carries the fields its callers use, in an order and with array bounds of its own: no file
-	/// of the project gives them.
-	/// </summary>
 	public class LeafEntry : tsf4g_csharp_interface, IPackable, IUnpackable
 	{
+		public LeafDynamicInfo stDynamicInfo;
+		public LeafStaticInfo stStaticInfo;
 		public uint ulLeafID;
 		public uint ulParentID;
 
@@ -16,6 +14,8 @@ namespace tdir_cs
 
 		public LeafEntry()
 		{
+			stDynamicInfo = new LeafDynamicInfo();
+			stStaticInfo = new LeafStaticInfo();
 		}
 
 		public TdrError.ErrorType construct()
@@ -51,13 +51,22 @@ namespace tdir_cs
 			{
 				return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
 			}
-			tdr_error = destBuf.writeUInt32(ulLeafID);
+			tdr_error = this.stDynamicInfo.pack(ref destBuf, cutVer);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;
 			}
-
-			tdr_error = destBuf.writeUInt32(ulParentID);
+			tdr_error = this.stStaticInfo.pack(ref destBuf, cutVer);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+			{
+				return tdr_error;
+			}
+			tdr_error = destBuf.writeUInt32(this.ulLeafID);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+			{
+				return tdr_error;
+			}
+			tdr_error = destBuf.writeUInt32(this.ulParentID);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;
@@ -89,13 +98,22 @@ namespace tdir_cs
 			{
 				return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
 			}
-			tdr_error = srcBuf.readUInt32(ref ulLeafID);
+			tdr_error = this.stDynamicInfo.unpack(ref srcBuf, cutVer);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;
 			}
-
-			tdr_error = srcBuf.readUInt32(ref ulParentID);
+			tdr_error = this.stStaticInfo.unpack(ref srcBuf, cutVer);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+			{
+				return tdr_error;
+			}
+			tdr_error = srcBuf.readUInt32(ref this.ulLeafID);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+			{
+				return tdr_error;
+			}
+			tdr_error = srcBuf.readUInt32(ref this.ulParentID);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;
