@@ -2571,7 +2571,7 @@ public class FWeapon : MonoBehaviour, IEventListener
 
         // Replayed shots trust the server's hit point. The local ray below is used only to find a
         // surface for impact effects.
-        Vector3 hitPosition = matchShootData.stHitPos.ToNormalPos();
+        Vector3 hitPosition = Utility.ToNormalPos(matchShootData.stHitPos);
         Vector3 shootDir = hitPosition - fireSocket.position;
 
         GenerateBulletFlyEffect(hitPosition);

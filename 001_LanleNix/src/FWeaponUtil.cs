@@ -578,7 +578,7 @@ public class FWeaponUtil
         return value;
     }
 
-    public float GetWeaponAttrValue(WeaponDetail_TssSdt detail, int attr, out ValueType valueType, bool withQuality)
+    public float GetWeaponAttrValue(WeaponDetail_TssSdt detail, int attr, out ValueType valueType, bool withQuality = true)
     {
         if (detail == null)
         {
