@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using tdrStruct;
+using protocol;
 
 [Serializable]
 public class TaskInfo {
@@ -314,7 +315,7 @@ public class FLevelInfo : MonoBehaviour {
                 // Left Top
                 int activeUid = FRoleManager.Instance.GetActiveRoleGID();
                 FTempRoleData tempData = FRoleManager.Instance.FindSingleRoleData(activeUid);
-                PlayListDetail tempDetail = StorageModule.Instance.GetPlayerWeaponTakenInfo(activeUid);
+                protocol.PlayListDetail tempDetail = StorageModule.Instance.GetPlayerWeaponTakenInfo(activeUid);
 
                 if(tempData != null) {
                     if(tempData.attrCalculator.BattlePower >= info.recommCombat) {

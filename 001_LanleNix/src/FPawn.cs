@@ -2104,7 +2104,7 @@ public class FPawn : MonoBehaviour, IEventListener
 	///  指挥官实战模式中, 船员复活完之后, 船员会呆在原地不动, 同时血条消失, 
 	///  鉴于出生点会动态更改, 故不采用原有的Rescued方式, 3秒消失且不复活
 	/// </summary>
-	virtual public void Disappear(bool imd, EPoolType pool = EPoolType.Unit)
+	virtual public void Disappear(bool imd = false, EPoolType pool = EPoolType.Unit)
 	{
 		isDead = true;
 
@@ -3054,7 +3054,7 @@ public class FPawn : MonoBehaviour, IEventListener
 		despawnEffectList.Add(effect);
 	}
 
-	virtual public void HealDamage(int amount, FPawn instigatedBy, bool isMedikitHeal)
+	virtual public void HealDamage(int amount, FPawn instigatedBy, bool isMedikitHeal = false)
 	{
 		if (!FPVPManger.IsClientCalcuDamage())
 			return;

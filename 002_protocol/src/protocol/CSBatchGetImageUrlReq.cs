@@ -2,10 +2,6 @@ using tsf4g_tdr_csharp;
 
 namespace protocol
 {
-	/// <summary>
-	/// Carries the fields its callers use, in an order and with array bounds of its own: no file
-	/// of the project gives them.
-	/// </summary>
 	public class CSBatchGetImageUrlReq : tsf4g_csharp_interface, IPackable, IUnpackable
 	{
 		public int iNum;
@@ -16,7 +12,7 @@ namespace protocol
 
 		public CSBatchGetImageUrlReq()
 		{
-			RoleIDList = new ulong[50];
+			RoleIDList = new ulong[64];
 		}
 
 		public TdrError.ErrorType construct()
@@ -52,27 +48,26 @@ namespace protocol
 			{
 				return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
 			}
-			tdr_error = destBuf.writeInt32(iNum);
+			tdr_error = destBuf.writeInt32(this.iNum);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;
 			}
-
-			if (0 > iNum)
+			if ((long)this.iNum < 0)
 			{
 				return TdrError.ErrorType.TDR_ERR_MINUS_REFER_VALUE;
 			}
-			if (50 < iNum)
+			if ((long)this.iNum > 64)
 			{
 				return TdrError.ErrorType.TDR_ERR_REFER_SURPASS_COUNT;
 			}
-			if (RoleIDList.Length < iNum)
+			if (this.RoleIDList.Length < (int)this.iNum)
 			{
 				return TdrError.ErrorType.TDR_ERR_VAR_ARRAY_CONFLICT;
 			}
-			for (int i = 0; i < iNum; i++)
+			for (int i = 0; i < (int)this.iNum; i++)
 			{
-				tdr_error = destBuf.writeUInt64(RoleIDList[i]);
+				tdr_error = destBuf.writeUInt64(this.RoleIDList[i]);
 				if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 				{
 					return tdr_error;
@@ -105,24 +100,23 @@ namespace protocol
 			{
 				return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
 			}
-			tdr_error = srcBuf.readInt32(ref iNum);
+			tdr_error = srcBuf.readInt32(ref this.iNum);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;
 			}
-
-			if (0 > iNum)
+			if ((long)this.iNum < 0)
 			{
 				return TdrError.ErrorType.TDR_ERR_MINUS_REFER_VALUE;
 			}
-			if (50 < iNum)
+			if ((long)this.iNum > 64)
 			{
 				return TdrError.ErrorType.TDR_ERR_REFER_SURPASS_COUNT;
 			}
-			RoleIDList = new ulong[iNum];
-			for (int i = 0; i < iNum; i++)
+			this.RoleIDList = new ulong[(int)this.iNum];
+			for (int i = 0; i < (int)this.iNum; i++)
 			{
-				tdr_error = srcBuf.readUInt64(ref RoleIDList[i]);
+				tdr_error = srcBuf.readUInt64(ref this.RoleIDList[i]);
 				if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 				{
 					return tdr_error;

@@ -2,12 +2,10 @@ using tsf4g_tdr_csharp;
 
 namespace protocol
 {
-	/// <summary>
-	/// Carries the fields its callers use, in an order and with array bounds of its own: no file
-	/// of the project gives them.
-	/// </summary>
 	public class CSBetSoloTestInfoRsp : tsf4g_csharp_interface, IPackable, IUnpackable
 	{
+		public int iInfoListCount;
+		public CSBetSoloTestInfo[] astInfoList;
 		public int iEno;
 
 		public static readonly uint BASEVERSION = 1;
@@ -15,6 +13,11 @@ namespace protocol
 
 		public CSBetSoloTestInfoRsp()
 		{
+			astInfoList = new CSBetSoloTestInfo[32];
+			for (int i = 0; i < 32; i++)
+			{
+				astInfoList[i] = new CSBetSoloTestInfo();
+			}
 		}
 
 		public TdrError.ErrorType construct()
@@ -50,7 +53,32 @@ namespace protocol
 			{
 				return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
 			}
-			tdr_error = destBuf.writeInt32(iEno);
+			tdr_error = destBuf.writeInt32(this.iInfoListCount);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+			{
+				return tdr_error;
+			}
+			if ((long)this.iInfoListCount < 0)
+			{
+				return TdrError.ErrorType.TDR_ERR_MINUS_REFER_VALUE;
+			}
+			if ((long)this.iInfoListCount > 32)
+			{
+				return TdrError.ErrorType.TDR_ERR_REFER_SURPASS_COUNT;
+			}
+			if (this.astInfoList.Length < (int)this.iInfoListCount)
+			{
+				return TdrError.ErrorType.TDR_ERR_VAR_ARRAY_CONFLICT;
+			}
+			for (int i = 0; i < (int)this.iInfoListCount; i++)
+			{
+				tdr_error = this.astInfoList[i].pack(ref destBuf, cutVer);
+				if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+				{
+					return tdr_error;
+				}
+			}
+			tdr_error = destBuf.writeInt32(this.iEno);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;
@@ -82,7 +110,33 @@ namespace protocol
 			{
 				return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
 			}
-			tdr_error = srcBuf.readInt32(ref iEno);
+			tdr_error = srcBuf.readInt32(ref this.iInfoListCount);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+			{
+				return tdr_error;
+			}
+			if ((long)this.iInfoListCount < 0)
+			{
+				return TdrError.ErrorType.TDR_ERR_MINUS_REFER_VALUE;
+			}
+			if ((long)this.iInfoListCount > 32)
+			{
+				return TdrError.ErrorType.TDR_ERR_REFER_SURPASS_COUNT;
+			}
+			this.astInfoList = new CSBetSoloTestInfo[(int)this.iInfoListCount];
+			for (int i = 0; i < (int)this.iInfoListCount; i++)
+			{
+				if (this.astInfoList[i] == null)
+				{
+					this.astInfoList[i] = new CSBetSoloTestInfo();
+				}
+				tdr_error = this.astInfoList[i].unpack(ref srcBuf, cutVer);
+				if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+				{
+					return tdr_error;
+				}
+			}
+			tdr_error = srcBuf.readInt32(ref this.iEno);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;

@@ -2,10 +2,6 @@ using tsf4g_tdr_csharp;
 
 namespace protocol
 {
-	/// <summary>
-	/// Carries the fields its callers use, in an order and with array bounds of its own: no file
-	/// of the project gives them.
-	/// </summary>
 	public class CSCloudLogCfgRes : tsf4g_csharp_interface, IPackable, IUnpackable
 	{
 		public sbyte chEnableReport;
@@ -13,7 +9,6 @@ namespace protocol
 
 		public static readonly uint BASEVERSION = 1;
 		public static readonly uint CURRVERSION = 1;
-		public const int LENGTH_szCfg = 256;
 
 		public CSCloudLogCfgRes()
 		{
@@ -53,24 +48,24 @@ namespace protocol
 			{
 				return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
 			}
-			tdr_error = destBuf.writeInt8(chEnableReport);
+			tdr_error = destBuf.writeInt8(this.chEnableReport);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;
 			}
-
-			int pos_szCfg = destBuf.getUsedSize();
-			tdr_error = destBuf.reserve(sizeof(uint));
+			int szCfg_pos = destBuf.getUsedSize();
+			tdr_error = destBuf.reserve(4);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;
 			}
-			int len_szCfg = TdrTypeUtil.cstrlen(szCfg);
-			if (len_szCfg >= LENGTH_szCfg)
+			int szCfg_begin = destBuf.getUsedSize();
+			int szCfg_len = TdrTypeUtil.cstrlen(this.szCfg);
+			if (szCfg_len >= 256)
 			{
 				return TdrError.ErrorType.TDR_ERR_STR_LEN_TOO_BIG;
 			}
-			tdr_error = destBuf.writeCString(szCfg, len_szCfg);
+			tdr_error = destBuf.writeCString(this.szCfg, szCfg_len);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;
@@ -80,7 +75,7 @@ namespace protocol
 			{
 				return tdr_error;
 			}
-			tdr_error = destBuf.writeUInt32((uint)(len_szCfg + 1), pos_szCfg);
+			tdr_error = destBuf.writeUInt32((uint)(destBuf.getUsedSize() - szCfg_begin), szCfg_pos);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;
@@ -112,36 +107,36 @@ namespace protocol
 			{
 				return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
 			}
-			tdr_error = srcBuf.readInt8(ref chEnableReport);
+			tdr_error = srcBuf.readInt8(ref this.chEnableReport);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;
 			}
-
-			uint len_szCfg = 0;
-			tdr_error = srcBuf.readUInt32(ref len_szCfg);
+			uint szCfg_len = 0;
+			tdr_error = srcBuf.readUInt32(ref szCfg_len);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;
 			}
-			if ((int)len_szCfg > srcBuf.getLeftSize())
+			if ((int)szCfg_len > srcBuf.getLeftSize())
 			{
 				return TdrError.ErrorType.TDR_ERR_SHORT_BUF_FOR_READ;
 			}
-			if (len_szCfg > LENGTH_szCfg)
+			if (szCfg_len > 256)
 			{
 				return TdrError.ErrorType.TDR_ERR_STR_LEN_TOO_BIG;
 			}
-			if (len_szCfg < 1)
+			if (szCfg_len < 1)
 			{
 				return TdrError.ErrorType.TDR_ERR_STR_LEN_TOO_SMALL;
 			}
-			tdr_error = srcBuf.readCString(ref szCfg, (int)len_szCfg);
+			this.szCfg = new byte[256];
+			tdr_error = srcBuf.readCString(ref this.szCfg, (int)szCfg_len);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;
 			}
-			if (szCfg[len_szCfg - 1] != 0 || TdrTypeUtil.cstrlen(szCfg) + 1 != len_szCfg)
+			if (this.szCfg[szCfg_len - 1] != 0)
 			{
 				return TdrError.ErrorType.TDR_ERR_STR_LEN_CONFLICT;
 			}

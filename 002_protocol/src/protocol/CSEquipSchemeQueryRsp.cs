@@ -2,12 +2,10 @@ using tsf4g_tdr_csharp;
 
 namespace protocol
 {
-	/// <summary>
-	/// Carries the fields its callers use, in an order and with array bounds of its own: no file
-	/// of the project gives them.
-	/// </summary>
 	public class CSEquipSchemeQueryRsp : tsf4g_csharp_interface, IPackable, IUnpackable
 	{
+		public int iEquipSchemeArrayCount;
+		public EquipScheme[] astEquipSchemeArray;
 		public int iCurrSchemeId;
 
 		public static readonly uint BASEVERSION = 1;
@@ -15,6 +13,11 @@ namespace protocol
 
 		public CSEquipSchemeQueryRsp()
 		{
+			astEquipSchemeArray = new EquipScheme[32];
+			for (int i = 0; i < 32; i++)
+			{
+				astEquipSchemeArray[i] = new EquipScheme();
+			}
 		}
 
 		public TdrError.ErrorType construct()
@@ -50,7 +53,32 @@ namespace protocol
 			{
 				return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
 			}
-			tdr_error = destBuf.writeInt32(iCurrSchemeId);
+			tdr_error = destBuf.writeInt32(this.iEquipSchemeArrayCount);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+			{
+				return tdr_error;
+			}
+			if ((long)this.iEquipSchemeArrayCount < 0)
+			{
+				return TdrError.ErrorType.TDR_ERR_MINUS_REFER_VALUE;
+			}
+			if ((long)this.iEquipSchemeArrayCount > 32)
+			{
+				return TdrError.ErrorType.TDR_ERR_REFER_SURPASS_COUNT;
+			}
+			if (this.astEquipSchemeArray.Length < (int)this.iEquipSchemeArrayCount)
+			{
+				return TdrError.ErrorType.TDR_ERR_VAR_ARRAY_CONFLICT;
+			}
+			for (int i = 0; i < (int)this.iEquipSchemeArrayCount; i++)
+			{
+				tdr_error = this.astEquipSchemeArray[i].pack(ref destBuf, cutVer);
+				if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+				{
+					return tdr_error;
+				}
+			}
+			tdr_error = destBuf.writeInt32(this.iCurrSchemeId);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;
@@ -82,7 +110,33 @@ namespace protocol
 			{
 				return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
 			}
-			tdr_error = srcBuf.readInt32(ref iCurrSchemeId);
+			tdr_error = srcBuf.readInt32(ref this.iEquipSchemeArrayCount);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+			{
+				return tdr_error;
+			}
+			if ((long)this.iEquipSchemeArrayCount < 0)
+			{
+				return TdrError.ErrorType.TDR_ERR_MINUS_REFER_VALUE;
+			}
+			if ((long)this.iEquipSchemeArrayCount > 32)
+			{
+				return TdrError.ErrorType.TDR_ERR_REFER_SURPASS_COUNT;
+			}
+			this.astEquipSchemeArray = new EquipScheme[(int)this.iEquipSchemeArrayCount];
+			for (int i = 0; i < (int)this.iEquipSchemeArrayCount; i++)
+			{
+				if (this.astEquipSchemeArray[i] == null)
+				{
+					this.astEquipSchemeArray[i] = new EquipScheme();
+				}
+				tdr_error = this.astEquipSchemeArray[i].unpack(ref srcBuf, cutVer);
+				if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+				{
+					return tdr_error;
+				}
+			}
+			tdr_error = srcBuf.readInt32(ref this.iCurrSchemeId);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;

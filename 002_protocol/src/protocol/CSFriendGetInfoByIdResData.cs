@@ -2,12 +2,9 @@ using tsf4g_tdr_csharp;
 
 namespace protocol
 {
-	/// <summary>
-	/// Carries the fields its callers use, in an order and with array bounds of its own: no file
-	/// of the project gives them.
-	/// </summary>
 	public class CSFriendGetInfoByIdResData : tsf4g_csharp_interface, IPackable, IUnpackable
 	{
+		public FriendNewBaseInfo[] astFriendBaseInfo;
 		public byte bIsInnerFriend;
 
 		public static readonly uint BASEVERSION = 1;
@@ -15,6 +12,11 @@ namespace protocol
 
 		public CSFriendGetInfoByIdResData()
 		{
+			astFriendBaseInfo = new FriendNewBaseInfo[32];
+			for (int i = 0; i < 32; i++)
+			{
+				astFriendBaseInfo[i] = new FriendNewBaseInfo();
+			}
 		}
 
 		public TdrError.ErrorType construct()
@@ -50,7 +52,27 @@ namespace protocol
 			{
 				return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
 			}
-			tdr_error = destBuf.writeUInt8(bIsInnerFriend);
+			if ((long)this.iFriendBaseInfoCount < 0)
+			{
+				return TdrError.ErrorType.TDR_ERR_MINUS_REFER_VALUE;
+			}
+			if ((long)this.iFriendBaseInfoCount > 32)
+			{
+				return TdrError.ErrorType.TDR_ERR_REFER_SURPASS_COUNT;
+			}
+			if (this.astFriendBaseInfo.Length < (int)this.iFriendBaseInfoCount)
+			{
+				return TdrError.ErrorType.TDR_ERR_VAR_ARRAY_CONFLICT;
+			}
+			for (int i = 0; i < (int)this.iFriendBaseInfoCount; i++)
+			{
+				tdr_error = this.astFriendBaseInfo[i].pack(ref destBuf, cutVer);
+				if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+				{
+					return tdr_error;
+				}
+			}
+			tdr_error = destBuf.writeUInt8(this.bIsInnerFriend);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;
@@ -82,7 +104,28 @@ namespace protocol
 			{
 				return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
 			}
-			tdr_error = srcBuf.readUInt8(ref bIsInnerFriend);
+			if ((long)this.iFriendBaseInfoCount < 0)
+			{
+				return TdrError.ErrorType.TDR_ERR_MINUS_REFER_VALUE;
+			}
+			if ((long)this.iFriendBaseInfoCount > 32)
+			{
+				return TdrError.ErrorType.TDR_ERR_REFER_SURPASS_COUNT;
+			}
+			this.astFriendBaseInfo = new FriendNewBaseInfo[(int)this.iFriendBaseInfoCount];
+			for (int i = 0; i < (int)this.iFriendBaseInfoCount; i++)
+			{
+				if (this.astFriendBaseInfo[i] == null)
+				{
+					this.astFriendBaseInfo[i] = new FriendNewBaseInfo();
+				}
+				tdr_error = this.astFriendBaseInfo[i].unpack(ref srcBuf, cutVer);
+				if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+				{
+					return tdr_error;
+				}
+			}
+			tdr_error = srcBuf.readUInt8(ref this.bIsInnerFriend);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;

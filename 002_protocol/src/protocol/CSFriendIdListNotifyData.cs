@@ -2,12 +2,10 @@ using tsf4g_tdr_csharp;
 
 namespace protocol
 {
-	/// <summary>
-	/// Carries the fields its callers use, in an order and with array bounds of its own: no file
-	/// of the project gives them.
-	/// </summary>
 	public class CSFriendIdListNotifyData : tsf4g_csharp_interface, IPackable, IUnpackable
 	{
+		public int iFriendIdListCount;
+		public ulong[] FriendIdList;
 		public byte bIsInnerFriend;
 
 		public static readonly uint BASEVERSION = 1;
@@ -15,6 +13,7 @@ namespace protocol
 
 		public CSFriendIdListNotifyData()
 		{
+			FriendIdList = new ulong[64];
 		}
 
 		public TdrError.ErrorType construct()
@@ -50,7 +49,32 @@ namespace protocol
 			{
 				return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
 			}
-			tdr_error = destBuf.writeUInt8(bIsInnerFriend);
+			tdr_error = destBuf.writeInt32(this.iFriendIdListCount);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+			{
+				return tdr_error;
+			}
+			if ((long)this.iFriendIdListCount < 0)
+			{
+				return TdrError.ErrorType.TDR_ERR_MINUS_REFER_VALUE;
+			}
+			if ((long)this.iFriendIdListCount > 64)
+			{
+				return TdrError.ErrorType.TDR_ERR_REFER_SURPASS_COUNT;
+			}
+			if (this.FriendIdList.Length < (int)this.iFriendIdListCount)
+			{
+				return TdrError.ErrorType.TDR_ERR_VAR_ARRAY_CONFLICT;
+			}
+			for (int i = 0; i < (int)this.iFriendIdListCount; i++)
+			{
+				tdr_error = destBuf.writeUInt64(this.FriendIdList[i]);
+				if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+				{
+					return tdr_error;
+				}
+			}
+			tdr_error = destBuf.writeUInt8(this.bIsInnerFriend);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;
@@ -82,7 +106,29 @@ namespace protocol
 			{
 				return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
 			}
-			tdr_error = srcBuf.readUInt8(ref bIsInnerFriend);
+			tdr_error = srcBuf.readInt32(ref this.iFriendIdListCount);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+			{
+				return tdr_error;
+			}
+			if ((long)this.iFriendIdListCount < 0)
+			{
+				return TdrError.ErrorType.TDR_ERR_MINUS_REFER_VALUE;
+			}
+			if ((long)this.iFriendIdListCount > 64)
+			{
+				return TdrError.ErrorType.TDR_ERR_REFER_SURPASS_COUNT;
+			}
+			this.FriendIdList = new ulong[(int)this.iFriendIdListCount];
+			for (int i = 0; i < (int)this.iFriendIdListCount; i++)
+			{
+				tdr_error = srcBuf.readUInt64(ref this.FriendIdList[i]);
+				if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+				{
+					return tdr_error;
+				}
+			}
+			tdr_error = srcBuf.readUInt8(ref this.bIsInnerFriend);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;

@@ -2,26 +2,28 @@ using tsf4g_tdr_csharp;
 
 namespace protocol
 {
-	/// <summary>
-	/// Carries the fields its callers use, in an order and with array bounds of its own: no file
-	/// of the project gives them.
-	/// </summary>
 	public class CSGameStartReq : tsf4g_csharp_interface, IPackable, IUnpackable
 	{
 		public sbyte chItemCnt;
+		public CSItemEntry[] astItems;
+		public int iPlayListCount;
+		public PlayListDetail[] astPlayList;
 		public uint dwClientStartTime;
 		public int iLevelId;
 		public ulong ullFriendGid;
-		public int iPlayListCount;
-		public PlayListDetail[] astPlayList;
 
 		public static readonly uint BASEVERSION = 1;
 		public static readonly uint CURRVERSION = 1;
 
 		public CSGameStartReq()
 		{
-			astPlayList = new PlayListDetail[10];
-			for (int i = 0; i < 10; i++)
+			astItems = new CSItemEntry[32];
+			for (int i = 0; i < 32; i++)
+			{
+				astItems[i] = new CSItemEntry();
+			}
+			astPlayList = new PlayListDetail[32];
+			for (int i = 0; i < 32; i++)
 			{
 				astPlayList[i] = new PlayListDetail();
 			}
@@ -60,55 +62,70 @@ namespace protocol
 			{
 				return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
 			}
-			tdr_error = destBuf.writeInt8(chItemCnt);
+			tdr_error = destBuf.writeInt8(this.chItemCnt);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;
 			}
-
-			tdr_error = destBuf.writeUInt32(dwClientStartTime);
-			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
-			{
-				return tdr_error;
-			}
-
-			tdr_error = destBuf.writeInt32(iLevelId);
-			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
-			{
-				return tdr_error;
-			}
-
-			tdr_error = destBuf.writeUInt64(ullFriendGid);
-			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
-			{
-				return tdr_error;
-			}
-
-			tdr_error = destBuf.writeInt32(iPlayListCount);
-			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
-			{
-				return tdr_error;
-			}
-
-			if (0 > iPlayListCount)
+			if ((long)this.chItemCnt < 0)
 			{
 				return TdrError.ErrorType.TDR_ERR_MINUS_REFER_VALUE;
 			}
-			if (10 < iPlayListCount)
+			if ((long)this.chItemCnt > 32)
 			{
 				return TdrError.ErrorType.TDR_ERR_REFER_SURPASS_COUNT;
 			}
-			if (astPlayList.Length < iPlayListCount)
+			if (this.astItems.Length < (int)this.chItemCnt)
 			{
 				return TdrError.ErrorType.TDR_ERR_VAR_ARRAY_CONFLICT;
 			}
-			for (int i = 0; i < iPlayListCount; i++)
+			for (int i = 0; i < (int)this.chItemCnt; i++)
 			{
-				tdr_error = astPlayList[i].pack(ref destBuf, cutVer);
+				tdr_error = this.astItems[i].pack(ref destBuf, cutVer);
 				if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 				{
 					return tdr_error;
 				}
+			}
+			tdr_error = destBuf.writeInt32(this.iPlayListCount);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+			{
+				return tdr_error;
+			}
+			if ((long)this.iPlayListCount < 0)
+			{
+				return TdrError.ErrorType.TDR_ERR_MINUS_REFER_VALUE;
+			}
+			if ((long)this.iPlayListCount > 32)
+			{
+				return TdrError.ErrorType.TDR_ERR_REFER_SURPASS_COUNT;
+			}
+			if (this.astPlayList.Length < (int)this.iPlayListCount)
+			{
+				return TdrError.ErrorType.TDR_ERR_VAR_ARRAY_CONFLICT;
+			}
+			for (int i = 0; i < (int)this.iPlayListCount; i++)
+			{
+				tdr_error = this.astPlayList[i].pack(ref destBuf, cutVer);
+				if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+				{
+					return tdr_error;
+				}
+			}
+			tdr_error = destBuf.writeUInt32(this.dwClientStartTime);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+			{
+				return tdr_error;
+			}
+			tdr_error = destBuf.writeInt32(this.iLevelId);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+			{
+				return tdr_error;
+			}
+			tdr_error = destBuf.writeUInt64(this.ullFriendGid);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+			{
+				return tdr_error;
 			}
 			return tdr_error;
 		}
@@ -137,56 +154,72 @@ namespace protocol
 			{
 				return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
 			}
-			tdr_error = srcBuf.readInt8(ref chItemCnt);
+			tdr_error = srcBuf.readInt8(ref this.chItemCnt);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;
 			}
-
-			tdr_error = srcBuf.readUInt32(ref dwClientStartTime);
-			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
-			{
-				return tdr_error;
-			}
-
-			tdr_error = srcBuf.readInt32(ref iLevelId);
-			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
-			{
-				return tdr_error;
-			}
-
-			tdr_error = srcBuf.readUInt64(ref ullFriendGid);
-			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
-			{
-				return tdr_error;
-			}
-
-			tdr_error = srcBuf.readInt32(ref iPlayListCount);
-			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
-			{
-				return tdr_error;
-			}
-
-			if (0 > iPlayListCount)
+			if ((long)this.chItemCnt < 0)
 			{
 				return TdrError.ErrorType.TDR_ERR_MINUS_REFER_VALUE;
 			}
-			if (10 < iPlayListCount)
+			if ((long)this.chItemCnt > 32)
 			{
 				return TdrError.ErrorType.TDR_ERR_REFER_SURPASS_COUNT;
 			}
-			astPlayList = new PlayListDetail[iPlayListCount];
-			for (int i = 0; i < iPlayListCount; i++)
+			this.astItems = new CSItemEntry[(int)this.chItemCnt];
+			for (int i = 0; i < (int)this.chItemCnt; i++)
 			{
-				astPlayList[i] = new PlayListDetail();
-			}
-			for (int i = 0; i < iPlayListCount; i++)
-			{
-				tdr_error = astPlayList[i].unpack(ref srcBuf, cutVer);
+				if (this.astItems[i] == null)
+				{
+					this.astItems[i] = new CSItemEntry();
+				}
+				tdr_error = this.astItems[i].unpack(ref srcBuf, cutVer);
 				if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 				{
 					return tdr_error;
 				}
+			}
+			tdr_error = srcBuf.readInt32(ref this.iPlayListCount);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+			{
+				return tdr_error;
+			}
+			if ((long)this.iPlayListCount < 0)
+			{
+				return TdrError.ErrorType.TDR_ERR_MINUS_REFER_VALUE;
+			}
+			if ((long)this.iPlayListCount > 32)
+			{
+				return TdrError.ErrorType.TDR_ERR_REFER_SURPASS_COUNT;
+			}
+			this.astPlayList = new PlayListDetail[(int)this.iPlayListCount];
+			for (int i = 0; i < (int)this.iPlayListCount; i++)
+			{
+				if (this.astPlayList[i] == null)
+				{
+					this.astPlayList[i] = new PlayListDetail();
+				}
+				tdr_error = this.astPlayList[i].unpack(ref srcBuf, cutVer);
+				if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+				{
+					return tdr_error;
+				}
+			}
+			tdr_error = srcBuf.readUInt32(ref this.dwClientStartTime);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+			{
+				return tdr_error;
+			}
+			tdr_error = srcBuf.readInt32(ref this.iLevelId);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+			{
+				return tdr_error;
+			}
+			tdr_error = srcBuf.readUInt64(ref this.ullFriendGid);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+			{
+				return tdr_error;
 			}
 			return tdr_error;
 		}

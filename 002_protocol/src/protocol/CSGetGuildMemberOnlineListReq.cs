@@ -2,10 +2,6 @@ using tsf4g_tdr_csharp;
 
 namespace protocol
 {
-	/// <summary>
-	/// Carries the fields its callers use, in an order and with array bounds of its own: no file
-	/// of the project gives them.
-	/// </summary>
 	public class CSGetGuildMemberOnlineListReq : tsf4g_csharp_interface, IPackable, IUnpackable
 	{
 		public ulong ullGuildID;
@@ -50,7 +46,7 @@ namespace protocol
 			{
 				return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
 			}
-			tdr_error = destBuf.writeUInt64(ullGuildID);
+			tdr_error = destBuf.writeUInt64(this.ullGuildID);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;
@@ -82,7 +78,7 @@ namespace protocol
 			{
 				return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
 			}
-			tdr_error = srcBuf.readUInt64(ref ullGuildID);
+			tdr_error = srcBuf.readUInt64(ref this.ullGuildID);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;

@@ -2,23 +2,19 @@ using tsf4g_tdr_csharp;
 
 namespace protocol
 {
-	/// <summary>
-	/// Carries the fields its callers use, in an order and with array bounds of its own: no file
-	/// of the project gives them.
-	/// </summary>
 	public class CSGetPunishRuleRes : tsf4g_csharp_interface, IPackable, IUnpackable
 	{
 		public byte bRuleCnt;
+		public int[] RuleEndTime;
 		public byte[] szRuleId;
-		public uint[] RuleEndTime;
 
 		public static readonly uint BASEVERSION = 1;
 		public static readonly uint CURRVERSION = 1;
 
 		public CSGetPunishRuleRes()
 		{
+			RuleEndTime = new int[64];
 			szRuleId = new byte[32];
-			RuleEndTime = new uint[32];
 		}
 
 		public TdrError.ErrorType construct()
@@ -54,52 +50,57 @@ namespace protocol
 			{
 				return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
 			}
-			tdr_error = destBuf.writeUInt8(bRuleCnt);
+			tdr_error = destBuf.writeUInt8(this.bRuleCnt);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;
 			}
-
-			if (0 > bRuleCnt)
+			if ((long)this.bRuleCnt < 0)
 			{
 				return TdrError.ErrorType.TDR_ERR_MINUS_REFER_VALUE;
 			}
-			if (32 < bRuleCnt)
+			if ((long)this.bRuleCnt > 64)
 			{
 				return TdrError.ErrorType.TDR_ERR_REFER_SURPASS_COUNT;
 			}
-			if (szRuleId.Length < bRuleCnt)
+			if (this.RuleEndTime.Length < (int)this.bRuleCnt)
 			{
 				return TdrError.ErrorType.TDR_ERR_VAR_ARRAY_CONFLICT;
 			}
-			for (int i = 0; i < bRuleCnt; i++)
+			for (int i = 0; i < (int)this.bRuleCnt; i++)
 			{
-				tdr_error = destBuf.writeUInt8(szRuleId[i]);
+				tdr_error = destBuf.writeInt32(this.RuleEndTime[i]);
 				if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 				{
 					return tdr_error;
 				}
 			}
-
-			if (0 > bRuleCnt)
+			int szRuleId_pos = destBuf.getUsedSize();
+			tdr_error = destBuf.reserve(4);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
-				return TdrError.ErrorType.TDR_ERR_MINUS_REFER_VALUE;
+				return tdr_error;
 			}
-			if (32 < bRuleCnt)
+			int szRuleId_begin = destBuf.getUsedSize();
+			int szRuleId_len = TdrTypeUtil.cstrlen(this.szRuleId);
+			if (szRuleId_len >= 32)
 			{
-				return TdrError.ErrorType.TDR_ERR_REFER_SURPASS_COUNT;
+				return TdrError.ErrorType.TDR_ERR_STR_LEN_TOO_BIG;
 			}
-			if (RuleEndTime.Length < bRuleCnt)
+			tdr_error = destBuf.writeCString(this.szRuleId, szRuleId_len);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
-				return TdrError.ErrorType.TDR_ERR_VAR_ARRAY_CONFLICT;
+				return tdr_error;
 			}
-			for (int i = 0; i < bRuleCnt; i++)
+			tdr_error = destBuf.writeUInt8(0);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
-				tdr_error = destBuf.writeUInt32(RuleEndTime[i]);
-				if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
-				{
-					return tdr_error;
-				}
+				return tdr_error;
+			}
+			tdr_error = destBuf.writeUInt32((uint)(destBuf.getUsedSize() - szRuleId_begin), szRuleId_pos);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+			{
+				return tdr_error;
 			}
 			return tdr_error;
 		}
@@ -128,46 +129,55 @@ namespace protocol
 			{
 				return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
 			}
-			tdr_error = srcBuf.readUInt8(ref bRuleCnt);
+			tdr_error = srcBuf.readUInt8(ref this.bRuleCnt);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;
 			}
-
-			if (0 > bRuleCnt)
+			if ((long)this.bRuleCnt < 0)
 			{
 				return TdrError.ErrorType.TDR_ERR_MINUS_REFER_VALUE;
 			}
-			if (32 < bRuleCnt)
+			if ((long)this.bRuleCnt > 64)
 			{
 				return TdrError.ErrorType.TDR_ERR_REFER_SURPASS_COUNT;
 			}
-			szRuleId = new byte[bRuleCnt];
-			for (int i = 0; i < bRuleCnt; i++)
+			this.RuleEndTime = new int[(int)this.bRuleCnt];
+			for (int i = 0; i < (int)this.bRuleCnt; i++)
 			{
-				tdr_error = srcBuf.readUInt8(ref szRuleId[i]);
+				tdr_error = srcBuf.readInt32(ref this.RuleEndTime[i]);
 				if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 				{
 					return tdr_error;
 				}
 			}
-
-			if (0 > bRuleCnt)
+			uint szRuleId_len = 0;
+			tdr_error = srcBuf.readUInt32(ref szRuleId_len);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
-				return TdrError.ErrorType.TDR_ERR_MINUS_REFER_VALUE;
+				return tdr_error;
 			}
-			if (32 < bRuleCnt)
+			if ((int)szRuleId_len > srcBuf.getLeftSize())
 			{
-				return TdrError.ErrorType.TDR_ERR_REFER_SURPASS_COUNT;
+				return TdrError.ErrorType.TDR_ERR_SHORT_BUF_FOR_READ;
 			}
-			RuleEndTime = new uint[bRuleCnt];
-			for (int i = 0; i < bRuleCnt; i++)
+			if (szRuleId_len > 32)
 			{
-				tdr_error = srcBuf.readUInt32(ref RuleEndTime[i]);
-				if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
-				{
-					return tdr_error;
-				}
+				return TdrError.ErrorType.TDR_ERR_STR_LEN_TOO_BIG;
+			}
+			if (szRuleId_len < 1)
+			{
+				return TdrError.ErrorType.TDR_ERR_STR_LEN_TOO_SMALL;
+			}
+			this.szRuleId = new byte[32];
+			tdr_error = srcBuf.readCString(ref this.szRuleId, (int)szRuleId_len);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+			{
+				return tdr_error;
+			}
+			if (this.szRuleId[szRuleId_len - 1] != 0)
+			{
+				return TdrError.ErrorType.TDR_ERR_STR_LEN_CONFLICT;
 			}
 			return tdr_error;
 		}

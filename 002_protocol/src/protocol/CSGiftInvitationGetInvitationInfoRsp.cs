@@ -2,12 +2,9 @@ using tsf4g_tdr_csharp;
 
 namespace protocol
 {
-	/// <summary>
-	/// Carries the fields its callers use, in an order and with array bounds of its own: no file
-	/// of the project gives them.
-	/// </summary>
 	public class CSGiftInvitationGetInvitationInfoRsp : tsf4g_csharp_interface, IPackable, IUnpackable
 	{
+		public GiftInvitationInfo[] astGiftInvitationInfo;
 		public int iInviteeNum;
 		public int iMaxAcceptInvitationLevel;
 		public int iMaxInviteeNum;
@@ -20,6 +17,11 @@ namespace protocol
 
 		public CSGiftInvitationGetInvitationInfoRsp()
 		{
+			astGiftInvitationInfo = new GiftInvitationInfo[32];
+			for (int i = 0; i < 32; i++)
+			{
+				astGiftInvitationInfo[i] = new GiftInvitationInfo();
+			}
 		}
 
 		public TdrError.ErrorType construct()
@@ -55,37 +57,52 @@ namespace protocol
 			{
 				return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
 			}
-			tdr_error = destBuf.writeInt32(iInviteeNum);
+			if ((long)this.iGiftInvitationInfoCount < 0)
+			{
+				return TdrError.ErrorType.TDR_ERR_MINUS_REFER_VALUE;
+			}
+			if ((long)this.iGiftInvitationInfoCount > 32)
+			{
+				return TdrError.ErrorType.TDR_ERR_REFER_SURPASS_COUNT;
+			}
+			if (this.astGiftInvitationInfo.Length < (int)this.iGiftInvitationInfoCount)
+			{
+				return TdrError.ErrorType.TDR_ERR_VAR_ARRAY_CONFLICT;
+			}
+			for (int i = 0; i < (int)this.iGiftInvitationInfoCount; i++)
+			{
+				tdr_error = this.astGiftInvitationInfo[i].pack(ref destBuf, cutVer);
+				if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+				{
+					return tdr_error;
+				}
+			}
+			tdr_error = destBuf.writeInt32(this.iInviteeNum);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;
 			}
-
-			tdr_error = destBuf.writeInt32(iMaxAcceptInvitationLevel);
+			tdr_error = destBuf.writeInt32(this.iMaxAcceptInvitationLevel);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;
 			}
-
-			tdr_error = destBuf.writeInt32(iMaxInviteeNum);
+			tdr_error = destBuf.writeInt32(this.iMaxInviteeNum);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;
 			}
-
-			tdr_error = destBuf.writeInt32(iMinInvitationLevel);
+			tdr_error = destBuf.writeInt32(this.iMinInvitationLevel);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;
 			}
-
-			tdr_error = destBuf.writeUInt64(ullInvitationCode);
+			tdr_error = destBuf.writeUInt64(this.ullInvitationCode);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;
 			}
-
-			tdr_error = destBuf.writeUInt64(ullInviterCode);
+			tdr_error = destBuf.writeUInt64(this.ullInviterCode);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;
@@ -117,37 +134,53 @@ namespace protocol
 			{
 				return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
 			}
-			tdr_error = srcBuf.readInt32(ref iInviteeNum);
+			if ((long)this.iGiftInvitationInfoCount < 0)
+			{
+				return TdrError.ErrorType.TDR_ERR_MINUS_REFER_VALUE;
+			}
+			if ((long)this.iGiftInvitationInfoCount > 32)
+			{
+				return TdrError.ErrorType.TDR_ERR_REFER_SURPASS_COUNT;
+			}
+			this.astGiftInvitationInfo = new GiftInvitationInfo[(int)this.iGiftInvitationInfoCount];
+			for (int i = 0; i < (int)this.iGiftInvitationInfoCount; i++)
+			{
+				if (this.astGiftInvitationInfo[i] == null)
+				{
+					this.astGiftInvitationInfo[i] = new GiftInvitationInfo();
+				}
+				tdr_error = this.astGiftInvitationInfo[i].unpack(ref srcBuf, cutVer);
+				if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+				{
+					return tdr_error;
+				}
+			}
+			tdr_error = srcBuf.readInt32(ref this.iInviteeNum);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;
 			}
-
-			tdr_error = srcBuf.readInt32(ref iMaxAcceptInvitationLevel);
+			tdr_error = srcBuf.readInt32(ref this.iMaxAcceptInvitationLevel);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;
 			}
-
-			tdr_error = srcBuf.readInt32(ref iMaxInviteeNum);
+			tdr_error = srcBuf.readInt32(ref this.iMaxInviteeNum);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;
 			}
-
-			tdr_error = srcBuf.readInt32(ref iMinInvitationLevel);
+			tdr_error = srcBuf.readInt32(ref this.iMinInvitationLevel);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;
 			}
-
-			tdr_error = srcBuf.readUInt64(ref ullInvitationCode);
+			tdr_error = srcBuf.readUInt64(ref this.ullInvitationCode);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;
 			}
-
-			tdr_error = srcBuf.readUInt64(ref ullInviterCode);
+			tdr_error = srcBuf.readUInt64(ref this.ullInviterCode);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;

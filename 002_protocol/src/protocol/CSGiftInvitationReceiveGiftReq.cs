@@ -2,10 +2,6 @@ using tsf4g_tdr_csharp;
 
 namespace protocol
 {
-	/// <summary>
-	/// Carries the fields its callers use, in an order and with array bounds of its own: no file
-	/// of the project gives them.
-	/// </summary>
 	public class CSGiftInvitationReceiveGiftReq : tsf4g_csharp_interface, IPackable, IUnpackable
 	{
 		public int iLevel;
@@ -51,13 +47,12 @@ namespace protocol
 			{
 				return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
 			}
-			tdr_error = destBuf.writeInt32(iLevel);
+			tdr_error = destBuf.writeInt32(this.iLevel);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;
 			}
-
-			tdr_error = destBuf.writeUInt64(ullInviteeId);
+			tdr_error = destBuf.writeUInt64(this.ullInviteeId);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;
@@ -89,13 +84,12 @@ namespace protocol
 			{
 				return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
 			}
-			tdr_error = srcBuf.readInt32(ref iLevel);
+			tdr_error = srcBuf.readInt32(ref this.iLevel);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;
 			}
-
-			tdr_error = srcBuf.readUInt64(ref ullInviteeId);
+			tdr_error = srcBuf.readUInt64(ref this.ullInviteeId);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;

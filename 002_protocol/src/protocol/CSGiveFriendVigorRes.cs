@@ -2,10 +2,6 @@ using tsf4g_tdr_csharp;
 
 namespace protocol
 {
-	/// <summary>
-	/// Carries the fields its callers use, in an order and with array bounds of its own: no file
-	/// of the project gives them.
-	/// </summary>
 	public class CSGiveFriendVigorRes : tsf4g_csharp_interface, IPackable, IUnpackable
 	{
 		public byte bIsRebateVigor;
@@ -51,13 +47,12 @@ namespace protocol
 			{
 				return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
 			}
-			tdr_error = destBuf.writeUInt8(bIsRebateVigor);
+			tdr_error = destBuf.writeUInt8(this.bIsRebateVigor);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;
 			}
-
-			tdr_error = destBuf.writeUInt64(ullFriendGID);
+			tdr_error = destBuf.writeUInt64(this.ullFriendGID);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;
@@ -89,13 +84,12 @@ namespace protocol
 			{
 				return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
 			}
-			tdr_error = srcBuf.readUInt8(ref bIsRebateVigor);
+			tdr_error = srcBuf.readUInt8(ref this.bIsRebateVigor);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;
 			}
-
-			tdr_error = srcBuf.readUInt64(ref ullFriendGID);
+			tdr_error = srcBuf.readUInt64(ref this.ullFriendGID);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;

@@ -2,20 +2,22 @@ using tsf4g_tdr_csharp;
 
 namespace protocol
 {
-	/// <summary>
-	/// Carries the fields its callers use, in an order and with array bounds of its own: no file
-	/// of the project gives them.
-	/// </summary>
 	public class CSMatchUseMultiTargetSkillStartNotify : tsf4g_csharp_interface, IPackable, IUnpackable
 	{
-		public int iSkillID;
 		public int iTargetNum;
+		public CSMatchSkillTargetData[] astTargetList;
+		public int iSkillID;
 
 		public static readonly uint BASEVERSION = 1;
 		public static readonly uint CURRVERSION = 1;
 
 		public CSMatchUseMultiTargetSkillStartNotify()
 		{
+			astTargetList = new CSMatchSkillTargetData[32];
+			for (int i = 0; i < 32; i++)
+			{
+				astTargetList[i] = new CSMatchSkillTargetData();
+			}
 		}
 
 		public TdrError.ErrorType construct()
@@ -51,13 +53,32 @@ namespace protocol
 			{
 				return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
 			}
-			tdr_error = destBuf.writeInt32(iSkillID);
+			tdr_error = destBuf.writeInt32(this.iTargetNum);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;
 			}
-
-			tdr_error = destBuf.writeInt32(iTargetNum);
+			if ((long)this.iTargetNum < 0)
+			{
+				return TdrError.ErrorType.TDR_ERR_MINUS_REFER_VALUE;
+			}
+			if ((long)this.iTargetNum > 32)
+			{
+				return TdrError.ErrorType.TDR_ERR_REFER_SURPASS_COUNT;
+			}
+			if (this.astTargetList.Length < (int)this.iTargetNum)
+			{
+				return TdrError.ErrorType.TDR_ERR_VAR_ARRAY_CONFLICT;
+			}
+			for (int i = 0; i < (int)this.iTargetNum; i++)
+			{
+				tdr_error = this.astTargetList[i].pack(ref destBuf, cutVer);
+				if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+				{
+					return tdr_error;
+				}
+			}
+			tdr_error = destBuf.writeInt32(this.iSkillID);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;
@@ -89,13 +110,33 @@ namespace protocol
 			{
 				return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
 			}
-			tdr_error = srcBuf.readInt32(ref iSkillID);
+			tdr_error = srcBuf.readInt32(ref this.iTargetNum);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;
 			}
-
-			tdr_error = srcBuf.readInt32(ref iTargetNum);
+			if ((long)this.iTargetNum < 0)
+			{
+				return TdrError.ErrorType.TDR_ERR_MINUS_REFER_VALUE;
+			}
+			if ((long)this.iTargetNum > 32)
+			{
+				return TdrError.ErrorType.TDR_ERR_REFER_SURPASS_COUNT;
+			}
+			this.astTargetList = new CSMatchSkillTargetData[(int)this.iTargetNum];
+			for (int i = 0; i < (int)this.iTargetNum; i++)
+			{
+				if (this.astTargetList[i] == null)
+				{
+					this.astTargetList[i] = new CSMatchSkillTargetData();
+				}
+				tdr_error = this.astTargetList[i].unpack(ref srcBuf, cutVer);
+				if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+				{
+					return tdr_error;
+				}
+			}
+			tdr_error = srcBuf.readInt32(ref this.iSkillID);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;

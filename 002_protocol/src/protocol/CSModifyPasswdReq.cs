@@ -2,10 +2,6 @@ using tsf4g_tdr_csharp;
 
 namespace protocol
 {
-	/// <summary>
-	/// Carries the fields its callers use, in an order and with array bounds of its own: no file
-	/// of the project gives them.
-	/// </summary>
 	public class CSModifyPasswdReq : tsf4g_csharp_interface, IPackable, IUnpackable
 	{
 		public byte[] szNewPasswd;
@@ -13,8 +9,6 @@ namespace protocol
 
 		public static readonly uint BASEVERSION = 1;
 		public static readonly uint CURRVERSION = 1;
-		public const int LENGTH_szNewPasswd = 32;
-		public const int LENGTH_szOldPasswd = 32;
 
 		public CSModifyPasswdReq()
 		{
@@ -55,18 +49,19 @@ namespace protocol
 			{
 				return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
 			}
-			int pos_szNewPasswd = destBuf.getUsedSize();
-			tdr_error = destBuf.reserve(sizeof(uint));
+			int szNewPasswd_pos = destBuf.getUsedSize();
+			tdr_error = destBuf.reserve(4);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;
 			}
-			int len_szNewPasswd = TdrTypeUtil.cstrlen(szNewPasswd);
-			if (len_szNewPasswd >= LENGTH_szNewPasswd)
+			int szNewPasswd_begin = destBuf.getUsedSize();
+			int szNewPasswd_len = TdrTypeUtil.cstrlen(this.szNewPasswd);
+			if (szNewPasswd_len >= 32)
 			{
 				return TdrError.ErrorType.TDR_ERR_STR_LEN_TOO_BIG;
 			}
-			tdr_error = destBuf.writeCString(szNewPasswd, len_szNewPasswd);
+			tdr_error = destBuf.writeCString(this.szNewPasswd, szNewPasswd_len);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;
@@ -76,24 +71,24 @@ namespace protocol
 			{
 				return tdr_error;
 			}
-			tdr_error = destBuf.writeUInt32((uint)(len_szNewPasswd + 1), pos_szNewPasswd);
+			tdr_error = destBuf.writeUInt32((uint)(destBuf.getUsedSize() - szNewPasswd_begin), szNewPasswd_pos);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;
 			}
-
-			int pos_szOldPasswd = destBuf.getUsedSize();
-			tdr_error = destBuf.reserve(sizeof(uint));
+			int szOldPasswd_pos = destBuf.getUsedSize();
+			tdr_error = destBuf.reserve(4);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;
 			}
-			int len_szOldPasswd = TdrTypeUtil.cstrlen(szOldPasswd);
-			if (len_szOldPasswd >= LENGTH_szOldPasswd)
+			int szOldPasswd_begin = destBuf.getUsedSize();
+			int szOldPasswd_len = TdrTypeUtil.cstrlen(this.szOldPasswd);
+			if (szOldPasswd_len >= 32)
 			{
 				return TdrError.ErrorType.TDR_ERR_STR_LEN_TOO_BIG;
 			}
-			tdr_error = destBuf.writeCString(szOldPasswd, len_szOldPasswd);
+			tdr_error = destBuf.writeCString(this.szOldPasswd, szOldPasswd_len);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;
@@ -103,7 +98,7 @@ namespace protocol
 			{
 				return tdr_error;
 			}
-			tdr_error = destBuf.writeUInt32((uint)(len_szOldPasswd + 1), pos_szOldPasswd);
+			tdr_error = destBuf.writeUInt32((uint)(destBuf.getUsedSize() - szOldPasswd_begin), szOldPasswd_pos);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;
@@ -135,58 +130,59 @@ namespace protocol
 			{
 				return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
 			}
-			uint len_szNewPasswd = 0;
-			tdr_error = srcBuf.readUInt32(ref len_szNewPasswd);
+			uint szNewPasswd_len = 0;
+			tdr_error = srcBuf.readUInt32(ref szNewPasswd_len);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;
 			}
-			if ((int)len_szNewPasswd > srcBuf.getLeftSize())
+			if ((int)szNewPasswd_len > srcBuf.getLeftSize())
 			{
 				return TdrError.ErrorType.TDR_ERR_SHORT_BUF_FOR_READ;
 			}
-			if (len_szNewPasswd > LENGTH_szNewPasswd)
+			if (szNewPasswd_len > 32)
 			{
 				return TdrError.ErrorType.TDR_ERR_STR_LEN_TOO_BIG;
 			}
-			if (len_szNewPasswd < 1)
+			if (szNewPasswd_len < 1)
 			{
 				return TdrError.ErrorType.TDR_ERR_STR_LEN_TOO_SMALL;
 			}
-			tdr_error = srcBuf.readCString(ref szNewPasswd, (int)len_szNewPasswd);
+			this.szNewPasswd = new byte[32];
+			tdr_error = srcBuf.readCString(ref this.szNewPasswd, (int)szNewPasswd_len);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;
 			}
-			if (szNewPasswd[len_szNewPasswd - 1] != 0 || TdrTypeUtil.cstrlen(szNewPasswd) + 1 != len_szNewPasswd)
+			if (this.szNewPasswd[szNewPasswd_len - 1] != 0)
 			{
 				return TdrError.ErrorType.TDR_ERR_STR_LEN_CONFLICT;
 			}
-
-			uint len_szOldPasswd = 0;
-			tdr_error = srcBuf.readUInt32(ref len_szOldPasswd);
+			uint szOldPasswd_len = 0;
+			tdr_error = srcBuf.readUInt32(ref szOldPasswd_len);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;
 			}
-			if ((int)len_szOldPasswd > srcBuf.getLeftSize())
+			if ((int)szOldPasswd_len > srcBuf.getLeftSize())
 			{
 				return TdrError.ErrorType.TDR_ERR_SHORT_BUF_FOR_READ;
 			}
-			if (len_szOldPasswd > LENGTH_szOldPasswd)
+			if (szOldPasswd_len > 32)
 			{
 				return TdrError.ErrorType.TDR_ERR_STR_LEN_TOO_BIG;
 			}
-			if (len_szOldPasswd < 1)
+			if (szOldPasswd_len < 1)
 			{
 				return TdrError.ErrorType.TDR_ERR_STR_LEN_TOO_SMALL;
 			}
-			tdr_error = srcBuf.readCString(ref szOldPasswd, (int)len_szOldPasswd);
+			this.szOldPasswd = new byte[32];
+			tdr_error = srcBuf.readCString(ref this.szOldPasswd, (int)szOldPasswd_len);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;
 			}
-			if (szOldPasswd[len_szOldPasswd - 1] != 0 || TdrTypeUtil.cstrlen(szOldPasswd) + 1 != len_szOldPasswd)
+			if (this.szOldPasswd[szOldPasswd_len - 1] != 0)
 			{
 				return TdrError.ErrorType.TDR_ERR_STR_LEN_CONFLICT;
 			}

@@ -2,12 +2,10 @@ using tsf4g_tdr_csharp;
 
 namespace protocol
 {
-	/// <summary>
-	/// Carries the fields its callers use, in an order and with array bounds of its own: no file
-	/// of the project gives them.
-	/// </summary>
 	public class CSOflnEvtGetRes : tsf4g_csharp_interface, IPackable, IUnpackable
 	{
+		public int iEventListCount;
+		public CSOfflineEvent[] astEventList;
 		public int iNotReadNum;
 
 		public static readonly uint BASEVERSION = 1;
@@ -15,6 +13,11 @@ namespace protocol
 
 		public CSOflnEvtGetRes()
 		{
+			astEventList = new CSOfflineEvent[32];
+			for (int i = 0; i < 32; i++)
+			{
+				astEventList[i] = new CSOfflineEvent();
+			}
 		}
 
 		public TdrError.ErrorType construct()
@@ -50,7 +53,32 @@ namespace protocol
 			{
 				return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
 			}
-			tdr_error = destBuf.writeInt32(iNotReadNum);
+			tdr_error = destBuf.writeInt32(this.iEventListCount);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+			{
+				return tdr_error;
+			}
+			if ((long)this.iEventListCount < 0)
+			{
+				return TdrError.ErrorType.TDR_ERR_MINUS_REFER_VALUE;
+			}
+			if ((long)this.iEventListCount > 32)
+			{
+				return TdrError.ErrorType.TDR_ERR_REFER_SURPASS_COUNT;
+			}
+			if (this.astEventList.Length < (int)this.iEventListCount)
+			{
+				return TdrError.ErrorType.TDR_ERR_VAR_ARRAY_CONFLICT;
+			}
+			for (int i = 0; i < (int)this.iEventListCount; i++)
+			{
+				tdr_error = this.astEventList[i].pack(ref destBuf, cutVer);
+				if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+				{
+					return tdr_error;
+				}
+			}
+			tdr_error = destBuf.writeInt32(this.iNotReadNum);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;
@@ -82,7 +110,33 @@ namespace protocol
 			{
 				return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
 			}
-			tdr_error = srcBuf.readInt32(ref iNotReadNum);
+			tdr_error = srcBuf.readInt32(ref this.iEventListCount);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+			{
+				return tdr_error;
+			}
+			if ((long)this.iEventListCount < 0)
+			{
+				return TdrError.ErrorType.TDR_ERR_MINUS_REFER_VALUE;
+			}
+			if ((long)this.iEventListCount > 32)
+			{
+				return TdrError.ErrorType.TDR_ERR_REFER_SURPASS_COUNT;
+			}
+			this.astEventList = new CSOfflineEvent[(int)this.iEventListCount];
+			for (int i = 0; i < (int)this.iEventListCount; i++)
+			{
+				if (this.astEventList[i] == null)
+				{
+					this.astEventList[i] = new CSOfflineEvent();
+				}
+				tdr_error = this.astEventList[i].unpack(ref srcBuf, cutVer);
+				if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+				{
+					return tdr_error;
+				}
+			}
+			tdr_error = srcBuf.readInt32(ref this.iNotReadNum);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;

@@ -2,23 +2,19 @@ using tsf4g_tdr_csharp;
 
 namespace protocol
 {
-	/// <summary>
-	/// Carries the fields its callers use, in an order and with array bounds of its own: no file
-	/// of the project gives them.
-	/// </summary>
 	public class CSQueryGuildLogRsp : tsf4g_csharp_interface, IPackable, IUnpackable
 	{
-		public int iEno;
 		public int iNum;
 		public GuildLogNode[] astGuildLogList;
+		public int iEno;
 
 		public static readonly uint BASEVERSION = 1;
 		public static readonly uint CURRVERSION = 1;
 
 		public CSQueryGuildLogRsp()
 		{
-			astGuildLogList = new GuildLogNode[50];
-			for (int i = 0; i < 50; i++)
+			astGuildLogList = new GuildLogNode[32];
+			for (int i = 0; i < 32; i++)
 			{
 				astGuildLogList[i] = new GuildLogNode();
 			}
@@ -57,37 +53,35 @@ namespace protocol
 			{
 				return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
 			}
-			tdr_error = destBuf.writeInt32(iEno);
+			tdr_error = destBuf.writeInt32(this.iNum);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;
 			}
-
-			tdr_error = destBuf.writeInt32(iNum);
-			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
-			{
-				return tdr_error;
-			}
-
-			if (0 > iNum)
+			if ((long)this.iNum < 0)
 			{
 				return TdrError.ErrorType.TDR_ERR_MINUS_REFER_VALUE;
 			}
-			if (50 < iNum)
+			if ((long)this.iNum > 32)
 			{
 				return TdrError.ErrorType.TDR_ERR_REFER_SURPASS_COUNT;
 			}
-			if (astGuildLogList.Length < iNum)
+			if (this.astGuildLogList.Length < (int)this.iNum)
 			{
 				return TdrError.ErrorType.TDR_ERR_VAR_ARRAY_CONFLICT;
 			}
-			for (int i = 0; i < iNum; i++)
+			for (int i = 0; i < (int)this.iNum; i++)
 			{
-				tdr_error = astGuildLogList[i].pack(ref destBuf, cutVer);
+				tdr_error = this.astGuildLogList[i].pack(ref destBuf, cutVer);
 				if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 				{
 					return tdr_error;
 				}
+			}
+			tdr_error = destBuf.writeInt32(this.iEno);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+			{
+				return tdr_error;
 			}
 			return tdr_error;
 		}
@@ -116,38 +110,36 @@ namespace protocol
 			{
 				return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
 			}
-			tdr_error = srcBuf.readInt32(ref iEno);
+			tdr_error = srcBuf.readInt32(ref this.iNum);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;
 			}
-
-			tdr_error = srcBuf.readInt32(ref iNum);
-			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
-			{
-				return tdr_error;
-			}
-
-			if (0 > iNum)
+			if ((long)this.iNum < 0)
 			{
 				return TdrError.ErrorType.TDR_ERR_MINUS_REFER_VALUE;
 			}
-			if (50 < iNum)
+			if ((long)this.iNum > 32)
 			{
 				return TdrError.ErrorType.TDR_ERR_REFER_SURPASS_COUNT;
 			}
-			astGuildLogList = new GuildLogNode[iNum];
-			for (int i = 0; i < iNum; i++)
+			this.astGuildLogList = new GuildLogNode[(int)this.iNum];
+			for (int i = 0; i < (int)this.iNum; i++)
 			{
-				astGuildLogList[i] = new GuildLogNode();
-			}
-			for (int i = 0; i < iNum; i++)
-			{
-				tdr_error = astGuildLogList[i].unpack(ref srcBuf, cutVer);
+				if (this.astGuildLogList[i] == null)
+				{
+					this.astGuildLogList[i] = new GuildLogNode();
+				}
+				tdr_error = this.astGuildLogList[i].unpack(ref srcBuf, cutVer);
 				if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 				{
 					return tdr_error;
 				}
+			}
+			tdr_error = srcBuf.readInt32(ref this.iEno);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+			{
+				return tdr_error;
 			}
 			return tdr_error;
 		}

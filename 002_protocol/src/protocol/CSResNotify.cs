@@ -7,11 +7,19 @@ namespace protocol
 	/// </summary>
 	public class CSResNotify : tsf4g_csharp_interface, IPackable, IUnpackable
 	{
+		public int iOneResCount;
+		public CSOneResNotify[] astOneRes;
+
 		public static readonly uint BASEVERSION = 1;
 		public static readonly uint CURRVERSION = 1;
 
 		public CSResNotify()
 		{
+			astOneRes = new CSOneResNotify[32];
+			for (int i = 0; i < 32; i++)
+			{
+				astOneRes[i] = new CSOneResNotify();
+			}
 		}
 
 		public TdrError.ErrorType construct()
@@ -47,6 +55,31 @@ namespace protocol
 			{
 				return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
 			}
+			tdr_error = destBuf.writeInt32(this.iOneResCount);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+			{
+				return tdr_error;
+			}
+			if ((long)this.iOneResCount < 0)
+			{
+				return TdrError.ErrorType.TDR_ERR_MINUS_REFER_VALUE;
+			}
+			if ((long)this.iOneResCount > 32)
+			{
+				return TdrError.ErrorType.TDR_ERR_REFER_SURPASS_COUNT;
+			}
+			if (this.astOneRes.Length < (int)this.iOneResCount)
+			{
+				return TdrError.ErrorType.TDR_ERR_VAR_ARRAY_CONFLICT;
+			}
+			for (int i = 0; i < (int)this.iOneResCount; i++)
+			{
+				tdr_error = this.astOneRes[i].pack(ref destBuf, cutVer);
+				if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+				{
+					return tdr_error;
+				}
+			}
 			return tdr_error;
 		}
 
@@ -73,6 +106,32 @@ namespace protocol
 			if (BASEVERSION > cutVer)
 			{
 				return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
+			}
+			tdr_error = srcBuf.readInt32(ref this.iOneResCount);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+			{
+				return tdr_error;
+			}
+			if ((long)this.iOneResCount < 0)
+			{
+				return TdrError.ErrorType.TDR_ERR_MINUS_REFER_VALUE;
+			}
+			if ((long)this.iOneResCount > 32)
+			{
+				return TdrError.ErrorType.TDR_ERR_REFER_SURPASS_COUNT;
+			}
+			this.astOneRes = new CSOneResNotify[(int)this.iOneResCount];
+			for (int i = 0; i < (int)this.iOneResCount; i++)
+			{
+				if (this.astOneRes[i] == null)
+				{
+					this.astOneRes[i] = new CSOneResNotify();
+				}
+				tdr_error = this.astOneRes[i].unpack(ref srcBuf, cutVer);
+				if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+				{
+					return tdr_error;
+				}
 			}
 			return tdr_error;
 		}

@@ -2,10 +2,6 @@ using tsf4g_tdr_csharp;
 
 namespace protocol
 {
-	/// <summary>
-	/// Carries the fields its callers use, in an order and with array bounds of its own: no file
-	/// of the project gives them.
-	/// </summary>
 	public class CSRoomReadyStartReq : tsf4g_csharp_interface, IPackable, IUnpackable
 	{
 		public sbyte chReadyStatus;
@@ -55,25 +51,22 @@ namespace protocol
 			{
 				return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
 			}
-			tdr_error = destBuf.writeInt8(chReadyStatus);
+			tdr_error = destBuf.writeInt8(this.chReadyStatus);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;
 			}
-
-			tdr_error = destBuf.writeInt32(iArmerSchemeID);
+			tdr_error = destBuf.writeInt32(this.iArmerSchemeID);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;
 			}
-
-			tdr_error = stArmerEquipScheme.pack(ref destBuf, cutVer);
+			tdr_error = this.stArmerEquipScheme.pack(ref destBuf, cutVer);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;
 			}
-
-			tdr_error = stPlayListDetail.pack(ref destBuf, cutVer);
+			tdr_error = this.stPlayListDetail.pack(ref destBuf, cutVer);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;
@@ -105,25 +98,22 @@ namespace protocol
 			{
 				return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
 			}
-			tdr_error = srcBuf.readInt8(ref chReadyStatus);
+			tdr_error = srcBuf.readInt8(ref this.chReadyStatus);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;
 			}
-
-			tdr_error = srcBuf.readInt32(ref iArmerSchemeID);
+			tdr_error = srcBuf.readInt32(ref this.iArmerSchemeID);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;
 			}
-
-			tdr_error = stArmerEquipScheme.unpack(ref srcBuf, cutVer);
+			tdr_error = this.stArmerEquipScheme.unpack(ref srcBuf, cutVer);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;
 			}
-
-			tdr_error = stPlayListDetail.unpack(ref srcBuf, cutVer);
+			tdr_error = this.stPlayListDetail.unpack(ref srcBuf, cutVer);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;

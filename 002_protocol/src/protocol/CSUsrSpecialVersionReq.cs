@@ -2,10 +2,6 @@ using tsf4g_tdr_csharp;
 
 namespace protocol
 {
-	/// <summary>
-	/// Carries the fields its callers use, in an order and with array bounds of its own: no file
-	/// of the project gives them.
-	/// </summary>
 	public class CSUsrSpecialVersionReq : tsf4g_csharp_interface, IPackable, IUnpackable
 	{
 		public int iClientVersion;
@@ -13,11 +9,10 @@ namespace protocol
 
 		public static readonly uint BASEVERSION = 1;
 		public static readonly uint CURRVERSION = 1;
-		public const int LENGTH_szOpenId = 32;
 
 		public CSUsrSpecialVersionReq()
 		{
-			szOpenId = new byte[32];
+			szOpenId = new byte[128];
 		}
 
 		public TdrError.ErrorType construct()
@@ -53,24 +48,24 @@ namespace protocol
 			{
 				return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
 			}
-			tdr_error = destBuf.writeInt32(iClientVersion);
+			tdr_error = destBuf.writeInt32(this.iClientVersion);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;
 			}
-
-			int pos_szOpenId = destBuf.getUsedSize();
-			tdr_error = destBuf.reserve(sizeof(uint));
+			int szOpenId_pos = destBuf.getUsedSize();
+			tdr_error = destBuf.reserve(4);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;
 			}
-			int len_szOpenId = TdrTypeUtil.cstrlen(szOpenId);
-			if (len_szOpenId >= LENGTH_szOpenId)
+			int szOpenId_begin = destBuf.getUsedSize();
+			int szOpenId_len = TdrTypeUtil.cstrlen(this.szOpenId);
+			if (szOpenId_len >= 128)
 			{
 				return TdrError.ErrorType.TDR_ERR_STR_LEN_TOO_BIG;
 			}
-			tdr_error = destBuf.writeCString(szOpenId, len_szOpenId);
+			tdr_error = destBuf.writeCString(this.szOpenId, szOpenId_len);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;
@@ -80,7 +75,7 @@ namespace protocol
 			{
 				return tdr_error;
 			}
-			tdr_error = destBuf.writeUInt32((uint)(len_szOpenId + 1), pos_szOpenId);
+			tdr_error = destBuf.writeUInt32((uint)(destBuf.getUsedSize() - szOpenId_begin), szOpenId_pos);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;
@@ -112,36 +107,36 @@ namespace protocol
 			{
 				return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
 			}
-			tdr_error = srcBuf.readInt32(ref iClientVersion);
+			tdr_error = srcBuf.readInt32(ref this.iClientVersion);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;
 			}
-
-			uint len_szOpenId = 0;
-			tdr_error = srcBuf.readUInt32(ref len_szOpenId);
+			uint szOpenId_len = 0;
+			tdr_error = srcBuf.readUInt32(ref szOpenId_len);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;
 			}
-			if ((int)len_szOpenId > srcBuf.getLeftSize())
+			if ((int)szOpenId_len > srcBuf.getLeftSize())
 			{
 				return TdrError.ErrorType.TDR_ERR_SHORT_BUF_FOR_READ;
 			}
-			if (len_szOpenId > LENGTH_szOpenId)
+			if (szOpenId_len > 128)
 			{
 				return TdrError.ErrorType.TDR_ERR_STR_LEN_TOO_BIG;
 			}
-			if (len_szOpenId < 1)
+			if (szOpenId_len < 1)
 			{
 				return TdrError.ErrorType.TDR_ERR_STR_LEN_TOO_SMALL;
 			}
-			tdr_error = srcBuf.readCString(ref szOpenId, (int)len_szOpenId);
+			this.szOpenId = new byte[128];
+			tdr_error = srcBuf.readCString(ref this.szOpenId, (int)szOpenId_len);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;
 			}
-			if (szOpenId[len_szOpenId - 1] != 0 || TdrTypeUtil.cstrlen(szOpenId) + 1 != len_szOpenId)
+			if (this.szOpenId[szOpenId_len - 1] != 0)
 			{
 				return TdrError.ErrorType.TDR_ERR_STR_LEN_CONFLICT;
 			}

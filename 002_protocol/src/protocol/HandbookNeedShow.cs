@@ -7,11 +7,16 @@ namespace protocol
 	/// </summary>
 	public class HandbookNeedShow : tsf4g_csharp_interface, IPackable, IUnpackable
 	{
+		public int[] LansquenetId;
+		public int[] WeaponId;
+
 		public static readonly uint BASEVERSION = 1;
 		public static readonly uint CURRVERSION = 1;
 
 		public HandbookNeedShow()
 		{
+			LansquenetId = new int[64];
+			WeaponId = new int[64];
 		}
 
 		public TdrError.ErrorType construct()
@@ -47,6 +52,46 @@ namespace protocol
 			{
 				return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
 			}
+			if ((long)this.iLansquenetIdCount < 0)
+			{
+				return TdrError.ErrorType.TDR_ERR_MINUS_REFER_VALUE;
+			}
+			if ((long)this.iLansquenetIdCount > 64)
+			{
+				return TdrError.ErrorType.TDR_ERR_REFER_SURPASS_COUNT;
+			}
+			if (this.LansquenetId.Length < (int)this.iLansquenetIdCount)
+			{
+				return TdrError.ErrorType.TDR_ERR_VAR_ARRAY_CONFLICT;
+			}
+			for (int i = 0; i < (int)this.iLansquenetIdCount; i++)
+			{
+				tdr_error = destBuf.writeInt32(this.LansquenetId[i]);
+				if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+				{
+					return tdr_error;
+				}
+			}
+			if ((long)this.iWeaponIdCount < 0)
+			{
+				return TdrError.ErrorType.TDR_ERR_MINUS_REFER_VALUE;
+			}
+			if ((long)this.iWeaponIdCount > 64)
+			{
+				return TdrError.ErrorType.TDR_ERR_REFER_SURPASS_COUNT;
+			}
+			if (this.WeaponId.Length < (int)this.iWeaponIdCount)
+			{
+				return TdrError.ErrorType.TDR_ERR_VAR_ARRAY_CONFLICT;
+			}
+			for (int i = 0; i < (int)this.iWeaponIdCount; i++)
+			{
+				tdr_error = destBuf.writeInt32(this.WeaponId[i]);
+				if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+				{
+					return tdr_error;
+				}
+			}
 			return tdr_error;
 		}
 
@@ -73,6 +118,40 @@ namespace protocol
 			if (BASEVERSION > cutVer)
 			{
 				return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
+			}
+			if ((long)this.iLansquenetIdCount < 0)
+			{
+				return TdrError.ErrorType.TDR_ERR_MINUS_REFER_VALUE;
+			}
+			if ((long)this.iLansquenetIdCount > 64)
+			{
+				return TdrError.ErrorType.TDR_ERR_REFER_SURPASS_COUNT;
+			}
+			this.LansquenetId = new int[(int)this.iLansquenetIdCount];
+			for (int i = 0; i < (int)this.iLansquenetIdCount; i++)
+			{
+				tdr_error = srcBuf.readInt32(ref this.LansquenetId[i]);
+				if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+				{
+					return tdr_error;
+				}
+			}
+			if ((long)this.iWeaponIdCount < 0)
+			{
+				return TdrError.ErrorType.TDR_ERR_MINUS_REFER_VALUE;
+			}
+			if ((long)this.iWeaponIdCount > 64)
+			{
+				return TdrError.ErrorType.TDR_ERR_REFER_SURPASS_COUNT;
+			}
+			this.WeaponId = new int[(int)this.iWeaponIdCount];
+			for (int i = 0; i < (int)this.iWeaponIdCount; i++)
+			{
+				tdr_error = srcBuf.readInt32(ref this.WeaponId[i]);
+				if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+				{
+					return tdr_error;
+				}
 			}
 			return tdr_error;
 		}

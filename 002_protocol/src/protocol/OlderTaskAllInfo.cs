@@ -2,29 +2,25 @@ using tsf4g_tdr_csharp;
 
 namespace protocol
 {
-	/// <summary>
-	/// Carries the fields its callers use, in an order and with array bounds of its own: no file
-	/// of the project gives them.
-	/// </summary>
 	public class OlderTaskAllInfo : tsf4g_csharp_interface, IPackable, IUnpackable
 	{
-		public int iCurSection;
-		public sbyte chTaskCount;
-		public OlderTaskOne[] astOlderTasks;
 		public sbyte chHaveGetCount;
 		public int[] HaveGets;
+		public sbyte chTaskCount;
+		public OlderTaskOne[] astOlderTasks;
+		public int iCurSection;
 
 		public static readonly uint BASEVERSION = 1;
 		public static readonly uint CURRVERSION = 1;
 
 		public OlderTaskAllInfo()
 		{
-			astOlderTasks = new OlderTaskOne[10];
-			for (int i = 0; i < 10; i++)
+			HaveGets = new int[64];
+			astOlderTasks = new OlderTaskOne[32];
+			for (int i = 0; i < 32; i++)
 			{
 				astOlderTasks[i] = new OlderTaskOne();
 			}
-			HaveGets = new int[10];
 		}
 
 		public TdrError.ErrorType construct()
@@ -60,64 +56,60 @@ namespace protocol
 			{
 				return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
 			}
-			tdr_error = destBuf.writeInt32(iCurSection);
+			tdr_error = destBuf.writeInt8(this.chHaveGetCount);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;
 			}
-
-			tdr_error = destBuf.writeInt8(chTaskCount);
-			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
-			{
-				return tdr_error;
-			}
-
-			if (0 > chTaskCount)
+			if ((long)this.chHaveGetCount < 0)
 			{
 				return TdrError.ErrorType.TDR_ERR_MINUS_REFER_VALUE;
 			}
-			if (10 < chTaskCount)
+			if ((long)this.chHaveGetCount > 64)
 			{
 				return TdrError.ErrorType.TDR_ERR_REFER_SURPASS_COUNT;
 			}
-			if (astOlderTasks.Length < chTaskCount)
+			if (this.HaveGets.Length < (int)this.chHaveGetCount)
 			{
 				return TdrError.ErrorType.TDR_ERR_VAR_ARRAY_CONFLICT;
 			}
-			for (int i = 0; i < chTaskCount; i++)
+			for (int i = 0; i < (int)this.chHaveGetCount; i++)
 			{
-				tdr_error = astOlderTasks[i].pack(ref destBuf, cutVer);
+				tdr_error = destBuf.writeInt32(this.HaveGets[i]);
 				if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 				{
 					return tdr_error;
 				}
 			}
-
-			tdr_error = destBuf.writeInt8(chHaveGetCount);
+			tdr_error = destBuf.writeInt8(this.chTaskCount);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;
 			}
-
-			if (0 > chHaveGetCount)
+			if ((long)this.chTaskCount < 0)
 			{
 				return TdrError.ErrorType.TDR_ERR_MINUS_REFER_VALUE;
 			}
-			if (10 < chHaveGetCount)
+			if ((long)this.chTaskCount > 32)
 			{
 				return TdrError.ErrorType.TDR_ERR_REFER_SURPASS_COUNT;
 			}
-			if (HaveGets.Length < chHaveGetCount)
+			if (this.astOlderTasks.Length < (int)this.chTaskCount)
 			{
 				return TdrError.ErrorType.TDR_ERR_VAR_ARRAY_CONFLICT;
 			}
-			for (int i = 0; i < chHaveGetCount; i++)
+			for (int i = 0; i < (int)this.chTaskCount; i++)
 			{
-				tdr_error = destBuf.writeInt32(HaveGets[i]);
+				tdr_error = this.astOlderTasks[i].pack(ref destBuf, cutVer);
 				if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 				{
 					return tdr_error;
 				}
+			}
+			tdr_error = destBuf.writeInt32(this.iCurSection);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+			{
+				return tdr_error;
 			}
 			return tdr_error;
 		}
@@ -146,62 +138,58 @@ namespace protocol
 			{
 				return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
 			}
-			tdr_error = srcBuf.readInt32(ref iCurSection);
+			tdr_error = srcBuf.readInt8(ref this.chHaveGetCount);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;
 			}
-
-			tdr_error = srcBuf.readInt8(ref chTaskCount);
-			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
-			{
-				return tdr_error;
-			}
-
-			if (0 > chTaskCount)
+			if ((long)this.chHaveGetCount < 0)
 			{
 				return TdrError.ErrorType.TDR_ERR_MINUS_REFER_VALUE;
 			}
-			if (10 < chTaskCount)
+			if ((long)this.chHaveGetCount > 64)
 			{
 				return TdrError.ErrorType.TDR_ERR_REFER_SURPASS_COUNT;
 			}
-			astOlderTasks = new OlderTaskOne[chTaskCount];
-			for (int i = 0; i < chTaskCount; i++)
+			this.HaveGets = new int[(int)this.chHaveGetCount];
+			for (int i = 0; i < (int)this.chHaveGetCount; i++)
 			{
-				astOlderTasks[i] = new OlderTaskOne();
-			}
-			for (int i = 0; i < chTaskCount; i++)
-			{
-				tdr_error = astOlderTasks[i].unpack(ref srcBuf, cutVer);
+				tdr_error = srcBuf.readInt32(ref this.HaveGets[i]);
 				if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 				{
 					return tdr_error;
 				}
 			}
-
-			tdr_error = srcBuf.readInt8(ref chHaveGetCount);
+			tdr_error = srcBuf.readInt8(ref this.chTaskCount);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;
 			}
-
-			if (0 > chHaveGetCount)
+			if ((long)this.chTaskCount < 0)
 			{
 				return TdrError.ErrorType.TDR_ERR_MINUS_REFER_VALUE;
 			}
-			if (10 < chHaveGetCount)
+			if ((long)this.chTaskCount > 32)
 			{
 				return TdrError.ErrorType.TDR_ERR_REFER_SURPASS_COUNT;
 			}
-			HaveGets = new int[chHaveGetCount];
-			for (int i = 0; i < chHaveGetCount; i++)
+			this.astOlderTasks = new OlderTaskOne[(int)this.chTaskCount];
+			for (int i = 0; i < (int)this.chTaskCount; i++)
 			{
-				tdr_error = srcBuf.readInt32(ref HaveGets[i]);
+				if (this.astOlderTasks[i] == null)
+				{
+					this.astOlderTasks[i] = new OlderTaskOne();
+				}
+				tdr_error = this.astOlderTasks[i].unpack(ref srcBuf, cutVer);
 				if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 				{
 					return tdr_error;
 				}
+			}
+			tdr_error = srcBuf.readInt32(ref this.iCurSection);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+			{
+				return tdr_error;
 			}
 			return tdr_error;
 		}

@@ -2,26 +2,21 @@ using tsf4g_tdr_csharp;
 
 namespace protocol
 {
-	/// <summary>
-	/// One PVP server of the room server's list: its id, address, load and the room types it
-	/// takes (a SupportRoomTypeFlag set).
-	/// </summary>
 	public class PvpSvrInfo : tsf4g_csharp_interface, IPackable, IUnpackable
 	{
+		public sbyte chIsRecommendJoin;
+		public sbyte chPvpSvrLoadType;
+		public int iPvpSvrID;
+		public int iSupportRoomTypeFlag;
+		public byte[] szPvpSvrIP;
+		public ushort wPvpSvrLoad;
+
 		public static readonly uint BASEVERSION = 1;
 		public static readonly uint CURRVERSION = 1;
-		public static readonly uint LENGTH_szPvpSvrIP = 128U;
-
-		public int iPvpSvrID;
-		public byte[] szPvpSvrIP;
-		public sbyte chPvpSvrLoadType;
-		public ushort wPvpSvrLoad;
-		public sbyte chIsRecommendJoin;
-		public int iSupportRoomTypeFlag;
 
 		public PvpSvrInfo()
 		{
-			szPvpSvrIP = new byte[LENGTH_szPvpSvrIP];
+			szPvpSvrIP = new byte[32];
 		}
 
 		public TdrError.ErrorType construct()
@@ -35,6 +30,7 @@ namespace protocol
 			{
 				return TdrError.ErrorType.TDR_ERR_INVALID_BUFFER_PARAMETER;
 			}
+
 			TdrWriteBuf destBuf = new TdrWriteBuf(ref buffer, size);
 			TdrError.ErrorType iRet = pack(ref destBuf, cutVer);
 			if (iRet == TdrError.ErrorType.TDR_NO_ERROR)
@@ -47,6 +43,7 @@ namespace protocol
 
 		public TdrError.ErrorType pack(ref TdrWriteBuf destBuf, uint cutVer)
 		{
+			TdrError.ErrorType tdr_error = TdrError.ErrorType.TDR_NO_ERROR;
 			if (cutVer == 0 || CURRVERSION < cutVer)
 			{
 				cutVer = CURRVERSION;
@@ -55,57 +52,59 @@ namespace protocol
 			{
 				return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
 			}
-			TdrError.ErrorType iRet = destBuf.writeInt32(iPvpSvrID);
-			if (iRet != TdrError.ErrorType.TDR_NO_ERROR)
+			tdr_error = destBuf.writeInt8(this.chIsRecommendJoin);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
-				return iRet;
+				return tdr_error;
 			}
-
-			// The address goes as a 4-byte size (text and its 0) then the text and the 0.
-			int sizePos = destBuf.getUsedSize();
-			iRet = destBuf.reserve(4);
-			if (iRet != TdrError.ErrorType.TDR_NO_ERROR)
+			tdr_error = destBuf.writeInt8(this.chPvpSvrLoadType);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
-				return iRet;
+				return tdr_error;
 			}
-			int start = destBuf.getUsedSize();
-			int len = TdrTypeUtil.cstrlen(szPvpSvrIP);
-			if (len >= LENGTH_szPvpSvrIP)
+			tdr_error = destBuf.writeInt32(this.iPvpSvrID);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+			{
+				return tdr_error;
+			}
+			tdr_error = destBuf.writeInt32(this.iSupportRoomTypeFlag);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+			{
+				return tdr_error;
+			}
+			int szPvpSvrIP_pos = destBuf.getUsedSize();
+			tdr_error = destBuf.reserve(4);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+			{
+				return tdr_error;
+			}
+			int szPvpSvrIP_begin = destBuf.getUsedSize();
+			int szPvpSvrIP_len = TdrTypeUtil.cstrlen(this.szPvpSvrIP);
+			if (szPvpSvrIP_len >= 32)
 			{
 				return TdrError.ErrorType.TDR_ERR_STR_LEN_TOO_BIG;
 			}
-			iRet = destBuf.writeCString(szPvpSvrIP, len);
-			if (iRet != TdrError.ErrorType.TDR_NO_ERROR)
+			tdr_error = destBuf.writeCString(this.szPvpSvrIP, szPvpSvrIP_len);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
-				return iRet;
+				return tdr_error;
 			}
-			iRet = destBuf.writeUInt8((byte)0);
-			if (iRet != TdrError.ErrorType.TDR_NO_ERROR)
+			tdr_error = destBuf.writeUInt8(0);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
-				return iRet;
+				return tdr_error;
 			}
-			iRet = destBuf.writeUInt32((uint)(destBuf.getUsedSize() - start), sizePos);
-			if (iRet != TdrError.ErrorType.TDR_NO_ERROR)
+			tdr_error = destBuf.writeUInt32((uint)(destBuf.getUsedSize() - szPvpSvrIP_begin), szPvpSvrIP_pos);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
-				return iRet;
+				return tdr_error;
 			}
-
-			iRet = destBuf.writeInt8(chPvpSvrLoadType);
-			if (iRet != TdrError.ErrorType.TDR_NO_ERROR)
+			tdr_error = destBuf.writeUInt16(this.wPvpSvrLoad);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
-				return iRet;
+				return tdr_error;
 			}
-			iRet = destBuf.writeUInt16(wPvpSvrLoad);
-			if (iRet != TdrError.ErrorType.TDR_NO_ERROR)
-			{
-				return iRet;
-			}
-			iRet = destBuf.writeInt8(chIsRecommendJoin);
-			if (iRet != TdrError.ErrorType.TDR_NO_ERROR)
-			{
-				return iRet;
-			}
-			return destBuf.writeInt32(iSupportRoomTypeFlag);
+			return tdr_error;
 		}
 
 		public TdrError.ErrorType unpack(ref byte[] buffer, int size, ref int usedSize, uint cutVer)
@@ -114,6 +113,7 @@ namespace protocol
 			{
 				return TdrError.ErrorType.TDR_ERR_INVALID_BUFFER_PARAMETER;
 			}
+
 			TdrReadBuf srcBuf = new TdrReadBuf(ref buffer, size);
 			TdrError.ErrorType iRet = unpack(ref srcBuf, cutVer);
 			usedSize = srcBuf.getUsedSize();
@@ -122,6 +122,7 @@ namespace protocol
 
 		public TdrError.ErrorType unpack(ref TdrReadBuf srcBuf, uint cutVer)
 		{
+			TdrError.ErrorType tdr_error = TdrError.ErrorType.TDR_NO_ERROR;
 			if (cutVer == 0 || CURRVERSION < cutVer)
 			{
 				cutVer = CURRVERSION;
@@ -130,48 +131,60 @@ namespace protocol
 			{
 				return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
 			}
-			TdrError.ErrorType iRet = srcBuf.readInt32(ref iPvpSvrID);
-			if (iRet != TdrError.ErrorType.TDR_NO_ERROR)
+			tdr_error = srcBuf.readInt8(ref this.chIsRecommendJoin);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
-				return iRet;
+				return tdr_error;
 			}
-
-			uint ipSize = 0;
-			iRet = srcBuf.readUInt32(ref ipSize);
-			if (iRet != TdrError.ErrorType.TDR_NO_ERROR)
+			tdr_error = srcBuf.readInt8(ref this.chPvpSvrLoadType);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
-				return iRet;
+				return tdr_error;
 			}
-			if (ipSize > srcBuf.getLeftSize())
+			tdr_error = srcBuf.readInt32(ref this.iPvpSvrID);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+			{
+				return tdr_error;
+			}
+			tdr_error = srcBuf.readInt32(ref this.iSupportRoomTypeFlag);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+			{
+				return tdr_error;
+			}
+			uint szPvpSvrIP_len = 0;
+			tdr_error = srcBuf.readUInt32(ref szPvpSvrIP_len);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+			{
+				return tdr_error;
+			}
+			if ((int)szPvpSvrIP_len > srcBuf.getLeftSize())
 			{
 				return TdrError.ErrorType.TDR_ERR_SHORT_BUF_FOR_READ;
 			}
-			if (ipSize < 1 || ipSize > LENGTH_szPvpSvrIP)
+			if (szPvpSvrIP_len > 32)
 			{
 				return TdrError.ErrorType.TDR_ERR_STR_LEN_TOO_BIG;
 			}
-			iRet = srcBuf.readCString(ref szPvpSvrIP, (int)ipSize);
-			if (iRet != TdrError.ErrorType.TDR_NO_ERROR)
+			if (szPvpSvrIP_len < 1)
 			{
-				return iRet;
+				return TdrError.ErrorType.TDR_ERR_STR_LEN_TOO_SMALL;
 			}
-
-			iRet = srcBuf.readInt8(ref chPvpSvrLoadType);
-			if (iRet != TdrError.ErrorType.TDR_NO_ERROR)
+			this.szPvpSvrIP = new byte[32];
+			tdr_error = srcBuf.readCString(ref this.szPvpSvrIP, (int)szPvpSvrIP_len);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
-				return iRet;
+				return tdr_error;
 			}
-			iRet = srcBuf.readUInt16(ref wPvpSvrLoad);
-			if (iRet != TdrError.ErrorType.TDR_NO_ERROR)
+			if (this.szPvpSvrIP[szPvpSvrIP_len - 1] != 0)
 			{
-				return iRet;
+				return TdrError.ErrorType.TDR_ERR_STR_LEN_CONFLICT;
 			}
-			iRet = srcBuf.readInt8(ref chIsRecommendJoin);
-			if (iRet != TdrError.ErrorType.TDR_NO_ERROR)
+			tdr_error = srcBuf.readUInt16(ref this.wPvpSvrLoad);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
-				return iRet;
+				return tdr_error;
 			}
-			return srcBuf.readInt32(ref iSupportRoomTypeFlag);
+			return tdr_error;
 		}
 	}
 }

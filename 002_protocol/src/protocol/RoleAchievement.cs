@@ -2,10 +2,6 @@ using tsf4g_tdr_csharp;
 
 namespace protocol
 {
-	/// <summary>
-	/// Carries the fields its callers use, in an order and with array bounds of its own: no file
-	/// of the project gives them.
-	/// </summary>
 	public class RoleAchievement : tsf4g_csharp_interface, IPackable, IUnpackable
 	{
 		public short nNum;
@@ -16,8 +12,8 @@ namespace protocol
 
 		public RoleAchievement()
 		{
-			astAchievements = new OneAchievement[100];
-			for (int i = 0; i < 100; i++)
+			astAchievements = new OneAchievement[32];
+			for (int i = 0; i < 32; i++)
 			{
 				astAchievements[i] = new OneAchievement();
 			}
@@ -56,27 +52,26 @@ namespace protocol
 			{
 				return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
 			}
-			tdr_error = destBuf.writeInt16(nNum);
+			tdr_error = destBuf.writeInt16(this.nNum);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;
 			}
-
-			if (0 > nNum)
+			if ((long)this.nNum < 0)
 			{
 				return TdrError.ErrorType.TDR_ERR_MINUS_REFER_VALUE;
 			}
-			if (100 < nNum)
+			if ((long)this.nNum > 32)
 			{
 				return TdrError.ErrorType.TDR_ERR_REFER_SURPASS_COUNT;
 			}
-			if (astAchievements.Length < nNum)
+			if (this.astAchievements.Length < (int)this.nNum)
 			{
 				return TdrError.ErrorType.TDR_ERR_VAR_ARRAY_CONFLICT;
 			}
-			for (int i = 0; i < nNum; i++)
+			for (int i = 0; i < (int)this.nNum; i++)
 			{
-				tdr_error = astAchievements[i].pack(ref destBuf, cutVer);
+				tdr_error = this.astAchievements[i].pack(ref destBuf, cutVer);
 				if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 				{
 					return tdr_error;
@@ -109,28 +104,27 @@ namespace protocol
 			{
 				return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
 			}
-			tdr_error = srcBuf.readInt16(ref nNum);
+			tdr_error = srcBuf.readInt16(ref this.nNum);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;
 			}
-
-			if (0 > nNum)
+			if ((long)this.nNum < 0)
 			{
 				return TdrError.ErrorType.TDR_ERR_MINUS_REFER_VALUE;
 			}
-			if (100 < nNum)
+			if ((long)this.nNum > 32)
 			{
 				return TdrError.ErrorType.TDR_ERR_REFER_SURPASS_COUNT;
 			}
-			astAchievements = new OneAchievement[nNum];
-			for (int i = 0; i < nNum; i++)
+			this.astAchievements = new OneAchievement[(int)this.nNum];
+			for (int i = 0; i < (int)this.nNum; i++)
 			{
-				astAchievements[i] = new OneAchievement();
-			}
-			for (int i = 0; i < nNum; i++)
-			{
-				tdr_error = astAchievements[i].unpack(ref srcBuf, cutVer);
+				if (this.astAchievements[i] == null)
+				{
+					this.astAchievements[i] = new OneAchievement();
+				}
+				tdr_error = this.astAchievements[i].unpack(ref srcBuf, cutVer);
 				if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 				{
 					return tdr_error;

@@ -2,12 +2,10 @@ using tsf4g_tdr_csharp;
 
 namespace tdir_cs
 {
-	/// <summary>
-	/// Carries the fields its callers use, in an order and with array bounds of its own: no file
-	/// of the project gives them.
-	/// </summary>
 	public class CategoryEntry : tsf4g_csharp_interface, IPackable, IUnpackable
 	{
+		public CategoryDynamicInfo stDynamicInfo;
+		public CategoryStaticInfo stStaticInfo;
 		public uint ulCategoryID;
 
 		public static readonly uint BASEVERSION = 1;
@@ -15,6 +13,8 @@ namespace tdir_cs
 
 		public CategoryEntry()
 		{
+			stDynamicInfo = new CategoryDynamicInfo();
+			stStaticInfo = new CategoryStaticInfo();
 		}
 
 		public TdrError.ErrorType construct()
@@ -50,7 +50,17 @@ namespace tdir_cs
 			{
 				return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
 			}
-			tdr_error = destBuf.writeUInt32(ulCategoryID);
+			tdr_error = this.stDynamicInfo.pack(ref destBuf, cutVer);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+			{
+				return tdr_error;
+			}
+			tdr_error = this.stStaticInfo.pack(ref destBuf, cutVer);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+			{
+				return tdr_error;
+			}
+			tdr_error = destBuf.writeUInt32(this.ulCategoryID);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;
@@ -82,7 +92,17 @@ namespace tdir_cs
 			{
 				return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
 			}
-			tdr_error = srcBuf.readUInt32(ref ulCategoryID);
+			tdr_error = this.stDynamicInfo.unpack(ref srcBuf, cutVer);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+			{
+				return tdr_error;
+			}
+			tdr_error = this.stStaticInfo.unpack(ref srcBuf, cutVer);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+			{
+				return tdr_error;
+			}
+			tdr_error = srcBuf.readUInt32(ref this.ulCategoryID);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;

@@ -1,0 +1,7 @@
+namespace protocol
+{
+    public class ResGlobal
+    {
+        public const int GUILD_DILATATION_ITEMID = 1;
+    }
+}

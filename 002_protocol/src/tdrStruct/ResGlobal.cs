@@ -1,7 +1,0 @@
-namespace tdrStruct
-{
-    public enum ResGlobal
-    {
-        GUILD_DILATATION_ITEMID = 1,
-    }
-}
