@@ -864,6 +864,7 @@ public class FLoginMgr : MonoBehaviour
 
         // refresh roleEnterData
         StorageModule.Instance.RefreshRoleEnterData(data);
+        ArmorDataSource.Instance.RefreshRoleEnterData(data);
         FGameRoot.Instance.haulBackMgr.RefreshRoleEnterData(data);
         if (FTreasureCodeManager.Instance) FTreasureCodeManager.Instance.RefreshRoleEnterData(data);
 
