@@ -4,6 +4,7 @@ namespace protocol
 {
 	public class CSFriStatusList : tsf4g_csharp_interface, IPackable, IUnpackable
 	{
+		public int iFriStatusDetailCount;
 		public CSFriStatusDetail[] astFriStatusDetail;
 
 		public static readonly uint BASEVERSION = 1;
@@ -51,6 +52,11 @@ namespace protocol
 			{
 				return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
 			}
+			tdr_error = destBuf.writeInt32(this.iFriStatusDetailCount);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+			{
+				return tdr_error;
+			}
 			if ((long)this.iFriStatusDetailCount < 0)
 			{
 				return TdrError.ErrorType.TDR_ERR_MINUS_REFER_VALUE;
@@ -97,6 +103,11 @@ namespace protocol
 			if (BASEVERSION > cutVer)
 			{
 				return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
+			}
+			tdr_error = srcBuf.readInt32(ref this.iFriStatusDetailCount);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+			{
+				return tdr_error;
 			}
 			if ((long)this.iFriStatusDetailCount < 0)
 			{

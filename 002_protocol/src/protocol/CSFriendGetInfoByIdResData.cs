@@ -4,6 +4,7 @@ namespace protocol
 {
 	public class CSFriendGetInfoByIdResData : tsf4g_csharp_interface, IPackable, IUnpackable
 	{
+		public int iFriendBaseInfoCount;
 		public FriendNewBaseInfo[] astFriendBaseInfo;
 		public byte bIsInnerFriend;
 
@@ -51,6 +52,11 @@ namespace protocol
 			if (BASEVERSION > cutVer)
 			{
 				return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
+			}
+			tdr_error = destBuf.writeInt32(this.iFriendBaseInfoCount);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+			{
+				return tdr_error;
 			}
 			if ((long)this.iFriendBaseInfoCount < 0)
 			{
@@ -103,6 +109,11 @@ namespace protocol
 			if (BASEVERSION > cutVer)
 			{
 				return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
+			}
+			tdr_error = srcBuf.readInt32(ref this.iFriendBaseInfoCount);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+			{
+				return tdr_error;
 			}
 			if ((long)this.iFriendBaseInfoCount < 0)
 			{

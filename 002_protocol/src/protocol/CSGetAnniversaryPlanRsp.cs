@@ -7,6 +7,7 @@ namespace protocol
 	/// </summary>
 	public class CSGetAnniversaryPlanRsp : tsf4g_csharp_interface, IPackable, IUnpackable
 	{
+		public int iAnniversaryPlanCount;
 		public CSAnniversaryPlan[] astAnniversaryPlan;
 
 		public static readonly uint BASEVERSION = 1;
@@ -54,6 +55,11 @@ namespace protocol
 			{
 				return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
 			}
+			tdr_error = destBuf.writeInt32(this.iAnniversaryPlanCount);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+			{
+				return tdr_error;
+			}
 			if ((long)this.iAnniversaryPlanCount < 0)
 			{
 				return TdrError.ErrorType.TDR_ERR_MINUS_REFER_VALUE;
@@ -100,6 +106,11 @@ namespace protocol
 			if (BASEVERSION > cutVer)
 			{
 				return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
+			}
+			tdr_error = srcBuf.readInt32(ref this.iAnniversaryPlanCount);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+			{
+				return tdr_error;
 			}
 			if ((long)this.iAnniversaryPlanCount < 0)
 			{

@@ -4,6 +4,7 @@ namespace protocol
 {
 	public class CSGiftInvitationGetInvitationInfoRsp : tsf4g_csharp_interface, IPackable, IUnpackable
 	{
+		public int iGiftInvitationInfoCount;
 		public GiftInvitationInfo[] astGiftInvitationInfo;
 		public int iInviteeNum;
 		public int iMaxAcceptInvitationLevel;
@@ -56,6 +57,11 @@ namespace protocol
 			if (BASEVERSION > cutVer)
 			{
 				return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
+			}
+			tdr_error = destBuf.writeInt32(this.iGiftInvitationInfoCount);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+			{
+				return tdr_error;
 			}
 			if ((long)this.iGiftInvitationInfoCount < 0)
 			{
@@ -133,6 +139,11 @@ namespace protocol
 			if (BASEVERSION > cutVer)
 			{
 				return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
+			}
+			tdr_error = srcBuf.readInt32(ref this.iGiftInvitationInfoCount);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+			{
+				return tdr_error;
 			}
 			if ((long)this.iGiftInvitationInfoCount < 0)
 			{

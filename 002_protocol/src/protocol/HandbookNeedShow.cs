@@ -7,7 +7,9 @@ namespace protocol
 	/// </summary>
 	public class HandbookNeedShow : tsf4g_csharp_interface, IPackable, IUnpackable
 	{
+		public int iLansquenetIdCount;
 		public int[] LansquenetId;
+		public int iWeaponIdCount;
 		public int[] WeaponId;
 
 		public static readonly uint BASEVERSION = 1;
@@ -52,6 +54,11 @@ namespace protocol
 			{
 				return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
 			}
+			tdr_error = destBuf.writeInt32(this.iLansquenetIdCount);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+			{
+				return tdr_error;
+			}
 			if ((long)this.iLansquenetIdCount < 0)
 			{
 				return TdrError.ErrorType.TDR_ERR_MINUS_REFER_VALUE;
@@ -71,6 +78,11 @@ namespace protocol
 				{
 					return tdr_error;
 				}
+			}
+			tdr_error = destBuf.writeInt32(this.iWeaponIdCount);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+			{
+				return tdr_error;
 			}
 			if ((long)this.iWeaponIdCount < 0)
 			{
@@ -119,6 +131,11 @@ namespace protocol
 			{
 				return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
 			}
+			tdr_error = srcBuf.readInt32(ref this.iLansquenetIdCount);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+			{
+				return tdr_error;
+			}
 			if ((long)this.iLansquenetIdCount < 0)
 			{
 				return TdrError.ErrorType.TDR_ERR_MINUS_REFER_VALUE;
@@ -135,6 +152,11 @@ namespace protocol
 				{
 					return tdr_error;
 				}
+			}
+			tdr_error = srcBuf.readInt32(ref this.iWeaponIdCount);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+			{
+				return tdr_error;
 			}
 			if ((long)this.iWeaponIdCount < 0)
 			{
