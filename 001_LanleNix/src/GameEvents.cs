@@ -296,7 +296,7 @@ public class InLevelEvent
     public float timeStamp = 0.2f;     //以秒为单位的时间戳。     
 
     public ushort ownerUnitId;
-    public InLevelEvent(int eventID, GameObject sender, ushort unitId)
+    public InLevelEvent(int eventID, GameObject sender = null, ushort unitId = 0)
     {
         this.eventID = eventID;
         this.sender = sender;
@@ -317,7 +317,7 @@ public class UnitDiedEvent
     /// </summary>
     public FPawn owner; //杀敌者      
     public float timeStamp;
-    public UnitDiedEvent(UnitType identifier, GameObject sender, FPawn owner)
+    public UnitDiedEvent(UnitType identifier, GameObject sender, FPawn owner = null)
     {
         this.identifier = identifier;
         this.sender = sender;
