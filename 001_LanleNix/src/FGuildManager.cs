@@ -2276,16 +2276,16 @@ public class FGuildManager : MonoBehaviour
 		//礼包信息为空时
 		if (data == null || data.szState == null)
 		{
-			guildLivenessGiftData.iNum = (int)Define.MAX_GUILD_LIVENESS_GIFT_CFG;
+			guildLivenessGiftData.iNum = (int)define.MAX_GUILD_LIVENESS_GIFT_CFG;
 			guildLivenessGiftData.szState = new sbyte[guildLivenessGiftData.iNum];
 			return;
 		}
 
 		// The state array is at least MAX_GUILD_LIVENESS_GIFT_CFG long. For example, with a max of
 		// 5 and 3 incoming states, the array has size 5 and positions 3 and 4 stay 0.
-		if (data.szState.Length < Define.MAX_GUILD_LIVENESS_GIFT_CFG)
+		if (data.szState.Length < define.MAX_GUILD_LIVENESS_GIFT_CFG)
 		{
-			guildLivenessGiftData.iNum = (int)Define.MAX_GUILD_LIVENESS_GIFT_CFG;
+			guildLivenessGiftData.iNum = (int)define.MAX_GUILD_LIVENESS_GIFT_CFG;
 		}
 		else
 		{

@@ -1,6 +1,8 @@
-/// <summary>Names the storage slots read.</summary>
+/// <summary>Names the storage slots and the guild data read.</summary>
 public class define
 {
+    public const int MAX_GUILD_LIVENESS_GIFT_CFG = protocol.protocolMacros.MAX_GUILD_LIVENESS_GIFT_GRADE_COUNT;
+
     /// <summary>Kinds of part a parts slot shows.</summary>
     public enum Propstype
     {
