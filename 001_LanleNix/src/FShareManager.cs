@@ -1,6 +1,7 @@
 using UnityEngine;
 using System;
 using System.Collections.Generic;
+using protocol;
 
 /// <summary>
 /// Sharing a result to the platforms: which share panel is up, where the player shared it (to a

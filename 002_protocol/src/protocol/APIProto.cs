@@ -818,6 +818,7 @@ namespace protocol {
                 DAILY = TASKTYPE_DAILY,
                 IDX_TASK_TYPE_DAILY = TASKTYPE_DAILY,
                 IDX_TASK_TYPE_MAIN = TASKTYPE_MAINLINE,
+                ftWeekMission = 4,
     }
 
     public enum FestivalChestErrCode {

@@ -5,17 +5,17 @@ namespace protocol
 	public class LmGradeAwardCfg : tsf4g_csharp_interface, IPackable, IUnpackable
 	{
 		public int iAwardsCount;
-		public LmGodAwardCfgItem[] astAwards;
+		public LmGradAwardCfgItem[] astAwards;
 
 		public static readonly uint BASEVERSION = 1;
 		public static readonly uint CURRVERSION = 1;
 
 		public LmGradeAwardCfg()
 		{
-			astAwards = new LmGodAwardCfgItem[32];
+			astAwards = new LmGradAwardCfgItem[32];
 			for (int i = 0; i < 32; i++)
 			{
-				astAwards[i] = new LmGodAwardCfgItem();
+				astAwards[i] = new LmGradAwardCfgItem();
 			}
 		}
 
@@ -117,12 +117,12 @@ namespace protocol
 			{
 				return TdrError.ErrorType.TDR_ERR_REFER_SURPASS_COUNT;
 			}
-			this.astAwards = new LmGodAwardCfgItem[(int)this.iAwardsCount];
+			this.astAwards = new LmGradAwardCfgItem[(int)this.iAwardsCount];
 			for (int i = 0; i < (int)this.iAwardsCount; i++)
 			{
 				if (this.astAwards[i] == null)
 				{
-					this.astAwards[i] = new LmGodAwardCfgItem();
+					this.astAwards[i] = new LmGradAwardCfgItem();
 				}
 				tdr_error = this.astAwards[i].unpack(ref srcBuf, cutVer);
 				if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)

@@ -155,6 +155,10 @@ namespace protocol
         SubType_Normal = MATCH_SUB_TYPE_NORMAL,
         TYPE_KOF_RECOMMEND = MATCH_SUB_TYPE_LANSQUENET_KOF,
         TYPE_KOF_RECOMMEND_SELECT_LANS = MATCH_SUB_TYPE_SELECT_LANS_PK,
+        MatchSubType_New_Pvp_Big_Head = MATCH_SUB_TYPE_BIGHEAD,
+        MatchSubType_New_Pvp_Get_Res = MATCH_SUB_TYPE_RESOURCE_POINT,
+        MatchSubType_New_Pvp_King_Of_Fighters = MATCH_SUB_TYPE_LANSQUENET_KOF,
+        MatchSubType_New_Pvp_King_Of_Fighters_4v4 = 52,
     }
     public enum PVPPlayerState
     {

@@ -7,11 +7,19 @@ namespace protocol
 	/// </summary>
 	public class RandTaskSet : tsf4g_csharp_interface, IPackable, IUnpackable
 	{
+		public byte bTaskNum;
+		public OneTask[] astTaskList;
+
 		public static readonly uint BASEVERSION = 1;
 		public static readonly uint CURRVERSION = 1;
 
 		public RandTaskSet()
 		{
+			astTaskList = new OneTask[32];
+			for (int i = 0; i < 32; i++)
+			{
+				astTaskList[i] = new OneTask();
+			}
 		}
 
 		public TdrError.ErrorType construct()
@@ -47,6 +55,31 @@ namespace protocol
 			{
 				return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
 			}
+			tdr_error = destBuf.writeUInt8(this.bTaskNum);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+			{
+				return tdr_error;
+			}
+			if ((long)this.bTaskNum < 0)
+			{
+				return TdrError.ErrorType.TDR_ERR_MINUS_REFER_VALUE;
+			}
+			if ((long)this.bTaskNum > 32)
+			{
+				return TdrError.ErrorType.TDR_ERR_REFER_SURPASS_COUNT;
+			}
+			if (this.astTaskList.Length < (int)this.bTaskNum)
+			{
+				return TdrError.ErrorType.TDR_ERR_VAR_ARRAY_CONFLICT;
+			}
+			for (int i = 0; i < (int)this.bTaskNum; i++)
+			{
+				tdr_error = this.astTaskList[i].pack(ref destBuf, cutVer);
+				if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+				{
+					return tdr_error;
+				}
+			}
 			return tdr_error;
 		}
 
@@ -73,6 +106,32 @@ namespace protocol
 			if (BASEVERSION > cutVer)
 			{
 				return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
+			}
+			tdr_error = srcBuf.readUInt8(ref this.bTaskNum);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+			{
+				return tdr_error;
+			}
+			if ((long)this.bTaskNum < 0)
+			{
+				return TdrError.ErrorType.TDR_ERR_MINUS_REFER_VALUE;
+			}
+			if ((long)this.bTaskNum > 32)
+			{
+				return TdrError.ErrorType.TDR_ERR_REFER_SURPASS_COUNT;
+			}
+			this.astTaskList = new OneTask[(int)this.bTaskNum];
+			for (int i = 0; i < (int)this.bTaskNum; i++)
+			{
+				if (this.astTaskList[i] == null)
+				{
+					this.astTaskList[i] = new OneTask();
+				}
+				tdr_error = this.astTaskList[i].unpack(ref srcBuf, cutVer);
+				if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+				{
+					return tdr_error;
+				}
 			}
 			return tdr_error;
 		}

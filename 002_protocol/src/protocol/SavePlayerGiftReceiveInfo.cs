@@ -6,6 +6,8 @@ namespace protocol
 	{
 		public int iAwardCount;
 		public SavePlayerAwardInfo[] astAwards;
+		public sbyte chIsReceive;
+		public int iSuccessNum;
 
 		public static readonly uint BASEVERSION = 1;
 		public static readonly uint CURRVERSION = 1;
@@ -77,6 +79,16 @@ namespace protocol
 					return tdr_error;
 				}
 			}
+			tdr_error = destBuf.writeInt8(this.chIsReceive);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+			{
+				return tdr_error;
+			}
+			tdr_error = destBuf.writeInt32(this.iSuccessNum);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+			{
+				return tdr_error;
+			}
 			return tdr_error;
 		}
 
@@ -129,6 +141,16 @@ namespace protocol
 				{
 					return tdr_error;
 				}
+			}
+			tdr_error = srcBuf.readInt8(ref this.chIsReceive);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+			{
+				return tdr_error;
+			}
+			tdr_error = srcBuf.readInt32(ref this.iSuccessNum);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+			{
+				return tdr_error;
 			}
 			return tdr_error;
 		}

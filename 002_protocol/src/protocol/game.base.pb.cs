@@ -244,6 +244,8 @@ namespace protocol {
     whole_1v1 = RoomType_1V1,
     whole_2v2 = RoomType_2V2,
     whole_4v4 = RoomType_4V4,
+    RoomType_Laser = 58,
+    RoomType_Normal = 59,
   }
 
   /// <summary>
