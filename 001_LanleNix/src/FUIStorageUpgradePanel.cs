@@ -14,6 +14,8 @@ public class FUIStorageUpgradePanel : MonoBehaviour
     public UILabel LabelSelectCount;
     public UILabel LabelSelectExpCount;
     public UILabel LabelCanUpLevel;
+    /// <summary>The tab that lists the experience items instead of the weapons.</summary>
+    public UIToggle ConsumeType;
 
     public void ShowPanel()
     {
@@ -24,6 +26,20 @@ public class FUIStorageUpgradePanel : MonoBehaviour
     public void HidePanel()
     {
         gameObject.SetActive(false);
+    }
+
+    /// <summary>Has the selection panel list the experience items.</summary>
+    public void OnConsumeToggleClick()
+    {
+        FUIStorageSelectPanel selectPanel = GetComponentInParent<FUIStorageSelectPanel>();
+        if (selectPanel == null && FFrontEndHUD.Instance != null)
+        {
+            selectPanel = FFrontEndHUD.Instance.uiStorageSelectPane;
+        }
+        if (selectPanel != null)
+        {
+            selectPanel.SetPanelSlotListType(true);
+        }
     }
 
     /// <summary>

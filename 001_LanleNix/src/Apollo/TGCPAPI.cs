@@ -217,7 +217,7 @@ namespace Apollo
             _sendCount += FRAME_HEAD_SIZE + length;
 
             int ret = WritePending();
-            if (ret == (int)TGCP_ERROR.TGCP_SUCCESS && _sendCount > 0 && timeout > 0 && _socket.Poll(timeout * 1000, SelectMode.SelectWrite))
+            if (ret == (int)TGCP_ERROR.TGCP_SUCCESS && _sendCount > 0 && timeout > 0 && _socket.Poll(timeout * 1000, System.Net.Sockets.SelectMode.SelectWrite))
             {
                 ret = WritePending();
             }
@@ -261,7 +261,7 @@ namespace Apollo
                 return Fail(TGCP_ERROR.TGCP_ERR_NOT_CONNECTED, "receive while not connected");
             }
             int frame = FrameLength();
-            if (frame < 0 && timeout > 0 && !_peerClosed && _socket.Poll(timeout * 1000, SelectMode.SelectRead))
+            if (frame < 0 && timeout > 0 && !_peerClosed && _socket.Poll(timeout * 1000, System.Net.Sockets.SelectMode.SelectRead))
             {
                 int ret = Pump();
                 if (ret != (int)TGCP_ERROR.TGCP_SUCCESS)
