@@ -250,14 +250,14 @@ public class FFEShopState : FFEStateBase {
         // Random bag types only hand the item to the bag award view without showing it; every
         // other bag type is shown at once with the bought count.
         switch (info.cfg.chGiftPackageType) {
-            case (byte)FShopItemInfo.EPropBagType.Lottery:       // 抽稀有卡片.
-            case (byte)FShopItemInfo.EPropBagType.DailyBox:
-            case (byte)FShopItemInfo.EPropBagType.WeekyBox:
-            case (byte)FShopItemInfo.EPropBagType.WeekyXBox:
-            case (byte)FShopItemInfo.EPropBagType.MonthBox:
-            case (byte)FShopItemInfo.EPropBagType.PVPRankBox:
-            case (byte)FShopItemInfo.EPropBagType.CrusadeTaskBox:
-            case (byte)FShopItemInfo.EPropBagType.CrusadeRankBox:
+            case (sbyte)FShopItemInfo.EPropBagType.Lottery:       // 抽稀有卡片.
+            case (sbyte)FShopItemInfo.EPropBagType.DailyBox:
+            case (sbyte)FShopItemInfo.EPropBagType.WeekyBox:
+            case (sbyte)FShopItemInfo.EPropBagType.WeekyXBox:
+            case (sbyte)FShopItemInfo.EPropBagType.MonthBox:
+            case (sbyte)FShopItemInfo.EPropBagType.PVPRankBox:
+            case (sbyte)FShopItemInfo.EPropBagType.CrusadeTaskBox:
+            case (sbyte)FShopItemInfo.EPropBagType.CrusadeRankBox:
                 //波谱里复用这个处理
                 FFrontEndHUD.Instance.RdmBagAward.SetShopItemInfo(info);
                 break;

@@ -2733,7 +2733,7 @@ public class FFriendSysManager : MonoBehaviour
     public void HandleInviteInfoReq()
     {
         CSGiftInvitationGameReq req = new CSGiftInvitationGameReq();
-        req.chOperation = (byte)GiftInvitationOpType.InvitationOpType_GetInvitationInfo;
+        req.chOperation = (sbyte)GiftInvitationOpType.InvitationOpType_GetInvitationInfo;
         req.stDataReq.stGetInvitationInfoReq = new CSGiftInvitationGetInvitationInfoReq();
         FNetMsgManager.Instance.SendMsgToServer((UInt16)691, req, null, false, false, false);
     }
@@ -2765,7 +2765,7 @@ public class FFriendSysManager : MonoBehaviour
         }
 
         CSGiftInvitationGameReq req = new CSGiftInvitationGameReq();
-        req.chOperation = (byte)GiftInvitationOpType.InvitationOpType_AcceptInvitation;
+        req.chOperation = (sbyte)GiftInvitationOpType.InvitationOpType_AcceptInvitation;
         req.stDataReq.stAcceptInvitationReq = new CSGiftInvitationAcceptInvitationReq();
         req.stDataReq.stAcceptInvitationReq.ullInvitationCode = code;
         FNetMsgManager.Instance.SendMsgToServer((UInt16)691, req, null, false, false, false);
@@ -2779,7 +2779,7 @@ public class FFriendSysManager : MonoBehaviour
     public void HandleInvitePlayerAwardReq(int levelId, ulong inviteeId)
     {
         CSGiftInvitationGameReq req = new CSGiftInvitationGameReq();
-        req.chOperation = (byte)GiftInvitationOpType.InvitationOpType_ReceiveGift;
+        req.chOperation = (sbyte)GiftInvitationOpType.InvitationOpType_ReceiveGift;
         req.stDataReq.stReceiveGiftReq = new CSGiftInvitationReceiveGiftReq();
         req.stDataReq.stReceiveGiftReq.iLevel = levelId;
         req.stDataReq.stReceiveGiftReq.ullInviteeId = inviteeId;
@@ -2906,7 +2906,7 @@ public class FFriendSysManager : MonoBehaviour
     public void HandleSetSendMsgFriendTimeReq(ulong roleId)
     {
         CSGiftInvitationGameReq req = new CSGiftInvitationGameReq();
-        req.chOperation = (byte)GiftInvitationOpType.InvitationOpType_Set_Invitation_Time;
+        req.chOperation = (sbyte)GiftInvitationOpType.InvitationOpType_Set_Invitation_Time;
         req.stDataReq.stSetInvitationTimeReq = new CSGiftInvitationSetInvitationTimeReq();
         req.stDataReq.stSetInvitationTimeReq.ullRoleID = roleId;
         FNetMsgManager.Instance.SendMsgToServer((UInt16)691, req, null);

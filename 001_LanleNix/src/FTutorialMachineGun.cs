@@ -852,7 +852,7 @@ public class FTutorialMachineGun : FTutorialPhase
         }
     }
 
-    public override void OnUnitSpawn(GameObject sender, System.EventArgs e)
+    public override void OnUnitSpawn(GameObject sender, EventArgs e)
     {
         UnitSpawnEventArgs eventargs = e as UnitSpawnEventArgs;
         // The target is recorded for every spawn, whatever the phase, so the screen arrows always
@@ -981,7 +981,7 @@ public class FTutorialMachineGun : FTutorialPhase
         }
     }
 
-    public override void OnUnitDead(GameObject sender, System.EventArgs e)
+    public override void OnUnitDead(GameObject sender, EventArgs e)
     {
         ++mTargetDiedCount;
         mTargetObject = null;

@@ -127,7 +127,7 @@ public class FTutorialPVE : FTutorialPhase
         //生成助手
         if (mAssisterDialog)
         {
-            mAssisterDialog.ShowDialog((uint)TutorialTipsID.ID_TipsStart, OnDialogClickContinue, null);
+            mAssisterDialog.ShowDialog((int)TutorialTipsID.ID_TipsStart, OnDialogClickContinue, null);
         }
 
         //被锁定
@@ -154,7 +154,7 @@ public class FTutorialPVE : FTutorialPhase
         //生成助手
         if (mAssisterDialog)
         {
-            mAssisterDialog.ShowDialog((uint)TutorialTipsID.ID_TipsInnerStart, OnInnerDialogClickContinue, null);
+            mAssisterDialog.ShowDialog((int)TutorialTipsID.ID_TipsInnerStart, OnInnerDialogClickContinue, null);
         }        
         
         mCurrentPhase = PVEUsagePhase.PHASE_InnerTipsStart;
@@ -175,7 +175,7 @@ public class FTutorialPVE : FTutorialPhase
         FFEStateBase curState = FFEStateManager.Instance.GetCurrentState();
         if (curState != null && (curState is FFEMainPageState) == false)
         {
-            FFEStateManager.Instance.ReplaceState<FFEMainPageState>(FFEMainPageState.EShowType.MainMenu);
+            FFEStateManager.Instance.ReplaceState(typeof(FFEMainPageState), FFEMainPageState.EShowType.MainMenu);
             Tutorial_PlayUnLockAction();
             // The 1.7 s delay matches the 1.7 s lifetime of the unlock effect, so the finger
             // appears after the explosion is gone.
@@ -204,7 +204,7 @@ public class FTutorialPVE : FTutorialPhase
         FFEStateBase curState = FFEStateManager.Instance.GetCurrentState();
         if (curState != null && (curState is FPVETeamEntrancePanelState) == false)
         {
-            FFEStateManager.Instance.ReplaceState<FPVETeamEntrancePanelState>();
+            FFEStateManager.Instance.ReplaceState(typeof(FPVETeamEntrancePanelState));
             // When the state has to be replaced, the wait is longer than the 0.4 s used when the
             // entrance panel is already showing, so the panel can build its list first.
             TimeOutFunction(1.7f, Tutorial_LevelToPrefight, true);
@@ -254,7 +254,7 @@ public class FTutorialPVE : FTutorialPhase
         {
             return;
         }
-        GameObject go = Instantiate(lockExplosionPrefab) as GameObject;
+        GameObject go = Object.Instantiate(lockExplosionPrefab) as GameObject;
         if (go != null)
         {
             go.transform.parent = mFrontEndHUD.mainPagePanel.ButtonTeamChlg.transform;
@@ -263,7 +263,7 @@ public class FTutorialPVE : FTutorialPhase
             go.transform.localScale = Vector3.one;
             // The effect removes itself after 1.7 s. Keep this in step with the delay before
             // Tutorial_EnterPVE.
-            Destroy(go, 1.7f);
+            Object.Destroy(go, 1.7f);
         }
     }
     private void Tutorial_ResetMainPageButton()
@@ -368,7 +368,7 @@ public class FTutorialPVE : FTutorialPhase
         if (mUIPaopaoTips)
         {
             Vector3 targetPos = firstTrans.transform.localPosition;        
-            mUIPaopaoTips.ShowPaopao((uint)TutorialTipsID.ID_TipsMAP, FUITutorialPaopao.Pivot.TopLeft, new Vector3(targetPos.x - 50, targetPos.y - 100, 0));
+            mUIPaopaoTips.ShowPaopao((int)TutorialTipsID.ID_TipsMAP, FUITutorialPaopao.Pivot.TopLeft, new Vector3(targetPos.x - 50, targetPos.y - 100, 0));
         }
         if (mUIFingerClick)
         {
@@ -414,7 +414,7 @@ public class FTutorialPVE : FTutorialPhase
         if (mUIPaopaoTips)
         {
             Vector3 targetPos = mFrontEndHUD.PVETeamEntrancePanel.nowHardObject.transform.localPosition;
-            mUIPaopaoTips.ShowPaopao((uint)TutorialTipsID.ID_TipsChooseLv, FUITutorialPaopao.Pivot.BottomLeft, new Vector3(targetPos.x, targetPos.y + 50, 0));
+            mUIPaopaoTips.ShowPaopao((int)TutorialTipsID.ID_TipsChooseLv, FUITutorialPaopao.Pivot.BottomLeft, new Vector3(targetPos.x, targetPos.y + 50, 0));
         }
         if (mUIFingerClick)
         {
@@ -476,7 +476,7 @@ public class FTutorialPVE : FTutorialPhase
         if (mUIPaopaoTips)
         {
             Vector3 targetPos = mFrontEndHUD.PVETeamEntrancePanel.btnMatch.transform.localPosition;
-            mUIPaopaoTips.ShowPaopao((uint)TutorialTipsID.ID_TipsChooseMatch, FUITutorialPaopao.Pivot.BottomRight, new Vector3(targetPos.x + 30, targetPos.y + 50, 0));
+            mUIPaopaoTips.ShowPaopao((int)TutorialTipsID.ID_TipsChooseMatch, FUITutorialPaopao.Pivot.BottomRight, new Vector3(targetPos.x + 30, targetPos.y + 50, 0));
         }
         if (mUIFingerClick)
         {
@@ -521,7 +521,7 @@ public class FTutorialPVE : FTutorialPhase
         if (mUIPaopaoTips)
         {
             Vector3 targetPos = mFrontEndHUD.fightPrepare.reLiveBiOneGo.transform.localPosition;
-            mUIPaopaoTips.ShowPaopao((uint)TutorialTipsID.ID_TipsChooseNum, FUITutorialPaopao.Pivot.TopRight, new Vector3(targetPos.x, targetPos.y - 60, 0));
+            mUIPaopaoTips.ShowPaopao((int)TutorialTipsID.ID_TipsChooseNum, FUITutorialPaopao.Pivot.TopRight, new Vector3(targetPos.x, targetPos.y - 60, 0));
         }
         if (mUIFingerClick)
         {
@@ -563,7 +563,7 @@ public class FTutorialPVE : FTutorialPhase
         if (mUIPaopaoTips)
         {
             Vector3 targetPos = mFrontEndHUD.fightPrepare.reLiveBiBuyBtn.transform.localPosition;
-            mUIPaopaoTips.ShowPaopao((uint)TutorialTipsID.ID_TipsBuyReLive, FUITutorialPaopao.Pivot.TopRight, new Vector3(targetPos.x, targetPos.y - 70, 0));
+            mUIPaopaoTips.ShowPaopao((int)TutorialTipsID.ID_TipsBuyReLive, FUITutorialPaopao.Pivot.TopRight, new Vector3(targetPos.x, targetPos.y - 70, 0));
         }
         if (mUIFingerClick)
         {
@@ -596,7 +596,7 @@ public class FTutorialPVE : FTutorialPhase
         // overlays are cleared and the tutorial ends straight away without waiting for the
         // player's click.
         mFrontEndHUD.fightPrepare.ShowPVETutorialFingerTips();
-        mFrontEndHUD.fightPrepare.CreatePaopaoTips(this, (uint)TutorialTipsID.ID_TipsBeginMatch);
+        mFrontEndHUD.fightPrepare.CreatePaopaoTips(this, (int)TutorialTipsID.ID_TipsBeginMatch);
 
         ResetUIPanelWidget();
         if (mMaskPanel)

@@ -510,7 +510,7 @@ public class FTutorialPhase : ILevelEventListener, IEventListener
     }
 
     // 创建UI动画点击效果
-    protected void CreateUIFingerClick(GameObject parent)
+    protected void CreateUIFingerClick(GameObject parent = null)
     {
         if (mUIFingerClick != null)
         {

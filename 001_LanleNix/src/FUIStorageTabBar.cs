@@ -15,7 +15,7 @@ public class FUIStorageTabBar : MonoBehaviour
     public delegate void TabChange(int index);
 
     /// <summary>The tabs in order; each carries a UIToggle and may carry a UILabel title.</summary>
-    public GameObject[] ToggleTabs = new GameObject[0];
+    public Transform[] ToggleTabs = new Transform[0];
 
     public TabChange onTabChange;
 
@@ -66,7 +66,7 @@ public class FUIStorageTabBar : MonoBehaviour
                 continue;
             }
             bool shown = titleIds != null && i < titleIds.Length;
-            ToggleTabs[i].SetActive(shown);
+            ToggleTabs[i].gameObject.SetActive(shown);
             if (!shown)
             {
                 continue;
@@ -122,7 +122,7 @@ public class FUIStorageTabBar : MonoBehaviour
         }
         for (int i = 0; i < ToggleTabs.Length; ++i)
         {
-            if (ToggleTabs[i] != null && ToggleTabs[i] == toggle.gameObject)
+            if (ToggleTabs[i] != null && ToggleTabs[i] == toggle.transform)
             {
                 onTabChange(i);
                 return;

@@ -298,7 +298,7 @@ public class FUIYearActOnePanel : MonoBehaviour, IEventListener
                 else
                 {
                     // Without the effect objects the request goes out at once.
-                    FYearFestivalMgr.Instance.HandleGetYearWishReq(WFActivityType.WF_ANNIVERSARY_ONE, (uint)i + 1);
+                    FYearFestivalMgr.Instance.HandleGetYearWishReq((int)WFActivityType.WF_ANNIVERSARY_ONE, i + 1);
                 }
                 break;
             }
@@ -307,7 +307,7 @@ public class FUIYearActOnePanel : MonoBehaviour, IEventListener
 
     public void WishDelay()
     {
-        FYearFestivalMgr.Instance.HandleGetYearWishReq(WFActivityType.WF_ANNIVERSARY_ONE, (uint)wishID);
+        FYearFestivalMgr.Instance.HandleGetYearWishReq((int)WFActivityType.WF_ANNIVERSARY_ONE, (int)wishID);
     }
 
     public void StopEffectDelay()
