@@ -31,7 +31,7 @@ public class FActivePanel : MonoBehaviour
 
     #region 数据接口
     bool _hasData;
-    public void ShowPanel(bool isNotice)
+    public void ShowPanel(bool isNotice = false)
     {
         gameObject.SetActive(true);
         if (isNotice)

@@ -204,7 +204,7 @@ public class FCompetitionMgr : MonoBehaviour
     /// <summary>
     /// 请求大乱斗报名接口
     /// </summary>
-    public void HandleApplyCompetitionReq(string phoneNum, string AuthCode)
+    public void HandleApplyCompetitionReq(string phoneNum = null, string AuthCode = null)
     {
         CSLmOpReq req = new CSLmOpReq();
         req.chOp = (sbyte)LmPlayType.LM_REQ_APPLY;

@@ -88,7 +88,7 @@ public class FFEChallengeState : FFEStateBase
     void HandleChlgEnterReq()
     {
         CSChlgReq req = new CSChlgReq();
-        req.chOp = (byte)EChallengeOptType.ChlgRead;
+        req.chOp = (sbyte)EChallengeOptType.ChlgRead;
 
         // Unregistering first keeps a repeated entry from leaving the same handler registered
         // twice.
@@ -190,7 +190,7 @@ public class FFEChallengeState : FFEStateBase
     void HandleChlgLevelListReq()
     {
         CSChlgReq req = new CSChlgReq();
-        req.chOp = (byte)EChallengeOptType.LevelRead;
+        req.chOp = (sbyte)EChallengeOptType.LevelRead;
 
         // This uses the same message ID as the state reply, so only one of the two handlers is
         // registered at a time.

@@ -243,7 +243,7 @@ public class FFrontEndUILoader : MonoBehaviour
     /// Destroys ui only if it is in the queue. Assets are unloaded whenever unloading is forced or
     /// the device reports low memory, even if ui was not found.
     /// </summary>
-    public void OnUnloadUI(GameObject ui, bool forceUnload)
+    public void OnUnloadUI(GameObject ui, bool forceUnload = false)
     {
         for (LinkedListNode<LoadedUI> ptr = loadedUIList.Last; ptr != null; ptr = ptr.Previous)
         {

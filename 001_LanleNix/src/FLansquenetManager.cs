@@ -1160,7 +1160,7 @@ public class FLansquenetManager : MonoBehaviour, IEventListener
     /// <summary>
     /// 编辑队伍时候请求，只有改变队伍信息的时候才请求，战斗前发已更改的补员
     /// </summary>
-    public void HandleLansSubSchemeReq(int optype, int index, int lansID, int WeaponId)
+    public void HandleLansSubSchemeReq(int optype, int index, int lansID, int WeaponId = 0)
     {
         CSLansOptSchemeChangeReq req = new CSLansOptSchemeChangeReq();
         if (req == null)

@@ -1003,7 +1003,7 @@ public class FRechargeMgr : MonoBehaviour
     /// calling the SDK. The SDK result comes back through GHanlePaymentResult. The popup is shown
     /// with a duration of 0.
     /// </summary>
-    public void HandleBuyDiamondReqCalsaria(string productID, int diaNnum, float price = 0)
+    public void HandleBuyDiamondReqCalsaria(string productID, int diaNnum = 0, float price = 0)
     {
         curRechargeType = 3;
         curPayGemNum = diaNnum;

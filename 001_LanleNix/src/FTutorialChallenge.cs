@@ -494,7 +494,7 @@ public class FTutorialChallenge : FTutorialPhase
         }
         // The effect is attached under the challenge button with an identity local transform so it
         // follows the button, and it destroys itself after 1.7 s.
-        GameObject go = Instantiate(prf) as GameObject;
+        GameObject go = UnityEngine.Object.Instantiate(prf) as GameObject;
         if (go != null)
         {
             go.transform.parent = mFrontEndHUD.mainPagePanel.ButtonChlg.transform;
@@ -502,7 +502,7 @@ public class FTutorialChallenge : FTutorialPhase
             go.transform.localRotation = Quaternion.identity;
             go.transform.localScale = Vector3.one;
 
-            Destroy(go, 1.7f);
+            UnityEngine.Object.Destroy(go, 1.7f);
         }
     }
     /// <summary>

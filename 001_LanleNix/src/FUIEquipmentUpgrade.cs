@@ -970,7 +970,7 @@ public class FUIEquipmentUpgrade : MonoBehaviour
 
             if (NeedGold)
             {
-                tdrStruct.ResEquipmentConsume localEquipConsume = consumeTypeTable.FindRecord(nowEquipmentLevel);
+                localEquipConsume = consumeTypeTable.FindRecord(nowEquipmentLevel);
 
                 if (localEquipConsume != null)
                 {

@@ -117,7 +117,7 @@ public class FUIPopMaterial : MonoBehaviour
         this.gameObject.SetActive(false);
     }
 
-    public void ShowUIPopMaterail(int resID, DROPCARD_CALLBACK callFun)
+    public void ShowUIPopMaterail(int resID, DROPCARD_CALLBACK callFun = null)
     {
         // While the fight preparation state exists the popup is kept hidden and the request is
         // dropped, with targetResID left unchanged.

@@ -68,7 +68,7 @@ public class FUITutorialVoiceOuter : FTutorialPhase {
 
     void ShowTipsPanel() {
         // Prefab name comes from default values; a failed load ends the step.
-        GameObject prefab = Instantiate(Resources.Load(FDefaultValues.Instance.GetString("UITutorialDialogPanel"))) as GameObject;
+        GameObject prefab = Object.Instantiate(Resources.Load(FDefaultValues.Instance.GetString("UITutorialDialogPanel"))) as GameObject;
         if (null == prefab) {
             Tutorial_ErrorClose();
             return;
