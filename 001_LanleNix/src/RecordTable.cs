@@ -1,7 +1,6 @@
 using tdrStruct;
 using System.Collections;
 using System.Collections.Generic;
-using UnityEngine;
 
 /// <summary>
 /// One data table: the records of a table file in file order, each found by its key.
@@ -11,7 +10,7 @@ using UnityEngine;
 /// version at 8 (0: the record's current version). A record's key is the first keySize bytes
 /// of the record, a little-endian signed integer.
 /// </summary>
-public class RecordTable<T> where T : tsf4g_csharp_interface, new()
+public partial class RecordTable<T> where T : tsf4g_csharp_interface, new()
 {
     public string Name { get { return name; } }
     private string name;
@@ -21,24 +20,6 @@ public class RecordTable<T> where T : tsf4g_csharp_interface, new()
     public RecordTable(string name)
     {
         this.name = name;
-    }
-
-    /// <summary>
-    /// Logs and returns null when the resource is missing; a loaded table is named after its
-    /// resource file.
-    /// </summary>
-    public static RecordTable<K> LoadTable<K>(string resourceFileName, int keySize) where K : tsf4g_csharp_interface, new()
-    {
-        TextAsset bin = FResourceMgr.Instance.LoadXmlBin(resourceFileName);
-        if (bin != null)
-        {
-            byte[] bytes = bin.bytes;
-            RecordTable<K> table = new RecordTable<K>(resourceFileName);
-            table.LoadTdrBin(ref bytes, keySize);
-            return table;
-        }
-        FDebug.LogError("TableData.LoadTable: load table error. table name=" + resourceFileName);
-        return null;
     }
 
     /// <summary>

@@ -1,6 +1,7 @@
 using tdrStruct;
 using tsf4g_tdr_csharp;
 using System;
+using UnityEngine;
 
 /// <summary>
 /// Reads the records of a table file (the layout RecordTable describes) through each record's
@@ -14,7 +15,7 @@ public static class TdrBin
     {
         if (bytes == null || bytes.Length < HEAD_SIZE || keySize < 1 || keySize > 8)
         {
-            FDebug.LogError("TableData.LoadTdrBin: bad table. table name=" + tableName);
+            Debug.LogError("TableData.LoadTdrBin: bad table. table name=" + tableName);
             return false;
         }
 
@@ -28,7 +29,7 @@ public static class TdrBin
         {
             if (offset + keySize > bytes.Length || buf.setposition(offset) != TdrError.ErrorType.TDR_NO_ERROR)
             {
-                FDebug.LogError("TableData.LoadTdrBin: table is short. table name=" + tableName + " record=" + i);
+                Debug.LogError("TableData.LoadTdrBin: table is short. table name=" + tableName + " record=" + i);
                 return false;
             }
 
@@ -45,7 +46,7 @@ public static class TdrBin
             TdrError.ErrorType ret = record.load(ref buf, cutVer);
             if (ret != TdrError.ErrorType.TDR_NO_ERROR)
             {
-                FDebug.LogError("TableData.LoadTdrBin: load record error " + ret + ". table name=" + tableName + " record=" + i);
+                Debug.LogError("TableData.LoadTdrBin: load record error " + ret + ". table name=" + tableName + " record=" + i);
                 return false;
             }
             onRecord((ulong)key, record);
