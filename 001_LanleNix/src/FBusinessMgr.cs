@@ -108,6 +108,12 @@ public class FBusinessMgr : MonoBehaviour
     }
 
     /// <summary>The goods of a shop type on the shelf, in the shop's order.</summary>
+    /// <summary>The goods a sell source offers: its value is the shop type (BUY_GOLD: the gold shop).</summary>
+    public List<FShopItemInfo> GetShopItemList(FSellSourceType source)
+    {
+        return GetShopItemList((int)source);
+    }
+
     public List<FShopItemInfo> GetShopItemList(int shopType)
     {
         List<FShopItemInfo> list = new List<FShopItemInfo>();
@@ -220,14 +226,14 @@ public class FBusinessMgr : MonoBehaviour
         return (status == 1) ? name + "_Less" : name;
     }
 
-    public void AddShopTipsAD(int type, ShopTipsCfg tips)
+    public void AddShopTipsAD(BuyType type, ShopTipsCfg tips)
     {
-        shopTipsAD[type] = tips;
+        shopTipsAD[(int)type] = tips;
     }
 
-    public void RemoveShopTipsAD(int type)
+    public void RemoveShopTipsAD(BuyType type)
     {
-        shopTipsAD.Remove(type);
+        shopTipsAD.Remove((int)type);
     }
 
     /// <summary>Asks for the operations config every ten minutes while in the front end (goods come and go with it).</summary>

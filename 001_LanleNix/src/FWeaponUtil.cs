@@ -190,7 +190,7 @@ public class FWeaponUtil
     }
 
     /// <summary>A weapon as the table makes it: of a level, a quality (0: the table's), parts at 0.</summary>
-    public WeaponDetail_TssSdt GetWeaponLevelDetail(int weaponResID, int level, int quality, bool full)
+    public WeaponDetail_TssSdt GetWeaponLevelDetail(int weaponResID, int level, int quality = 0, bool full = false)
     {
         ResWeaponType res = FTableMgr.Instance.weaponTypeTable.FindRecord(weaponResID);
         if (res == null)
@@ -578,7 +578,7 @@ public class FWeaponUtil
         return value;
     }
 
-    public float GetWeaponAttrValue(WeaponDetail_TssSdt detail, int attr, out ValueType valueType, bool withQuality)
+    public float GetWeaponAttrValue(WeaponDetail_TssSdt detail, int attr, out ValueType valueType, bool withQuality = true)
     {
         if (detail == null)
         {
@@ -603,7 +603,7 @@ public class FWeaponUtil
     }
 
     /// <summary>The attribute after raising the weapon to a quality and level.</summary>
-    public float GetWeaponUpValue(WeaponDetail_TssSdt detail, byte quality, short level, int attr, out ValueType valueType)
+    public float GetWeaponUpValue(WeaponDetail_TssSdt detail, int quality, int level, int attr, out ValueType valueType)
     {
         return AttrValue(detail, quality, level, attr, true, out valueType);
     }
@@ -695,7 +695,7 @@ public class FWeaponUtil
     /// The quality's initial power plus its power per level above 1 and per part level, scaled by
     /// the weapon's power factor; withExpire counts an expired lease weapon as 0.
     /// </summary>
-    public int GetWeaponBattlePower(WeaponDetail_TssSdt detail, bool withExpire)
+    public int GetWeaponBattlePower(WeaponDetail_TssSdt detail, bool withExpire = false)
     {
         if (detail == null)
         {
@@ -726,6 +726,42 @@ public class FWeaponUtil
             power *= res.fBattlePowerCoff;
         }
         return Mathf.FloorToInt(power);
+    }
+
+    /// <summary>
+    /// The power the weapon would have at another level or quality (0: its own), or with one part
+    /// (widgetID, from 1; 0: none) a level higher: the previews of the upgrade screens.
+    /// </summary>
+    public int GetWeaponBattlePower(WeaponDetail_TssSdt detail, int level, int quality, int widgetID)
+    {
+        if (detail == null)
+        {
+            return 0;
+        }
+        short oldLevel = detail.nLevel;
+        byte oldQuality = detail.bQuality;
+        bool part = widgetID >= 1 && widgetID <= detail.Part.Length;
+        ushort oldPart = part ? detail.Part[widgetID - 1] : (ushort)0;
+        if (level > 0)
+        {
+            detail.nLevel = (short)level;
+        }
+        if (quality > 0)
+        {
+            detail.bQuality = (byte)quality;
+        }
+        if (part)
+        {
+            detail.Part[widgetID - 1] = (ushort)(oldPart + 1);
+        }
+        int power = GetWeaponBattlePower(detail, false);
+        detail.nLevel = oldLevel;
+        detail.bQuality = oldQuality;
+        if (part)
+        {
+            detail.Part[widgetID - 1] = oldPart;
+        }
+        return power;
     }
 
     public int GetWeaponLimitBattlePower(WeaponDetail_TssSdt detail)

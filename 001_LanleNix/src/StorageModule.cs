@@ -1174,7 +1174,7 @@ public class StorageModule
     }
 
     /// <summary>The star of a quality tier; gray for a step not reached.</summary>
-    public string GetQualityFlagImg(int flag, bool gray)
+    public string GetQualityFlagImg(int flag, bool gray = false)
     {
         string img = qualityFlagImg[ColorIndex(flag)];
         return gray ? img + "_Gray" : img;
@@ -1276,7 +1276,7 @@ public class StorageModule
     }
 
     /// <summary>Carries an item in a slot; index -1 takes the first empty slot.</summary>
-    public bool AddToSkillItem(int resID, int index, ELevelType levelType)
+    public bool AddToSkillItem(int resID, int index, ELevelType levelType = ELevelType.Pass)
     {
         List<int> list = Carried(levelType);
         if (index < 0)

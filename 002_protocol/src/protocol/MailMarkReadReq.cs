@@ -3,10 +3,13 @@ using tsf4g_tdr_csharp;
 namespace protocol
 {
 	/// <summary>
-	/// The project's code reads and writes none of its fields, so it packs to nothing.
+	/// Marks one mail read: its id (iID) and the kind of mail box it is in (bMailCommType, a MailCommType).
 	/// </summary>
 	public class MailMarkReadReq : tsf4g_csharp_interface, IPackable, IUnpackable
 	{
+		public int iID;
+		public byte bMailCommType;
+
 		public static readonly uint BASEVERSION = 1;
 		public static readonly uint CURRVERSION = 1;
 
@@ -47,6 +50,16 @@ namespace protocol
 			{
 				return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
 			}
+			tdr_error = destBuf.writeInt32(this.iID);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+			{
+				return tdr_error;
+			}
+			tdr_error = destBuf.writeUInt8(this.bMailCommType);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+			{
+				return tdr_error;
+			}
 			return tdr_error;
 		}
 
@@ -73,6 +86,16 @@ namespace protocol
 			if (BASEVERSION > cutVer)
 			{
 				return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
+			}
+			tdr_error = srcBuf.readInt32(ref this.iID);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+			{
+				return tdr_error;
+			}
+			tdr_error = srcBuf.readUInt8(ref this.bMailCommType);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+			{
+				return tdr_error;
 			}
 			return tdr_error;
 		}

@@ -3,15 +3,24 @@ using tsf4g_tdr_csharp;
 namespace protocol
 {
 	/// <summary>
-	/// The project's code reads and writes none of its fields, so it packs to nothing.
+	/// A set of random tasks (the returning player's tasks, for one): bTaskNum entries of
+	/// astTaskList are used, at most 10, as in AlarmCommInfo.
 	/// </summary>
 	public class RandTaskSet : tsf4g_csharp_interface, IPackable, IUnpackable
 	{
+		public byte bTaskNum;
+		public OneTask[] astTaskList;
+
 		public static readonly uint BASEVERSION = 1;
 		public static readonly uint CURRVERSION = 1;
 
 		public RandTaskSet()
 		{
+			astTaskList = new OneTask[10];
+			for (int i = 0; i < 10; i++)
+			{
+				astTaskList[i] = new OneTask();
+			}
 		}
 
 		public TdrError.ErrorType construct()
@@ -47,6 +56,27 @@ namespace protocol
 			{
 				return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
 			}
+			tdr_error = destBuf.writeUInt8(this.bTaskNum);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+			{
+				return tdr_error;
+			}
+			if (this.bTaskNum > 10)
+			{
+				return TdrError.ErrorType.TDR_ERR_REFER_SURPASS_COUNT;
+			}
+			if (this.astTaskList.Length < (int)this.bTaskNum)
+			{
+				return TdrError.ErrorType.TDR_ERR_VAR_ARRAY_CONFLICT;
+			}
+			for (int i = 0; i < (int)this.bTaskNum; i++)
+			{
+				tdr_error = this.astTaskList[i].pack(ref destBuf, cutVer);
+				if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+				{
+					return tdr_error;
+				}
+			}
 			return tdr_error;
 		}
 
@@ -73,6 +103,31 @@ namespace protocol
 			if (BASEVERSION > cutVer)
 			{
 				return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
+			}
+			tdr_error = srcBuf.readUInt8(ref this.bTaskNum);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+			{
+				return tdr_error;
+			}
+			if (this.bTaskNum > 10)
+			{
+				return TdrError.ErrorType.TDR_ERR_REFER_SURPASS_COUNT;
+			}
+			if (this.astTaskList == null || this.astTaskList.Length < (int)this.bTaskNum)
+			{
+				this.astTaskList = new OneTask[10];
+			}
+			for (int i = 0; i < (int)this.bTaskNum; i++)
+			{
+				if (this.astTaskList[i] == null)
+				{
+					this.astTaskList[i] = new OneTask();
+				}
+				tdr_error = this.astTaskList[i].unpack(ref srcBuf, cutVer);
+				if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+				{
+					return tdr_error;
+				}
 			}
 			return tdr_error;
 		}
