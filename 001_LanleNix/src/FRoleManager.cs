@@ -3,7 +3,6 @@ using tsf4g_tdr_csharp;
 using tdrStruct;
 using protocol;
 using System;
-using Utility;
 
 public class FRoleManager : MonoBehaviour, IEventListener
 {
