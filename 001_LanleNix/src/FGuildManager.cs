@@ -7,6 +7,14 @@ using protocol;
 
 public class FGuildManager : MonoBehaviour
 {
+	/// <summary>A guild member's position (protocol GUILD_POSITION_*).</summary>
+	public enum GUILD_LEVEL
+	{
+		NORMAL = protocol.protocolMacros.GUILD_POSITION_MEMBERS,
+		ADMIN = protocol.protocolMacros.GUILD_POSITION_ADMIN,
+		LEADER = protocol.protocolMacros.GUILD_POSITION_CAPTAIN,
+	}
+
 	private const int DefaultSlogonTipsId = 50063;
 	public const int Slogon_Length_Limit = 20;
 	public const int Guild_Name_Length_Limit = 6;
@@ -2268,16 +2276,16 @@ public class FGuildManager : MonoBehaviour
 		//礼包信息为空时
 		if (data == null || data.szState == null)
 		{
-			guildLivenessGiftData.iNum = (int)Define.MAX_GUILD_LIVENESS_GIFT_CFG;
+			guildLivenessGiftData.iNum = (int)define.MAX_GUILD_LIVENESS_GIFT_CFG;
 			guildLivenessGiftData.szState = new sbyte[guildLivenessGiftData.iNum];
 			return;
 		}
 
 		// The state array is at least MAX_GUILD_LIVENESS_GIFT_CFG long. For example, with a max of
 		// 5 and 3 incoming states, the array has size 5 and positions 3 and 4 stay 0.
-		if (data.szState.Length < Define.MAX_GUILD_LIVENESS_GIFT_CFG)
+		if (data.szState.Length < define.MAX_GUILD_LIVENESS_GIFT_CFG)
 		{
-			guildLivenessGiftData.iNum = (int)Define.MAX_GUILD_LIVENESS_GIFT_CFG;
+			guildLivenessGiftData.iNum = (int)define.MAX_GUILD_LIVENESS_GIFT_CFG;
 		}
 		else
 		{
