@@ -3,12 +3,12 @@ using tsf4g_tdr_csharp;
 namespace protocol
 {
 	/// <summary>
-	/// Marks one mail read: its id (iID) and the kind of mail box it is in (bMailCommType, a MailCommType).
+	/// The project's code reads and writes none of its fields, so it packs to nothing.
 	/// </summary>
 	public class MailMarkReadReq : tsf4g_csharp_interface, IPackable, IUnpackable
 	{
-		public int iID;
 		public byte bMailCommType;
+		public int iID;
 
 		public static readonly uint BASEVERSION = 1;
 		public static readonly uint CURRVERSION = 1;
@@ -50,12 +50,12 @@ namespace protocol
 			{
 				return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
 			}
-			tdr_error = destBuf.writeInt32(this.iID);
+			tdr_error = destBuf.writeUInt8(this.bMailCommType);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;
 			}
-			tdr_error = destBuf.writeUInt8(this.bMailCommType);
+			tdr_error = destBuf.writeInt32(this.iID);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;
@@ -87,12 +87,12 @@ namespace protocol
 			{
 				return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
 			}
-			tdr_error = srcBuf.readInt32(ref this.iID);
+			tdr_error = srcBuf.readUInt8(ref this.bMailCommType);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;
 			}
-			tdr_error = srcBuf.readUInt8(ref this.bMailCommType);
+			tdr_error = srcBuf.readInt32(ref this.iID);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
 			{
 				return tdr_error;

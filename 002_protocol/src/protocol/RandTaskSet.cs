@@ -3,8 +3,7 @@ using tsf4g_tdr_csharp;
 namespace protocol
 {
 	/// <summary>
-	/// A set of random tasks (the returning player's tasks, for one): bTaskNum entries of
-	/// astTaskList are used, at most 10, as in AlarmCommInfo.
+	/// The project's code reads and writes none of its fields, so it packs to nothing.
 	/// </summary>
 	public class RandTaskSet : tsf4g_csharp_interface, IPackable, IUnpackable
 	{
@@ -16,8 +15,8 @@ namespace protocol
 
 		public RandTaskSet()
 		{
-			astTaskList = new OneTask[10];
-			for (int i = 0; i < 10; i++)
+			astTaskList = new OneTask[32];
+			for (int i = 0; i < 32; i++)
 			{
 				astTaskList[i] = new OneTask();
 			}
@@ -61,7 +60,11 @@ namespace protocol
 			{
 				return tdr_error;
 			}
-			if (this.bTaskNum > 10)
+			if ((long)this.bTaskNum < 0)
+			{
+				return TdrError.ErrorType.TDR_ERR_MINUS_REFER_VALUE;
+			}
+			if ((long)this.bTaskNum > 32)
 			{
 				return TdrError.ErrorType.TDR_ERR_REFER_SURPASS_COUNT;
 			}
@@ -109,14 +112,15 @@ namespace protocol
 			{
 				return tdr_error;
 			}
-			if (this.bTaskNum > 10)
+			if ((long)this.bTaskNum < 0)
+			{
+				return TdrError.ErrorType.TDR_ERR_MINUS_REFER_VALUE;
+			}
+			if ((long)this.bTaskNum > 32)
 			{
 				return TdrError.ErrorType.TDR_ERR_REFER_SURPASS_COUNT;
 			}
-			if (this.astTaskList == null || this.astTaskList.Length < (int)this.bTaskNum)
-			{
-				this.astTaskList = new OneTask[10];
-			}
+			this.astTaskList = new OneTask[(int)this.bTaskNum];
 			for (int i = 0; i < (int)this.bTaskNum; i++)
 			{
 				if (this.astTaskList[i] == null)
