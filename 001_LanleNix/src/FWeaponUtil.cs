@@ -1797,7 +1797,7 @@ public class FWeaponUtil
             StorageModule.Instance.DeleteWeaponInfo(gid);
         }
         selectedBatchWeapons.Clear();
-        FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)FTDEventId.STORAGE_WEAPON_DECOMPOSE_SUC, null, null);
+        FGameRoot.rootEventDispatcher.FireAsynchorEvent(FEventDefine.STORAGE_WEAPON_DECOMPOSE_SUC, null, null);
         return true;
     }
 
