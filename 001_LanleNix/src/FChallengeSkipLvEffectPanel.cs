@@ -7,7 +7,7 @@ using tsf4g_tdr_csharp;
 /// Values map to how a stage marker is drawn on the skip map; the order matters if the numeric
 /// value is stored.
 /// </summary>
-enum FChallengeLevelState
+public enum FChallengeLevelState
 {
     Lock = 0,
     Passed,

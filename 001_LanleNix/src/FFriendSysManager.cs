@@ -616,7 +616,7 @@ public class FFriendSysManager : MonoBehaviour
     /// 请求刷新好友状态
     /// </summary>
     /// <param name="isGameFriend">是否游戏内好友</param>
-    public void ReqRefreshFriendState(bool isGameFriend, bool isUserOps = false)
+    public void ReqRefreshFriendState(bool isGameFriend = true, bool isUserOps = false)
     {
         // Sends every GID in the chosen list in one request. With an empty list, nothing is sent.
         List<FriendNewBaseInfo> reqFriendList = (isGameFriend == true) ? gameFriendInfoList : qqFriendInfoList;
