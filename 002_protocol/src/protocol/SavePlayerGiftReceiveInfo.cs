@@ -2,14 +2,8 @@ using tsf4g_tdr_csharp;
 
 namespace protocol
 {
-	/// <summary>
-	/// One summon award and whether it is taken: the number of returned players it needs
-	/// (iSuccessNum), chIsReceive (non-zero once taken), and its items.
-	/// </summary>
 	public class SavePlayerGiftReceiveInfo : tsf4g_csharp_interface, IPackable, IUnpackable
 	{
-		public int iSuccessNum;
-		public sbyte chIsReceive;
 		public int iAwardCount;
 		public SavePlayerAwardInfo[] astAwards;
 		public sbyte chIsReceive;
@@ -59,16 +53,6 @@ namespace protocol
 			if (BASEVERSION > cutVer)
 			{
 				return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
-			}
-			tdr_error = destBuf.writeInt32(this.iSuccessNum);
-			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
-			{
-				return tdr_error;
-			}
-			tdr_error = destBuf.writeInt8(this.chIsReceive);
-			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
-			{
-				return tdr_error;
 			}
 			tdr_error = destBuf.writeInt32(this.iAwardCount);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
@@ -131,16 +115,6 @@ namespace protocol
 			if (BASEVERSION > cutVer)
 			{
 				return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
-			}
-			tdr_error = srcBuf.readInt32(ref this.iSuccessNum);
-			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
-			{
-				return tdr_error;
-			}
-			tdr_error = srcBuf.readInt8(ref this.chIsReceive);
-			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
-			{
-				return tdr_error;
 			}
 			tdr_error = srcBuf.readInt32(ref this.iAwardCount);
 			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
