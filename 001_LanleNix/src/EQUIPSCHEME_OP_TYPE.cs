@@ -1,10 +1,10 @@
 /// <summary>
-/// Operations of the weapon plan (equip scheme) request.
+/// Operations of the weapon plan (equip scheme) request, as the protocol's EquipSchemeOpType numbers them.
 /// </summary>
 public enum EQUIPSCHEME_OP_TYPE
 {
-    EQUIPSCHEME_OP_QUERY = 1,
-    EQUIPSCHEME_OP_UPDATE = 2,
-    EQUIPSCHEME_OP_SET = 3,
-    EQUIPSCHEME_OP_UNLOCK = 4,
+    EQUIPSCHEME_OP_QUERY = (int)protocol.EquipSchemeOpType.EquipSchemeOpType_Query,
+    EQUIPSCHEME_OP_UPDATE = (int)protocol.EquipSchemeOpType.EquipSchemeOpType_Update,
+    EQUIPSCHEME_OP_SET = (int)protocol.EquipSchemeOpType.EquipSchemeOpType_Set,
+    EQUIPSCHEME_OP_UNLOCK = (int)protocol.EquipSchemeOpType.EquipSchemeOpType_Unlock,
 }

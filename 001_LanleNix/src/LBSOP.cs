@@ -1,7 +1,7 @@
-/// <summary>Operations of the nearby-players request.</summary>
+/// <summary>Operations of the nearby-players request, as the protocol's CSLbsOp numbers them.</summary>
 public enum LBSOP
 {
-    CS_LBSREPORT = 1,
-    CS_LBSSEARCH = 2,
-    CS_LBSSWITCH = 3,
+    CS_LBSREPORT = (int)protocol.CSLbsOp.CSLbsOp_Report,
+    CS_LBSSWITCH = (int)protocol.CSLbsOp.CSLbsOp_Switch,
+    CS_LBSSEARCH = (int)protocol.CSLbsOp.CSLbsOp_Search,
 }

@@ -1,6 +1,6 @@
-/// <summary>What a nearby-players search looks for.</summary>
+/// <summary>What a nearby-players search looks for, as the protocol's CSLbsType numbers it.</summary>
 public enum LBSSEARCHTYP
 {
-    CS_LBSSEARCH_NEAR = 1,
-    CS_LBSSEARCH_SHAKE = 2,
+    CS_LBSSEARCH_NEAR = (int)protocol.CSLbsType.CSLbsType_Near,
+    CS_LBSSEARCH_SHAKE = (int)protocol.CSLbsType.CSLbsType_Shake,
 }
