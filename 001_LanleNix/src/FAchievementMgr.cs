@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using tsf4g_csharp;
 using protocol;
 using System;
 using UnityEngine;
@@ -85,7 +84,7 @@ public class FAchievementMgr : MonoBehaviour
         }
         
         CSAchievementReq info = new CSAchievementReq();
-        info.chOp = (byte)ACHIEVE_OP_TYPE.ACHIEVE_OP_LIST;
+        info.chOp = (sbyte)ACHIEVE_OP_TYPE.ACHIEVE_OP_LIST;
 
         FNetMsgManager.Instance.SendMsgToServer(CmdAchieveReq, info);
         FFileLogger.Log("[FAchievementMgr]::HandleAchievementReq:Time=" + DateTime.Now.ToString() + " UTCTime=" + FGlobalPlayerData.Instance.NowServerTime);
@@ -94,7 +93,7 @@ public class FAchievementMgr : MonoBehaviour
     public void HandleAchievementRewardReq(int achieveID)
     {
         CSAchievementReq info = new CSAchievementReq();
-        info.chOp = (byte)ACHIEVE_OP_TYPE.ACHIEVE_OP_REWARD;
+        info.chOp = (sbyte)ACHIEVE_OP_TYPE.ACHIEVE_OP_REWARD;
         info.iAchievementID = achieveID;
 
         FNetMsgManager.Instance.SendMsgToServer(CmdAchieveReq, info);

@@ -291,7 +291,7 @@ public class FAchievementView : MonoBehaviour, IEventListener
         if (dataIndex < listShowXunZhang.Count)
 		{
 			FXunZhangItem xzItem = item.GetComponent<FXunZhangItem>() as FXunZhangItem;
-			xzItem.SetData(listShowXunZhang[dataIndex]);
+			xzItem.SetData(listShowXunZhang[dataIndex], false);
 		}
 	}
 

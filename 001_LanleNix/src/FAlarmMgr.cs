@@ -337,7 +337,7 @@ public class FAlarmMgr : MonoBehaviour,IEventListener
         data2.bTaskNum = 3;
         data2.astTaskList = new OneTask[3];
         data2.astTaskList[0] = new OneTask();
-        data2.astTaskList[0].nID = (ushort)1001;
+        data2.astTaskList[0].nID = (short)1001;
         data2.astTaskList[0].iAwardTypeNum = 2;
         data2.astTaskList[0].nType = 1;
         data2.astTaskList[0].nSubType = 1;
@@ -351,7 +351,7 @@ public class FAlarmMgr : MonoBehaviour,IEventListener
         data2.astTaskList[0].astAwardForTask[1].iAwardNum = 5;
 
         data2.astTaskList[1] = new OneTask();
-        data2.astTaskList[1].nID = (ushort)1001;
+        data2.astTaskList[1].nID = (short)1001;
         data2.astTaskList[1].iAwardTypeNum = 2;
         data2.astTaskList[1].nType = 1;
         data2.astTaskList[1].nSubType = 1;
@@ -365,7 +365,7 @@ public class FAlarmMgr : MonoBehaviour,IEventListener
         data2.astTaskList[1].astAwardForTask[1].iAwardNum = 5;
 
         data2.astTaskList[2] = new OneTask();
-        data2.astTaskList[2].nID = (ushort)1001;
+        data2.astTaskList[2].nID = (short)1001;
         data2.astTaskList[2].iAwardTypeNum = 2;
         data2.astTaskList[2].nType = 1;
         data2.astTaskList[2].nSubType = 1;

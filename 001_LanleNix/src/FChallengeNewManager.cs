@@ -2182,7 +2182,7 @@ public class FChallengeNewManager : MonoBehaviour, IEventListener
 
         if (IsSameSceneWithLastLevel)
         {
-             FPlayerController.Instance.MyHUD.newChlgLevelResult.Show(2.3f);
+             FPlayerController.Instance.MyHUD.newChlgLevelResult.Show(2.3f, false);
         }
         else
         {
@@ -2192,7 +2192,7 @@ public class FChallengeNewManager : MonoBehaviour, IEventListener
             }
             else
             {
-                FPlayerController.Instance.MyHUD.newChlgLevelResult.Show(2.3f);
+                FPlayerController.Instance.MyHUD.newChlgLevelResult.Show(2.3f, false);
             }
         }
         waitRspOp = 0;

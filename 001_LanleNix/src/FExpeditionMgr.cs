@@ -464,7 +464,7 @@ public class FExpeditionMgr : IEventListener
     public void HandleCrusadeGetStateReq()
     {
         CSCrusadeReq req = new CSCrusadeReq();
-        req.chOp = (byte)CrusadeOp.CRUSADE_OP_GET_STATE;
+        req.chOp = (sbyte)CrusadeOp.CRUSADE_OP_GET_STATE;
         FNetMsgManager.Instance.SendMsgToServer((ushort)673, req, null, false);
     }
 
@@ -478,7 +478,7 @@ public class FExpeditionMgr : IEventListener
         }
 
         CSCrusadeReq req = new CSCrusadeReq();
-        req.chOp = (byte)CrusadeOp.CRUSADE_OP_START;
+        req.chOp = (sbyte)CrusadeOp.CRUSADE_OP_START;
         CSCrusadeStartReq dataReq = new CSCrusadeStartReq();
         req.stDataReq.stCrusadeStartGameReq = dataReq;
 
@@ -545,7 +545,7 @@ public class FExpeditionMgr : IEventListener
     public void HandleCrusadeRebornReq()
     {
         CSCrusadeReq req= new CSCrusadeReq();
-        req.chOp = (byte)CrusadeOp.CRUSADE_OP_REBORN;
+        req.chOp = (sbyte)CrusadeOp.CRUSADE_OP_REBORN;
         FNetMsgManager.Instance.SendMsgToServer((ushort)673, req, null, false);
     }
 
@@ -559,7 +559,7 @@ public class FExpeditionMgr : IEventListener
         }
 
         CSCrusadeReq req = new CSCrusadeReq();
-        req.chOp = (byte)CrusadeOp.CRUSADE_OP_REPORT;
+        req.chOp = (sbyte)CrusadeOp.CRUSADE_OP_REPORT;
 
         CSCrusadeReportReq dataReq = new CSCrusadeReportReq();
         req.stDataReq.stCrusadeReportReq = dataReq;
@@ -723,14 +723,14 @@ public class FExpeditionMgr : IEventListener
     public void HandleCrusadeResetReq()
     {
         CSCrusadeReq req = new CSCrusadeReq();
-        req.chOp = (byte)CrusadeOp.CRUSADE_OP_RESET;
+        req.chOp = (sbyte)CrusadeOp.CRUSADE_OP_RESET;
         FNetMsgManager.Instance.SendMsgToServer((ushort)673, req, null, false);
     }
 
     public void HandleCrusadeGetAwardReq(int levelIndex)
     {
         CSCrusadeReq req = new CSCrusadeReq();
-        req.chOp = (byte)CrusadeOp.CRUSADE_OP_GET_AWARD;
+        req.chOp = (sbyte)CrusadeOp.CRUSADE_OP_GET_AWARD;
         req.stDataReq.stCrusadeGetAwardReq = new CSCrusadeGetAwardReq();
         req.stDataReq.stCrusadeGetAwardReq.bAwardLevelIdx = (byte)(levelIndex);
         FNetMsgManager.Instance.SendMsgToServer((ushort)673, req, null, false);
@@ -739,7 +739,7 @@ public class FExpeditionMgr : IEventListener
     public void HandleCursadeFriendBattle(bool isBattle)
     {
         CSCrusadeReq req = new CSCrusadeReq();
-        req.chOp = (byte)CrusadeOp.CRUSADE_OP_FREIND_BATTLE;
+        req.chOp = (sbyte)CrusadeOp.CRUSADE_OP_FREIND_BATTLE;
         req.stDataReq.stCrusadeFriendPlayReq = new CSCrusadeFriendPlayReq();
         req.stDataReq.stCrusadeFriendPlayReq.ullFriendGid = hireFriend.gid;
         if (isBattle == true)

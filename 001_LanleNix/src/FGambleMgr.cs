@@ -131,7 +131,7 @@ public class FGambleMgr
 				overSignUps.Add(sessionsInGame[i]);
 				// Rounds that pass their settle time are marked STATE_TAKEN_AWARD here. That keeps
 				// AddSession from counting them as unread if they are processed again.
-				sessionsInGame[i].chRoundState = (byte)MttRoundState.STATE_TAKEN_AWARD;
+				sessionsInGame[i].chRoundState = (sbyte)MttRoundState.STATE_TAKEN_AWARD;
 				sessionsEnd.Add(sessionsInGame[i]);
 			}
 		}
@@ -156,7 +156,7 @@ public class FGambleMgr
 			return;
 		}
 		CSMttGameReq req = new CSMttGameReq();
-		req.chOperation = (byte)MttOpType.STAGE_GET_LIST;
+		req.chOperation = (sbyte)MttOpType.STAGE_GET_LIST;
 		req.stMttDataReq.stMttGetListReq = new CSMttGetListReq();
 		req.stMttDataReq.stMttGetListReq.ullRoundID = sessionId;
 		FNetMsgManager.Instance.SendMsgToServer((ushort)380, req);
@@ -165,7 +165,7 @@ public class FGambleMgr
 	public void HandleSignupReq(ulong sessionId)
 	{
 		CSMttGameReq req = new CSMttGameReq();
-		req.chOperation = (byte)MttOpType.STAGE_SIGNUP;
+		req.chOperation = (sbyte)MttOpType.STAGE_SIGNUP;
 		req.stMttDataReq.stMttSignupReq = new CSMttSignupReq();
 		req.stMttDataReq.stMttSignupReq.ullRoundID = sessionId;
 		FNetMsgManager.Instance.SendMsgToServer((ushort)380, req);
@@ -174,7 +174,7 @@ public class FGambleMgr
 	public void HandleSignoutReq(ulong sessionId)
 	{
 		CSMttGameReq req = new CSMttGameReq();
-		req.chOperation = (byte)MttOpType.STAGE_SIGNOUT;
+		req.chOperation = (sbyte)MttOpType.STAGE_SIGNOUT;
 		req.stMttDataReq.stMttSignoutReq = new CSMttSignoutReq();
 		req.stMttDataReq.stMttSignoutReq.ullRoundID = sessionId;
 		FNetMsgManager.Instance.SendMsgToServer((ushort)380, req);
@@ -221,7 +221,7 @@ public class FGambleMgr
 	public void HandleStartGameReq(ulong sessionId = 0)
 	{
 		CSMttGameReq req = new CSMttGameReq();
-		req.chOperation = (byte)MttOpType.STAGE_START;
+		req.chOperation = (sbyte)MttOpType.STAGE_START;
 		req.stMttDataReq.stMttStartReq = new CSMttStartReq();
 		if (sessionId == 0)
 		{
@@ -276,7 +276,7 @@ public class FGambleMgr
 	{
 		this.isGameEndResult = isGameEnd;
 		CSMttGameReq req = new CSMttGameReq();
-		req.chOperation = (byte)MttOpType.STAGE_RESULT;
+		req.chOperation = (sbyte)MttOpType.STAGE_RESULT;
 		req.stMttDataReq.stMttResultReq = new CSMttResultReq();
 		if (sessionId == 0)
 		{
@@ -302,7 +302,7 @@ public class FGambleMgr
 	public void HandleChlgHistoryReq()
 	{
 		CSMttGameReq req = new CSMttGameReq();
-		req.chOperation = (byte)MttOpType.STAGE_GET_HISTORY;
+		req.chOperation = (sbyte)MttOpType.STAGE_GET_HISTORY;
 		req.stMttDataReq.stMttGetHistoryReq = new CSMttGetHistoryReq();
 		FNetMsgManager.Instance.SendMsgToServer((ushort)380, req);
 	}
@@ -727,7 +727,7 @@ public class FGambleMgr
 		{
 			if (sessionsUnStart[i].ullRoundID == rsp.ullRoundID)
 			{
-				sessionsUnStart[i].chRoundState = (byte)MttRoundState.STATE_SIGNED_UP;
+				sessionsUnStart[i].chRoundState = (sbyte)MttRoundState.STATE_SIGNED_UP;
 				sessionsUnStart[i].iSignupNum ++;
 				FPopMsgMgr.Instance.Show(POPMSG_TYPE.TIPS, string.Format(FTableMgr.Instance.GetPopMsgStr(700179), FTableMgr.BytesToString(ref sessionsUnStart[i].szRoundName)), 2.0f, 0, 0);
 				if (FGlobalMiscData.Instance.MaxChlgVSSignupEndTime < sessionsUnStart[i].iSignupEndTime)
@@ -752,7 +752,7 @@ public class FGambleMgr
 		{
 			if (sessionsUnStart[i].ullRoundID == rsp.ullRoundID)
 			{
-				sessionsUnStart[i].chRoundState = (byte)MttRoundState.STATE_CANCEL;
+				sessionsUnStart[i].chRoundState = (sbyte)MttRoundState.STATE_CANCEL;
 				FPopMsgMgr.Instance.Show(POPMSG_TYPE.TIPS, string.Format(FTableMgr.Instance.GetPopMsgStr(700180), FTableMgr.BytesToString(ref sessionsUnStart[i].szRoundName)), 2.0f, 0, 0);
 				break;
 			}
@@ -774,7 +774,7 @@ public class FGambleMgr
 			// explicit sessionId moves the selected round, not the started one.
 			if (sessionsUnStart[i].ullRoundID == curSelectStartId)
 			{
-				sessionsUnStart[i].chRoundState = (byte)MttRoundState.STATE_START;
+				sessionsUnStart[i].chRoundState = (sbyte)MttRoundState.STATE_START;
 				sessionsInGame.Add(sessionsUnStart[i]);
 				// Calling break straight after the removal keeps the indexed loop from stepping
 				// over an element.

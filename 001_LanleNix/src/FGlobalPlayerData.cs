@@ -1678,9 +1678,9 @@ public class FGlobalPlayerData : IEventListener
     public void RemoveCarriedItem(int itemResId, int count)
     {
         FGameRoot.rootEventDispatcher.FireAsynchorEvent(LobbyUIEventDefs.Lobby_TaskSys_Notify, 
-            new FTaskSysEvent(TASKMODE.DAILY, (uint)TaskCParamDefine.WHOLE_GAME_GET_ITEM_COUNT, true));
+            new FTaskSysEvent(TASKMODE.DAILY, (int)TaskCParamDefine.WHOLE_GAME_GET_ITEM_COUNT, true));
         FGameRoot.rootEventDispatcher.FireAsynchorEvent(LobbyUIEventDefs.Lobby_TaskSys_Notify, 
-            new FTaskSysEvent(TASKMODE.DAILY, (uint)TaskCParamDefine.WHOLE_GAME_USE_ITEM_COUNT, true));
+            new FTaskSysEvent(TASKMODE.DAILY, (int)TaskCParamDefine.WHOLE_GAME_USE_ITEM_COUNT, true));
         //// 优先使用捡到的物品 ===> 记录到使用的装备列表中
         if (this.RemovePickupItem(itemResId, count))
         {

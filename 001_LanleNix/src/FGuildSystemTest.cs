@@ -498,7 +498,7 @@ public class FGuildSystemTest : MonoBehaviour
         msg.stQueryGuildListRsp.astGuildList = recommendList.ToArray();
         msg.stQueryGuildListRsp.iEno = 0;
         msg.stQueryGuildListRsp.iNum = recommendList.Count;
-        FGuildManager.Instance.HandleRecommendGuildRsp((uint)tagSCPacketID.S_QueryGuildListRsp, ref msg);
+        FGuildManager.Instance.HandleRecommendGuildRsp((ushort)tagSCPacketID.S_QueryGuildListRsp, ref msg);
     }
 
     void Command_SreachGuildList()
@@ -508,7 +508,7 @@ public class FGuildSystemTest : MonoBehaviour
         msg.stQueryGuildListRsp.astGuildList[0] = recommendList[0];
         msg.stQueryGuildListRsp.iEno = 0;
         msg.stQueryGuildListRsp.iNum = 1;
-        FGuildManager.Instance.HandleRecommendGuildRsp((uint)tagSCPacketID.S_QueryGuildListRsp, ref msg);
+        FGuildManager.Instance.HandleRecommendGuildRsp((ushort)tagSCPacketID.S_QueryGuildListRsp, ref msg);
     }
 
     void Command_QueryApplyGuildList()
@@ -520,7 +520,7 @@ public class FGuildSystemTest : MonoBehaviour
         msg.stGuildHRRsp.stDataRsp.stQueryApplyGuildListRsp.iEno = 0;
         msg.stGuildHRRsp.stDataRsp.stQueryApplyGuildListRsp.iNum = recommendApplyList.Count;
 
-        FGuildManager.Instance.HandleGuildHROperationRsp((uint)tagSCPacketID.S_GuildHRRsp, ref msg);
+        FGuildManager.Instance.HandleGuildHROperationRsp((ushort)tagSCPacketID.S_GuildHRRsp, ref msg);
     }
 
 
@@ -548,7 +548,7 @@ public class FGuildSystemTest : MonoBehaviour
         }
         msg.stGuildHRRsp.stDataRsp.stApplyForJoinGuildRsp.ullGuildID = tmpGuild;
         
-        FGuildManager.Instance.HandleGuildHROperationRsp((uint)tagSCPacketID.S_GuildHRRsp, ref msg);
+        FGuildManager.Instance.HandleGuildHROperationRsp((ushort)tagSCPacketID.S_GuildHRRsp, ref msg);
     }
 
     void Command_CreateGuild()
@@ -560,7 +560,7 @@ public class FGuildSystemTest : MonoBehaviour
         msg.stNewCreateGuildRsp = new CSNewCreateGuildRsp();
         msg.stNewCreateGuildRsp.iEno = (int)(int)AllProtocol.ErrorCodeEnum.OK;
         
-        FGuildManager.Instance.HandleCreateGuildRsp((uint)tagSCPacketID.S_NewCreateGuildRsp, ref msg);
+        FGuildManager.Instance.HandleCreateGuildRsp((ushort)tagSCPacketID.S_NewCreateGuildRsp, ref msg);
     }
 
     void Command_QueryGuildDetail()
@@ -570,7 +570,7 @@ public class FGuildSystemTest : MonoBehaviour
         msg.stQueryGuildDetailRsp.dwVersion = 1;
         msg.stQueryGuildDetailRsp.iEno = 0;
         msg.stQueryGuildDetailRsp.stDetail = selfGuildInfo;
-        FGuildManager.Instance.HandleSelfGuildInfoRsp((uint)tagSCPacketID.S_QueryGuildDetailRsp, ref msg);
+        FGuildManager.Instance.HandleSelfGuildInfoRsp((ushort)tagSCPacketID.S_QueryGuildDetailRsp, ref msg);
     }
     void Commond_QueryGuildMemberDetail()
     {
@@ -580,7 +580,7 @@ public class FGuildSystemTest : MonoBehaviour
         // matches the array length.
         msg.stQueryGuildMemberRsp.iNum = 10;
         msg.stQueryGuildMemberRsp.astMemberList = memberList.ToArray();
-        FGuildManager.Instance.HandleSelfGuildMemberInfoRsp((uint)tagSCPacketID.S_QueryGuildMemberRsq, ref msg);
+        FGuildManager.Instance.HandleSelfGuildMemberInfoRsp((ushort)tagSCPacketID.S_QueryGuildMemberRsq, ref msg);
     }
 
      void Command_QueryAllRankGuild()
@@ -588,7 +588,7 @@ public class FGuildSystemTest : MonoBehaviour
         CSMsgBody msg = new CSMsgBody();
         msg.stQueryGuildRankListRsp = new global::protocol.CSQueryGuildRankListRsp();
         msg.stQueryGuildRankListRsp.iEno = (int)(int)AllProtocol.ErrorCodeEnum.OK;
-        FGuildManager.Instance.HandleAllRankGuildRsp((uint)tagSCPacketID.S_QueryGuildRankListRsp, ref msg);
+        FGuildManager.Instance.HandleAllRankGuildRsp((ushort)tagSCPacketID.S_QueryGuildRankListRsp, ref msg);
     }
 
     void Command_QueryApplyList()
@@ -602,7 +602,7 @@ public class FGuildSystemTest : MonoBehaviour
         msg.stGuildHRRsp.stDataRsp.stQueryApplyListRsp.iNum = applyList.Count;
         msg.stGuildHRRsp.stDataRsp.stQueryApplyListRsp.astPlayerList = applyList.ToArray();
 
-        FGuildManager.Instance.HandleGuildHROperationRsp((uint)tagSCPacketID.S_GuildHRRsp, ref msg);
+        FGuildManager.Instance.HandleGuildHROperationRsp((ushort)tagSCPacketID.S_GuildHRRsp, ref msg);
     }
 
     void Command_QueryLogView()
@@ -613,7 +613,7 @@ public class FGuildSystemTest : MonoBehaviour
         msg.stQueryGuildLogRsp.astGuildLogList = logViewList.ToArray();
         msg.stQueryGuildLogRsp.iNum = logViewList.Count;
 
-        FGuildManager.Instance.HandleLogViewDataRsp((uint)tagSCPacketID.S_QueryGuildLogRsp, ref msg);
+        FGuildManager.Instance.HandleLogViewDataRsp((ushort)tagSCPacketID.S_QueryGuildLogRsp, ref msg);
     }
 
     // 修改宣言宗旨返回
@@ -627,7 +627,7 @@ public class FGuildSystemTest : MonoBehaviour
         msg.stManagementGuildRsp.chOperation = (int)GuildManagementOpType.GuildManagementOpType_ModifyGuildSlogon;
         msg.stManagementGuildRsp.stDataRsp.stModifyGuildSlogonRsp = new global::protocol.CSModifyGuildSlogonRsp();
         msg.stManagementGuildRsp.stDataRsp.stModifyGuildSlogonRsp.iEno = (int)(int)AllProtocol.ErrorCodeEnum.OK;
-        FGuildManager.Instance.HandleManagermentGuildRsp((uint)tagSCPacketID.S_ManagementGuildRsp, ref msg);
+        FGuildManager.Instance.HandleManagermentGuildRsp((ushort)tagSCPacketID.S_ManagementGuildRsp, ref msg);
     }
     // 修改公告返回
     public void Command_ModiftyNotify()
@@ -637,7 +637,7 @@ public class FGuildSystemTest : MonoBehaviour
         msg.stManagementGuildRsp.chOperation = (int)GuildManagementOpType.GuildManagementOpType_ModifyGuildAnnouncement;
         msg.stManagementGuildRsp.stDataRsp.stModifyGuildAnnouncementRsp = new global::protocol.CSModifyGuildAnnouncementRsp();
         msg.stManagementGuildRsp.stDataRsp.stModifyGuildAnnouncementRsp.iEno = (int)(int)AllProtocol.ErrorCodeEnum.OK;
-        FGuildManager.Instance.HandleManagermentGuildRsp((uint)tagSCPacketID.S_ManagementGuildRsp, ref msg);
+        FGuildManager.Instance.HandleManagermentGuildRsp((ushort)tagSCPacketID.S_ManagementGuildRsp, ref msg);
     }
     // 修改图标返回
     public void Command_ModifyIcon()
@@ -648,7 +648,7 @@ public class FGuildSystemTest : MonoBehaviour
         msg.stManagementGuildRsp.chOperation = (int)GuildManagementOpType.GuildManagementOpType_ModifyGuildBadge;
         msg.stManagementGuildRsp.stDataRsp.stModifyGuildBadgeRsp = new global::protocol.CSModifyGuildBadgeRsp();
         msg.stManagementGuildRsp.stDataRsp.stModifyGuildBadgeRsp.iEno = (int)(int)AllProtocol.ErrorCodeEnum.OK;
-        FGuildManager.Instance.HandleManagermentGuildRsp((uint)tagSCPacketID.S_ManagementGuildRsp, ref msg);
+        FGuildManager.Instance.HandleManagermentGuildRsp((ushort)tagSCPacketID.S_ManagementGuildRsp, ref msg);
     }
     // 修改状态返回
     public void Command_ModifyState()
@@ -659,7 +659,7 @@ public class FGuildSystemTest : MonoBehaviour
         msg.stManagementGuildRsp.chOperation = (int)GuildManagementOpType.GuildManagementOpType_ModifyGuildJoinState;
         msg.stManagementGuildRsp.stDataRsp.stModifyGuildJoinStateRsp = new global::protocol.CSModifyGuildJoinStateRsp();
         msg.stManagementGuildRsp.stDataRsp.stModifyGuildJoinStateRsp.iEno = (int)(int)AllProtocol.ErrorCodeEnum.OK;
-        FGuildManager.Instance.HandleManagermentGuildRsp((uint)tagSCPacketID.S_ManagementGuildRsp, ref msg);
+        FGuildManager.Instance.HandleManagermentGuildRsp((ushort)tagSCPacketID.S_ManagementGuildRsp, ref msg);
     }
     //修改等级返回
     public void Command_ModifyLevel()
@@ -670,7 +670,7 @@ public class FGuildSystemTest : MonoBehaviour
         msg.stManagementGuildRsp.chOperation = (int)GuildManagementOpType.GuildManagementOpType_ModifyGuildLevelLimit;
         msg.stManagementGuildRsp.stDataRsp.stModifyGuildLevelLimitRsp = new global::protocol.CSModifyGuildLevelLimitRsp();
         msg.stManagementGuildRsp.stDataRsp.stModifyGuildLevelLimitRsp.iEno = (int)(int)AllProtocol.ErrorCodeEnum.OK;
-        FGuildManager.Instance.HandleManagermentGuildRsp((uint)tagSCPacketID.S_ManagementGuildRsp, ref msg);
+        FGuildManager.Instance.HandleManagermentGuildRsp((ushort)tagSCPacketID.S_ManagementGuildRsp, ref msg);
     }
 
     public void Command_MemberFire()
@@ -682,7 +682,7 @@ public class FGuildSystemTest : MonoBehaviour
         msg.stGuildHRRsp.stDataRsp.stGuildMemberFiredRsp.iEno = (int)(int)AllProtocol.ErrorCodeEnum.OK;
         // Holds the fired role's id, set by Req_MemberFire.
         msg.stGuildHRRsp.stDataRsp.stGuildMemberFiredRsp.ullRoleID = tmpGuild;
-        FGuildManager.Instance.HandleGuildHROperationRsp((uint)tagSCPacketID.S_GuildHRRsp, ref msg);
+        FGuildManager.Instance.HandleGuildHROperationRsp((ushort)tagSCPacketID.S_GuildHRRsp, ref msg);
     }
 
     public void Command_MemberPosstion()
@@ -694,7 +694,7 @@ public class FGuildSystemTest : MonoBehaviour
         msg.stGuildHRRsp.stDataRsp.stGuildMemberAppointmentRsp.iEno = (int)(int)AllProtocol.ErrorCodeEnum.OK;
         msg.stGuildHRRsp.stDataRsp.stGuildMemberAppointmentRsp.ullRoleID = tmpGuild;
         msg.stGuildHRRsp.stDataRsp.stGuildMemberAppointmentRsp.chPosition = tmpPosition;
-        FGuildManager.Instance.HandleGuildHROperationRsp((uint)tagSCPacketID.S_GuildHRRsp, ref msg);
+        FGuildManager.Instance.HandleGuildHROperationRsp((ushort)tagSCPacketID.S_GuildHRRsp, ref msg);
     }
 
     void Command_AddApplyRole()
@@ -707,7 +707,7 @@ public class FGuildSystemTest : MonoBehaviour
         msg.stGuildHRRsp.stDataRsp.stConfirmJoinApplyRsp.ullRoleID = tmpGuild;
         // 1 means accepted, 2 means rejected, as set in Req_AddApplyRole.
         msg.stGuildHRRsp.stDataRsp.stConfirmJoinApplyRsp.bResult = (byte)tmpPosition;
-        FGuildManager.Instance.HandleGuildHROperationRsp((uint)tagSCPacketID.S_GuildHRRsp, ref msg);
+        FGuildManager.Instance.HandleGuildHROperationRsp((ushort)tagSCPacketID.S_GuildHRRsp, ref msg);
     }
 
     void Command_LeaveGuild()
@@ -717,7 +717,7 @@ public class FGuildSystemTest : MonoBehaviour
         msg.stGuildHRRsp.chOperation = (int)GuildHROpType.GuildHROpType_LeaveGuild;
         msg.stGuildHRRsp.stDataRsp.stLeaveGuildRsp = new CSLeaveGuildRsp();
         msg.stGuildHRRsp.stDataRsp.stLeaveGuildRsp.iEno = (int)(int)AllProtocol.ErrorCodeEnum.OK;
-        FGuildManager.Instance.HandleGuildHROperationRsp((uint)tagSCPacketID.S_GuildHRRsp, ref msg);
+        FGuildManager.Instance.HandleGuildHROperationRsp((ushort)tagSCPacketID.S_GuildHRRsp, ref msg);
     }
 
 }

@@ -737,7 +737,7 @@ public class FInvitePlayerView : MonoBehaviour, IEventListener
 				"&invitecode=" + invitationInfo.ullInvitationCode.ToString() +
 				"&dname=" + UrlEncode(FGlobalPlayerData.Instance.LoginChannelName.Trim());
 				
-				MSDK.Instance.shareWithUrl_WX(scene, title, content, url, "MSG_INVITE", FShareManager.Instance.GetShareInvitePath());
+				MSDK.Instance.shareWithUrl_WX(scene, title, content, url, "MSG_INVITE", FShareManager.Instance.GetShareInvitePath(), string.Empty);
 				break;
 		}
 	}

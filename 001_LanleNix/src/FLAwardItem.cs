@@ -45,7 +45,7 @@ public class FLAwardItem : MonoBehaviour
             {
                 if (item.res.iType == (int)ItemResType.Item_Gun)
                 {
-                    FGameRoot.Instance.popUIMgr.PopExist(new FPopUIWeaponFlaunt(item.res.iItemResId, item.quality, item.level));
+                    FGameRoot.Instance.popUIMgr.PopExist(new FPopUIWeaponFlaunt(item.res.iItemResId, item.quality, item.level, null));
                     FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.ON_SHOW_NEW_ITEM_COMPLETE, FTutorialWeaponSelect.ShopSysOp.TSOP_Show_Flaunt, null);
                     return;
                 }

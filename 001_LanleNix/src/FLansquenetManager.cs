@@ -263,15 +263,15 @@ public class FLansquenetManager : MonoBehaviour, IEventListener
     private void RegisterMsgHandlers()
     {
         /** RCS消息响应 */
-        FNetMsgManager.Instance.RegisterMsgHandler(MsgID.MSG_STRENGTHEN_LANSQUENET_RSP, HandleStrengthLansquenetRsp);
+        FNetMsgManager.Instance.RegisterMsgHandler((ushort)MsgID.MSG_STRENGTHEN_LANSQUENET_RSP, HandleStrengthLansquenetRsp);
         /** RCS消息响应 */
-        FNetMsgManager.Instance.RegisterMsgHandler(MsgID.MSG_ADD_EXP_LANSQUENET_RSP, HandleAddLansquenetExpRsp);
+        FNetMsgManager.Instance.RegisterMsgHandler((ushort)MsgID.MSG_ADD_EXP_LANSQUENET_RSP, HandleAddLansquenetExpRsp);
         /** RCS消息响应 */
-        FNetMsgManager.Instance.RegisterMsgHandler(MsgID.MSG_UPGRADE_GRADE_RSP, HandleUpgradeLansquenetQuality);
+        FNetMsgManager.Instance.RegisterMsgHandler((ushort)MsgID.MSG_UPGRADE_GRADE_RSP, HandleUpgradeLansquenetQuality);
 
-        FNetMsgManager.Instance.RegisterMsgHandler(MsgID.MSG_ONECLICL_UPGRADE_GRADE_RSP, HandOneClickUpGradeRsp);
-        FNetMsgManager.Instance.RegisterMsgHandler(MsgID.MSG_ONE_CLICK_UPGRADE_INFO_RSP, HandOneClickQualityUpInfoRsp);
-        FNetMsgManager.Instance.RegisterMsgHandler(MsgID.MSG_CSLANSOPTSCHEMECHANGERSP, HandLansSubSchemeRsp);
+        FNetMsgManager.Instance.RegisterMsgHandler((ushort)MsgID.MSG_ONECLICL_UPGRADE_GRADE_RSP, HandOneClickUpGradeRsp);
+        FNetMsgManager.Instance.RegisterMsgHandler((ushort)MsgID.MSG_ONE_CLICK_UPGRADE_INFO_RSP, HandOneClickQualityUpInfoRsp);
+        FNetMsgManager.Instance.RegisterMsgHandler((ushort)MsgID.MSG_CSLANSOPTSCHEMECHANGERSP, HandLansSubSchemeRsp);
 
     }
 

@@ -477,7 +477,7 @@ public class FLevelInfo : MonoBehaviour {
             return;
         }
 
-        if(!FGlobalPlayerData.Instance.CheckIsDiamondEnough((uint)this.info.pveResetPrice, true, 400003)) {
+        if(!FGlobalPlayerData.Instance.CheckIsDiamondEnough((int)this.info.pveResetPrice, true, 400003)) {
             return;
         }
 

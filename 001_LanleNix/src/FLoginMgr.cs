@@ -241,7 +241,7 @@ public class FLoginMgr : MonoBehaviour
             }
             else
             {
-                FPVPManger.Instance.ResetPvpData(true);
+                FPVPManger.Instance.ResetPvpData(true, false);
             }
 
         }
@@ -1069,7 +1069,7 @@ public class FLoginMgr : MonoBehaviour
 
         // 请求是否是广告玩家
         CSPayRelatedReq reqAD = new CSPayRelatedReq();
-        reqAD.bType = (ushort)PayReqType.E_PRT_AD_PLAYER;
+        reqAD.bType = (byte)PayReqType.E_PRT_AD_PLAYER;
         reqAD.stReqInfo.construct((long)reqAD.bType);
         if (MSDK.Instance.loginRetInfo != null)
         {
@@ -1079,7 +1079,7 @@ public class FLoginMgr : MonoBehaviour
 
         // 获取米大师余额
         CSPayRelatedReq msgReq = new CSPayRelatedReq();
-        msgReq.bType = (ushort)PayReqType.E_PRT_QUERY_BALANCE;
+        msgReq.bType = (byte)PayReqType.E_PRT_QUERY_BALANCE;
 
         if (!String.IsNullOrEmpty(MSDK.Instance.loginRetInfo.payToken))
             msgReq.szPayToken = Encoding.Default.GetBytes(MSDK.Instance.loginRetInfo.payToken);
@@ -1122,7 +1122,7 @@ public class FLoginMgr : MonoBehaviour
         // The login-success event is fired asynchronously, after the role data above has been
         // refreshed.
         FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)FEventDefine.GE_NET_LOGIN_SUCCESSED, null, null);
-        FGuildManager.Instance.RefreshRoleEnterData();
+        FGuildManager.Instance.RefreshRoleEnterData(0);
 
         FGuildManager.Instance.InitGuildLivenessGiftData(data.stGuildLivenessGiftData);
         

@@ -69,7 +69,7 @@ public class FMatchMsgManager
 	///</summary>
 	public void Init()
     {
-        heartBeater = new FHeartBeater(EHeartBeatType.NET_MAINTAINER_TYPE_PVPSVR);
+        heartBeater = new FHeartBeater(FHeartBeater.EHeartBeatType.NET_MAINTAINER_TYPE_PVPSVR);
 
         RegisterMsgHandler((ushort)MsgID.MSG_LOGING_RES, HandleLoginRes);
 

@@ -115,7 +115,7 @@ public class FNetMsgManager : IEventListener
         waiter.Init(this);
         batchSender.Init(this);
 
-        heartBeater = new FHeartBeater(EHeartBeatType.NET_MAINTAINER_TYPE_GAMESVR);
+        heartBeater = new FHeartBeater(FHeartBeater.EHeartBeatType.NET_MAINTAINER_TYPE_RACEROOMSVR);
 
         RegisterMsgHandler((ushort)MsgID.MSGID_LOGIN_RES, new HandlePackage(HandleLoginRes));
         RegisterMsgHandler((ushort)MsgID.MSGID_ANTICHEAT_PUNISH_NOTIFY, new HandlePackage(HandleAntiCheatPunishNotify));

@@ -708,7 +708,7 @@ public class FPVPOfflineManager : MonoBehaviour,IEventListener
             return -1;
         }
         info.wigetid = SpanPoint.WidgetID;
-        CSMsgBody rspNotify = FMatchMsgDispatcher.FakeData_MatchNotify((UInt16)ENotifyType.ENT_SpawnPickup, null);
+        CSMsgBody rspNotify = FMatchMsgDispatcher.FakeData_MatchNotify((sbyte)ENotifyType.ENT_SpawnPickup, null);
         rspNotify.stMatchNotify.stMatchCommon.dwCurTime = FMatchTimerMgr.Instance.GetCurrentTime();
         rspNotify.stMatchNotify.stMatchCommon.wCharacterId = 0;
         CSMatchSpawnPickupNotify spawnData = rspNotify.stMatchNotify.stMatchDataNotify.stSpawnPickupNotify;
@@ -793,7 +793,7 @@ public class FPVPOfflineManager : MonoBehaviour,IEventListener
     /// <returns></returns>
     private int SpawnPickup(int pickupResId,int teamNum)
     {
-        CSMsgBody rspNotify = FMatchMsgDispatcher.FakeData_MatchNotify((UInt16)ENotifyType.ENT_SpawnPickup,null);
+        CSMsgBody rspNotify = FMatchMsgDispatcher.FakeData_MatchNotify((sbyte)ENotifyType.ENT_SpawnPickup,null);
         rspNotify.stMatchNotify.stMatchCommon.dwCurTime = FMatchTimerMgr.Instance.GetCurrentTime();
         rspNotify.stMatchNotify.stMatchCommon.wCharacterId = 0;
         CSMatchSpawnPickupNotify spawnData = rspNotify.stMatchNotify.stMatchDataNotify.stSpawnPickupNotify;

@@ -608,7 +608,7 @@ public class FPVPRoomManager : IEventListener
     public void RoomRspErrorDeal(int opType, int errorID)
     {
         // Any failed room operation other than listing rooms drops the PvP server connection.
-        if (opType != SvrPlayerOp.PLAYER_OP_LIST_ROOM)
+        if (opType != (int)SvrPlayerOp.PLAYER_OP_LIST_ROOM)
         {
             FPVPManger.Instance.JoinManager.DisconnectPVPServer();
         }

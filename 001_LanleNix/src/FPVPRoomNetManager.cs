@@ -270,7 +270,7 @@ public partial class FPVPRoomNetManager
         FPopMsgMgr.Instance.Show(10f, FTableMgr.Instance.GetPopMsgStr(162), null, false);
 		CSRoomReq req = new CSRoomReq();
 		this.DealRoomCommonData(req.stRoomCommon);
-		req.chOperation = ((byte)(RoomOpType.EnumRoomOpType_GET_SERVER_LIST));
+		req.chOperation = ((sbyte)(RoomOpType.EnumRoomOpType_GET_SERVER_LIST));
 		req.stRoomDataReq.construct(((long)(req.chOperation)));
 		// The server list is requested on the general network channel, not through the local
 		// SendMsgToServer wrapper, so it shows its own wait popup above.
@@ -314,7 +314,7 @@ public partial class FPVPRoomNetManager
     {
         CSRoomReq req = new CSRoomReq();
         this.DealRoomCommonData(req.stRoomCommon);
-        req.chOperation = ((byte)(RoomOpType.EnumRoomOpType_GET_RECOMMEND_PVP_SVR_INFO));
+        req.chOperation = ((sbyte)(RoomOpType.EnumRoomOpType_GET_RECOMMEND_PVP_SVR_INFO));
         req.stRoomDataReq.construct((long)(req.chOperation));
         CSRoomGetRecommendPvpSvrInfoReq recinfo = req.stRoomDataReq.stGetRecommendPvpSvrInfoReq;
         if (isfree)
@@ -363,7 +363,7 @@ public partial class FPVPRoomNetManager
 	{
 		CSRoomReq req = new CSRoomReq();
 		this.DealRoomCommonData(req.stRoomCommon);
-		req.chOperation = (Byte)(RoomOpType.EnumRoomOpType_GET_SIMPLE_PVP_SVR_INFO);
+		req.chOperation = (sbyte)(RoomOpType.EnumRoomOpType_GET_SIMPLE_PVP_SVR_INFO);
         req.stRoomDataReq.construct((long)(req.chOperation));
 		FNetMsgManager.Instance.SendMsgToServer(360, req);
 	}
@@ -409,7 +409,7 @@ public partial class FPVPRoomNetManager
         }
 		CSRoomReq req = new CSRoomReq();
 		this.DealRoomCommonData(req.stRoomCommon);
-		req.chOperation = (Byte)(RoomOpType.EnumRoomOpType_GET_ROOM_LIST);
+		req.chOperation = (sbyte)(RoomOpType.EnumRoomOpType_GET_ROOM_LIST);
 		req.stRoomDataReq.construct(((long)(req.chOperation)));
 		CSRoomListRoomReq listReq = req.stRoomDataReq.stListRoomReq;
 		listReq.iRoomSearchType = roomtype;
@@ -464,7 +464,7 @@ public partial class FPVPRoomNetManager
 	{
         // With no match connection, a Connect event is raised instead and -1 is returned; joining
         // and quick join do the same.
-        if (FMatchGCPConnection.Instance.GetNetState() == fogs.proto.msg.ENet_State.ENetState_None)
+        if (FMatchGCPConnection.Instance.GetNetState() == NetState.Disconnected)
         {
             FGameRoot.rootEventDispatcher.FireSynchorEvent(((uint)(FEventDefine.Connect)), null, null);
             return -1;
@@ -484,7 +484,7 @@ public partial class FPVPRoomNetManager
 			FDebug.LogError("nowServerInfo is null in SendCreatePvpRoom");
 			return -1;
 		}
-		req.chOperation = (Byte)(RoomOpType.EnumRoomOpType_MASTER_CREATE_ROOM);
+		req.chOperation = (sbyte)(RoomOpType.EnumRoomOpType_MASTER_CREATE_ROOM);
 		req.stRoomDataReq.construct(((long)(req.chOperation)));
 		CSRoomCreateRoomReq creatreq = req.stRoomDataReq.stCreateRoomReq;
         if (isGuild)
@@ -550,7 +550,7 @@ public partial class FPVPRoomNetManager
         }
         CSRoomReq req = new CSRoomReq();
         this.DealRoomCommonData(req.stRoomCommon);
-        req.chOperation = ((byte)(RoomOpType.EnumRoomOpType_READY_START));
+        req.chOperation = ((sbyte)(RoomOpType.EnumRoomOpType_READY_START));
         req.stRoomDataReq.construct(((long)(req.chOperation)));
         CSRoomReadyStartReq readyreq = req.stRoomDataReq.stReadyStartReq;
         readyreq.chReadyStatus = ((sbyte)(isready));
@@ -582,7 +582,7 @@ public partial class FPVPRoomNetManager
             return 0;
         CSRoomReq req = new CSRoomReq();
         DealRoomCommonData(req.stRoomCommon);
-        req.chOperation = ((byte)(RoomOpType.EnumRoomOpType_MASTER_START_GAME));
+        req.chOperation = ((sbyte)(RoomOpType.EnumRoomOpType_MASTER_START_GAME));
         req.stRoomDataReq.construct(((long)(req.chOperation)));
         CSRoomMasterStartGameReq startreq = req.stRoomDataReq.stMasterStartGameReq;
         startreq.iReserve = 0;
@@ -600,7 +600,7 @@ public partial class FPVPRoomNetManager
 	//加入房间
 	public int SendjoinRoomGame()
     {
-        if(FMatchGCPConnection.Instance.GetNetState() == fogs.proto.msg.ENet_State.ENetState_None)
+        if(FMatchGCPConnection.Instance.GetNetState() == NetState.Disconnected)
         {
             FGameRoot.rootEventDispatcher.FireSynchorEvent(((uint)(FEventDefine.Connect)), null, null);
             return -1;
@@ -614,7 +614,7 @@ public partial class FPVPRoomNetManager
         }
 		CSRoomReq req = new CSRoomReq();
 		this.DealRoomCommonData(req.stRoomCommon);
-		req.chOperation = ((byte)(RoomOpType.EnumRoomOpType_JOIN_ROOM));
+		req.chOperation = ((sbyte)(RoomOpType.EnumRoomOpType_JOIN_ROOM));
 		req.stRoomDataReq.construct(((long)(req.chOperation)));
 		// The target server and room set by search, invite or spectate replace the current ones
 		// that DealRoomCommonData filled in.
@@ -714,7 +714,7 @@ public partial class FPVPRoomNetManager
 			return 0;
 		CSRoomReq req = new CSRoomReq();
 		this.DealRoomCommonData(req.stRoomCommon);
-		req.chOperation = (Byte)(RoomOpType.EnumRoomOpType_INVITE_OUT);
+		req.chOperation = (sbyte)(RoomOpType.EnumRoomOpType_INVITE_OUT);
 		req.stRoomDataReq.construct((long)(req.chOperation));
 		if ((this.roomMgr.nowRoominfo == null))
 		{
@@ -767,7 +767,7 @@ public partial class FPVPRoomNetManager
 	{
 		CSRoomReq req = new CSRoomReq();
 		this.DealRoomCommonData(req.stRoomCommon);
-		req.chOperation = (Byte)(RoomOpType.EnumRoomOpType_INVITED);
+		req.chOperation = (sbyte)(RoomOpType.EnumRoomOpType_INVITED);
 		req.stRoomDataReq.construct((long)(req.chOperation));
 		CSRoomInvitedReq invoitereq = req.stRoomDataReq.stInvitedReq;
 		invoitereq.chResult = ((sbyte)(result));
@@ -822,7 +822,7 @@ public partial class FPVPRoomNetManager
     {
         CSRoomReq req = new CSRoomReq();
         DealRoomCommonData(req.stRoomCommon);
-        req.chOperation = ((byte)(RoomOpType.EnumRoomOpType_QUIT_ROOM));
+        req.chOperation = ((sbyte)(RoomOpType.EnumRoomOpType_QUIT_ROOM));
         req.stRoomDataReq.construct(((long)(req.chOperation)));
         CSRoomQuitReq quitreq = req.stRoomDataReq.stQuitRoomReq;
         quitreq.iReserve = 0;
@@ -843,7 +843,7 @@ public partial class FPVPRoomNetManager
     {
         CSRoomReq req = new CSRoomReq();
         this.DealRoomCommonData(req.stRoomCommon);
-        req.chOperation = ((Byte)(RoomOpType.EnumRoomOpType_KICKOFF));
+        req.chOperation = ((sbyte)(RoomOpType.EnumRoomOpType_KICKOFF));
         req.stRoomDataReq.construct(((long)(req.chOperation)));
         CSRoomKickoffReq kickreq = req.stRoomDataReq.stKickOffReq;
         kickreq.ullKickedPlayer = playerId;
@@ -862,7 +862,7 @@ public partial class FPVPRoomNetManager
         }
         CSRoomReq req = new CSRoomReq();
         this.DealRoomCommonData(req.stRoomCommon);
-        req.chOperation = ((byte)(RoomOpType.EnumRoomOpType_SET_MAP_OPT));
+        req.chOperation = ((sbyte)(RoomOpType.EnumRoomOpType_SET_MAP_OPT));
         req.stRoomDataReq.construct(((long)(req.chOperation)));
         CSRoomSetMapOptReq optreq = req.stRoomDataReq.stSetMapOptReq;
         optreq.iMapID = info.iMapId;
@@ -901,7 +901,7 @@ public partial class FPVPRoomNetManager
         }
         CSRoomReq req = new CSRoomReq();
         DealRoomCommonData(req.stRoomCommon);
-        req.chOperation = ((byte)(RoomOpType.EnumRoomOpType_CHANGE_TEAM));
+        req.chOperation = ((sbyte)(RoomOpType.EnumRoomOpType_CHANGE_TEAM));
         req.stRoomDataReq.construct(((long)(req.chOperation)));
         CSRoomChangeTeamReq changereq = req.stRoomDataReq.stChangeTeamReq;
         changereq.iTeamID = teamId;
@@ -961,7 +961,7 @@ public partial class FPVPRoomNetManager
         }
         CSRoomReq req = new CSRoomReq();
         DealRoomCommonData(req.stRoomCommon);
-        req.chOperation = ((byte)(RoomOpType.EnumRoomOpType_ADD_AI));
+        req.chOperation = ((sbyte)(RoomOpType.EnumRoomOpType_ADD_AI));
         req.stRoomDataReq.construct(((long)(req.chOperation)));
         CSRoomAddAIReq addaireq = req.stRoomDataReq.stAddAIReq;
         addaireq.iTeamID = teamId;
@@ -1083,7 +1083,7 @@ public partial class FPVPRoomNetManager
         FPVPManger.Instance.ResultMgr.ladderExpChanged = 0;
         // Marks the room as started and clears per-match state before entering the game.
         // EnterGameInner must run last.
-        roomMgr.nowRoominfo.chManualRoomState = (byte)RoomManualState.ROOM_MANUAL_STATE_STARTED;
+        roomMgr.nowRoominfo.chManualRoomState = (sbyte)RoomManualState.ROOM_MANUAL_STATE_STARTED;
         FPVPManger.Instance.RoomMgr.IsObMode = false;
         FPopMsgMgr.Instance.ClearAll();
         roomMgr.roomWarningMemberList.Clear();
@@ -1530,7 +1530,7 @@ public partial class FPVPRoomNetManager
 	{
 		CSRoomReq req = new CSRoomReq();
 		this.DealRoomCommonData(req.stRoomCommon);
-		req.chOperation = (Byte)(RoomOpType.EnumRoomOpType_CHAT);
+		req.chOperation = (sbyte)(RoomOpType.EnumRoomOpType_CHAT);
 		req.stRoomDataReq.construct((long)(req.chOperation));
 		CSRoomChatReq chatreq = req.stRoomDataReq.stRoomChatReq;
         chatreq.szChatContent = Encoding.UTF8.GetBytes(str);
@@ -1542,7 +1542,7 @@ public partial class FPVPRoomNetManager
 	{
 		CSRoomReq req = new CSRoomReq();
 		this.DealRoomCommonData(req.stRoomCommon);
-		req.chOperation = ((byte)(RoomOpType.EnumRoomOpType_MOD_ROOM_CONDITIONS));
+		req.chOperation = ((sbyte)(RoomOpType.EnumRoomOpType_MOD_ROOM_CONDITIONS));
 		req.stRoomDataReq.construct(((long)(req.chOperation)));
 		CSRoomModCondReq modreq = req.stRoomDataReq.stModCondReq;
 		// nowRoominfo must be non-null; the old condition is sent only when one exists.
@@ -1596,7 +1596,7 @@ public partial class FPVPRoomNetManager
         }
 		CSRoomReq req = new CSRoomReq();
 		this.DealRoomCommonData(req.stRoomCommon);
-		req.chOperation = ((byte)(RoomOpType.EnumRoomOpType_SEARCH_ROOM_ID));
+		req.chOperation = ((sbyte)(RoomOpType.EnumRoomOpType_SEARCH_ROOM_ID));
 		req.stRoomDataReq.construct(((long)(req.chOperation)));
 		CSRoomSearchReq searchreq = req.stRoomDataReq.stSearchRoomReq;
 		searchreq.ullSearchId = searchId;
@@ -1641,14 +1641,14 @@ public partial class FPVPRoomNetManager
     //快速加入房间
     public void SendQuickJoin(bool isFreeMove)
     {
-        if(FMatchGCPConnection.Instance.GetNetState() == fogs.proto.msg.ENet_State.ENetState_None)
+        if(FMatchGCPConnection.Instance.GetNetState() == NetState.Disconnected)
         {
             FGameRoot.rootEventDispatcher.FireSynchorEvent(((uint)(FEventDefine.Connect)), null, null);
             return;
         }
         CSRoomReq req = new CSRoomReq();
         this.DealRoomCommonData(req.stRoomCommon);
-        req.chOperation = ((byte)(RoomOpType.EnumRoomOpType_QUICK_JOIN));
+        req.chOperation = ((sbyte)(RoomOpType.EnumRoomOpType_QUICK_JOIN));
         req.stRoomDataReq.construct(((long)(req.chOperation)));
         CSRoomQuickJoinReq quickJoinReq = req.stRoomDataReq.stQuickJoinReq;
         if(isFreeMove)
@@ -1666,7 +1666,7 @@ public partial class FPVPRoomNetManager
     {
         CSRoomReq req = new CSRoomReq();
         this.DealRoomCommonData(req.stRoomCommon);
-        req.chOperation = ((byte)(RoomOpType.EnumRoomOpType_ONLOOK_LEAVE_FIGHT));
+        req.chOperation = ((sbyte)(RoomOpType.EnumRoomOpType_ONLOOK_LEAVE_FIGHT));
         req.stRoomDataReq.construct(((long)(req.chOperation)));
         CSRoomLeaveFightReq leaveReq = req.stRoomDataReq.stLeaveFightReq;
         leaveReq.wCharactorId = charactorId;
@@ -1742,7 +1742,7 @@ public partial class FPVPRoomNetManager
         }
         CSRoomReq req = new CSRoomReq();
         this.DealRoomCommonData(req.stRoomCommon);
-        req.chOperation = ((byte)(RoomOpType.EnumRoomOpType_ONLOOK_ENTER_FIGHT));
+        req.chOperation = ((sbyte)(RoomOpType.EnumRoomOpType_ONLOOK_ENTER_FIGHT));
         req.stRoomDataReq.construct(((long)(req.chOperation)));
         CSRoomEnterFightReq enterFightReq = req.stRoomDataReq.stEnterFightReq;
         enterFightReq.iReserve1 = 0;
@@ -1788,7 +1788,7 @@ public partial class FPVPRoomNetManager
         }
         CSRoomReq req = new CSRoomReq();
         DealRoomCommonData(req.stRoomCommon);
-        req.chOperation = ((byte)(RoomOpType.EnumRoomOpType_UPDATE_WEAPON_INFO));
+        req.chOperation = ((sbyte)(RoomOpType.EnumRoomOpType_UPDATE_WEAPON_INFO));
         req.stRoomDataReq.construct(((long)(req.chOperation)));
         CSRoomUpdateWeaponInfoReq updateReq = req.stRoomDataReq.stUpdateWeaponInfoReq;
         FPVPUtil.CopyWeapon(updateReq.stMainWeapon, mainWeaponDetail);
@@ -1799,7 +1799,7 @@ public partial class FPVPRoomNetManager
     {
         CSRoomReq req = new CSRoomReq();
         DealRoomCommonData(req.stRoomCommon);
-        req.chOperation = ((byte)(RoomOpType.EnumRoomOpType_MASTER_READY_STAET_WARNING));
+        req.chOperation = ((sbyte)(RoomOpType.EnumRoomOpType_MASTER_READY_STAET_WARNING));
         req.stRoomDataReq.construct(((long)(req.chOperation)));
         SendMsgToServer(360, req);
     }
@@ -1869,7 +1869,7 @@ public partial class FPVPRoomNetManager
     {
         CSRoomReq req = new CSRoomReq();
         this.DealRoomCommonData(req.stRoomCommon);
-        req.chOperation = ((byte)(RoomOpType.EnumRoomOpType_ONLOOK_FRI));
+        req.chOperation = ((sbyte)(RoomOpType.EnumRoomOpType_ONLOOK_FRI));
         req.stRoomDataReq.construct(((long)(req.chOperation)));
         CSRoomOnlookFriReq lookOnfri = req.stRoomDataReq.stOnlookFriReq;
         lookOnfri.ullOnlookerRoleID = FGlobalPlayerData.Instance.PlayerGid;

@@ -182,7 +182,7 @@ public class FRoleManager : MonoBehaviour, IEventListener
             if (rspData == null)
                 return false;
 
-            if (rspData.iEno == ErrorCode.ERR_SUCCESS)
+            if (rspData.iEno == (int)ErrorCode.ERR_SUCCESS)
             {
                 StorageModule.Instance.RefrehsPlayerWeaponTaken(rspData.iPlayListCount, rspData.astPlayList);
                 FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)FEventDefine.SomethingChanged, null, null);
@@ -209,7 +209,7 @@ public class FRoleManager : MonoBehaviour, IEventListener
             if (rspData == null)
                 return false;
 
-            if (rspData.iEno == ErrorCode.ERR_SUCCESS)
+            if (rspData.iEno == (int)ErrorCode.ERR_SUCCESS)
             {
                 // The change event fires even when no local blessing entry exists for this type.
                 FBlessingInfo blessingInfo = FGlobalPlayerData.Instance.GetBlessingInfo(rspData.chBlessSysType);
@@ -244,7 +244,7 @@ public class FRoleManager : MonoBehaviour, IEventListener
                 return false;
             }
 
-            if (rspData.iENo == ErrorCode.ERR_SUCCESS)
+            if (rspData.iENo == (int)ErrorCode.ERR_SUCCESS)
             {
                 // A successful reply with no skip payload changes nothing and fires no event.
                 if (rspData.stSkipChlg != null)
@@ -274,7 +274,7 @@ public class FRoleManager : MonoBehaviour, IEventListener
             if (rspData == null)
                 return false;
 
-            if (rspData.iEno == ErrorCode.ERR_SUCCESS)
+            if (rspData.iEno == (int)ErrorCode.ERR_SUCCESS)
             {
                 FGlobalPlayerData gpd = FGlobalPlayerData.Instance;
                 gpd.MaxAttrPoint = rspData.iMaxPointCount;
@@ -305,7 +305,7 @@ public class FRoleManager : MonoBehaviour, IEventListener
             CSVigorChangeRsp rspData = pkg.stVigorChangeRsp;
             if (rspData == null)
                 return false;
-            if (rspData.iEno == ErrorCode.ERR_SUCCESS)
+            if (rspData.iEno == (int)ErrorCode.ERR_SUCCESS)
             {
                 FGlobalPlayerData gpd = FGlobalPlayerData.Instance;
                 gpd.Energy = rspData.iCurrentPoints;

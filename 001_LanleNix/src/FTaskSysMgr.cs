@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 using protocol;
-using tdrWriteCode;
 using tdrStruct;
 
 public class FTaskSysMgr : MonoBehaviour, IEventListener
@@ -195,7 +194,7 @@ public class FTaskSysMgr : MonoBehaviour, IEventListener
     public void HandleTaskReq()
     {
         TaskReq req = new TaskReq();
-        req.chOp = (byte)TaskOpType.OP_GETLIST;
+        req.chOp = (sbyte)TaskOpType.OP_GETLIST;
         req.stDataReq = new TaskDataReq();
         // The wire flag is 0 on the first request and 1 afterwards. It is the inverse of
         // isFirstReqTaskList.
@@ -221,7 +220,7 @@ public class FTaskSysMgr : MonoBehaviour, IEventListener
         FDebug.Log("this.curAwardTaskId:" + this.curAwardTaskId);
 
         TaskReq req = new TaskReq();
-        req.chOp = (byte)TaskOpType.OP_GETAWARD;
+        req.chOp = (sbyte)TaskOpType.OP_GETAWARD;
         // stDataReq is not created here, unlike HandleTaskReq. This relies on TaskReq building it
         // in its constructor.
         req.stDataReq.stTaskInfo = new TaskDataInfo();
@@ -236,14 +235,14 @@ public class FTaskSysMgr : MonoBehaviour, IEventListener
     {
         this.ClearNewerTaskData();
         CSSevenTaskReq req = new CSSevenTaskReq();
-        req.chOp = (byte)FKCSSevenTaskOpType.CS_TASK_OP_GETALL;
+        req.chOp = (sbyte)FKCSSevenTaskOpType.CS_TASK_OP_GETALL;
         FNetMsgManager.Instance.SendMsgToServer((ushort)CS_PKG_ID.CS_PKG_ID_SEVENTASKREQ, req, null, false, false, true);
     }
     public void HandleNewerGoalRewardReq(int day)
     {
         FGameRoot.Instance.popUIMgr.Disable();
         CSSevenTaskReq req = new CSSevenTaskReq();
-        req.chOp = (byte)FKCSSevenTaskOpType.CS_TASK_OP_GETAWARD;
+        req.chOp = (sbyte)FKCSSevenTaskOpType.CS_TASK_OP_GETAWARD;
         req.iDay = day;
         FNetMsgManager.Instance.SendMsgToServer((ushort)CS_PKG_ID.CS_PKG_ID_SEVENTASKREQ, req);
     }
@@ -254,14 +253,14 @@ public class FTaskSysMgr : MonoBehaviour, IEventListener
     {
         this.ClearOlderTaskData();
         CSOlderTaskReq req = new CSOlderTaskReq();
-        req.chOp = (byte)FKCSOlderTaskOpType.CS_TASK_OP_GETALL;
+        req.chOp = (sbyte)FKCSOlderTaskOpType.CS_TASK_OP_GETALL;
         FNetMsgManager.Instance.SendMsgToServer((ushort)CS_PKG_ID.CS_PKG_ID_OLDERTASKREQ, req, null, false, false, true);
     }
     public void HandleOlderGoalRewardReq(int section)
     {
         FGameRoot.Instance.popUIMgr.Disable();
         CSOlderTaskReq req = new CSOlderTaskReq();
-        req.chOp = (byte)FKCSOlderTaskOpType.CS_TASK_OP_GETAWARD;
+        req.chOp = (sbyte)FKCSOlderTaskOpType.CS_TASK_OP_GETAWARD;
         req.iSection = section;
         FNetMsgManager.Instance.SendMsgToServer((ushort)CS_PKG_ID.CS_PKG_ID_OLDERTASKREQ, req);
     }
@@ -747,7 +746,7 @@ public class FTaskSysMgr : MonoBehaviour, IEventListener
         FGameRoot.rootEventDispatcher.FireAsynchorEvent(5040u, mode, null);
     }
 
-    public void AddToTopInList(FDailyTask dailyTask, FMainTask mainTask)
+    public void AddToTopInList(FDailyTask dailyTask, FMainTask mainTask = null)
     {
         if (dailyTask != null)
         {

@@ -839,7 +839,7 @@ public class FTestCasePanel : MonoBehaviour
     void OnClickConnectPVP()
     {
         FGameManager.Instance.MatchMsgDispatcher.InGameReconnectMgr.DONT_BEGIN_RECONNECT = false;
-        FGameManager.Instance.MatchMsgDispatcher.InGameReconnectMgr.BeginReconnect();
+        FGameManager.Instance.MatchMsgDispatcher.InGameReconnectMgr.BeginReconnect(FInGameReconnectMgr.RECONNECT_FAIL_ERROR);
     }
 
     void OnClickDisconnectPVP()

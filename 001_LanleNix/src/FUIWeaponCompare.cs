@@ -231,7 +231,7 @@ public class FUIWeaponCompare : MonoBehaviour
 					//显示对比
 					if(valueType == ValueType.VALUE_TYPE_INT && targetValueType == ValueType.VALUE_TYPE_INT)
 					{
-						equalRes = FMathTools.IsEqual(srcValue,targetValue);
+						equalRes = FMathTools.IsEqual(srcValue,targetValue,0);
 					}
 					else
 					{

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 
 #region Delegate
 
-public delegate void BatchMsgFinishCallBack(List<ushort> failedList);
 
 public delegate void ConnectResultCallBack(bool success, int errorID);
 

@@ -909,7 +909,7 @@ public class CSMatchReq : tsf4g_csharp_interface, tsf4g_tdr_csharp.IPackable, ts
     public TdrError.ErrorType unpack( ref Byte[] buffer, 
             Int32 size,
             ref Int32 usedSize,
-            UInt32 cutVer )
+            UInt32 cutVer = 0 )
     {
         // Same buffer checks as pack.
         if( null == buffer || 

@@ -8,9 +8,9 @@ namespace tsf4g_tdr_csharp
 	public interface IPackable
 	{
 		/// <summary>
-		/// Writes at most size bytes into buffer and reports the bytes written in usedSize.
+		/// Writes at most size bytes into buffer and reports the bytes written in usedSize; cutVer 0 (the default) writes the current version.
 		/// </summary>
-		TdrError.ErrorType pack(ref byte[] buffer, int size, ref int usedSize, UInt32 cutVer);
+		TdrError.ErrorType pack(ref byte[] buffer, int size, ref int usedSize, UInt32 cutVer = 0);
 	}
 
 	/*
