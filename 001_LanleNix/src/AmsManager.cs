@@ -1,6 +1,5 @@
 using UnityEngine;
 using com.tencent.tplay;
-using tdrGlobal;
 using tdrStruct;
 
 public class AmsManager : MonoBehaviour

@@ -1,17 +1,5 @@
 using UnityEngine;
 
-/// <summary>
-/// Shop button state for one armor entry, chosen by ArmorUIHelper.GetCurBuyBtnState.
-/// </summary>
-public enum BuyBtnState
-{
-    Buy,      // 购买，永久购买
-    Relet,    // 续租
-    Rent,     // 租借
-    Bought,   // 已购买
-    NotSell,
-}
-
 public static class ArmorUIHelper
 {
     /// <summary>

@@ -1,5 +1,4 @@
 using protocol;
-using tsf4g_csharp;
 
 /// <summary>
 /// Client view of one achievement, pairing the server record with its table config.

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using tsf4g_csharp;
 using protocol;
 using System;
 using UnityEngine;

@@ -1,5 +1,4 @@
 using protocol;
-using tsf4g_csharp;
 
 /// <summary>
 /// Concrete achievement type with the base behaviour unchanged.

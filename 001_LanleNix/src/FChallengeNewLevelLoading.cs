@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 using tsf4g_tdr_csharp;
-using tdr_object;
 using protocol;
 using System;
 public class FChallengeNewLevelLoading : MonoBehaviour

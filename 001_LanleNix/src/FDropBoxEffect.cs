@@ -173,7 +173,7 @@ public class FDropBoxEffect : MonoBehaviour, IEventListener
                 normalDropSum = 0;
                 if (FChallengeNewManager.Instance != null)
                 {
-                    ChlgDropUnit levelDropItems = FChallengeNewManager.Instance.GetLevelDropItems(FChallengeNewManager.Instance.CurrentLevelIndex);
+                    ChlgDropUnit levelDropItems = FChallengeNewManager.Instance.GetLevelDropItems(FChallengeNewManager.Instance.CurrentLevelIndex, FChallengeNewManager.eDropItemsType.Level);
                     if (levelDropItems != null)
                     {
                         normalDropSum = levelDropItems.wCnt;

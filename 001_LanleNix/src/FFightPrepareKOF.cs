@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using protocol;
-using tdr;
 using tsf4g_tdr_csharp;
 using UnityEngine;
 

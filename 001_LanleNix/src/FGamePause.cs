@@ -1015,7 +1015,7 @@ public class FGamePause : MonoBehaviour, IEventListener
     void SendVoipInGameActiveReq(bool isOpen)
     {
         protocol.CSMatchReq msg = new protocol.CSMatchReq();
-        msg.chOperation = (byte)EMatchOpType.EMT_VOIP_IN_GAME_ACTIVE_REQ;
+        msg.chOperation = (sbyte)EMatchOpType.EMT_VOIP_IN_GAME_ACTIVE_REQ;
         msg.stMatchDataReq.construct((long)msg.chOperation);
         msg.stMatchCommon.dwCurTime = FMatchTimerMgr.Instance.GetCurrentTime();
         msg.stMatchCommon.wCharacterId = FPlayerController.Instance.CharactorId;

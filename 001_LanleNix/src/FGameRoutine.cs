@@ -635,7 +635,7 @@ public class FGameRoutine : MonoBehaviour, IEventListener {
 		bool isCanRoll = false;
 		// Rolling over cover needs a hard bunker with an object; if that object can fracture, at
 		// least one of its left, middle or right parts must still be standing.
-		if (playerController.CurBunker != null && playerController.CurBunker.BunkerPoseType == EBunkerPoseType.EBunkerPoseType_Hard && playerController.CurBunker.bunkerObject != null) {
+		if (playerController.CurBunker != null && playerController.CurBunker.BunkerPoseType == (int)EBunkerPoseType.EBunkerPoseType_Hard && playerController.CurBunker.bunkerObject != null) {
 			FFracturedObject ffo = playerController.CurBunker.bunkerObject.GetComponent<FFracturedObject>();
 			if (ffo != null) {
 				if (!ffo.bAllLeftBroken || !ffo.bAllMiddleBroken || !ffo.bAllRightBroken) {

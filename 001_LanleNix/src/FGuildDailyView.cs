@@ -2,7 +2,6 @@ using UnityEngine;
 using System;
 using System.Collections.Generic;
 using protocol;
-using tdr;
 using tdrStruct;
 
 /// <summary>

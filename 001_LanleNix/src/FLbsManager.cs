@@ -4,7 +4,6 @@ using System.Collections;
 using System.Collections.Generic;
 using protocol;
 using System.Timers;
-using tsf4g_csharp;
 
 public class FLbsManager : MonoBehaviour, IEventListener
 {

@@ -2,8 +2,6 @@ using UnityEngine;
 using protocol;
 using System;
 using tsf4g_tdr_csharp;
-using tsf4g_csharp_interface;
-using tdrConfig;
 
 /// <summary>
 /// Single-player level sender: filters match ops through levelFilter and pushes the survivors into

@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 using System.Linq;
-using tsf4g_cs_interface;
 using protocol;
 using tdrStruct;
 

@@ -1,7 +1,5 @@
 using UnityEngine;
-using tdrConfig;
 using tdrStruct;
-using tdrEnum;
 using tsf4g_tdr_csharp;
 using protocol;
 public class FLotteryInfo

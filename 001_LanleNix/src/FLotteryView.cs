@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using protocol;
-using tdr;
 using tsf4g_tdr_csharp;
 using tdrStruct;
 

@@ -1,4 +1,3 @@
-using FTask;
 using protocol;
 using tsf4g_tdr_csharp;
 using UnityEngine;

@@ -1372,7 +1372,7 @@ public class FMatchMsgDispatcher : MonoBehaviour
             {
                 CSMatchPlayerData data = dataArr[i];
                 // 强行刷新游戏状态。后继修改
-                data.bGameState = (sbyte)EPVPMatchPlayerState.INGAME;
+                data.bGameState = (byte)EPVPMatchPlayerState.INGAME;
             }
 
             FGameManager.Instance.TeamPVEBotMgr.InitPVETeammateInfo(notiyData.astOterPlayerList);
@@ -2226,7 +2226,7 @@ public class FMatchMsgDispatcher : MonoBehaviour
         }
 
         Vector3 tragetPos = Utility.ToNormalPos(notifyData.stTargetPosition);
-        simController.OnWeaponStateChange(notifyData.iWeaponResId, notifyData.chIsEnterSuperMode,tragetPos);
+        simController.OnWeaponStateChange(notifyData.iWeaponResId, (EWeaponStateMask)notifyData.chIsEnterSuperMode,tragetPos);
         return true;
     }
 
@@ -3790,7 +3790,7 @@ public class FMatchMsgDispatcher : MonoBehaviour
                                 // The skill start is set back by its elapsed cast time, in
                                 // seconds, converted to milliseconds against the current time.
                                 // This puts the NPC mid-cast.
-                                FGameManager.Instance.TeamPVEBotMgr.CallAbilityUseSkill((FAIController)pawn.GetController(), npcInfo.wTargetObjectID, Vector3.zero, npcInfo.iSkillID,(uint)( (ulong)FMatchTimerMgr.Instance.GetCurrentTime() - (ulong)npcInfo.wCastSkillTime * 1000), (uint)npcInfo.iSkillSN);
+                                FGameManager.Instance.TeamPVEBotMgr.CallAbilityUseSkill((FNetController)pawn.GetController(), npcInfo.wTargetObjectID, Vector3.zero, npcInfo.iSkillID,(uint)( (ulong)FMatchTimerMgr.Instance.GetCurrentTime() - (ulong)npcInfo.wCastSkillTime * 1000), (uint)npcInfo.iSkillSN);
                             }
                             break;
                         }

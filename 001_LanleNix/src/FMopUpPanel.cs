@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 using protocol;
-using tsf4g_tdr;
 using tsf4g_tdr_csharp;
 
 /// <summary>

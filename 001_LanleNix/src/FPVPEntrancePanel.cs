@@ -3,7 +3,6 @@ using System.Text;
 using UnityEngine;
 using protocol;
 using tdrStruct;
-using tsf4g_csharp;
 using System.Collections.Generic;
 
 public class FPVPEntrancePanel : MonoBehaviour, IEventListener

@@ -204,7 +204,7 @@ public class FPVPMatchManager : IEventListener
 		CSMatchReq req = new CSMatchReq();
 		req.stMatchCommon.wCharacterId = FPVPManger.Instance.CharactorId;
         req.stMatchCommon.dwCurTime = 0;
-		req.chOperation = (byte)protocol.MatchOpType.MOT_ONLOOK_FRIEND_OP;
+		req.chOperation = (sbyte)protocol.MatchOpType.MOT_ONLOOK_FRIEND_OP;
         // The request body is built for the spectate operation before its fields are set.
         req.stMatchDataReq.construct((long)req.chOperation);
         CSMatchOnlookFriOpReq onlookfri = req.stMatchDataReq.stOnlookFriOpReq;

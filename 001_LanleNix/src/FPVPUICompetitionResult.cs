@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using tdr;
 using tdrStruct;
 using UnityEngine;
 

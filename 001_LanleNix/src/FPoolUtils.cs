@@ -80,7 +80,7 @@ public class FPoolUtils
     }
 
     //实体化 GameObject
-    public static GameObject Spawn(string prefabPath, EPoolType poolType)
+    public static GameObject Spawn(string prefabPath, EPoolType poolType = EPoolType.Default)
     {
         // LoadPrefab also registers the prefab with the pool, so Spawn below finds an existing
         // prefab pool.
@@ -95,7 +95,7 @@ public class FPoolUtils
     }
 
     //实体化 GameObject，需要设置父节点
-    public static GameObject Spawn(string prefabPath, Transform parent, EPoolType poolType)
+    public static GameObject Spawn(string prefabPath, Transform parent, EPoolType poolType = EPoolType.Default)
     {
         GameObject prefab = LoadPrefab(prefabPath, poolType);
 
@@ -120,7 +120,7 @@ public class FPoolUtils
     }
 
     //实体化 GameObject,指定位置和旋转
-    public static GameObject Spawn(string prefabPath, Vector3 pos, Quaternion rot, EPoolType poolType)
+    public static GameObject Spawn(string prefabPath, Vector3 pos, Quaternion rot, EPoolType poolType = EPoolType.Default)
     {
         GameObject prefab = LoadPrefab(prefabPath, poolType);
 
@@ -151,7 +151,7 @@ public class FPoolUtils
     }
 
     //回收 GameObject
-    public static void Despawn(GameObject instance, EPoolType poolType)
+    public static void Despawn(GameObject instance, EPoolType poolType = EPoolType.Default)
     {
         SpawnPool npool = GetPool(poolType);
 
@@ -162,7 +162,7 @@ public class FPoolUtils
     }
 
     //回收 GameObject 延时
-    public static Coroutine Despawn(GameObject instance, float seconds, EPoolType poolType)
+    public static Coroutine Despawn(GameObject instance, float seconds, EPoolType poolType = EPoolType.Default)
     {
 
         SpawnPool npool = GetPool(poolType);

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using protocol;
 using tsf4g_tdr_csharp;
-using tdrContainer;
 using tdrStruct;
 
 public class FPropItem : MonoBehaviour

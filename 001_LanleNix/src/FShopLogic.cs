@@ -1,10 +1,7 @@
 using UnityEngine;
-using tdrConfig;
 using tdrStruct;
-using tdrEnum;
 using tsf4g_tdr_csharp;
 using protocol;
-using tsf4g_csharp_interface;
 
 /// <summary>
 /// Shop entry built from either the editor config, IDIP and tips, or from a daily PVP config. The

@@ -120,7 +120,7 @@ public class FStandingState : FState, IEventListener
         // it follows which side of the bunker the player is on.
         if (playerController.IsBunkerMoving == true)
         {
-            if (playerController.CurBunkerMoveDir == EDirection.EDirection_Left)          
+            if (playerController.CurBunkerMoveDir == FPlayerController.MoveDir.MoveDir_Left)          
             {
                 //左右横移时这里不使用NormalAngel,原因是desiredYaw的计算存在顺序问题
                 if (Mathf.Abs(desiredYaw - curPlayerYaw) > 1)
@@ -146,7 +146,7 @@ public class FStandingState : FState, IEventListener
         }
         else 
         {
-            if (playerController.GetNowBunker().BunkerSideType == EBunkerSide.Left)
+            if (playerController.GetNowBunker().BunkerSideType == (int)FBunker.SideType.SideType_Left)
             {
                 if (Mathf.Abs(desiredYaw - curPlayerYaw) > 1)
                 {

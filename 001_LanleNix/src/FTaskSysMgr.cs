@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 using protocol;
-using tdrWriteCode;
 using tdrStruct;
 
 public class FTaskSysMgr : MonoBehaviour, IEventListener

@@ -1,10 +1,7 @@
 using UnityEngine;
 using System;
 using System.Collections.Generic;
-using tdr;
-using tdrType;
 using tdrStruct;
-using tdrUnion;
 
 public class FUICommon : MonoBehaviour {
 

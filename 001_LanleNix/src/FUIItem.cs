@@ -1,10 +1,7 @@
 using UnityEngine;
 using System;
 
-using tdr;
-using tdrType;
 using tdrStruct;
-using tdrUnion;
 
 public class FUIItem : MonoBehaviour
 {

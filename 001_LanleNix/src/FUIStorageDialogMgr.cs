@@ -4,7 +4,6 @@ using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 using protocol;
-using tsf4g_csharp;
 using tsf4g_tdr_csharp;
 using BehaviorDesigner.Runtime;
 

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using tdrContainer;
 using tdrStruct;
 using UnityEngine;
 using protocol;
@@ -14,7 +13,7 @@ public class FWeapon : MonoBehaviour, IEventListener
     public bool bDebugMode = false;
     public string gunName;                  //武器名称
     public int weaponType = -1;				//武器类型
-    public int weaponSubType = (int)tdrContainer.WeaponSubType.WEAPON_SUBTYPE_SHOT;
+    public int weaponSubType = tdrStructMacros.WEAPON_SUBTYPE_COMMON;
     public int crosshairIndex;    
 
     protected WeaponDetail_TssSdt detail = null;   
@@ -2207,11 +2206,11 @@ public class FWeapon : MonoBehaviour, IEventListener
         tdrStruct.ResGlobalCfg globalCfg = null;
         if (llc.MyState == FAIController.EAIState.AIState_Shooting)
         {
-            globalCfg = FTableMgr.Instance.globalCfg.FindRecord((int)tdrContainer.GlobalIndex.RATIO_BULLET_DMG_ALLY_BLOCKING);
+            globalCfg = FTableMgr.Instance.globalCfg.FindRecord(tdrStructMacros.GLOBALCFG_LANSQUENET_STAND_DAMAGE_REDUCE_RATE);
         }
         else
         {
-            globalCfg = FTableMgr.Instance.globalCfg.FindRecord((int)tdrContainer.GlobalIndex.RATIO_BULLET_DMG_SHADOW_ALLY);
+            globalCfg = FTableMgr.Instance.globalCfg.FindRecord(tdrStructMacros.GLOBALCFG_LANSQUENET_CROUCH_DAMAGE_REDUCE_RATE);
         }
 
         if (globalCfg == null)
@@ -2223,7 +2222,7 @@ public class FWeapon : MonoBehaviour, IEventListener
         float finalHurt = hurt * (1.0f - globalCfg.iValue / 100.0f);
 
         // 建一个上限,FAI一次承受的最大伤害不超过最大hp的90%
-        tdrStruct.ResGlobalCfg clampGlobalCfg = FTableMgr.Instance.globalCfg.FindRecord((int)tdrContainer.GlobalIndex.HP_HURT_LIMIT_LIMIT);
+        tdrStruct.ResGlobalCfg clampGlobalCfg = FTableMgr.Instance.globalCfg.FindRecord(tdrStructMacros.GLOBALCFG_LANSQUENET_DAMAGE_MAX_RATE);
         if (clampGlobalCfg == null)
         {
             return;
@@ -3995,7 +3994,7 @@ public class FWeapon : MonoBehaviour, IEventListener
     protected virtual int GetFireRateCompensation()
     {
         //模拟射击或者定速发射武器时不补帧
-        if (IsSimpulateWeapon() || weaponSubType == (int)WeaponSubType.WEAPON_SUBTYPE_2SHOT || weaponSubType == (int)WeaponSubType.WEAPON_SUBTYPE_3SHOT)
+        if (IsSimpulateWeapon() || weaponSubType == tdrStructMacros.WEAPON_SUBTYPE_TWOSHOTS || weaponSubType == tdrStructMacros.WEAPON_SUBTYPE_THREESHOTS)
         {
             return 0;
         }

@@ -25,12 +25,6 @@ public enum ESectionType
     Endless,
 }
 
-public enum BountyTimeState
-{
-    TimeBeforeMatchDuanStart,
-    TimeInMatch,
-}
-
 /// <summary>
 /// Implicit values in declaration order; None is 0. New entries go at the end to keep existing
 /// values.

@@ -22,25 +22,6 @@ public enum EPoisonBallStage
     Max
 }
 
-/// <summary>
-/// Internal, so visible only inside this assembly.
-/// </summary>
-internal enum EFreeMovePhase
-{
-    PHASE_NONE,
-    PHASE_SIMPLEMOVE,
-    PHASE_ROTATEMOVE,
-    PHASE_RUSH,
-    PHASE_AIM,
-    PHASE_FIRE,
-    PHASE_FIREMOVE,
-    PHASE_CROUCHDOWN,
-    PHASE_JUMP,
-    PHASE_MAP,
-    PHASE_SENSITIVITY,
-    PHASE_END,
-}
-
 public enum EPoisonousWaterPhase
 {
     PHASE_NONE,     

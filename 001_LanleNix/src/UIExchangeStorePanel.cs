@@ -409,7 +409,7 @@ public class UIExchangeStorePanel : MonoBehaviour, IEventListener
                     continue;
                 }
 
-                if (itemInfo.iType == (int)tdr.ItemMainType.IMT_FORGE || itemInfo.iType == (int)tdr.ItemMainType.IMT_MATERIAL)
+                if (itemInfo.iType == (int)tdrStruct.tdrStructMacros.RESID_TYPE_FRAGILE || itemInfo.iType == (int)tdrStruct.tdrStructMacros.RESID_TYPE_MATERIAL)
                 {
                     switch (weaponTabIndex)
                     {
@@ -901,13 +901,13 @@ public class UIExchangeStorePanel : MonoBehaviour, IEventListener
             // Other types count as zero owned.
             switch (itemInfo.iType)
             {
-                case (int)tdr.ItemMainType.IMT_CONSUMES:
+                case (int)tdrStruct.tdrStructMacros.RESID_TYPE_CONSUME:
                     baseProp = StorageModule.Instance.GetConsumeInfo(itemInfo.iItemResId);
                     break;
-                case (int)tdr.ItemMainType.IMT_FORGE:
+                case (int)tdrStruct.tdrStructMacros.RESID_TYPE_FRAGILE:
                     baseProp = StorageModule.Instance.GetFragileInfo(itemInfo.iItemResId);
                     break;
-                case (int)tdr.ItemMainType.IMT_MATERIAL:
+                case (int)tdrStruct.tdrStructMacros.RESID_TYPE_MATERIAL:
                     baseProp = StorageModule.Instance.GetMaterialInfo(itemInfo.iItemResId);
                     break;
                 default:
@@ -1054,13 +1054,13 @@ public class UIExchangeStorePanel : MonoBehaviour, IEventListener
             FBaseProp baseProp = null;
             switch (itemInfo.iType)
             {
-                case (int)tdr.ItemMainType.IMT_CONSUMES:
+                case (int)tdrStruct.tdrStructMacros.RESID_TYPE_CONSUME:
                     baseProp = StorageModule.Instance.GetConsumeInfo(itemInfo.iItemResId);
                     break;
-                case (int)tdr.ItemMainType.IMT_FORGE:
+                case (int)tdrStruct.tdrStructMacros.RESID_TYPE_FRAGILE:
                     baseProp = StorageModule.Instance.GetFragileInfo(itemInfo.iItemResId);
                     break;
-                case (int)tdr.ItemMainType.IMT_MATERIAL:
+                case (int)tdrStruct.tdrStructMacros.RESID_TYPE_MATERIAL:
                     baseProp = StorageModule.Instance.GetMaterialInfo(itemInfo.iItemResId);
                     break;
                 default:

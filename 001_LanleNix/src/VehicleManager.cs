@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections.Generic;
 
 using protocol;
-using tdr;
 
 
 public class SVehicleExpCard

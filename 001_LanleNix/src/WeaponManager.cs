@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using protocol;
-using tdr;
 
 public class WeaponAvatarItemData
 {
@@ -99,12 +98,12 @@ public class WeaponDetail_TssSdt
     public int iSkinId;
 
     /// <summary>
-    /// Part always gets WEAPON_PART_MAX_NUM entries, so CacheWeaponDetail can write up to that many
+    /// Part always gets WEAPON_PART_CNT entries, so CacheWeaponDetail can write up to that many
     /// indices.
     /// </summary>
     public WeaponDetail_TssSdt()
     {
-        Part = new ushort[(int)TdrDefines.WEAPON_PART_MAX_NUM];
+        Part = new ushort[protocolMacros.WEAPON_PART_CNT];
     }
 }
 
@@ -161,7 +160,7 @@ public class UpgradeConsumeInfo
 
     public bool hasRetItem = false;         //  是否有道具购回
 
-    public ConsumeRes consumeRes = null;
+    public ConsumeRes consumeRes;
 
     public UpgradeConsumeInfo()
     {
@@ -212,7 +211,7 @@ public class UpgradeConsumeInfo
     /// <summary>
     /// Only the level, exp, quality, ids and parts are copied. Other fields keep their old cached
     /// values. Parts are copied up to whichever is shorter, the source array or
-    /// WEAPON_PART_MAX_NUM.
+    /// WEAPON_PART_CNT.
     /// </summary>
     public void CacheWeaponDetail(WeaponDetail_TssSdt detail)
     {
@@ -228,7 +227,7 @@ public class UpgradeConsumeInfo
         cacheWeaponDetail.iResId = detail.iResId;
         cacheWeaponDetail.iId = detail.iId;
 
-        for (int i = 0; i < (int)tdr.TdrDefines.WEAPON_PART_MAX_NUM; i++)
+        for (int i = 0; i < protocolMacros.WEAPON_PART_CNT; i++)
         {
 
             if (i >= detail.Part.Length)
@@ -246,7 +245,7 @@ public class UpgradeConsumeInfo
     /// <returns></returns>
     public ConsumeRes GetConsumeDesc()
     {
-        // This returns whatever was assigned to consumeRes, which is null unless it was set.
+        // This returns whatever was assigned to consumeRes, which is RES_WEAPON_NORMAL unless it was set.
         return consumeRes;
     }
 

@@ -1,7 +1,6 @@
 using protocol;
 using System;
 using System.Collections.Generic;
-using tsf4g_tdr;
 using tsf4g_tdr_csharp;
 using UnityEngine;
 

@@ -1,4 +1,3 @@
-using tdr;
 using tsf4g_tdr_csharp;
 using UnityEngine;
 
