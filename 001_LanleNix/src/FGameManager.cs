@@ -1763,7 +1763,7 @@ public class FGameManager : MonoBehaviour
             // A win reports the level at passedIdx, which SaveChlgStageResult advances only on
             // battle levels.
             int curLevelID = FChallengeManager.levels4Show.levels[FChallengeManager.levels4Show.passedIdx].subLevelId;
-            req.chOp = (byte) CSChlgEnum.CS_CHLG_REPORT;
+            req.chOp = (sbyte) CSChlgEnum.CS_CHLG_REPORT;
 
             CSChlgReportReq csChlgReportReq = new CSChlgReportReq();
             req.stDataReq.stChlgReportReq = csChlgReportReq;
@@ -1866,7 +1866,7 @@ public class FGameManager : MonoBehaviour
             {
                 levelID = FChallengeManager.lastLevelID;
             }
-            req.chOp = (byte)CSChlgEnum.CS_CHLG_END;
+            req.chOp = (sbyte)CSChlgEnum.CS_CHLG_END;
 
             CSChlgEndReq csChlgEndReq = new CSChlgEndReq();
             req.stDataReq.stChlgEndReq = csChlgEndReq;
@@ -2442,7 +2442,7 @@ public class FGameManager : MonoBehaviour
     {
         FDebug.Log("---ChlgReviveReq_C2S");
         CSChlgReq request = new CSChlgReq();
-        request.chOp = (byte)CSChlgEnum.CS_CHLG_REBORN;
+        request.chOp = (sbyte)CSChlgEnum.CS_CHLG_REBORN;
         //请求该操作导致的客户端过度响应。。
         FNetMsgManager.Instance.UnRegisterMsgHandler((ushort)CSPkgCmdID.CMD_CHLG_RES, ChlgReviveRes_S2C);
         FNetMsgManager.Instance.RegisterMsgHandler((ushort)CSPkgCmdID.CMD_CHLG_RES, ChlgReviveRes_S2C);

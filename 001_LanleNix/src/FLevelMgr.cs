@@ -880,7 +880,7 @@ public class FLevelMgr
             return;
         }
         CSChlgReq chlgReq = new CSChlgReq();
-        chlgReq.chOp = (byte)protocol.ChlgOp.EN_REQ_START_GAME;
+        chlgReq.chOp = (sbyte)protocol.ChlgOp.EN_REQ_START_GAME;
         CSChlgStartGameReq startReq = new CSChlgStartGameReq();
         chlgReq.stDataReq.stChlgStartGameReq = startReq;
         // Slot 0 always holds the main role. Helpers fill the following slots in order, and any
@@ -1678,16 +1678,16 @@ public class FLevelMgr
         if (cnt == 1)
         {
             if (isHigh)
-                req.chOp = (byte)protocol.RaidsClientReq.MULT_ONCE_ASK;
+                req.chOp = (sbyte)protocol.RaidsClientReq.MULT_ONCE_ASK;
             else
-                req.chOp = (byte)protocol.RaidsClientReq.ONCE_ASK;
+                req.chOp = (sbyte)protocol.RaidsClientReq.ONCE_ASK;
         }
         else if (cnt > 1)
         {
             if (isHigh)
-                req.chOp = (byte)protocol.RaidsClientReq.MULT_QUICK_ASK;
+                req.chOp = (sbyte)protocol.RaidsClientReq.MULT_QUICK_ASK;
             else
-                req.chOp = (byte)protocol.RaidsClientReq.QUICK_ASK;
+                req.chOp = (sbyte)protocol.RaidsClientReq.QUICK_ASK;
         }
         // The level id is written into all four request fields, so it does not matter which one
         // the chosen chOp reads.
@@ -1783,7 +1783,7 @@ public class FLevelMgr
     public void HandleTeamPveDropDetailReq(int subLevelId)
     {
         CSMatchReq req = new CSMatchReq();
-        req.chOperation = (byte)protocol.EN_OPERATION_ID.EN_OPERATION_ID_MULTI_PVE_SUB_DROP_SHOW;
+        req.chOperation = (sbyte)protocol.EN_OPERATION_ID.EN_OPERATION_ID_MULTI_PVE_SUB_DROP_SHOW;
         req.stMatchDataReq.stMultiPveSubDropShowReq = new CSMultiPveSubDropShowReq();
         req.stMatchDataReq.stMultiPveSubDropShowReq.iSubLvlId = subLevelId;
         FNetMsgManager.Instance.SendMsgToServer((ushort)CSMsgLogicMatch.msgIDCSMatchReq, req);

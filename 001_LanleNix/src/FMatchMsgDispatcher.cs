@@ -1372,7 +1372,7 @@ public class FMatchMsgDispatcher : MonoBehaviour
             {
                 CSMatchPlayerData data = dataArr[i];
                 // 强行刷新游戏状态。后继修改
-                data.bGameState = (sbyte)EPVPMatchPlayerState.INGAME;
+                data.bGameState = (byte)EPVPMatchPlayerState.INGAME;
             }
 
             FGameManager.Instance.TeamPVEBotMgr.InitPVETeammateInfo(notiyData.astOterPlayerList);

@@ -109,19 +109,19 @@ public class FPVPAIManager
         // movement state; if no branch matches, the state field is left as it was.
         if (controller.MyPawn != null && controller.MyPawn.isDead)
         {
-            playerStatusData.chPlayerState = (byte)Mathf.Clamp((int)protocol.PVPPlayerState.PLAYER_STATE_DEAD, 0, byte.MaxValue);
+            playerStatusData.chPlayerState = (sbyte)Mathf.Clamp((int)protocol.PVPPlayerState.PLAYER_STATE_DEAD, 0, byte.MaxValue);
         }
         else if (controller.IsMoveState())
         {
-            playerStatusData.chPlayerState = (byte)Mathf.Clamp((int)protocol.PVPPlayerState.PLAYER_STATE_MOVING, 0, byte.MaxValue);
+            playerStatusData.chPlayerState = (sbyte)Mathf.Clamp((int)protocol.PVPPlayerState.PLAYER_STATE_MOVING, 0, byte.MaxValue);
         }
         else if (controller.IsStandState())
         {
-            playerStatusData.chPlayerState = (byte)Mathf.Clamp((int)protocol.PVPPlayerState.PLAYER_STATE_STAND, 0, byte.MaxValue);
+            playerStatusData.chPlayerState = (sbyte)Mathf.Clamp((int)protocol.PVPPlayerState.PLAYER_STATE_STAND, 0, byte.MaxValue);
         }
         else if (controller.IsCrouchState())
         {
-            playerStatusData.chPlayerState = (byte)Mathf.Clamp((int)protocol.PVPPlayerState.PLAYER_STATE_CROUCH, 0, byte.MaxValue);
+            playerStatusData.chPlayerState = (sbyte)Mathf.Clamp((int)protocol.PVPPlayerState.PLAYER_STATE_CROUCH, 0, byte.MaxValue);
         }
 
         ///暂时只发送掩体的Id

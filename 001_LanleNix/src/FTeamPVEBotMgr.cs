@@ -152,7 +152,7 @@ public class FTeamPVEBotMgr : MonoBehaviour, IEventListener
 			this.Invoke("UnloadUnusedAssets", 0.1f);
             
             CSMatchReq csMatchReq = new CSMatchReq();
-            csMatchReq.chOperation = (byte)MatchOpType.TRANSLATE_TO_NEXT;
+            csMatchReq.chOperation = (sbyte)MatchOpType.TRANSLATE_TO_NEXT;
             csMatchReq.stMatchDataReq.construct((long)csMatchReq.chOperation);
             csMatchReq.stMatchCommon.dwCurTime = FMatchTimerMgr.Instance.GetCurrentTime();
             csMatchReq.stMatchCommon.wCharacterId = FPlayerController.Instance.CharactorId;
@@ -817,7 +817,7 @@ public class FTeamPVEBotMgr : MonoBehaviour, IEventListener
 		CSMatchReq csMatchReq = new CSMatchReq();
 		csMatchReq.stMatchCommon.dwCurTime = 0;
         csMatchReq.stMatchCommon.wCharacterId = FPlayerController.Instance.CharactorId;
-        csMatchReq.chOperation = (byte)MatchOpType.PVE_RELIVE_REQ;
+        csMatchReq.chOperation = (sbyte)MatchOpType.PVE_RELIVE_REQ;
         csMatchReq.stMatchDataReq.construct((long)csMatchReq.chOperation);
 		protocol.CSMultiPveReliveReq relive = csMatchReq.stMatchDataReq.stMultiPveReliveReq;
 		relive.iResType = type;
@@ -846,7 +846,7 @@ public class FTeamPVEBotMgr : MonoBehaviour, IEventListener
 		CSMatchReq csMatchReq = new CSMatchReq();
 		csMatchReq.stMatchCommon.dwCurTime = 0;
         csMatchReq.stMatchCommon.wCharacterId = FPlayerController.Instance.CharactorId;
-        csMatchReq.chOperation = (byte)MatchOpType.PVE_NETWORK_REQ;
+        csMatchReq.chOperation = (sbyte)MatchOpType.PVE_NETWORK_REQ;
         csMatchReq.stMatchDataReq.construct((long)csMatchReq.chOperation);
 		protocol.CSMultiPveNetworkReq network = csMatchReq.stMatchDataReq.stMultiPveNetworkReq;
 		network.stNetworkInfo.wCharacterId = FPlayerController.Instance.CharactorId;

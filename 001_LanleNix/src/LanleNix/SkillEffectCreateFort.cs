@@ -95,7 +95,7 @@ namespace LanleNix
             summonPawnData.wCharactorId = pawnUnitCharactorID;
             summonPawnData.iMaxHP = 1000;
             summonPawnData.iResId = 209000;
-            summonPawnData.chIsDestroy = (byte)0;
+            summonPawnData.chIsDestroy = (sbyte)0;
             if (null != targetBunker)
             {
                 summonPawnData.iCoverId = targetBunker.GetWidgetID();
