@@ -1,12 +1,23 @@
 using System;
+using UnityEngine;
 
-// The host's part: boots the game on the stand-in engine. Until the engine stand-in and
-// FGameRoot compile, it only reports that.
+// The host's part: boots the game on the engine stand-in as the first scene would, by touching
+// FGameRoot.Instance, then runs the player loop for a bounded number of frames or until
+// Application.Quit. Usage: dotnet run --project start [-- --frames N]
 public static class Program
 {
     public static int Main(string[] args)
     {
-        Console.WriteLine("start: the game does not build whole yet");
+        int frames = 300;
+        for (int i = 0; i + 1 < args.Length; i++)
+        {
+            if (args[i] == "--frames") frames = int.Parse(args[i + 1]);
+        }
+
+        FGameRoot root = FGameRoot.Instance;
+        Console.WriteLine("start: " + root.name + " created with " + root.GetComponents<MonoBehaviour>().Length + " components");
+        int ran = PlayerLoop.RunFrames(frames);
+        Console.WriteLine("start: ran " + ran + " frames, " + Time.time.ToString("0.00") + " s of game time");
         return 0;
     }
 }
