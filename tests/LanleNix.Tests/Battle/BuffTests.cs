@@ -1,0 +1,70 @@
+using System;
+using tdrStruct;
+using UnityEngine;
+using Xunit;
+
+namespace LanleNix.Tests.Battle
+{
+    // A buff applied through the buff manager: its layers stack to the record's maximum, a
+    // further application only restarts its time, and when the time runs out the manager removes
+    // it and every layer's change is taken back.
+    public class BuffTests
+    {
+        const int BuffId = 9001;
+
+        // One ResBuffCfg table record as the table files hold it (little-endian, fixed slots):
+        // a pawn buff that adds 50 maximum health per layer, stacks to 2 layers and lasts 1 s.
+        static RecordTable<ResBuffCfg> MaxHealthBuffTable()
+        {
+            byte[] bytes = new byte[140 + 4096];
+            BitConverter.GetBytes(1).CopyTo(bytes, 0);
+            int at = 140;
+            Action<int> put = delegate(int v) { BitConverter.GetBytes(v).CopyTo(bytes, at); at += 4; };
+            put(BuffId);
+            at += 64;                                   // szBuffName
+            put((int)BuffTargetType.E_BuffTarget_Player);
+            put(0);                                     // iType: a timed buff
+            put(0);                                     // iSubType
+            put((int)StackableType.Type_Stack);
+            put(1000);                                  // iCDTime, ms
+            put(0);                                     // iPeriod
+            put(2);                                     // iMaxLayer
+            put(1);                                     // iModificationNum
+            put(BUFF_DATA.TYPE_MAXHEALTH);
+            put((int)ValueType.VALUE_TYPE_INT);
+            BitConverter.GetBytes(50f).CopyTo(bytes, at);
+            RecordTable<ResBuffCfg> table = new RecordTable<ResBuffCfg>("ResBuffCfg");
+            Assert.True(table.LoadTdrBin(ref bytes, 4));
+            return table;
+        }
+
+        [Fact]
+        public void LayersStackToTheMaximumRefreshAndAreAllTakenBackOnExpiry()
+        {
+            BattleTables.Get().buffCfgTable = MaxHealthBuffTable();
+            FBuffMgr buffMgr = new GameObject("buffs").AddComponent<FBuffMgr>();
+            GameObject pawnObject = new GameObject("pawn");
+            pawnObject.SetActive(false);
+            FPawn pawn = pawnObject.AddComponent<FPawn>();
+            pawn.maxHealth = 100;
+            pawn.Health = 100;
+
+            buffMgr.ApplyBuff(BuffId, null, pawn, (int)BuffTargetType.E_BuffTarget_Player, null, 0f, null);
+            buffMgr.ApplyBuff(BuffId, null, pawn, (int)BuffTargetType.E_BuffTarget_Player, null, 0f, null);
+            Assert.Equal(200, pawn.maxHealth);
+
+            PlayerLoop.RunFrames(18);                   // 0.6 s
+            buffMgr.ApplyBuff(BuffId, null, pawn, (int)BuffTargetType.E_BuffTarget_Player, null, 0f, null);
+            FBuffBase buff = buffMgr.GetBuffListOnTarget(pawn)[0];
+            Assert.Equal(2, buff.BuffLayers);
+            Assert.Equal(200, pawn.maxHealth);
+
+            PlayerLoop.RunFrames(18);                   // 1.2 s from the start, 0.6 s from the refresh
+            Assert.Single(buffMgr.GetBuffListOnTarget(pawn));
+
+            PlayerLoop.RunFrames(18);
+            Assert.Empty(buffMgr.GetBuffListOnTarget(pawn));
+            Assert.Equal(100, pawn.maxHealth);
+        }
+    }
+}

@@ -1,0 +1,66 @@
+using LanleNix;
+using tdrStruct;
+using UnityEngine;
+using Xunit;
+
+namespace LanleNix.Tests.Battle
+{
+    // A skill cast runs its stage frame by frame: the stage's logic effect starts through the
+    // effect base once its time in the stage comes, once only; the stage ends after its
+    // duration, and the finished skill cools down and refuses a new cast meanwhile.
+    public class SkillTests
+    {
+        sealed class StageController : FController
+        {
+        }
+
+        [Fact]
+        public void StageEffectRunsOnceAtItsTimeThenTheSkillCoolsDown()
+        {
+            BattleTables.Get().skillBaseTable = new RecordTable<ResSkillBase>("ResSkillBase");
+            GameObject camera = new GameObject("camera");
+            camera.tag = "MainCamera";
+            camera.AddComponent<Camera>();
+
+            GameObject controllerObject = new GameObject("controller");
+            controllerObject.SetActive(false);
+            GameObject pawnObject = new GameObject("pawn");
+            pawnObject.SetActive(false);
+            FPawn pawn = pawnObject.AddComponent<FPawn>();
+            pawn.controller = controllerObject.AddComponent<StageController>();
+            pawn.maxHealth = 100;
+            pawn.Health = 40;
+
+            GameObject skillObject = new GameObject("skill");
+            SkillBase skill = skillObject.AddComponent<SkillBase>();
+            SkillEffectAddHp heal = skillObject.AddComponent<SkillEffectAddHp>();
+            heal.addHp = 30;
+            heal.addHpType = SkillEffectAddHp.AddHpType.Self;
+            SkillComponent stage = new SkillComponent();
+            stage.durationTime = 1f;
+            stage.effectProperty.playTime = 0.5f;
+            stage.effectProperty.effect = heal;
+            skill.skillStages = new SkillComponent[] { stage };
+            skill.Init(pawn, null, null, 0);
+            PlayerLoop.RunFrame();                      // the skill starts, as it does before any cast
+
+            skill.Cast(null, Vector3.zero);
+            Assert.Equal(SkillBase.SkillState.SkillState_Running, skill.skillState);
+
+            PlayerLoop.RunFrames(10);                   // 0.33 s: the effect's time has not come
+            Assert.Equal(40, pawn.Health);
+
+            PlayerLoop.RunFrames(10);                   // 0.67 s
+            Assert.Equal(70, pawn.Health);
+            Assert.Equal(SkillBase.SkillState.SkillState_Running, skill.skillState);
+
+            PlayerLoop.RunFrames(20);                   // 1.33 s: the stage is over
+            Assert.Equal(70, pawn.Health);
+            Assert.Equal(SkillBase.SkillState.SkillState_CoolDown, skill.skillState);
+
+            Assert.Equal(0f, skill.Cast(null, Vector3.zero));
+            PlayerLoop.RunFrames(20);
+            Assert.Equal(70, pawn.Health);
+        }
+    }
+}
