@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using UnityEngine;
 
 // The host's part: boots the game on the engine stand-in as the first scene would, by touching
@@ -15,9 +16,16 @@ public static class Program
         }
 
         FGameRoot root = FGameRoot.Instance;
-        Console.WriteLine("start: " + root.name + " created with " + root.GetComponents<MonoBehaviour>().Length + " components");
+        List<string> names = new List<string>();
+        foreach (MonoBehaviour mb in root.GetComponents<MonoBehaviour>())
+        {
+            names.Add(mb.GetType().Name);
+        }
+        Console.WriteLine("start: " + root.name + " created with " + names.Count + " components: " + string.Join(", ", names));
         int ran = PlayerLoop.RunFrames(frames);
-        Console.WriteLine("start: ran " + ran + " frames, " + Time.time.ToString("0.00") + " s of game time");
+        Console.WriteLine("start: ran " + ran + " frames, " + Time.time.ToString("0.00") + " s of game time"
+            + (ran < frames ? " (Application.Quit)" : string.Empty));
+        Console.WriteLine("start: the game's own log (ciphered as the game writes it) is in " + FGlobalConfig.LogDir());
         return 0;
     }
 }
