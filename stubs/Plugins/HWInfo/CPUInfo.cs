@@ -1,5 +1,5 @@
 // Stands in for the Java plug-in class com.DefaultCompany.HWInfo.CPUInfo: this machine's processor, read as the
-// plug-in reads it on Android (/proc/cpuinfo and the cpufreq files, frequencies in kHz as text).
+// plug-in reads it on Android (/proc/cpuinfo and the cpufreq files, frequencies in kHz as text, "0" when unknown).
 using System;
 using System.IO;
 
@@ -21,7 +21,7 @@ namespace com.DefaultCompany.HWInfo
                     if (key == "model name" || key == "Hardware" || key == "Processor") return line.Substring(colon + 1).Trim();
                 }
             }
-            return Environment.GetEnvironmentVariable("PROCESSOR_IDENTIFIER") ?? string.Empty;
+            return UnityEngine.SystemInfo.processorType;
         }
 
         public int getNumCores()
