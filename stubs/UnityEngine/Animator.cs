@@ -23,7 +23,6 @@ namespace UnityEngine
         public float speed = 1f;
         public bool applyRootMotion;
         public bool logWarnings = true;
-        public Avatar avatar;
         public RuntimeAnimatorController runtimeAnimatorController;
 
         // The controller's layers are not known: there are as many as have been given a weight.
@@ -59,7 +58,6 @@ namespace UnityEngine
         }
 
         public void SetFloat(string name, float value) { m_Floats[name] = value; }
-        public void SetFloat(string name, float value, float dampTime, float deltaTime) { m_Floats[name] = value; }
 
         public int GetInteger(string name)
         {
@@ -70,11 +68,7 @@ namespace UnityEngine
         public void SetInteger(string name, int value) { m_Ints[name] = value; }
 
         public void Play(string stateName) { m_CurrentState = stateName; }
-        public void Play(string stateName, int layer) { m_CurrentState = stateName; }
-        public void Play(string stateName, int layer, float normalizedTime) { m_CurrentState = stateName; }
         public void CrossFade(string stateName, float transitionDuration) { m_CurrentState = stateName; }
-        public void CrossFade(string stateName, float transitionDuration, int layer) { m_CurrentState = stateName; }
-        public void CrossFade(string stateName, float transitionDuration, int layer, float normalizedTime) { m_CurrentState = stateName; }
 
         // Back to the controller's defaults.
         public void Rebind()

@@ -15,7 +15,6 @@ namespace UnityEngine
         }
 
         public Object Load(string name) { return null; }
-        public Object Load(string name, Type type) { return null; }
 
         public AssetBundleRequest LoadAsync(string name, Type type)
         {

@@ -7,8 +7,6 @@ namespace UnityEngine
     public enum AudioRolloffMode
     {
         Logarithmic = 0,
-        Linear = 1,
-        Custom = 2,
     }
 
     public sealed class AudioClip : Object

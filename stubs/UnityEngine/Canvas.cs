@@ -5,8 +5,5 @@ namespace UnityEngine
     public sealed class Canvas : Behaviour
     {
         public RenderMode renderMode;
-        public Camera worldCamera;
-        public float scaleFactor = 1f;
-        public int sortingOrder;
     }
 }

@@ -5,20 +5,14 @@ namespace UnityEngine
 {
     public sealed class Debug
     {
-
         public static void Log(object message) { Write(LogType.Log, message); }
-        public static void Log(object message, Object context) { Write(LogType.Log, message); }
         public static void LogWarning(object message) { Write(LogType.Warning, message); }
-        public static void LogWarning(object message, Object context) { Write(LogType.Warning, message); }
         public static void LogError(object message) { Write(LogType.Error, message); }
-        public static void LogError(object message, Object context) { Write(LogType.Error, message); }
 
         public static void LogException(Exception exception)
         {
             Application.Report(exception.GetType().Name + ": " + exception.Message, exception.StackTrace ?? string.Empty, LogType.Exception);
         }
-
-        public static void LogException(Exception exception, Object context) { LogException(exception); }
 
         // Nothing is drawn.
 

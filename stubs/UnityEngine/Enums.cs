@@ -22,28 +22,17 @@ namespace UnityEngine
     public enum SystemLanguage
     {
         Chinese = 6,
-        English = 10,
-        Unknown = 42,
     }
 
     public enum ScreenOrientation
     {
-        Unknown = 0,
-        Portrait = 1,
-        PortraitUpsideDown = 2,
         LandscapeLeft = 3,
-        LandscapeRight = 4,
         AutoRotation = 5,
     }
 
     [Flags]
     public enum HideFlags
     {
-        None = 0,
-        HideInHierarchy = 1,
-        HideInInspector = 2,
-        DontSave = 4,
-        NotEditable = 8,
         HideAndDontSave = 13,
     }
 
@@ -66,7 +55,6 @@ namespace UnityEngine
     {
         Began = 0,
         Moved = 1,
-        Stationary = 2,
         Ended = 3,
         Canceled = 4,
     }
@@ -76,7 +64,6 @@ namespace UnityEngine
     {
         None = 0,
         Sides = 1,
-        Above = 2,
         Below = 4,
     }
 
@@ -92,22 +79,16 @@ namespace UnityEngine
     {
         RGB24 = 3,
         RGBA32 = 4,
-        ARGB32 = 5,
     }
 
     public enum FullScreenMovieControlMode
     {
-        Full = 0,
-        Minimal = 1,
         CancelOnInput = 2,
-        Hidden = 3,
     }
 
     public enum FullScreenMovieScalingMode
     {
-        None = 0,
         AspectFit = 1,
-        AspectFill = 2,
         Fill = 3,
     }
 
@@ -120,13 +101,10 @@ namespace UnityEngine
     public enum RenderMode
     {
         ScreenSpaceOverlay = 0,
-        ScreenSpaceCamera = 1,
-        WorldSpace = 2,
     }
 
     public enum KeyCode
     {
-        None = 0,
         Escape = 27,
         A = 97,
         C = 99,

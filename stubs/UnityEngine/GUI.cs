@@ -5,8 +5,6 @@ namespace UnityEngine
     public class GUIContent
     {
         public string text = string.Empty;
-        public Texture image;
-        public string tooltip = string.Empty;
 
         public GUIContent() { }
         public GUIContent(string text) { this.text = text; }
@@ -14,9 +12,6 @@ namespace UnityEngine
 
     public class GUIStyle
     {
-        public int fontSize;
-        public Font font;
-        public bool wordWrap;
     }
 
     public class TextEditor

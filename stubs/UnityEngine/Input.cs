@@ -25,7 +25,6 @@ namespace UnityEngine
     {
         Stopped = 0,
         Initializing = 1,
-        Running = 2,
         Failed = 3,
     }
 
@@ -70,13 +69,9 @@ namespace UnityEngine
         public static float GetAxis(string axisName) { return 0f; }
         public static bool GetButton(string buttonName) { return false; }
         public static bool GetKey(KeyCode key) { return false; }
-        public static bool GetKey(string name) { return false; }
         public static bool GetKeyDown(KeyCode key) { return false; }
         public static bool GetKeyDown(string name) { return false; }
         public static bool GetKeyUp(KeyCode key) { return false; }
-        public static bool GetKeyUp(string name) { return false; }
         public static bool GetMouseButton(int button) { return false; }
-        public static bool GetMouseButtonDown(int button) { return false; }
-        public static bool GetMouseButtonUp(int button) { return false; }
     }
 }

@@ -99,9 +99,6 @@ namespace UnityEngine
             return m_Floats.TryGetValue(propertyName, out f) ? f : 0f;
         }
 
-        public void SetFloat(string propertyName, float value) { m_Floats[propertyName] = value; }
-
         public int GetInt(string propertyName) { return (int)GetFloat(propertyName); }
-        public void SetInt(string propertyName, int value) { SetFloat(propertyName, value); }
     }
 }

@@ -42,16 +42,6 @@ namespace UnityEngine
             }
         }
 
-        public static Matrix4x4 identity
-        {
-            get
-            {
-                Matrix4x4 m = new Matrix4x4();
-                m.m00 = m.m11 = m.m22 = m.m33 = 1f;
-                return m;
-            }
-        }
-
         public static Matrix4x4 TRS(Vector3 pos, Quaternion q, Vector3 s)
         {
             Vector3 x = q * new Vector3(s.x, 0f, 0f);
@@ -89,11 +79,6 @@ namespace UnityEngine
             float w = m30 * v.x + m31 * v.y + m32 * v.z + m33;
             if (w != 0f && w != 1f) return new Vector3(x / w, y / w, z / w);
             return new Vector3(x, y, z);
-        }
-
-        public Vector3 MultiplyPoint3x4(Vector3 v)
-        {
-            return new Vector3(m00 * v.x + m01 * v.y + m02 * v.z + m03, m10 * v.x + m11 * v.y + m12 * v.z + m13, m20 * v.x + m21 * v.y + m22 * v.z + m23);
         }
 
         public Vector3 MultiplyVector(Vector3 v)

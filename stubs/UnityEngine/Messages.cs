@@ -46,11 +46,6 @@ namespace UnityEngine
             return null;
         }
 
-        internal static bool Has(MonoBehaviour target, string name)
-        {
-            return Find(target.GetType(), name).Length > 0;
-        }
-
         // Calls a life-cycle method if the script has one; an IEnumerator result runs as a coroutine.
         internal static void Call(MonoBehaviour target, string name)
         {

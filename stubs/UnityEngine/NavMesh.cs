@@ -7,8 +7,6 @@ namespace UnityEngine
     public enum NavMeshPathStatus
     {
         PathComplete = 0,
-        PathPartial = 1,
-        PathInvalid = 2,
     }
 
     public sealed class NavMesh
@@ -47,7 +45,6 @@ namespace UnityEngine
             set { m_Velocity = value; }
         }
 
-        public bool hasPath { get { return m_HasPath; } }
         public bool pathPending { get { return false; } }
         public NavMeshPathStatus pathStatus { get { return NavMeshPathStatus.PathComplete; } }
 

@@ -103,12 +103,6 @@ namespace UnityEngine
             return CloneObject(original, true, position, rotation, null);
         }
 
-        public static Object Instantiate(Object original, Transform parent)
-        {
-            CheckNullArgument(original);
-            return CloneObject(original, false, Vector3.zero, Quaternion.identity, parent);
-        }
-
         public static T Instantiate<T>(T original) where T : Object
         {
             return (T)Instantiate((Object)original);

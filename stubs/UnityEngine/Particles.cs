@@ -11,15 +11,10 @@ namespace UnityEngine
         public float startSpeed = 5f;
         public float startLifetime = 5f;
         public float duration = 5f;
-        public bool playOnAwake = true;
 
         bool m_Playing;
         bool m_Paused;
         float m_StartTime;
-
-        public bool isPlaying { get { return m_Playing && !m_Paused; } }
-        public bool isPaused { get { return m_Paused; } }
-        public bool isStopped { get { return !m_Playing; } }
 
         public void Play() { Play(true); }
 
@@ -39,16 +34,6 @@ namespace UnityEngine
             m_Paused = false;
             if (withChildren) ForChildren(delegate (ParticleSystem ps) { ps.Stop(false); });
         }
-
-        public void Pause() { Pause(true); }
-
-        public void Pause(bool withChildren)
-        {
-            if (m_Playing) m_Paused = true;
-            if (withChildren) ForChildren(delegate (ParticleSystem ps) { ps.Pause(false); });
-        }
-
-        public bool IsAlive() { return IsAlive(true); }
 
         // Playing and, unless looping, within its duration and the last particle's lifetime.
         public bool IsAlive(bool withChildren)
@@ -75,7 +60,6 @@ namespace UnityEngine
 
     public class ParticleEmitter : Component
     {
-        public bool emit = true;
         public float minSize = 0.1f;
         public float maxSize = 0.1f;
         public Vector3 worldVelocity;

@@ -40,26 +40,5 @@ namespace UnityEngine
                 return new Vector2((float)(Math.Cos(angle) * r), (float)(Math.Sin(angle) * r));
             }
         }
-
-        public static Vector3 onUnitSphere
-        {
-            get
-            {
-                double z = s_Rng.NextDouble() * 2.0 - 1.0;
-                double angle = s_Rng.NextDouble() * Math.PI * 2.0;
-                double r = Math.Sqrt(1.0 - z * z);
-                return new Vector3((float)(Math.Cos(angle) * r), (float)(Math.Sin(angle) * r), (float)z);
-            }
-        }
-
-        public static Vector3 insideUnitSphere
-        {
-            get { return onUnitSphere * (float)Math.Pow(s_Rng.NextDouble(), 1.0 / 3.0); }
-        }
-
-        public static Quaternion rotation
-        {
-            get { return Quaternion.Euler(Range(0f, 360f), Range(0f, 360f), Range(0f, 360f)); }
-        }
     }
 }

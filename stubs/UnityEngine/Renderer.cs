@@ -93,8 +93,6 @@ namespace UnityEngine
         Vector3[] m_Positions = new Vector3[2];
 
         public bool useWorldSpace = true;
-        public float startWidth = 1f;
-        public float endWidth = 1f;
         public Color startColor = Color.white;
         public Color endColor = Color.white;
 

@@ -62,8 +62,6 @@ namespace UnityEngine
             return request;
         }
 
-        public static ResourceRequest LoadAsync<T>(string path) where T : Object { return LoadAsync(path, typeof(T)); }
-
         public static void UnloadAsset(Object assetToUnload)
         {
             TextAsset text = assetToUnload as TextAsset;

@@ -8,8 +8,6 @@ namespace UnityEngine
         static int s_Level;
 
         public static void SetQualityLevel(int index) { s_Level = index; }
-        public static void SetQualityLevel(int index, bool applyExpensiveChanges) { s_Level = index; }
-        public static int GetQualityLevel() { return s_Level; }
     }
 
     public sealed class RenderSettings

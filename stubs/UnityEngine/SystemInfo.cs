@@ -8,7 +8,6 @@ namespace UnityEngine
     public sealed class SystemInfo
     {
         public static string deviceModel { get { return Environment.MachineName; } }
-        public static string deviceUniqueIdentifier { get { return Environment.MachineName; } }
         public static string operatingSystem { get { return RuntimeInformation.OSDescription; } }
         public static string processorType { get { return RuntimeInformation.ProcessArchitecture.ToString(); } }
         public static int processorCount { get { return Environment.ProcessorCount; } }

@@ -37,25 +37,11 @@ namespace UnityEngine
             Allocate(width, height);
         }
 
-        public TextureFormat format { get { return m_Format; } }
-
         void Allocate(int w, int h)
         {
             m_Width = Math.Max(0, w);
             m_Height = Math.Max(0, h);
             m_Pixels = new Color32[m_Width * m_Height];
-        }
-
-        public void SetPixel(int x, int y, Color color)
-        {
-            if (x < 0 || y < 0 || x >= m_Width || y >= m_Height) return;
-            m_Pixels[y * m_Width + x] = color;
-        }
-
-        public void SetPixels(Color[] colors)
-        {
-            int n = Math.Min(colors.Length, m_Pixels.Length);
-            for (int i = 0; i < n; i++) m_Pixels[i] = colors[i];
         }
 
         public void SetPixels32(Color32[] colors)
@@ -65,7 +51,6 @@ namespace UnityEngine
 
         // Nothing to upload.
         public void Apply() { }
-        public void Apply(bool updateMipmaps) { }
 
         // Takes the size of a PNG or JPEG image; its pixels are not decoded and stay clear.
         public bool LoadImage(byte[] data)
@@ -178,11 +163,6 @@ namespace UnityEngine
         Rect m_Rect;
         Vector2 m_Pivot;
         float m_PixelsPerUnit = 100f;
-
-        public Texture2D texture { get { return m_Texture; } }
-        public Rect rect { get { return m_Rect; } }
-        public Vector2 pivot { get { return m_Pivot; } }
-        public float pixelsPerUnit { get { return m_PixelsPerUnit; } }
 
         public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot, float pixelsPerUnit)
         {

@@ -37,7 +37,6 @@ namespace UnityEngine
         public static float smoothDeltaTime { get { return s_DeltaTime; } }
         public static float unscaledTime { get { return s_UnscaledTime; } }
         public static float unscaledDeltaTime { get { return s_UnscaledDeltaTime; } }
-        public static float fixedTime { get { return s_FixedTime; } }
         public static float timeSinceLevelLoad { get { return s_Time - s_LevelLoadTime; } }
         public static int frameCount { get { return s_FrameCount; } }
         public static int captureFramerate { get; set; }

@@ -17,8 +17,6 @@ public class InfiniteListPopulator : MonoBehaviour
 	int mDataCount;
 	readonly List<InfiniteItemBehavior> mItems = new List<InfiniteItemBehavior>();
 
-	public int DataCount { get { return mDataCount; } }
-
 	// One row per data entry, numbered in order; the callback fills each.
 	public void BindDataSource(int dataCount, ItemCallback callback)
 	{

@@ -3,7 +3,7 @@ using UnityEngine;
 
 public class UIDrawCall : MonoBehaviour
 {
-	public enum Clipping { None, SoftClip, ConstrainButDontClip }
+	public enum Clipping { None }
 
 	public int renderQueue;
 

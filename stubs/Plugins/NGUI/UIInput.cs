@@ -4,7 +4,7 @@ using UnityEngine;
 
 public class UIInput : MonoBehaviour
 {
-	public enum KeyboardType { Default, ASCIICapable, NumbersAndPunctuation, URL, NumberPad, PhonePad, NamePhonePad, EmailAddress }
+	public enum KeyboardType { Default, ASCIICapable, NumbersAndPunctuation, URL, NumberPad }
 
 	// The input whose onChange list is running.
 	public static UIInput current;

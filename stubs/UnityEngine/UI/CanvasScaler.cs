@@ -8,15 +8,12 @@ namespace UnityEngine.UI
     {
         public enum ScaleMode
         {
-            ConstantPixelSize = 0,
             ScaleWithScreenSize = 1,
-            ConstantPhysicalSize = 2,
         }
 
         public ScaleMode uiScaleMode;
         public float scaleFactor = 1f;
         public float dynamicPixelsPerUnit = 1f;
-        public Vector2 referenceResolution = new Vector2(800f, 600f);
     }
 
     [RequireComponent(typeof(Canvas))]

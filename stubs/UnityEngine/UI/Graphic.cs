@@ -7,17 +7,11 @@ namespace UnityEngine.UI
     [RequireComponent(typeof(RectTransform))]
     public class Graphic : UIBehaviour
     {
-        public Color color = Color.white;
-
-        public RectTransform rectTransform { get { return transform as RectTransform; } }
     }
 
     public class Text : Graphic
     {
         string m_Text = string.Empty;
-
-        public Font font;
-        public int fontSize = 14;
 
         public string text
         {
