@@ -143,12 +143,9 @@ namespace UnityEngine
             if (componentType == typeof(Transform)) return m_Transform;
             foreach (object attr in componentType.GetCustomAttributes(typeof(RequireComponent), true))
             {
-                RequireComponent req = (RequireComponent)attr;
-                foreach (Type needed in new Type[] { req.m_Type0, req.m_Type1, req.m_Type2 })
-                {
-                    if (needed == typeof(RectTransform)) UseRectTransform();
-                    else if (needed != null && GetComponent(needed) == null) AddComponent(needed);
-                }
+                Type needed = ((RequireComponent)attr).m_Type0;
+                if (needed == typeof(RectTransform)) UseRectTransform();
+                else if (needed != null && GetComponent(needed) == null) AddComponent(needed);
             }
             Component c = AttachNew(componentType);
             MonoBehaviour mb = c as MonoBehaviour;

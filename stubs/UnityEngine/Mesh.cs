@@ -6,7 +6,6 @@ namespace UnityEngine
     public sealed class Mesh : Object
     {
         Vector3[] m_Vertices = new Vector3[0];
-        int[] m_Triangles = new int[0];
 
         public Vector3[] vertices
         {
@@ -20,7 +19,6 @@ namespace UnityEngine
         {
             Mesh copy = (Mesh)MemberwiseClone();
             copy.m_Vertices = (Vector3[])m_Vertices.Clone();
-            copy.m_Triangles = (int[])m_Triangles.Clone();
             return copy;
         }
     }

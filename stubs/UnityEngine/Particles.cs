@@ -13,16 +13,14 @@ namespace UnityEngine
         public float duration = 5f;
 
         bool m_Playing;
-        bool m_Paused;
         float m_StartTime;
 
         public void Play() { Play(true); }
 
         public void Play(bool withChildren)
         {
-            if (!m_Paused) m_StartTime = Time.time;
+            m_StartTime = Time.time;
             m_Playing = true;
-            m_Paused = false;
             if (withChildren) ForChildren(delegate (ParticleSystem ps) { ps.Play(false); });
         }
 
@@ -31,14 +29,13 @@ namespace UnityEngine
         public void Stop(bool withChildren)
         {
             m_Playing = false;
-            m_Paused = false;
             if (withChildren) ForChildren(delegate (ParticleSystem ps) { ps.Stop(false); });
         }
 
         // Playing and, unless looping, within its duration and the last particle's lifetime.
         public bool IsAlive(bool withChildren)
         {
-            bool alive = m_Playing && (loop || m_Paused || Time.time - m_StartTime < duration + startLifetime);
+            bool alive = m_Playing && (loop || Time.time - m_StartTime < duration + startLifetime);
             if (!alive && withChildren)
             {
                 foreach (ParticleSystem ps in GetComponentsInChildren<ParticleSystem>(true))

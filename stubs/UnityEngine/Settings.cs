@@ -5,9 +5,8 @@ namespace UnityEngine
 {
     public sealed class QualitySettings
     {
-        static int s_Level;
-
-        public static void SetQualityLevel(int index) { s_Level = index; }
+        // Nothing is drawn, so no level changes anything.
+        public static void SetQualityLevel(int index) { }
     }
 
     public sealed class RenderSettings

@@ -27,13 +27,11 @@ namespace UnityEngine
     public class Texture2D : Texture
     {
         Color32[] m_Pixels;
-        TextureFormat m_Format;
 
         public Texture2D(int width, int height) : this(width, height, TextureFormat.RGBA32, true) { }
 
         public Texture2D(int width, int height, TextureFormat format, bool mipmap)
         {
-            m_Format = format;
             Allocate(width, height);
         }
 
@@ -159,19 +157,9 @@ namespace UnityEngine
 
     public class Sprite : Object
     {
-        Texture2D m_Texture;
-        Rect m_Rect;
-        Vector2 m_Pivot;
-        float m_PixelsPerUnit = 100f;
-
         public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot, float pixelsPerUnit)
         {
-            Sprite s = new Sprite();
-            s.m_Texture = texture;
-            s.m_Rect = rect;
-            s.m_Pivot = pivot;
-            s.m_PixelsPerUnit = pixelsPerUnit;
-            return s;
+            return new Sprite();
         }
 
         public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot)
