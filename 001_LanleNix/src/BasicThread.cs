@@ -1,8 +1,7 @@
 using System.Threading;
 
 /// <summary>
-/// A background thread that calls main() over and over, with a short rest between calls, until
-/// it is stopped.
+/// A background thread that calls main() over and over, with a short rest between calls.
 /// </summary>
 public abstract class BasicThread
 {
@@ -14,11 +13,6 @@ public abstract class BasicThread
 
     protected abstract void main();
 
-    public bool IsRunning
-    {
-        get { return running; }
-    }
-
     public void Run()
     {
         if (running)
@@ -29,11 +23,6 @@ public abstract class BasicThread
         thread = new Thread(Loop);
         thread.IsBackground = true;
         thread.Start();
-    }
-
-    public void Stop()
-    {
-        running = false;
     }
 
     private void Loop()

@@ -4,7 +4,6 @@
 /// </summary>
 public enum BuffSubType
 {
-    NONE = 0,
     PASSIVE = 11,
     BST_INVINCIBLE = 12,
     DuBuffEffect_Accuracy = 13,

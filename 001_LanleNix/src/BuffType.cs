@@ -3,6 +3,5 @@
 /// </summary>
 public enum BuffType
 {
-    TIMED_BUFF = 0,
     PERMANENT_BUFF = 1,
 }

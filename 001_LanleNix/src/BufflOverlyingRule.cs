@@ -3,6 +3,5 @@
 /// </summary>
 public enum BufflOverlyingRule
 {
-    Positive = 0,
     Negative = 1,
 }

@@ -1,6 +1,5 @@
 /// <summary>The client device kind sent at login.</summary>
 public enum ClientPlatform
 {
-    ANDROID = 1,
     IPHONE = 2,
 }

@@ -4,6 +4,5 @@
 /// </summary>
 public enum EBufTargetType
 {
-    BF_Pawn = (int)BuffTargetType.E_BuffTarget_Player,
     BF_Weapon = (int)BuffTargetType.E_BuffTarget_Weapon,
 }

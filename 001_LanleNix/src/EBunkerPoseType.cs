@@ -1,6 +1,5 @@
 /// <summary>How a cover is held.</summary>
 public enum EBunkerPoseType
 {
-    EBunkerPoseType_Normal = 0,
     EBunkerPoseType_Hard = 1,
 }

@@ -3,6 +3,5 @@
 /// </summary>
 public enum EFEOptionType
 {
-    EFOPT_OK = 0,
     EFOPT_CANCEL = 1,
 }

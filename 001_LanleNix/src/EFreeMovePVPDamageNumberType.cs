@@ -4,5 +4,4 @@
 public enum EFreeMovePVPDamageNumberType
 {
     UP = 0,
-    SIDE = 1,
 }

@@ -1,6 +1,5 @@
 /// <summary>Item types of goods: compounds and compose crystals.</summary>
 public enum EGoodsType
 {
-    ItmeType_Compound = 1,
     ItmeType_ComposeCrytal = 2,
 }

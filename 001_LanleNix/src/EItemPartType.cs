@@ -3,6 +3,5 @@
 /// </summary>
 public enum EItemPartType
 {
-    EItemPartType_None = 0,
     EItemPartType_LansquenetSpecialShoot = 1,
 }

@@ -1,7 +1,6 @@
 /// <summary>PVP match sub types.</summary>
 public enum EPvpModeType
 {
-    MODE_NORMAL = 0,
     MODE_POINTCOMPETE = 1,
     MODE_BOUNTY = 2,
 }

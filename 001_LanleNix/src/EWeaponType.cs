@@ -4,10 +4,7 @@
 /// </summary>
 public enum EWeaponType
 {
-    WEAPON_SUBMACHINE = 1,
     WEAPON_SNIPER = 2,
-    WEAPON_SHOTGUN = 3,
-    WEAPON_MACHINEGUN = 4,
     EWeaponType_Launcher = 5,
     Sniper = WEAPON_SNIPER,
 }

@@ -3,6 +3,5 @@
 /// </summary>
 public enum EffectType
 {
-    EFFECT_TYPE_PAWN = 0,
     EFFECT_TYPE_WEAPON = 1,
 }

@@ -3,6 +3,5 @@
 /// </summary>
 public enum FHidingPosture
 {
-    None = 0,
     ThrowGrenade = 1,
 }

@@ -51,12 +51,6 @@ public class FHualBackMgr
         HandleSaveGetSavedDataReq();
     }
 
-    /// <summary>True while the returning period runs: backTime is set and not yet sostenutoTime old.</summary>
-    public bool IsInBackTime(uint now)
-    {
-        return backTime > 0 && backTime + sostenutoTime >= now;
-    }
-
     /// <summary>A daily award reached (day within the login days) and not taken, or a task done and not awarded.</summary>
     public bool CheckHasOlderAwards()
     {

@@ -210,8 +210,6 @@ public class FMailManager : MonoBehaviour
         PopWaitMail();
     }
 
-    public int WaitPopMailCount { get { return waitPopMails.Count; } }
-
     private static void RememberPopped(int mailID)
     {
         List<int> popped = new List<int>(FGlobalMiscData.AryLocalReadImportMail);

@@ -19,11 +19,7 @@ public class FMailPanel : MonoBehaviour
     public GameObject emptyTips;
 
     private MailCommType curType = MailCommType.MailCommType_System;
-    private Mail curMail;
     private readonly List<FMailItem> rows = new List<FMailItem>();
-
-    public MailCommType CurType { get { return curType; } }
-    public Mail CurMail { get { return curMail; } }
 
     void Awake()
     {
@@ -114,7 +110,6 @@ public class FMailPanel : MonoBehaviour
             FFileLogger.LogWarning("[FMailPanel] no mail " + mailID + " of " + type);
             return;
         }
-        curMail = mail;
         if (type != MailCommType.MailCommType_Important && mail.bIsRead == 0)
         {
             FMailManager.Instance.MailOperation(mailID, MailOpType.MailOpType_Read, type, true);
@@ -139,7 +134,6 @@ public class FMailPanel : MonoBehaviour
 
     public void HideDetail()
     {
-        curMail = null;
         if (detailRoot != null)
         {
             detailRoot.SetActive(false);

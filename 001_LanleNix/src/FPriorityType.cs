@@ -2,5 +2,4 @@
 public enum FPriorityType
 {
     PriorityType_NORMAL = 0,
-    PriorityType_HIGH = 1,
 }

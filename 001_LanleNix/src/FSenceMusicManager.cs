@@ -28,8 +28,6 @@ public class FSenceMusicManager : MonoBehaviour
     private AudioSource source;
     private EMusicState state = EMusicState.None;
 
-    public EMusicState State { get { return state; } }
-
     public void OnLevelStarted()
     {
         Play(EMusicState.Level, levelMusic, true);

@@ -17,8 +17,6 @@ public class FStoryPanel : MonoBehaviour
 
     private int curLevelID;
 
-    public int CurLevelID { get { return curLevelID; } }
-
     void Awake()
     {
         FFrontEndHUD.Instance.storyPanel = this;

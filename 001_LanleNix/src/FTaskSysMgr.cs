@@ -40,7 +40,6 @@ public class FTaskSysMgr : MonoBehaviour, IEventListener
     public static class TASK_TYPE
     {
         public const int DAILY = (int)TASKMODE.DAILY;
-        public const int MAIN = (int)TASKMODE.MAIN;
     }
 
     public bool isFirstReqTaskList = true;

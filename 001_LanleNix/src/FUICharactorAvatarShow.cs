@@ -15,12 +15,6 @@ public class FUICharactorAvatarShow : MonoBehaviour
     public GameObject btnWear;
 
     private int curAvatarID;
-    private FFECharacterAvatarState.EnterType curEnterType = FFECharacterAvatarState.EnterType.EnterType_Other;
-    private int curShopID;
-
-    public int CurAvatarID { get { return curAvatarID; } }
-    public FFECharacterAvatarState.EnterType CurEnterType { get { return curEnterType; } }
-    public int CurShopID { get { return curShopID; } }
 
     void Awake()
     {
@@ -43,8 +37,6 @@ public class FUICharactorAvatarShow : MonoBehaviour
     public void ShowCharactorAvatar(int avatarID, FFECharacterAvatarState.EnterType enterType, int shopID)
     {
         curAvatarID = avatarID;
-        curEnterType = enterType;
-        curShopID = shopID;
         gameObject.SetActive(true);
 
         ResAvatarType res = StorageModule.Instance.GetLocalAvatarInfo(avatarID);

@@ -18,8 +18,6 @@ public class FUIStorageWeaponSkinDetail : MonoBehaviour
 
     private WeaponSkinInfo curSkin;
 
-    public WeaponSkinInfo CurSkin { get { return curSkin; } }
-
     void Awake()
     {
         FFrontEndHUD.Instance.UIStorageWeaponSkinDetail = this;

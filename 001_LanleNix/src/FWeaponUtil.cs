@@ -37,7 +37,6 @@ public class FWeaponUtil
     public const int ATTR_RANGE = 7;
     public const int ATTR_PENETRATE = 8;
     public const int ATTR_KICKBACK = 9;
-    private const int ATTR_COUNT = 9;
 
     /// <summary>Pop-up message ids of the attribute names, by attribute id - 1.</summary>
     public static int[] propertyNameList = new int[] { 600101, 600102, 600103, 600104, 600105, 600106, 600107, 600108, 600109 };
@@ -54,9 +53,6 @@ public class FWeaponUtil
     public static string[] mWeaponTypeFlag = new string[] { "T_Icon_Weapon_Rifle", "T_Icon_Weapon_Sniper", "T_Icon_Weapon_Shotgun", "T_Icon_Weapon_MachineGun", "T_Icon_Weapon_Rocket", "T_Icon_Weapon_Pistol" };
     public static string[] mWeaponTypeFlag1 = new string[] { "T_Icon_Weapon_Rifle_S", "T_Icon_Weapon_Sniper_S", "T_Icon_Weapon_Shotgun_S", "T_Icon_Weapon_MachineGun_S", "T_Icon_Weapon_Rocket_S", "T_Icon_Weapon_Pistol_S" };
     public static string[] mWeaponTypeFlag2 = new string[] { "T_Icon_Weapon_Rifle_K", "T_Icon_Weapon_Sniper_K", "T_Icon_Weapon_Shotgun_K", "T_Icon_Weapon_MachineGun_K", "T_Icon_Weapon_Rocket_K", "T_Icon_Weapon_Pistol_K" };
-
-    /// <summary>Part level steps of one quality tier on the part bars.</summary>
-    private const int WIDGET_LEVELS_PER_TIER = 10;
 
     public bool WeaponInSold = false;
     public List<int> ExParallelAttrList = new List<int>();

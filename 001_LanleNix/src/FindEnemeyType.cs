@@ -3,6 +3,5 @@
 /// </summary>
 public enum FindEnemeyType
 {
-    ALL = 0,
     NPC = 1,
 }

@@ -5,7 +5,6 @@ public class GTeamMgr
 {
     public enum E_TeamNum
     {
-        E_Def = FTeam.ETeam.Player,
         E_Att = 1,
     }
 }

@@ -3,8 +3,6 @@
 /// </summary>
 public enum LansInd
 {
-    First = 0,
     Second = 1,
-    Third = 2,
     Fourth = 3,
 }

@@ -2,5 +2,4 @@
 public static class MatchTeamDef
 {
     public const int E_KT_RED = 0;
-    public const int E_KT_BLUE = 1;
 }

@@ -1,7 +1,5 @@
-using System.Collections.Generic;
-
 /// <summary>
-/// Collects the messages the push services deliver, oldest first, until someone takes them.
+/// Receives the messages the push services deliver and logs each; nothing in the game reads them back.
 /// </summary>
 public class MessagePushCenter
 {
@@ -18,10 +16,6 @@ public class MessagePushCenter
         }
     }
 
-    private readonly Queue<MessagePushStr> messages = new Queue<MessagePushStr>();
-
-    public int Count { get { return messages.Count; } }
-
     public void pushMessage(MessagePushStr msg)
     {
         if (msg == null)
@@ -29,12 +23,5 @@ public class MessagePushCenter
             return;
         }
         FFileLogger.Log("[MessagePushCenter] push from " + msg.type + ", " + (msg.data == null ? 0 : msg.data.Count) + " fields");
-        messages.Enqueue(msg);
-    }
-
-    /// <summary>The oldest message not yet taken, or null.</summary>
-    public MessagePushStr PopMessage()
-    {
-        return messages.Count > 0 ? messages.Dequeue() : null;
     }
 }

@@ -2,6 +2,4 @@
 public enum NoticeContentType
 {
     Text = 0,
-    Image = 1,
-    Web = 2,
 }

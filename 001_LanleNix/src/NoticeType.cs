@@ -2,6 +2,4 @@
 public enum NoticeType
 {
     All = 0,
-    Alert = 1,
-    Scroll = 2,
 }

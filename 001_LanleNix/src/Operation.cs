@@ -4,11 +4,9 @@
 public class Operation
 {
     public VFunc func;
-    public object param;
     /// <summary>When it is due, in milliseconds of real time since start.</summary>
     public long dueTime;
     public bool isCancelled;
-    public bool isDone;
 
     public void cancel()
     {

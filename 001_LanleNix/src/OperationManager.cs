@@ -34,7 +34,6 @@ public class OperationManager : MonoBehaviour
     {
         Operation op = new Operation();
         op.func = func;
-        op.param = param;
         op.dueTime = NowMs() + delayMs;
         Instance.operations.Add(op);
         return op;
@@ -52,7 +51,6 @@ public class OperationManager : MonoBehaviour
             {
                 continue;
             }
-            due[i].isDone = true;
             due[i].func();
         }
     }

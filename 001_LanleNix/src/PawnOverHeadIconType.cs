@@ -1,7 +1,6 @@
 /// <summary>
-/// The icon over a bot's head, one per bot skill type (EBotSkillType); none shows no icon.
+/// The icon over a bot's head, one per bot skill type (EBotSkillType).
 /// </summary>
 public enum PawnOverHeadIconType
 {
-    None = (int)EBotSkillType.EBotSkillType_None,
 }

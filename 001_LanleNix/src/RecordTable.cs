@@ -12,7 +12,6 @@ using System.Collections.Generic;
 /// </summary>
 public partial class RecordTable<T> where T : tsf4g_csharp_interface, new()
 {
-    public string Name { get { return name; } }
     private string name;
     private Hashtable mItemMap = new Hashtable();
     private List<T> lstItems = new List<T>();

@@ -1,7 +1,6 @@
 /// <summary>How a weapon good is limited.</summary>
 public enum ShopIdipType
 {
-    normal = 0,
     limitAll = 1,
     limitCity = 2,
     personalLimitCity = 3,

@@ -1,6 +1,5 @@
 /// <summary>Room player operations.</summary>
 public enum SvrPlayerOp
 {
-    PLAYER_OP_NONE = 0,
     PLAYER_OP_LIST_ROOM = 1,
 }

@@ -2,5 +2,4 @@
 public enum TASKMODE
 {
     DAILY = 1,
-    MAIN = 2,
 }

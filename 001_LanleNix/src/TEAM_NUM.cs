@@ -1,7 +1,5 @@
 /// <summary>Team numbers of a match; TEAM_NUM_END counts them.</summary>
 public enum TEAM_NUM
 {
-    TEAM_NUM_RED = 0,
-    TEAM_NUM_BLUE = 1,
     TEAM_NUM_END = 2,
 }

@@ -1,6 +1,5 @@
 /// <summary>How a trait trigger's value is read.</summary>
 public enum TRIG_VALUE_TYPE
 {
-    TRIG_TYPE_POINT = 0,
     TRIG_TYPE_POINT_SCALE = 1,
 }

@@ -15,10 +15,6 @@ public class UIWeapon3DShow : MonoBehaviour
     private GameObject model;
     private int modelResID;
     private int modelAvatarID;
-    private int showType;
-
-    public GameObject Model { get { return model; } }
-    public int ShowType { get { return showType; } }
 
     void Awake()
     {
@@ -40,7 +36,6 @@ public class UIWeapon3DShow : MonoBehaviour
     /// <summary>Loads the weapon's model; false when there is no weapon or its model does not load.</summary>
     public bool SetWeapon3DShow(WeaponDetail_TssSdt detail, int type)
     {
-        showType = type;
         if (detail == null || detail.iResId == 0)
         {
             ClearModel();

@@ -36,10 +36,6 @@ namespace LanleNix
         /// The server's data for this step, stored by StorageSkillSyncData for a simulated cast.
         /// </summary>
         protected CSNewSkillSyncData skillEffectSyncData;
-        protected NewSkillSynType skillEffectSyncType;
-
-        protected bool isExecuting = false;
-        public bool IsExecuting { get { return isExecuting; } }
 
         public virtual void Start()
         {
@@ -56,7 +52,6 @@ namespace LanleNix
 
         public virtual bool Execute(bool isServerNotify = false)
         {
-            isExecuting = true;
             return true;
         }
 
@@ -66,7 +61,6 @@ namespace LanleNix
 
         public virtual void Finished()
         {
-            isExecuting = false;
             skillEffectSyncData = null;
         }
 
@@ -96,7 +90,6 @@ namespace LanleNix
 
         public virtual void StorageSkillSyncData(NewSkillSynType syncType, CSNewSkillSyncData syncData)
         {
-            skillEffectSyncType = syncType;
             skillEffectSyncData = syncData;
         }
 
