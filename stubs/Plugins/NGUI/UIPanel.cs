@@ -39,16 +39,6 @@ public class UIPanel : UIRect
 		}
 	}
 
-	public override Vector3[] worldCorners
-	{
-		get
-		{
-			Vector3[] c = localCorners;
-			for (int i = 0; i < 4; i++) c[i] = transform.TransformPoint(c[i]);
-			return c;
-		}
-	}
-
 	// Asks for the panel's geometry to be rebuilt; nothing is drawn.
 	public void SetDirty()
 	{

@@ -35,7 +35,16 @@ public abstract class UIRect : MonoBehaviour
 
 	public abstract float alpha { get; set; }
 	public abstract Vector3[] localCorners { get; }
-	public abstract Vector3[] worldCorners { get; }
+	// The local corners in world space.
+	public Vector3[] worldCorners
+	{
+		get
+		{
+			Vector3[] c = localCorners;
+			for (int i = 0; i < 4; i++) c[i] = transform.TransformPoint(c[i]);
+			return c;
+		}
+	}
 
 	protected bool isAnchored
 	{

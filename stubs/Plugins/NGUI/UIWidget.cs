@@ -52,16 +52,6 @@ public class UIWidget : UIRect
 		}
 	}
 
-	public override Vector3[] worldCorners
-	{
-		get
-		{
-			Vector3[] c = localCorners;
-			for (int i = 0; i < 4; i++) c[i] = transform.TransformPoint(c[i]);
-			return c;
-		}
-	}
-
 	// Midpoints of the left, top, right and bottom edges, in relativeTo's space (world space if null).
 	public Vector3[] GetSides(Transform relativeTo)
 	{
