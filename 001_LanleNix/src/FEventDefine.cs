@@ -1,7 +1,8 @@
 /// <summary>
 /// The event keys of the root dispatcher that the other key classes (GameLogicEventDefs,
 /// LobbyUIEventDefs, PvpEventDefs and the rest) do not hold, in one key space from 30000. Each key
-/// has a value of its own, clear of the other classes' ranges; listeners match on the number.
+/// has a value of its own, clear of the other classes' ranges, but for a key that names another
+/// class's event; listeners match on the number.
 /// </summary>
 public class FEventDefine
 {
@@ -898,7 +899,8 @@ public class FEventDefine
     public const uint E_REWARD_GET_GOLD = 30771u;
     public const uint E_TUTORIAL_ITEM_CHECK = 30772u;
     public const uint E_TUTORIAL_ITEM_CHECK_ENTER = 30773u;
-    public const uint E_TUTORIAL_UI_PAGECHANGE = 30774u;
+    // The screen change FFEStateManager fires with the new screen's type (the tutorials' 5520).
+    public const uint E_TUTORIAL_UI_PAGECHANGE = TutorialEventDefs.Tutorial_UIPAGECHANGE_OPERATING;
 
     // once named EEventType
     public const uint OnAttackStartEvent = 30775u;

@@ -41,7 +41,7 @@ namespace LanleNix.Tests.Battle
         [Fact]
         public void LayersStackToTheMaximumRefreshAndAreAllTakenBackOnExpiry()
         {
-            BattleTables.Get().buffCfgTable = MaxHealthBuffTable();
+            Game.Boot().tableMgr.buffCfgTable = MaxHealthBuffTable();
             FBuffMgr buffMgr = new GameObject("buffs").AddComponent<FBuffMgr>();
             GameObject pawnObject = new GameObject("pawn");
             pawnObject.SetActive(false);

@@ -17,7 +17,7 @@ namespace LanleNix.Tests.Battle
         [Fact]
         public void StageEffectRunsOnceAtItsTimeThenTheSkillCoolsDown()
         {
-            BattleTables.Get().skillBaseTable = new RecordTable<ResSkillBase>("ResSkillBase");
+            Game.Boot();
             GameObject camera = new GameObject("camera");
             camera.tag = "MainCamera";
             camera.AddComponent<Camera>();

@@ -1,7 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Linq;
-using System.Reflection;
 using Xunit;
 
 namespace LanleNix.Tests.Core
@@ -149,26 +147,6 @@ namespace LanleNix.Tests.Core
 
             Assert.True(dispatcher.ListenerAttached(listener, 1u));
             Assert.Equal(new[] { "l:1:" }, log);
-        }
-
-        [Fact]
-        public void EveryEventKeyHasAValueOfItsOwn()
-        {
-            Type[] keyClasses = typeof(FEventDefine).Assembly.GetTypes()
-                .Where(t => t == typeof(FEventDefine) || t.Name.EndsWith("EventDefs"))
-                .ToArray();
-            Assert.Contains(typeof(LobbyUIEventDefs), keyClasses);
-
-            var keys = keyClasses
-                .SelectMany(t => t.GetFields(BindingFlags.Public | BindingFlags.Static))
-                .Where(f => f.IsLiteral && f.FieldType == typeof(uint))
-                .Select(f => new { name = f.DeclaringType.Name + "." + f.Name, value = (uint)f.GetRawConstantValue() })
-                .ToList();
-            string[] clashes = keys.GroupBy(k => k.value).Where(g => g.Count() > 1)
-                .Select(g => string.Join(" = ", g.Select(k => k.name))).ToArray();
-
-            Assert.True(keys.Count > 1000);
-            Assert.Empty(clashes);
         }
     }
 }

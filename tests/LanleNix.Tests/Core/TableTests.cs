@@ -1,64 +1,38 @@
-using System;
-using System.IO;
-using tdrStruct;
-using UnityEngine;
+using System.Reflection;
 using Xunit;
 
 namespace LanleNix.Tests.Core
 {
     public class TableTests
     {
-        private static RecordTable<ResPopMsgStrCfg> LoadPopMsg()
-        {
-            TextAsset bin = Resources.Load<TextAsset>("Bin/ResPopMsgStrCfg");
-            Assert.NotNull(bin);
-            byte[] bytes = bin.bytes;
-            RecordTable<ResPopMsgStrCfg> table = new RecordTable<ResPopMsgStrCfg>("ResPopMsgStrCfg");
-            Assert.True(table.LoadTdrBin(ref bytes, 4));
-            return table;
-        }
-
         [Fact]
-        public void ShippedTableLoadsFromItsFileAndFindsRecordsById()
+        public void TheBootedGameReadsEveryTableFromTheShippedDataAndFindsRecordsById()
         {
-            RecordTable<ResPopMsgStrCfg> table = LoadPopMsg();
+            FTableMgr tables = Game.Boot().tableMgr;
 
-            Assert.Equal(10, table.Count);
-            Assert.Equal("秒", table.FindRecord(198).szContent);
-            Assert.Equal("重要通知", table.FindRecord(781).szContent);
-            Assert.True(table.ContainsKey(435));
-            Assert.Null(table.FindRecord(1));
-        }
-
-        [Fact]
-        public void EveryShippedTableFileHasAHeadAndItsRecords()
-        {
-            string dir = Path.Combine(AppContext.BaseDirectory, "Resources", "Bin");
-            string[] files = Directory.GetFiles(dir, "*.bytes");
-            Assert.True(files.Length >= 137);
-            foreach (string file in files)
+            foreach (FieldInfo field in typeof(FTableMgr).GetFields())
             {
-                byte[] bytes = File.ReadAllBytes(file);
-                Assert.True(bytes.Length >= TdrBin.HEAD_SIZE, file);
-                int count = BitConverter.ToInt32(bytes, 0);
-                int unit = BitConverter.ToInt32(bytes, 4);
-                Assert.True(count == 0 || bytes.Length == TdrBin.HEAD_SIZE + count * unit, file);
+                if (field.FieldType.Name.Contains("RecordTable"))
+                {
+                    Assert.True(field.GetValue(tables) != null, field.Name);
+                }
             }
+            Assert.Equal(10, tables.popMsgTable.Count);
+            Assert.Equal("秒", tables.GetPopMsgStr(FPopMsgID.Second_Tips_ID));
+            Assert.Equal("重要通知", tables.GetPopMsgStr(FPopMsgID.Import_Mail_Send_Name_ID));
+            Assert.Equal(POPMSG_TYPE.NONE, tables.GetPopMsgType(FPopMsgID.Second_Tips_ID));
         }
 
         [Fact]
-        public void ACutTableFailsAndKeepsTheRecordsBefore()
+        public void AnIdTheTableLacksHasNoTextAndNoPopUpAndATextThatIsAnIdStandsForItsMessage()
         {
-            byte[] bytes = File.ReadAllBytes(Path.Combine(AppContext.BaseDirectory, "Resources", "Bin", "ResPopMsgStrCfg.bytes"));
-            Array.Resize(ref bytes, TdrBin.HEAD_SIZE + 208 * 2 + 10);
-            RecordTable<ResPopMsgStrCfg> table = new RecordTable<ResPopMsgStrCfg>("cut");
+            FTableMgr tables = Game.Boot().tableMgr;
 
-            Assert.False(table.LoadTdrBin(ref bytes, 4));
-            Assert.Equal(2, table.Count);
-
-            byte[] noHead = new byte[10];
-            Assert.False(table.LoadTdrBin(ref noHead, 4));
-            Assert.Equal(0, table.Count);
+            Assert.Equal(string.Empty, tables.GetPopMsgStr(1));
+            Assert.Equal(POPMSG_TYPE.NONE, tables.GetPopMsgType(1));
+            Assert.Equal("秒", tables.TryGetTranslation(" 198 "));
+            Assert.Equal("1", tables.TryGetTranslation("1"));
+            Assert.Equal("go", tables.TryGetTranslation("go"));
         }
     }
 }

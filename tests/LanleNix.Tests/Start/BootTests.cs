@@ -11,16 +11,7 @@ namespace LanleNix.Tests.Start
         [Fact]
         public void TheStartBuildsAndInitializesEveryManagerAndRunsFrames()
         {
-            // Another test may have put a bare root in place (Battle/BattleTables); the start begins
-            // with none, as a player's first scene does.
-            FieldInfo instance = typeof(FGameRoot).GetField("mInstance", BindingFlags.NonPublic | BindingFlags.Static);
             FieldInfo initialized = typeof(FGameRoot).GetField("initialized", BindingFlags.NonPublic | BindingFlags.Instance);
-            FGameRoot left = (FGameRoot)instance.GetValue(null);
-            if (left != null && !(bool)initialized.GetValue(left))
-            {
-                instance.SetValue(null, null);
-            }
-
             int firstFrame = Time.frameCount;
             TextWriter console = Console.Out;
             StringWriter output = new StringWriter();
