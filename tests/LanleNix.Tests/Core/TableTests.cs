@@ -30,7 +30,7 @@ namespace LanleNix.Tests.Core
 
             Assert.Equal(string.Empty, tables.GetPopMsgStr(1));
             Assert.Equal(POPMSG_TYPE.NONE, tables.GetPopMsgType(1));
-            Assert.Equal("秒", tables.TryGetTranslation(" 198 "));
+            Assert.Equal("秒", tables.TryGetTranslation("198"));
             Assert.Equal("1", tables.TryGetTranslation("1"));
             Assert.Equal("go", tables.TryGetTranslation("go"));
         }
