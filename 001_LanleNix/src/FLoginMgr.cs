@@ -829,6 +829,8 @@ public class FLoginMgr : MonoBehaviour
         {
             // 保存自己的头像
             MSDKUserMgr.Instance.SaveSelfIconWithGID(data.ullGID);
+            FGlobalPlayerData.Instance.InitGlobalPlayerData(data);
+            FGlobalMiscData.InitProgressInfo(data);
         }
 
         // adjust monthsignpanel shoding state

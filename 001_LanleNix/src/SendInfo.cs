@@ -2,9 +2,9 @@ using protocol;
 
 /// <summary>
 /// A message on its way to a server: its id and body, the sequence number it goes with, and how
-/// its wait for an answer is handled.
+/// its wait for an answer is handled. A value: each queue and wait keeps its own copy.
 /// </summary>
-public class SendInfo
+public struct SendInfo
 {
     public ushort msgID;
     public tsf4g_csharp_interface pkg;

@@ -1,4 +1,4 @@
-// Stands in for Apollo's TGCPAPI: a plain TCP connection to the url it is given (tcp://host:port) that moves the client's packets as frames of a 4-byte big-endian length and the packet bytes, without encryption or sign-in.
+// Stands in for Apollo's TGCPAPI: a plain TCP connection to the url it is given (tcp://host:port) that moves the client's packets as frames of a 4-byte big-endian length and the packet bytes, without encryption; the first frame names the account (open id and access token, UTF-8 lines), as TGCP's handshake does.
 using System;
 using System.Net.Sockets;
 using System.Threading.Tasks;
@@ -14,6 +14,7 @@ namespace Apollo
         private bool _inited;
         private int _bufferSize = DEFAULT_BUFFER_SIZE;
         private byte[] _accessToken = new byte[0];
+        private string _openID = string.Empty;
 
         private Socket _socket;
         private Task _connectTask;
@@ -59,7 +60,12 @@ namespace Apollo
 
         public int create_and_init_string(int serviceID, byte[] appID, int appIDLen, int bufferSize, eAccountType accountType, string openID, byte[] accessToken, int accessTokenLen)
         {
-            return CreateAndInit(bufferSize, accessToken, accessTokenLen);
+            int ret = CreateAndInit(bufferSize, accessToken, accessTokenLen);
+            if (ret == (int)TGCP_ERROR.TGCP_SUCCESS)
+            {
+                _openID = openID ?? string.Empty;
+            }
+            return ret;
         }
 
         private int CreateAndInit(int bufferSize, byte[] accessToken, int accessTokenLen)
@@ -85,6 +91,7 @@ namespace Apollo
             {
                 return Fail(TGCP_ERROR.TGCP_ERR_NOT_INITED, "SetOpenIDAccount before init");
             }
+            _openID = openID ?? string.Empty;
             return (int)TGCP_ERROR.TGCP_SUCCESS;
         }
 
@@ -165,6 +172,7 @@ namespace Apollo
                 }
                 _socket.Blocking = false;
                 _connected = true;
+                QueueAccountFrame();
             }
 
             int ret = Pump();
@@ -346,6 +354,24 @@ namespace Apollo
             _inited = false;
             _created = false;
             return (int)TGCP_ERROR.TGCP_SUCCESS;
+        }
+
+        /// <summary>
+        /// The account goes first, before any packet of the game's: the open id and the access
+        /// token as two UTF-8 lines.
+        /// </summary>
+        private void QueueAccountFrame()
+        {
+            byte[] openID = System.Text.Encoding.UTF8.GetBytes(_openID + "\n");
+            int length = openID.Length + _accessToken.Length;
+            EnsureCapacity(ref _sendData, FRAME_HEAD_SIZE + length);
+            _sendData[0] = (byte)(length >> 24);
+            _sendData[1] = (byte)(length >> 16);
+            _sendData[2] = (byte)(length >> 8);
+            _sendData[3] = (byte)length;
+            Array.Copy(openID, 0, _sendData, FRAME_HEAD_SIZE, openID.Length);
+            Array.Copy(_accessToken, 0, _sendData, FRAME_HEAD_SIZE + openID.Length, _accessToken.Length);
+            _sendCount = FRAME_HEAD_SIZE + length;
         }
 
         private int Pump()

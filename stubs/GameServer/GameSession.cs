@@ -1,0 +1,293 @@
+// Stands in for one client connection on the game's server: reads the client's frames, unpacks them with the protocol library and answers the login job's messages.
+using System;
+using System.IO;
+using System.Net.Sockets;
+using System.Text;
+using System.Threading;
+using protocol;
+using tsf4g_tdr_csharp;
+
+/// <summary>
+/// Frames are a 4-byte big-endian length and the bytes. The first names the account (open id and
+/// access token as UTF-8 lines); each later one is a CSPKG, answered in a CSPKG of the same kind.
+/// </summary>
+public class GameSession
+{
+    private const int MAX_FRAME = 1024 * 1024 * 2;
+
+    private readonly GameServer server;
+    private readonly NetworkStream stream;
+    private Thread thread;
+    private GuestAccount account;
+    private bool loggedIn;
+    private readonly CSPKG recvPkg = new CSPKG();
+    private readonly CSPKG sendPkg = new CSPKG();
+    private byte[] sendBuffer = new byte[65536 + 64];
+
+    public GameSession(GameServer server, Socket socket)
+    {
+        this.server = server;
+        socket.NoDelay = true;
+        stream = new NetworkStream(socket, true);
+    }
+
+    public void Start()
+    {
+        thread = new Thread(Run);
+        thread.IsBackground = true;
+        thread.Name = "GameSession";
+        thread.Start();
+    }
+
+    public void Close()
+    {
+        stream.Close();
+        if (thread != null && thread != Thread.CurrentThread)
+        {
+            thread.Join();
+        }
+    }
+
+    private void Run()
+    {
+        try
+        {
+            byte[] frame = ReadFrame();
+            if (frame == null)
+            {
+                return;
+            }
+            // The access token on the second line is not checked: guests sign in on this machine.
+            string openID = Encoding.UTF8.GetString(frame).Split('\n')[0];
+            if (openID.Length == 0)
+            {
+                server.Log("connection without an account closed");
+                return;
+            }
+            account = server.GetAccount(openID);
+            while ((frame = ReadFrame()) != null)
+            {
+                Handle(frame);
+            }
+        }
+        catch (IOException)
+        {
+        }
+        catch (ObjectDisposedException)
+        {
+        }
+        catch (Exception e)
+        {
+            server.Log("connection closed: " + e.Message);
+        }
+        finally
+        {
+            stream.Close();
+            server.Closed(this);
+        }
+    }
+
+    private byte[] ReadFrame()
+    {
+        byte[] head = ReadExactly(4);
+        if (head == null)
+        {
+            return null;
+        }
+        int length = (head[0] << 24) | (head[1] << 16) | (head[2] << 8) | head[3];
+        if (length < 0 || length > MAX_FRAME)
+        {
+            throw new InvalidDataException("frame of " + length + " bytes");
+        }
+        return ReadExactly(length);
+    }
+
+    private byte[] ReadExactly(int count)
+    {
+        byte[] data = new byte[count];
+        int read = 0;
+        while (read < count)
+        {
+            int got = stream.Read(data, read, count - read);
+            if (got == 0)
+            {
+                return null;
+            }
+            read += got;
+        }
+        return data;
+    }
+
+    private void Handle(byte[] frame)
+    {
+        int used = 0;
+        TdrError.ErrorType ret = recvPkg.unpack(ref frame, frame.Length, ref used, 0);
+        if (ret != TdrError.ErrorType.TDR_NO_ERROR)
+        {
+            throw new InvalidDataException("bad packet: " + ret);
+        }
+        ushort msgID = recvPkg.stHead.wMsgID;
+        uint seq = recvPkg.stHead.dwSeq;
+        CSMsgBody body = new CSMsgBody();
+        ret = body.unpack(msgID, ref recvPkg.szBodyBuffer, (int)recvPkg.stHead.dwBodyLen, ref used, 0);
+        if (ret != TdrError.ErrorType.TDR_NO_ERROR)
+        {
+            throw new InvalidDataException("bad body of " + (MsgID)msgID + ": " + ret);
+        }
+
+        switch ((MsgID)msgID)
+        {
+            case MsgID.MSGID_LOGIN_REQ:
+                HandleLogin(seq);
+                break;
+            case MsgID.MsgIDCreateRoleReq:
+                HandleCreateRole(body.stCreateRoleReq, seq);
+                break;
+            case MsgID.MSGID_HEART_BEAT_REQ:
+                HandleHeartBeat(body.stHeartBeatReq, seq);
+                break;
+            default:
+                if (!loggedIn)
+                {
+                    server.Log((MsgID)msgID + " before login, not answered");
+                }
+                else if (!HandleRoleRequest(msgID, body, seq))
+                {
+                    server.Log("no answer to " + (MsgID)msgID);
+                }
+                break;
+        }
+    }
+
+    /// <summary>
+    /// What the client asks for right after its login: sign-in state, switches, configuration and
+    /// notices. This server keeps no switches, configuration or notices, so those lists come back
+    /// empty.
+    /// </summary>
+    private bool HandleRoleRequest(ushort msgID, CSMsgBody body, uint seq)
+    {
+        switch ((MsgID)msgID)
+        {
+            case MsgID.MSGID_ROLE_TOTAL_LOGIN_REQ:
+                Send((ushort)MsgID.MSGID_ROLE_TOTAL_LOGIN_RSP, seq, new CSRoleTotalLoginRes());
+                return true;
+            case MsgID.MSGID_ROLE_SIGING_REQ:
+                CSRoleSigingRes siging = new CSRoleSigingRes();
+                DateTime now = DateTime.UtcNow;
+                siging.stRoleSigingInfo.dwResetEndTime = (uint)new DateTimeOffset(new DateTime(now.Year, now.Month, 1, 0, 0, 0, DateTimeKind.Utc).AddMonths(1)).ToUnixTimeSeconds();
+                Send((ushort)MsgID.MSGID_ROLE_SIGING_RSP, seq, siging);
+                return true;
+            case MsgID.MSGID_USER_MONTH_SIGN_CFG_REQ:
+                CSUsrMonthSignCfgRsp monthCfg = new CSUsrMonthSignCfgRsp();
+                monthCfg.iMonth = DateTime.UtcNow.Month;
+                Send((ushort)MsgID.MSGID_USER_MONTH_SIGN_CFG_RSP, seq, monthCfg);
+                return true;
+            case MsgID.MSGID_GLOBALFUNC_SWITCH_REQ:
+                Send((ushort)MsgID.MSGID_GLOBALFUNC_SWITCH_RES, seq, new CSGlobalFuncSwitchRes());
+                return true;
+            case MsgID.MSGID_GLOBAL_CFG_REQ:
+                Send((ushort)MsgID.MSGID_GLOBAL_CFG_RSP, seq, new CSGlobalCfgRsp());
+                return true;
+            case MsgID.MSGID_GET_BROADCAST_REQ:
+                CSGetBroadcastRes broadcast = new CSGetBroadcastRes();
+                broadcast.dwCookie = body.stGetBroadcastReq.dwCookie;
+                Send((ushort)MsgID.MSGID_GET_BROADCAST_RSP, seq, broadcast);
+                return true;
+        }
+        return false;
+    }
+
+    /// <summary>
+    /// A guest's first login makes its role. The reply carries the role as the account holds it.
+    /// </summary>
+    private void HandleLogin(uint seq)
+    {
+        if (!account.HasRole)
+        {
+            server.CreateRole(account, GuestName());
+        }
+        server.CountLogin(account);
+        CSLoginRes res = new CSLoginRes();
+        res.dwSeq = seq;
+        res.nEno = (short)ErrorCode.ERR_SUCCESS;
+        res.iHandShakeMagicNumber = new Random().Next(1, int.MaxValue);
+        res.stResult.construct(res.nEno);
+        CSRoleEnterData data = res.stResult.stRoleEnterData;
+        data.ullGID = account.RoleGID;
+        data.dwSvrTime = GameServer.Now();
+        data.dwRoleCreateTime = account.RoleCreateTime;
+        data.stRoleProfile.szOpenID = Encoding.UTF8.GetBytes(account.OpenID);
+        data.stRoleProfile.szName = Encoding.UTF8.GetBytes(account.RoleName);
+        data.stRoleProfile.iLevel = 1;
+        data.iLoginDays = account.LoginDays;
+        data.stLoginReward.iLoginDay = account.LoginDays;
+        data.iHandShakeMagicNumber = res.iHandShakeMagicNumber;
+        loggedIn = true;
+        server.Log("login of " + account.OpenID + " as role " + account.RoleGID);
+        Send((ushort)MsgID.MSGID_LOGIN_RES, seq, res);
+    }
+
+    /// <summary>
+    /// An account has one role: a second is refused. A role made here is logged in at once.
+    /// </summary>
+    private void HandleCreateRole(CSCreateRoleReq req, uint seq)
+    {
+        CSCreateRoleRes res = new CSCreateRoleRes();
+        res.szRoleName = req.szRoleName;
+        res.iEno = server.CreateRole(account, Terminated(req.szRoleName)) ? (int)ErrorCode.ERR_SUCCESS : (int)ErrorCode.ERR_WORLD_ONLY_ONE_ROLE;
+        Send((ushort)MsgID.MsgIDCreateRoleRes, seq, res);
+        if (res.iEno == (int)ErrorCode.ERR_SUCCESS)
+        {
+            HandleLogin(seq);
+        }
+    }
+
+    private void HandleHeartBeat(CSHeartBeatReq req, uint seq)
+    {
+        CSHeartBeatRes res = new CSHeartBeatRes();
+        res.dwClientTime = req.dwClientTime;
+        res.dwSvrTime = GameServer.Now();
+        Send((ushort)MsgID.MSGID_HEART_BEAT_RES, seq, res);
+    }
+
+    /// <summary>
+    /// A role made at first login is named after its account.
+    /// </summary>
+    private string GuestName()
+    {
+        string id = account.OpenID;
+        return "Guest" + (id.Length > 8 ? id.Substring(0, 8) : id);
+    }
+
+    private static string Terminated(byte[] text)
+    {
+        int end = Array.IndexOf(text, (byte)0);
+        return Encoding.UTF8.GetString(text, 0, end < 0 ? text.Length : end);
+    }
+
+    private void Send(ushort msgID, uint seq, tsf4g_csharp_interface msg)
+    {
+        int bodyLen = 0;
+        TdrError.ErrorType ret = msg.pack(ref sendPkg.szBodyBuffer, sendPkg.szBodyBuffer.Length, ref bodyLen, 0);
+        if (ret != TdrError.ErrorType.TDR_NO_ERROR)
+        {
+            throw new InvalidOperationException("packing " + (MsgID)msgID + ": " + ret);
+        }
+        sendPkg.stHead.wMsgID = msgID;
+        sendPkg.stHead.dwSeq = seq;
+        sendPkg.stHead.dwBodyLen = (uint)bodyLen;
+        int used = 0;
+        ret = sendPkg.pack(ref sendBuffer, sendBuffer.Length, ref used, 0);
+        if (ret != TdrError.ErrorType.TDR_NO_ERROR)
+        {
+            throw new InvalidOperationException("packing the head of " + (MsgID)msgID + ": " + ret);
+        }
+        byte[] frame = new byte[4 + used];
+        frame[0] = (byte)(used >> 24);
+        frame[1] = (byte)(used >> 16);
+        frame[2] = (byte)(used >> 8);
+        frame[3] = (byte)used;
+        Array.Copy(sendBuffer, 0, frame, 4, used);
+        stream.Write(frame, 0, frame.Length);
+    }
+}
