@@ -6,8 +6,8 @@ using Xunit;
 
 namespace LanleNix.Tests.Core
 {
-    // The role's storage as the server's role updates keep it, once the role's data is in: here the
-    // front end's offline data, which its UI loader makes when no server has answered.
+    // The role's storage as the server's role updates keep it, once the role's data is in: the
+    // login's, or with no server the offline data that the front end's UI loader makes.
     public class StorageTests
     {
         static CSMsgBody RoleUpdate(int weaponId, short level, ushort itemResId, ushort itemCount)
