@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using System.Reflection;
 using System.Text;
 using System.Threading;
 using UnityEngine;
@@ -32,15 +31,6 @@ namespace LanleNix.Tests.Jobs
         public LoginTests()
         {
             Console.SetOut(output);
-            // The start begins with no root, as a player's first scene does (another test may have
-            // left a bare one).
-            FieldInfo instance = typeof(FGameRoot).GetField("mInstance", BindingFlags.NonPublic | BindingFlags.Static);
-            FieldInfo initialized = typeof(FGameRoot).GetField("initialized", BindingFlags.NonPublic | BindingFlags.Instance);
-            FGameRoot left = (FGameRoot)instance.GetValue(null);
-            if (left != null && !(bool)initialized.GetValue(left))
-            {
-                instance.SetValue(null, null);
-            }
             Assert.Equal(0, Program.Main(new string[] { "--frames", "5" }));
             if (FPopMsgMgr.Instance == null)
             {
