@@ -271,6 +271,8 @@ namespace UnityEngine
 
         // ---- messages ----
 
+        public void SendMessage(string methodName) { SendMessage(methodName, null, SendMessageOptions.RequireReceiver); }
+
         public void SendMessage(string methodName, object value, SendMessageOptions options)
         {
             bool received = activeInHierarchy && Deliver(methodName, value);
