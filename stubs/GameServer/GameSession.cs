@@ -94,7 +94,8 @@ public class GameSession
         {
             return null;
         }
-        int length = (head[0] << 24) | (head[1] << 16) | (head[2] << 8) | head[3];
+        int length = 0;
+        new TdrReadBuf(ref head, head.Length).readInt32(ref length);
         if (length < 0 || length > MAX_FRAME)
         {
             throw new InvalidDataException("frame of " + length + " bytes");
@@ -234,7 +235,7 @@ public class GameSession
     {
         CSCreateRoleRes res = new CSCreateRoleRes();
         res.szRoleName = req.szRoleName;
-        res.iEno = server.CreateRole(account, Terminated(req.szRoleName)) ? (int)ErrorCode.ERR_SUCCESS : (int)ErrorCode.ERR_WORLD_ONLY_ONE_ROLE;
+        res.iEno = server.CreateRole(account, Encoding.UTF8.GetString(req.szRoleName, 0, TdrTypeUtil.cstrlen(req.szRoleName))) ? (int)ErrorCode.ERR_SUCCESS : (int)ErrorCode.ERR_WORLD_ONLY_ONE_ROLE;
         Send((ushort)MsgID.MsgIDCreateRoleRes, seq, res);
         if (res.iEno == (int)ErrorCode.ERR_SUCCESS)
         {
@@ -259,12 +260,6 @@ public class GameSession
         return "Guest" + (id.Length > 8 ? id.Substring(0, 8) : id);
     }
 
-    private static string Terminated(byte[] text)
-    {
-        int end = Array.IndexOf(text, (byte)0);
-        return Encoding.UTF8.GetString(text, 0, end < 0 ? text.Length : end);
-    }
-
     private void Send(ushort msgID, uint seq, tsf4g_csharp_interface msg)
     {
         int bodyLen = 0;
@@ -276,18 +271,15 @@ public class GameSession
         sendPkg.stHead.wMsgID = msgID;
         sendPkg.stHead.dwSeq = seq;
         sendPkg.stHead.dwBodyLen = (uint)bodyLen;
-        int used = 0;
-        ret = sendPkg.pack(ref sendBuffer, sendBuffer.Length, ref used, 0);
+        // The frame's length goes before the package, written once the package is packed.
+        TdrWriteBuf frame = new TdrWriteBuf(ref sendBuffer, sendBuffer.Length);
+        frame.reserve(4);
+        ret = sendPkg.pack(ref frame, 0);
         if (ret != TdrError.ErrorType.TDR_NO_ERROR)
         {
             throw new InvalidOperationException("packing the head of " + (MsgID)msgID + ": " + ret);
         }
-        byte[] frame = new byte[4 + used];
-        frame[0] = (byte)(used >> 24);
-        frame[1] = (byte)(used >> 16);
-        frame[2] = (byte)(used >> 8);
-        frame[3] = (byte)used;
-        Array.Copy(sendBuffer, 0, frame, 4, used);
-        stream.Write(frame, 0, frame.Length);
+        frame.writeUInt32((uint)(frame.getUsedSize() - 4), 0);
+        stream.Write(sendBuffer, 0, frame.getUsedSize());
     }
 }
