@@ -42,10 +42,7 @@ public class GameSession
     public void Close()
     {
         stream.Close();
-        if (thread != null && thread != Thread.CurrentThread)
-        {
-            thread.Join();
-        }
+        thread.Join();
     }
 
     private void Run()
