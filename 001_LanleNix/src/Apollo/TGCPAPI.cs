@@ -216,13 +216,7 @@ namespace Apollo
             {
                 return Fail(TGCP_ERROR.TGCP_ERR_SEND_FAILTURE, "send buffer full");
             }
-            EnsureCapacity(ref _sendData, _sendCount + FRAME_HEAD_SIZE + length);
-            _sendData[_sendCount] = (byte)(length >> 24);
-            _sendData[_sendCount + 1] = (byte)(length >> 16);
-            _sendData[_sendCount + 2] = (byte)(length >> 8);
-            _sendData[_sendCount + 3] = (byte)length;
-            Array.Copy(buffer, 0, _sendData, _sendCount + FRAME_HEAD_SIZE, length);
-            _sendCount += FRAME_HEAD_SIZE + length;
+            QueueFrame(buffer, length);
 
             int ret = WritePending();
             if (ret == (int)TGCP_ERROR.TGCP_SUCCESS && _sendCount > 0 && timeout > 0 && _socket.Poll(timeout * 1000, System.Net.Sockets.SelectMode.SelectWrite))
@@ -363,15 +357,21 @@ namespace Apollo
         private void QueueAccountFrame()
         {
             byte[] openID = System.Text.Encoding.UTF8.GetBytes(_openID + "\n");
-            int length = openID.Length + _accessToken.Length;
-            EnsureCapacity(ref _sendData, FRAME_HEAD_SIZE + length);
-            _sendData[0] = (byte)(length >> 24);
-            _sendData[1] = (byte)(length >> 16);
-            _sendData[2] = (byte)(length >> 8);
-            _sendData[3] = (byte)length;
-            Array.Copy(openID, 0, _sendData, FRAME_HEAD_SIZE, openID.Length);
-            Array.Copy(_accessToken, 0, _sendData, FRAME_HEAD_SIZE + openID.Length, _accessToken.Length);
-            _sendCount = FRAME_HEAD_SIZE + length;
+            byte[] account = new byte[openID.Length + _accessToken.Length];
+            Array.Copy(openID, account, openID.Length);
+            Array.Copy(_accessToken, 0, account, openID.Length, _accessToken.Length);
+            QueueFrame(account, account.Length);
+        }
+
+        private void QueueFrame(byte[] data, int length)
+        {
+            EnsureCapacity(ref _sendData, _sendCount + FRAME_HEAD_SIZE + length);
+            _sendData[_sendCount] = (byte)(length >> 24);
+            _sendData[_sendCount + 1] = (byte)(length >> 16);
+            _sendData[_sendCount + 2] = (byte)(length >> 8);
+            _sendData[_sendCount + 3] = (byte)length;
+            Array.Copy(data, 0, _sendData, _sendCount + FRAME_HEAD_SIZE, length);
+            _sendCount += FRAME_HEAD_SIZE + length;
         }
 
         private int Pump()
