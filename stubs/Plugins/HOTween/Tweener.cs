@@ -11,7 +11,6 @@ namespace Holoville.HOTween
         private class PropTween
         {
             public PropertyInfo property;
-            public FieldInfo field;
             public object end;
             public object start;
         }
@@ -34,7 +33,6 @@ namespace Holoville.HOTween
             {
                 PropTween tween = new PropTween();
                 tween.property = target.GetType().GetProperty(prop.Key);
-                tween.field = tween.property == null ? target.GetType().GetField(prop.Key) : null;
                 tween.end = prop.Value;
                 props.Add(tween);
             }
@@ -66,7 +64,7 @@ namespace Holoville.HOTween
             float distance = 0;
             foreach (PropTween prop in props)
             {
-                prop.start = prop.property != null ? prop.property.GetValue(target, null) : prop.field.GetValue(target);
+                prop.start = prop.property.GetValue(target, null);
                 PlugVector3Path path = prop.end as PlugVector3Path;
                 if (path != null)
                     distance = Mathf.Max(distance, path.Length());
@@ -96,17 +94,13 @@ namespace Holoville.HOTween
                 else if (prop.start is Quaternion)
                 {
                     // A Quaternion is given its end as Euler angles.
-                    Quaternion end = prop.end is Vector3 ? Quaternion.Euler((Vector3)prop.end) : (Quaternion)prop.end;
-                    value = Quaternion.Slerp((Quaternion)prop.start, end, t);
+                    value = Quaternion.Slerp((Quaternion)prop.start, Quaternion.Euler((Vector3)prop.end), t);
                 }
                 else
                 {
                     value = Vector3.Lerp((Vector3)prop.start, (Vector3)prop.end, t);
                 }
-                if (prop.property != null)
-                    prop.property.SetValue(target, value, null);
-                else
-                    prop.field.SetValue(target, value);
+                prop.property.SetValue(target, value, null);
             }
         }
 

@@ -6,7 +6,6 @@ public class BMSymbol
 
 	bool mValid;
 	internal int width;
-	internal int height;
 
 	internal int length { get { return sequence != null ? sequence.Length : 0; } }
 
@@ -23,7 +22,6 @@ public class BMSymbol
 		UISpriteData sd = atlas != null ? atlas.GetSprite(spriteName) : null;
 		if (sd == null) return false;
 		width = sd.width;
-		height = sd.height;
 		mValid = true;
 		return true;
 	}

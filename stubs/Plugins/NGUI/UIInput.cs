@@ -6,8 +6,6 @@ public class UIInput : MonoBehaviour
 {
 	public enum KeyboardType { Default, ASCIICapable, NumbersAndPunctuation, URL, NumberPad }
 
-	// The input whose onChange list is running.
-	public static UIInput current;
 	// The input being typed in.
 	static UIInput selection;
 
@@ -39,10 +37,7 @@ public class UIInput : MonoBehaviour
 			if (v == mValue) return;
 			mValue = v;
 			UpdateLabel();
-			UIInput before = current;
-			current = this;
 			EventDelegate.Execute(onChange);
-			current = before;
 		}
 	}
 

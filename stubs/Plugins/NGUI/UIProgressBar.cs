@@ -4,9 +4,6 @@ using UnityEngine;
 
 public class UIProgressBar : MonoBehaviour
 {
-	// The bar whose onChange list is running.
-	public static UIProgressBar current;
-
 	public UIWidget foregroundWidget;
 	public List<EventDelegate> onChange = new List<EventDelegate>();
 
@@ -20,10 +17,7 @@ public class UIProgressBar : MonoBehaviour
 			float v = Mathf.Clamp01(value);
 			if (v == mValue) return;
 			mValue = v;
-			UIProgressBar before = current;
-			current = this;
 			EventDelegate.Execute(onChange);
-			current = before;
 		}
 	}
 }

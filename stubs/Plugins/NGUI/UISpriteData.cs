@@ -2,15 +2,12 @@
 public class UISpriteData
 {
 	public string name = "Sprite";
-	internal int x;
-	internal int y;
 	public int width;
 	public int height;
 
+	// Only the size is kept: nothing is drawn from the texture.
 	public void SetRect(int x, int y, int width, int height)
 	{
-		this.x = x;
-		this.y = y;
 		this.width = width;
 		this.height = height;
 	}

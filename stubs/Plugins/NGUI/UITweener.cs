@@ -4,11 +4,8 @@ using UnityEngine;
 
 public abstract class UITweener : MonoBehaviour
 {
-	public enum Method { Linear, EaseIn, EaseOut, EaseInOut, BounceIn, BounceOut }
-	public enum Style { Once, Loop, PingPong }
-
-	// The tween whose finish callbacks are running.
-	public static UITweener current;
+	public enum Method { Linear, EaseInOut, BounceIn }
+	public enum Style { Once, PingPong }
 
 	public Method method = Method.Linear;
 	public Style style = Style.Once;
@@ -43,11 +40,7 @@ public abstract class UITweener : MonoBehaviour
 		if (time < mStartTime) return;
 		mFactor += amountPerDelta * (ignoreTimeScale ? RealTime.deltaTime : Time.deltaTime);
 
-		if (style == Style.Loop)
-		{
-			if (mFactor > 1f || mFactor < 0f) mFactor -= Mathf.Floor(mFactor);
-		}
-		else if (style == Style.PingPong)
+		if (style == Style.PingPong)
 		{
 			if (mFactor > 1f) { mFactor = 2f - mFactor; mDirection = -1; }
 			else if (mFactor < 0f) { mFactor = -mFactor; mDirection = 1; }
@@ -66,12 +59,9 @@ public abstract class UITweener : MonoBehaviour
 
 	void Finish()
 	{
-		UITweener before = current;
-		current = this;
 		EventDelegate.Execute(onFinished);
 		if (eventReceiver != null && !string.IsNullOrEmpty(callWhenFinished))
 			eventReceiver.SendMessage(callWhenFinished, this, SendMessageOptions.DontRequireReceiver);
-		current = before;
 	}
 
 	public void RemoveOnFinished(EventDelegate del)
@@ -85,11 +75,8 @@ public abstract class UITweener : MonoBehaviour
 		float f = Mathf.Clamp01(factor);
 		switch (method)
 		{
-			case Method.EaseIn: f = f * f; break;
-			case Method.EaseOut: f = 1f - (1f - f) * (1f - f); break;
 			case Method.EaseInOut: f = f * f * (3f - 2f * f); break;
 			case Method.BounceIn: f = 1f - Bounce(1f - f); break;
-			case Method.BounceOut: f = Bounce(f); break;
 		}
 		OnUpdate(f, isFinished);
 	}

@@ -7,12 +7,10 @@ namespace SimpleJSON
     public class JSONNode
     {
         private readonly JsonElement element;
-        private readonly bool exists;
 
         internal JSONNode(JsonElement element)
         {
             this.element = element;
-            exists = element.ValueKind != JsonValueKind.Undefined && element.ValueKind != JsonValueKind.Null;
         }
 
         // A missing key or index gives an empty node, read as null, 0 or false.
@@ -21,7 +19,7 @@ namespace SimpleJSON
             get
             {
                 JsonElement child;
-                if (exists && element.ValueKind == JsonValueKind.Object && element.TryGetProperty(aKey, out child))
+                if (element.ValueKind == JsonValueKind.Object && element.TryGetProperty(aKey, out child))
                     return new JSONNode(child);
                 return new JSONNode(default(JsonElement));
             }
@@ -31,7 +29,7 @@ namespace SimpleJSON
         {
             get
             {
-                if (exists && element.ValueKind == JsonValueKind.Array && aIndex >= 0 && aIndex < element.GetArrayLength())
+                if (element.ValueKind == JsonValueKind.Array && aIndex >= 0 && aIndex < element.GetArrayLength())
                     return new JSONNode(element[aIndex]);
                 return new JSONNode(default(JsonElement));
             }
