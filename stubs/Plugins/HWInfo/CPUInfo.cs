@@ -11,17 +11,8 @@ namespace com.DefaultCompany.HWInfo
 
         public string getCpuName()
         {
-            if (File.Exists("/proc/cpuinfo"))
-            {
-                foreach (string line in File.ReadAllLines("/proc/cpuinfo"))
-                {
-                    int colon = line.IndexOf(':');
-                    if (colon < 0) continue;
-                    string key = line.Substring(0, colon).Trim();
-                    if (key == "model name" || key == "Hardware" || key == "Processor") return line.Substring(colon + 1).Trim();
-                }
-            }
-            return UnityEngine.SystemInfo.processorType;
+            string name = CpuInfoValue("model name", "Hardware", "Processor");
+            return name != null ? name : UnityEngine.SystemInfo.processorType;
         }
 
         public int getNumCores()
@@ -31,33 +22,36 @@ namespace com.DefaultCompany.HWInfo
 
         public string getMaxCpuFreq()
         {
-            return ReadFreq("cpuinfo_max_freq", "cpu MHz");
+            return ReadFreq("cpuinfo_max_freq");
         }
 
         public string getCurCpuFreq()
         {
-            return ReadFreq("scaling_cur_freq", "cpu MHz");
+            return ReadFreq("scaling_cur_freq");
         }
 
         // The cpufreq file's value; where the machine has none, the clock /proc/cpuinfo reports (MHz) in kHz,
         // else "0".
-        static string ReadFreq(string file, string cpuinfoKey)
+        static string ReadFreq(string file)
         {
             if (File.Exists(CPU0 + file)) return File.ReadAllText(CPU0 + file).Trim();
-            if (File.Exists("/proc/cpuinfo"))
-            {
-                foreach (string line in File.ReadAllLines("/proc/cpuinfo"))
-                {
-                    int colon = line.IndexOf(':');
-                    double mhz;
-                    if (colon > 0 && line.Substring(0, colon).Trim() == cpuinfoKey
-                        && double.TryParse(line.Substring(colon + 1).Trim(), System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out mhz))
-                    {
-                        return ((long)(mhz * 1000)).ToString();
-                    }
-                }
-            }
+            double mhz;
+            if (double.TryParse(CpuInfoValue("cpu MHz"), System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out mhz))
+                return ((long)(mhz * 1000)).ToString();
             return "0";
+        }
+
+        // The value of the first /proc/cpuinfo line whose key is one of keys, or null.
+        static string CpuInfoValue(params string[] keys)
+        {
+            if (!File.Exists("/proc/cpuinfo")) return null;
+            foreach (string line in File.ReadAllLines("/proc/cpuinfo"))
+            {
+                int colon = line.IndexOf(':');
+                if (colon > 0 && Array.IndexOf(keys, line.Substring(0, colon).Trim()) >= 0)
+                    return line.Substring(colon + 1).Trim();
+            }
+            return null;
         }
     }
 }

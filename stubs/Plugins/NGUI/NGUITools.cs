@@ -68,6 +68,21 @@ public static class NGUITools
 		if (go != null) go.SetActive(state);
 	}
 
+	// A button is clickable while enabled with an enabled collider (or none).
+	internal static bool IsClickable(MonoBehaviour button)
+	{
+		Collider c = button.GetComponent<Collider>();
+		return button.enabled && (c == null || c.enabled);
+	}
+
+	// Switches its collider, or the button itself when it has none.
+	internal static void SetClickable(MonoBehaviour button, bool state)
+	{
+		Collider c = button.GetComponent<Collider>();
+		if (c != null) c.enabled = state;
+		else button.enabled = state;
+	}
+
 	// Raises the depth of the panels under go by adjustment, or of its widgets when it has no panel.
 	public static void AdjustDepth(GameObject go, int adjustment)
 	{

@@ -31,11 +31,7 @@ public class TweenColor : UITweener
 		TweenColor comp = Begin<TweenColor>(go, duration);
 		comp.from = comp.value;
 		comp.to = color;
-		if (duration <= 0f)
-		{
-			comp.Sample(1f, true);
-			comp.enabled = false;
-		}
+		comp.EndIfInstant();
 		return comp;
 	}
 }

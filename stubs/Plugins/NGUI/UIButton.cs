@@ -27,16 +27,10 @@ public class UIButton : MonoBehaviour
 	// Clickable when enabled with an enabled collider (or none).
 	public bool isEnabled
 	{
-		get
-		{
-			Collider c = GetComponent<Collider>();
-			return enabled && (c == null || c.enabled);
-		}
+		get { return NGUITools.IsClickable(this); }
 		set
 		{
-			Collider c = GetComponent<Collider>();
-			if (c != null) c.enabled = value;
-			else enabled = value;
+			NGUITools.SetClickable(this, value);
 			UpdateColor(value, true);
 		}
 	}

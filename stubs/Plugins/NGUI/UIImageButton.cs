@@ -11,16 +11,10 @@ public class UIImageButton : MonoBehaviour
 
 	public bool isEnabled
 	{
-		get
-		{
-			Collider c = GetComponent<Collider>();
-			return enabled && (c == null || c.enabled);
-		}
+		get { return NGUITools.IsClickable(this); }
 		set
 		{
-			Collider c = GetComponent<Collider>();
-			if (c != null) c.enabled = value;
-			else enabled = value;
+			NGUITools.SetClickable(this, value);
 			Show(value ? normalSprite : disabledSprite);
 		}
 	}

@@ -128,6 +128,14 @@ public abstract class UITweener : MonoBehaviour
 		Sample(1f, false);
 	}
 
+	// With no duration the tween shows its end value at once and stops.
+	protected void EndIfInstant()
+	{
+		if (duration > 0f) return;
+		Sample(1f, true);
+		enabled = false;
+	}
+
 	// Gets or adds a T on go and starts it from the beginning over the duration.
 	public static T Begin<T>(GameObject go, float duration) where T : UITweener
 	{
