@@ -206,7 +206,7 @@ public class FChallengeSkipLvItem : MonoBehaviour
         // 根据状态设置关卡间亮线
         if (SpriteLine)
         {
-            // Only InProgress (unlocked, not passed) gets the bright line sprite; Passed and locked share the other one.
+            // Only Unlock gets the bright line sprite; Passed and locked share the other one.
             if (state == FChallengeLevelState.InProgress)
             {
                 SpriteLine.spriteName = @"T_BG_tiaozhan_07";

@@ -13,7 +13,7 @@ public class FNetMsgManager : IEventListener
     static FNetMsgManager mInstance = null;
     Dictionary<ushort, List<HandlePackage>> msgHandlerDic = new Dictionary<ushort, List<HandlePackage>>();
     /// <summary>
-    /// Stays true until the connection reports Connect_Success. While it is true, every
+    /// Stays true until GCP_CONNECTION_CONNECTED fires. While it is true, every
     /// SendMsgToServer(SendInfo) call is rejected with -1. OnLogout sets it back to true.
     /// </summary>
     bool neverConnect = true;
@@ -735,7 +735,7 @@ public class FNetMsgManager : IEventListener
 
     #region Event
     /// <summary>
-    /// Attached in Init. Connect_Success, which the connection fires on connecting, clears neverConnect.
+    /// Attached in Init. GCP_CONNECTION_CONNECTED clears neverConnect.
     /// </summary>
     uint[ ] eventKeyArray = {
 			NetEventDefs.Connect_Success,

@@ -89,7 +89,7 @@ public class FYearActTwoItem : MonoBehaviour {
         if (btnGo)
         {
             // The button needs the task done, the window open, and a jump type that has an action.
-            // None and Realname never get a button.
+            // Nothing and Realname never get a button.
             btnGo.SetActive(isComplete && isInTime && actItemDesc.iJumpType != (int)AwardJumpType.None 
 						&& actItemDesc.iJumpType != (int)AwardJumpType.Realname);
         }

@@ -98,7 +98,7 @@ public class WeaponDetail_TssSdt
     public int iSkinId;
 
     /// <summary>
-    /// Part always gets WEAPON_PART_CNT entries, so CacheWeaponDetail can write up to that many
+    /// Part always gets WEAPON_PART_MAX_NUM entries, so CacheWeaponDetail can write up to that many
     /// indices.
     /// </summary>
     public WeaponDetail_TssSdt()
@@ -211,7 +211,7 @@ public class UpgradeConsumeInfo
     /// <summary>
     /// Only the level, exp, quality, ids and parts are copied. Other fields keep their old cached
     /// values. Parts are copied up to whichever is shorter, the source array or
-    /// WEAPON_PART_CNT.
+    /// WEAPON_PART_MAX_NUM.
     /// </summary>
     public void CacheWeaponDetail(WeaponDetail_TssSdt detail)
     {
