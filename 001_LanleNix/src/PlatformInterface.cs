@@ -44,6 +44,12 @@ public enum CallbackFlag
     /// <summary>
     /// Negative codes sit below Success, so a "&gt; 0" failure test misses them.
     /// </summary>
+    Error           = -1,
+	LocalInvalid	= -2,
+	NotInWhiteList	= -3,
+	
+	LbsNeedOpenLocationService	= -4,
+	LbsLocateFail				= -5,
     CALLBACK_SUCCESS = Success,
     CALLBACK_ERROR = Error,
     CALLBACK_CANCEL = -6,
@@ -51,12 +57,6 @@ public enum CallbackFlag
     QQ_AccessTokenInvalid = 1008,
     QQ_TokenInvalid = 1009,
     WX_RefreshTokenTokenExpired = WX_RefreshTokenExpired,
-    Error           = -1,
-	LocalInvalid	= -2,
-	NotInWhiteList	= -3,
-	
-	LbsNeedOpenLocationService	= -4,
-	LbsLocateFail				= -5,
 };
 
 public enum ELoginType

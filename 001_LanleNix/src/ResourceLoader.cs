@@ -4,6 +4,7 @@
 public enum ELoadResType
 {
     Default,                  // Default value for other Resource
+    Normal = Default,
 
     PreBundle,
     XmlBin,
@@ -22,8 +23,6 @@ public enum ELoadResType
     MP_Prefab,                // MP prefab
 
     Normal_Scene,             // Preload Scene
-
-    Normal = Default,
 
     ENUM_COUNT
 };
