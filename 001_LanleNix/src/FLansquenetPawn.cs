@@ -706,11 +706,11 @@ public class FLansquenetPawn : FRefinablePawn
 		
 		if(controller != null)
 		{
-			OnDiedDeSpawnCoroutine = FPoolUtils.Despawn(transform.parent.gameObject, deadBodyExitsTime, EPoolType.Unit);
+			OnDiedDeSpawnCoroutine = FPoolUtils.Despawn(transform.parent.gameObject, deadBodyExitsTime);
 		}
 		else
 		{
-			OnDiedDeSpawnCoroutine = FPoolUtils.Despawn(gameObject, deadBodyExitsTime, EPoolType.Unit);
+			OnDiedDeSpawnCoroutine = FPoolUtils.Despawn(gameObject, deadBodyExitsTime);
 		}
 	}
 	
