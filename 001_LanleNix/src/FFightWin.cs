@@ -51,7 +51,7 @@ public class FFightWin : MonoBehaviour
 	private float curTime;
 	private float delayDurTime;
 	private bool scorePlaying;
-	private protocol.LevelScore newScore = new protocol.LevelScore();
+	private LevelScore newScore = new LevelScore();
 	private float addScoreSpeed = 0.04f;
 	private float delayTime = 0.5f;
 	public float scoreMusicDelay = 1f;
@@ -473,7 +473,7 @@ public class FFightWin : MonoBehaviour
 			this.addExp = 0f;
 			this.exp.text = "0";
 		}
-		protocol.LevelScore levelScore = FGameRoot.Instance.levelMgr.GetLevelScore(curLevelID);
+		LevelScore levelScore = FGameRoot.Instance.levelMgr.GetLevelScore(curLevelID);
 		this.newScore.iHighScore = FTaskResult.TotalScore;
 		// The stored best score is kept when it is at least this run's score; otherwise the new
 		// record badge appears.

@@ -315,7 +315,7 @@ public class FLevelInfo : MonoBehaviour {
                 // Left Top
                 int activeUid = FRoleManager.Instance.GetActiveRoleGID();
                 FTempRoleData tempData = FRoleManager.Instance.FindSingleRoleData(activeUid);
-                protocol.PlayListDetail tempDetail = StorageModule.Instance.GetPlayerWeaponTakenInfo(activeUid);
+                PlayListDetail tempDetail = StorageModule.Instance.GetPlayerWeaponTakenInfo(activeUid);
 
                 if(tempData != null) {
                     if(tempData.attrCalculator.BattlePower >= info.recommCombat) {
@@ -374,7 +374,7 @@ public class FLevelInfo : MonoBehaviour {
 
         sTasks.Clear();
         sbyte star = 0;
-        protocol.LevelScore score = FGameRoot.Instance.levelMgr.GetLevelScore(info.subLevelId);
+        LevelScore score = FGameRoot.Instance.levelMgr.GetLevelScore(info.subLevelId);
         if(score != null) {
             star = score.chStar;
 

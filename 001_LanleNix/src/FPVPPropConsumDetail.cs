@@ -252,7 +252,7 @@ public class FPVPPropConsumDetail : MonoBehaviour
         }
         if (icon != null && iconFrag != null && iconMat != null)
         {
-            if (shopType == (sbyte)tdrStruct.ShopType.SHOPTYPE_WEAPON_COMPOSE)
+            if (shopType == (sbyte)ShopType.SHOPTYPE_WEAPON_COMPOSE)
             {
                 icon.gameObject.SetActive(false);
                 iconFrag.gameObject.SetActive(true);
@@ -275,7 +275,7 @@ public class FPVPPropConsumDetail : MonoBehaviour
                 }
 
             }
-            else if (shopType == (sbyte)tdrStruct.ShopType.SHOPTYPE_MATERIAL)  // 材料
+            else if (shopType == (sbyte)ShopType.SHOPTYPE_MATERIAL)  // 材料
             {
                 icon.gameObject.SetActive(false);
                 iconFrag.gameObject.SetActive(false);

@@ -397,14 +397,14 @@ public class FPropBagItem : MonoBehaviour {
         // packs the worth limit.
         switch (info.idip.chType)
         {
-            case (int)tdrStruct.ShopType.EN_SHOP_TYPE_GENERAL:
+            case (int)ShopType.EN_SHOP_TYPE_GENERAL:
                 SetIDIPWorth();
                 SetIDIPTimeLimit();
                 break;
-            case (int)tdrStruct.ShopType.EN_SHOP_TYPE_VIPGIFT:
+            case (int)ShopType.EN_SHOP_TYPE_VIPGIFT:
                 SetIDIPCountLimit();
                 break;
-            case (int)tdrStruct.ShopType.EN_SHOP_TYPE_VIPBUY:
+            case (int)ShopType.EN_SHOP_TYPE_VIPBUY:
                 SetIDIPWorth();
                 break;
         }

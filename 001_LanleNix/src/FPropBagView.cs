@@ -23,7 +23,7 @@ public class FPropBagView : MonoBehaviour {
     {
         this.gameObject.SetActive(true);
         // The list is read anew on every show; a null list leaves the scroll view unbound.
-        curList = FGameRoot.Instance.businessMgr.GetShopItemList((int)tdrStruct.ShopType.EN_SHOP_TYPE_RANDOMGIFT);
+        curList = FGameRoot.Instance.businessMgr.GetShopItemList((int)ShopType.EN_SHOP_TYPE_RANDOMGIFT);
         if (curList == null)
         {
             return;
@@ -44,7 +44,7 @@ public class FPropBagView : MonoBehaviour {
         {
             return;
         }
-        curList = FGameRoot.Instance.businessMgr.GetShopItemList((int)tdrStruct.ShopType.EN_SHOP_TYPE_RANDOMGIFT);
+        curList = FGameRoot.Instance.businessMgr.GetShopItemList((int)ShopType.EN_SHOP_TYPE_RANDOMGIFT);
         if (curList == null)
         {
             return;
