@@ -27,7 +27,7 @@ public static class GifHelper
             int width = reader.ReadUInt16();
             int height = reader.ReadUInt16();
             byte packed = reader.ReadByte();
-            int background = reader.ReadByte();
+            reader.ReadByte(); // background colour index
             reader.ReadByte(); // pixel aspect ratio
             Color32[] globalTable = null;
             if ((packed & 0x80) != 0)
@@ -59,12 +59,8 @@ public static class GifHelper
                         reader.ReadUInt16(); // delay
                         int index = reader.ReadByte();
                         transparentIndex = (flags & 1) != 0 ? index : -1;
-                        SkipSubBlocks(reader);
                     }
-                    else
-                    {
-                        SkipSubBlocks(reader);
-                    }
+                    SkipSubBlocks(reader);
                     continue;
                 }
                 if (block != 0x2C)

@@ -2,5 +2,4 @@
 public enum QQShareMsgOper
 {
     WakeupGame = 1,
-    OpenUrl = 2,
 }

@@ -13,7 +13,6 @@ public class UIWeaponUpgradePre : MonoBehaviour
     public UIPopWeaponSale popWeaponSale;
 
     protected WeaponDetail_TssSdt targetDetail;
-    protected UpgradeStage startType = UpgradeStage.STAGE_UPGRADE_NULL;
 
     void Awake()
     {
@@ -50,7 +49,6 @@ public class UIWeaponUpgradePre : MonoBehaviour
             return;
         }
         targetDetail = detail;
-        startType = type;
         if (resetWeaponUtil)
         {
             FWeaponUtil.Instance.SetWeaponUpTarget(detail);
