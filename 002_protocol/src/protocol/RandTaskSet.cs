@@ -2,9 +2,6 @@ using tsf4g_tdr_csharp;
 
 namespace protocol
 {
-	/// <summary>
-	/// The project's code reads and writes none of its fields, so it packs to nothing.
-	/// </summary>
 	public class RandTaskSet : tsf4g_csharp_interface, IPackable, IUnpackable
 	{
 		public byte bTaskNum;
