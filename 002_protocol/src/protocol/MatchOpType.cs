@@ -250,7 +250,6 @@ namespace protocol
         MATCH_VOIP_CHANGE_STATE_REQ = 120,
         VOIP_SWITCH_NOTIFY = 122,
         MATCH_VOIP_MASK_REQ = 123,
-        EMT_VOIP_IN_GAME_ACTIVE_REQ = 124,
         MATCH_VOIP_INGAME_ACTIVE_NOTIFY = 124,
         MATCH_VOIP_INGAME_ACTIVE_REQ = 124,
         MatchOpType_VoipOneGameActive = 125,

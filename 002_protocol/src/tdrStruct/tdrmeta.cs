@@ -28,7 +28,6 @@ namespace tdrStruct
         UNIT_TYPE_TRUCK = 12, // 卡车
         UNIT_TYPE_TANK = 13, // 坦克
         UNIT_TYPE_ARMORED_CAR = 14, // 装甲车
-        None = 0,
     }
 
 	/*
