@@ -47,11 +47,6 @@ namespace tsf4g_tdr_csharp
 			return position;
 		}
 
-		public int getLeftSize()
-		{
-			return length - position;
-		}
-
 		public byte[] getBeginPtr()
 		{
 			return beginPtr;
@@ -152,11 +147,6 @@ namespace tsf4g_tdr_csharp
 		public TdrError.ErrorType writeFloat(float src)
 		{
 			return write((uint)BitConverter.SingleToInt32Bits(src), 4);
-		}
-
-		public TdrError.ErrorType writeDouble(double src)
-		{
-			return write((ulong)BitConverter.DoubleToInt64Bits(src), 8);
 		}
 
 		/*
