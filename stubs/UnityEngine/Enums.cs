@@ -71,8 +71,6 @@ namespace UnityEngine
     {
         Force = 0,
         Impulse = 1,
-        VelocityChange = 2,
-        Acceleration = 5,
     }
 
     public enum TextureFormat
@@ -90,12 +88,6 @@ namespace UnityEngine
     {
         AspectFit = 1,
         Fill = 3,
-    }
-
-    public enum Space
-    {
-        World = 0,
-        Self = 1,
     }
 
     public enum RenderMode

@@ -47,7 +47,6 @@ namespace UnityEngine
         public LocationInfo lastData { get { return new LocationInfo(); } }
 
         public void Start() { m_Status = LocationServiceStatus.Failed; }
-        public void Start(float desiredAccuracyInMeters) { Start(); }
         public void Start(float desiredAccuracyInMeters, float updateDistanceInMeters) { Start(); }
         public void Stop() { m_Status = LocationServiceStatus.Stopped; }
     }

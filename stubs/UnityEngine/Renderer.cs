@@ -96,13 +96,7 @@ namespace UnityEngine
         public Color startColor = Color.white;
         public Color endColor = Color.white;
 
-        public int positionCount
-        {
-            get { return m_Positions.Length; }
-            set { Array.Resize(ref m_Positions, Math.Max(0, value)); }
-        }
-
-        public void SetVertexCount(int count) { positionCount = count; }
+        public void SetVertexCount(int count) { Array.Resize(ref m_Positions, Math.Max(0, count)); }
 
         public void SetPosition(int index, Vector3 position)
         {

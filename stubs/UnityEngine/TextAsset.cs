@@ -7,8 +7,6 @@ namespace UnityEngine
     {
         byte[] m_Bytes = new byte[0];
 
-        public TextAsset() { }
-
         internal TextAsset(string name, byte[] bytes)
         {
             this.name = name;

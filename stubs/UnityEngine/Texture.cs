@@ -161,10 +161,5 @@ namespace UnityEngine
         {
             return new Sprite();
         }
-
-        public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot)
-        {
-            return Create(texture, rect, pivot, 100f);
-        }
     }
 }

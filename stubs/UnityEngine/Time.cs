@@ -24,7 +24,6 @@ namespace UnityEngine
         internal static void BeginFrame()
         {
             float step = Application.targetFrameRate > 0 ? 1f / Application.targetFrameRate : 1f / 30f;
-            if (captureFramerate > 0) step = 1f / captureFramerate;
             s_FrameCount++;
             s_UnscaledDeltaTime = step;
             s_UnscaledTime += step;
@@ -39,7 +38,6 @@ namespace UnityEngine
         public static float unscaledDeltaTime { get { return s_UnscaledDeltaTime; } }
         public static float timeSinceLevelLoad { get { return s_Time - s_LevelLoadTime; } }
         public static int frameCount { get { return s_FrameCount; } }
-        public static int captureFramerate { get; set; }
 
         // Wall-clock seconds since start, never behind the frames' own unscaled time.
         public static float realtimeSinceStartup

@@ -28,16 +28,10 @@ namespace UnityEngine.UI
     {
         string m_Text = string.Empty;
 
-        public int characterLimit;
-
         public string text
         {
             get { return m_Text; }
-            set
-            {
-                m_Text = value ?? string.Empty;
-                if (characterLimit > 0 && m_Text.Length > characterLimit) m_Text = m_Text.Substring(0, characterLimit);
-            }
+            set { m_Text = value ?? string.Empty; }
         }
     }
 }
