@@ -13,12 +13,12 @@ namespace UnityEngine
         float m_TimeDelta;
         TouchPhase m_Phase;
 
-        public int fingerId { get { return m_FingerId; } set { m_FingerId = value; } }
-        public Vector2 position { get { return m_Position; } set { m_Position = value; } }
-        public Vector2 rawPosition { get { return m_RawPosition; } set { m_RawPosition = value; } }
-        public Vector2 deltaPosition { get { return m_PositionDelta; } set { m_PositionDelta = value; } }
-        public float deltaTime { get { return m_TimeDelta; } set { m_TimeDelta = value; } }
-        public TouchPhase phase { get { return m_Phase; } set { m_Phase = value; } }
+        public int fingerId { get { return m_FingerId; } }
+        public Vector2 position { get { return m_Position; } }
+        public Vector2 rawPosition { get { return m_RawPosition; } }
+        public Vector2 deltaPosition { get { return m_PositionDelta; } }
+        public float deltaTime { get { return m_TimeDelta; } }
+        public TouchPhase phase { get { return m_Phase; } }
     }
 
     public enum LocationServiceStatus

@@ -39,11 +39,7 @@ namespace UnityEngine
             set { SetDestination(value); }
         }
 
-        public Vector3 velocity
-        {
-            get { return m_Velocity; }
-            set { m_Velocity = value; }
-        }
+        public Vector3 velocity { get { return m_Velocity; } }
 
         public bool pathPending { get { return false; } }
         public NavMeshPathStatus pathStatus { get { return NavMeshPathStatus.PathComplete; } }

@@ -6,13 +6,9 @@ namespace UnityEngine
     {
         public const int AllLayers = -1;
 
-        static Vector3 s_Gravity = new Vector3(0f, -9.81f, 0f);
+        static readonly Vector3 s_Gravity = new Vector3(0f, -9.81f, 0f);
 
-        public static Vector3 gravity
-        {
-            get { return s_Gravity; }
-            set { s_Gravity = value; }
-        }
+        public static Vector3 gravity { get { return s_Gravity; } }
 
         public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance) { return Miss(out hitInfo); }
         public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance, int layerMask) { return Miss(out hitInfo); }
@@ -74,9 +70,9 @@ namespace UnityEngine
         float m_Distance;
         Collider m_Collider;
 
-        public Vector3 point { get { return m_Point; } set { m_Point = value; } }
-        public Vector3 normal { get { return m_Normal; } set { m_Normal = value; } }
-        public float distance { get { return m_Distance; } set { m_Distance = value; } }
+        public Vector3 point { get { return m_Point; } }
+        public Vector3 normal { get { return m_Normal; } }
+        public float distance { get { return m_Distance; } }
         public Collider collider { get { return m_Collider; } }
         public Transform transform { get { return m_Collider != null ? m_Collider.transform : null; } }
     }

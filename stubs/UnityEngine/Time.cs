@@ -18,7 +18,7 @@ namespace UnityEngine
         internal static bool s_InFixedStep;
         static float s_TimeScale = 1f;
         static float s_FixedDeltaTime = 0.02f;
-        static float s_MaximumDeltaTime = 1f / 3f;
+        static readonly float s_MaximumDeltaTime = 1f / 3f;
         static int s_FrameCount;
 
         internal static void BeginFrame()
@@ -57,10 +57,6 @@ namespace UnityEngine
             set { s_FixedDeltaTime = Math.Max(0.0001f, value); }
         }
 
-        public static float maximumDeltaTime
-        {
-            get { return s_MaximumDeltaTime; }
-            set { s_MaximumDeltaTime = Math.Max(s_FixedDeltaTime, value); }
-        }
+        public static float maximumDeltaTime { get { return s_MaximumDeltaTime; } }
     }
 }

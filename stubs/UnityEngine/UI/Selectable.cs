@@ -15,13 +15,9 @@ namespace UnityEngine.UI
         {
         }
 
-        ButtonClickedEvent m_OnClick = new ButtonClickedEvent();
+        readonly ButtonClickedEvent m_OnClick = new ButtonClickedEvent();
 
-        public ButtonClickedEvent onClick
-        {
-            get { return m_OnClick; }
-            set { m_OnClick = value; }
-        }
+        public ButtonClickedEvent onClick { get { return m_OnClick; } }
     }
 
     public class InputField : Selectable
