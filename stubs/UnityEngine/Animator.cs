@@ -1,5 +1,5 @@
 // Stands in for the Unity engine: UnityEngine.Animator with no animation played. It keeps its
-// parameters, layer weights, speed and the state last asked for.
+// parameters, layer weights and speed.
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -18,7 +18,6 @@ namespace UnityEngine
         Dictionary<string, float> m_Floats = new Dictionary<string, float>();
         Dictionary<string, int> m_Ints = new Dictionary<string, int>();
         List<float> m_LayerWeights = new List<float>();
-        string m_CurrentState = string.Empty;
 
         public float speed = 1f;
         public bool applyRootMotion;
@@ -67,8 +66,8 @@ namespace UnityEngine
 
         public void SetInteger(string name, int value) { m_Ints[name] = value; }
 
-        public void Play(string stateName) { m_CurrentState = stateName; }
-        public void CrossFade(string stateName, float transitionDuration) { m_CurrentState = stateName; }
+        public void Play(string stateName) { }
+        public void CrossFade(string stateName, float transitionDuration) { }
 
         // Back to the controller's defaults.
         public void Rebind()
@@ -76,7 +75,6 @@ namespace UnityEngine
             m_Bools.Clear();
             m_Floats.Clear();
             m_Ints.Clear();
-            m_CurrentState = string.Empty;
         }
     }
 }

@@ -16,13 +16,10 @@ namespace UnityEngine
         internal static bool s_QuitRequested;
         internal static bool s_HasQuit;
 
-        static int s_LoadedLevel;
-        static string s_LoadedLevelName = string.Empty;
         // Level 0 is the scene the player started in; other names get the next numbers as they are loaded.
         static readonly List<string> s_LevelNames = new List<string> { string.Empty };
         static bool s_LoadPending;
         static int s_PendingLevel;
-        static string s_PendingLevelName;
         static AsyncOperation s_PendingOperation;
 
         public static int targetFrameRate { get; set; }
@@ -114,21 +111,20 @@ namespace UnityEngine
             return index;
         }
 
-        public static void LoadLevel(string name) { RequestLoad(LevelIndex(name), name, null); }
+        public static void LoadLevel(string name) { RequestLoad(LevelIndex(name), null); }
 
         public static AsyncOperation LoadLevelAsync(string levelName)
         {
             AsyncOperation op = new AsyncOperation();
-            RequestLoad(LevelIndex(levelName), levelName, op);
+            RequestLoad(LevelIndex(levelName), op);
             return op;
         }
 
-        static void RequestLoad(int index, string name, AsyncOperation op)
+        static void RequestLoad(int index, AsyncOperation op)
         {
             if (s_PendingOperation != null) s_PendingOperation.Finish();
             s_LoadPending = true;
             s_PendingLevel = index;
-            s_PendingLevelName = name;
             s_PendingOperation = op;
         }
 
@@ -149,8 +145,6 @@ namespace UnityEngine
             {
                 if (!go.m_Destroyed && go.transform.parent == null && !go.m_KeepOnLoad) go.DestroyNow();
             }
-            s_LoadedLevel = level;
-            s_LoadedLevelName = s_PendingLevelName;
             Time.s_LevelLoadTime = Time.s_Time;
             if (op != null) op.Finish();
             foreach (MonoBehaviour mb in PlayerLoop.LiveBehaviours())

@@ -30,7 +30,6 @@ namespace UnityEngine
         bool m_Playing;
         bool m_Paused;
         float m_StartedAt;
-        float m_PausedAt;
 
         float Now { get { return Time.realtimeSinceStartup; } }
 
@@ -60,7 +59,6 @@ namespace UnityEngine
         {
             if (!m_Playing || m_Paused) return;
             m_Paused = true;
-            m_PausedAt = Now;
         }
 
         public void Stop()

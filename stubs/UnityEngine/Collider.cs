@@ -86,15 +86,12 @@ namespace UnityEngine
         public bool useGravity = true;
         public bool isKinematic;
 
-        bool m_Sleeping;
-
-        public void Sleep() { m_Sleeping = true; }
-        public void WakeUp() { m_Sleeping = false; }
+        public void Sleep() { }
+        public void WakeUp() { }
 
         void AddForce(Vector3 force, ForceMode mode)
         {
             if (isKinematic) return;
-            m_Sleeping = false;
             switch (mode)
             {
                 case ForceMode.Force: velocity += force / mass * Time.fixedDeltaTime; break;

@@ -16,12 +16,9 @@ namespace com.unity3d.player
         string m_VersionName;
         int m_VersionCode;
         float m_Brightness = -1f;
-        // Touches reach the player only once the game asks: the activity holds them back while it starts.
-        bool m_InputEnabled;
 
         public void CSharpEnableInput()
         {
-            m_InputEnabled = true;
             Debug.Log("[UnityPlayerActivity] input enabled");
         }
 
