@@ -85,9 +85,9 @@ namespace UnityEngine
             return true;
         }
 
-        internal static object Invoke(MonoBehaviour target, MethodInfo m, object[] args)
+        static void Invoke(MonoBehaviour target, MethodInfo m, object[] args)
         {
-            object result = null;
+            object result;
             try
             {
                 result = m.Invoke(target, args);
@@ -95,11 +95,10 @@ namespace UnityEngine
             catch (TargetInvocationException e)
             {
                 Debug.LogException(e.InnerException ?? e);
-                return null;
+                return;
             }
             System.Collections.IEnumerator routine = result as System.Collections.IEnumerator;
             if (routine != null) target.StartCoroutine(routine);
-            return result;
         }
     }
 }

@@ -317,12 +317,7 @@ namespace UnityEngine
 
         public static void Destroy(Object obj, float t)
         {
-            if (!IsAlive(obj)) return;
-            if (obj is Transform)
-            {
-                Debug.LogError("Destroying the transform component is not permitted. Destroy the GameObject instead.");
-                return;
-            }
+            if (!CanDestroy(obj)) return;
             PendingDestroy p;
             p.target = obj;
             p.time = Time.time + Math.Max(0f, t);
@@ -335,13 +330,18 @@ namespace UnityEngine
 
         public static void DestroyImmediate(Object obj)
         {
-            if (!IsAlive(obj)) return;
+            if (CanDestroy(obj)) obj.DestroyNow();
+        }
+
+        static bool CanDestroy(Object obj)
+        {
+            if (!IsAlive(obj)) return false;
             if (obj is Transform)
             {
                 Debug.LogError("Destroying the transform component is not permitted. Destroy the GameObject instead.");
-                return;
+                return false;
             }
-            obj.DestroyNow();
+            return true;
         }
 
         // Runs at the end of a frame: everything whose delay has passed goes.

@@ -4,7 +4,6 @@
 // level and honours Application.Quit.
 using System;
 using System.Collections.Generic;
-using System.Reflection;
 
 namespace UnityEngine
 {
@@ -83,8 +82,7 @@ namespace UnityEngine
             foreach (MonoBehaviour mb in s_Behaviours.ToArray())
             {
                 if (!mb.m_Live || !mb.m_Started || mb.m_Destroyed) continue;
-                MethodInfo m = Messages.FindNoArgs(mb.GetType(), message);
-                if (m != null) Messages.Invoke(mb, m, null);
+                Messages.Call(mb, message);
             }
         }
 
@@ -187,8 +185,7 @@ namespace UnityEngine
                 }
                 if (e.repeatRate < 0f) e.cancelled = true;
                 else e.time = e.repeatRate > 0f ? e.time + e.repeatRate : Time.time + Time.deltaTime;
-                MethodInfo m = Messages.FindNoArgs(e.owner.GetType(), e.methodName);
-                if (m != null) Messages.Invoke(e.owner, m, null);
+                Messages.Call(e.owner, e.methodName);
             }
         }
 

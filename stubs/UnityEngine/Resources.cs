@@ -92,11 +92,7 @@ namespace UnityEngine
 
         public static T[] FindObjectsOfTypeAll<T>() where T : Object
         {
-            List<Object> found = GameObject.CollectObjects(typeof(T), true);
-            found.AddRange(Object.LiveAssets(typeof(T)));
-            T[] result = new T[found.Count];
-            for (int i = 0; i < found.Count; i++) result[i] = (T)found[i];
-            return result;
+            return Array.ConvertAll(FindObjectsOfTypeAll(typeof(T)), o => (T)o);
         }
     }
 }

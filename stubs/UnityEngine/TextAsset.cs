@@ -15,13 +15,13 @@ namespace UnityEngine
 
         public byte[] bytes { get { return m_Bytes; } }
 
-        public string text
+        public string text { get { return Decode(m_Bytes); } }
+
+        // UTF-8 text, less a byte order mark.
+        internal static string Decode(byte[] b)
         {
-            get
-            {
-                int skip = m_Bytes.Length >= 3 && m_Bytes[0] == 0xEF && m_Bytes[1] == 0xBB && m_Bytes[2] == 0xBF ? 3 : 0;
-                return Encoding.UTF8.GetString(m_Bytes, skip, m_Bytes.Length - skip);
-            }
+            int skip = b.Length >= 3 && b[0] == 0xEF && b[1] == 0xBB && b[2] == 0xBF ? 3 : 0;
+            return Encoding.UTF8.GetString(b, skip, b.Length - skip);
         }
 
         public override string ToString() { return text; }

@@ -43,15 +43,7 @@ namespace UnityEngine
 
         bool IAsyncWait.IsDone { get { return m_IsDone; } }
 
-        public string text
-        {
-            get
-            {
-                byte[] b = bytes;
-                int skip = b.Length >= 3 && b[0] == 0xEF && b[1] == 0xBB && b[2] == 0xBF ? 3 : 0;
-                return System.Text.Encoding.UTF8.GetString(b, skip, b.Length - skip);
-            }
-        }
+        public string text { get { return TextAsset.Decode(bytes); } }
 
         // The downloaded image as a texture (its size; see Texture2D.LoadImage).
         public Texture2D texture
