@@ -43,11 +43,6 @@ namespace UnityEngine
             m_Type = target.GetType();
         }
 
-        internal static Exception NoJava(string className)
-        {
-            return new Exception("AndroidJavaObject: no Java class " + className + " on this player");
-        }
-
         internal static Type FindClass(string className)
         {
             string name = className.Replace('/', '.').Replace('$', '+');
@@ -76,7 +71,7 @@ namespace UnityEngine
                         }
                     }
                 }
-                if (found == null) throw NoJava(className);
+                if (found == null) throw new Exception("AndroidJavaObject: no Java class " + className + " on this player");
                 s_Types[name] = found;
             }
             return found;
@@ -101,7 +96,6 @@ namespace UnityEngine
 
         object Invoke(object target, string methodName, object[] args)
         {
-            if (m_Type == null) throw NoJava(methodName);
             object[] values = Unwrap(args);
             BindingFlags flags = target == null ? StaticFlags : InstanceFlags | StaticFlags;
             foreach (string name in Names(methodName))
@@ -120,7 +114,6 @@ namespace UnityEngine
 
         object Read(object target, string fieldName)
         {
-            if (m_Type == null) throw NoJava(fieldName);
             BindingFlags flags = target == null ? StaticFlags : InstanceFlags | StaticFlags;
             foreach (string name in Names(fieldName))
             {

@@ -101,13 +101,8 @@ namespace UnityEngine
 
         public void AddForceAtPosition(Vector3 force, Vector3 position, ForceMode mode) { AddForce(force, mode); }
 
-        public void AddExplosionForce(float explosionForce, Vector3 explosionPosition, float explosionRadius, float upwardsModifier)
-        {
-            AddExplosionForce(explosionForce, explosionPosition, explosionRadius, upwardsModifier, ForceMode.Force);
-        }
-
         // The push falls off linearly with distance, nothing beyond the radius.
-        void AddExplosionForce(float explosionForce, Vector3 explosionPosition, float explosionRadius, float upwardsModifier, ForceMode mode)
+        public void AddExplosionForce(float explosionForce, Vector3 explosionPosition, float explosionRadius, float upwardsModifier)
         {
             Vector3 from = explosionPosition - Vector3.up * upwardsModifier;
             Vector3 dir = transform.position - from;
@@ -115,7 +110,7 @@ namespace UnityEngine
             if (explosionRadius > 0f && dist > explosionRadius) return;
             float scale = explosionRadius > 0f ? 1f - dist / explosionRadius : 1f;
             Vector3 push = dist > 0f ? dir / dist : Vector3.up;
-            AddForce(push * explosionForce * scale, mode);
+            AddForce(push * explosionForce * scale, ForceMode.Force);
         }
     }
 }

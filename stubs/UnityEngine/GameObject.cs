@@ -21,11 +21,7 @@ namespace UnityEngine
 
         public GameObject() : this("New Game Object") { }
 
-        public GameObject(string name) : this(name, true)
-        {
-        }
-
-        internal GameObject(string name, bool unused)
+        public GameObject(string name)
         {
             this.name = name;
             m_Transform = (Transform)AttachNew(typeof(Transform));

@@ -157,7 +157,7 @@ namespace UnityEngine
 
         static GameObject CloneTree(GameObject source, Dictionary<Object, Object> map)
         {
-            GameObject clone = new GameObject(source.name, true);
+            GameObject clone = new GameObject(source.name);
             clone.layer = source.layer;
             clone.tag = source.tag;
             clone.isStatic = source.isStatic;
