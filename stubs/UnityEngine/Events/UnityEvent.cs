@@ -1,15 +1,12 @@
-// Stands in for the Unity engine: UnityEngine.Events.UnityEvent, a list of callbacks run by Invoke.
-using System.Collections.Generic;
-
+// Stands in for the Unity engine: UnityEngine.Events.UnityEvent. With no pointer or touch input nothing
+// raises an event here, so the listeners are not kept.
 namespace UnityEngine.Events
 {
     public delegate void UnityAction();
 
     public class UnityEvent
     {
-        readonly List<UnityAction> m_Calls = new List<UnityAction>();
-
-        public void AddListener(UnityAction call) { m_Calls.Add(call); }
-        public void RemoveAllListeners() { m_Calls.Clear(); }
+        public void AddListener(UnityAction call) { }
+        public void RemoveAllListeners() { }
     }
 }

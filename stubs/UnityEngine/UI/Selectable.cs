@@ -1,5 +1,5 @@
 // Stands in for the Unity engine: the UnityEngine.UI controls (Selectable, Button, InputField). They keep
-// their state. Nothing clicks a Button here: its onClick runs when code invokes it.
+// their state. Nothing clicks a Button here.
 using UnityEngine.Events;
 using UnityEngine.EventSystems;
 
