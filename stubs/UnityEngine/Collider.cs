@@ -86,33 +86,23 @@ namespace UnityEngine
         public bool useGravity = true;
         public bool isKinematic;
 
-        bool m_Sleeping;
-
-        public void Sleep() { m_Sleeping = true; }
-        public void WakeUp() { m_Sleeping = false; }
+        public void Sleep() { }
+        public void WakeUp() { }
 
         void AddForce(Vector3 force, ForceMode mode)
         {
             if (isKinematic) return;
-            m_Sleeping = false;
             switch (mode)
             {
                 case ForceMode.Force: velocity += force / mass * Time.fixedDeltaTime; break;
-                case ForceMode.Acceleration: velocity += force * Time.fixedDeltaTime; break;
                 case ForceMode.Impulse: velocity += force / mass; break;
-                case ForceMode.VelocityChange: velocity += force; break;
             }
         }
 
         public void AddForceAtPosition(Vector3 force, Vector3 position, ForceMode mode) { AddForce(force, mode); }
 
-        public void AddExplosionForce(float explosionForce, Vector3 explosionPosition, float explosionRadius, float upwardsModifier)
-        {
-            AddExplosionForce(explosionForce, explosionPosition, explosionRadius, upwardsModifier, ForceMode.Force);
-        }
-
         // The push falls off linearly with distance, nothing beyond the radius.
-        void AddExplosionForce(float explosionForce, Vector3 explosionPosition, float explosionRadius, float upwardsModifier, ForceMode mode)
+        public void AddExplosionForce(float explosionForce, Vector3 explosionPosition, float explosionRadius, float upwardsModifier)
         {
             Vector3 from = explosionPosition - Vector3.up * upwardsModifier;
             Vector3 dir = transform.position - from;
@@ -120,7 +110,7 @@ namespace UnityEngine
             if (explosionRadius > 0f && dist > explosionRadius) return;
             float scale = explosionRadius > 0f ? 1f - dist / explosionRadius : 1f;
             Vector3 push = dist > 0f ? dir / dist : Vector3.up;
-            AddForce(push * explosionForce * scale, mode);
+            AddForce(push * explosionForce * scale, ForceMode.Force);
         }
     }
 }

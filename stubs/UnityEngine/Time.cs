@@ -18,13 +18,12 @@ namespace UnityEngine
         internal static bool s_InFixedStep;
         static float s_TimeScale = 1f;
         static float s_FixedDeltaTime = 0.02f;
-        static float s_MaximumDeltaTime = 1f / 3f;
+        static readonly float s_MaximumDeltaTime = 1f / 3f;
         static int s_FrameCount;
 
         internal static void BeginFrame()
         {
             float step = Application.targetFrameRate > 0 ? 1f / Application.targetFrameRate : 1f / 30f;
-            if (captureFramerate > 0) step = 1f / captureFramerate;
             s_FrameCount++;
             s_UnscaledDeltaTime = step;
             s_UnscaledTime += step;
@@ -39,7 +38,6 @@ namespace UnityEngine
         public static float unscaledDeltaTime { get { return s_UnscaledDeltaTime; } }
         public static float timeSinceLevelLoad { get { return s_Time - s_LevelLoadTime; } }
         public static int frameCount { get { return s_FrameCount; } }
-        public static int captureFramerate { get; set; }
 
         // Wall-clock seconds since start, never behind the frames' own unscaled time.
         public static float realtimeSinceStartup
@@ -59,10 +57,6 @@ namespace UnityEngine
             set { s_FixedDeltaTime = Math.Max(0.0001f, value); }
         }
 
-        public static float maximumDeltaTime
-        {
-            get { return s_MaximumDeltaTime; }
-            set { s_MaximumDeltaTime = Math.Max(s_FixedDeltaTime, value); }
-        }
+        public static float maximumDeltaTime { get { return s_MaximumDeltaTime; } }
     }
 }
