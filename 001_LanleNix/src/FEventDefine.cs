@@ -59,10 +59,11 @@ public class FEventDefine
     public const uint FED_Reconnect = 30049u;
     public const uint FED_RspBuyGold = 30050u;
     public const uint FED_WhenPopMsgJump = 30051u;
-    public const uint FE_BATTLE_POWER_CHANGED = 30052u;
+    // The change FLansquenetManager fires by its number, with the power change (3815).
+    public const uint FE_BATTLE_POWER_CHANGED = GameInfoDataEventDefs.BATTLE_POWER_CHANGE;
     public const uint FE_OPEN_MATERIAL_GUIDE = 30053u;
     public const uint FE_SELECT_STORAGE_EXP_CARDS_CANCEL = 30054u;
-    public const uint FE_VEHICLE_LEVEL_UP = 30055u;
+    public const uint FE_VEHICLE_LEVEL_UP = GameInfoDataEventDefs.VEHICLE_LEVEL_UP;
     public const uint HERO_CHANGE = 30056u;
     public const uint InterruptSkill = 30057u;
     public const uint JoyStickMove = 30058u;
@@ -71,7 +72,8 @@ public class FEventDefine
     public const uint MAIN_RESTART_NEWUSER_GUIDE = 30061u;
     public const uint RestartInstanceUIEvent = 30062u;
     public const uint SHOW_LEVELUP = 30063u;
-    public const uint ShareResultEvent = 30064u;
+    // The share success FShareManager fires and the result panels take by its number (2701).
+    public const uint ShareResultEvent = GameLogicEventDefs.EVENT_SHARED_SUCCESS;
     public const uint ShowOffAct = 30065u;
     public const uint TITLE_SHARE_SUCCESS = 30066u;
     public const uint UpdateBulletData = 30067u;
@@ -303,7 +305,8 @@ public class FEventDefine
     public const uint CameraInterpolatioFinished = 30279u;
     public const uint ChallengePlayerRealDiedEvent = 30280u;
     public const uint ChargeBegin = 30281u;
-    public const uint CountdownFinished = 30282u;
+    // The end FUICountdownMenu fires.
+    public const uint CountdownFinished = GameLogicEventDefs.UI_COUNTDOWNMENU_FINISHED;
     public const uint CutsceneBegin = 30283u;
     public const uint CutsceneFinished = 30284u;
     public const uint Ending = 30285u;
@@ -384,7 +387,7 @@ public class FEventDefine
     public const uint IDIPBackInfo = 30354u;
     public const uint IDIP_HP = 30355u;
     public const uint POP_ACTOK = 30356u;
-    public const uint ShareSuccess = 30357u;
+    public const uint ShareSuccess = GameLogicEventDefs.EVENT_SHARED_SUCCESS;
     public const uint UI_ENTERED = 30358u;
 
     // once named GlobalEvents
@@ -920,7 +923,8 @@ public class FEventDefine
     // once named EventIds, FEVENTID
     public const uint LMREWARD_SHOW = 30784u;
     public const uint PVP_LM_WIN = 30785u;
-    public const uint REPORT_SUCCESS = 30786u;
+    // The report success the other result panels take by its number (5083).
+    public const uint REPORT_SUCCESS = LobbyUIEventDefs.Lobby_Report_Success;
 
     // once named EventType
     public const uint EVT_FESTIVAL_GET_ACTIVITY_DETAIL_RSP = 30787u;

@@ -92,9 +92,6 @@ public class FShareManager : MonoBehaviour
         DAILY = 502,
     }
 
-    /// <summary>The event fired when a share has gone through.</summary>
-    public const uint SHARE_DONE_EVENT = 2701u;
-
     public static SHAREPANELSTATE currentPanel = SHAREPANELSTATE.NULL;
     public static SHARESTATE currentState = SHARESTATE.NULL;
 
@@ -388,7 +385,7 @@ public class FShareManager : MonoBehaviour
         {
             isDisabledSpace = true;
         }
-        FGameRoot.rootEventDispatcher.FireAsynchorEvent(SHARE_DONE_EVENT, (int)currentPanel, null);
+        FGameRoot.rootEventDispatcher.FireAsynchorEvent(GameLogicEventDefs.EVENT_SHARED_SUCCESS, (int)currentPanel, null);
     }
 
     public void ShareSnapshotToQQFriend(WXMsgTag tag)

@@ -484,16 +484,7 @@ public class FTableMgr
     /// <summary>The UTF-8 text before the first 0 of a message's fixed string field.</summary>
     public static string BytesToString(ref byte[] bytes)
     {
-        if (bytes == null)
-        {
-            return string.Empty;
-        }
-        int len = 0;
-        while (len < bytes.Length && bytes[len] != 0)
-        {
-            len++;
-        }
-        return Encoding.UTF8.GetString(bytes, 0, len);
+        return (bytes == null) ? string.Empty : Utility.TdrBytesToString(bytes);
     }
 
     /// <summary>A text as a message's string field: its UTF-8 bytes and a closing 0.</summary>
