@@ -3,6 +3,6 @@ public class FNetMsgDef
 {
     public enum EProtoType
     {
-        CSRandTaskGetAwardReq = 788,
+        CSRandTaskGetAwardReq = (int)protocol.MsgID.MSGID_RANDTASK_GETAWARD_REQ,
     }
 }

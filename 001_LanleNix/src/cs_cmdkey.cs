@@ -1,9 +1,9 @@
 /// <summary>Message numbers of the nearby-players (LBS) messages.</summary>
 public enum cs_cmdkey
 {
-    CS_CMDKEY_LBSREQ = 687,
-    CS_CMDKEY_LBSRSP = 688,
-    CS_CMDKEY_LBSDAILYTIMEREQ = 693,
-    CS_CMDKEY_LBSDAILYTIMERSP = 694,
-    CS_CMDKEY_LBSSHAKENOTIFY = 697,
+    CS_CMDKEY_LBSREQ = (int)protocol.MsgID.MSGID_LBS_REQ,
+    CS_CMDKEY_LBSRSP = (int)protocol.MsgID.MSGID_LBS_RES,
+    CS_CMDKEY_LBSDAILYTIMEREQ = (int)protocol.MsgID.MSGID_SHAKE_DAILYTIMES_REQ,
+    CS_CMDKEY_LBSDAILYTIMERSP = (int)protocol.MsgID.MSGID_SHAKE_DAILYTIMES_RSP,
+    CS_CMDKEY_LBSSHAKENOTIFY = (int)protocol.MsgID.MSGID_LBS_SKIPSVC_NOTIFY,
 }
