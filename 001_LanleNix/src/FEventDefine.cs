@@ -455,7 +455,6 @@ public class FEventDefine
     public const uint BLOODY_TRIGGER_WEAPON_PARALLEL = 30414u;
     public const uint FIRE_WEAPON_END_FIRING = 30415u;
     public const uint FIRE_WEAPON_START_FIRING = 30416u;
-    public const uint GCP_CONNECTION_CONNECTED = 30417u;
     public const uint GCP_CONNECTION_ENABLED = 30418u;
     public const uint LOAD_BATTLERED_SUC = 30419u;
     public const uint LOGIN_GLOGIN_OVER = 30420u;
