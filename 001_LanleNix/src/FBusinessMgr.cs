@@ -16,11 +16,11 @@ public class FBusinessMgr : MonoBehaviour
         get { return FGameRoot.Instance.businessMgr; }
     }
 
-    /// <summary>Stores of the daily shops, as eShopStoreType numbers them.</summary>
-    private const int STORE_PVE = 1;
-    private const int STORE_PVP = 2;
-    private const int STORE_CHLG = 3;
-    private const int STORE_GUILD = 4;
+    /// <summary>Stores of the daily shops.</summary>
+    private const int STORE_PVE = (int)StoreType.STORE_TYPE_PVE;
+    private const int STORE_PVP = (int)StoreType.STORE_TYPE_PVP;
+    private const int STORE_CHLG = (int)StoreType.STORE_TYPE_CHLG;
+    private const int STORE_GUILD = (int)StoreType.STORE_TYPE_GUILD;
 
     /// <summary>Seconds between two exchange table requests.</summary>
     private const int EXCHANGE_UPDATE_INTERVAL = 300;
