@@ -248,7 +248,7 @@ public class FWeaponUtil
         }
         if (rev.iLeaseTime > 0)
         {
-            detail.dwExpireTime = ServerNow() + (uint)rev.iLeaseTime;
+            detail.dwExpireTime = StorageModule.ServerNow() + (uint)rev.iLeaseTime;
         }
         detail.iCombatScore = GetWeaponBattlePower(detail, false);
         return true;
@@ -268,7 +268,7 @@ public class FWeaponUtil
     public bool IsWeaponExpired(int weaponGID)
     {
         WeaponDetail_TssSdt detail = GetWeaponDetail(weaponGID);
-        return isLeaseWeapon(detail) && detail.dwExpireTime <= ServerNow();
+        return isLeaseWeapon(detail) && detail.dwExpireTime <= StorageModule.ServerNow();
     }
 
     /// <summary>The time left until expire, split into days, hours, minutes and seconds (0 when past).</summary>
@@ -697,7 +697,7 @@ public class FWeaponUtil
         {
             return 0;
         }
-        if (withExpire && isLeaseWeapon(detail) && detail.dwExpireTime <= ServerNow())
+        if (withExpire && isLeaseWeapon(detail) && detail.dwExpireTime <= StorageModule.ServerNow())
         {
             return 0;
         }
@@ -1562,12 +1562,6 @@ public class FWeaponUtil
     #endregion
 
     #region requests and answers
-
-    private uint ServerNow()
-    {
-        uint now = (FNetMsgManager.Instance == null) ? 0 : FNetMsgManager.Instance.GetHeartBeatServerTime();
-        return (now != 0) ? now : Utility.LocalTimeToServerTime(DateTime.Now);
-    }
 
     private CSItemEntry[] ConsumeEntries(out sbyte count)
     {

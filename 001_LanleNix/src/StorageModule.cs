@@ -1349,7 +1349,8 @@ public class StorageModule
 
     #region challenge skip
 
-    private uint ServerNow()
+    /// <summary>The server's time by the heartbeat, or the local clock as server time before one.</summary>
+    public static uint ServerNow()
     {
         uint now = (FNetMsgManager.Instance == null) ? 0 : FNetMsgManager.Instance.GetHeartBeatServerTime();
         return (now != 0) ? now : Utility.LocalTimeToServerTime(DateTime.Now);
