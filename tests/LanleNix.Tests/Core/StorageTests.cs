@@ -33,6 +33,8 @@ namespace LanleNix.Tests.Core
             GameObject frontEnd = new GameObject("UI Root");
             frontEnd.AddComponent<FFrontEndUILoader>();
             StorageModule storage = StorageModule.Instance;
+            // The role's login data, here with nothing in it: what comes after it is new.
+            storage.RefreshRoleEnterData(new CSRoleEnterData());
             List<int> announced = new List<int>();
             Action<FWeaponProp> onAdded = delegate(FWeaponProp weapon) { announced.Add(weapon.gID); };
             storage.onWeaponAdded += onAdded;

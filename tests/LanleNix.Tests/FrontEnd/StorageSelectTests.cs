@@ -17,8 +17,8 @@ namespace LanleNix.Tests.FrontEnd
         // play list putting weapon 14 in the main role's hand.
         static void FillStorage()
         {
-            // Empty, as the boot makes it: other tests leave their weapons in it.
-            StorageModule.Instance.InstanceInit();
+            // The role's login data, here with nothing in it: other tests leave their weapons behind.
+            StorageModule.Instance.RefreshRoleEnterData(new CSRoleEnterData());
             int[][] weapons =
             {
                 new[] { 11, Rifle, 3, 0, 0 }, new[] { 12, Sniper, 6, 0, 0 }, new[] { 13, Rifle, 9, 1, 0 },
