@@ -157,7 +157,7 @@ public class FEventDefine
     public const uint LM_AWARD_RSP = 30141u;
     public const uint LM_DETAIL_INFO_RSP = 30142u;
     public const uint MOPUP_UPDATE_TICKET_UI = 30143u;
-    public const uint ON_ALARM_ACCEPT = 30144u;
+    public const uint ON_ALARM_ACCEPT = GameLogicEventDefs.Event_Alarm_Accept;
     public const uint ON_ALARM_INFO_CHANGE = 30145u;
     public const uint ON_ALARM_RANK_CHANGE = 30146u;
     public const uint ON_ALARM_SELF_FIN = 30147u;
@@ -316,7 +316,7 @@ public class FEventDefine
     public const uint HeavenlyLightNotify = 30289u;
     public const uint HidePauseBtn = 30290u;
     public const uint PlayerReborn = 30291u;
-    public const uint PlayerStateSuspend = 30292u;
+    public const uint PlayerStateSuspend = GameLogicEventDefs.Event_Player_State_Supend;
     public const uint ReCalcBunker = 30293u;
     public const uint ReloadCDFinished = 30294u;
     public const uint ShowGamePassInfo = 30295u;
@@ -360,7 +360,7 @@ public class FEventDefine
     public const uint EVENT_PVP_FREEMODE_TIMP_SETVISIABLE = 30329u;
     public const uint EVENT_PVP_PAWN_CREATED = 30330u;
     public const uint GE_BROADCAST_STATUSUPDATE = 30331u;
-    public const uint GE_BROADCAST_UPDATE = 30332u;
+    public const uint GE_BROADCAST_UPDATE = GameLogicEventDefs.EVENT_BROADCAST_UPDATE;
     public const uint GE_CTRL_GAMEFUNCSWITCH_UPDATED = 30333u;
     public const uint GE_CTRL_GLOBALCFG_GET = 30334u;
     public const uint GE_GLOBAL_UPDATEPOPMSG = 30335u;
@@ -522,8 +522,8 @@ public class FEventDefine
     public const uint FireCallBack = 30474u;
     public const uint GUILD_UPDATE_MEMBER_VIP_INFO = 30475u;
     public const uint InLevelEvent = 30476u;
-    public const uint LBS_GETING_LOCATION_FAILURE = 30477u;
-    public const uint LBS_GETING_LOCATION_SUCCEED = 30478u;
+    public const uint LBS_GETING_LOCATION_FAILURE = GameLogicEventDefs.EVENT_LBS_GETLOCATION_FAILED;
+    public const uint LBS_GETING_LOCATION_SUCCEED = GameLogicEventDefs.EVENT_LBS_GETLOCATION_SUCCEED;
     public const uint LBS_GETING_SEARCH_NEAR_PERSON_SUCCEED = 30479u;
     public const uint PVE_PVP_CREATE_SUC = 30480u;
     public const uint PVE_TEAM_INVITE_CANCELED_OR_REJECTED = 30481u;
@@ -734,10 +734,10 @@ public class FEventDefine
     public const uint SetSecCodeSuccess = 30652u;
 
     // once named FGameSynchorEventType
-    public const uint Lobby_LMConfig_Refresh = 30653u;
-    public const uint Lobby_LMDetail_Refresh = 30654u;
+    public const uint Lobby_LMConfig_Refresh = LobbyUIEventDefs.Lobby_LM_Config_Refresh;
+    public const uint Lobby_LMDetail_Refresh = LobbyUIEventDefs.Lobby_LM_Detail_Refresh;
     public const uint Lobby_LMTest_Refresh = 30655u;
-    public const uint Lobby_LM_AreaRank_Refresh = 30656u;
+    public const uint Lobby_LM_AreaRank_Refresh = LobbyUIEventDefs.Lobby_LM_Area_Rank_Refresh;
     public const uint Lobby_LM_HistoryConfig = 30657u;
     public const uint Lobby_LM_Marquee_Refresh = 30658u;
     public const uint Lobby_RankStatistics_Refresh = 30659u;
@@ -907,7 +907,7 @@ public class FEventDefine
     // once named EEventType
     public const uint OnAttackStartEvent = 30775u;
     public const uint OnAttackStopEvent = 30776u;
-    public const uint UnitArriveWayPoint = 30777u;
+    public const uint UnitArriveWayPoint = GameLogicEventDefs.EVENT_UNIT_ARRIVE_WAYPOINT;
 
     // once named ENUM_IDIPCloud_PushN2C
     public const uint ENUM_IDIPCloud_PushN2C_PurchaseBuyStore = 30778u;
@@ -917,7 +917,7 @@ public class FEventDefine
     // once named EUIEvent
     public const uint ActorCangetPanelClose = 30781u;
     public const uint EUIEvent_ShowNormalOP = 30782u;
-    public const uint MaterialGuideShow = 30783u;
+    public const uint MaterialGuideShow = LobbyUIEventDefs.Lobby_MaterialGuide_Show;
 
     // once named EventIds, FEVENTID
     public const uint LMREWARD_SHOW = 30784u;
