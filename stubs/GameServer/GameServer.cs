@@ -9,7 +9,7 @@ using System.Threading;
 /// Listens on 127.0.0.1 at the given port and serves each connection in a <see cref="GameSession"/>.
 /// Accounts live in memory for as long as this object does, across Stop and Start.
 /// </summary>
-public class GameServer
+public partial class GameServer
 {
     private readonly int port;
     private TcpListener listener;
@@ -111,6 +111,24 @@ public class GameServer
                 account.LoginDays++;
             }
         }
+    }
+
+    /// <summary>
+    /// The signed-in connection of a role, or null when it is offline.
+    /// </summary>
+    internal GameSession SessionOf(ulong roleGID)
+    {
+        lock (sessions)
+        {
+            foreach (GameSession session in sessions)
+            {
+                if (session.Account != null && session.Account.RoleGID == roleGID)
+                {
+                    return session;
+                }
+            }
+        }
+        return null;
     }
 
     public static uint Now()

@@ -11,7 +11,7 @@ using tsf4g_tdr_csharp;
 /// Frames are a 4-byte big-endian length and the bytes. The first names the account (open id and
 /// access token as UTF-8 lines); each later one is a CSPKG, answered in a CSPKG of the same kind.
 /// </summary>
-public class GameSession
+public partial class GameSession
 {
     private const int MAX_FRAME = 1024 * 1024 * 2;
 
@@ -19,6 +19,7 @@ public class GameSession
     private readonly NetworkStream stream;
     private Thread thread;
     private GuestAccount account;
+    private readonly object sendLock = new object();
     private bool loggedIn;
     private readonly CSPKG recvPkg = new CSPKG();
     private readonly CSPKG sendPkg = new CSPKG();
@@ -29,6 +30,14 @@ public class GameSession
         this.server = server;
         socket.NoDelay = true;
         stream = new NetworkStream(socket, true);
+    }
+
+    /// <summary>
+    /// The account this connection signed in with; null before its first frame.
+    /// </summary>
+    internal GuestAccount Account
+    {
+        get { return account; }
     }
 
     public void Start()
@@ -149,7 +158,10 @@ public class GameSession
                 {
                     server.Log((MsgID)msgID + " before login, not answered");
                 }
-                else if (!HandleRoleRequest(msgID, body, seq))
+                else if (!HandleRoleRequest(msgID, body, seq) && !HandleLoginRequest(msgID, body, seq)
+                    && !HandleStorageRequest(msgID, body, seq) && !HandleShopSocialRequest(msgID, body, seq)
+                    && !HandleTaskRequest(msgID, body, seq) && !HandlePveRequest(msgID, body, seq)
+                    && !HandlePvpRequest(msgID, body, seq))
                 {
                     server.Log("no answer to " + (MsgID)msgID);
                 }
@@ -257,7 +269,18 @@ public class GameSession
         return "Guest" + (id.Length > 8 ? id.Substring(0, 8) : id);
     }
 
-    private void Send(ushort msgID, uint seq, tsf4g_csharp_interface msg)
+    /// <summary>
+    /// Sends one message on this connection; other sessions may call it to notify this one's role.
+    /// </summary>
+    internal void Send(ushort msgID, uint seq, tsf4g_csharp_interface msg)
+    {
+        lock (sendLock)
+        {
+            SendLocked(msgID, seq, msg);
+        }
+    }
+
+    private void SendLocked(ushort msgID, uint seq, tsf4g_csharp_interface msg)
     {
         int bodyLen = 0;
         TdrError.ErrorType ret = msg.pack(ref sendPkg.szBodyBuffer, sendPkg.szBodyBuffer.Length, ref bodyLen, 0);

@@ -5,7 +5,7 @@ using System;
 /// An account signs in with its open id; it gets a role on its first login (or when the client
 /// asks to create one), and keeps it for as long as the server runs.
 /// </summary>
-public class GuestAccount
+public partial class GuestAccount
 {
     public string OpenID;
     public ulong RoleGID;

@@ -10,7 +10,7 @@ namespace protocol
 		public CSLoginResult stResult;
 
 		public static readonly uint BASEVERSION = 1;
-		public static readonly uint CURRVERSION = 1;
+		public static readonly uint CURRVERSION = 674;
 
 		public CSLoginRes()
 		{

@@ -8,7 +8,7 @@ namespace protocol
 		public CSLoginError stLoginError;
 
 		public static readonly uint BASEVERSION = 1;
-		public static readonly uint CURRVERSION = 1;
+		public static readonly uint CURRVERSION = 674;
 
 		public tsf4g_csharp_interface select(long selector)
 		{
