@@ -193,14 +193,14 @@ public class FEventDefine
     public const uint NearFriend_ShakeFailNoPerson = 30175u;
     public const uint NearFriend_ShakePush = 30176u;
     public const uint NotifyPlayerController = 30177u;
-    public const uint OnBeginConnectPVPServer = 30178u;
+    public const uint OnBeginConnectPVPServer = GAME_EVENT_PVP_FIND_SERVER_OK;
     public const uint OnMatchConnectPvpSvrNetError = 30179u;
     public const uint OnMatchEnd = 30180u;
     public const uint OnMatchJoinFailed = 30181u;
     public const uint OnMatchPvpSvrConnectFailed = 30182u;
     public const uint OnMatchingTimeOut = 30183u;
-    public const uint OnPVPNetConnected = 30184u;
-    public const uint OnPVPNetDisconnected = 30185u;
+    public const uint OnPVPNetConnected = NetEventDefs.Connect_Success;
+    public const uint OnPVPNetDisconnected = NetEventDefs.Connect_Failed;
     public const uint PVP_PlayerCreated = 30186u;
     public const uint PawnCreated = 30187u;
     public const uint PlayerStateChangeCmpOk = 30188u;
@@ -824,7 +824,7 @@ public class FEventDefine
     public const uint GAME_EVENT_FIND_SERVER_ERROR = 30718u;
     public const uint GAME_EVENT_HIDE_PVPMATCH_UI = 30719u;
     public const uint GAME_EVENT_PVP_FIND_SERVER_OK = 30720u;
-    public const uint GAME_EVENT_PVP_NETWORK_OK = 30721u;
+    public const uint GAME_EVENT_PVP_NETWORK_OK = EVENT_TEAMPVE_MATCHSTATE_BEGIN;
     public const uint GAME_EVENT_RECEIVE_PVP_BATTLE_RECORD = 30722u;
 
     // once named FMinorEventKeys

@@ -37,6 +37,7 @@ public partial class GameServer
         acceptThread.Name = "GameServer:" + port;
         acceptThread.Start(listener);
         Log("listening on 127.0.0.1:" + port);
+        StartMatchServer();
     }
 
     /// <summary>
@@ -51,6 +52,7 @@ public partial class GameServer
         listener.Stop();
         listener = null;
         acceptThread.Join();
+        StopMatchServer();
         acceptThread = null;
         GameSession[] open;
         lock (sessions)

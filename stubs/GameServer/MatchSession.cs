@@ -1,0 +1,454 @@
+// Stands in for one client's match connection on the match server: the handshake, the join and the leave of the room the game server placed the role in, heartbeats, and in-match messages relayed to the room's other players. Frames as on the game server.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Net.Sockets;
+using System.Text;
+using System.Threading;
+using protocol;
+using tsf4g_tdr_csharp;
+
+/// <summary>
+/// The first frame names the account (open id and access token as UTF-8 lines), as on the game
+/// server; each later one is a CSPKG. The role is the one the handshake names, which must be the
+/// account's own and placed in a room.
+/// </summary>
+public class MatchSession
+{
+    /// <summary>
+    /// Elo, ladder exp, military rank exp and PVP money a win gives; a loss takes the Elo (down to
+    /// 0) and gives the participation exp and money.
+    /// </summary>
+    public const int WIN_ELO = 20, WIN_LADDER_EXP = 10, WIN_RANK_EXP = 20, WIN_MONEY = 20, LOSS_RANK_EXP = 5, LOSS_MONEY = 5;
+
+    private readonly MatchServer match;
+    private readonly NetworkStream stream;
+    private Thread thread;
+    private GuestAccount account;
+    private ulong role;
+    private MatchRoom room;
+    private ushort characterID;
+    private CSMatchPlayerData playerData;
+    private readonly object sendLock = new object();
+    private readonly CSPKG recvPkg = new CSPKG();
+    private readonly CSPKG sendPkg = new CSPKG();
+    private byte[] sendBuffer = new byte[65536 + 64];
+
+    public MatchSession(MatchServer match, Socket socket)
+    {
+        this.match = match;
+        socket.NoDelay = true;
+        stream = new NetworkStream(socket, true);
+    }
+
+    public void Start()
+    {
+        thread = new Thread(Run);
+        thread.IsBackground = true;
+        thread.Name = "MatchSession";
+        thread.Start();
+    }
+
+    public void Close()
+    {
+        stream.Close();
+        thread.Join();
+    }
+
+    private void Run()
+    {
+        try
+        {
+            byte[] frame = ReadFrame();
+            if (frame == null)
+            {
+                return;
+            }
+            account = match.Server.GetAccount(Encoding.UTF8.GetString(frame).Split('\n')[0]);
+            while ((frame = ReadFrame()) != null)
+            {
+                Handle(frame);
+            }
+        }
+        catch (IOException)
+        {
+        }
+        catch (ObjectDisposedException)
+        {
+        }
+        catch (Exception e)
+        {
+            match.Server.Log("match connection closed: " + e.Message);
+        }
+        finally
+        {
+            stream.Close();
+            // A player whose connection drops leaves its match.
+            if (room != null)
+            {
+                Leave();
+            }
+            match.Closed(this);
+        }
+    }
+
+    private byte[] ReadFrame()
+    {
+        byte[] head = ReadExactly(4);
+        if (head == null)
+        {
+            return null;
+        }
+        int length = 0;
+        new TdrReadBuf(ref head, head.Length).readInt32(ref length);
+        if (length < 0 || length > 1024 * 1024 * 2)
+        {
+            throw new InvalidDataException("frame of " + length + " bytes");
+        }
+        return ReadExactly(length);
+    }
+
+    private byte[] ReadExactly(int count)
+    {
+        byte[] data = new byte[count];
+        int read = 0;
+        while (read < count)
+        {
+            int got = stream.Read(data, read, count - read);
+            if (got == 0)
+            {
+                return null;
+            }
+            read += got;
+        }
+        return data;
+    }
+
+    private void Handle(byte[] frame)
+    {
+        int used = 0;
+        TdrError.ErrorType ret = recvPkg.unpack(ref frame, frame.Length, ref used, 0);
+        if (ret != TdrError.ErrorType.TDR_NO_ERROR)
+        {
+            throw new InvalidDataException("bad packet: " + ret);
+        }
+        ushort msgID = recvPkg.stHead.wMsgID;
+        uint seq = recvPkg.stHead.dwSeq;
+        CSMsgBody body = new CSMsgBody();
+        ret = body.unpack(msgID, ref recvPkg.szBodyBuffer, (int)recvPkg.stHead.dwBodyLen, ref used, 0);
+        if (ret != TdrError.ErrorType.TDR_NO_ERROR)
+        {
+            throw new InvalidDataException("bad body of " + (MsgID)msgID + ": " + ret);
+        }
+        switch ((MsgID)msgID)
+        {
+            case MsgID.MSGID_PVPSVR_HAND_SHAKE_REQ:
+                HandShake(body.stPvpSvrHandShakeReq, seq);
+                break;
+            case MsgID.MSGID_HEART_BEAT_REQ:
+                CSHeartBeatRes beat = new CSHeartBeatRes();
+                beat.dwClientTime = body.stHeartBeatReq.dwClientTime;
+                beat.dwSvrTime = GameServer.Now();
+                Send((ushort)MsgID.MSGID_HEART_BEAT_RES, seq, beat);
+                break;
+            case MsgID.MSGID_MATCH_REQ:
+                HandleMatch(body.stMatchReq, seq);
+                break;
+            default:
+                match.Server.Log("match server: no answer to " + (MsgID)msgID);
+                break;
+        }
+    }
+
+    /// <summary>
+    /// The role must be the account's and have a place in a room; the answer also carries the
+    /// match timings the client checks its moves and shots against.
+    /// </summary>
+    private void HandShake(CSPvpSvrHandShakeReq req, uint seq)
+    {
+        CSPvpSvrHandShakeRsp rsp = new CSPvpSvrHandShakeRsp();
+        rsp.dwSeq = seq;
+        MatchRoom placed = match.RoomOf(req.ullRoleID);
+        if (account == null || req.ullRoleID == 0 || req.ullRoleID != account.RoleGID)
+        {
+            rsp.iEno = protocolMacros.PVP_ENO_INVALID_ROLE;
+        }
+        else if (placed == null)
+        {
+            rsp.iEno = protocolMacros.PVP_ENO_NO_ROOM;
+        }
+        else
+        {
+            role = req.ullRoleID;
+            room = placed;
+            rsp.nMoveDropMsgTime = 500;
+            rsp.nStandFireTime = 300;
+            rsp.nShotMinTime = 100;
+            rsp.nMoveMinTime = 100;
+            rsp.nBuffMoveTime = 100;
+        }
+        Send((ushort)MsgID.MSGID_PVPSVR_HAND_SHAKE_RSP, seq, rsp);
+    }
+
+    private void HandleMatch(CSMatchReq req, uint seq)
+    {
+        if (room == null)
+        {
+            CSMatchRes refused = new CSMatchRes();
+            refused.iEno = protocolMacros.PVP_ENO_NO_ROOM;
+            refused.chOperation = req.chOperation;
+            refused.stMatchCommon.wCharacterId = req.stMatchCommon.wCharacterId;
+            Send((ushort)MsgID.MSGID_MATCH_RES, seq, refused);
+            return;
+        }
+        switch ((MatchOpType)req.chOperation)
+        {
+            case MatchOpType.MATCH_OP_JOIN:
+                Join(req.stMatchDataReq.stJoinMatchReq, seq);
+                break;
+            case MatchOpType.MATCH_OP_LEAVE:
+                CSMatchRes res = new CSMatchRes();
+                res.chOperation = req.chOperation;
+                res.stMatchCommon.wCharacterId = characterID;
+                res.stMatchDataRes.select(req.chOperation);
+                Send((ushort)MsgID.MSGID_MATCH_RES, seq, res);
+                Leave();
+                break;
+            default:
+                Relay(req);
+                break;
+        }
+    }
+
+    /// <summary>
+    /// The player joins its room as the player data it sends, with the character id, team side and
+    /// cover the room gives it; every player of the room learns the room's players, and the match
+    /// starts when all have joined.
+    /// </summary>
+    private void Join(CSMatchJoinMatchReq req, uint seq)
+    {
+        CSMatchRes res = new CSMatchRes();
+        res.chOperation = (sbyte)MatchOpType.MATCH_OP_JOIN;
+        CSMatchJoinMatchRsp rsp = (CSMatchJoinMatchRsp)res.stMatchDataRes.select(res.chOperation);
+        rsp.ullRoomID = room.RoomID;
+        ushort id = req.ullRoomId == room.RoomID ? match.Join(room, role, this) : (ushort)0;
+        if (id == 0)
+        {
+            rsp.iEno = protocolMacros.PVP_ENO_NO_ROOM;
+            Send((ushort)MsgID.MSGID_MATCH_RES, seq, res);
+            return;
+        }
+        characterID = id;
+        playerData = req.stPlayerData;
+        playerData.wCharacterId = id;
+        playerData.ullRoleID = role;
+        playerData.iTeamNum = room.Sides[role];
+        playerData.iCoverId = id;
+        res.stMatchCommon.wCharacterId = id;
+        rsp.stPlayerData = playerData;
+        rsp.iMapResId = room.MapID != 0 ? room.MapID : req.iSelectedMapId;
+        rsp.iMatchDurTime = MatchServer.MATCH_DURATION;
+        rsp.nRedTeamPlayerLimit = (short)(room.IsTeamPVE ? room.Capacity : room.Capacity / 2);
+        rsp.nBlueTeamPlayerLimit = (short)(room.IsTeamPVE ? 0 : room.Capacity / 2);
+        Send((ushort)MsgID.MSGID_MATCH_RES, seq, res);
+
+        List<MatchSession> players = match.Others(room, 0);
+        CSMatchNotify joined = new CSMatchNotify();
+        joined.chOperation = (sbyte)MatchOpType.MATCH_OP_JOIN;
+        CSMatchJoinMatchNotify list = (CSMatchJoinMatchNotify)joined.stMatchDataNotify.select(joined.chOperation);
+        list.iOtherPlayerCount = Math.Min(players.Count, list.astOterPlayerList.Length);
+        for (int i = 0; i < list.iOtherPlayerCount; i++)
+        {
+            list.astOterPlayerList[i] = players[i].playerData;
+            if (players[i].playerData.iTeamNum == 1)
+            {
+                list.nRedTeamPlayerCount++;
+            }
+            else
+            {
+                list.nBlueTeamPlayerCount++;
+            }
+        }
+        foreach (MatchSession player in players)
+        {
+            player.Send((ushort)MsgID.MSGID_MATCH_NOTIFY, 0, joined);
+        }
+        if (match.ReadyToStart(room))
+        {
+            CSMatchNotify start = new CSMatchNotify();
+            start.chOperation = (sbyte)MatchOpType.MATCH_OP_START;
+            CSMatchStartMatchNotify begin = (CSMatchStartMatchNotify)start.stMatchDataNotify.select(start.chOperation);
+            begin.iRoomType = room.RoomType;
+            begin.iMatchSubType = room.MatchSubType;
+            begin.iMapId = rsp.iMapResId;
+            begin.wPlayerSpeedRate = 100;
+            foreach (MatchSession player in players)
+            {
+                player.Send((ushort)MsgID.MSGID_MATCH_NOTIFY, 0, start);
+            }
+        }
+    }
+
+    /// <summary>
+    /// The player leaves (forfeits); the others hear it, and if that ends the match every player
+    /// who joined gets the result.
+    /// </summary>
+    private void Leave()
+    {
+        MatchRoom leaving = room;
+        room = null;
+        int winner = match.Leave(leaving, role);
+        CSMatchNotify left = new CSMatchNotify();
+        left.chOperation = (sbyte)MatchOpType.MATCH_OP_LEAVE;
+        left.stMatchCommon.wCharacterId = characterID;
+        ((CSMatchLeaveMatchNotify)left.stMatchDataNotify.select(left.chOperation)).wCharacterId = characterID;
+        foreach (MatchSession player in match.Others(leaving, role))
+        {
+            player.Send((ushort)MsgID.MSGID_MATCH_NOTIFY, 0, left);
+        }
+        if (winner >= 0 && !leaving.IsTeamPVE)
+        {
+            SendResult(leaving, winner);
+        }
+    }
+
+    /// <summary>
+    /// Each player who joined the ended match has its PVP record changed by its win or loss and is
+    /// told its record and every player's.
+    /// </summary>
+    private static void SendResult(MatchRoom ended, int winner)
+    {
+        List<KeyValuePair<MatchSession, CSMatchPvpValueNotify>> results = new List<KeyValuePair<MatchSession, CSMatchPvpValueNotify>>();
+        foreach (MatchSession player in ended.Joined.Values)
+        {
+            results.Add(new KeyValuePair<MatchSession, CSMatchPvpValueNotify>(player, player.Record(ended.Sides[player.role] == winner)));
+        }
+        foreach (KeyValuePair<MatchSession, CSMatchPvpValueNotify> result in results)
+        {
+            CSMatchNotify notify = new CSMatchNotify();
+            notify.chOperation = (sbyte)MatchOpType.MOT_NOTIFY_PVP_RESULT;
+            notify.stMatchCommon.wCharacterId = result.Key.characterID;
+            notify.stMatchDataNotify.stMatchPvpValueNotify = result.Value;
+            result.Value.iAllPlayerCount = Math.Min(results.Count, result.Value.astAllPlayerPublicValue.Length);
+            for (int i = 0; i < result.Value.iAllPlayerCount; i++)
+            {
+                CSMatchPvpPublicValue value = result.Value.astAllPlayerPublicValue[i];
+                CSMatchPvpValueNotify of = results[i].Value;
+                value.wCharaterId = results[i].Key.characterID;
+                value.iCurLadderLevel = of.iCurLadderLevel;
+                value.iChangeLadderExp = of.iIncrLadderExp;
+                value.iCurMilitaryRankLevel = of.iCurMilitaryRankLevel;
+            }
+            result.Key.Send((ushort)MsgID.MSGID_MATCH_NOTIFY, 0, notify);
+        }
+    }
+
+    private CSMatchPvpValueNotify Record(bool won)
+    {
+        CSMatchPvpValueNotify value = new CSMatchPvpValueNotify();
+        lock (account)
+        {
+            PvpBaseData pvp = account.Pvp;
+            value.iIncrEloValue = won ? WIN_ELO : -Math.Min(WIN_ELO, pvp.iEloValue);
+            value.iIncrLadderExp = won ? WIN_LADDER_EXP : 0;
+            value.iIncrMilitaryRankExp = won ? WIN_RANK_EXP : LOSS_RANK_EXP;
+            value.iIncrMoney = won ? WIN_MONEY : LOSS_MONEY;
+            pvp.iEloValue += value.iIncrEloValue;
+            pvp.iPVPLadderExp += value.iIncrLadderExp;
+            pvp.iMilitaryRankExp += value.iIncrMilitaryRankExp;
+            pvp.iPVPMoney += value.iIncrMoney;
+            pvp.iPVPTotalFight++;
+            if (won)
+            {
+                pvp.iPVPTotalWin++;
+                account.PvpKD.nTotalWinCnt++;
+            }
+            else
+            {
+                account.PvpKD.nTotalLoseCnt++;
+            }
+            value.iCurLadderLevel = pvp.iPVPLadderLevel;
+            value.iCurLadderExp = pvp.iPVPLadderExp;
+            value.iCurMilitaryRankLevel = pvp.iMilitaryRankLevel;
+            value.iCurMilitaryRankExp = pvp.iMilitaryRankExp;
+            value.iCurMoney = pvp.iPVPMoney;
+            value.iCurEloValue = pvp.iEloValue;
+            value.iCurWinCount = pvp.iPVPTotalWin;
+            value.iCurMatchCount = pvp.iPVPTotalFight;
+            value.iTotalKillCount = pvp.iTotalKillCount;
+            value.iCurFreeMoveEloValue = pvp.iFreeModeEloValue;
+            value.iFreeMoveLadderLevel = pvp.iFreeMoveLadderLevel;
+            value.iFreeMoveLadderExp = pvp.iFreeMoveLadderExp;
+            value.stKDRatioRecord.nTotalWinCnt = account.PvpKD.nTotalWinCnt;
+            value.stKDRatioRecord.nTotalLoseCnt = account.PvpKD.nTotalLoseCnt;
+        }
+        return value;
+    }
+
+    /// <summary>
+    /// An in-match message goes to the room's other players as the notice of the same operation,
+    /// where the protocol has one that reads what the request holds.
+    /// </summary>
+    private void Relay(CSMatchReq req)
+    {
+        tsf4g_csharp_interface from = req.stMatchDataReq.select(req.chOperation);
+        CSMatchNotify notify = new CSMatchNotify();
+        notify.chOperation = req.chOperation;
+        notify.stMatchCommon = req.stMatchCommon;
+        notify.stMatchCommon.wCharacterId = characterID;
+        tsf4g_csharp_interface to = notify.stMatchDataNotify.select(req.chOperation);
+        if (from == null || to == null)
+        {
+            return;
+        }
+        byte[] data = new byte[65536];
+        TdrWriteBuf write = new TdrWriteBuf(ref data, data.Length);
+        if (from.pack(ref write, 0) != TdrError.ErrorType.TDR_NO_ERROR)
+        {
+            return;
+        }
+        TdrReadBuf read = new TdrReadBuf(ref data, write.getUsedSize());
+        if (to.unpack(ref read, 0) != TdrError.ErrorType.TDR_NO_ERROR)
+        {
+            return;
+        }
+        foreach (MatchSession player in match.Others(room, role))
+        {
+            player.Send((ushort)MsgID.MSGID_MATCH_NOTIFY, 0, notify);
+        }
+    }
+
+    internal void Send(ushort msgID, uint seq, tsf4g_csharp_interface msg)
+    {
+        lock (sendLock)
+        {
+            int bodyLen = 0;
+            TdrError.ErrorType ret = msg.pack(ref sendPkg.szBodyBuffer, sendPkg.szBodyBuffer.Length, ref bodyLen, 0);
+            if (ret != TdrError.ErrorType.TDR_NO_ERROR)
+            {
+                throw new InvalidOperationException("packing " + (MsgID)msgID + ": " + ret);
+            }
+            sendPkg.stHead.wMsgID = msgID;
+            sendPkg.stHead.dwSeq = seq;
+            sendPkg.stHead.dwBodyLen = (uint)bodyLen;
+            TdrWriteBuf frame = new TdrWriteBuf(ref sendBuffer, sendBuffer.Length);
+            frame.reserve(4);
+            ret = sendPkg.pack(ref frame, 0);
+            if (ret != TdrError.ErrorType.TDR_NO_ERROR)
+            {
+                throw new InvalidOperationException("packing the head of " + (MsgID)msgID + ": " + ret);
+            }
+            frame.writeUInt32((uint)(frame.getUsedSize() - 4), 0);
+            try
+            {
+                stream.Write(sendBuffer, 0, frame.getUsedSize());
+            }
+            catch (IOException)
+            {
+            }
+            catch (ObjectDisposedException)
+            {
+            }
+        }
+    }
+}
