@@ -83,7 +83,8 @@ public partial class GameServer
     }
 
     /// <summary>
-    /// Gives the account its role, under the given name; false when it has one already.
+    /// Gives the account its role, under the given name, with the starting kit; false when it has
+    /// one already.
     /// </summary>
     public bool CreateRole(GuestAccount account, string name)
     {
@@ -96,6 +97,7 @@ public partial class GameServer
             account.RoleGID = nextRoleGID++;
             account.RoleName = name;
             account.RoleCreateTime = Now();
+            account.GiveKit();
             Log("role " + account.RoleGID + " \"" + name + "\" made for " + account.OpenID);
             return true;
         }

@@ -233,6 +233,10 @@ public partial class GameSession
         data.iLoginDays = account.LoginDays;
         data.stLoginReward.iLoginDay = account.LoginDays;
         data.iHandShakeMagicNumber = res.iHandShakeMagicNumber;
+        lock (account)
+        {
+            account.WriteEnterData(data);
+        }
         loggedIn = true;
         server.Log("login of " + account.OpenID + " as role " + account.RoleGID);
         Send((ushort)MsgID.MSGID_LOGIN_RES, seq, res);
