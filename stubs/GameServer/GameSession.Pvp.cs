@@ -1,4 +1,4 @@
-// Stands in for the game's server: the answers to PVP and team PVE -- the match server list, teams (create, invite, answer an invitation, ready, quit, start, heartbeat), single matches and cancelling them. A match found is announced to each of its roles with the match server's url.
+// Stands in for the game's server: the answers to PVP and team PVE -- the match server list, teams (create, invite, answer an invitation, ready, quit, start, heartbeat, member refresh), single matches and cancelling them, and the weapon and armour schemes. A match found is announced to each of its roles with the match server's url.
 using System;
 using System.Collections.Generic;
 using System.Text;
@@ -10,6 +10,15 @@ public partial class GameSession
     /// Players a team holds.
     /// </summary>
     private const int TEAM_MAX_MEMBERS = 4;
+    /// <summary>
+    /// Seconds a team stays open from its making.
+    /// </summary>
+    private const int TEAM_LIFETIME = 600;
+    /// <summary>
+    /// The answer to an armour scheme that is not the role's (the client's
+    /// ERR_CODE.TEAM_ERR_UNVALID_AEMERID).
+    /// </summary>
+    private const int TEAM_ERR_UNVALID_AEMERID = 11206;
     /// <summary>
     /// The answer to an invitee who is not online (the client's ERR_CODE.TEAM_ENO_INVITEE_OFFLINE).
     /// </summary>
@@ -23,6 +32,10 @@ public partial class GameSession
                 return HandleRoomOp(body.stRoomReq, seq);
             case MsgID.MSGID_TEAM_OP_REQ:
                 return HandleTeamOp(body.stTeamReq, seq);
+            case MsgID.MSGID_EQUIP_SCHEME_REQ:
+                return HandleWeaponPlans(body.stEquipSchemeReq, seq);
+            case MsgID.MSGID_ARMER_EQUIP_REQ:
+                return HandleArmourSchemes(body.stArmerSchemeReq, seq);
         }
         return false;
     }
@@ -104,6 +117,9 @@ public partial class GameSession
                 case CSTEAM_OPTYPE.OP_BREATH_REQ:
                     rsp.iEno = Breath(data.stTeamBreathReq, team, rsp.stTeamDataRes.stTeamBreathRsp);
                     break;
+                case CSTEAM_OPTYPE.OP_MEMBERREFRESH_REQ:
+                    rsp.iEno = RefreshMember(team);
+                    break;
                 default:
                     return false;
             }
@@ -124,6 +140,10 @@ public partial class GameSession
         if (req.iRoomType == (int)RoomType.RoomType_TeamPVE && req.iMapID <= 0)
         {
             return protocolMacros.ROOM_ENO_NOT_MATCH_MAP;
+        }
+        if (!WearArmour(req.iArmerSchemeID, req.stArmerEquipScheme))
+        {
+            return TEAM_ERR_UNVALID_AEMERID;
         }
         team = new PvpTeam();
         team.Info.ullTeamID = server.NextTeamID++;
@@ -207,6 +227,10 @@ public partial class GameSession
         {
             return protocolMacros.TEAM_ENO_TEAM_FULL;
         }
+        if (!WearArmour(req.iArmerSchemeID, req.stArmerEquipScheme))
+        {
+            return TEAM_ERR_UNVALID_AEMERID;
+        }
         team.Members.Add(Member(req.chNetworkType, req.iNetworkDelay));
         account.TeamID = team.Info.ullTeamID;
         SyncTeam(team);
@@ -262,6 +286,10 @@ public partial class GameSession
         {
             rsp.iEno = protocolMacros.MATCH_ENO_ALREADY_IN_MATCH;
         }
+        else if (!WearArmour(req.iArmerSchemeID, req.stArmerEquipScheme))
+        {
+            rsp.iEno = TEAM_ERR_UNVALID_AEMERID;
+        }
         Send((ushort)MsgID.MSGID_TEAM_OP_RSP, seq, rsp);
         if (rsp.iEno == 0)
         {
@@ -290,6 +318,10 @@ public partial class GameSession
         else if (team.Members.Count < team.Info.iStartMember)
         {
             rsp.iEno = protocolMacros.TEAM_ENO_MEMBER_NOENOUGH;
+        }
+        else if (!WearArmour(req.iArmerSchemeID, req.stArmerEquipScheme))
+        {
+            rsp.iEno = TEAM_ERR_UNVALID_AEMERID;
         }
         else
         {
@@ -337,6 +369,26 @@ public partial class GameSession
             notify.stTeamDataNotify.stTeamCancelNtf.ullOperaterID = account.RoleGID;
             NotifyTeam(team, notify, account.RoleGID);
         }
+        return 0;
+    }
+
+    /// <summary>
+    /// The role's member entry is drawn again from what it holds now, and its team sees it.
+    /// </summary>
+    private int RefreshMember(PvpTeam team)
+    {
+        int index = team == null ? -1 : team.Members.FindIndex(m => m.ullRoleID == account.RoleGID);
+        if (index < 0)
+        {
+            return protocolMacros.TEAM_ENO_NOEXIST_TEAM;
+        }
+        TmpTeamMember old = team.Members[index];
+        TmpTeamMember member = Member(old.chNetworkType, old.iNetworkDelay);
+        member.bIsReady = old.bIsReady;
+        team.Members[index] = member;
+        CSTeamNotify notify = TeamNotify(CSTEAM_OPTYPE.OP_MEMBERREFRESH_NOTIFY);
+        notify.stTeamDataNotify.stTeamRefreshNtf.stTeamMember = member;
+        NotifyTeam(team, notify, account.RoleGID);
         return 0;
     }
 
@@ -399,12 +451,108 @@ public partial class GameSession
         member.iNetworkDelay = networkDelay;
         lock (account)
         {
+            member.iLevel = account.MainRole == null ? 0 : account.MainRole.iLevel;
+            WeaponDetail weapon = account.PlayList.Count == 0 ? null : account.Weapons.Find(w => w.iId == account.PlayList[0].iMainHandID);
+            if (weapon != null)
+            {
+                member.iWeaponResID = weapon.iResId;
+                member.bWeaponQuality = weapon.bQuality;
+                member.nWeaponLevel = weapon.nLevel;
+            }
             member.iPVPLadderLevel = account.Pvp.iPVPLadderLevel;
             member.iPVPStandmodeElo = account.Pvp.iEloValue;
             member.iPVPFreemoveElo = account.Pvp.iFreeModeEloValue;
             member.iFreeMoveLadderLevel = account.Pvp.iFreeMoveLadderLevel;
         }
         return member;
+    }
+
+    /// <summary>
+    /// Takes the armour scheme a request says the role wears, if it is one of the role's schemes
+    /// and every piece in it is one the role owns; it becomes the role's scheme in use.
+    /// </summary>
+    private bool WearArmour(int schemeID, ArmerEquipScheme scheme)
+    {
+        lock (account)
+        {
+            if (scheme == null || schemeID < 1 || schemeID > account.ArmerSchemes.iSchemeNum)
+            {
+                return false;
+            }
+            for (int part = 0; part < scheme.iArmerPartNum && part < scheme.ArmerSet.Length; part++)
+            {
+                int piece = scheme.ArmerSet[part];
+                if (piece != 0 && !account.Armers.Exists(a => a.iArmerId == piece))
+                {
+                    return false;
+                }
+            }
+            account.ArmerSchemes.astSchemeList[schemeID - 1] = scheme;
+            account.ArmerSchemes.iCurSchemeID = schemeID;
+        }
+        return true;
+    }
+
+    /// <summary>
+    /// The weapon plans: the first is the main role's hands as its play list holds them, and the
+    /// only one unlocked.
+    /// </summary>
+    private bool HandleWeaponPlans(CSEquipSchemeGameReq req, uint seq)
+    {
+        if (req.chOperation != (sbyte)EquipSchemeOpType.EquipSchemeOpType_Query)
+        {
+            return false;
+        }
+        CSEquipSchemeGameRsp rsp = new CSEquipSchemeGameRsp();
+        rsp.chOperation = req.chOperation;
+        CSEquipSchemeQueryRsp plans = (CSEquipSchemeQueryRsp)rsp.stEquipSchemeDataRsp.select(req.chOperation);
+        plans.iEquipSchemeArrayCount = protocolMacros.MAX_EQUIP_SCHEME_COUNT;
+        plans.iCurrSchemeId = 1;
+        lock (account)
+        {
+            if (account.PlayList.Count > 0)
+            {
+                plans.astEquipSchemeArray[0].iMainHand = account.PlayList[0].iMainHandID;
+                plans.astEquipSchemeArray[0].iOffHand = account.PlayList[0].iOffHandID;
+            }
+        }
+        plans.astEquipSchemeArray[0].iUnlocked = 1;
+        Send((ushort)MsgID.MSGID_EQUIP_SCHEME_RSP, seq, rsp);
+        return true;
+    }
+
+    /// <summary>
+    /// The armour schemes: choosing the one in use (it must be one the role has); an update or a
+    /// refresh is answered with the scheme in use, the pieces themselves coming with the next team
+    /// or room request.
+    /// </summary>
+    private bool HandleArmourSchemes(CSArmerSchemeReq req, uint seq)
+    {
+        CSArmerSchemeRsp rsp = new CSArmerSchemeRsp();
+        rsp.chOperation = req.chOperation;
+        rsp.stArmerSchemeDataRsp.select(req.chOperation);
+        lock (account)
+        {
+            if (req.chOperation == protocolMacros.ArmerSchemeOpType_Select)
+            {
+                int scheme = req.stArmerSchemeDataReq.stArmerSchemeSelReq.iSchemeId;
+                if (scheme < 1 || scheme > account.ArmerSchemes.iSchemeNum)
+                {
+                    rsp.iEno = TEAM_ERR_UNVALID_AEMERID;
+                }
+                else
+                {
+                    account.ArmerSchemes.iCurSchemeID = scheme;
+                }
+                rsp.stArmerSchemeDataRsp.stArmerSchemeSelRsp.iSchemeId = account.ArmerSchemes.iCurSchemeID;
+            }
+            else if (req.chOperation == protocolMacros.ArmerSchemeOpType_Refresh)
+            {
+                rsp.stArmerSchemeDataRsp.stArmerSchemeRefreshRsp.iSchemeId = account.ArmerSchemes.iCurSchemeID;
+            }
+        }
+        Send((ushort)MsgID.MSGID_ARMER_EQUIP_RES, seq, rsp);
+        return true;
     }
 
     private static CSTeamNotify TeamNotify(CSTEAM_OPTYPE op)
@@ -422,6 +570,7 @@ public partial class GameSession
     {
         CSTeamNotify notify = TeamNotify(CSTEAM_OPTYPE.OP_SYNC_DATA_NOTIFY);
         CSTeamSyncDataNotify sync = notify.stTeamDataNotify.stTeamSyncDataNtf;
+        team.Info.iLeaveTime = Math.Max(0, TEAM_LIFETIME - ((int)GameServer.Now() - team.Info.iCreateTime));
         sync.stTeamInfo = team.Info;
         sync.iCount = team.Members.Count;
         team.Members.CopyTo(sync.astMemberList);
