@@ -1,0 +1,211 @@
+using System;
+using System.IO;
+using System.Threading;
+using protocol;
+using UnityEngine;
+using Xunit;
+
+namespace LanleNix.Tests.Jobs
+{
+    /// <summary>
+    /// The PVP and team PVE jobs after a guest's login: the game's managers ask the server stand-in
+    /// for a match, which hands out its match server's url; the match connection connects there and
+    /// plays the match's start and end.
+    /// </summary>
+    public class PvpJobTests : IDisposable
+    {
+        sealed class EventCatcher : IEventListener
+        {
+            public int count;
+            public void AttachEvent() { }
+            public void DetachEvent() { }
+            public bool OnFireEvent(uint key, object param1, object param2) { count++; return false; }
+            public int GetListenerPriority(uint eventKey) { return 0; }
+        }
+
+        readonly TextWriter console = Console.Out;
+        readonly StringWriter output = new StringWriter();
+        readonly GameServer server;
+        readonly JalvoLiaMode mode;
+        int joins;
+
+        public PvpJobTests()
+        {
+            Console.SetOut(output);
+            Assert.Equal(0, Program.Main(new string[] { "--frames", "5" }));
+            if (FPopMsgMgr.Instance == null)
+            {
+                PopMsgBoxPrefab.Instantiate();
+            }
+            mode = FGlobalMiscData.Instance.gameMode;
+            server = new GameServer(new Uri(GMSDK.Instance.cdnConfig.serverInfo.serverURL).Port);
+            server.Start();
+            FMatchMsgManager.Instance.RegisterMsgHandler((ushort)cs_packet_id.ID_CS_MATCH_RES, CountJoin);
+        }
+
+        public void Dispose()
+        {
+            FMatchMsgManager.Instance.UnRegisterMsgHandler((ushort)cs_packet_id.ID_CS_MATCH_RES, CountJoin);
+            FGameRoot.Instance.matchGCPConnection.CloseConnection();
+            server.Stop();
+            FGameRoot.Instance.gcpConnection.CloseConnection();
+            FNetMsgManager.Instance.OnLogout();
+            // The matches' modes end with the test, as leaving the PVP and team screens ends them.
+            FGlobalMiscData.Instance.gameMode = mode;
+            FTeamPVEMgr.Instance.ResetData();
+            PlayerLoop.RunFrame();
+            Console.SetOut(console);
+        }
+
+        /// <summary>
+        /// The match server's answers to a join, which the client sends once its handshake is
+        /// answered.
+        /// </summary>
+        bool CountJoin(ushort msgID, ref CSMsgBody pkg)
+        {
+            if (pkg.stMatchRes.chOperation == (sbyte)MatchOpType.MATCH_OP_JOIN && pkg.stMatchRes.iEno == 0)
+            {
+                joins++;
+            }
+            return false;
+        }
+
+        /// <summary>
+        /// A guest signs in as the login screen and the channel panel have it do.
+        /// </summary>
+        void SignIn()
+        {
+            GMSDK.Instance.logout();
+            GameObject screen = new GameObject("LoginScreen");
+            screen.SetActive(false);
+            LoginControl control = screen.AddComponent<LoginControl>();
+            control.loginButtonGroup = Child(screen, "LoginButtons");
+            control.iosButtonControl = Child(screen, "IosButtons");
+            control.userPolicy = Child(screen, "UserPolicy");
+            control.loginLoading = Child(screen, "Loading");
+            control.agreeTerms = Child(screen, "AgreeTerms").AddComponent<UIToggle>();
+            screen.SetActive(true);
+            PlayerLoop.RunFrame();
+            control.OnCalsariaGuestClick();
+            Assert.True(RunUntil(() => FChannelManager.Instance.channelList.Count > 0, 100));
+            FChannelManager.Instance.SetChannelList();
+            cChnItem chn = FChannelManager.Instance.GetChnById(FGlobalMiscData.LastLoginId) ?? FChannelManager.Instance.GetLastChn();
+            FGameRoot.Instance.gcpConnection.SetServerUrls(FChannelManager.Instance.GetChnURLById(chn.ID));
+            EventCatcher loggedIn = Catch(FEventDefine.GE_NET_LOGIN_SUCCESSED);
+            FGameRoot.Instance.loginMgr.Login(ELoginType.Connect_Login);
+            Assert.True(RunUntil(() => loggedIn.count > 0 && ArmorDataSource.Instance.GetCurArmorScheme().Count > 0, 300));
+            UnityEngine.Object.Destroy(screen);
+        }
+
+        static GameObject Child(GameObject parent, string name)
+        {
+            GameObject go = new GameObject(name);
+            go.transform.parent = parent.transform;
+            return go;
+        }
+
+        static bool RunUntil(Func<bool> done, int maxFrames)
+        {
+            for (int i = 0; i < maxFrames && !done(); i++)
+            {
+                PlayerLoop.RunFrame();
+                Thread.Sleep(10);
+            }
+            return done();
+        }
+
+        static EventCatcher Catch(uint key)
+        {
+            EventCatcher catcher = new EventCatcher();
+            FGameRoot.rootEventDispatcher.AttachListenerNow(catcher, key);
+            return catcher;
+        }
+
+        /// <summary>
+        /// What the PVP entrance's 1v1 button does once the entrance state has made the game mode PVP.
+        /// </summary>
+        static void TapSingleMatch1V1()
+        {
+            FGlobalMiscData.Instance.gameMode = JalvoLiaMode.Pvp;
+            FPVPManger.Instance.IsTeamPVP = false;
+            FPVPManger.Instance.roomType = RoomType.RoomType_1V1;
+            FPVPManger.Instance.matchSubType = PVPMatchSubType.MatchSubType_None;
+            FPVPManger.Instance.JoinPVPGameWrapper(0);
+        }
+
+        [Fact]
+        public void ASingleMatchConnectsToTheMatchServerHandedOutAndAForfeitIsShownAsALoss()
+        {
+            SignIn();
+            Assert.True(ArmorDataSource.Instance.CheckAllEquiped());
+            EventCatcher begun = Catch(FEventDefine.EVENT_TEAMPVE_MATCHSTATE_BEGIN);
+            EventCatcher connected = Catch(FEventDefine.OnPVPNetConnected);
+            FMatchGCPConnection match = FGameRoot.Instance.matchGCPConnection;
+            TapSingleMatch1V1();
+            Assert.True(RunUntil(() => joins > 0, 300));
+            Assert.Equal(1, begun.count);
+            Assert.Equal(NetState.Connected, match.GetNetState());
+            Assert.StartsWith("tcp://127.0.0.1:", match.GetServerUrls());
+            Assert.NotEqual(new Uri(GMSDK.Instance.cdnConfig.serverInfo.serverURL).Port, new Uri(match.GetServerUrls()).Port);
+            Assert.True(connected.count > 0);
+            Assert.Equal(EMatchPlayerState.MATCH_PLAYER_STATE_JOINGAME, FPVPManger.Instance.PlayerState);
+
+            EventCatcher result = Catch(PvpEventDefs.PVP_RESULT_NOTIFY);
+            ushort me = FPVPManger.Instance.CharactorId;
+            FPVPManger.Instance.JoinManager.SendLeaveMatchReq();
+            Assert.True(RunUntil(() => result.count > 0, 300));
+            Assert.NotNull(FPVPManger.Instance.ResultMgr.FindPvpValueData(me));
+            PvpBaseData shown = FPVPManger.Instance.ResultMgr.BaseData;
+            Assert.Equal(0, shown.iPVPTotalWin);
+            Assert.Equal(0, shown.iEloValue);
+            Assert.Equal(MatchSession.LOSS_RANK_EXP, shown.iMilitaryRankExp);
+            GuestAccount account = server.GetAccount(MSDK.Instance.loginRetInfo.openid);
+            Assert.Equal(1, account.Pvp.iPVPTotalFight);
+            Assert.Equal(shown.iMilitaryRankExp, account.Pvp.iMilitaryRankExp);
+            Assert.DoesNotContain("[Exception]", output.ToString());
+        }
+
+        [Fact]
+        public void ATeamPVETeamIsCreatedForItsLevelAndItsStartConnectsTheMatch()
+        {
+            SignIn();
+            FGlobalMiscData.Instance.gameMode = JalvoLiaMode.TeamPVE;
+            FTeamPVEMgr team = FTeamPVEMgr.Instance;
+            EventCatcher members = Catch((uint)FEventDefine.EVENT_TEAMPVE_ALLMEMBERVIEW_UPDATE);
+            team.NetDataMgr.SendCreatePVETeam(60001001, 1, RoomType.ROOM_MULTIPVE, PVPMatchSubType.EMPS_MULTIPVE);
+            Assert.True(RunUntil(() => members.count > 0, 300));
+            Assert.Equal(60001001, team.teamInfo.iMapID);
+            Assert.True(team.IsPVEMode());
+            Assert.Equal(FGlobalPlayerData.Instance.PlayerGid, team.GetMySelfTeamMember().ullRoleID);
+            Assert.Equal(FGlobalPlayerData.Instance.PlayerName, FTableMgr.BytesToString(ref team.GetMySelfTeamMember().szPlayerName));
+            Assert.True(team.nowleaveTime > 0);
+
+            EventCatcher begun = Catch(FEventDefine.EVENT_TEAMPVE_MATCHSTATE_BEGIN);
+            team.NetDataMgr.SendStartMatch(true);
+            FMatchGCPConnection match = FGameRoot.Instance.matchGCPConnection;
+            Assert.True(RunUntil(() => match.GetNetState() == NetState.Connected, 300));
+            Assert.Equal(1, begun.count);
+            Assert.Equal(RoomType.RoomType_TeamPVE, FPVPManger.Instance.roomType);
+            Assert.StartsWith("tcp://127.0.0.1:", match.GetServerUrls());
+            Assert.DoesNotContain("[Exception]", output.ToString());
+        }
+
+        [Fact]
+        public void WithArmourOffASingleMatchIsNotAskedForUntilTheArmourIsPutOnAgain()
+        {
+            SignIn();
+            ArmorDataSource armour = ArmorDataSource.Instance;
+            armour.UpdateCurEquipScheme(tdrStruct.ARMOR_SYSTEM_TYPE.ARMOR_SYSTEM_TYPE_TOU_KUI, 0);
+            Assert.False(armour.CheckAllEquiped());
+            Assert.Equal(0, armour.GetCurAromorSchemeToSrv().ArmerSet[0]);
+            EventCatcher begun = Catch(FEventDefine.EVENT_TEAMPVE_MATCHSTATE_BEGIN);
+            TapSingleMatch1V1();
+            Assert.False(RunUntil(() => begun.count > 0, 50));
+
+            armour.OneKeyEquipDefault();
+            Assert.True(armour.CheckAllEquiped());
+            TapSingleMatch1V1();
+            Assert.True(RunUntil(() => begun.count > 0, 300));
+        }
+    }
+}
