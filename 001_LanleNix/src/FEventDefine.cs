@@ -275,13 +275,13 @@ public class FEventDefine
 
     // once named NFrontEnd
     public const uint BroadCastBaodiRefresh = 30253u;
-    public const uint BuyError = 30254u;
-    public const uint BuySucceed = 30255u;
-    public const uint GetLotteryRoleInfo = 30256u;
+    public const uint BuyError = LobbyUIEventDefs.Lobby_BuyItem_Error;
+    public const uint BuySucceed = LobbyUIEventDefs.Lobby_BuyItem_Success;
+    public const uint GetLotteryRoleInfo = LobbyUIEventDefs.Lobby_Lottery_Refresh;
     public const uint GetVipAwardSucceed = 30257u;
     public const uint IDIP_Tips_Cfg_Change = 30258u;
     public const uint Idip_Cfg_Change = 30259u;
-    public const uint LotteryResult = 30260u;
+    public const uint LotteryResult = LobbyUIEventDefs.Lobby_Lottery_Award;
     public const uint Newer_tGoalAward_Show = 30261u;
     public const uint OldGoal_FetchAward_Show = 30262u;
     public const uint QueryDailyShopInfo = 30263u;
@@ -613,12 +613,12 @@ public class FEventDefine
     public const uint TryFreeResource = 30553u;
 
     // once named GameEventFacade
-    public const uint EMCD_BUYITEM_FAILED = 30554u;
-    public const uint EMCD_BUYITEM_SUCCESS = 30555u;
+    public const uint EMCD_BUYITEM_FAILED = LobbyUIEventDefs.Lobby_BuyItem_Error;
+    public const uint EMCD_BUYITEM_SUCCESS = LobbyUIEventDefs.Lobby_BuyItem_Success;
     public const uint EMCD_DISMANTLE_RETURN = 30556u;
     public const uint EMCD_IDIPTIPS_CFG_RET = 30557u;
     public const uint EMCD_IDIP_CFG_REQ = 30558u;
-    public const uint EMCD_LOTTERYINFO_RET = 30559u;
+    public const uint EMCD_LOTTERYINFO_RET = LobbyUIEventDefs.Lobby_Lottery_Refresh;
     public const uint EMCD_LOTTERY_ONECLICK_SWITCH = 30560u;
     public const uint EMCD_RDMBAGITEM_RETURN_SIGLE = 30561u;
     public const uint EMCD_VIPCONFIG_RETURN = 30562u;
