@@ -61,6 +61,7 @@ public class FBusinessMgr : MonoBehaviour
         net.RegisterMsgHandler((ushort)MsgID.MSGID_IDIP_SHOP_COUNT_LIMIT_QUERY_RSP, new HandlePackage(HandleCountQueryRsp));
         net.RegisterMsgHandler((ushort)MsgID.MSGID_IDIP_SHOP_TIPS_CFG_RSP, new HandlePackage(HandleTipsCfgRsp));
         net.RegisterMsgHandler((ushort)MsgID.MSGID_BUY_RES, new HandlePackage(HandleBuyRsp));
+        net.RegisterMsgHandler((ushort)MsgID.MSGID_QUERY_PVP_DAILY_INFO_RSP, new HandlePackage(HandleDailyShopRsp));
         net.RegisterMsgHandler((ushort)MsgID.MSGID_UPDATE_PVP_DAILY_INFO_RSP, new HandlePackage(HandleDailyRefreshRsp));
         net.RegisterMsgHandler((ushort)MsgID.MSGID_MAT_EXCHANGE_TABLE_RSP, new HandlePackage(HandleExchangeTableRsp));
         net.RegisterMsgHandler((ushort)MsgID.MSGID_OTHER_COMPOSE_RSP, new HandlePackage(HandleOtherComposeRsp));
@@ -316,9 +317,44 @@ public class FBusinessMgr : MonoBehaviour
         FNetMsgManager.Instance.SendMsgToServer((ushort)MsgID.MSGID_QUERY_PVP_DAILY_INFO_REQ, req);
     }
 
-    /// <summary>Pays for new daily goods of a store.</summary>
+    /// <summary>A store's daily goods and what a refresh of them costs.</summary>
+    private bool HandleDailyShopRsp(ushort msgID, ref CSMsgBody pkg)
+    {
+        CSPvpDailyShopCfgRsp rsp = pkg.stPvpDailyShopCfgRsp;
+        if (rsp == null || rsp.iEno != 0)
+        {
+            return false;
+        }
+        DailyPvpShopInfo shop = rsp.stDailyPvpShop;
+        List<FShopItemInfo> list = new List<FShopItemInfo>();
+        for (int i = 0; shop.astDailyPvpShopItemList != null && i < shop.wCnt && i < shop.astDailyPvpShopItemList.Length; i++)
+        {
+            DailyPvpShopItemInfo item = shop.astDailyPvpShopItemList[i];
+            FShopItemInfo info = new FShopItemInfo(item, FTableMgr.Instance.itemDescTable.FindRecord(item.iResID1));
+            info.inShelf = true;
+            list.Add(info);
+        }
+        dailyLists[rsp.iStoreType] = list;
+        FPVPDailyShopRemainInfo remain = Remain(rsp.iStoreType);
+        remain.dwLastUpdateTime = (int)shop.dwLastUpdateTime;
+        remain.iUpdateCostGem = shop.iUpdateCostGem;
+        remain.iUpdateCostPvpMoney = shop.iUpdateCostPvpMoney;
+        remain.refreshTimes = shop.iDailyUpdateCount;
+        remain.iUpdateCostMoneyType = shop.iUpdateCostMoneyType;
+        remain.iUpdateCostMoneyValue = shop.iUpdateCostMoneyValue;
+        FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.UpdateDailyShopInfo);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.QueryDailyShopInfo);
+        return false;
+    }
+
+    /// <summary>Pays for new daily goods of a store; too little gold or diamonds for the price stops it here.</summary>
     public void HandleRefreshDailyShopReq(int price, int priceType, int storeType)
     {
+        if ((priceType == (int)PriceType.PRICE_TYPE_GOLD && !FGlobalPlayerData.Instance.CheckIsGoldEnough(price))
+            || (priceType == (int)PriceType.PRICE_TYPE_GEM && !FGlobalPlayerData.Instance.CheckIsDiamondEnough(price)))
+        {
+            return;
+        }
         CSPvpDailyShopCfgUpdateReq req = new CSPvpDailyShopCfgUpdateReq();
         req.iStoreType = storeType;
         req.iType = priceType;
@@ -391,17 +427,27 @@ public class FBusinessMgr : MonoBehaviour
         return false;
     }
 
+    /// <summary>
+    /// The answer to a buy. The server sends the new money and item counts before it; here the
+    /// screens learn of the bought good and its count (BuySucceed), or of the refusal's code (BuyError).
+    /// </summary>
     private bool HandleBuyRsp(ushort msgID, ref CSMsgBody pkg)
     {
         CSBuyRes rsp = pkg.stBuyRes;
-        if (rsp == null || rsp.iEno != 0)
+        if (rsp == null)
         {
-            if (rsp != null && FTableMgr.Instance.GetPopMsgType(rsp.iEno) != POPMSG_TYPE.NONE)
+            return false;
+        }
+        if (rsp.iEno != 0)
+        {
+            if (FTableMgr.Instance.GetPopMsgType(rsp.iEno) != POPMSG_TYPE.NONE)
             {
                 FPopMsgMgr.Instance.Show(POPMSG_TYPE.TIPS, FTableMgr.Instance.GetPopMsgStr(rsp.iEno), 2f, 0f, 0f);
             }
+            FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.BuyError, rsp.iEno);
             return false;
         }
+        FShopItemInfo bought = null;
         if (countLimit.ContainsKey(rsp.iCommodityID))
         {
             boughtCount[rsp.iCommodityID] = GetShopCountLimitCurCount(rsp.iCommodityID) + Math.Max(1, rsp.iBuyNum);
@@ -412,16 +458,25 @@ public class FBusinessMgr : MonoBehaviour
             if (item != null)
             {
                 item.dailyCfg.iBuyCount += Math.Max(1, rsp.iBuyNum);
+                bought = item;
             }
         }
+        if (rsp.chBuyType == (sbyte)ShopType.SHOP_TYPE_GOLD)
+        {
+            FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.FED_RspBuyGold, rsp);
+        }
+        FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.BuySucceed, bought ?? GetShopItem(rsp.iCommodityID), Math.Max(1, rsp.iBuyNum));
         return false;
     }
 
     /// <summary>Sells count of an item (by the sell kind); the storage changes when the server answers.</summary>
     public void SoldItem(SellOpType opType, int target, int count)
     {
-        // CSSellReq has no fields in the protocol yet, so the request carries no body.
-        FNetMsgManager.Instance.SendMsgToServer((ushort)MsgID.MSGID_SELL_REQ, new CSSellReq());
+        CSSellReq req = new CSSellReq();
+        req.chOpType = (sbyte)opType;
+        req.iTarget = target;
+        req.iCount = count;
+        FNetMsgManager.Instance.SendMsgToServer((ushort)MsgID.MSGID_SELL_REQ, req);
     }
 
     public void SoldWeapons(List<int> weaponGIDs)
@@ -538,8 +593,9 @@ public class FBusinessMgr : MonoBehaviour
     /// <summary>Opens an activity prop bag (uses the item).</summary>
     public void HandleActPropBagUseReq(int itemResID)
     {
-        // CSUseItemReq has no fields in the protocol yet, so the request carries no body.
-        FNetMsgManager.Instance.SendMsgToServer((ushort)MsgID.MSGID_USE_ITEM_REQ, new CSUseItemReq());
+        CSUseItemReq req = new CSUseItemReq();
+        req.iResID = itemResID;
+        FNetMsgManager.Instance.SendMsgToServer((ushort)MsgID.MSGID_USE_ITEM_REQ, req);
     }
 
     /// <summary>The activity prop bag is open while the player holds a bag the shop sells.</summary>
