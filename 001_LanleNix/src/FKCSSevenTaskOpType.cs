@@ -1,7 +1,7 @@
-/// <summary>Operations of the seven-day task messages.</summary>
+/// <summary>Operations of the seven-day task messages (protocol.SevenTaskOpType).</summary>
 public enum FKCSSevenTaskOpType
 {
-    CS_TASK_OP_GETALL = 1,
-    CS_TASK_OP_GETAWARD = 2,
-    CS_TASK_OP_UPDATE = 3,
+    CS_TASK_OP_GETALL = (int)protocol.SevenTaskOpType.SEVENTASK_ALL,
+    CS_TASK_OP_GETAWARD = (int)protocol.SevenTaskOpType.SEVENTASK_GETAWARD,
+    CS_TASK_OP_UPDATE = (int)protocol.SevenTaskOpType.SEVENTASK_UP,
 }
