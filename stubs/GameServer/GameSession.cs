@@ -182,17 +182,6 @@ public partial class GameSession
             case MsgID.MSGID_ROLE_TOTAL_LOGIN_REQ:
                 Send((ushort)MsgID.MSGID_ROLE_TOTAL_LOGIN_RSP, seq, new CSRoleTotalLoginRes());
                 return true;
-            case MsgID.MSGID_ROLE_SIGING_REQ:
-                CSRoleSigingRes siging = new CSRoleSigingRes();
-                DateTime now = DateTime.UtcNow;
-                siging.stRoleSigingInfo.dwResetEndTime = (uint)new DateTimeOffset(new DateTime(now.Year, now.Month, 1, 0, 0, 0, DateTimeKind.Utc).AddMonths(1)).ToUnixTimeSeconds();
-                Send((ushort)MsgID.MSGID_ROLE_SIGING_RSP, seq, siging);
-                return true;
-            case MsgID.MSGID_USER_MONTH_SIGN_CFG_REQ:
-                CSUsrMonthSignCfgRsp monthCfg = new CSUsrMonthSignCfgRsp();
-                monthCfg.iMonth = DateTime.UtcNow.Month;
-                Send((ushort)MsgID.MSGID_USER_MONTH_SIGN_CFG_RSP, seq, monthCfg);
-                return true;
             case MsgID.MSGID_GLOBALFUNC_SWITCH_REQ:
                 Send((ushort)MsgID.MSGID_GLOBALFUNC_SWITCH_RES, seq, new CSGlobalFuncSwitchRes());
                 return true;
