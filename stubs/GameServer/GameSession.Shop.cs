@@ -7,7 +7,7 @@ using tdrStruct;
 /// <summary>
 /// Goods, prices and lottery draws come from the shipped tables (shopCfg, itemDesc, the lottery
 /// table, the VIP table); what is paid is taken from the account and what is bought or drawn is
-/// given to it, and the client learns of both by the money and item notices sent before the answer.
+/// given to it (Give), and the client learns of both by the money and item notices sent before the answer.
 /// The server keeps no operations (IDIP) config and stocks no daily goods, so those lists come back
 /// empty. Nothing is ever paid for real: the billing stand-in answers unpaid.
 /// </summary>
@@ -91,9 +91,8 @@ public partial class GameSession
         res.chBuyType = req.chBuyType;
         res.iCommodityID = req.iCommodityID;
         res.iBuyNum = Math.Max(1, req.iBuyNum);
-        ResShopCfg cfg = GameServer.ShopTable<ResShopCfg>("ResShopCfg").Find(delegate(ResShopCfg c) { return c.iID == req.iCommodityID; });
+        ResShopCfg cfg = GameServer.Table<ResShopCfg>("ResShopCfg").Find(delegate(ResShopCfg c) { return c.iID == req.iCommodityID; });
         res.iStoreType = (cfg == null) ? 0 : cfg.chStoreType;
-        List<int> items = new List<int>();
         lock (account)
         {
             if (cfg == null)
@@ -106,7 +105,7 @@ public partial class GameSession
             }
             else if (cfg.iPriceItemResID != 0)
             {
-                res.iEno = Pay(0, 0, cfg.iPriceItemResID, cfg.iPriceItemNum * res.iBuyNum, items);
+                res.iEno = Pay(0, 0, cfg.iPriceItemResID, cfg.iPriceItemNum * res.iBuyNum);
             }
             else if (cfg.chPriceType != req.chPriceType)
             {
@@ -114,115 +113,58 @@ public partial class GameSession
             }
             else
             {
-                res.iEno = Pay(cfg.chPriceType, cfg.iPrice * res.iBuyNum, 0, 0, items);
+                res.iEno = Pay(cfg.chPriceType, cfg.iPrice * res.iBuyNum, 0, 0);
             }
             if (res.iEno == 0)
             {
                 int gold = account.Gold;
                 for (int i = 0; i < cfg.iItemCount && i < cfg.astItems.Length; i++)
                 {
-                    Give(cfg.astItems[i].iResID, cfg.astItems[i].iNum * res.iBuyNum, items);
+                    Give(cfg.astItems[i].iResID, cfg.astItems[i].iNum * res.iBuyNum);
                 }
                 res.iGoldAdd = account.Gold - gold;
-                SendHoldings(items, seq);
             }
         }
         Send((ushort)MsgID.MSGID_BUY_RES, seq, res);
     }
 
     /// <summary>
-    /// Takes a price in gold or diamonds (PriceType) and in an item; 0 when the account holds
-    /// both, else the refusal's code and nothing is taken. Paid items are added to items.
+    /// Takes a price in gold or diamonds (PriceType) and in an item (the caller holds the
+    /// account's lock); 0 when the account holds both, else the refusal's code and nothing is taken.
     /// </summary>
-    private int Pay(int priceType, int price, int itemResID, int itemNum, List<int> items)
+    private int Pay(int priceType, int price, int itemResID, int itemNum)
     {
         int held;
         account.Items.TryGetValue(itemResID, out held);
+        int money = (priceType == (int)PriceType.PRICE_TYPE_GOLD) ? account.Gold : (priceType == (int)PriceType.PRICE_TYPE_GEM) ? account.Diamond : -1;
         if (itemResID != 0 && held < itemNum)
         {
             return protocolMacros.BUY_OP_ERR_BUY_NO_ENOUGH_PAY_ITEM;
         }
-        if (price > 0 && priceType == (int)PriceType.PRICE_TYPE_GOLD)
-        {
-            if (account.Gold < price)
-            {
-                return protocolMacros.BUY_OP_ERR_NO_ENOUGH_GOLD;
-            }
-            account.Gold -= price;
-        }
-        else if (price > 0 && priceType == (int)PriceType.PRICE_TYPE_GEM)
-        {
-            if (account.Diamond < price)
-            {
-                return protocolMacros.BUY_OP_ERR_NO_ENOUGH_GEM;
-            }
-            account.Diamond -= price;
-        }
-        else if (price > 0)
+        if (price > 0 && money < 0)
         {
             return protocolMacros.BUY_OP_ERR_INVALID_TYPE;
         }
+        if (price > 0 && price > money)
+        {
+            return (priceType == (int)PriceType.PRICE_TYPE_GOLD) ? protocolMacros.BUY_OP_ERR_NO_ENOUGH_GOLD : protocolMacros.BUY_OP_ERR_NO_ENOUGH_GEM;
+        }
+        if (price > 0)
+        {
+            Give((priceType == (int)PriceType.PRICE_TYPE_GOLD) ? GameServer.GOLD_RESID : GameServer.DIAMOND_RESID, -price);
+        }
         if (itemResID != 0)
         {
-            Give(itemResID, -itemNum, items);
+            Give(itemResID, -itemNum);
         }
         return 0;
-    }
-
-    /// <summary>Gives (or, with a negative count, takes) gold, diamonds or a stacked item.</summary>
-    private void Give(int resID, int num, List<int> items)
-    {
-        if (resID == (int)RES_DEFINE.RES_GOLD)
-        {
-            account.Gold += num;
-        }
-        else if (resID == (int)RES_DEFINE.RES_GEM)
-        {
-            account.Diamond += num;
-        }
-        else if (resID != 0 && num != 0)
-        {
-            int held;
-            account.Items.TryGetValue(resID, out held);
-            if (held + num > 0)
-            {
-                account.Items[resID] = held + num;
-            }
-            else
-            {
-                account.Items.Remove(resID);
-            }
-            if (!items.Contains(resID))
-            {
-                items.Add(resID);
-            }
-        }
-    }
-
-    /// <summary>The role's gold and diamonds, and the new count of each changed item (the caller holds the account's lock).</summary>
-    private void SendHoldings(List<int> items, uint seq)
-    {
-        CSResNotify money = new CSResNotify();
-        money.iOneResCount = 2;
-        money.astOneRes[0].chResType = (sbyte)YSResType.YSRESTYPE_GOLD;
-        money.astOneRes[0].iResNum = account.Gold;
-        money.astOneRes[1].chResType = (sbyte)YSResType.YSRESTYPE_GEM;
-        money.astOneRes[1].iResNum = account.Diamond;
-        Send((ushort)MsgID.MSGID_RES_NOTIFY, seq, money);
-        foreach (int resID in items)
-        {
-            CSItemNumNotify item = new CSItemNumNotify();
-            item.iItemId = resID;
-            account.Items.TryGetValue(resID, out item.iItemNum);
-            Send((ushort)MsgID.MSGID_ITEM_NOTIFY, seq, item);
-        }
     }
 
     /// <summary>The highest VIP table level whose diamonds the role has paid (the caller holds the account's lock).</summary>
     private int VipLevel()
     {
         int level = 0;
-        foreach (ResVipCfg cfg in GameServer.ShopTable<ResVipCfg>("ResVipCfg"))
+        foreach (ResVipCfg cfg in GameServer.Table<ResVipCfg>("ResVipCfg"))
         {
             if (cfg.iSaveGem <= account.SaveGem && cfg.iLevel > level)
             {
@@ -236,7 +178,7 @@ public partial class GameSession
     private void HandleVipGift(int level, uint seq)
     {
         CSUsrVipGiftGetRsp res = new CSUsrVipGiftGetRsp();
-        ResVipCfg cfg = GameServer.ShopTable<ResVipCfg>("ResVipCfg").Find(delegate(ResVipCfg c) { return c.iLevel == level; });
+        ResVipCfg cfg = GameServer.Table<ResVipCfg>("ResVipCfg").Find(delegate(ResVipCfg c) { return c.iLevel == level; });
         lock (account)
         {
             if (cfg == null || level < 1 || level > VipLevel())
@@ -250,15 +192,13 @@ public partial class GameSession
             else
             {
                 account.VipGiftsTaken.Add(level);
-                List<int> items = new List<int>();
                 for (int i = 0; i < cfg.iGiftCount && i < cfg.astGifts.Length && i < res.astItemInfo.Length; i++)
                 {
-                    Give(cfg.astGifts[i].iResID, cfg.astGifts[i].iNum, items);
+                    Give(cfg.astGifts[i].iResID, cfg.astGifts[i].iNum);
                     res.astItemInfo[res.iItemCount].dwResID = (uint)cfg.astGifts[i].iResID;
                     res.astItemInfo[res.iItemCount].dwRevID = (uint)cfg.astGifts[i].iRevID;
                     res.astItemInfo[res.iItemCount++].wNum = (ushort)cfg.astGifts[i].iNum;
                 }
-                SendHoldings(items, seq);
             }
         }
         Send((ushort)MsgID.MSGID_USER_VIP_LEVEL_GET_GIFT_RSP, seq, res);
@@ -292,7 +232,7 @@ public partial class GameSession
         {
             lock (account)
             {
-                SendHoldings(new List<int>(), seq);
+                Give(GameServer.DIAMOND_RESID, 0);
             }
         }
         Send((ushort)MsgID.MSGID_PAY_RELATED_RES, seq, res);
@@ -307,7 +247,7 @@ public partial class GameSession
     private static List<List<ResLotteryCfg>> Lotteries()
     {
         List<List<ResLotteryCfg>> lotteries = new List<List<ResLotteryCfg>>();
-        foreach (ResLotteryCfg cfg in GameServer.ShopTable<ResLotteryCfg>("ResLotteryCfg"))
+        foreach (ResLotteryCfg cfg in GameServer.Table<ResLotteryCfg>("ResLotteryCfg"))
         {
             List<ResLotteryCfg> draws = lotteries.Find(delegate(List<ResLotteryCfg> l) { return l[0].iPrizePoolType == cfg.iPrizePoolType; });
             if (draws == null && lotteries.Count < protocolMacros.MAX_LOTTERY_TYPE_NUM)
@@ -330,7 +270,7 @@ public partial class GameSession
 
     private static List<ResItemInfo> Prizes(int lotteryType)
     {
-        return GameServer.ShopTable<ResItemInfo>("ResItemInfo").FindAll(delegate(ResItemInfo item) { return item.iLootId == lotteryType; });
+        return GameServer.Table<ResItemInfo>("ResItemInfo").FindAll(delegate(ResItemInfo item) { return item.iLootId == lotteryType; });
     }
 
     /// <summary>The role's draws of each lottery; no draw is free.</summary>
@@ -390,18 +330,17 @@ public partial class GameSession
     {
         CSLotteryRsp res = new CSLotteryRsp();
         res.iLotteryFlag = (int)LotteryFlag.LOTTERY_DEFAULT;
-        ResLotteryCfg cfg = GameServer.ShopTable<ResLotteryCfg>("ResLotteryCfg").Find(delegate(ResLotteryCfg c) { return c.iPrizePoolType == req.iLotteryType && LotteryClass(c) == req.iLotteryClass; });
+        ResLotteryCfg cfg = GameServer.Table<ResLotteryCfg>("ResLotteryCfg").Find(delegate(ResLotteryCfg c) { return c.iPrizePoolType == req.iLotteryType && LotteryClass(c) == req.iLotteryClass; });
         List<ResItemInfo> prizes = (cfg == null) ? new List<ResItemInfo>() : Prizes(cfg.iPrizePoolType);
         lock (account)
         {
-            List<int> items = new List<int>();
             if (cfg == null || prizes.Count == 0)
             {
                 res.iEno = (int)LotteryResultCodeDef.LOTTERY_RES_CFG_ERR;
             }
             else
             {
-                int paid = Pay(cfg.iCurrencyType, cfg.iCurrencyNum, cfg.iConsumItemID, cfg.iConsumItemNum, items);
+                int paid = Pay(cfg.iCurrencyType, cfg.iCurrencyNum, cfg.iConsumItemID, cfg.iConsumItemNum);
                 res.iEno = (paid == protocolMacros.BUY_OP_ERR_NO_ENOUGH_GEM) ? (int)LotteryResultCodeDef.LOTTERY_DIAMOND_ERR
                     : (paid != 0) ? (int)LotteryResultCodeDef.LOTTERY_GAME_CURRENCY_ERR : 0;
             }
@@ -411,7 +350,7 @@ public partial class GameSession
                 for (int i = 0; i < cfg.iLotteryCount && won.iGoodsNum < won.astNode.Length; i++)
                 {
                     ResItemInfo prize = prizes[Random.Shared.Next(prizes.Count)];
-                    Give(prize.iItemResId, 1, items);
+                    Give(prize.iItemResId, 1);
                     won.astNode[won.iGoodsNum].iGoodsId = prize.iItemResId;
                     won.astNode[won.iGoodsNum++].iNum = 1;
                 }
@@ -419,7 +358,6 @@ public partial class GameSession
                 int count;
                 account.LotteryDraws.TryGetValue(cfg.iID, out count);
                 account.LotteryDraws[cfg.iID] = count + 1;
-                SendHoldings(items, seq);
             }
         }
         Send((ushort)MsgID.MSGID_LOTTERY_RSP, seq, res);
