@@ -33,9 +33,8 @@ public class FChatMgr
 
     private int mSelectFlag = SELECT_ALL;
     private int mMsgId;
-    private readonly Queue<string> mPendingZone = new Queue<string>();
-    private readonly Queue<KeyValuePair<ulong, string>> mPendingPrivate = new Queue<KeyValuePair<ulong, string>>();
-    private readonly Dictionary<int, string> mPendingGuild = new Dictionary<int, string>();
+    /// <summary>The lines sent and not yet answered, by message id: the private partner (0 for none) and the text.</summary>
+    private readonly Dictionary<int, KeyValuePair<ulong, string>> mPending = new Dictionary<int, KeyValuePair<ulong, string>>();
 
     public void InstanceInit()
     {
@@ -59,6 +58,7 @@ public class FChatMgr
             FNetMsgManager.Instance.RegisterMsgHandler((ushort)MsgID.MSGID_CHAT_GUILD_RES, HandleChatGuildRes);
             FNetMsgManager.Instance.RegisterMsgHandler((ushort)MsgID.MSGID_CHAT_SELECT_RES, HandleChatSelectRes);
             FNetMsgManager.Instance.RegisterMsgHandler((ushort)MsgID.MSGID_CHAT_SWITCH_RES, HandleChatSwitchRes);
+            FNetMsgManager.Instance.RegisterMsgHandler((ushort)MsgID.MSGID_CHAT_MSG_NOTIFY, HandleChatMsgNotify);
             FNetMsgManager.Instance.RegisterMsgHandler((ushort)MsgID.MSGID_CHAT_REMOVE_USR_CHAT_MSG_NOTIFY, HandleRemoveUserChatNotify);
         }
     }
@@ -75,9 +75,7 @@ public class FChatMgr
         dicChatPlayer.Clear();
         dicPrivatePlayer.Clear();
         listPrivatePlayer.Clear();
-        mPendingZone.Clear();
-        mPendingPrivate.Clear();
-        mPendingGuild.Clear();
+        mPending.Clear();
     }
 
     /// <summary>
@@ -222,24 +220,33 @@ public class FChatMgr
 
     public void HandleChatZoneReq(string text)
     {
-        mPendingZone.Enqueue(text);
-        FNetMsgManager.Instance.SendMsgToServer((ushort)MsgID.MSGID_CHAT_ZONE_REQ, new CSChatZoneReq());
+        CSChatZoneReq req = new CSChatZoneReq();
+        req.iMsgId = Pend(0, text, req.stChatBody);
+        FNetMsgManager.Instance.SendMsgToServer((ushort)MsgID.MSGID_CHAT_ZONE_REQ, req);
     }
 
     public void HandleChatPrivateReq(ulong targetId, string text)
     {
-        mPendingPrivate.Enqueue(new KeyValuePair<ulong, string>(targetId, text));
-        FNetMsgManager.Instance.SendMsgToServer((ushort)MsgID.MSGID_CHAT_PRIVATE_REQ, new CSChatPrivateReq());
+        CSChatPrivateReq req = new CSChatPrivateReq();
+        req.ullRecverID = targetId;
+        req.iMsgId = Pend(targetId, text, req.stChatBody);
+        FNetMsgManager.Instance.SendMsgToServer((ushort)MsgID.MSGID_CHAT_PRIVATE_REQ, req);
     }
 
     public void HandleChatGuildReq(string text)
     {
         CSChatGuildReq req = new CSChatGuildReq();
-        req.iMsgId = ++mMsgId;
-        byte[] content = Encoding.UTF8.GetBytes(text ?? string.Empty);
-        Array.Copy(content, req.stChatBody.szContent, Math.Min(content.Length, req.stChatBody.szContent.Length - 1));
-        mPendingGuild[req.iMsgId] = text;
+        req.iMsgId = Pend(0, text, req.stChatBody);
         FNetMsgManager.Instance.SendMsgToServer((ushort)MsgID.MSGID_CHAT_GUILD_REQ, req);
+    }
+
+    /// <summary>Puts the text in the body and keeps it until the answer to the new message id.</summary>
+    private int Pend(ulong targetId, string text, ChatBody body)
+    {
+        byte[] content = Encoding.UTF8.GetBytes(text ?? string.Empty);
+        Array.Copy(content, body.szContent, Math.Min(content.Length, body.szContent.Length - 1));
+        mPending[++mMsgId] = new KeyValuePair<ulong, string>(targetId, text);
+        return mMsgId;
     }
 
     /// <summary>Turns a channel on or off.</summary>
@@ -259,47 +266,59 @@ public class FChatMgr
 
     private bool HandleChatZoneRes(ushort msgID, ref CSMsgBody pkg)
     {
-        if (mPendingZone.Count == 0)
-        {
-            return false;
-        }
-        AddOwnChat(EChatChn.World, mPendingZone.Dequeue(), 0, null);
-        return true;
+        CSChatZoneRes rsp = pkg.stChatZoneRes;
+        return rsp != null && OnChatRes(EChatChn.World, rsp.iMsgId, rsp.iEno);
     }
 
     private bool HandleChatPrivateRes(ushort msgID, ref CSMsgBody pkg)
     {
-        if (mPendingPrivate.Count == 0)
-        {
-            return false;
-        }
-        KeyValuePair<ulong, string> sent = mPendingPrivate.Dequeue();
-        FChatPlayer target;
-        dicPrivatePlayer.TryGetValue(sent.Key, out target);
-        AddOwnChat(EChatChn.Private, sent.Value, sent.Key, target != null ? target.name : null);
-        return true;
+        CSChatPrivateRes rsp = pkg.stChatPrivateRes;
+        return rsp != null && OnChatRes(EChatChn.Private, rsp.iMsgId, rsp.iEno);
     }
 
     private bool HandleChatGuildRes(ushort msgID, ref CSMsgBody pkg)
     {
         CSChatGuildRes rsp = pkg.stChatGuildRes;
-        if (rsp == null)
+        return rsp != null && OnChatRes(EChatChn.Team, rsp.iMsgId, rsp.iEno);
+    }
+
+    /// <summary>The answer to a line sent: refused, the reason goes to the channel; else the line is the player's own.</summary>
+    private bool OnChatRes(EChatChn chn, int msgId, int eno)
+    {
+        KeyValuePair<ulong, string> sent;
+        if (!mPending.TryGetValue(msgId, out sent))
         {
             return false;
         }
-        string text;
-        if (!mPendingGuild.TryGetValue(rsp.iMsgId, out text))
+        mPending.Remove(msgId);
+        if (eno != 0)
         {
-            return false;
-        }
-        mPendingGuild.Remove(rsp.iMsgId);
-        if (rsp.iEno != 0)
-        {
-            AddErrTips(EChatChn.Team, FTableMgr.Instance.GetPopMsgStr(rsp.iEno));
+            AddErrTips(chn, FTableMgr.Instance.GetPopMsgStr(eno));
             FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.CHAT_SEND_FAIL, null);
             return true;
         }
-        AddOwnChat(EChatChn.Team, text, 0, null);
+        FChatPlayer target = null;
+        if (sent.Key != 0)
+        {
+            dicPrivatePlayer.TryGetValue(sent.Key, out target);
+        }
+        AddOwnChat(chn, sent.Value, sent.Key, target != null ? target.name : null);
+        return true;
+    }
+
+    /// <summary>Another player's line, handed on by the server to the zone, the guild or this player alone.</summary>
+    private bool HandleChatMsgNotify(ushort msgID, ref CSMsgBody pkg)
+    {
+        ChatMsgNotify notify = pkg.stChatMsgNotify;
+        if (notify == null)
+        {
+            return false;
+        }
+        ChatMsg msg = notify.stChatMsg;
+        EChatChn chn = notify.bChatType == (byte)ChatType.ChatType_Private ? EChatChn.Private
+            : notify.bChatType == (byte)ChatType.ChatType_Guild ? EChatChn.Team : EChatChn.World;
+        AddChat(chn, FTableMgr.BytesToString(ref msg.stChatBody.szContent), msg.ullSenderId, FTableMgr.BytesToString(ref msg.szSenderName),
+            msg.chGameVip, msg.chPlatVip, msg.iTitleId, chn == EChatChn.Private ? myPlayerId : 0);
         return true;
     }
 

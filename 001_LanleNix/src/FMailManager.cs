@@ -113,7 +113,8 @@ public class FMailManager : MonoBehaviour
     }
 
     /// <summary>
-    /// Sends an operation on one mail. Reading marks the mail read here at once (the server is
+    /// Sends an operation on one mail, naming the mail where the operation's request has room
+    /// for it (taking its attachment). Reading marks the mail read here at once (the server is
     /// told with a mark-read request); isSilent sends without the wait mask.
     /// </summary>
     public void MailOperation(int mailID, MailOpType op, MailCommType type, bool isSilent)
@@ -134,6 +135,12 @@ public class FMailManager : MonoBehaviour
         else
         {
             req.chOp = (sbyte)op;
+            MailMarkReadReq named = req.stDataReq.select((long)op) as MailMarkReadReq;
+            if (named != null)
+            {
+                named.iID = mailID;
+                named.bMailCommType = (byte)type;
+            }
         }
         FNetMsgManager.Instance.SendMsgToServer((ushort)MsgID.MSGID_MAIL_REQ, req, null, false, isSilent);
     }

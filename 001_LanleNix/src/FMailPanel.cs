@@ -6,7 +6,8 @@ using UnityEngine;
 /// The mail screen: one tab per kind of mail (system, friend, important), the tab's mails as
 /// FMailItem rows, and the detail of the mail clicked (title, content, and the time it was sent).
 /// Showing a system or friend mail's detail marks it read; an important mail is marked read by
-/// its row when clicked.
+/// its row when clicked. The detail's take button, shown while the mail has attachments, asks
+/// the server for them.
 /// </summary>
 public class FMailPanel : MonoBehaviour
 {
@@ -16,14 +17,21 @@ public class FMailPanel : MonoBehaviour
     public UILabel detailTitle;
     public UILabel detailContent;
     public UILabel detailTime;
+    public GameObject btnGetAttach;
     public GameObject emptyTips;
 
     private MailCommType curType = MailCommType.MailCommType_System;
+    private int detailMailID;
+    private MailCommType detailType;
     private readonly List<FMailItem> rows = new List<FMailItem>();
 
     void Awake()
     {
         FFrontEndHUD.Instance.mailPanel = this;
+        if (btnGetAttach != null)
+        {
+            UIEventListener.Get(btnGetAttach).onClick = OnClickGetAttach;
+        }
         gameObject.SetActive(false);
     }
 
@@ -130,6 +138,18 @@ public class FMailPanel : MonoBehaviour
         {
             detailTime.text = new System.DateTime(1970, 1, 1, 0, 0, 0, System.DateTimeKind.Utc).AddSeconds(mail.dwCreateTime).ToLocalTime().ToString("yyyy-MM-dd HH:mm");
         }
+        detailMailID = mailID;
+        detailType = type;
+        if (btnGetAttach != null)
+        {
+            btnGetAttach.SetActive(mail.chAttachNum > 0);
+        }
+    }
+
+    /// <summary>The detail's take button: the shown mail's attachments.</summary>
+    public void OnClickGetAttach(GameObject go)
+    {
+        FMailManager.Instance.MailOperation(detailMailID, MailOpType.MAILOPTYPE_GETATTACH, detailType, false);
     }
 
     public void HideDetail()

@@ -19,6 +19,8 @@ namespace com.calsaria.gmsdkwrap
         private const int FLAG_ERROR = -1;
         private const int FLAG_USER_CANCEL = 2002;
         private const int FLAG_NETWORK_ERROR = 2008;
+        private const int PLATFORM_BT = 2;
+        private const int PLATFORM_FB = 3;
         private const int PLATFORM_GUEST = 4;
 
         /// <summary>
@@ -92,32 +94,32 @@ namespace com.calsaria.gmsdkwrap
 
         public static void GSharePhotoWithPath(int scene, string imgPath, string mediaTag)
         {
-            ShareFailed("photo to scene " + scene);
+            ShareFailed("photo to scene " + scene, PLATFORM_BT);
         }
 
         public static void GSharePhotoFBWithPath(int scene, string imgPath, string mediaTag)
         {
-            ShareFailed("photo to scene " + scene);
+            ShareFailed("photo to scene " + scene, PLATFORM_FB);
         }
 
         public static void GShareIconLinkWithPath(int scene, string imgPath, string mediaTag, string title, string desc)
         {
-            ShareFailed("link to scene " + scene);
+            ShareFailed("link to scene " + scene, PLATFORM_BT);
         }
 
         public static void GShareIconLinkToFB(string title, string msg, string byWhom, string tapUrl, string imgUrl)
         {
-            ShareFailed("link " + tapUrl);
+            ShareFailed("link " + tapUrl, PLATFORM_FB);
         }
 
         public static void GInviteFBFriend(string msg, string title)
         {
-            ShareFailed("invite");
+            ShareFailed("invite", PLATFORM_FB);
         }
 
         public static void GSendToFriendDirectly(string openID, string title, string msg, string imgUrl, string objectID)
         {
-            ShareFailed("message to " + openID);
+            ShareFailed("message to " + openID, PLATFORM_FB);
         }
 
         /// <summary>
@@ -194,10 +196,16 @@ namespace com.calsaria.gmsdkwrap
             return string.Empty;
         }
 
-        private static void ShareFailed(string what)
+        /// <summary>
+        /// A share answers with every field the game's share result reads: flag, platform, desc,
+        /// source and status.
+        /// </summary>
+        private static void ShareFailed(string what, int platform)
         {
-            Debug.Log("[GMSDKWrapper] share " + what + " not sent: no network");
-            Send("onShareNotify", Result(FLAG_NETWORK_ERROR));
+            string desc = "share " + what + " not sent: no network";
+            Debug.Log("[GMSDKWrapper] " + desc);
+            Send("onShareNotify", "{\"flag\":" + FLAG_NETWORK_ERROR + ",\"platform\":" + platform + ",\"desc\":\"" + Escape(desc)
+                + "\",\"source\":\"\",\"status\":" + FLAG_ERROR + "}");
         }
 
         private static string Result(int flag)

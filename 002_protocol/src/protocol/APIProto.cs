@@ -928,7 +928,7 @@ namespace protocol {
                 FriendOpType_OffFriInviteReport = FriendOpType_OffFriReport,
                 FriendOpType_RefreshFriLstState = FriendOpType_RefreshList,
                 FriendOpType_RemoveFromBlackList = FriendOpType_RemoveBlackList,
-                FriendOpType_UpdateFriendInfo = 28,
+                FriendOpType_UpdateFriendInfo = FriendOpType_Notify,
     }
 
     public enum FriendType {

@@ -1,9 +1,9 @@
 namespace protocol
 {
 	/// <summary>
-	/// A record the project's code reads and writes no field of: the empty CSEmptyMsg, under the name its callers use.
+	/// Zone (world) chat request: the guild chat request's message id and chat body, sent to the zone.
 	/// </summary>
-	public class CSChatZoneReq : CSEmptyMsg
+	public class CSChatZoneReq : CSChatGuildReq
 	{
 	}
 }

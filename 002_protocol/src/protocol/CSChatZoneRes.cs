@@ -1,9 +1,9 @@
 namespace protocol
 {
 	/// <summary>
-	/// A record the project's code reads and writes no field of: the empty CSEmptyMsg, under the name its callers use.
+	/// Zone (world) chat reply: the guild chat reply's error code and echoed message id.
 	/// </summary>
-	public class CSChatZoneRes : CSEmptyMsg
+	public class CSChatZoneRes : CSChatGuildRes
 	{
 	}
 }

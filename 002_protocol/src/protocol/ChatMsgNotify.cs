@@ -1,9 +1,95 @@
+using tsf4g_tdr_csharp;
+
 namespace protocol
 {
 	/// <summary>
-	/// A record the project's code reads and writes no field of: the empty CSEmptyMsg, under the name its callers use.
+	/// A chat message the server hands on to the roles that hear it: its channel (ChatType) and the
+	/// message with its sender.
 	/// </summary>
-	public class ChatMsgNotify : CSEmptyMsg
+	public class ChatMsgNotify : tsf4g_csharp_interface, IPackable, IUnpackable
 	{
+		public byte bChatType;
+		public ChatMsg stChatMsg;
+
+		public static readonly uint BASEVERSION = 1;
+		public static readonly uint CURRVERSION = 0x25F;
+
+		public ChatMsgNotify()
+		{
+			stChatMsg = new ChatMsg();
+		}
+
+		public TdrError.ErrorType construct()
+		{
+			return TdrError.ErrorType.TDR_NO_ERROR;
+		}
+
+		public TdrError.ErrorType pack(ref byte[] buffer, int size, ref int usedSize, uint cutVer)
+		{
+			if (buffer == null || buffer.GetLength(0) == 0 || size > buffer.GetLength(0))
+			{
+				return TdrError.ErrorType.TDR_ERR_INVALID_BUFFER_PARAMETER;
+			}
+
+			TdrWriteBuf destBuf = new TdrWriteBuf(ref buffer, size);
+			TdrError.ErrorType iRet = pack(ref destBuf, cutVer);
+			if (iRet == TdrError.ErrorType.TDR_NO_ERROR)
+			{
+				buffer = destBuf.getBeginPtr();
+				usedSize = destBuf.getUsedSize();
+			}
+			return iRet;
+		}
+
+		public TdrError.ErrorType pack(ref TdrWriteBuf destBuf, uint cutVer)
+		{
+			TdrError.ErrorType tdr_error = TdrError.ErrorType.TDR_NO_ERROR;
+			if (cutVer == 0 || CURRVERSION < cutVer)
+			{
+				cutVer = CURRVERSION;
+			}
+			if (BASEVERSION > cutVer)
+			{
+				return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
+			}
+			tdr_error = destBuf.writeUInt8(this.bChatType);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+			{
+				return tdr_error;
+			}
+			return stChatMsg.pack(ref destBuf, cutVer);
+		}
+
+		public TdrError.ErrorType unpack(ref byte[] buffer, int size, ref int usedSize, uint cutVer)
+		{
+			if (buffer == null || buffer.GetLength(0) == 0 || size > buffer.GetLength(0))
+			{
+				return TdrError.ErrorType.TDR_ERR_INVALID_BUFFER_PARAMETER;
+			}
+
+			TdrReadBuf srcBuf = new TdrReadBuf(ref buffer, size);
+			TdrError.ErrorType iRet = unpack(ref srcBuf, cutVer);
+			usedSize = srcBuf.getUsedSize();
+			return iRet;
+		}
+
+		public TdrError.ErrorType unpack(ref TdrReadBuf srcBuf, uint cutVer)
+		{
+			TdrError.ErrorType tdr_error = TdrError.ErrorType.TDR_NO_ERROR;
+			if (cutVer == 0 || CURRVERSION < cutVer)
+			{
+				cutVer = CURRVERSION;
+			}
+			if (BASEVERSION > cutVer)
+			{
+				return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
+			}
+			tdr_error = srcBuf.readUInt8(ref this.bChatType);
+			if (tdr_error != TdrError.ErrorType.TDR_NO_ERROR)
+			{
+				return tdr_error;
+			}
+			return stChatMsg.unpack(ref srcBuf, cutVer);
+		}
 	}
 }

@@ -1,9 +1,9 @@
 namespace protocol
 {
 	/// <summary>
-	/// A record the project's code reads and writes no field of: the empty CSEmptyMsg, under the name its callers use.
+	/// Takes the attachment of one mail, named as the mark-read request names it: its kind and id.
 	/// </summary>
-	public class MailGetAttachReq : CSEmptyMsg
+	public class MailGetAttachReq : MailMarkReadReq
 	{
 	}
 }
