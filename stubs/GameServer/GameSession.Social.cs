@@ -158,8 +158,12 @@ public partial class GameSession
         Send((ushort)MsgID.MSGID_FRIEND_RES, seq, res);
         if (res.iEno == 0 && friend != null)
         {
-            // Both sides' lists change: each online side is told of the other.
-            FriendChanged(this, friend, req.chOperation);
+            // Both sides' lists change: the asking side is sent the new friend's info (a delete's
+            // answer says enough), the other side, when online, is told of the asking one.
+            if (req.chOperation == (sbyte)FriendOpType.FriendOpType_Add)
+            {
+                FriendChanged(this, friend, req.chOperation);
+            }
             GameSession other = server.SessionOf(friend.RoleGID);
             if (other != null)
             {
