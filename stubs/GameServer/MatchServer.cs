@@ -18,6 +18,7 @@ public class MatchRoom
     public int MatchSubType;
     public int MapID;
     public int Capacity;
+    public ushort NextCharacterID = 1;
     public readonly Dictionary<ulong, int> Sides = new Dictionary<ulong, int>();
     public readonly Dictionary<ulong, MatchSession> Joined = new Dictionary<ulong, MatchSession>();
     public readonly List<ulong> Left = new List<ulong>();
@@ -64,6 +65,7 @@ public class MatchServer
     public void Start()
     {
         listener = new TcpListener(IPAddress.Loopback, port);
+        listener.Server.SetSocketOption(SocketOptionLevel.Socket, SocketOptionName.ReuseAddress, true);
         listener.Start();
         acceptThread = new Thread(AcceptLoop);
         acceptThread.IsBackground = true;
@@ -105,7 +107,7 @@ public class MatchServer
             foreach (MatchRoom open in roomOfRole.Values)
             {
                 if (perSide > 0 && !open.Started && !open.Ended && open.RoomType == roomType && open.MatchSubType == matchSubType
-                    && open.Sides.Count + roles.Count <= open.Capacity)
+                    && SideFor(open, roles.Count, perSide) > 0)
                 {
                     room = open;
                     break;
@@ -120,14 +122,7 @@ public class MatchServer
                 room.MapID = mapID;
                 room.Capacity = perSide > 0 ? perSide * 2 : roles.Count;
             }
-            int side = 1;
-            foreach (int taken in room.Sides.Values)
-            {
-                if (taken == 1 && perSide > 0)
-                {
-                    side = 2;
-                }
-            }
+            int side = perSide > 0 ? SideFor(room, roles.Count, perSide) : 1;
             foreach (ulong role in roles)
             {
                 room.Sides[role] = side;
@@ -135,6 +130,19 @@ public class MatchServer
             }
             return room;
         }
+    }
+
+    /// <summary>
+    /// The side with room for so many more players, the first where both have: 0 for neither.
+    /// </summary>
+    private static int SideFor(MatchRoom room, int count, int perSide)
+    {
+        int[] taken = new int[3];
+        foreach (int side in room.Sides.Values)
+        {
+            taken[side]++;
+        }
+        return taken[1] + count <= perSide ? 1 : taken[2] + count <= perSide ? 2 : 0;
     }
 
     /// <summary>
@@ -183,7 +191,7 @@ public class MatchServer
                 return 0;
             }
             room.Joined[role] = session;
-            return (ushort)(new List<ulong>(room.Sides.Keys).IndexOf(role) + 1);
+            return room.NextCharacterID++;
         }
     }
 
@@ -201,17 +209,32 @@ public class MatchServer
     }
 
     /// <summary>
-    /// The role leaves its room (the player quit or its connection dropped): a forfeit. The match
-    /// ends when a side has nobody left in it; the side still in wins. The winning side, -1 while
-    /// the match goes on.
+    /// The role leaves its room (the player quit or its connection dropped): a forfeit. From a
+    /// match still waiting for players it alone loses and its place is free again; a match under
+    /// way ends when a side has nobody left in it, and the side still in wins. The players who
+    /// joined and now have a result, with whether they won; none while the match goes on.
     /// </summary>
-    internal int Leave(MatchRoom room, ulong role)
+    internal List<KeyValuePair<MatchSession, bool>> Leave(MatchRoom room, ulong role)
     {
+        List<KeyValuePair<MatchSession, bool>> results = new List<KeyValuePair<MatchSession, bool>>();
         lock (roomOfRole)
         {
-            if (room.Ended || room.Left.Contains(role))
+            MatchSession player;
+            if (room.Ended || !room.Sides.ContainsKey(role) || room.Left.Contains(role))
             {
-                return -1;
+                return results;
+            }
+            if (!room.Started)
+            {
+                if (room.Joined.TryGetValue(role, out player))
+                {
+                    results.Add(new KeyValuePair<MatchSession, bool>(player, false));
+                }
+                room.Sides.Remove(role);
+                room.Joined.Remove(role);
+                roomOfRole.Remove(role);
+                room.Ended = room.Sides.Count == 0;
+                return results;
             }
             room.Left.Add(role);
             bool[] present = new bool[3];
@@ -227,15 +250,20 @@ public class MatchServer
             {
                 if (!present[side])
                 {
+                    int winner = sides == 2 && present[3 - side] ? 3 - side : 0;
                     room.Ended = true;
+                    foreach (KeyValuePair<ulong, MatchSession> joined in room.Joined)
+                    {
+                        results.Add(new KeyValuePair<MatchSession, bool>(joined.Value, room.Sides[joined.Key] == winner));
+                    }
                     foreach (ulong placed in room.Sides.Keys)
                     {
                         roomOfRole.Remove(placed);
                     }
-                    return sides == 2 && present[3 - side] ? 3 - side : 0;
+                    break;
                 }
             }
-            return -1;
+            return results;
         }
     }
 

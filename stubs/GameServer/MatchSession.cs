@@ -297,7 +297,7 @@ public class MatchSession
     {
         MatchRoom leaving = room;
         room = null;
-        int winner = match.Leave(leaving, role);
+        List<KeyValuePair<MatchSession, bool>> results = match.Leave(leaving, role);
         CSMatchNotify left = new CSMatchNotify();
         left.chOperation = (sbyte)MatchOpType.MATCH_OP_LEAVE;
         left.stMatchCommon.wCharacterId = characterID;
@@ -306,22 +306,22 @@ public class MatchSession
         {
             player.Send((ushort)MsgID.MSGID_MATCH_NOTIFY, 0, left);
         }
-        if (winner >= 0 && !leaving.IsTeamPVE)
+        if (results.Count > 0 && !leaving.IsTeamPVE)
         {
-            SendResult(leaving, winner);
+            SendResult(results);
         }
     }
 
     /// <summary>
-    /// Each player who joined the ended match has its PVP record changed by its win or loss and is
-    /// told its record and every player's.
+    /// Each player with a result has its PVP record changed by its win or loss and is told its
+    /// record and every such player's.
     /// </summary>
-    private static void SendResult(MatchRoom ended, int winner)
+    private static void SendResult(List<KeyValuePair<MatchSession, bool>> outcomes)
     {
         List<KeyValuePair<MatchSession, CSMatchPvpValueNotify>> results = new List<KeyValuePair<MatchSession, CSMatchPvpValueNotify>>();
-        foreach (MatchSession player in ended.Joined.Values)
+        foreach (KeyValuePair<MatchSession, bool> outcome in outcomes)
         {
-            results.Add(new KeyValuePair<MatchSession, CSMatchPvpValueNotify>(player, player.Record(ended.Sides[player.role] == winner)));
+            results.Add(new KeyValuePair<MatchSession, CSMatchPvpValueNotify>(outcome.Key, outcome.Key.Record(outcome.Value)));
         }
         foreach (KeyValuePair<MatchSession, CSMatchPvpValueNotify> result in results)
         {

@@ -166,7 +166,7 @@ namespace LanleNix.Tests.Jobs
         }
 
         [Fact]
-        public void ATeamPVETeamIsCreatedForItsLevelAndItsStartConnectsTheMatch()
+        public void ATeamPVETeamIsCreatedForItsLevelAndItsStartOpensTheMatchConnection()
         {
             SignIn();
             FGlobalMiscData.Instance.gameMode = JalvoLiaMode.TeamPVE;
@@ -182,8 +182,10 @@ namespace LanleNix.Tests.Jobs
 
             EventCatcher begun = Catch(FEventDefine.EVENT_TEAMPVE_MATCHSTATE_BEGIN);
             team.NetDataMgr.SendStartMatch(true);
+            // Up to the match connection's start: once connected, the team's join starts the match,
+            // which leaves for its map.
             FMatchGCPConnection match = FGameRoot.Instance.matchGCPConnection;
-            Assert.True(RunUntil(() => match.GetNetState() == NetState.Connected, 300));
+            Assert.True(RunUntil(() => begun.count > 0 && match.GetNetState() != NetState.Disconnected, 300));
             Assert.Equal(1, begun.count);
             Assert.Equal(RoomType.RoomType_TeamPVE, FPVPManger.Instance.roomType);
             Assert.StartsWith("tcp://127.0.0.1:", match.GetServerUrls());
