@@ -3,6 +3,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Net.Sockets;
+using System.Reflection;
 using System.Text;
 using System.Threading;
 using protocol;
@@ -387,30 +388,27 @@ public class MatchSession
 
     /// <summary>
     /// An in-match message goes to the room's other players as the notice of the same operation,
-    /// where the protocol has one that reads what the request holds.
+    /// where the protocol has one: with what the request holds under the notice's field names.
     /// </summary>
     private void Relay(CSMatchReq req)
     {
-        tsf4g_csharp_interface from = req.stMatchDataReq.select(req.chOperation);
+        object from = req.stMatchDataReq.select(req.chOperation);
         CSMatchNotify notify = new CSMatchNotify();
         notify.chOperation = req.chOperation;
         notify.stMatchCommon = req.stMatchCommon;
         notify.stMatchCommon.wCharacterId = characterID;
-        tsf4g_csharp_interface to = notify.stMatchDataNotify.select(req.chOperation);
+        object to = notify.stMatchDataNotify.select(req.chOperation);
         if (from == null || to == null)
         {
             return;
         }
-        byte[] data = new byte[65536];
-        TdrWriteBuf write = new TdrWriteBuf(ref data, data.Length);
-        if (from.pack(ref write, 0) != TdrError.ErrorType.TDR_NO_ERROR)
+        foreach (FieldInfo field in to.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance))
         {
-            return;
-        }
-        TdrReadBuf read = new TdrReadBuf(ref data, write.getUsedSize());
-        if (to.unpack(ref read, 0) != TdrError.ErrorType.TDR_NO_ERROR)
-        {
-            return;
+            FieldInfo same = from.GetType().GetField(field.Name, BindingFlags.Public | BindingFlags.Instance);
+            if (same != null && same.FieldType == field.FieldType)
+            {
+                field.SetValue(to, same.GetValue(from));
+            }
         }
         foreach (MatchSession player in match.Others(room, role))
         {
