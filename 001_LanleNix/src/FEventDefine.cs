@@ -364,7 +364,7 @@ public class FEventDefine
     public const uint GE_CTRL_GAMEFUNCSWITCH_UPDATED = 30333u;
     public const uint GE_CTRL_GLOBALCFG_GET = 30334u;
     public const uint GE_GLOBAL_UPDATEPOPMSG = 30335u;
-    public const uint GE_NET_LOGIN_SUCCESSED = 30336u;
+    public const uint GE_NET_LOGIN_SUCCESSED = UIEVENT_CHANGE_CHN;
     public const uint GE_NET_OFFLINEINGAMEREPLACE = 30337u;
     public const uint GE_PRIORITY_MARQUEE = 30338u;
     public const uint GE_XUANYAO_IS_CHANGE = 30339u;
@@ -986,7 +986,7 @@ public class FEventDefine
     public const uint BULLET_TIME_START = 30822u;
 
     // once named ASYNCHOR_EVENT
-    public const uint NETWORK_UPDATE_ROLE_NAME = 30823u;
+    public const uint NETWORK_UPDATE_ROLE_NAME = UIEVENT_CREATE_ROLE;
     public const uint ONLINE_QUERY_ROLE = 30824u;
 
     // once named ClientLogicEvent
@@ -1085,7 +1085,7 @@ public class FEventDefine
     public const uint UpdateAchievement = 30869u;
 
     // once named FAppEventDef
-    public const uint FAPP_EVENT_POPUI_SHOW_END = 30870u;
+    public const uint FAPP_EVENT_POPUI_SHOW_END = POP_ACTOK;
 
     // once named FBaseEventID
     public const uint EN_FriendTabChange = 30871u;

@@ -2148,7 +2148,7 @@ public class FGlobalMiscData
         {
             return string.Empty;
         }
-        Regex regex = new Regex(@"", RegexOptions.None);
+        Regex regex = new Regex(@"[^\x00-\xff]", RegexOptions.None);
         char[] chars = strIn.ToCharArray();
         StringBuilder stringBuilder = new StringBuilder();
         int sum = 0;

@@ -561,6 +561,13 @@ public class FLoginMgr : MonoBehaviour
 	                    FPopMsgMgr.Instance.Hide(POPMSG_TYPE.NONE);
 	                    this.HandleLoginErrorReason(msg.stResult.stLoginError.iReason, msg.stResult.stLoginError.iPara);
 	                    break;
+	                // An account with no role yet opens the create-role panel.
+	                case ErrorCode.RC_NO_ROLEINDB:
+	                    FNetMsgManager.Instance.LoginProcessControl.Reset();
+
+	                    FPopMsgMgr.Instance.Hide(POPMSG_TYPE.NONE);
+	                    FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)FEventDefine.UIEVENT_CREATE_ROLE_OPEN, null, null);
+	                    break;
 	                default:
 	                    FNetMsgManager.Instance.LoginProcessControl.Reset();
 

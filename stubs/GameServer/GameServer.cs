@@ -37,6 +37,7 @@ public partial class GameServer
         acceptThread.Name = "GameServer:" + port;
         acceptThread.Start(listener);
         Log("listening on 127.0.0.1:" + port);
+        StartCdn();
     }
 
     /// <summary>
@@ -48,6 +49,7 @@ public partial class GameServer
         {
             return;
         }
+        StopCdn();
         listener.Stop();
         listener = null;
         acceptThread.Join();
@@ -84,7 +86,7 @@ public partial class GameServer
 
     /// <summary>
     /// Gives the account its role, under the given name, with the starting kit; false when it has
-    /// one already.
+    /// one already or another role has the name.
     /// </summary>
     public bool CreateRole(GuestAccount account, string name)
     {
@@ -93,6 +95,13 @@ public partial class GameServer
             if (account.HasRole)
             {
                 return false;
+            }
+            foreach (GuestAccount other in accounts.Values)
+            {
+                if (other.HasRole && other.RoleName == name)
+                {
+                    return false;
+                }
             }
             account.RoleGID = nextRoleGID++;
             account.RoleName = name;

@@ -209,17 +209,23 @@ public partial class GameSession
     }
 
     /// <summary>
-    /// A guest's first login makes its role. The reply carries the role as the account holds it.
+    /// The reply carries the role as the account holds it; an account with no role yet is told
+    /// so, and the client asks to create one.
     /// </summary>
     private void HandleLogin(uint seq)
     {
-        if (!account.HasRole)
-        {
-            server.CreateRole(account, GuestName());
-        }
-        server.CountLogin(account);
         CSLoginRes res = new CSLoginRes();
         res.dwSeq = seq;
+        if (!account.HasRole)
+        {
+            res.nEno = (short)ErrorCode.RC_NO_ROLEINDB;
+            res.stResult.construct(res.nEno);
+            res.stResult.stLoginError.iReason = res.nEno;
+            server.Log("login of " + account.OpenID + ": no role yet");
+            Send((ushort)MsgID.MSGID_LOGIN_RES, seq, res);
+            return;
+        }
+        server.CountLogin(account);
         res.nEno = (short)ErrorCode.ERR_SUCCESS;
         res.iHandShakeMagicNumber = new Random().Next(1, int.MaxValue);
         res.stResult.construct(res.nEno);
@@ -243,13 +249,22 @@ public partial class GameSession
     }
 
     /// <summary>
-    /// An account has one role: a second is refused. A role made here is logged in at once.
+    /// An account has one role: a second is refused, as is a name another role has. A role made
+    /// here is logged in at once.
     /// </summary>
     private void HandleCreateRole(CSCreateRoleReq req, uint seq)
     {
         CSCreateRoleRes res = new CSCreateRoleRes();
         res.szRoleName = req.szRoleName;
-        res.iEno = server.CreateRole(account, Encoding.UTF8.GetString(req.szRoleName, 0, TdrTypeUtil.cstrlen(req.szRoleName))) ? (int)ErrorCode.ERR_SUCCESS : (int)ErrorCode.ERR_WORLD_ONLY_ONE_ROLE;
+        string name = Encoding.UTF8.GetString(req.szRoleName, 0, TdrTypeUtil.cstrlen(req.szRoleName));
+        if (server.CreateRole(account, name))
+        {
+            res.iEno = (int)ErrorCode.ERR_SUCCESS;
+        }
+        else
+        {
+            res.iEno = account.HasRole ? (int)ErrorCode.ERR_WORLD_ONLY_ONE_ROLE : protocolMacros.CREATEROLE_ERR_HAVE_SAME_NAME;
+        }
         Send((ushort)MsgID.MsgIDCreateRoleRes, seq, res);
         if (res.iEno == (int)ErrorCode.ERR_SUCCESS)
         {
@@ -263,15 +278,6 @@ public partial class GameSession
         res.dwClientTime = req.dwClientTime;
         res.dwSvrTime = GameServer.Now();
         Send((ushort)MsgID.MSGID_HEART_BEAT_RES, seq, res);
-    }
-
-    /// <summary>
-    /// A role made at first login is named after its account.
-    /// </summary>
-    private string GuestName()
-    {
-        string id = account.OpenID;
-        return "Guest" + (id.Length > 8 ? id.Substring(0, 8) : id);
     }
 
     /// <summary>
