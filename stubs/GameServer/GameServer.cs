@@ -38,6 +38,7 @@ public partial class GameServer
         acceptThread.Start(listener);
         Log("listening on 127.0.0.1:" + port);
         StartCdn();
+        StartPing();
     }
 
     /// <summary>
@@ -50,6 +51,7 @@ public partial class GameServer
             return;
         }
         StopCdn();
+        StopPing();
         listener.Stop();
         listener = null;
         acceptThread.Join();
