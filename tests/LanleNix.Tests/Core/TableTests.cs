@@ -1,3 +1,5 @@
+using System;
+using System.IO;
 using System.Reflection;
 using Xunit;
 
@@ -17,7 +19,8 @@ namespace LanleNix.Tests.Core
                     Assert.True(field.GetValue(tables) != null, field.Name);
                 }
             }
-            Assert.Equal(10, tables.popMsgTable.Count);
+            // Every record the shipped file holds (its head starts with the count).
+            Assert.Equal(BitConverter.ToInt32(File.ReadAllBytes(Path.Combine(AppContext.BaseDirectory, "Resources", "Bin", "ResPopMsgStrCfg.bytes")), 0), tables.popMsgTable.Count);
             Assert.Equal("秒", tables.GetPopMsgStr(FPopMsgID.Second_Tips_ID));
             Assert.Equal("重要通知", tables.GetPopMsgStr(FPopMsgID.Import_Mail_Send_Name_ID));
             Assert.Equal(POPMSG_TYPE.NONE, tables.GetPopMsgType(FPopMsgID.Second_Tips_ID));
