@@ -224,7 +224,6 @@ public partial class GameSession
         data.dwRoleCreateTime = account.RoleCreateTime;
         data.stRoleProfile.szOpenID = Encoding.UTF8.GetBytes(account.OpenID);
         data.stRoleProfile.szName = Encoding.UTF8.GetBytes(account.RoleName);
-        data.stRoleProfile.iLevel = 1;
         data.iLoginDays = account.LoginDays;
         data.stLoginReward.iLoginDay = account.LoginDays;
         data.iHandShakeMagicNumber = res.iHandShakeMagicNumber;

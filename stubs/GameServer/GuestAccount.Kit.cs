@@ -26,7 +26,8 @@ public partial class GuestAccount
     public int NextGID = 1000;
 
     /// <summary>
-    /// The starting kit: a main role holding an assault rifle and a sniper rifle, two mercenaries
+    /// The starting kit: a main role of level 5 (mercenaries level up to their main role's level)
+    /// holding an assault rifle and a sniper rifle, two mercenaries
     /// (one in the first of two open slots), upgrade and exp items, gold, diamonds and a full
     /// armour scheme. The ids are the ones the shipped tables hold.
     /// </summary>
@@ -35,7 +36,7 @@ public partial class GuestAccount
         MainRole = new TeamMemberDetail();
         MainRole.iId = 1;
         MainRole.iResId = 10001;
-        MainRole.iLevel = 1;
+        MainRole.iLevel = 5;
         Weapons.Add(KitWeapon(101, 10101));
         Weapons.Add(KitWeapon(102, 10102));
         Lansquenets.Add(KitLansquenet(201, 10201));
@@ -89,6 +90,7 @@ public partial class GuestAccount
         {
             data.iTeamMemberCount = 1;
             data.astTeamMember[0] = MainRole;
+            data.stRoleProfile.iLevel = MainRole.iLevel;
         }
         data.iWeaponCount = Weapons.Count;
         Weapons.CopyTo(data.astWeapons);

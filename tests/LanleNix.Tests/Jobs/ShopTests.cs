@@ -69,6 +69,8 @@ namespace LanleNix.Tests.Jobs
             FChannelManager.Instance.SetChannelList();
             cChnItem chn = FChannelManager.Instance.GetChnById(FGlobalMiscData.LastLoginId) ?? FChannelManager.Instance.GetLastChn();
             FGameRoot.Instance.gcpConnection.SetServerUrls(FChannelManager.Instance.GetChnURLById(chn.ID));
+            // A new guest has no role: it names one first, as the create-role panel asks it to.
+            server.CreateRole(server.GetAccount(MSDK.Instance.loginRetInfo.openid), "Ranger");
             FGameRoot.Instance.loginMgr.Login(ELoginType.Connect_Login);
             Assert.True(RunUntil(() => loggedIn.count > 0 && StorageModule.Instance.GetItemCount(11001) > 0, 300));
         }

@@ -55,6 +55,8 @@ namespace LanleNix.Tests.Jobs
             cChnItem chn = FChannelManager.Instance.GetChnById(FGlobalMiscData.LastLoginId) ?? FChannelManager.Instance.GetLastChn();
             FGameRoot.Instance.gcpConnection.SetServerUrls(FChannelManager.Instance.GetChnURLById(chn.ID));
             EventCatcher loggedIn = Catch(FEventDefine.GE_NET_LOGIN_SUCCESSED);
+            // A new guest has no role: it names one first, as the create-role panel asks it to.
+            server.CreateRole(server.GetAccount(MSDK.Instance.loginRetInfo.openid), "Ranger");
             FGameRoot.Instance.loginMgr.Login(ELoginType.Connect_Login);
             Assert.True(RunUntil(() => loggedIn.count > 0 && FGameRoot.Instance.loginMgr.monthSignInfo != null, 300));
             account = server.GetAccount(MSDK.Instance.loginRetInfo.openid);
