@@ -1,8 +1,8 @@
 /// <summary>
-/// What a challenge request reads: the challenge list or the level list.
+/// What a challenge request reads: the challenge list or the level list (the protocol's ops).
 /// </summary>
 public enum EChallengeOptType
 {
-    ChlgRead = 1,
-    LevelRead = 2,
+    ChlgRead = (int)protocol.ChlgOp.ChlgOp_Get,
+    LevelRead = (int)protocol.ChlgOp.ChlgOp_GetLevelList,
 }

@@ -687,7 +687,7 @@ public class FEventDefine
     public const uint CHALLENGE_ENTER_FAILED = 30613u;
     public const uint CHLG_LEVEL_FORBID = 30614u;
     public const uint CLOSE_WAIT_PANEL_EVENT = 30615u;
-    public const uint ENTER_LEVEL_REQ_RESPONSED = 30616u;
+    public const uint ENTER_LEVEL_REQ_RESPONSED = LobbyUIEventDefs.Lobby_GameStart_Success;
     public const uint EVENT_TEAM_PVE_DROP_DETAIL_RSP = 30617u;
     public const uint GoldRaid_End_RESET_TIMES = 30618u;
     public const uint GoldRaid_RESPONSED = 30619u;
