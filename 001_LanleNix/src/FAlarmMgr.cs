@@ -315,7 +315,7 @@ public class FAlarmMgr : MonoBehaviour,IEventListener
     //发起获取军情
     public void HandleAlarmGetInfoReq()
     {
-      
+        FNetMsgManager.Instance.SendMsgToServer((ushort)MsgID.MSGID_ALARM_GETINFO_REQ, new CSAlarmGetInfoReq());
     }
 
     /// <summary>
@@ -468,10 +468,16 @@ public class FAlarmMgr : MonoBehaviour,IEventListener
     
     public void HandleAreaRankReq()
     {
+        isReqAreaRank = true;
+        FRankManager.Instance.HandleAreaRankListReq(enuTopPlayerType.enuAlarmAreaTimesTop);
+        FRankManager.Instance.HandleAreaRankListReq(enuTopPlayerType.enuAlarmAreaSpeedTop);
     }
        
     public void HandleAlarmAcceptReq()
     {
+        CSAlarmAcceptReq req = new CSAlarmAcceptReq();
+        req.iAlarmID = alarmId;
+        FNetMsgManager.Instance.SendMsgToServer((ushort)MsgID.MSGID_ALARM_ACCEPT_REQ, req);
     }
 
     /// <summary>

@@ -236,6 +236,7 @@ public partial class GameSession
         lock (account)
         {
             account.WriteEnterData(data);
+            account.WritePveEnterData(data);
         }
         loggedIn = true;
         server.Log("login of " + account.OpenID + " as role " + account.RoleGID);

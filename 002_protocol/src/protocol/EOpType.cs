@@ -15,7 +15,7 @@ namespace protocol
         CHLG_START_RES2 = (int)ChlgOp.ChlgOp_Start2,
         CHLG_ENTER_EX_REQ = (int)ChlgOp.ChlgOp_GetEx,
         CHLG_ENTER_EX_RES = (int)ChlgOp.ChlgOp_GetEx,
-        CHLG_IS_SKIPCHLG_OPEN_REQ = 12,
-        CHLG_IS_SKIPCHLG_OPEN_RES = 12,
+        CHLG_IS_SKIPCHLG_OPEN_REQ = (int)ChlgOp.ChlgOp_GetDisableItemsFlag,
+        CHLG_IS_SKIPCHLG_OPEN_RES = (int)ChlgOp.ChlgOp_GetDisableItemsFlag,
     }
 }
