@@ -215,13 +215,9 @@ public partial class GameSession
             }
             else
             {
-                if (cfg.iApplyResType == RES_TYPE_GOLD)
+                if (fee > 0)
                 {
-                    account.Gold -= fee;
-                }
-                else if (cfg.iApplyResType == RES_TYPE_DIAMOND)
-                {
-                    account.Diamond -= fee;
+                    Give(cfg.iApplyResType == RES_TYPE_GOLD ? GameServer.GOLD_RESID : GameServer.DIAMOND_RESID, -fee);
                 }
                 account.BountyTimes[req.iBetId] = times + 1;
                 account.BountyMatching = req.iBetId;

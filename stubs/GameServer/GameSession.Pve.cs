@@ -7,8 +7,6 @@ using tdrStruct;
 public partial class GameSession
 {
     private static readonly Random random = new Random();
-    private const int GOLD_ID = 1000;
-    private const int DIAMOND_ID = 1001;
     /// <summary>The level types (ResSubLevelDesc.iLevelType) of a challenge's battle and award levels.</summary>
     private const int LEVEL_TYPE_CHALLENGE = 3;
     private const int LEVEL_TYPE_AWARD = 4;
@@ -215,7 +213,7 @@ public partial class GameSession
                         }
                     }
                     int goldLimit = level.stScoreAndMoney.iMoneyUpLimit > 0 ? level.stScoreAndMoney.iMoneyUpLimit : 5000;
-                    Reward(rsp, GOLD_ID, Math.Min(Math.Max(brief.iGold, 0), goldLimit));
+                    Reward(rsp, GameServer.GOLD_RESID, Math.Min(Math.Max(brief.iGold, 0), goldLimit));
                 }
             }
         }
@@ -225,8 +223,7 @@ public partial class GameSession
 
 
     /// <summary>
-    /// Gives the role count of an item (gold and diamonds are resources, others stack in the bag)
-    /// and lists it in the answer.
+    /// Gives the role count of an item and lists it in the answer.
     /// </summary>
     private void Reward(CSGameEndRsp rsp, int resID, int count)
     {
@@ -234,20 +231,7 @@ public partial class GameSession
         {
             return;
         }
-        if (resID == GOLD_ID)
-        {
-            account.Gold += count;
-        }
-        else if (resID == DIAMOND_ID)
-        {
-            account.Diamond += count;
-        }
-        else
-        {
-            int have;
-            account.Items.TryGetValue(resID, out have);
-            account.Items[resID] = have + count;
-        }
+        Give(resID, count);
         CSItemEntry entry = rsp.astRewards[rsp.chRewardCnt++];
         entry.iResId = resID;
         entry.nCnt = (short)Math.Min(count, short.MaxValue);
