@@ -1,4 +1,4 @@
-// Stands in for the game's server: the answers to the alarm (its tasks, its accept) and the bounty (its settings, the day's plays, its match).
+// Stands in for the game's server: the answers to the alarm (its tasks, its accept) and the bounty (its settings, the day's plays, its match and its cancel).
 using System;
 using System.Collections.Generic;
 using System.Text;
@@ -225,6 +225,29 @@ public partial class GameSession
         }
         server.Log("bounty match " + req.iBetId + ": " + rsp.iEno);
         Send((ushort)MsgID.MSGID_BET_SOLO_MATCH_RSP, seq, rsp);
+    }
+
+    /// <summary>
+    /// Takes the role out of the bounty match it signed up for, if any: the play is not counted and
+    /// the fee is given back.
+    /// </summary>
+    private void HandleBetSoloCancel(uint seq)
+    {
+        CSBetSoloCancelMatchRsp rsp = new CSBetSoloCancelMatchRsp();
+        lock (account)
+        {
+            ResBetSoloCfg cfg = OpenBounties().Find(x => x.iBetId == account.BountyMatching);
+            if (cfg != null)
+            {
+                account.BountyTimes[cfg.iBetId]--;
+                account.BountyMatching = 0;
+                if (cfg.iApplyResNum > 0)
+                {
+                    Give(cfg.iApplyResType == RES_TYPE_GOLD ? GameServer.GOLD_RESID : GameServer.DIAMOND_RESID, cfg.iApplyResNum);
+                }
+            }
+        }
+        Send((ushort)MsgID.MSGID_BET_SOLO_CANCEL_MATCH_RSP, seq, rsp);
     }
 
     /// <summary>The client's BountyRetCode for a role already matching.</summary>

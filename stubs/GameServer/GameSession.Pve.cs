@@ -51,6 +51,9 @@ public partial class GameSession
             case MsgID.MSGID_BET_SOLO_MATCH_REQ:
                 HandleBetSoloMatch(body.stBetSoloMatchReq, seq);
                 return true;
+            case MsgID.MSGID_BET_SOLO_CANCEL_MATCH_REQ:
+                HandleBetSoloCancel(seq);
+                return true;
             case MsgID.MSGID_FRIENDS_LEVEL_REQ:
                 HandleFriendsLevel(body.stFriendsLevelListReq, seq);
                 return true;
