@@ -273,22 +273,37 @@ public partial class GameSession
     }
 
     /// <summary>
-    /// The level records in one section of the role and its friends (a role this server keeps
-    /// no friends for has only its own).
+    /// The level records in one section of the role and of its friends.
     /// </summary>
     private void HandleFriendsLevel(CSFriendsLevelListReq req, uint seq)
     {
         CSFriendsLevelListRsp rsp = new CSFriendsLevelListRsp();
         rsp.iSectionId = req.iSectionId;
+        List<GuestAccount> roles = new List<GuestAccount>();
+        roles.Add(account);
         lock (account)
         {
-            RoleLevelNode node = rsp.astRoleLevelNode[rsp.iRoleNum++];
-            node.ullGID = account.RoleGID;
-            foreach (LevelScore score in account.LevelScores.Values)
+            foreach (ulong friend in account.Friends)
             {
-                if (score.iLevelId / 1000 == req.iSectionId)
+                roles.Add(server.AccountOfRole(friend));
+            }
+        }
+        foreach (GuestAccount role in roles)
+        {
+            if (role == null || rsp.iRoleNum >= rsp.astRoleLevelNode.Length)
+            {
+                continue;
+            }
+            RoleLevelNode node = rsp.astRoleLevelNode[rsp.iRoleNum++];
+            node.ullGID = role.RoleGID;
+            lock (role)
+            {
+                foreach (LevelScore score in role.LevelScores.Values)
                 {
-                    node.stRoleLevelScore.astLeves[node.stRoleLevelScore.nCnt++] = score;
+                    if (score.iLevelId / 1000 == req.iSectionId)
+                    {
+                        node.stRoleLevelScore.astLeves[node.stRoleLevelScore.nCnt++] = score;
+                    }
                 }
             }
         }
