@@ -14,21 +14,6 @@ public partial class GameSession
         {
             case MsgID.MSGID_FRIEND_REQ:
                 return HandleFriend(body.stFriendReq, seq);
-            case MsgID.MSGID_OFFLINEEVENT_REQ:
-                // Friends are added at once, so no friend application ever waits.
-                if (body.stOflnEvtReq.chOp != 1)
-                {
-                    return false;
-                }
-                CSOflnEvtRes events = new CSOflnEvtRes();
-                events.chOp = body.stOflnEvtReq.chOp;
-                Send((ushort)MsgID.MSGID_OFFLINEEVENT_RES, seq, events);
-                return true;
-            case MsgID.MSGID_CHAT_SWITCH_REQ:
-                CSChatSwitchRes chatSwitch = new CSChatSwitchRes();
-                chatSwitch.bIsOpen = 1;
-                Send((ushort)MsgID.MSGID_CHAT_SWITCH_RES, seq, chatSwitch);
-                return true;
             case MsgID.MSGID_CHAT_SELECT_REQ:
                 CSChatSelectRes select = new CSChatSelectRes();
                 select.iSwitchFlg = body.stChatSelectReq.iSwitchFlg;
