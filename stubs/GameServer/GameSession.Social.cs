@@ -318,7 +318,6 @@ public partial class GameSession
         MailRes res = new MailRes();
         res.chOp = req.chOp;
         MailCommType type = MailCommType.MailCommType_System;
-        List<KeyValuePair<int, int>> given = new List<KeyValuePair<int, int>>();
         switch ((MailOpType)req.chOp)
         {
             case MailOpType.MAILOPTYPE_LISTALL:
@@ -346,11 +345,7 @@ public partial class GameSession
                     {
                         for (int i = 0; i < mail.chAttachNum; i++)
                         {
-                            AttachData attach = mail.astAttachList[i];
-                            int held;
-                            account.Items.TryGetValue(attach.iResId, out held);
-                            account.Items[attach.iResId] = held + attach.iResNum;
-                            given.Add(new KeyValuePair<int, int>(attach.iResId, held + attach.iResNum));
+                            Give(mail.astAttachList[i].iResId, mail.astAttachList[i].iResNum);
                         }
                         mail.chAttachNum = 0;
                         mail.bIsRead = 1;
@@ -361,15 +356,8 @@ public partial class GameSession
                 return false;
         }
         Send((ushort)MsgID.MSGID_MAIL_RES, seq, res);
-        if (given.Count > 0)
+        if (req.chOp == (sbyte)MailOpType.MAILOPTYPE_GETATTACH && res.iCode == 0)
         {
-            foreach (KeyValuePair<int, int> item in given)
-            {
-                CSItemNumNotify count = new CSItemNumNotify();
-                count.iItemId = item.Key;
-                count.iItemNum = item.Value;
-                Send((ushort)MsgID.MSGID_ITEM_NOTIFY, seq, count);
-            }
             SendMailList(type, seq);
         }
         return true;
@@ -430,27 +418,12 @@ public partial class GameSession
             }
             else if ((res.iEno = server.CreateGuild(account, name, req, out guild)) == 0)
             {
-                if (gem)
-                {
-                    account.Diamond -= cost;
-                }
-                else
-                {
-                    account.Gold -= cost;
-                }
+                Give(gem ? GameServer.DIAMOND_RESID : GameServer.GOLD_RESID, -cost);
                 account.GuildID = guild.ullID;
                 res.ullGuildID = guild.ullID;
             }
         }
         Send((ushort)MsgID.MSGID_NEW_CREATE_GUILD_RSP, seq, res);
-        if (res.iEno == 0)
-        {
-            CSResNotify money = new CSResNotify();
-            money.iOneResCount = 1;
-            money.astOneRes[0].chResType = (sbyte)(gem ? YSResType.YS_RES_TYPE_DIAMOND : YSResType.YS_RES_TYPE_GOLD);
-            money.astOneRes[0].iResNum = gem ? account.Diamond : account.Gold;
-            Send((ushort)MsgID.MSGID_RES_NOTIFY, seq, money);
-        }
     }
 
     private void HandleGuildMembers(uint seq)
