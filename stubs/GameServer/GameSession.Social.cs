@@ -6,8 +6,6 @@ using tsf4g_tdr_csharp;
 
 public partial class GameSession
 {
-    private const int FRIEND_LIMIT = 100;
-
     private bool HandleSocialRequest(ushort msgID, CSMsgBody body, uint seq)
     {
         switch ((MsgID)msgID)
@@ -185,7 +183,7 @@ public partial class GameSession
                 {
                     return (int)FriendErrCode.FRIEND_ERR_NOTFRIEND;
                 }
-                if (add && (account.Friends.Count >= FRIEND_LIMIT || other.Friends.Count >= FRIEND_LIMIT))
+                if (add && (account.Friends.Count >= protocolMacros.MAX_FRIEND_IN_DB_NUM || other.Friends.Count >= protocolMacros.MAX_FRIEND_IN_DB_NUM))
                 {
                     return (int)FriendErrCode.FRIEND_ERR_FULL;
                 }
