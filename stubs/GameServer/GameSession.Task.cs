@@ -342,8 +342,9 @@ public partial class GameSession
     }
 
     /// <summary>
-    /// Credits a reward to the account (the caller holds its lock) and tells the client its new
-    /// amount: gold and diamonds as resources, anything else as a stacked item.
+    /// Credits a reward to the account, or with a negative count takes a price (the caller holds its
+    /// lock), and tells the client its new amount: gold and diamonds as resources, anything else as
+    /// a stacked item.
     /// </summary>
     private void Give(int resID, int num)
     {
