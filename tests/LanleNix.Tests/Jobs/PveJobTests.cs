@@ -54,6 +54,8 @@ namespace LanleNix.Tests.Jobs
             FChannelManager.Instance.SetChannelList();
             cChnItem chn = FChannelManager.Instance.GetChnById(FGlobalMiscData.LastLoginId) ?? FChannelManager.Instance.GetLastChn();
             FGameRoot.Instance.gcpConnection.SetServerUrls(FChannelManager.Instance.GetChnURLById(chn.ID));
+            // A new guest has no role: it names one first, as the create-role panel asks it to.
+            server.CreateRole(server.GetAccount(MSDK.Instance.loginRetInfo.openid), "Ranger");
             Assert.True(Login());
             account = server.GetAccount(MSDK.Instance.loginRetInfo.openid);
         }
