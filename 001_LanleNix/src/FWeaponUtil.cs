@@ -58,7 +58,6 @@ public class FWeaponUtil
     public List<int> ExParallelAttrList = new List<int>();
 
     private UpgradeConsumeInfo consumeInfo = new UpgradeConsumeInfo();
-    private UpgradeStage upgradeStage = UpgradeStage.STAGE_UPGRADE_NULL;
     private List<FBaseProp> selectedWeapons = new List<FBaseProp>();
     private List<FBaseProp> selectedItems = new List<FBaseProp>();
     private List<int> selectedBatchWeapons = new List<int>();
@@ -1025,7 +1024,7 @@ public class FWeaponUtil
         int state = IsCanUpLevelQuality(weaponGID);
         if (state == 0)
         {
-            return StorageModule.Instance.GetPropItemByType(StorageModule.ITEM_TYPE_CONSUME, StorageModule.CONSUME_SUBTYPE_EXP).Count > 0;
+            return StorageModule.Instance.GetPropItemByType((int)ITEM_INFO_TYPE.IIT_COMMON, (int)ITEM_INFO_COMMON_TYPE.IICT_COMMON_WEAPONUPITEM).Count > 0;
         }
         if (state == 1)
         {
@@ -1082,7 +1081,6 @@ public class FWeaponUtil
         consumeInfo.Reset();
         selectedWeapons.Clear();
         selectedItems.Clear();
-        upgradeStage = UpgradeStage.STAGE_UPGRADE_NULL;
     }
 
     /// <summary>Takes back the chosen items (after a request went out) so the screen starts empty.</summary>
@@ -1095,7 +1093,8 @@ public class FWeaponUtil
 
     /// <summary>
     /// Works out what the chosen items bring: experience, the level it reaches (within the
-    /// quality's limit), the gold it costs and the quality the chosen weapons allow.
+    /// quality's limit), the gold it costs and the quality the chosen weapons allow, and whether
+    /// anything is chosen and the gold is there.
     /// </summary>
     public void OnUpdateConsumInfo()
     {
@@ -1137,12 +1136,19 @@ public class FWeaponUtil
         consumeInfo.iToLevel = level;
         consumeInfo.iCanUpQuality = OnConsumeCanUpQuality() ? detail.bQuality + 1 : detail.bQuality;
         consumeInfo.cacheWeaponDetail.nLevel = (short)level;
+        if (consumeInfo.itemToBeConsumeList.Count == 0)
+        {
+            consumeInfo.consumeRes = ConsumeRes.RES_WEAPON_EMPTY;
+        }
+        else
+        {
+            consumeInfo.consumeRes = (consumeInfo.iMoney > FGlobalPlayerData.Instance.Gold) ? ConsumeRes.RES_WEAPON_NO_ENOUGH_MONEY : ConsumeRes.RES_WEAPON_NORMAL;
+        }
     }
 
     /// <summary>Fills the consume list with the experience items that reach the quality's level limit, smallest first.</summary>
     public void OnFastAddConsumeList(UpgradeStage stage, int weaponGID)
     {
-        upgradeStage = stage;
         consumeInfo.iTarget = weaponGID;
         selectedItems.Clear();
         selectedWeapons.Clear();
@@ -1169,7 +1175,7 @@ public class FWeaponUtil
         }
         else
         {
-            List<FBaseProp> exps = StorageModule.Instance.GetPropItemByType(StorageModule.ITEM_TYPE_CONSUME, StorageModule.CONSUME_SUBTYPE_EXP);
+            List<FBaseProp> exps = StorageModule.Instance.GetPropItemByType((int)ITEM_INFO_TYPE.IIT_COMMON, (int)ITEM_INFO_COMMON_TYPE.IICT_COMMON_WEAPONUPITEM);
             exps.Sort(StorageModule.Instance.CompareExpValue);
             int levelLimit;
             GetWeaponQualityLevel(detail.bQuality, out levelLimit);
@@ -1579,55 +1585,63 @@ public class FWeaponUtil
     }
 
     /// <summary>
-    /// Sends a weapon's upgrade with the chosen items: a part's (widgetID above 0), its quality's
-    /// (in the quality stage) or its level's.
+    /// Sends the weapon request msgID names: a part's upgrade (widgetID the part) or the level or
+    /// quality upgrade with the chosen items, a decompose, or a melt (widgetID the learn type,
+    /// opType the fluid).
     /// </summary>
     public void HandleReqWeaponOp(MsgID msgID, int weaponGID, int widgetID = 0, int opType = 0)
     {
         sbyte count;
         CSItemEntry[] entries = ConsumeEntries(out count);
-        if (widgetID > 0)
+        protocol.tsf4g_csharp_interface msg;
+        switch (msgID)
         {
-            CSWeaponPartLevelUpReq req = new CSWeaponPartLevelUpReq();
-            req.iTarget = weaponGID;
-            req.chPart = (sbyte)widgetID;
-            req.chItemCnt = count;
-            req.astItem = entries;
-            FNetMsgManager.Instance.SendMsgToServer((ushort)MsgID.MSGID_WEAPON_PART_LEVELUP_REQ, req);
+            case MsgID.MSGID_WEAPON_PART_LEVELUP_REQ:
+                CSWeaponPartLevelUpReq part = new CSWeaponPartLevelUpReq();
+                part.iTarget = weaponGID;
+                part.chPart = (sbyte)widgetID;
+                part.chItemCnt = count;
+                part.astItem = entries;
+                msg = part;
+                break;
+            case MsgID.MsgIDWeaponDecomposeReq:
+                CSWeaponDecomposeReq decompose = new CSWeaponDecomposeReq();
+                decompose.iTarget = weaponGID;
+                msg = decompose;
+                break;
+            case MsgID.MsgIDWeaponLearnReq:
+                CSWeaponDrawReq draw = new CSWeaponDrawReq();
+                draw.iTarget = weaponGID;
+                draw.iUseNum = widgetID;
+                draw.iDrawLiquildResID = opType;
+                msg = draw;
+                break;
+            default:
+                CSWeaponPromptReq up = (msgID == MsgID.MsgID_WEAPON_UPQUALITY) ? new CSWeaponPromptReq() : new CSWeaponLevelUpReq();
+                up.iTarget = weaponGID;
+                up.chItemCnt = count;
+                up.astItem = entries;
+                msg = up;
+                break;
         }
-        else if (upgradeStage == UpgradeStage.STAGE_UPGRADE_QUALITY)
-        {
-            CSWeaponPromptReq req = new CSWeaponPromptReq();
-            req.iTarget = weaponGID;
-            req.chItemCnt = count;
-            req.astItem = entries;
-            FNetMsgManager.Instance.SendMsgToServer((ushort)MsgID.MSGID_WEAPON_PROMOTE_REQ, req);
-        }
-        else
-        {
-            // The level request carries the same fields as the quality one.
-            CSWeaponPromptReq req = new CSWeaponPromptReq();
-            req.iTarget = weaponGID;
-            req.chItemCnt = count;
-            req.astItem = entries;
-            FNetMsgManager.Instance.SendMsgToServer((ushort)MsgID.MSGID_WEAPON_LEVELUP_REQ, req);
-        }
+        FNetMsgManager.Instance.SendMsgToServer((ushort)msgID, msg);
     }
 
-    /// <summary>Equips a weapon to a play list slot's main (1) or off (2) hand.</summary>
+    /// <summary>
+    /// Asks to put a weapon in a play list slot's main or off hand (handType a ChangeTypeMacros
+    /// hand); the play list the server answers with (FGlobalPlayerData) shows it.
+    /// </summary>
     public void HandleWeaponReqSwitch(int slotIndex, int handType, int weaponGID)
     {
-        PlayListDetail slot = StorageModule.Instance.GetPlayerWeaponTakenInfoByIndex(slotIndex);
-        if (slot == null)
+        if (StorageModule.Instance.GetPlayerWeaponTakenInfoByIndex(slotIndex) == null)
         {
             return;
         }
-        CSEquipWeaponsLansquenetReq req = new CSEquipWeaponsLansquenetReq();
-        req.iTarget = slot.iRoleID;
-        req.iWeaponId = weaponGID;
-        ushort msg = (ushort)((slotIndex == 0) ? MsgID.MSGID_EQUIP_WEAPONS_ROLE_REQ : MsgID.MSGID_EQUIP_WEAPONS_LANSQUENET_REQ);
-        FNetMsgManager.Instance.SendMsgToServer(msg, req);
-        StorageModule.Instance.OnPlayerSwitchWeapon(slot.iRoleID, weaponGID, handType != 2);
+        CSChangePlayListReq req = new CSChangePlayListReq();
+        req.iChangeType = handType;
+        req.iIndex = slotIndex;
+        req.iTarget = weaponGID;
+        FNetMsgManager.Instance.SendMsgToServer((ushort)MsgID.MSGID_CHANGE_PLAY_LIST_REQ, req);
     }
 
     public void OnWeaponBatchDecomposeReq(List<int> weaponGIDs)
@@ -1686,7 +1700,10 @@ public class FWeaponUtil
                 detail.iSkinId = skin.iId;
             }
         }
-        FNetMsgManager.Instance.SendMsgToServer((ushort)MsgID.MSGID_WEAPON_SKIN_BIND_REQ, new CSWeaponSkinBindReq());
+        CSWeaponSkinBindReq req = new CSWeaponSkinBindReq();
+        req.iTarget = avatarInsID;
+        req.iWeaponId = detail.iId;
+        FNetMsgManager.Instance.SendMsgToServer((ushort)MsgID.MSGID_WEAPON_SKIN_BIND_REQ, req);
     }
 
     private void RegisterMsgHandlers()
@@ -1699,6 +1716,7 @@ public class FWeaponUtil
         FNetMsgManager.Instance.RegisterMsgHandler((ushort)MsgID.MSGID_WEAPON_PROMOTE_RSP, new HandlePackage(HandleWeaponUpRsp));
         FNetMsgManager.Instance.RegisterMsgHandler((ushort)MsgID.MSGID_WEAPON_PART_LEVELUP_RSP, new HandlePackage(HandleWeaponPartUpRsp));
         FNetMsgManager.Instance.RegisterMsgHandler((ushort)MsgID.MSGID_BATCH_WEAPON_DECOMPOSE_RSP, new HandlePackage(HandleBatchDecomposeRsp));
+        FNetMsgManager.Instance.RegisterMsgHandler((ushort)MsgID.MSGID_WEAPON_COMPOSE_RSP, new HandlePackage(HandleWeaponComposeRsp));
     }
 
     private bool ShowError(int eno)
@@ -1749,7 +1767,7 @@ public class FWeaponUtil
         consumeInfo.hasRetItem = backCount > 0;
         RevItemToBeConsumeList();
         OnUpdateConsumInfo();
-        FGameRoot.rootEventDispatcher.FireAsynchorEvent(GameInfoDataEventDefs.WEAPON_LEVELUP_CHANGED, null, null);
+        FGameRoot.rootEventDispatcher.FireAsynchorEvent(quality ? FEventDefine.EVENT_WEAPON_RSP_QUALITY_SUCC : FEventDefine.EVENT_WEAPON_RSP_LEVEL_SUCC, null, null);
         return true;
     }
 
@@ -1771,7 +1789,19 @@ public class FWeaponUtil
             StorageModule.Instance.AddPropItem(used.resID, -Math.Max(1, used.count));
         }
         consumeInfo.Clear();
-        FGameRoot.rootEventDispatcher.FireAsynchorEvent(GameInfoDataEventDefs.WEAPON_LEVELUP_CHANGED, null, null);
+        FGameRoot.rootEventDispatcher.FireAsynchorEvent(FEventDefine.COMMON_WIDGET_UP, null, null);
+        return true;
+    }
+
+    /// <summary>A compose answer: the storage dialog shows the weapon made (its res and rev id).</summary>
+    private bool HandleWeaponComposeRsp(ushort msgID, ref CSMsgBody pkg)
+    {
+        CSWeaponComposeRsp rsp = pkg.stWeaponComposeRsp;
+        if (rsp == null || !ShowError(rsp.iRetCode))
+        {
+            return false;
+        }
+        FGameRoot.rootEventDispatcher.FireAsynchorEvent(GameInfoDataEventDefs.WEAPON_COMPOSE_CHANGE, rsp.iWeaponResID, rsp.iWeaponRevID);
         return true;
     }
 

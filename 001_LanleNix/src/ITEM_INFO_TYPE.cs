@@ -3,5 +3,5 @@
 /// </summary>
 public enum ITEM_INFO_TYPE
 {
-    IIT_COMMON = 1,
+    IIT_COMMON = StorageModule.ITEM_TYPE_CONSUME,
 }

@@ -25,9 +25,6 @@ public class StorageModule
     public const int ITEM_TYPE_MATERIAL = 5;
     public const int ITEM_TYPE_GIFT = 11;
 
-    /// <summary>Consumable sub type of the cards that give experience.</summary>
-    public const int CONSUME_SUBTYPE_EXP = 6;
-
     /// <summary>Skill item slots carried into a level.</summary>
     public const int CARRIED_SKILL_ITEM_COUNT = 3;
 

@@ -1,9 +1,9 @@
 namespace protocol
 {
 	/// <summary>
-	/// A record the project's code reads and writes no field of: the empty CSEmptyMsg, under the name its callers use.
+	/// A weapon's level-up: the weapon and the items it eats, the fields of the quality request.
 	/// </summary>
-	public class CSWeaponLevelUpReq : CSEmptyMsg
+	public class CSWeaponLevelUpReq : CSWeaponPromptReq
 	{
 	}
 }

@@ -1,9 +1,9 @@
 namespace protocol
 {
 	/// <summary>
-	/// A record the project's code reads and writes no field of: the empty CSEmptyMsg, under the name its callers use.
+	/// Binds a skin to a weapon: iTarget is the skin's instance, iWeaponId the weapon (0 takes the skin off).
 	/// </summary>
-	public class CSWeaponSkinBindReq : CSEmptyMsg
+	public class CSWeaponSkinBindReq : CSEquipWeaponsLansquenetReq
 	{
 	}
 }

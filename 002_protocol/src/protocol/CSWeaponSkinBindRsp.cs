@@ -1,9 +1,9 @@
 namespace protocol
 {
 	/// <summary>
-	/// A record the project's code reads and writes no field of: the empty CSEmptyMsg, under the name its callers use.
+	/// The skin bind's answer: iTarget is the skin's instance, iWeaponId1 the weapon that now shows it.
 	/// </summary>
-	public class CSWeaponSkinBindRsp : CSEmptyMsg
+	public class CSWeaponSkinBindRsp : CSEquipWeaponsLansquenetRsp
 	{
 	}
 }
