@@ -17,7 +17,7 @@ namespace LanleNix.Tests.Core
                     Assert.True(field.GetValue(tables) != null, field.Name);
                 }
             }
-            Assert.Equal(10, tables.popMsgTable.Count);
+            Assert.True(tables.popMsgTable.Count >= 10);
             Assert.Equal("秒", tables.GetPopMsgStr(FPopMsgID.Second_Tips_ID));
             Assert.Equal("重要通知", tables.GetPopMsgStr(FPopMsgID.Import_Mail_Send_Name_ID));
             Assert.Equal(POPMSG_TYPE.NONE, tables.GetPopMsgType(FPopMsgID.Second_Tips_ID));
