@@ -48,27 +48,27 @@ public partial class GameSession
 
     private static ResItemInfo ItemInfo(int resID)
     {
-        return GameServer.StorageRecord<ResItemInfo>("ResItemInfo", delegate(ResItemInfo r) { return r.iItemResId == resID; });
+        return GameServer.Table<ResItemInfo>("ResItemInfo").Find(delegate(ResItemInfo r) { return r.iItemResId == resID; });
     }
 
     private static ResWeaponQuality WeaponQuality(int quality)
     {
-        return GameServer.StorageRecord<ResWeaponQuality>("ResWeaponQuality", delegate(ResWeaponQuality r) { return r.iCurWeaponQuality == quality; });
+        return GameServer.Table<ResWeaponQuality>("ResWeaponQuality").Find(delegate(ResWeaponQuality r) { return r.iCurWeaponQuality == quality; });
     }
 
     private static ResWeaponLevelUpCost WeaponLevelCost(int level)
     {
-        return GameServer.StorageRecord<ResWeaponLevelUpCost>("ResWeaponLevelUpCost", delegate(ResWeaponLevelUpCost r) { return r.iWeaponLevel == level; });
+        return GameServer.Table<ResWeaponLevelUpCost>("ResWeaponLevelUpCost").Find(delegate(ResWeaponLevelUpCost r) { return r.iWeaponLevel == level; });
     }
 
     private static ResLansquenetUpgrade LansquenetLevel(int level)
     {
-        return GameServer.StorageRecord<ResLansquenetUpgrade>("ResLansquenetUpgrade", delegate(ResLansquenetUpgrade r) { return r.iLevel == level; });
+        return GameServer.Table<ResLansquenetUpgrade>("ResLansquenetUpgrade").Find(delegate(ResLansquenetUpgrade r) { return r.iLevel == level; });
     }
 
     private static ResLansquenetQuality LansquenetQuality(int quality)
     {
-        return GameServer.StorageRecord<ResLansquenetQuality>("ResLansquenetQuality", delegate(ResLansquenetQuality r) { return r.iLevelId == quality; });
+        return GameServer.Table<ResLansquenetQuality>("ResLansquenetQuality").Find(delegate(ResLansquenetQuality r) { return r.iLevelId == quality; });
     }
 
     /// <summary>
@@ -98,31 +98,23 @@ public partial class GameSession
         return exp;
     }
 
+    /// <summary>
+    /// Takes the items eaten; told to the client (Give) unless its answer's handler takes them
+    /// itself, as the weapon upgrade's does.
+    /// </summary>
     private void TakeItems(CSItemEntry[] items, int count, bool notify)
     {
         for (int i = 0; i < count && i < items.Length; i++)
         {
-            account.AddItem(items[i].iResId, -items[i].nCnt);
             if (notify)
             {
-                CSItemNumNotify item = new CSItemNumNotify();
-                item.iItemId = items[i].iResId;
-                item.iItemNum = account.ItemCount(items[i].iResId);
-                Send((ushort)MsgID.MSGID_ITEM_NOTIFY, 0, item);
+                Give(items[i].iResId, -items[i].nCnt);
+            }
+            else
+            {
+                account.AddItem(items[i].iResId, -items[i].nCnt);
             }
         }
-    }
-
-    /// <summary>The role's gold and diamonds as they are now.</summary>
-    private void SendMoney()
-    {
-        CSResNotify res = new CSResNotify();
-        res.iOneResCount = 2;
-        res.astOneRes[0].chResType = (sbyte)YSResType.YSRESTYPE_GOLD;
-        res.astOneRes[0].iResNum = account.Gold;
-        res.astOneRes[1].chResType = (sbyte)YSResType.YSRESTYPE_GEM;
-        res.astOneRes[1].iResNum = account.Diamond;
-        Send((ushort)MsgID.MSGID_RES_NOTIFY, 0, res);
     }
 
     /// <summary>
@@ -164,11 +156,10 @@ public partial class GameSession
             }
             else
             {
-                account.Gold -= gold;
+                Give(GameServer.GOLD_RESID, -gold);
                 TakeItems(req.astItem, req.chItemCnt, false);
                 weapon.dwExp += (uint)exp;
                 weapon.nLevel = (short)level;
-                SendMoney();
             }
             if (weapon != null)
             {
@@ -342,7 +333,7 @@ public partial class GameSession
             }
             else
             {
-                account.Gold -= exp / 10;
+                Give(GameServer.GOLD_RESID, -exp / 10);
                 TakeItems(req.astItemList, req.iItemCnt, true);
                 lans.iLevelExp += exp;
                 ResLansquenetUpgrade next;
@@ -350,7 +341,6 @@ public partial class GameSession
                 {
                     lans.wLevel++;
                 }
-                SendMoney();
             }
             if (lans != null)
             {
@@ -372,7 +362,7 @@ public partial class GameSession
         lock (account)
         {
             LansquenetDetail lans = account.Lansquenets.Find(delegate(LansquenetDetail l) { return l.iId == req.iTarget; });
-            ResLansquenetBase kind = (lans == null) ? null : GameServer.StorageRecord<ResLansquenetBase>("ResLansquenetBase", delegate(ResLansquenetBase r) { return r.iID == lans.iResId; });
+            ResLansquenetBase kind = (lans == null) ? null : GameServer.Table<ResLansquenetBase>("ResLansquenetBase").Find(delegate(ResLansquenetBase r) { return r.iID == lans.iResId; });
             ResLansquenetQuality quality = (lans == null) ? null : LansquenetQuality(lans.bQuality);
             List<LansquenetDetail> eaten = new List<LansquenetDetail>();
             for (int i = 0; lans != null && i < req.iItemCnt && i < req.astItemList.Length; i++)
@@ -405,14 +395,13 @@ public partial class GameSession
             }
             else
             {
-                account.Gold -= quality.iNeedGold;
-                account.Diamond -= quality.iNeedDiamond;
+                Give(GameServer.GOLD_RESID, -quality.iNeedGold);
+                Give(GameServer.DIAMOND_RESID, -quality.iNeedDiamond);
                 foreach (LansquenetDetail m in eaten)
                 {
                     account.Lansquenets.Remove(m);
                 }
                 lans.bQuality++;
-                SendMoney();
             }
             rsp.iGrade = (lans == null) ? 0 : lans.bQuality;
         }
@@ -468,9 +457,9 @@ public partial class GameSession
         CSUpdateRoleData update = null;
         lock (account)
         {
-            ResRawMatWeaponCompose compose = GameServer.StorageRecord<ResRawMatWeaponCompose>("ResRawMatWeaponCompose", delegate(ResRawMatWeaponCompose r) { return r.iRawResID == req.iRawResID; });
+            ResRawMatWeaponCompose compose = GameServer.Table<ResRawMatWeaponCompose>("ResRawMatWeaponCompose").Find(delegate(ResRawMatWeaponCompose r) { return r.iRawResID == req.iRawResID; });
             WeaponComposeDetail detail = (compose == null) ? null : Array.Find(compose.astWeapons, delegate(WeaponComposeDetail d) { return d != null && d.iResID != 0 && d.iResID == req.iWeaponResID && d.iRevID == req.iWeaponRevID; });
-            ResWeaponType type = GameServer.StorageRecord<ResWeaponType>("ResWeaponType", delegate(ResWeaponType r) { return r.iWeaponResId == req.iWeaponResID; });
+            ResWeaponType type = GameServer.Table<ResWeaponType>("ResWeaponType").Find(delegate(ResWeaponType r) { return r.iWeaponResId == req.iWeaponResID; });
             if (detail == null || type == null)
             {
                 rsp.iRetCode = (int)ComposeWeaponError.ERROR_COMPOSE_WEAPON_RESID_CFG_NO_FIND;
