@@ -1083,12 +1083,14 @@ public class FWeaponUtil
         selectedItems.Clear();
     }
 
-    /// <summary>Takes back the chosen items (after a request went out) so the screen starts empty.</summary>
+    /// <summary>
+    /// Drops the chosen items whose count the screen took to none; OnUpdateConsumInfo then
+    /// rebuilds the consume list from what is left.
+    /// </summary>
     public void RevItemToBeConsumeList()
     {
         consumeInfo.itemToBeConsumeList.Clear();
-        selectedWeapons.Clear();
-        selectedItems.Clear();
+        selectedItems.RemoveAll(delegate(FBaseProp p) { return p.count <= 0; });
     }
 
     /// <summary>
@@ -1765,7 +1767,8 @@ public class FWeaponUtil
             StorageModule.Instance.AddPropItem(back[i].wResID, back[i].wNum);
         }
         consumeInfo.hasRetItem = backCount > 0;
-        RevItemToBeConsumeList();
+        selectedWeapons.Clear();
+        selectedItems.Clear();
         OnUpdateConsumInfo();
         FGameRoot.rootEventDispatcher.FireAsynchorEvent(quality ? FEventDefine.EVENT_WEAPON_RSP_QUALITY_SUCC : FEventDefine.EVENT_WEAPON_RSP_LEVEL_SUCC, null, null);
         return true;
