@@ -42,9 +42,15 @@ public partial class GameSession
             case MsgID.MSGID_WEAPON_SKIN_BIND_REQ:
                 WeaponSkinBind(body.stWeaponSkinBindReq, seq);
                 return true;
+            case MsgID.MSGID_STRENGTHEN_EQUIPMENT_REQ:
+                StrengthenEquipment(body.stStrengthenEquipmentReq, seq);
+                return true;
         }
         return false;
     }
+
+    /// <summary>The cost tables of the equipment pieces, by the client's index (FUIActorUtil.GetEquipConsumeTable).</summary>
+    private static readonly string[] equipmentTables = { "EquipmentHeadgearConsume", "EquipmentClothesConsume", "EquipmentTrousersConsume", "EquipmentShoesConsume", "EquipmentGloveConsume" };
 
     private static ResItemInfo ItemInfo(int resID)
     {
@@ -582,5 +588,88 @@ public partial class GameSession
             rsp.iWeaponId1 = (skin == null) ? 0 : skin.iWeaponId;
         }
         Send((ushort)MsgID.MSGID_WEAPON_SKIN_BIND_RES, seq, rsp);
+    }
+
+    /// <summary>
+    /// One of a role's five equipment pieces (iEquipmentType from 1) a level up, up to the role's
+    /// own level and the last level its cost table holds: the pieces, gold and diamonds of the
+    /// table's row for the level it has.
+    /// </summary>
+    private void StrengthenEquipment(CSStrengthenEquipmentReq req, uint seq)
+    {
+        CSStrengthenEquipmentRsp rsp = new CSStrengthenEquipmentRsp();
+        rsp.iTarget = req.iTarget;
+        rsp.iType = req.iType;
+        rsp.iEquipmentType = req.iEquipmentType;
+        lock (account)
+        {
+            TeamMemberDetail main = (req.iType == 1 && account.MainRole != null && account.MainRole.iId == req.iTarget) ? account.MainRole : null;
+            LansquenetDetail lans = (req.iType == 2) ? account.Lansquenets.Find(delegate(LansquenetDetail l) { return l.iId == req.iTarget; }) : null;
+            int part = req.iEquipmentType - 1;
+            int[] levels = null;
+            if (main != null)
+            {
+                levels = new int[] { main.iHelmetLevel, main.iJacketLevel, main.iTrousersLevel, main.iShoesLevel, main.iGlovesLevel };
+            }
+            else if (lans != null)
+            {
+                levels = new int[] { lans.wHelmetLevel, lans.wJacketLevel, lans.wTrousersLevel, lans.wShoesLevel, lans.wGlovesLevel };
+            }
+            if (levels == null || part < 0 || part >= levels.Length)
+            {
+                rsp.iEno = protocolMacros.ROLE_OP_ERR_INVALID_TARGET;
+                Send((ushort)MsgID.MSGID_STRENGTHEN_EQUIPMENT_RSP, seq, rsp);
+                return;
+            }
+            int level = levels[part];
+            List<ResEquipmentConsume> table = GameServer.Table<ResEquipmentConsume>(equipmentTables[part]);
+            ResEquipmentConsume cost = table.Find(delegate(ResEquipmentConsume r) { return r.iLevel == level; });
+            int[] pieces = (cost == null) ? new int[0] : new int[] { cost.iWhitePieceID, cost.iWhitePieceNum, cost.iGreenPieceID, cost.iGreenPieceNum,
+                cost.iBluePieceID, cost.iBluePieceNum, cost.iPurplePieceID, cost.iPurplePieceNum, cost.iOrangePieceID, cost.iOrangePieceNum };
+            bool enough = true;
+            for (int i = 0; i < pieces.Length; i += 2)
+            {
+                enough &= pieces[i + 1] <= 0 || account.ItemCount(pieces[i]) >= pieces[i + 1];
+            }
+            if (cost == null || !table.Exists(delegate(ResEquipmentConsume r) { return r.iLevel == level + 1; }) || level >= ((main != null) ? main.iLevel : lans.wLevel))
+            {
+                rsp.iEno = protocolMacros.ROLE_OP_ERR_LEVEL_LIMIT;
+            }
+            else if (!enough)
+            {
+                rsp.iEno = protocolMacros.ROLE_OP_ERR_CONSUME_ITEM_LESS;
+            }
+            else if (cost.iNeedGold > account.Gold)
+            {
+                rsp.iEno = protocolMacros.ROLE_OP_ERR_NOT_ENOUGH_GOLD;
+            }
+            else if (cost.iNeedDiamond > account.Diamond)
+            {
+                rsp.iEno = protocolMacros.ROLE_OP_ERR_NOT_ENOUGH_GEM;
+            }
+            else
+            {
+                for (int i = 0; i < pieces.Length; i += 2)
+                {
+                    if (pieces[i + 1] > 0)
+                    {
+                        Give(pieces[i], -pieces[i + 1]);
+                    }
+                }
+                Give(GameServer.GOLD_RESID, -cost.iNeedGold);
+                Give(GameServer.DIAMOND_RESID, -cost.iNeedDiamond);
+                levels[part]++;
+                if (main != null)
+                {
+                    main.iHelmetLevel = levels[0]; main.iJacketLevel = levels[1]; main.iTrousersLevel = levels[2]; main.iShoesLevel = levels[3]; main.iGlovesLevel = levels[4];
+                }
+                else
+                {
+                    lans.wHelmetLevel = (ushort)levels[0]; lans.wJacketLevel = (ushort)levels[1]; lans.wTrousersLevel = (ushort)levels[2]; lans.wShoesLevel = (ushort)levels[3]; lans.wGlovesLevel = (ushort)levels[4];
+                }
+            }
+            rsp.iEquipmentLevel = levels[part];
+        }
+        Send((ushort)MsgID.MSGID_STRENGTHEN_EQUIPMENT_RSP, seq, rsp);
     }
 }
