@@ -6,29 +6,12 @@ using tsf4g_tdr_csharp;
 
 public partial class GameSession
 {
-    private const int FRIEND_LIMIT = 100;
-
     private bool HandleSocialRequest(ushort msgID, CSMsgBody body, uint seq)
     {
         switch ((MsgID)msgID)
         {
             case MsgID.MSGID_FRIEND_REQ:
                 return HandleFriend(body.stFriendReq, seq);
-            case MsgID.MSGID_OFFLINEEVENT_REQ:
-                // Friends are added at once, so no friend application ever waits.
-                if (body.stOflnEvtReq.chOp != 1)
-                {
-                    return false;
-                }
-                CSOflnEvtRes events = new CSOflnEvtRes();
-                events.chOp = body.stOflnEvtReq.chOp;
-                Send((ushort)MsgID.MSGID_OFFLINEEVENT_RES, seq, events);
-                return true;
-            case MsgID.MSGID_CHAT_SWITCH_REQ:
-                CSChatSwitchRes chatSwitch = new CSChatSwitchRes();
-                chatSwitch.bIsOpen = 1;
-                Send((ushort)MsgID.MSGID_CHAT_SWITCH_RES, seq, chatSwitch);
-                return true;
             case MsgID.MSGID_CHAT_SELECT_REQ:
                 CSChatSelectRes select = new CSChatSelectRes();
                 select.iSwitchFlg = body.stChatSelectReq.iSwitchFlg;
@@ -200,7 +183,7 @@ public partial class GameSession
                 {
                     return (int)FriendErrCode.FRIEND_ERR_NOTFRIEND;
                 }
-                if (add && (account.Friends.Count >= FRIEND_LIMIT || other.Friends.Count >= FRIEND_LIMIT))
+                if (add && (account.Friends.Count >= protocolMacros.MAX_FRIEND_IN_DB_NUM || other.Friends.Count >= protocolMacros.MAX_FRIEND_IN_DB_NUM))
                 {
                     return (int)FriendErrCode.FRIEND_ERR_FULL;
                 }
@@ -333,7 +316,6 @@ public partial class GameSession
         MailRes res = new MailRes();
         res.chOp = req.chOp;
         MailCommType type = MailCommType.MailCommType_System;
-        List<KeyValuePair<int, int>> given = new List<KeyValuePair<int, int>>();
         switch ((MailOpType)req.chOp)
         {
             case MailOpType.MAILOPTYPE_LISTALL:
@@ -361,11 +343,7 @@ public partial class GameSession
                     {
                         for (int i = 0; i < mail.chAttachNum; i++)
                         {
-                            AttachData attach = mail.astAttachList[i];
-                            int held;
-                            account.Items.TryGetValue(attach.iResId, out held);
-                            account.Items[attach.iResId] = held + attach.iResNum;
-                            given.Add(new KeyValuePair<int, int>(attach.iResId, held + attach.iResNum));
+                            Give(mail.astAttachList[i].iResId, mail.astAttachList[i].iResNum);
                         }
                         mail.chAttachNum = 0;
                         mail.bIsRead = 1;
@@ -376,15 +354,8 @@ public partial class GameSession
                 return false;
         }
         Send((ushort)MsgID.MSGID_MAIL_RES, seq, res);
-        if (given.Count > 0)
+        if (req.chOp == (sbyte)MailOpType.MAILOPTYPE_GETATTACH && res.iCode == 0)
         {
-            foreach (KeyValuePair<int, int> item in given)
-            {
-                CSItemNumNotify count = new CSItemNumNotify();
-                count.iItemId = item.Key;
-                count.iItemNum = item.Value;
-                Send((ushort)MsgID.MSGID_ITEM_NOTIFY, seq, count);
-            }
             SendMailList(type, seq);
         }
         return true;
@@ -445,27 +416,12 @@ public partial class GameSession
             }
             else if ((res.iEno = server.CreateGuild(account, name, req, out guild)) == 0)
             {
-                if (gem)
-                {
-                    account.Diamond -= cost;
-                }
-                else
-                {
-                    account.Gold -= cost;
-                }
+                Give(gem ? GameServer.DIAMOND_RESID : GameServer.GOLD_RESID, -cost);
                 account.GuildID = guild.ullID;
                 res.ullGuildID = guild.ullID;
             }
         }
         Send((ushort)MsgID.MSGID_NEW_CREATE_GUILD_RSP, seq, res);
-        if (res.iEno == 0)
-        {
-            CSResNotify money = new CSResNotify();
-            money.iOneResCount = 1;
-            money.astOneRes[0].chResType = (sbyte)(gem ? YSResType.YS_RES_TYPE_DIAMOND : YSResType.YS_RES_TYPE_GOLD);
-            money.astOneRes[0].iResNum = gem ? account.Diamond : account.Gold;
-            Send((ushort)MsgID.MSGID_RES_NOTIFY, seq, money);
-        }
     }
 
     private void HandleGuildMembers(uint seq)
