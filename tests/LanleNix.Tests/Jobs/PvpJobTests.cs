@@ -71,7 +71,7 @@ namespace LanleNix.Tests.Jobs
         }
 
         /// <summary>
-        /// A guest signs in as the login screen and the channel panel have it do.
+        /// A guest signs in as the login screen, the create-role panel and the channel panel have it do.
         /// </summary>
         void SignIn()
         {
@@ -91,6 +91,8 @@ namespace LanleNix.Tests.Jobs
             FChannelManager.Instance.SetChannelList();
             cChnItem chn = FChannelManager.Instance.GetChnById(FGlobalMiscData.LastLoginId) ?? FChannelManager.Instance.GetLastChn();
             FGameRoot.Instance.gcpConnection.SetServerUrls(FChannelManager.Instance.GetChnURLById(chn.ID));
+            // A new guest has no role: it names one first, as the create-role panel asks it to.
+            server.CreateRole(server.GetAccount(MSDK.Instance.loginRetInfo.openid), "Ranger");
             EventCatcher loggedIn = Catch(FEventDefine.GE_NET_LOGIN_SUCCESSED);
             FGameRoot.Instance.loginMgr.Login(ELoginType.Connect_Login);
             Assert.True(RunUntil(() => loggedIn.count > 0 && ArmorDataSource.Instance.GetCurArmorScheme().Count > 0, 300));
