@@ -2,8 +2,8 @@
 using System;
 
 /// <summary>
-/// An account signs in with its open id; it gets a role on its first login (or when the client
-/// asks to create one), and keeps it for as long as the server runs.
+/// An account signs in with its open id; it gets a role when the client asks to create one, and
+/// keeps it for as long as the server runs.
 /// </summary>
 public partial class GuestAccount
 {
