@@ -1,4 +1,4 @@
-// Stands in for one client connection on the game's server: reads the client's frames, unpacks them with the protocol library and answers the login job's messages.
+// Stands in for one client connection on the game's server: reads the client's frames, unpacks them with the protocol library and answers the login's messages, handing the rest to each job group's part.
 using System;
 using System.IO;
 using System.Net.Sockets;
