@@ -37,9 +37,7 @@ public partial class GameSession
                 Send((ushort)MsgID.MSGID_USER_SPECIAL_VERSION_RSP, seq, special);
                 return true;
             case MsgID.MSGID_CLOUD_LOG_CFG_REQ:
-                CSCloudLogCfgRes cloudLog = new CSCloudLogCfgRes();
-                cloudLog.szCfg = new byte[1];
-                Send((ushort)MsgID.MSGID_CLOUD_LOG_CFG_RES, seq, cloudLog);
+                Send((ushort)MsgID.MSGID_CLOUD_LOG_CFG_RES, seq, new CSCloudLogCfgRes());
                 return true;
             case MsgID.MSGID_CHAT_SWITCH_REQ:
                 CSChatSwitchRes chat = new CSChatSwitchRes();
