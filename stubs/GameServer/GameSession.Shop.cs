@@ -134,8 +134,7 @@ public partial class GameSession
     /// </summary>
     private int Pay(int priceType, int price, int itemResID, int itemNum)
     {
-        int held;
-        account.Items.TryGetValue(itemResID, out held);
+        int held = account.ItemCount(itemResID);
         int money = (priceType == (int)PriceType.PRICE_TYPE_GOLD) ? account.Gold : (priceType == (int)PriceType.PRICE_TYPE_GEM) ? account.Diamond : -1;
         if (itemResID != 0 && held < itemNum)
         {

@@ -367,12 +367,10 @@ public partial class GameSession
             Send((ushort)MsgID.MSGID_RES_NOTIFY, 0, notify);
             return;
         }
-        int count;
-        account.Items.TryGetValue(resID, out count);
-        account.Items[resID] = count + num;
+        account.AddItem(resID, num);
         CSItemNumNotify item = new CSItemNumNotify();
         item.iItemId = resID;
-        item.iItemNum = count + num;
+        item.iItemNum = account.ItemCount(resID);
         Send((ushort)MsgID.MSGID_ITEM_NOTIFY, 0, item);
     }
 }
