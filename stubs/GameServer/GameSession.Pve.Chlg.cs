@@ -55,8 +55,7 @@ public partial class GameSession
         {
             return (int)PveErrorReasonDef.PVE_ERR_VIGOR_NO_ENOUGH;
         }
-        account.BattleLevelID = req.iLevelId;
-        account.BattleID = (ulong)random.Next(1, int.MaxValue);
+        BeginBattle(req.iLevelId);
         return 0;
     }
 
@@ -231,9 +230,7 @@ public partial class GameSession
                         {
                             account.CrusadeTodayUsed++;
                         }
-                        account.BattleLevelID = account.CrusadeLevels[account.CrusadeProgress];
-                        account.BattleID = (ulong)random.Next(1, int.MaxValue);
-                        started.ullTCPSequency = account.BattleID;
+                        started.ullTCPSequency = BeginBattle(account.CrusadeLevels[account.CrusadeProgress]);
                         started.iProgress = account.CrusadeProgress + 1;
                         WriteTeamHp(started.stUnitInfo);
                         WriteTeamHp(started.stUnitFullHpRec);

@@ -126,6 +126,16 @@ public partial class GameSession
     }
 
     /// <summary>
+    /// Keeps the level the role is now playing until its end, under a new battle id.
+    /// </summary>
+    private ulong BeginBattle(int levelID)
+    {
+        account.BattleLevelID = levelID;
+        account.BattleID = (ulong)random.Next(1, int.MaxValue);
+        return account.BattleID;
+    }
+
+    /// <summary>
     /// A level starts when it exists, is a plain level, is unlocked, has plays left today and the
     /// role has the vigor it costs; the vigor is taken and the battle kept until its end.
     /// </summary>
@@ -162,9 +172,7 @@ public partial class GameSession
             }
             else
             {
-                account.BattleLevelID = level.iID;
-                account.BattleID = (ulong)random.Next(1, int.MaxValue);
-                rsp.ullTCPSequency = account.BattleID;
+                rsp.ullTCPSequency = BeginBattle(level.iID);
             }
         }
         server.Log("game start of level " + req.iLevelId + ": " + rsp.iEno);
