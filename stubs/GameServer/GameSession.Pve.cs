@@ -82,12 +82,7 @@ public partial class GameSession
         {
             return (int)PveErrorReasonDef.PVE_ERR_LEVEL_LOCKED;
         }
-        int stars = 0;
-        foreach (LevelScore score in account.LevelScores.Values)
-        {
-            stars += (score.chStar & 1) + ((score.chStar >> 1) & 1) + ((score.chStar >> 2) & 1);
-        }
-        if (stars < level.iRequireStarCnt)
+        if (account.TotalStars() < level.iRequireStarCnt)
         {
             return (int)PveErrorReasonDef.PVE_ERR_LOCKED_STAR_CNT;
         }

@@ -44,6 +44,17 @@ public partial class GuestAccount
         return levelID == 0 || (LevelScores.TryGetValue(levelID, out score) && score.chPass != 0);
     }
 
+    /// <summary>The stars of every level record (a bit each).</summary>
+    public int TotalStars()
+    {
+        int stars = 0;
+        foreach (LevelScore score in LevelScores.Values)
+        {
+            stars += (score.chStar & 1) + ((score.chStar >> 1) & 1) + ((score.chStar >> 2) & 1);
+        }
+        return stars;
+    }
+
     /// <summary>
     /// Writes the role's vigor, level records and alarm results into the login's role data (the
     /// caller holds the account's lock).
@@ -62,12 +73,11 @@ public partial class GuestAccount
             entry.iLevelId = times.Key;
             entry.nTimes = (short)times.Value;
         }
-        levels.iTotalStar = 0;
+        levels.iTotalStar = TotalStars();
         levels.iTotalScore = 0;
         levels.iMaxLevelId = 0;
         foreach (LevelScore score in LevelScores.Values)
         {
-            levels.iTotalStar += (score.chStar & 1) + ((score.chStar >> 1) & 1) + ((score.chStar >> 2) & 1);
             levels.iTotalScore += score.iHighScore;
             if (score.chPass != 0 && score.iLevelId > levels.iMaxLevelId)
             {
