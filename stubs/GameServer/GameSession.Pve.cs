@@ -218,15 +218,13 @@ public partial class GameSession
                             }
                         }
                     }
-                    int goldLimit = level.stScoreAndMoney.iMoneyUpLimit > 0 ? level.stScoreAndMoney.iMoneyUpLimit : 5000;
-                    Reward(rsp, GameServer.GOLD_RESID, Math.Min(Math.Max(brief.iGold, 0), goldLimit));
+                    Reward(rsp, GameServer.GOLD_RESID, Math.Min(Math.Max(brief.iGold, 0), level.stScoreAndMoney.iMoneyUpLimit));
                 }
             }
         }
         server.Log("game end of level " + req.stBattleBrief.iLevelId + ": " + rsp.iEno + ", " + rsp.chRewardCnt + " rewards");
         Send((ushort)MsgID.MSGID_GAME_END_RSP, seq, rsp);
     }
-
 
     /// <summary>
     /// Gives the role count of an item and lists it in the answer.
