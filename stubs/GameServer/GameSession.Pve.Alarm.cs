@@ -49,7 +49,6 @@ public partial class GameSession
                 info.dwAcceptTime = AcceptTime(account.AlarmAcceptTime);
                 info.dwLeftTime = account.AlarmCreateTime + ALARM_LIFE - now;
                 info.dwNextAlarmTime = account.AlarmCreateTime + ALARM_LIFE;
-                info.iAlarmFinishSpeed = account.AlarmFinishSpeed;
                 AlarmCommInfo comm = info.stAlarmComm;
                 comm.dwAlarmID = account.AlarmID;
                 comm.dwCreateTime = account.AlarmCreateTime;

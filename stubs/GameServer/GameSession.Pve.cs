@@ -22,7 +22,7 @@ public partial class GameSession
                 HandleGameEnd(body.stGameEndReq, seq);
                 return true;
             case MsgID.MSGID_PLAYER_RECORD_REPORT:
-                HandlePlayerRecordReport(body.stPlayerRecordReport);
+                // A report of what the player did wants no answer, and nothing here reads it.
                 return true;
             case MsgID.MSGID_QUERY_LEVELID_FORBIDDEN_REQ:
                 HandleLevelForbidden(seq);
@@ -239,22 +239,6 @@ public partial class GameSession
         CSItemEntry entry = rsp.astRewards[rsp.chRewardCnt++];
         entry.iResId = resID;
         entry.nCnt = (short)Math.Min(count, short.MaxValue);
-    }
-
-    /// <summary>
-    /// The client's reports of what the player did; kept as a sum for each report id.
-    /// </summary>
-    private void HandlePlayerRecordReport(CSPlayerRecordReport report)
-    {
-        lock (account)
-        {
-            for (int i = 0; i < report.iReportNum && i < report.astReportList.Length; i++)
-            {
-                int sum;
-                account.RecordReports.TryGetValue(report.astReportList[i].iID, out sum);
-                account.RecordReports[report.astReportList[i].iID] = sum + report.astReportList[i].iValue;
-            }
-        }
     }
 
     /// <summary>

@@ -18,8 +18,6 @@ public partial class GuestAccount
     /// <summary>The level started and not yet ended (0: none), and the battle's id.</summary>
     public int BattleLevelID;
     public ulong BattleID;
-    /// <summary>Report id to the sum of the values the client reported.</summary>
-    public Dictionary<int, int> RecordReports = new Dictionary<int, int>();
 
     /// <summary>The crusade's levels, one a stage, and the stages passed.</summary>
     public List<int> CrusadeLevels = new List<int>();
@@ -31,8 +29,6 @@ public partial class GuestAccount
     public uint AlarmCreateTime;
     public uint AlarmAcceptTime;
     public List<int> AlarmTasks = new List<int>();
-    public int AlarmFinishTimes;
-    public int AlarmFinishSpeed;
 
     /// <summary>Bounty id to today's plays; the bounty matched for (0: none).</summary>
     public Dictionary<int, int> BountyTimes = new Dictionary<int, int>();
@@ -56,8 +52,8 @@ public partial class GuestAccount
     }
 
     /// <summary>
-    /// Writes the role's vigor, level records and alarm results into the login's role data (the
-    /// caller holds the account's lock).
+    /// Writes the role's vigor and level records into the login's role data (the caller holds the
+    /// account's lock).
     /// </summary>
     public void WritePveEnterData(CSRoleEnterData data)
     {
@@ -84,7 +80,5 @@ public partial class GuestAccount
                 levels.iMaxLevelId = score.iLevelId;
             }
         }
-        data.iAlarmFinishTimes = AlarmFinishTimes;
-        data.iAlarmFinishSpeed = AlarmFinishSpeed;
     }
 }
