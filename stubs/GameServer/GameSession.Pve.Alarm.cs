@@ -10,9 +10,6 @@ public partial class GameSession
     /// <summary>How long an alarm lasts once handed out, and how many tasks it holds.</summary>
     private const uint ALARM_LIFE = 2 * 3600;
     private const int ALARM_TASKS = 3;
-    /// <summary>The bounty fee's resource types: the role data's resource list slots.</summary>
-    private const int RES_TYPE_GOLD = 1;
-    private const int RES_TYPE_DIAMOND = 2;
 
     /// <summary>
     /// The role's alarm: a new one when it has none or its time is up, with tasks drawn from the
@@ -116,6 +113,12 @@ public partial class GameSession
         return GameServer.Table<ResBetSoloCfg>("ResBetSoloCfg").FindAll(x => x.iIsOpen != 0);
     }
 
+    /// <summary>The resource a bounty's fee is paid in (its YSResType: gold or diamonds).</summary>
+    private static int FeeResID(ResBetSoloCfg cfg)
+    {
+        return cfg.iApplyResType == (int)YSResType.YS_RES_TYPE_GOLD ? GameServer.GOLD_RESID : GameServer.DIAMOND_RESID;
+    }
+
     /// <summary>
     /// The open bounties' settings, from their records.
     /// </summary>
@@ -208,7 +211,7 @@ public partial class GameSession
             {
                 rsp.iEno = protocolMacros.BETSOLO_ERROR_CREATE_MATCH_FAIL;
             }
-            else if ((cfg.iApplyResType == RES_TYPE_GOLD ? account.Gold : cfg.iApplyResType == RES_TYPE_DIAMOND ? account.Diamond : 0) < fee)
+            else if ((cfg.iApplyResType == (int)YSResType.YS_RES_TYPE_GOLD ? account.Gold : cfg.iApplyResType == (int)YSResType.YS_RES_TYPE_DIAMOND ? account.Diamond : 0) < fee)
             {
                 rsp.iEno = protocolMacros.BETSOLO_ERROR_MONEY_NO_ENOUGH;
             }
@@ -216,7 +219,7 @@ public partial class GameSession
             {
                 if (fee > 0)
                 {
-                    Give(cfg.iApplyResType == RES_TYPE_GOLD ? GameServer.GOLD_RESID : GameServer.DIAMOND_RESID, -fee);
+                    Give(FeeResID(cfg), -fee);
                 }
                 account.BountyTimes[req.iBetId] = times + 1;
                 account.BountyMatching = req.iBetId;
@@ -242,7 +245,7 @@ public partial class GameSession
                 account.BountyMatching = 0;
                 if (cfg.iApplyResNum > 0)
                 {
-                    Give(cfg.iApplyResType == RES_TYPE_GOLD ? GameServer.GOLD_RESID : GameServer.DIAMOND_RESID, cfg.iApplyResNum);
+                    Give(FeeResID(cfg), cfg.iApplyResNum);
                 }
             }
         }
