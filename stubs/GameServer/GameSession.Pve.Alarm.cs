@@ -78,7 +78,13 @@ public partial class GameSession
     /// </summary>
     private static uint AcceptTime(uint accepted)
     {
-        return accepted == 0 ? 0 : (accepted + 28800) % 86400 * 1000 + 1;
+        return accepted == 0 ? 0 : DaySecond(accepted) * 1000 + 1;
+    }
+
+    /// <summary>The seconds since midnight of the server's day (UTC+8) at a time.</summary>
+    private static uint DaySecond(uint time)
+    {
+        return (time + 28800) % 86400;
     }
 
     /// <summary>
@@ -187,7 +193,7 @@ public partial class GameSession
         lock (account)
         {
             ResBetSoloCfg cfg = OpenBounties().Find(x => x.iBetId == req.iBetId);
-            uint daySecond = (GameServer.Now() + 28800) % 86400;
+            uint daySecond = DaySecond(GameServer.Now());
             int times;
             account.BountyTimes.TryGetValue(req.iBetId, out times);
             int fee = cfg == null ? 0 : cfg.iApplyResNum;
