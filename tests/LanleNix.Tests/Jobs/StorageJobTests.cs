@@ -82,8 +82,6 @@ namespace LanleNix.Tests.Jobs
             Assert.True(RunUntil(() => FChannelManager.Instance.channelList.Count > 0, 100));
             account = server.GetAccount(MSDK.Instance.loginRetInfo.openid);
             server.CreateRole(account, "Keeper");
-            // A mercenary levels up only below the main role's level (FLansquenetManager's rule).
-            account.MainRole.iLevel = 5;
             FChannelManager.Instance.SetChannelList();
             cChnItem chn = FChannelManager.Instance.GetChnById(FGlobalMiscData.LastLoginId) ?? FChannelManager.Instance.GetLastChn();
             FGameRoot.Instance.gcpConnection.SetServerUrls(FChannelManager.Instance.GetChnURLById(chn.ID));
