@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Reflection;
-using System.Threading;
 using protocol;
 using UnityEngine;
 using Xunit;
@@ -15,71 +14,25 @@ namespace LanleNix.Tests.Jobs
     /// button has FLoginMgr connect to the server the shipped CDN config names, where the server
     /// stand-in answers; a new guest names its role and ends on the main page with its kit.
     /// </summary>
-    public class LoginTests : IDisposable
+    public class LoginTests : JobTest
     {
-        sealed class EventCatcher : IEventListener
-        {
-            public int count;
-            public void AttachEvent() { }
-            public void DetachEvent() { }
-            public bool OnFireEvent(uint key, object param1, object param2) { count++; return false; }
-            public int GetListenerPriority(uint eventKey) { return 0; }
-        }
-
-        readonly TextWriter console = Console.Out;
-        readonly StringWriter output = new StringWriter();
-        GameServer server;
         GameObject loginScreen;
         GameObject frontEnd;
 
         public LoginTests()
         {
-            Console.SetOut(output);
-            Assert.Equal(0, Program.Main(new string[] { "--frames", "5" }));
-            if (FPopMsgMgr.Instance == null)
-            {
-                PopMsgBoxPrefab.Instantiate();
-            }
-            server = new GameServer(new Uri(GMSDK.Instance.cdnConfig.serverInfo.serverURL).Port);
         }
 
-        public void Dispose()
+        protected override void TearDown()
         {
-            server.Stop();
-            FGameRoot.Instance.gcpConnection.CloseConnection();
-            FNetMsgManager.Instance.OnLogout();
             UnityEngine.Object.Destroy(loginScreen);
             UnityEngine.Object.Destroy(frontEnd);
-            PlayerLoop.RunFrame();
-            Console.SetOut(console);
         }
 
-        /// <summary>
-        /// The login screen with the widgets LoginControl is wired to; the player taps the guest
-        /// button. Ends once the server list from the CDN config is in the channel manager.
-        /// </summary>
         void SignInAsGuest()
         {
-            GMSDK.Instance.logout();
             loginScreen = new GameObject("LoginScreen");
-            loginScreen.SetActive(false);
-            LoginControl control = loginScreen.AddComponent<LoginControl>();
-            control.loginButtonGroup = Child("LoginButtons");
-            control.iosButtonControl = Child("IosButtons");
-            control.userPolicy = Child("UserPolicy");
-            control.loginLoading = Child("Loading");
-            control.agreeTerms = Child("AgreeTerms").AddComponent<UIToggle>();
-            loginScreen.SetActive(true);
-            PlayerLoop.RunFrame();
-            control.OnCalsariaGuestClick();
-            Assert.True(RunUntil(() => FChannelManager.Instance.channelList.Count > 0, 100));
-        }
-
-        GameObject Child(string name)
-        {
-            GameObject go = new GameObject(name);
-            go.transform.parent = loginScreen.transform;
-            return go;
+            TapGuestButton(loginScreen);
         }
 
         /// <summary>
@@ -152,34 +105,6 @@ namespace LanleNix.Tests.Jobs
             FCreateRolePanel panel = FFrontEndHUD.Instance.createRolePanel;
             panel.txtInput.value = name;
             panel.btnOK.SendMessage("OnClick");
-        }
-
-        /// <summary>
-        /// What the channel panel's start button does with the channel it shows.
-        /// </summary>
-        static void PressStart()
-        {
-            FChannelManager.Instance.SetChannelList();
-            cChnItem chn = FChannelManager.Instance.GetChnById(FGlobalMiscData.LastLoginId) ?? FChannelManager.Instance.GetLastChn();
-            FGameRoot.Instance.gcpConnection.SetServerUrls(FChannelManager.Instance.GetChnURLById(chn.ID));
-            FGameRoot.Instance.loginMgr.Login(ELoginType.Connect_Login);
-        }
-
-        static bool RunUntil(Func<bool> done, int maxFrames)
-        {
-            for (int i = 0; i < maxFrames && !done(); i++)
-            {
-                PlayerLoop.RunFrame();
-                Thread.Sleep(10);
-            }
-            return done();
-        }
-
-        static EventCatcher Catch(uint key)
-        {
-            EventCatcher catcher = new EventCatcher();
-            FGameRoot.rootEventDispatcher.AttachListenerNow(catcher, key);
-            return catcher;
         }
 
         static string ShownMessage()

@@ -1,6 +1,3 @@
-using System;
-using System.IO;
-using System.Threading;
 using UnityEngine;
 using Xunit;
 
@@ -10,98 +7,36 @@ namespace LanleNix.Tests.Jobs
     /// A PVE level, the crusade and the alarm of a guest's new role, signed in as LoginTests does,
     /// the server stand-in answering from the level tables and the account it keeps.
     /// </summary>
-    public class PveJobTests : IDisposable
+    public class PveJobTests : JobTest
     {
-        sealed class EventCatcher : IEventListener
-        {
-            public int count;
-            public void AttachEvent() { }
-            public void DetachEvent() { }
-            public bool OnFireEvent(uint key, object param1, object param2) { count++; return false; }
-            public int GetListenerPriority(uint eventKey) { return 0; }
-        }
-
-        readonly TextWriter console = Console.Out;
-        readonly StringWriter output = new StringWriter();
-        readonly GameServer server;
         readonly GameObject scene = new GameObject("Scene");
         readonly GuestAccount account;
 
         public PveJobTests()
         {
-            Console.SetOut(output);
-            Assert.Equal(0, Program.Main(new string[] { "--frames", "5" }));
-            if (FPopMsgMgr.Instance == null)
-            {
-                PopMsgBoxPrefab.Instantiate();
-            }
-            server = new GameServer(new Uri(GMSDK.Instance.cdnConfig.serverInfo.serverURL).Port);
             server.Start();
 
             // The login screen's guest button, then the channel panel's start button.
-            GMSDK.Instance.logout();
-            scene.SetActive(false);
-            LoginControl control = scene.AddComponent<LoginControl>();
-            control.loginButtonGroup = Child("LoginButtons");
-            control.iosButtonControl = Child("IosButtons");
-            control.userPolicy = Child("UserPolicy");
-            control.loginLoading = Child("Loading");
-            control.agreeTerms = Child("AgreeTerms").AddComponent<UIToggle>();
-            scene.SetActive(true);
-            PlayerLoop.RunFrame();
-            control.OnCalsariaGuestClick();
-            Assert.True(RunUntil(() => FChannelManager.Instance.channelList.Count > 0, 100));
-            FChannelManager.Instance.SetChannelList();
-            cChnItem chn = FChannelManager.Instance.GetChnById(FGlobalMiscData.LastLoginId) ?? FChannelManager.Instance.GetLastChn();
-            FGameRoot.Instance.gcpConnection.SetServerUrls(FChannelManager.Instance.GetChnURLById(chn.ID));
+            TapGuestButton(scene);
             // A new guest has no role: it names one first, as the create-role panel asks it to.
             server.CreateRole(server.GetAccount(MSDK.Instance.loginRetInfo.openid), "Ranger");
             Assert.True(Login());
             account = server.GetAccount(MSDK.Instance.loginRetInfo.openid);
         }
 
-        public void Dispose()
+        protected override void TearDown()
         {
-            server.Stop();
-            FGameRoot.Instance.gcpConnection.CloseConnection();
-            FNetMsgManager.Instance.OnLogout();
             UnityEngine.Object.Destroy(scene);
             // A level entered here ends with its loading screen, a scene not built in these tests.
             FGlobalMiscData.Instance.isLoadingLevel = false;
             FGlobalMiscData.Instance.gameState = JalvoLiaState.FrontEnd;
-            PlayerLoop.RunFrame();
-            Console.SetOut(console);
         }
 
         static bool Login()
         {
             EventCatcher loggedIn = Catch(FEventDefine.GE_NET_LOGIN_SUCCESSED);
-            FGameRoot.Instance.loginMgr.Login(ELoginType.Connect_Login);
+            PressStart();
             return RunUntil(() => loggedIn.count > 0 && FGameRoot.Instance.loginMgr.monthSignInfo != null, 300);
-        }
-
-        GameObject Child(string name)
-        {
-            GameObject go = new GameObject(name);
-            go.transform.parent = scene.transform;
-            return go;
-        }
-
-        static bool RunUntil(Func<bool> done, int maxFrames)
-        {
-            for (int i = 0; i < maxFrames && !done(); i++)
-            {
-                PlayerLoop.RunFrame();
-                Thread.Sleep(10);
-            }
-            return done();
-        }
-
-        static EventCatcher Catch(uint key)
-        {
-            EventCatcher catcher = new EventCatcher();
-            FGameRoot.rootEventDispatcher.AttachListenerNow(catcher, key);
-            return catcher;
         }
 
         static protocol.CSGameEndRsp GameEndAnswer()
@@ -135,7 +70,7 @@ namespace LanleNix.Tests.Jobs
             Assert.Equal(account.BattleID, FGlobalMiscData.Instance.BattleId);
 
             // The level's end, won: its award packages' loot given and shown.
-            GameObject manager = Child("GameManager");
+            GameObject manager = Child(scene, "GameManager");
             manager.AddComponent<FGameManager>();
             PlayerLoop.RunFrame();
             int gold = FGlobalPlayerData.Instance.Gold, items = StorageModule.Instance.GetItemCount(11001);

@@ -1,6 +1,3 @@
-using System;
-using System.IO;
-using System.Threading;
 using UnityEngine;
 using Xunit;
 
@@ -10,86 +7,30 @@ namespace LanleNix.Tests.Jobs
     /// The shop job after a guest's login: a good of the shop table bought with the starting kit's
     /// gold, as the consumable pop-up's buy button asks FBusinessMgr, answered by the server stand-in.
     /// </summary>
-    public class ShopTests : IDisposable
+    public class ShopTests : JobTest
     {
-        sealed class EventCatcher : IEventListener
-        {
-            public int count;
-            public object param1;
-            public void AttachEvent() { }
-            public void DetachEvent() { }
-            public bool OnFireEvent(uint key, object param1, object param2) { count++; this.param1 = param1; return false; }
-            public int GetListenerPriority(uint eventKey) { return 0; }
-        }
-
-        readonly TextWriter console = Console.Out;
-        readonly StringWriter output = new StringWriter();
-        readonly GameServer server;
         GameObject loginScreen;
 
         public ShopTests()
         {
-            Console.SetOut(output);
-            Assert.Equal(0, Program.Main(new string[] { "--frames", "5" }));
-            if (FPopMsgMgr.Instance == null)
-            {
-                PopMsgBoxPrefab.Instantiate();
-            }
-            server = new GameServer(new Uri(GMSDK.Instance.cdnConfig.serverInfo.serverURL).Port);
             server.Start();
         }
 
-        public void Dispose()
+        protected override void TearDown()
         {
-            server.Stop();
-            FGameRoot.Instance.gcpConnection.CloseConnection();
-            FNetMsgManager.Instance.OnLogout();
             UnityEngine.Object.Destroy(loginScreen);
-            PlayerLoop.RunFrame();
-            Console.SetOut(console);
         }
 
         /// <summary>The guest button of the login screen, then the channel panel's start.</summary>
         void LogIn()
         {
-            GMSDK.Instance.logout();
             loginScreen = new GameObject("LoginScreen");
-            loginScreen.SetActive(false);
-            LoginControl control = loginScreen.AddComponent<LoginControl>();
-            control.loginButtonGroup = new GameObject("LoginButtons");
-            control.iosButtonControl = new GameObject("IosButtons");
-            control.userPolicy = new GameObject("UserPolicy");
-            control.loginLoading = new GameObject("Loading");
-            control.agreeTerms = new GameObject("AgreeTerms").AddComponent<UIToggle>();
-            loginScreen.SetActive(true);
-            PlayerLoop.RunFrame();
-            control.OnCalsariaGuestClick();
-            Assert.True(RunUntil(() => FChannelManager.Instance.channelList.Count > 0, 100));
+            TapGuestButton(loginScreen);
             EventCatcher loggedIn = Catch(FEventDefine.GE_NET_LOGIN_SUCCESSED);
-            FChannelManager.Instance.SetChannelList();
-            cChnItem chn = FChannelManager.Instance.GetChnById(FGlobalMiscData.LastLoginId) ?? FChannelManager.Instance.GetLastChn();
-            FGameRoot.Instance.gcpConnection.SetServerUrls(FChannelManager.Instance.GetChnURLById(chn.ID));
             // A new guest has no role: it names one first, as the create-role panel asks it to.
             server.CreateRole(server.GetAccount(MSDK.Instance.loginRetInfo.openid), "Ranger");
-            FGameRoot.Instance.loginMgr.Login(ELoginType.Connect_Login);
+            PressStart();
             Assert.True(RunUntil(() => loggedIn.count > 0 && StorageModule.Instance.GetItemCount(11001) > 0, 300));
-        }
-
-        static bool RunUntil(Func<bool> done, int maxFrames)
-        {
-            for (int i = 0; i < maxFrames && !done(); i++)
-            {
-                PlayerLoop.RunFrame();
-                Thread.Sleep(10);
-            }
-            return done();
-        }
-
-        static EventCatcher Catch(uint key)
-        {
-            EventCatcher catcher = new EventCatcher();
-            FGameRoot.rootEventDispatcher.AttachListenerNow(catcher, key);
-            return catcher;
         }
 
         [Fact]

@@ -1,6 +1,3 @@
-using System;
-using System.IO;
-using System.Threading;
 using protocol;
 using UnityEngine;
 using Xunit;
@@ -12,11 +9,8 @@ namespace LanleNix.Tests.Jobs
     /// managers and the panels a front-end prefab holds, answered by the server stand-in, which also
     /// keeps another player's role to befriend.
     /// </summary>
-    public class SocialTests : IDisposable
+    public class SocialTests : JobTest
     {
-        readonly TextWriter console = Console.Out;
-        readonly StringWriter output = new StringWriter();
-        readonly GameServer server;
         readonly GameObject loginScreen;
         readonly GameObject uiRoot;
         readonly GuestAccount other;
@@ -24,37 +18,16 @@ namespace LanleNix.Tests.Jobs
 
         public SocialTests()
         {
-            Console.SetOut(output);
-            Assert.Equal(0, Program.Main(new string[] { "--frames", "5" }));
-            if (FPopMsgMgr.Instance == null)
-            {
-                PopMsgBoxPrefab.Instantiate();
-            }
-            server = new GameServer(new Uri(GMSDK.Instance.cdnConfig.serverInfo.serverURL).Port);
             server.Start();
             other = server.GetAccount("social-tests-other");
             server.CreateRole(other, "Mira");
 
-            GMSDK.Instance.logout();
             loginScreen = new GameObject("LoginScreen");
-            loginScreen.SetActive(false);
-            LoginControl control = loginScreen.AddComponent<LoginControl>();
-            control.loginButtonGroup = Child(loginScreen, "LoginButtons");
-            control.iosButtonControl = Child(loginScreen, "IosButtons");
-            control.userPolicy = Child(loginScreen, "UserPolicy");
-            control.loginLoading = Child(loginScreen, "Loading");
-            control.agreeTerms = Child(loginScreen, "AgreeTerms").AddComponent<UIToggle>();
-            loginScreen.SetActive(true);
-            PlayerLoop.RunFrame();
-            control.OnCalsariaGuestClick();
-            Assert.True(RunUntil(() => FChannelManager.Instance.channelList.Count > 0, 100));
-            FChannelManager.Instance.SetChannelList();
-            cChnItem chn = FChannelManager.Instance.GetChnById(FGlobalMiscData.LastLoginId) ?? FChannelManager.Instance.GetLastChn();
-            FGameRoot.Instance.gcpConnection.SetServerUrls(FChannelManager.Instance.GetChnURLById(chn.ID));
-            Catcher loggedIn = Catch(FEventDefine.GE_NET_LOGIN_SUCCESSED);
+            TapGuestButton(loginScreen);
+            EventCatcher loggedIn = Catch(FEventDefine.GE_NET_LOGIN_SUCCESSED);
             // A new guest has no role: it names one first, as the create-role panel asks it to.
             server.CreateRole(server.GetAccount(MSDK.Instance.loginRetInfo.openid), "Ranger");
-            FGameRoot.Instance.loginMgr.Login(ELoginType.Connect_Login);
+            PressStart();
             Assert.True(RunUntil(() => loggedIn.count > 0 && FGameRoot.Instance.loginMgr.monthSignInfo != null, 300));
             me = server.GetAccount(MSDK.Instance.loginRetInfo.openid);
 
@@ -68,48 +41,10 @@ namespace LanleNix.Tests.Jobs
             RunUntil(() => false, 20);
         }
 
-        public void Dispose()
+        protected override void TearDown()
         {
-            server.Stop();
-            FGameRoot.Instance.gcpConnection.CloseConnection();
-            FNetMsgManager.Instance.OnLogout();
             UnityEngine.Object.Destroy(uiRoot);
             UnityEngine.Object.Destroy(loginScreen);
-            PlayerLoop.RunFrame();
-            Console.SetOut(console);
-        }
-
-        sealed class Catcher : IEventListener
-        {
-            public int count;
-            public void AttachEvent() { }
-            public void DetachEvent() { }
-            public bool OnFireEvent(uint key, object param1, object param2) { count++; return false; }
-            public int GetListenerPriority(uint eventKey) { return 0; }
-        }
-
-        static Catcher Catch(uint key)
-        {
-            Catcher catcher = new Catcher();
-            FGameRoot.rootEventDispatcher.AttachListenerNow(catcher, key);
-            return catcher;
-        }
-
-        static GameObject Child(GameObject parent, string name)
-        {
-            GameObject child = new GameObject(name);
-            child.transform.parent = parent.transform;
-            return child;
-        }
-
-        static bool RunUntil(Func<bool> done, int maxFrames)
-        {
-            for (int i = 0; i < maxFrames && !done(); i++)
-            {
-                PlayerLoop.RunFrame();
-                Thread.Sleep(10);
-            }
-            return done();
         }
 
         static string ShownTip()

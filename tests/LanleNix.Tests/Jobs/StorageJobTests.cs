@@ -1,6 +1,3 @@
-using System;
-using System.IO;
-using System.Threading;
 using protocol;
 using UnityEngine;
 using Xunit;
@@ -12,53 +9,19 @@ namespace LanleNix.Tests.Jobs
     /// guest logs in through the client's own connection to the server stand-in, and the storage
     /// and mercenary code the screens call sends the requests the server answers from the account.
     /// </summary>
-    public class StorageJobTests : IDisposable
+    public class StorageJobTests : JobTest
     {
-        sealed class LoginCatcher : IEventListener
-        {
-            public bool done;
-            public void AttachEvent() { }
-            public void DetachEvent() { }
-            public bool OnFireEvent(uint key, object param1, object param2) { done = true; return false; }
-            public int GetListenerPriority(uint eventKey) { return 0; }
-        }
-
-        readonly TextWriter console = Console.Out;
-        readonly StringWriter output = new StringWriter();
-        readonly GameServer server;
         GameObject loginScreen;
         GuestAccount account;
 
         public StorageJobTests()
         {
-            Console.SetOut(output);
-            Assert.Equal(0, Program.Main(new string[] { "--frames", "5" }));
-            if (FPopMsgMgr.Instance == null)
-            {
-                PopMsgBoxPrefab.Instantiate();
-            }
-            server = new GameServer(new Uri(GMSDK.Instance.cdnConfig.serverInfo.serverURL).Port);
             server.Start();
         }
 
-        public void Dispose()
+        protected override void TearDown()
         {
-            server.Stop();
-            FGameRoot.Instance.gcpConnection.CloseConnection();
-            FNetMsgManager.Instance.OnLogout();
             UnityEngine.Object.Destroy(loginScreen);
-            PlayerLoop.RunFrame();
-            Console.SetOut(console);
-        }
-
-        static bool RunUntil(Func<bool> done, int maxFrames)
-        {
-            for (int i = 0; i < maxFrames && !done(); i++)
-            {
-                PlayerLoop.RunFrame();
-                Thread.Sleep(10);
-            }
-            return done();
         }
 
         /// <summary>
@@ -67,36 +30,14 @@ namespace LanleNix.Tests.Jobs
         /// </summary>
         void LogIn()
         {
-            GMSDK.Instance.logout();
             loginScreen = new GameObject("LoginScreen");
-            loginScreen.SetActive(false);
-            LoginControl control = loginScreen.AddComponent<LoginControl>();
-            control.loginButtonGroup = Child("LoginButtons");
-            control.iosButtonControl = Child("IosButtons");
-            control.userPolicy = Child("UserPolicy");
-            control.loginLoading = Child("Loading");
-            control.agreeTerms = Child("AgreeTerms").AddComponent<UIToggle>();
-            loginScreen.SetActive(true);
-            PlayerLoop.RunFrame();
-            control.OnCalsariaGuestClick();
-            Assert.True(RunUntil(() => FChannelManager.Instance.channelList.Count > 0, 100));
+            TapGuestButton(loginScreen);
             account = server.GetAccount(MSDK.Instance.loginRetInfo.openid);
             server.CreateRole(account, "Keeper");
-            FChannelManager.Instance.SetChannelList();
-            cChnItem chn = FChannelManager.Instance.GetChnById(FGlobalMiscData.LastLoginId) ?? FChannelManager.Instance.GetLastChn();
-            FGameRoot.Instance.gcpConnection.SetServerUrls(FChannelManager.Instance.GetChnURLById(chn.ID));
-            LoginCatcher loggedIn = new LoginCatcher();
-            FGameRoot.rootEventDispatcher.AttachListenerNow(loggedIn, FEventDefine.GE_NET_LOGIN_SUCCESSED);
-            FGameRoot.Instance.loginMgr.Login(ELoginType.Connect_Login);
-            Assert.True(RunUntil(() => loggedIn.done, 300));
+            EventCatcher loggedIn = Catch(FEventDefine.GE_NET_LOGIN_SUCCESSED);
+            PressStart();
+            Assert.True(RunUntil(() => loggedIn.count > 0, 300));
             FGameRoot.rootEventDispatcher.DetachListenerNow(loggedIn, FEventDefine.GE_NET_LOGIN_SUCCESSED);
-        }
-
-        GameObject Child(string name)
-        {
-            GameObject go = new GameObject(name);
-            go.transform.parent = loginScreen.transform;
-            return go;
         }
 
         static string Tip()
