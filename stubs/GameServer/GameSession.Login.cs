@@ -60,7 +60,7 @@ public partial class GameSession
                 CSNewyearActivityRsp newyear = new CSNewyearActivityRsp();
                 if (body.stNewyearActivityReq.chOp != (sbyte)NewyearOp.NewyearOp_Cfg)
                 {
-                    newyear.iEno = (int)ErrorCode.ERR_FAILED;
+                    newyear.iEno = protocolMacros.NEWYEARACTIVITY_OUTOFACTIVITY;
                 }
                 Send((ushort)MsgID.MSGID_NEWYEAR_ACTIVITY_RSP, seq, newyear);
                 return true;
@@ -111,7 +111,7 @@ public partial class GameSession
                     int id = req.stDataReq.stOflnEvtHandleReqData.iEventId;
                     if (account.OfflineEvents.RemoveAll(delegate(CSOfflineEvent e) { return e.iEventId == id; }) == 0)
                     {
-                        res.iEno = (int)ErrorCode.ERR_FAILED;
+                        res.iEno = protocolMacros.OFLNEVT_ERR_EVTNOTEXIST;
                     }
                     break;
                 case OflnEvtOp.OflnEvtOp_SetRead:
