@@ -10,9 +10,6 @@ public partial class GameSession
     /// <summary>How long an alarm lasts once handed out, and how many tasks it holds.</summary>
     private const uint ALARM_LIFE = 2 * 3600;
     private const int ALARM_TASKS = 3;
-    /// <summary>The bounty fee's resource types: the role data's resource list slots.</summary>
-    private const int RES_TYPE_GOLD = 1;
-    private const int RES_TYPE_DIAMOND = 2;
 
     /// <summary>
     /// The role's alarm: a new one when it has none or its time is up, with tasks drawn from the
@@ -49,7 +46,6 @@ public partial class GameSession
                 info.dwAcceptTime = AcceptTime(account.AlarmAcceptTime);
                 info.dwLeftTime = account.AlarmCreateTime + ALARM_LIFE - now;
                 info.dwNextAlarmTime = account.AlarmCreateTime + ALARM_LIFE;
-                info.iAlarmFinishSpeed = account.AlarmFinishSpeed;
                 AlarmCommInfo comm = info.stAlarmComm;
                 comm.dwAlarmID = account.AlarmID;
                 comm.dwCreateTime = account.AlarmCreateTime;
@@ -82,7 +78,13 @@ public partial class GameSession
     /// </summary>
     private static uint AcceptTime(uint accepted)
     {
-        return accepted == 0 ? 0 : (accepted + 28800) % 86400 * 1000 + 1;
+        return accepted == 0 ? 0 : DaySecond(accepted) * 1000 + 1;
+    }
+
+    /// <summary>The seconds since midnight of the server's day (UTC+8) at a time.</summary>
+    private static uint DaySecond(uint time)
+    {
+        return (time + 28800) % 86400;
     }
 
     /// <summary>
@@ -115,6 +117,12 @@ public partial class GameSession
     private static List<ResBetSoloCfg> OpenBounties()
     {
         return GameServer.Table<ResBetSoloCfg>("ResBetSoloCfg").FindAll(x => x.iIsOpen != 0);
+    }
+
+    /// <summary>The resource a bounty's fee is paid in (its YSResType: gold or diamonds).</summary>
+    private static int FeeResID(ResBetSoloCfg cfg)
+    {
+        return cfg.iApplyResType == (int)YSResType.YS_RES_TYPE_GOLD ? GameServer.GOLD_RESID : GameServer.DIAMOND_RESID;
     }
 
     /// <summary>
@@ -185,7 +193,7 @@ public partial class GameSession
         lock (account)
         {
             ResBetSoloCfg cfg = OpenBounties().Find(x => x.iBetId == req.iBetId);
-            uint daySecond = (GameServer.Now() + 28800) % 86400;
+            uint daySecond = DaySecond(GameServer.Now());
             int times;
             account.BountyTimes.TryGetValue(req.iBetId, out times);
             int fee = cfg == null ? 0 : cfg.iApplyResNum;
@@ -209,7 +217,7 @@ public partial class GameSession
             {
                 rsp.iEno = protocolMacros.BETSOLO_ERROR_CREATE_MATCH_FAIL;
             }
-            else if ((cfg.iApplyResType == RES_TYPE_GOLD ? account.Gold : cfg.iApplyResType == RES_TYPE_DIAMOND ? account.Diamond : 0) < fee)
+            else if ((cfg.iApplyResType == (int)YSResType.YS_RES_TYPE_GOLD ? account.Gold : cfg.iApplyResType == (int)YSResType.YS_RES_TYPE_DIAMOND ? account.Diamond : 0) < fee)
             {
                 rsp.iEno = protocolMacros.BETSOLO_ERROR_MONEY_NO_ENOUGH;
             }
@@ -217,7 +225,7 @@ public partial class GameSession
             {
                 if (fee > 0)
                 {
-                    Give(cfg.iApplyResType == RES_TYPE_GOLD ? GameServer.GOLD_RESID : GameServer.DIAMOND_RESID, -fee);
+                    Give(FeeResID(cfg), -fee);
                 }
                 account.BountyTimes[req.iBetId] = times + 1;
                 account.BountyMatching = req.iBetId;
@@ -243,7 +251,7 @@ public partial class GameSession
                 account.BountyMatching = 0;
                 if (cfg.iApplyResNum > 0)
                 {
-                    Give(cfg.iApplyResType == RES_TYPE_GOLD ? GameServer.GOLD_RESID : GameServer.DIAMOND_RESID, cfg.iApplyResNum);
+                    Give(FeeResID(cfg), cfg.iApplyResNum);
                 }
             }
         }

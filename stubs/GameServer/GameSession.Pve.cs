@@ -22,7 +22,7 @@ public partial class GameSession
                 HandleGameEnd(body.stGameEndReq, seq);
                 return true;
             case MsgID.MSGID_PLAYER_RECORD_REPORT:
-                HandlePlayerRecordReport(body.stPlayerRecordReport);
+                // A report of what the player did wants no answer, and nothing here reads it.
                 return true;
             case MsgID.MSGID_QUERY_LEVELID_FORBIDDEN_REQ:
                 HandleLevelForbidden(seq);
@@ -82,12 +82,7 @@ public partial class GameSession
         {
             return (int)PveErrorReasonDef.PVE_ERR_LEVEL_LOCKED;
         }
-        int stars = 0;
-        foreach (LevelScore score in account.LevelScores.Values)
-        {
-            stars += (score.chStar & 1) + ((score.chStar >> 1) & 1) + ((score.chStar >> 2) & 1);
-        }
-        if (stars < level.iRequireStarCnt)
+        if (account.TotalStars() < level.iRequireStarCnt)
         {
             return (int)PveErrorReasonDef.PVE_ERR_LOCKED_STAR_CNT;
         }
@@ -123,6 +118,16 @@ public partial class GameSession
         vigor.iMaxPointCount = GuestAccount.MAX_VIGOR;
         Send((ushort)MsgID.MSGID_VIGOR_CHANGE, 0, vigor);
         return true;
+    }
+
+    /// <summary>
+    /// Keeps the level the role is now playing until its end, under a new battle id.
+    /// </summary>
+    private ulong BeginBattle(int levelID)
+    {
+        account.BattleLevelID = levelID;
+        account.BattleID = (ulong)random.Next(1, int.MaxValue);
+        return account.BattleID;
     }
 
     /// <summary>
@@ -162,9 +167,7 @@ public partial class GameSession
             }
             else
             {
-                account.BattleLevelID = level.iID;
-                account.BattleID = (ulong)random.Next(1, int.MaxValue);
-                rsp.ullTCPSequency = account.BattleID;
+                rsp.ullTCPSequency = BeginBattle(level.iID);
             }
         }
         server.Log("game start of level " + req.iLevelId + ": " + rsp.iEno);
@@ -215,15 +218,13 @@ public partial class GameSession
                             }
                         }
                     }
-                    int goldLimit = level.stScoreAndMoney.iMoneyUpLimit > 0 ? level.stScoreAndMoney.iMoneyUpLimit : 5000;
-                    Reward(rsp, GameServer.GOLD_RESID, Math.Min(Math.Max(brief.iGold, 0), goldLimit));
+                    Reward(rsp, GameServer.GOLD_RESID, Math.Min(Math.Max(brief.iGold, 0), level.stScoreAndMoney.iMoneyUpLimit));
                 }
             }
         }
         server.Log("game end of level " + req.stBattleBrief.iLevelId + ": " + rsp.iEno + ", " + rsp.chRewardCnt + " rewards");
         Send((ushort)MsgID.MSGID_GAME_END_RSP, seq, rsp);
     }
-
 
     /// <summary>
     /// Gives the role count of an item and lists it in the answer.
@@ -238,22 +239,6 @@ public partial class GameSession
         CSItemEntry entry = rsp.astRewards[rsp.chRewardCnt++];
         entry.iResId = resID;
         entry.nCnt = (short)Math.Min(count, short.MaxValue);
-    }
-
-    /// <summary>
-    /// The client's reports of what the player did; kept as a sum for each report id.
-    /// </summary>
-    private void HandlePlayerRecordReport(CSPlayerRecordReport report)
-    {
-        lock (account)
-        {
-            for (int i = 0; i < report.iReportNum && i < report.astReportList.Length; i++)
-            {
-                int sum;
-                account.RecordReports.TryGetValue(report.astReportList[i].iID, out sum);
-                account.RecordReports[report.astReportList[i].iID] = sum + report.astReportList[i].iValue;
-            }
-        }
     }
 
     /// <summary>
