@@ -1,6 +1,4 @@
 using System;
-using System.IO;
-using System.Threading;
 using protocol;
 using UnityEngine;
 using Xunit;
@@ -12,49 +10,27 @@ namespace LanleNix.Tests.Jobs
     /// for a match, which hands out its match server's url; the match connection connects there and
     /// plays the match's start and end.
     /// </summary>
-    public class PvpJobTests : IDisposable
+    public class PvpJobTests : JobTest
     {
-        sealed class EventCatcher : IEventListener
-        {
-            public int count;
-            public void AttachEvent() { }
-            public void DetachEvent() { }
-            public bool OnFireEvent(uint key, object param1, object param2) { count++; return false; }
-            public int GetListenerPriority(uint eventKey) { return 0; }
-        }
-
-        readonly TextWriter console = Console.Out;
-        readonly StringWriter output = new StringWriter();
-        readonly GameServer server;
+        readonly GameObject scene = new GameObject("Scene");
         readonly JalvoLiaMode mode;
         int joins;
 
         public PvpJobTests()
         {
-            Console.SetOut(output);
-            Assert.Equal(0, Program.Main(new string[] { "--frames", "5" }));
-            if (FPopMsgMgr.Instance == null)
-            {
-                PopMsgBoxPrefab.Instantiate();
-            }
             mode = FGlobalMiscData.Instance.gameMode;
-            server = new GameServer(new Uri(GMSDK.Instance.cdnConfig.serverInfo.serverURL).Port);
             server.Start();
             FMatchMsgManager.Instance.RegisterMsgHandler((ushort)cs_packet_id.ID_CS_MATCH_RES, CountJoin);
         }
 
-        public void Dispose()
+        protected override void TearDown()
         {
             FMatchMsgManager.Instance.UnRegisterMsgHandler((ushort)cs_packet_id.ID_CS_MATCH_RES, CountJoin);
             FGameRoot.Instance.matchGCPConnection.CloseConnection();
-            server.Stop();
-            FGameRoot.Instance.gcpConnection.CloseConnection();
-            FNetMsgManager.Instance.OnLogout();
+            UnityEngine.Object.Destroy(scene);
             // The matches' modes end with the test, as leaving the PVP and team screens ends them.
             FGlobalMiscData.Instance.gameMode = mode;
             FTeamPVEMgr.Instance.ResetData();
-            PlayerLoop.RunFrame();
-            Console.SetOut(console);
         }
 
         /// <summary>
@@ -75,52 +51,12 @@ namespace LanleNix.Tests.Jobs
         /// </summary>
         void SignIn()
         {
-            GMSDK.Instance.logout();
-            GameObject screen = new GameObject("LoginScreen");
-            screen.SetActive(false);
-            LoginControl control = screen.AddComponent<LoginControl>();
-            control.loginButtonGroup = Child(screen, "LoginButtons");
-            control.iosButtonControl = Child(screen, "IosButtons");
-            control.userPolicy = Child(screen, "UserPolicy");
-            control.loginLoading = Child(screen, "Loading");
-            control.agreeTerms = Child(screen, "AgreeTerms").AddComponent<UIToggle>();
-            screen.SetActive(true);
-            PlayerLoop.RunFrame();
-            control.OnCalsariaGuestClick();
-            Assert.True(RunUntil(() => FChannelManager.Instance.channelList.Count > 0, 100));
-            FChannelManager.Instance.SetChannelList();
-            cChnItem chn = FChannelManager.Instance.GetChnById(FGlobalMiscData.LastLoginId) ?? FChannelManager.Instance.GetLastChn();
-            FGameRoot.Instance.gcpConnection.SetServerUrls(FChannelManager.Instance.GetChnURLById(chn.ID));
+            TapGuestButton(scene);
             // A new guest has no role: it names one first, as the create-role panel asks it to.
             server.CreateRole(server.GetAccount(MSDK.Instance.loginRetInfo.openid), "Ranger");
             EventCatcher loggedIn = Catch(FEventDefine.GE_NET_LOGIN_SUCCESSED);
-            FGameRoot.Instance.loginMgr.Login(ELoginType.Connect_Login);
+            PressStart();
             Assert.True(RunUntil(() => loggedIn.count > 0 && ArmorDataSource.Instance.GetCurArmorScheme().Count > 0, 300));
-            UnityEngine.Object.Destroy(screen);
-        }
-
-        static GameObject Child(GameObject parent, string name)
-        {
-            GameObject go = new GameObject(name);
-            go.transform.parent = parent.transform;
-            return go;
-        }
-
-        static bool RunUntil(Func<bool> done, int maxFrames)
-        {
-            for (int i = 0; i < maxFrames && !done(); i++)
-            {
-                PlayerLoop.RunFrame();
-                Thread.Sleep(10);
-            }
-            return done();
-        }
-
-        static EventCatcher Catch(uint key)
-        {
-            EventCatcher catcher = new EventCatcher();
-            FGameRoot.rootEventDispatcher.AttachListenerNow(catcher, key);
-            return catcher;
         }
 
         /// <summary>
