@@ -538,7 +538,7 @@ public partial class GameSession
                 int scheme = req.stArmerSchemeDataReq.stArmerSchemeSelReq.iSchemeId;
                 if (scheme < 1 || scheme > account.ArmerSchemes.iSchemeNum)
                 {
-                    rsp.iEno = TEAM_ERR_UNVALID_AEMERID;
+                    rsp.iEno = protocolMacros.ARMER_ERR_REQ_PARAMETER;
                 }
                 else
                 {
