@@ -14,11 +14,6 @@ public class PvpTeam
 
 public partial class GameServer
 {
-    /// <summary>
-    /// The port of the match server on this machine; 0 (the default) takes a free one. Set before
-    /// Start.
-    /// </summary>
-    public int MatchPort;
     private MatchServer matchServer;
     internal readonly Dictionary<ulong, PvpTeam> Teams = new Dictionary<ulong, PvpTeam>();
     internal ulong NextTeamID = 1;
@@ -30,7 +25,7 @@ public partial class GameServer
 
     private void StartMatchServer()
     {
-        matchServer = new MatchServer(this, MatchPort);
+        matchServer = new MatchServer(this);
         matchServer.Start();
     }
 

@@ -39,17 +39,15 @@ public class MatchServer
     public const int MATCH_DURATION = 300;
 
     private readonly GameServer server;
-    private readonly int port;
     private TcpListener listener;
     private Thread acceptThread;
     private readonly List<MatchSession> sessions = new List<MatchSession>();
     private readonly Dictionary<ulong, MatchRoom> roomOfRole = new Dictionary<ulong, MatchRoom>();
     private ulong nextRoomID = 1;
 
-    public MatchServer(GameServer server, int port)
+    public MatchServer(GameServer server)
     {
         this.server = server;
-        this.port = port;
     }
 
     public string Url
@@ -64,7 +62,7 @@ public class MatchServer
 
     public void Start()
     {
-        listener = new TcpListener(IPAddress.Loopback, port);
+        listener = new TcpListener(IPAddress.Loopback, 0);
         listener.Server.SetSocketOption(SocketOptionLevel.Socket, SocketOptionName.ReuseAddress, true);
         listener.Start();
         acceptThread = new Thread(AcceptLoop);
