@@ -292,24 +292,38 @@ public class MatchSession
 
     /// <summary>
     /// The player leaves (forfeits); the others hear it, and if that ends the match every player
-    /// who joined gets the result.
+    /// who joined gets the result, and those still in a match under way its end, their side the
+    /// winner.
     /// </summary>
     private void Leave()
     {
         MatchRoom leaving = room;
         room = null;
         List<KeyValuePair<MatchSession, bool>> results = match.Leave(leaving, role);
+        List<MatchSession> others = match.Others(leaving, role);
         CSMatchNotify left = new CSMatchNotify();
         left.chOperation = (sbyte)MatchOpType.MATCH_OP_LEAVE;
         left.stMatchCommon.wCharacterId = characterID;
         ((CSMatchLeaveMatchNotify)left.stMatchDataNotify.select(left.chOperation)).wCharacterId = characterID;
-        foreach (MatchSession player in match.Others(leaving, role))
+        foreach (MatchSession player in others)
         {
             player.Send((ushort)MsgID.MSGID_MATCH_NOTIFY, 0, left);
         }
         if (results.Count > 0 && !leaving.IsTeamPVE)
         {
             SendResult(results);
+        }
+        if (results.Count > 0 && leaving.Started && others.Count > 0)
+        {
+            CSMatchNotify end = new CSMatchNotify();
+            end.chOperation = (sbyte)MatchOpType.MATCH_OP_NOTIFY_END_MATCH;
+            CSMatchEndMatchNotify over = (CSMatchEndMatchNotify)end.stMatchDataNotify.select(end.chOperation);
+            over.chWinerTeamNum = (sbyte)others[0].playerData.iTeamNum;
+            over.iMatchSubType = leaving.MatchSubType;
+            foreach (MatchSession player in others)
+            {
+                player.Send((ushort)MsgID.MSGID_MATCH_NOTIFY, 0, end);
+            }
         }
     }
 
