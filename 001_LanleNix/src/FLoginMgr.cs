@@ -1062,6 +1062,7 @@ public class FLoginMgr : MonoBehaviour
             FUserAddressMgr.Instance.ClearAllData();
 
             //PVP等级,军阶等级
+            FPVPManger.Instance.ResultMgr.Init(data.stPvpBaseData, data.stPvpStatisticData);
             FPVPManger.Instance.ResultMgr.iHisPVPLadderLevel = data.stPvpStatisticData.iRecordHighLadderRankLv;
             FPVPManger.Instance.ResultMgr.iHisMilitaryRankLevel = data.stPvpStatisticData.iRecordHighMilitaryRankLv;
             FPVPManger.Instance.ResultMgr.iHisFreePVPLadderLevel = data.stPvpStatisticData.iRecordHighFreeMoveLadderRankLv;

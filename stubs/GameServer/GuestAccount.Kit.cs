@@ -111,5 +111,7 @@ public partial class GuestAccount
         data.iArmerNum = Armers.Count;
         Armers.CopyTo(data.astArmerList);
         data.stArmShemeList = ArmerSchemes;
+        data.stPvpBaseData = Pvp;
+        data.stPvpStatisticData.stLastRecordDetail.stPvpKDRecord = PvpKD;
     }
 }

@@ -14,6 +14,7 @@ namespace LanleNix.Tests.Jobs
     {
         readonly GameObject scene = new GameObject("Scene");
         readonly JalvoLiaMode mode;
+        readonly GuestAccount account;
         int joins;
 
         public PvpJobTests()
@@ -21,6 +22,11 @@ namespace LanleNix.Tests.Jobs
             mode = FGlobalMiscData.Instance.gameMode;
             server.Start();
             FMatchMsgManager.Instance.RegisterMsgHandler((ushort)cs_packet_id.ID_CS_MATCH_RES, CountJoin);
+            // The login screen's guest button; a new guest has no role: it names one first, as the
+            // create-role panel asks it to.
+            TapGuestButton(scene);
+            account = server.GetAccount(MSDK.Instance.loginRetInfo.openid);
+            server.CreateRole(account, "Ranger");
         }
 
         protected override void TearDown()
@@ -47,13 +53,10 @@ namespace LanleNix.Tests.Jobs
         }
 
         /// <summary>
-        /// A guest signs in as the login screen, the create-role panel and the channel panel have it do.
+        /// The channel panel's start button, up to the login's answer and the armour it brings.
         /// </summary>
-        void SignIn()
+        static void Login()
         {
-            TapGuestButton(scene);
-            // A new guest has no role: it names one first, as the create-role panel asks it to.
-            server.CreateRole(server.GetAccount(MSDK.Instance.loginRetInfo.openid), "Ranger");
             EventCatcher loggedIn = Catch(FEventDefine.GE_NET_LOGIN_SUCCESSED);
             PressStart();
             Assert.True(RunUntil(() => loggedIn.count > 0 && ArmorDataSource.Instance.GetCurArmorScheme().Count > 0, 300));
@@ -74,7 +77,12 @@ namespace LanleNix.Tests.Jobs
         [Fact]
         public void ASingleMatchConnectsToTheMatchServerHandedOutAndAForfeitIsShownAsALoss()
         {
-            SignIn();
+            // A role that won a match before: the login brings its record.
+            account.Pvp.iPVPTotalFight = account.Pvp.iPVPTotalWin = 1;
+            account.Pvp.iEloValue = MatchSession.WIN_ELO;
+            account.Pvp.iMilitaryRankExp = MatchSession.WIN_RANK_EXP;
+            Login();
+            Assert.Equal(MatchSession.WIN_RANK_EXP, FPVPManger.Instance.ResultMgr.BaseData.iMilitaryRankExp);
             Assert.True(ArmorDataSource.Instance.CheckAllEquiped());
             EventCatcher begun = Catch(FEventDefine.EVENT_TEAMPVE_MATCHSTATE_BEGIN);
             EventCatcher connected = Catch(FEventDefine.OnPVPNetConnected);
@@ -94,11 +102,10 @@ namespace LanleNix.Tests.Jobs
             Assert.True(RunUntil(() => result.count > 0, 300));
             Assert.NotNull(FPVPManger.Instance.ResultMgr.FindPvpValueData(me));
             PvpBaseData shown = FPVPManger.Instance.ResultMgr.BaseData;
-            Assert.Equal(0, shown.iPVPTotalWin);
+            Assert.Equal(1, shown.iPVPTotalWin);
             Assert.Equal(0, shown.iEloValue);
-            Assert.Equal(MatchSession.LOSS_RANK_EXP, shown.iMilitaryRankExp);
-            GuestAccount account = server.GetAccount(MSDK.Instance.loginRetInfo.openid);
-            Assert.Equal(1, account.Pvp.iPVPTotalFight);
+            Assert.Equal(MatchSession.WIN_RANK_EXP + MatchSession.LOSS_RANK_EXP, shown.iMilitaryRankExp);
+            Assert.Equal(2, account.Pvp.iPVPTotalFight);
             Assert.Equal(shown.iMilitaryRankExp, account.Pvp.iMilitaryRankExp);
             Assert.DoesNotContain("[Exception]", output.ToString());
         }
@@ -106,7 +113,7 @@ namespace LanleNix.Tests.Jobs
         [Fact]
         public void ATeamPVETeamIsCreatedForItsLevelAndItsStartOpensTheMatchConnection()
         {
-            SignIn();
+            Login();
             FGlobalMiscData.Instance.gameMode = JalvoLiaMode.TeamPVE;
             FTeamPVEMgr team = FTeamPVEMgr.Instance;
             EventCatcher members = Catch((uint)FEventDefine.EVENT_TEAMPVE_ALLMEMBERVIEW_UPDATE);
@@ -133,7 +140,7 @@ namespace LanleNix.Tests.Jobs
         [Fact]
         public void WithArmourOffASingleMatchIsNotAskedForUntilTheArmourIsPutOnAgain()
         {
-            SignIn();
+            Login();
             ArmorDataSource armour = ArmorDataSource.Instance;
             armour.UpdateCurEquipScheme(tdrStruct.ARMOR_SYSTEM_TYPE.ARMOR_SYSTEM_TYPE_TOU_KUI, 0);
             Assert.False(armour.CheckAllEquiped());
