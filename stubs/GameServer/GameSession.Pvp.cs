@@ -6,9 +6,6 @@ using protocol;
 
 public partial class GameSession
 {
-    /// <summary>
-    /// Players a team holds.
-    /// </summary>
     private const int TEAM_MAX_MEMBERS = 4;
     /// <summary>
     /// Seconds a team stays open from its making.
