@@ -13,23 +13,16 @@ using tsf4g_tdr_csharp;
 /// </summary>
 public partial class GameSession
 {
-    private const int MAX_FRAME = 1024 * 1024 * 2;
-
     private readonly GameServer server;
-    private readonly NetworkStream stream;
+    private readonly PacketStream stream;
     private Thread thread;
     private GuestAccount account;
-    private readonly object sendLock = new object();
     private bool loggedIn;
-    private readonly CSPKG recvPkg = new CSPKG();
-    private readonly CSPKG sendPkg = new CSPKG();
-    private byte[] sendBuffer = new byte[65536 + 64];
 
     public GameSession(GameServer server, Socket socket)
     {
         this.server = server;
-        socket.NoDelay = true;
-        stream = new NetworkStream(socket, true);
+        stream = new PacketStream(socket);
     }
 
     /// <summary>
@@ -58,7 +51,7 @@ public partial class GameSession
     {
         try
         {
-            byte[] frame = ReadFrame();
+            byte[] frame = stream.ReadFrame();
             if (frame == null)
             {
                 return;
@@ -71,7 +64,7 @@ public partial class GameSession
                 return;
             }
             account = server.GetAccount(openID);
-            while ((frame = ReadFrame()) != null)
+            while ((frame = stream.ReadFrame()) != null)
             {
                 Handle(frame);
             }
@@ -93,54 +86,11 @@ public partial class GameSession
         }
     }
 
-    private byte[] ReadFrame()
-    {
-        byte[] head = ReadExactly(4);
-        if (head == null)
-        {
-            return null;
-        }
-        int length = 0;
-        new TdrReadBuf(ref head, head.Length).readInt32(ref length);
-        if (length < 0 || length > MAX_FRAME)
-        {
-            throw new InvalidDataException("frame of " + length + " bytes");
-        }
-        return ReadExactly(length);
-    }
-
-    private byte[] ReadExactly(int count)
-    {
-        byte[] data = new byte[count];
-        int read = 0;
-        while (read < count)
-        {
-            int got = stream.Read(data, read, count - read);
-            if (got == 0)
-            {
-                return null;
-            }
-            read += got;
-        }
-        return data;
-    }
-
     private void Handle(byte[] frame)
     {
-        int used = 0;
-        TdrError.ErrorType ret = recvPkg.unpack(ref frame, frame.Length, ref used, 0);
-        if (ret != TdrError.ErrorType.TDR_NO_ERROR)
-        {
-            throw new InvalidDataException("bad packet: " + ret);
-        }
-        ushort msgID = recvPkg.stHead.wMsgID;
-        uint seq = recvPkg.stHead.dwSeq;
-        CSMsgBody body = new CSMsgBody();
-        ret = body.unpack(msgID, ref recvPkg.szBodyBuffer, (int)recvPkg.stHead.dwBodyLen, ref used, 0);
-        if (ret != TdrError.ErrorType.TDR_NO_ERROR)
-        {
-            throw new InvalidDataException("bad body of " + (MsgID)msgID + ": " + ret);
-        }
+        ushort msgID;
+        uint seq;
+        CSMsgBody body = stream.Unpack(frame, out msgID, out seq);
 
         switch ((MsgID)msgID)
         {
@@ -274,32 +224,6 @@ public partial class GameSession
     /// </summary>
     internal void Send(ushort msgID, uint seq, tsf4g_csharp_interface msg)
     {
-        lock (sendLock)
-        {
-            SendLocked(msgID, seq, msg);
-        }
-    }
-
-    private void SendLocked(ushort msgID, uint seq, tsf4g_csharp_interface msg)
-    {
-        int bodyLen = 0;
-        TdrError.ErrorType ret = msg.pack(ref sendPkg.szBodyBuffer, sendPkg.szBodyBuffer.Length, ref bodyLen, 0);
-        if (ret != TdrError.ErrorType.TDR_NO_ERROR)
-        {
-            throw new InvalidOperationException("packing " + (MsgID)msgID + ": " + ret);
-        }
-        sendPkg.stHead.wMsgID = msgID;
-        sendPkg.stHead.dwSeq = seq;
-        sendPkg.stHead.dwBodyLen = (uint)bodyLen;
-        // The frame's length goes before the package, written once the package is packed.
-        TdrWriteBuf frame = new TdrWriteBuf(ref sendBuffer, sendBuffer.Length);
-        frame.reserve(4);
-        ret = sendPkg.pack(ref frame, 0);
-        if (ret != TdrError.ErrorType.TDR_NO_ERROR)
-        {
-            throw new InvalidOperationException("packing the head of " + (MsgID)msgID + ": " + ret);
-        }
-        frame.writeUInt32((uint)(frame.getUsedSize() - 4), 0);
-        stream.Write(sendBuffer, 0, frame.getUsedSize());
+        stream.Send(msgID, seq, msg);
     }
 }

@@ -23,23 +23,18 @@ public class MatchSession
     public const int WIN_ELO = 20, WIN_LADDER_EXP = 10, WIN_RANK_EXP = 20, WIN_MONEY = 20, LOSS_RANK_EXP = 5, LOSS_MONEY = 5;
 
     private readonly MatchServer match;
-    private readonly NetworkStream stream;
+    private readonly PacketStream stream;
     private Thread thread;
     private GuestAccount account;
     private ulong role;
     private MatchRoom room;
     private ushort characterID;
     private CSMatchPlayerData playerData;
-    private readonly object sendLock = new object();
-    private readonly CSPKG recvPkg = new CSPKG();
-    private readonly CSPKG sendPkg = new CSPKG();
-    private byte[] sendBuffer = new byte[65536 + 64];
 
     public MatchSession(MatchServer match, Socket socket)
     {
         this.match = match;
-        socket.NoDelay = true;
-        stream = new NetworkStream(socket, true);
+        stream = new PacketStream(socket);
     }
 
     public void Start()
@@ -60,13 +55,13 @@ public class MatchSession
     {
         try
         {
-            byte[] frame = ReadFrame();
+            byte[] frame = stream.ReadFrame();
             if (frame == null)
             {
                 return;
             }
             account = match.Server.GetAccount(Encoding.UTF8.GetString(frame).Split('\n')[0]);
-            while ((frame = ReadFrame()) != null)
+            while ((frame = stream.ReadFrame()) != null)
             {
                 Handle(frame);
             }
@@ -93,54 +88,11 @@ public class MatchSession
         }
     }
 
-    private byte[] ReadFrame()
-    {
-        byte[] head = ReadExactly(4);
-        if (head == null)
-        {
-            return null;
-        }
-        int length = 0;
-        new TdrReadBuf(ref head, head.Length).readInt32(ref length);
-        if (length < 0 || length > 1024 * 1024 * 2)
-        {
-            throw new InvalidDataException("frame of " + length + " bytes");
-        }
-        return ReadExactly(length);
-    }
-
-    private byte[] ReadExactly(int count)
-    {
-        byte[] data = new byte[count];
-        int read = 0;
-        while (read < count)
-        {
-            int got = stream.Read(data, read, count - read);
-            if (got == 0)
-            {
-                return null;
-            }
-            read += got;
-        }
-        return data;
-    }
-
     private void Handle(byte[] frame)
     {
-        int used = 0;
-        TdrError.ErrorType ret = recvPkg.unpack(ref frame, frame.Length, ref used, 0);
-        if (ret != TdrError.ErrorType.TDR_NO_ERROR)
-        {
-            throw new InvalidDataException("bad packet: " + ret);
-        }
-        ushort msgID = recvPkg.stHead.wMsgID;
-        uint seq = recvPkg.stHead.dwSeq;
-        CSMsgBody body = new CSMsgBody();
-        ret = body.unpack(msgID, ref recvPkg.szBodyBuffer, (int)recvPkg.stHead.dwBodyLen, ref used, 0);
-        if (ret != TdrError.ErrorType.TDR_NO_ERROR)
-        {
-            throw new InvalidDataException("bad body of " + (MsgID)msgID + ": " + ret);
-        }
+        ushort msgID;
+        uint seq;
+        CSMsgBody body = stream.Unpack(frame, out msgID, out seq);
         switch ((MsgID)msgID)
         {
             case MsgID.MSGID_PVPSVR_HAND_SHAKE_REQ:
@@ -432,35 +384,6 @@ public class MatchSession
 
     internal void Send(ushort msgID, uint seq, tsf4g_csharp_interface msg)
     {
-        lock (sendLock)
-        {
-            int bodyLen = 0;
-            TdrError.ErrorType ret = msg.pack(ref sendPkg.szBodyBuffer, sendPkg.szBodyBuffer.Length, ref bodyLen, 0);
-            if (ret != TdrError.ErrorType.TDR_NO_ERROR)
-            {
-                throw new InvalidOperationException("packing " + (MsgID)msgID + ": " + ret);
-            }
-            sendPkg.stHead.wMsgID = msgID;
-            sendPkg.stHead.dwSeq = seq;
-            sendPkg.stHead.dwBodyLen = (uint)bodyLen;
-            TdrWriteBuf frame = new TdrWriteBuf(ref sendBuffer, sendBuffer.Length);
-            frame.reserve(4);
-            ret = sendPkg.pack(ref frame, 0);
-            if (ret != TdrError.ErrorType.TDR_NO_ERROR)
-            {
-                throw new InvalidOperationException("packing the head of " + (MsgID)msgID + ": " + ret);
-            }
-            frame.writeUInt32((uint)(frame.getUsedSize() - 4), 0);
-            try
-            {
-                stream.Write(sendBuffer, 0, frame.getUsedSize());
-            }
-            catch (IOException)
-            {
-            }
-            catch (ObjectDisposedException)
-            {
-            }
-        }
+        stream.Send(msgID, seq, msg);
     }
 }
