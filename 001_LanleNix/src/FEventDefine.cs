@@ -109,7 +109,7 @@ public class FEventDefine
     public const uint FGC_ON_DEALWITH_ON_ECHO_INVITE = 30095u;
     public const uint FGC_PARALLEL_ATTR_CHANGE = 30096u;
     public const uint FGC_PVE_TEAM_EVENT_TOGGLE_INVITE_ADD = 30097u;
-    public const uint FGC_PVP_BATTLE_RECORD_UPDATE = 30098u;
+    public const uint FGC_PVP_BATTLE_RECORD_UPDATE = PvpEventDefs.PVPBATTLE_RECORD_UPDATE;
     public const uint FGC_WORLD_ENTITY_ENTER = 30099u;
     public const uint FGC_WORLD_ENTITY_LEAVE = 30100u;
     public const uint GameEvent_LansquenetParallelAttrUseSuccess = 30101u;
@@ -456,7 +456,7 @@ public class FEventDefine
     public const uint FIRE_WEAPON_END_FIRING = 30415u;
     public const uint FIRE_WEAPON_START_FIRING = 30416u;
     public const uint GCP_CONNECTION_ENABLED = 30418u;
-    public const uint LOAD_BATTLERED_SUC = 30419u;
+    public const uint LOAD_BATTLERED_SUC = PvpEventDefs.PVPBATTLE_RECORD_UPDATE;
     public const uint LOGIN_GLOGIN_OVER = 30420u;
     public const uint LOGIN_GMSDK_OVER = 30421u;
     public const uint MSGDISPATCHER_ON_CACELED_RECONNECT = 30422u;
@@ -825,7 +825,7 @@ public class FEventDefine
     public const uint GAME_EVENT_HIDE_PVPMATCH_UI = 30719u;
     public const uint GAME_EVENT_PVP_FIND_SERVER_OK = 30720u;
     public const uint GAME_EVENT_PVP_NETWORK_OK = EVENT_TEAMPVE_MATCHSTATE_BEGIN;
-    public const uint GAME_EVENT_RECEIVE_PVP_BATTLE_RECORD = 30722u;
+    public const uint GAME_EVENT_RECEIVE_PVP_BATTLE_RECORD = PvpEventDefs.PVPBATTLE_RECORD_UPDATE;
 
     // once named FMinorEventKeys
     public const uint FES_NOTIFY_PVPINVITE_CB = 30723u;
