@@ -17,10 +17,10 @@ using tsf4g_tdr_csharp;
 public class MatchSession
 {
     /// <summary>
-    /// Elo, ladder exp, military rank exp and PVP money a win gives; a loss takes the Elo (down to
-    /// 0) and gives the participation exp and money.
+    /// Elo, ladder exp and PVP money a win gives; a loss takes the Elo (down to 0) and gives the
+    /// participation money. The military rank exp is the rank table's (GuestAccount.MatchRankExp).
     /// </summary>
-    public const int WIN_ELO = 20, WIN_LADDER_EXP = 10, WIN_RANK_EXP = 20, WIN_MONEY = 20, LOSS_RANK_EXP = 5, LOSS_MONEY = 5;
+    public const int WIN_ELO = 20, WIN_LADDER_EXP = 10, WIN_MONEY = 20, LOSS_MONEY = 5;
 
     private readonly MatchServer match;
     private readonly PacketStream stream;
@@ -318,7 +318,7 @@ public class MatchSession
             PvpBaseData pvp = account.Pvp;
             value.iIncrEloValue = won ? WIN_ELO : -Math.Min(WIN_ELO, pvp.iEloValue);
             value.iIncrLadderExp = won ? WIN_LADDER_EXP : 0;
-            value.iIncrMilitaryRankExp = won ? WIN_RANK_EXP : LOSS_RANK_EXP;
+            value.iIncrMilitaryRankExp = account.MatchRankExp(won);
             value.iIncrMoney = won ? WIN_MONEY : LOSS_MONEY;
             pvp.iEloValue += value.iIncrEloValue;
             pvp.iPVPLadderExp += value.iIncrLadderExp;
@@ -334,6 +334,7 @@ public class MatchSession
             {
                 account.PvpKD.nTotalLoseCnt++;
             }
+            account.RiseRanks();
             value.iCurLadderLevel = pvp.iPVPLadderLevel;
             value.iCurLadderExp = pvp.iPVPLadderExp;
             value.iCurMilitaryRankLevel = pvp.iMilitaryRankLevel;

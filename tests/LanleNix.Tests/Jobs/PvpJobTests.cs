@@ -80,9 +80,9 @@ namespace LanleNix.Tests.Jobs
             // A role that won a match before: the login brings its record.
             account.Pvp.iPVPTotalFight = account.Pvp.iPVPTotalWin = 1;
             account.Pvp.iEloValue = MatchSession.WIN_ELO;
-            account.Pvp.iMilitaryRankExp = MatchSession.WIN_RANK_EXP;
+            account.Pvp.iMilitaryRankExp = account.MatchRankExp(true);
             Login();
-            Assert.Equal(MatchSession.WIN_RANK_EXP, FPVPManger.Instance.ResultMgr.BaseData.iMilitaryRankExp);
+            Assert.Equal(account.MatchRankExp(true), FPVPManger.Instance.ResultMgr.BaseData.iMilitaryRankExp);
             Assert.True(ArmorDataSource.Instance.CheckAllEquiped());
             EventCatcher begun = Catch(FEventDefine.EVENT_TEAMPVE_MATCHSTATE_BEGIN);
             EventCatcher connected = Catch(FEventDefine.OnPVPNetConnected);
@@ -104,7 +104,7 @@ namespace LanleNix.Tests.Jobs
             PvpBaseData shown = FPVPManger.Instance.ResultMgr.BaseData;
             Assert.Equal(1, shown.iPVPTotalWin);
             Assert.Equal(0, shown.iEloValue);
-            Assert.Equal(MatchSession.WIN_RANK_EXP + MatchSession.LOSS_RANK_EXP, shown.iMilitaryRankExp);
+            Assert.Equal(account.MatchRankExp(true) + account.MatchRankExp(false), shown.iMilitaryRankExp);
             Assert.Equal(2, account.Pvp.iPVPTotalFight);
             Assert.Equal(shown.iMilitaryRankExp, account.Pvp.iMilitaryRankExp);
             Assert.DoesNotContain("[Exception]", output.ToString());
