@@ -263,7 +263,7 @@ public class MatchSession
         }
         if (results.Count > 0 && !leaving.IsTeamPVE)
         {
-            SendResult(results);
+            SendResult(results, leaving);
         }
         if (results.Count > 0 && leaving.Started && others.Count > 0)
         {
@@ -280,15 +280,20 @@ public class MatchSession
     }
 
     /// <summary>
-    /// Each player with a result has its PVP record changed by its win or loss and is told its
-    /// record and every such player's.
+    /// Each player with a result has its PVP record changed by its win or loss, the match kept in
+    /// its battle record, and is told its record and every such player's.
     /// </summary>
-    private static void SendResult(List<KeyValuePair<MatchSession, bool>> outcomes)
+    private static void SendResult(List<KeyValuePair<MatchSession, bool>> outcomes, MatchRoom room)
     {
         List<KeyValuePair<MatchSession, CSMatchPvpValueNotify>> results = new List<KeyValuePair<MatchSession, CSMatchPvpValueNotify>>();
+        List<CSMatchPlayerData> players = new List<CSMatchPlayerData>();
         foreach (KeyValuePair<MatchSession, bool> outcome in outcomes)
         {
-            results.Add(new KeyValuePair<MatchSession, CSMatchPvpValueNotify>(outcome.Key, outcome.Key.Record(outcome.Value)));
+            players.Add(outcome.Key.playerData);
+        }
+        foreach (KeyValuePair<MatchSession, bool> outcome in outcomes)
+        {
+            results.Add(new KeyValuePair<MatchSession, CSMatchPvpValueNotify>(outcome.Key, outcome.Key.Record(outcome.Value, room, players)));
         }
         foreach (KeyValuePair<MatchSession, CSMatchPvpValueNotify> result in results)
         {
@@ -310,7 +315,7 @@ public class MatchSession
         }
     }
 
-    private CSMatchPvpValueNotify Record(bool won)
+    private CSMatchPvpValueNotify Record(bool won, MatchRoom room, List<CSMatchPlayerData> players)
     {
         CSMatchPvpValueNotify value = new CSMatchPvpValueNotify();
         lock (account)
@@ -335,6 +340,7 @@ public class MatchSession
                 account.PvpKD.nTotalLoseCnt++;
             }
             account.RiseRanks();
+            account.KeepBattle(room.RoomType, won, playerData, players);
             value.iCurLadderLevel = pvp.iPVPLadderLevel;
             value.iCurLadderExp = pvp.iPVPLadderExp;
             value.iCurMilitaryRankLevel = pvp.iMilitaryRankLevel;
