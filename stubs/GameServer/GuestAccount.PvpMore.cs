@@ -1,4 +1,4 @@
-// Stands in for the game server's account store: a role's PVP battle record (its last finished matches) and the ladder and military rank levels its match results raise.
+// Stands in for the game server's account store: a role's PVP battle record (its last finished matches), its KOF line-up, and the ladder and military rank levels its match results raise.
 using System;
 using System.Collections.Generic;
 using protocol;
@@ -7,9 +7,20 @@ using tdrStruct;
 public partial class GuestAccount
 {
     /// <summary>
+    /// Places in the KOF line-up: the client's own count (StorageModule.MAX_TOKEN_SOLDIER_COUNT)
+    /// until the server names one.
+    /// </summary>
+    public const int KOF_SLOTS = 3;
+
+    /// <summary>
     /// The role's finished PVP matches, oldest first, at most the protocol's MAX_PVP_RECORD_COUNT.
     /// </summary>
     public List<PvpSingleBattleInfo> Battles = new List<PvpSingleBattleInfo>();
+    /// <summary>
+    /// The KOF line-up: a mercenary and its weapon in each of the first KOF_SLOTS places (0 when
+    /// empty), and the sub weapon.
+    /// </summary>
+    public PVPLansOptKOF Kof = new PVPLansOptKOF();
 
     /// <summary>
     /// The military rank exp a match gives: the win or fail column of the ResPvpRankCfg record of

@@ -100,5 +100,27 @@ namespace LanleNix.Tests.Jobs
             Assert.Equal(2, account.Pvp.iPVPTotalFight);
             Assert.DoesNotContain("[Exception]", output.ToString());
         }
+
+        [Fact]
+        public void ALineUpChangeWithAMercenaryTheRoleDoesNotOwnIsRefused()
+        {
+            FFightPrepareKOF kof = Child(scene, "FightPrepareKOF").AddComponent<FFightPrepareKOF>();
+            FPVPManger pvp = FPVPManger.Instance;
+            EventCatcher lineUp = Catch(GameLogicEventDefs.Event_KOF_Cfg_Update);
+            // A kit mercenary to the first place, as its grid slot's tap sends it.
+            kof.HandleKOFChangeReq(0, 201, 0);
+            Assert.True(RunUntil(() => lineUp.count > 0, 200));
+            Assert.Equal(201, pvp.tokenSoldier[0].iLansID);
+            Assert.Equal(3, StorageModule.Instance.MAX_TOKEN_SOLDIER_COUNT);
+
+            kof.HandleKOFChangeReq(1, 999, 0);
+            Assert.True(RunUntil(() => lineUp.count > 1, 200));
+            FPopTips tips = FPopMsgMgr.Instance.popTips;
+            Assert.True(tips.gameObject.activeSelf);
+            Assert.Equal(FTableMgr.Instance.GetPopMsgStr(protocolMacros.ROLE_OP_ERR_LANS_INVALID), tips.labTips.text);
+            Assert.Equal(0, pvp.tokenSoldier[1].iLansID);
+            Assert.Equal(201, pvp.tokenSoldier[0].iLansID);
+            Assert.Equal(0, account.Kof.astLansOptKOFList[1].iLansID);
+        }
     }
 }
