@@ -17,10 +17,10 @@ using tsf4g_tdr_csharp;
 public class MatchSession
 {
     /// <summary>
-    /// Elo, ladder exp, military rank exp and PVP money a win gives; a loss takes the Elo (down to
-    /// 0) and gives the participation exp and money.
+    /// Elo, ladder exp and PVP money a win gives; a loss takes the Elo (down to 0) and gives the
+    /// participation money. The military rank exp is the rank table's (GuestAccount.MatchRankExp).
     /// </summary>
-    public const int WIN_ELO = 20, WIN_LADDER_EXP = 10, WIN_RANK_EXP = 20, WIN_MONEY = 20, LOSS_RANK_EXP = 5, LOSS_MONEY = 5;
+    public const int WIN_ELO = 20, WIN_LADDER_EXP = 10, WIN_MONEY = 20, LOSS_MONEY = 5;
 
     private readonly MatchServer match;
     private readonly PacketStream stream;
@@ -263,7 +263,7 @@ public class MatchSession
         }
         if (results.Count > 0 && !leaving.IsTeamPVE)
         {
-            SendResult(results);
+            SendResult(results, leaving);
         }
         if (results.Count > 0 && leaving.Started && others.Count > 0)
         {
@@ -280,15 +280,20 @@ public class MatchSession
     }
 
     /// <summary>
-    /// Each player with a result has its PVP record changed by its win or loss and is told its
-    /// record and every such player's.
+    /// Each player with a result has its PVP record changed by its win or loss, the match kept in
+    /// its battle record, and is told its record and every such player's.
     /// </summary>
-    private static void SendResult(List<KeyValuePair<MatchSession, bool>> outcomes)
+    private static void SendResult(List<KeyValuePair<MatchSession, bool>> outcomes, MatchRoom room)
     {
         List<KeyValuePair<MatchSession, CSMatchPvpValueNotify>> results = new List<KeyValuePair<MatchSession, CSMatchPvpValueNotify>>();
+        List<CSMatchPlayerData> players = new List<CSMatchPlayerData>();
         foreach (KeyValuePair<MatchSession, bool> outcome in outcomes)
         {
-            results.Add(new KeyValuePair<MatchSession, CSMatchPvpValueNotify>(outcome.Key, outcome.Key.Record(outcome.Value)));
+            players.Add(outcome.Key.playerData);
+        }
+        foreach (KeyValuePair<MatchSession, bool> outcome in outcomes)
+        {
+            results.Add(new KeyValuePair<MatchSession, CSMatchPvpValueNotify>(outcome.Key, outcome.Key.Record(outcome.Value, room, players)));
         }
         foreach (KeyValuePair<MatchSession, CSMatchPvpValueNotify> result in results)
         {
@@ -310,7 +315,7 @@ public class MatchSession
         }
     }
 
-    private CSMatchPvpValueNotify Record(bool won)
+    private CSMatchPvpValueNotify Record(bool won, MatchRoom room, List<CSMatchPlayerData> players)
     {
         CSMatchPvpValueNotify value = new CSMatchPvpValueNotify();
         lock (account)
@@ -318,7 +323,7 @@ public class MatchSession
             PvpBaseData pvp = account.Pvp;
             value.iIncrEloValue = won ? WIN_ELO : -Math.Min(WIN_ELO, pvp.iEloValue);
             value.iIncrLadderExp = won ? WIN_LADDER_EXP : 0;
-            value.iIncrMilitaryRankExp = won ? WIN_RANK_EXP : LOSS_RANK_EXP;
+            value.iIncrMilitaryRankExp = account.MatchRankExp(won);
             value.iIncrMoney = won ? WIN_MONEY : LOSS_MONEY;
             pvp.iEloValue += value.iIncrEloValue;
             pvp.iPVPLadderExp += value.iIncrLadderExp;
@@ -334,6 +339,8 @@ public class MatchSession
             {
                 account.PvpKD.nTotalLoseCnt++;
             }
+            account.RiseRanks();
+            account.KeepBattle(room.RoomType, won, playerData, players);
             value.iCurLadderLevel = pvp.iPVPLadderLevel;
             value.iCurLadderExp = pvp.iPVPLadderExp;
             value.iCurMilitaryRankLevel = pvp.iMilitaryRankLevel;
