@@ -1034,7 +1034,7 @@ public class FEventDefine
     public const uint FGameEvent_PathMover_End = 30846u;
 
     // once named FGlobalEventType
-    public const uint KG_LETME_LOOK_SWITCH_RESP = 30847u;
+    public const uint KG_LETME_LOOK_SWITCH_RESP = AllowLookUpdate;
     public const uint KG_REPORT_TIMES_RESET = 30848u;
 
     // once named FTDEventId
