@@ -113,7 +113,7 @@ public partial class GameSession
                     && !HandleSocialRequest(msgID, body, seq)
                     && !HandleTaskRequest(msgID, body, seq) && !HandlePveRequest(msgID, body, seq)
                     && !HandlePvpRequest(msgID, body, seq)
-                    && !HandleSettingsRequest(msgID, body, seq))
+                    && !HandleSettingsRequest(msgID, body, seq) && !HandleReconnectRequest(msgID, body, seq))
                 {
                     server.Log("no answer to " + (MsgID)msgID);
                 }
@@ -186,6 +186,7 @@ public partial class GameSession
         loggedIn = true;
         server.Log("login of " + account.OpenID + " as role " + account.RoleGID);
         Send((ushort)MsgID.MSGID_LOGIN_RES, seq, res);
+        NotifyMatchReconnect();
     }
 
     /// <summary>

@@ -18,6 +18,7 @@ public class MatchRoom
     public int MatchSubType;
     public int MapID;
     public int Capacity;
+    public uint StartTime;
     public ushort NextCharacterID = 1;
     public readonly Dictionary<ulong, int> Sides = new Dictionary<ulong, int>();
     public readonly Dictionary<ulong, MatchSession> Joined = new Dictionary<ulong, MatchSession>();
@@ -202,7 +203,38 @@ public class MatchServer
                 return false;
             }
             room.Started = true;
+            room.StartTime = GameServer.Now();
             return true;
+        }
+    }
+
+    /// <summary>
+    /// Whether the role still plays in its room's match under way, though its connection may be
+    /// down: it can come back to it.
+    /// </summary>
+    internal bool Playing(MatchRoom room, ulong role)
+    {
+        lock (roomOfRole)
+        {
+            return room.Started && !room.Ended && room.Joined.ContainsKey(role) && !room.Left.Contains(role);
+        }
+    }
+
+    /// <summary>
+    /// The role's player comes back to its match under way on a new connection: the connection it
+    /// played on before, or null when it plays there no longer.
+    /// </summary>
+    internal MatchSession Rejoin(MatchRoom room, ulong role, MatchSession session)
+    {
+        lock (roomOfRole)
+        {
+            if (!Playing(room, role))
+            {
+                return null;
+            }
+            MatchSession before = room.Joined[role];
+            room.Joined[role] = session;
+            return before;
         }
     }
 

@@ -21,6 +21,11 @@ public class MatchSession
     /// 0) and gives the participation exp and money.
     /// </summary>
     public const int WIN_ELO = 20, WIN_LADDER_EXP = 10, WIN_RANK_EXP = 20, WIN_MONEY = 20, LOSS_RANK_EXP = 5, LOSS_MONEY = 5;
+    /// <summary>
+    /// The answer to a player coming back to a match that is over (the client's
+    /// MATCH_ERROR_CODE.MATCH_ERR_ROOM_TIMEOUT).
+    /// </summary>
+    private const int MATCH_ERR_ROOM_TIMEOUT = -11402;
 
     private readonly MatchServer match;
     private readonly PacketStream stream;
@@ -79,8 +84,9 @@ public class MatchSession
         finally
         {
             stream.Close();
-            // A player whose connection drops leaves its match.
-            if (room != null)
+            // A player whose connection drops leaves its match, but for a team PVE match under
+            // way: the player keeps its place there and may come back to it.
+            if (room != null && !(room.IsTeamPVE && room.Started))
             {
                 Leave();
             }
@@ -106,6 +112,16 @@ public class MatchSession
                 break;
             case MsgID.MSGID_MATCH_REQ:
                 HandleMatch(body.stMatchReq, seq);
+                break;
+            case MsgID.MsgID_LOGIN:
+                Login(seq);
+                break;
+            case MsgID.MsgID_RECONNECT_REQ:
+                if (body.stReconnectReq.chOperation != (sbyte)ReconnectOpType.ReconnectOpType_MultiPveRelay)
+                {
+                    goto default;
+                }
+                ComeBack(body.stReconnectReq.stReconnectDataReq.stMultiPveRelayReq, seq);
                 break;
             default:
                 match.Server.Log("match server: no answer to " + (MsgID)msgID);
@@ -141,6 +157,67 @@ public class MatchSession
             rsp.nBuffMoveTime = 100;
         }
         Send((ushort)MsgID.MSGID_PVPSVR_HAND_SHAKE_RSP, seq, rsp);
+    }
+
+    /// <summary>
+    /// A player coming back to its team PVE match signs in on a new connection instead of the
+    /// handshake: the role is the account's, in the room it has a place in.
+    /// </summary>
+    private void Login(uint seq)
+    {
+        CSLoginRes res = new CSLoginRes();
+        res.dwSeq = seq;
+        res.nEno = (short)(account != null && account.HasRole ? ErrorCode.ERR_SUCCESS : ErrorCode.RC_NO_ROLEINDB);
+        res.stResult.construct(res.nEno);
+        if (res.nEno == (short)ErrorCode.ERR_SUCCESS)
+        {
+            role = account.RoleGID;
+            room = match.RoomOf(role);
+        }
+        else
+        {
+            res.stResult.stLoginError.iReason = res.nEno;
+        }
+        Send((ushort)MsgID.MsgID_LOGIN_RES, seq, res);
+    }
+
+    /// <summary>
+    /// The player back in its match under way takes its place again and is told where the match
+    /// stands: the team's level, its side and its own character id, the time left and the team's
+    /// places; a match it no longer plays in is over for it (the client's
+    /// MATCH_ERROR_CODE.MATCH_ERR_ROOM_TIMEOUT).
+    /// </summary>
+    private void ComeBack(CSMultiPveRelayReq req, uint seq)
+    {
+        MatchSession before = room != null && room.RoomID == req.ullRoomID ? match.Rejoin(room, role, this) : null;
+        if (before == null)
+        {
+            CSReconnectRsp over = new CSReconnectRsp();
+            over.chOperation = (sbyte)ReconnectOpType.ReconnectOpType_MultiPveRelayRsp;
+            over.iEno = MATCH_ERR_ROOM_TIMEOUT;
+            Send((ushort)MsgID.MsgID_RECONNECT_RSP, seq, over);
+            return;
+        }
+        characterID = before.characterID;
+        playerData = before.playerData;
+        CSReconnectNotify notify = new CSReconnectNotify();
+        notify.chOperation = (sbyte)ReconnectOpType.ReconnectOpType_MultiPveRelayRsp;
+        CSMultiPveRelayRsp rsp = (CSMultiPveRelayRsp)notify.stReconnectDataNotify.select(notify.chOperation);
+        rsp.iMapID = room.MapID;
+        rsp.wCharacterId = characterID;
+        rsp.iTeamNum = playerData.iTeamNum;
+        rsp.iCountDownTime = Math.Max(0, MatchServer.MATCH_DURATION - (int)(GameServer.Now() - room.StartTime));
+        rsp.wPlayerSpeedRate = 100;
+        List<MatchSession> players = match.Others(room, 0);
+        rsp.iPlayerCount = Math.Min(players.Count, rsp.astTeamCoverInfoList.Length);
+        for (int i = 0; i < rsp.iPlayerCount; i++)
+        {
+            rsp.astTeamCoverInfoList[i].wCharacterId = players[i].characterID;
+            rsp.astTeamCoverInfoList[i].iCoverID = players[i].playerData.iCoverId;
+            rsp.astTeamCoverInfoList[i].ullRoleID = players[i].role;
+            rsp.astTeamCoverInfoList[i].szName = players[i].playerData.szPlayerName;
+        }
+        Send((ushort)MsgID.MsgID_RECONNECT, seq, notify);
     }
 
     private void HandleMatch(CSMatchReq req, uint seq)
