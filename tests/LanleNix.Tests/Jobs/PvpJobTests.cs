@@ -37,6 +37,12 @@ namespace LanleNix.Tests.Jobs
             // The matches' modes end with the test, as leaving the PVP and team screens ends them.
             FGlobalMiscData.Instance.gameMode = mode;
             FTeamPVEMgr.Instance.ResetData();
+            // A match started here ends with its loading screen, a scene not built in these tests,
+            // and a reconnect with it.
+            FGlobalMiscData.Instance.isLoadingLevel = false;
+            FGlobalMiscData.Instance.gameState = JalvoLiaState.FrontEnd;
+            FMultiPVEConnectMgr.Instance.isPveTeamReconnectting = false;
+            FMultiPVEConnectMgr.Instance.handlePopUIEnd = false;
         }
 
         /// <summary>
@@ -134,6 +140,40 @@ namespace LanleNix.Tests.Jobs
             Assert.Equal(1, begun.count);
             Assert.Equal(RoomType.RoomType_TeamPVE, FPVPManger.Instance.roomType);
             Assert.StartsWith("tcp://127.0.0.1:", match.GetServerUrls());
+            Assert.DoesNotContain("[Exception]", output.ToString());
+        }
+
+        [Fact]
+        public void ARoleSigningInAgainWhileItsTeamPVEMatchRunsIsAskedBackAndGetsItsPlaceAgain()
+        {
+            Login();
+            FGlobalMiscData.Instance.gameMode = JalvoLiaMode.TeamPVE;
+            FTeamPVEMgr team = FTeamPVEMgr.Instance;
+            EventCatcher members = Catch((uint)FEventDefine.EVENT_TEAMPVE_ALLMEMBERVIEW_UPDATE);
+            team.NetDataMgr.SendCreatePVETeam(60001002, 1, RoomType.ROOM_MULTIPVE, PVPMatchSubType.EMPS_MULTIPVE);
+            Assert.True(RunUntil(() => members.count > 0, 300));
+            team.NetDataMgr.SendStartMatch(true);
+            // The team of one joins its match, which starts.
+            Assert.True(RunUntil(() => joins > 0, 300));
+            ushort me = FPVPManger.Instance.CharactorId;
+
+            // The game connection is lost; the top bar's reconnect button signs in again once the
+            // main page has let the reconnect prompt up.
+            FMultiPVEConnectMgr reconnect = FMultiPVEConnectMgr.Instance;
+            reconnect.handlePopUIEnd = true;
+            FGameRoot.Instance.gcpConnection.CloseConnection();
+            FNetMsgManager.Instance.BeginReconnect(false);
+            FPopMsgBox box = FPopMsgMgr.Instance.popMsgBox;
+            Assert.True(RunUntil(() => reconnect.isPveTeamReconnectting && box.gameObject.activeSelf, 300));
+            Assert.Equal(FTableMgr.Instance.GetPopMsgStr(FMultiPVEConnectMgr.MULTI_PVE_RECONNECT_TIPS_ID), box.labContent.text);
+
+            // Its OK: back on the match server, which gives the team's level and the player's own
+            // character.
+            box.btnConfirm.SendMessage("OnClick");
+            Assert.True(RunUntil(() => reconnect.reconnectMapID != 0, 300));
+            Assert.Equal(60001002, reconnect.reconnectMapID);
+            Assert.Equal(me, FPVPManger.Instance.CharactorId);
+            Assert.Equal(1, team.curHardType);
             Assert.DoesNotContain("[Exception]", output.ToString());
         }
 
