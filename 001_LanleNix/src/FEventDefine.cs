@@ -849,7 +849,7 @@ public class FEventDefine
     public const uint MATCH_GAVE_UP = 30737u;
 
     // once named RootEventType
-    public const uint ROOTEVENT_CHLGFIGHT_SESSIONS_UPDATE = 30738u;
+    public const uint ROOTEVENT_CHLGFIGHT_SESSIONS_UPDATE = FEVENT_CHALLENGE_UPDATE_DATA;
     public const uint ROOTEVENT_CHLGFIGHT_SESSION_GAME_START = 30739u;
     public const uint ROOTEVENT_CHLGFIGHT_UNREAD_RESULT_REMIND = 30740u;
     public const uint ROOTEVENT_CHLGFIGHT_UPDATE_HISTORY = 30741u;
