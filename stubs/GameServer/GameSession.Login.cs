@@ -7,7 +7,7 @@ public partial class GameSession
 {
     /// <summary>
     /// What the login asks for besides the role: each answer is the account's state or the
-    /// server's, and this server runs no activities, rules, bans, titles or exchanges, so those
+    /// server's, and this server runs no activities, rules, bans or exchanges, so those
     /// lists come back empty.
     /// </summary>
     private bool HandleLoginRequest(ushort msgID, CSMsgBody body, uint seq)
@@ -66,9 +66,6 @@ public partial class GameSession
                 return true;
             case MsgID.MSGID_ACTIVITY_REQ:
                 Send((ushort)MsgID.MSGID_ACTIVITY_RES, seq, new CSActivityRes());
-                return true;
-            case MsgID.MSGID_TITLE_GET_LIST_REQ:
-                Send((ushort)MsgID.MSGID_TITLE_GET_LIST_RSP, seq, new CSTitleGetListRsp());
                 return true;
             case MsgID.MSGID_GET_PUNISH_RULE_REQ:
                 Send((ushort)MsgID.MSGID_GET_PUNISH_RULE_RES, seq, new CSGetPunishRuleRes());
