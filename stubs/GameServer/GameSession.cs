@@ -112,7 +112,8 @@ public partial class GameSession
                     && !HandleStorageRequest(msgID, body, seq) && !HandleShopRequest(msgID, body, seq)
                     && !HandleSocialRequest(msgID, body, seq)
                     && !HandleTaskRequest(msgID, body, seq) && !HandlePveRequest(msgID, body, seq)
-                    && !HandlePvpRequest(msgID, body, seq) && !HandleTitleRequest(msgID, body, seq))
+                    && !HandlePvpRequest(msgID, body, seq) && !HandleTitleRequest(msgID, body, seq)
+                    && !HandleTournamentRequest(msgID, body, seq))
                 {
                     server.Log("no answer to " + (MsgID)msgID);
                 }

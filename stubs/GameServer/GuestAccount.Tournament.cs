@@ -1,0 +1,12 @@
+// Stands in for the game server's role store: the tournament rounds a role signed up to and those it has started.
+using System.Collections.Generic;
+
+public partial class GuestAccount
+{
+    /// <summary>
+    /// The rounds the role is signed up to (kept after they end, for its history), and those of
+    /// them it has started. Lock the account when changing them.
+    /// </summary>
+    public SortedSet<ulong> MttSignups = new SortedSet<ulong>();
+    public HashSet<ulong> MttStarted = new HashSet<ulong>();
+}
