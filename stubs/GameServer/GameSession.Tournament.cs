@@ -2,6 +2,7 @@
 using System;
 using System.Collections.Generic;
 using System.Text;
+using System.Threading;
 using protocol;
 using tdrStruct;
 
@@ -352,6 +353,92 @@ public partial class GameSession
                 entry.szMatchName = Encoding.UTF8.GetBytes(round.Cfg.szRoundName);
                 entry.dwTime = (uint)round.Settle;
             }
+        }
+    }
+
+    /// <summary>How often the role's reminders are looked at, in milliseconds.</summary>
+    private const int MTT_REMIND_PERIOD = 10000;
+    private Timer mttReminders;
+
+    /// <summary>
+    /// Starts looking at the signed-in role's reminders; a new login's timer replaces the last.
+    /// </summary>
+    private void StartMttReminders()
+    {
+        StopMttReminders();
+        mttReminders = new Timer(delegate(object state) { SendMttReminders(); }, null, MTT_REMIND_PERIOD, MTT_REMIND_PERIOD);
+    }
+
+    private void StopMttReminders()
+    {
+        Timer timer = mttReminders;
+        mttReminders = null;
+        if (timer != null)
+        {
+            timer.Dispose();
+        }
+    }
+
+    /// <summary>
+    /// The reminders (MSGID_MTT_OP_NOTIFY) of the rounds the role signed up to, each once: five and
+    /// one minutes before the sign-up ends, within the windows the client shows them in (245 to 305
+    /// and 65 to 125 seconds before), and when the round has begun, until it ends.
+    /// </summary>
+    private void SendMttReminders()
+    {
+        int now = (int)GameServer.Now();
+        List<KeyValuePair<MttRound, MttRemindReason>> due = new List<KeyValuePair<MttRound, MttRemindReason>>();
+        lock (account)
+        {
+            foreach (ulong id in account.MttSignups)
+            {
+                MttRound round = RoundOf(id);
+                if (round == null)
+                {
+                    continue;
+                }
+                int left = round.SignupEnd - now, bit = 0;
+                if (round.Start <= now && now < round.End)
+                {
+                    bit = 4;
+                }
+                else if (left >= 65 && left <= 125)
+                {
+                    bit = 2;
+                }
+                else if (left >= 245 && left <= 305)
+                {
+                    bit = 1;
+                }
+                int sent;
+                account.MttReminded.TryGetValue(id, out sent);
+                if (bit != 0 && (sent & bit) == 0)
+                {
+                    account.MttReminded[id] = sent | bit;
+                    due.Add(new KeyValuePair<MttRound, MttRemindReason>(round, bit == 4 ? MttRemindReason.STAGE_ROUND_START_REMIND : MttRemindReason.STAGE_SIGNUP_END_REMIND));
+                }
+            }
+        }
+        try
+        {
+            foreach (KeyValuePair<MttRound, MttRemindReason> remind in due)
+            {
+                CSMttGameNotify notify = new CSMttGameNotify();
+                notify.chOperation = (sbyte)MttOpType.MttOpType_RemindNtf;
+                CSMttRemindNtf ntf = (CSMttRemindNtf)notify.stMttDataNotify.select(notify.chOperation);
+                ntf.iReason = (int)remind.Value;
+                ntf.iServerTime = now;
+                int signedNum = Signed(remind.Key.ID).Count;
+                lock (account)
+                {
+                    WriteRound(remind.Key, signedNum, ntf.stMttRoundInfo);
+                }
+                Send((ushort)MsgID.MSGID_MTT_OP_NOTIFY, 0, notify);
+            }
+        }
+        catch (Exception e)
+        {
+            server.Log("tournament reminder not sent: " + e.Message);
         }
     }
 }

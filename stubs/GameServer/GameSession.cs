@@ -81,6 +81,7 @@ public partial class GameSession
         }
         finally
         {
+            StopMttReminders();
             stream.Close();
             server.Closed(this);
         }
@@ -184,6 +185,7 @@ public partial class GameSession
             account.WritePveEnterData(data);
         }
         loggedIn = true;
+        StartMttReminders();
         server.Log("login of " + account.OpenID + " as role " + account.RoleGID);
         Send((ushort)MsgID.MSGID_LOGIN_RES, seq, res);
     }

@@ -9,4 +9,6 @@ public partial class GuestAccount
     /// </summary>
     public SortedSet<ulong> MttSignups = new SortedSet<ulong>();
     public HashSet<ulong> MttStarted = new HashSet<ulong>();
+    /// <summary>The reminders sent of each round the role signed up to (a bit each).</summary>
+    public Dictionary<ulong, int> MttReminded = new Dictionary<ulong, int>();
 }
