@@ -81,6 +81,7 @@ public partial class GameSession
         }
         finally
         {
+            StopMttReminders();
             stream.Close();
             server.Closed(this);
         }
@@ -113,7 +114,8 @@ public partial class GameSession
                     && !HandleSocialRequest(msgID, body, seq)
                     && !HandleTaskRequest(msgID, body, seq) && !HandlePveRequest(msgID, body, seq)
                     && !HandlePvpRequest(msgID, body, seq) && !HandlePvpMoreRequest(msgID, body, seq)
-                    && !HandleSettingsRequest(msgID, body, seq) && !HandleReconnectRequest(msgID, body, seq))
+                    && !HandleSettingsRequest(msgID, body, seq) && !HandleReconnectRequest(msgID, body, seq)
+                    && !HandleTitleRequest(msgID, body, seq) && !HandleTournamentRequest(msgID, body, seq))
                 {
                     server.Log("no answer to " + (MsgID)msgID);
                 }
@@ -184,6 +186,7 @@ public partial class GameSession
             account.WritePveEnterData(data);
         }
         loggedIn = true;
+        StartMttReminders();
         server.Log("login of " + account.OpenID + " as role " + account.RoleGID);
         Send((ushort)MsgID.MSGID_LOGIN_RES, seq, res);
         NotifyMatchReconnect();
