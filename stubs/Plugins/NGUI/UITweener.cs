@@ -136,11 +136,15 @@ public abstract class UITweener : MonoBehaviour
 		enabled = false;
 	}
 
-	// Gets or adds a T on go and starts it from the beginning over the duration.
+	// Gets or adds a T on go and starts it from the beginning over the duration; what an earlier
+	// run was to call when it finished is dropped.
 	public static T Begin<T>(GameObject go, float duration) where T : UITweener
 	{
 		T comp = go.GetComponent<T>();
 		if (comp == null) comp = go.AddComponent<T>();
+		comp.onFinished.Clear();
+		comp.eventReceiver = null;
+		comp.callWhenFinished = null;
 		comp.mStarted = false;
 		comp.mFactor = 0f;
 		comp.mDirection = 1;
