@@ -308,7 +308,8 @@ public partial class GameSession
 
     /// <summary>
     /// A mercenary eats exp items: the experience adds up and the level follows it (up to its
-    /// quality's limit and the main role's level), for a tenth of the experience in gold. A
+    /// quality's limit and the main role's level), for a tenth of the experience in gold, counting
+    /// no more than its quality's last level still needs (FUIActorUtil.GetNowlevelUpCastMoney). A
     /// mercenary at the main role's level takes none.
     /// </summary>
     private void AddLansquenetExp(CSAddLansquenetEXPReq req, uint seq)
@@ -321,6 +322,8 @@ public partial class GameSession
             int exp = (lans == null) ? 0 : ItemsExp(req.astItemList, req.iItemCnt, SUBTYPE_LANSQUENET_EXP);
             ResLansquenetQuality quality = (lans == null) ? null : LansquenetQuality(lans.bQuality);
             int cap = (quality == null || account.MainRole == null) ? 0 : Math.Min(quality.iMaxLevel, account.MainRole.iLevel);
+            ResLansquenetUpgrade last = (quality == null) ? null : LansquenetLevel(quality.iMaxLevel - 1);
+            int gold = Math.Max(0, Math.Min(exp, ((last == null) ? 0 : last.iTotalExp) - ((lans == null) ? 0 : lans.iLevelExp))) / 10;
             if (lans == null)
             {
                 rsp.iEno = protocolMacros.ROLE_OP_ERR_LANS_INVALID;
@@ -333,20 +336,15 @@ public partial class GameSession
             {
                 rsp.iEno = protocolMacros.ROLE_OP_ERR_LEVEL_LIMIT;
             }
-            else if (exp / 10 > account.Gold)
+            else if (gold > account.Gold)
             {
                 rsp.iEno = protocolMacros.ROLE_OP_ERR_NOT_ENOUGH_GOLD;
             }
             else
             {
-                Give(GameServer.GOLD_RESID, -exp / 10);
+                Give(GameServer.GOLD_RESID, -gold);
                 TakeItems(req.astItemList, req.iItemCnt, true);
-                lans.iLevelExp += exp;
-                ResLansquenetUpgrade next;
-                while (lans.wLevel < cap && (next = LansquenetLevel(lans.wLevel)) != null && lans.iLevelExp >= next.iTotalExp)
-                {
-                    lans.wLevel++;
-                }
+                AddLevelExp(lans, exp);
             }
             if (lans != null)
             {
@@ -355,6 +353,22 @@ public partial class GameSession
             }
         }
         Send((ushort)MsgID.MSGID_ADD_LANSQUENET_EXP_RSP, seq, rsp);
+    }
+
+    /// <summary>
+    /// A mercenary gains experience and the level follows it, up to its quality's limit and the
+    /// main role's level (the caller holds the account's lock).
+    /// </summary>
+    private void AddLevelExp(LansquenetDetail lans, int exp)
+    {
+        ResLansquenetQuality quality = LansquenetQuality(lans.bQuality);
+        int cap = (quality == null || account.MainRole == null) ? 0 : Math.Min(quality.iMaxLevel, account.MainRole.iLevel);
+        lans.iLevelExp += exp;
+        ResLansquenetUpgrade next;
+        while (lans.wLevel < cap && (next = LansquenetLevel(lans.wLevel)) != null && lans.iLevelExp >= next.iTotalExp)
+        {
+            lans.wLevel++;
+        }
     }
 
     /// <summary>
