@@ -7,7 +7,7 @@ public partial class GameSession
 {
     /// <summary>
     /// What the login asks for besides the role: each answer is the account's state or the
-    /// server's, and this server runs no activities, rules, bans, titles or exchanges, so those
+    /// server's, and this server runs no activities, rules, bans or titles, so those
     /// lists come back empty.
     /// </summary>
     private bool HandleLoginRequest(ushort msgID, CSMsgBody body, uint seq)
@@ -75,11 +75,6 @@ public partial class GameSession
                 return true;
             case MsgID.MSGID_GAME_FORBID_REQ:
                 Send((ushort)MsgID.MSGID_GAME_FORBID_RES, seq, new CSGameForbidRes());
-                return true;
-            case MsgID.MSGID_MAT_EXCHANGE_TABLE_REQ:
-                CSMatExchangeTableRsp exchange = new CSMatExchangeTableRsp();
-                exchange.iUpdateTime = body.stMatExchangeTableReq.iUpdateTime;
-                Send((ushort)MsgID.MSGID_MAT_EXCHANGE_TABLE_RSP, seq, exchange);
                 return true;
             case MsgID.MSGID_OTHER_COMPOSE_DAILYLIMIT_REQ:
                 Send((ushort)MsgID.MSGID_OTHER_COMPOSE_DAILYLIMIT_RSP, seq, new CSOtherComposeDailyLimitRsp());

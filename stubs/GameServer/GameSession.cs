@@ -109,7 +109,8 @@ public partial class GameSession
                     server.Log((MsgID)msgID + " before login, not answered");
                 }
                 else if (!HandleRoleRequest(msgID, body, seq) && !HandleLoginRequest(msgID, body, seq)
-                    && !HandleStorageRequest(msgID, body, seq) && !HandleShopRequest(msgID, body, seq)
+                    && !HandleStorageRequest(msgID, body, seq) && !HandleStorageMoreRequest(msgID, body, seq)
+                    && !HandleShopRequest(msgID, body, seq)
                     && !HandleSocialRequest(msgID, body, seq)
                     && !HandleTaskRequest(msgID, body, seq) && !HandlePveRequest(msgID, body, seq)
                     && !HandlePvpRequest(msgID, body, seq))

@@ -27,9 +27,9 @@ public partial class GuestAccount
 
     /// <summary>
     /// The starting kit: a main role of level 5 (mercenaries level up to their main role's level)
-    /// holding an assault rifle and a sniper rifle, two mercenaries
-    /// (one in the first of two open slots), upgrade and exp items, gold, diamonds and a full
-    /// armour scheme. The ids are the ones the shipped tables hold.
+    /// holding an assault rifle and a sniper rifle, a spare assault rifle, two mercenaries
+    /// (one in the first of two open slots), upgrade and exp items, a gift bag, gold, diamonds and
+    /// a full armour scheme. The ids are the ones the shipped tables hold.
     /// </summary>
     public void GiveKit()
     {
@@ -39,6 +39,7 @@ public partial class GuestAccount
         MainRole.iLevel = 5;
         Weapons.Add(KitWeapon(101, 10101));
         Weapons.Add(KitWeapon(102, 10102));
+        Weapons.Add(KitWeapon(103, 10101));
         Lansquenets.Add(KitLansquenet(201, 10201));
         Lansquenets.Add(KitLansquenet(202, 10202));
         PlayList.Add(new PlayListDetail { iRoleID = MainRole.iId, iMainHandID = 101, iOffHandID = 102 });
@@ -46,6 +47,7 @@ public partial class GuestAccount
         PlayList.Add(new PlayListDetail());
         Items[11001] = 5;
         Items[11101] = 5;
+        Items[13001] = 1;
         Gold = 1000;
         Diamond = 100;
         ArmerEquipScheme scheme = ArmerSchemes.astSchemeList[0];

@@ -198,7 +198,7 @@ namespace LanleNix.Tests.Jobs
             // The kit the account holds, as the storage, the player data and the armour hold it.
             StorageModule storage = StorageModule.Instance;
             Assert.Equal(account.MainRole.iId, storage.GetMainRoleGID());
-            Assert.Equal(new[] { 101, 102 }, storage.GetOwnWeaponList().ToArray());
+            Assert.Equal(new[] { 101, 102, 103 }, storage.GetOwnWeaponList().ToArray());
             Assert.Equal(new[] { 201, 202 }, storage.GetOwnLansquenetList().ToArray());
             Assert.Equal(101, storage.GetMainHandWeaponId());
             Assert.Equal(new List<int> { 201, 0 }, storage.GetLansquenetTaken());
