@@ -18,10 +18,7 @@ public partial class GameSession
                 Send((ushort)MsgID.MSGID_CHAT_SELECT_RES, seq, select);
                 return true;
             case MsgID.MSGID_CHAT_ZONE_REQ:
-                CSChatZoneRes zone = new CSChatZoneRes();
-                zone.iMsgId = body.stChatZoneReq.iMsgId;
-                Send((ushort)MsgID.MSGID_CHAT_ZONE_RES, seq, zone);
-                HandOnChat(ChatType.ChatType_Zone, body.stChatZoneReq.iMsgId, body.stChatZoneReq.stChatBody, server.OtherSessions(this));
+                HandleZoneChat(body.stChatZoneReq, seq);
                 return true;
             case MsgID.MSGID_CHAT_PRIVATE_REQ:
                 HandlePrivateChat(body.stChatPrivateReq, seq);

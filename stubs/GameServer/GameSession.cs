@@ -112,7 +112,7 @@ public partial class GameSession
                     && !HandleStorageRequest(msgID, body, seq) && !HandleShopRequest(msgID, body, seq)
                     && !HandleSocialRequest(msgID, body, seq)
                     && !HandleTaskRequest(msgID, body, seq) && !HandlePveRequest(msgID, body, seq)
-                    && !HandlePvpRequest(msgID, body, seq))
+                    && !HandlePvpRequest(msgID, body, seq) && !HandleSocialMoreRequest(msgID, body, seq))
                 {
                     server.Log("no answer to " + (MsgID)msgID);
                 }

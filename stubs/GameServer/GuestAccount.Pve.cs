@@ -68,6 +68,7 @@ public partial class GuestAccount
             LevelTimes entry = levels.astTimesList[levels.nTimesNum++];
             entry.iLevelId = times.Key;
             entry.nTimes = (short)times.Value;
+            entry.nResetTimes = (short)PveResetsToday(times.Key);
         }
         levels.iTotalStar = TotalStars();
         levels.iTotalScore = 0;
