@@ -65,6 +65,7 @@ public class FBusinessMgr : MonoBehaviour
         net.RegisterMsgHandler((ushort)MsgID.MSGID_UPDATE_PVP_DAILY_INFO_RSP, new HandlePackage(HandleDailyRefreshRsp));
         net.RegisterMsgHandler((ushort)MsgID.MSGID_MAT_EXCHANGE_TABLE_RSP, new HandlePackage(HandleExchangeTableRsp));
         net.RegisterMsgHandler((ushort)MsgID.MSGID_OTHER_COMPOSE_RSP, new HandlePackage(HandleOtherComposeRsp));
+        net.RegisterMsgHandler((ushort)MsgID.MSGID_BUY_PVE_TIMES_RES, new HandlePackage(HandleBuyPveTimesRsp));
     }
 
     public void RefreshRoleEnterData(CSRoleEnterData data)
@@ -400,6 +401,31 @@ public class FBusinessMgr : MonoBehaviour
         CSBuyPveTimesReq req = new CSBuyPveTimesReq();
         req.iLevelId = subLevelID;
         FNetMsgManager.Instance.SendMsgToServer((ushort)MsgID.MSGID_BUY_PVE_TIMES_REQ, req);
+    }
+
+    /// <summary>
+    /// The answer to a buy of a level's tries: the level's plays and today's buys as the server
+    /// keeps them (the diamonds come by the money notice), or the refusal's tip.
+    /// </summary>
+    private bool HandleBuyPveTimesRsp(ushort msgID, ref CSMsgBody pkg)
+    {
+        CSBuyPveTimesRes rsp = pkg.stBuyPveTimesRes;
+        if (rsp == null)
+        {
+            return false;
+        }
+        if (rsp.iEno != 0)
+        {
+            if (FTableMgr.Instance.GetPopMsgType(rsp.iEno) != POPMSG_TYPE.NONE)
+            {
+                FPopMsgMgr.Instance.Show(POPMSG_TYPE.TIPS, FTableMgr.Instance.GetPopMsgStr(rsp.iEno), 2f, 0f, 0f);
+            }
+            return false;
+        }
+        FLevelMgr levels = FGameRoot.Instance.levelMgr;
+        levels.SetLevelTimes(rsp.iLevelId, (short)rsp.iTimes);
+        levels.AddPveResetTimes(rsp.iLevelId, rsp.iResetTimes - levels.GetPveResetTimes(rsp.iLevelId));
+        return false;
     }
 
     /// <summary>Buys stamina with gems: the first stamina good of the shop.</summary>
