@@ -122,6 +122,7 @@ public partial class GameServer
         {
             if (account.LastLoginDay != DateTime.UtcNow.Date)
             {
+                account.CountReturn(DateTime.UtcNow.Date);
                 account.LastLoginDay = DateTime.UtcNow.Date;
                 account.LoginDays++;
             }

@@ -52,10 +52,6 @@ public partial class GameSession
             case MsgID.MSGID_OFFLINEEVENT_REQ:
                 HandleOfflineEvent(body.stOflnEvtReq, seq);
                 return true;
-            case MsgID.MSGID_SAVE_PLAYER_GET_SAVED_DATA_REQ:
-                // A role that never left is no returning player: no back time, days or awards.
-                Send((ushort)MsgID.MSGID_SAVE_PLAYER_GET_SAVED_DATA_RSP, seq, new CSSavePlayerGetSavedDataRsp());
-                return true;
             case MsgID.MSGID_NEWYEAR_ACTIVITY_REQ:
                 CSNewyearActivityRsp newyear = new CSNewyearActivityRsp();
                 if (body.stNewyearActivityReq.chOp != (sbyte)NewyearOp.NewyearOp_Cfg)

@@ -112,7 +112,8 @@ public partial class GameSession
                     && !HandleStorageRequest(msgID, body, seq) && !HandleShopRequest(msgID, body, seq)
                     && !HandleSocialRequest(msgID, body, seq)
                     && !HandleTaskRequest(msgID, body, seq) && !HandlePveRequest(msgID, body, seq)
-                    && !HandlePvpRequest(msgID, body, seq) && !HandleSocialMoreRequest(msgID, body, seq))
+                    && !HandlePvpRequest(msgID, body, seq) && !HandleWelfareRequest(msgID, body, seq)
+                    && !HandleSocialMoreRequest(msgID, body, seq))
                 {
                     server.Log("no answer to " + (MsgID)msgID);
                 }
@@ -121,7 +122,7 @@ public partial class GameSession
     }
 
     /// <summary>
-    /// What the client asks for right after its login: sign-in state, switches, configuration and
+    /// What the client asks for right after its login: switches, configuration and
     /// notices. This server keeps no switches, configuration or notices, so those lists come back
     /// empty.
     /// </summary>
@@ -129,9 +130,6 @@ public partial class GameSession
     {
         switch ((MsgID)msgID)
         {
-            case MsgID.MSGID_ROLE_TOTAL_LOGIN_REQ:
-                Send((ushort)MsgID.MSGID_ROLE_TOTAL_LOGIN_RSP, seq, new CSRoleTotalLoginRes());
-                return true;
             case MsgID.MSGID_GLOBALFUNC_SWITCH_REQ:
                 Send((ushort)MsgID.MSGID_GLOBALFUNC_SWITCH_RES, seq, new CSGlobalFuncSwitchRes());
                 return true;
@@ -176,6 +174,7 @@ public partial class GameSession
         data.stRoleProfile.szName = Encoding.UTF8.GetBytes(account.RoleName);
         data.iLoginDays = account.LoginDays;
         data.stLoginReward.iLoginDay = account.LoginDays;
+        data.stLoginReward.iReceived = account.WeekGiftDay == GameServer.Today() ? 1 : 0;
         data.iHandShakeMagicNumber = res.iHandShakeMagicNumber;
         lock (account)
         {
