@@ -116,7 +116,8 @@ public partial class GameSession
                     && !HandleTaskRequest(msgID, body, seq) && !HandlePveRequest(msgID, body, seq)
                     && !HandlePvpRequest(msgID, body, seq) && !HandlePvpMoreRequest(msgID, body, seq)
                     && !HandleSettingsRequest(msgID, body, seq) && !HandleReconnectRequest(msgID, body, seq)
-                    && !HandleTitleRequest(msgID, body, seq) && !HandleTournamentRequest(msgID, body, seq))
+                    && !HandleTitleRequest(msgID, body, seq) && !HandleTournamentRequest(msgID, body, seq)
+                    && !HandleWelfareRequest(msgID, body, seq) && !HandleSocialMoreRequest(msgID, body, seq))
                 {
                     server.Log("no answer to " + (MsgID)msgID);
                 }
@@ -125,7 +126,7 @@ public partial class GameSession
     }
 
     /// <summary>
-    /// What the client asks for right after its login: sign-in state, switches, configuration and
+    /// What the client asks for right after its login: switches, configuration and
     /// notices. This server keeps no switches, configuration or notices, so those lists come back
     /// empty.
     /// </summary>
@@ -133,9 +134,6 @@ public partial class GameSession
     {
         switch ((MsgID)msgID)
         {
-            case MsgID.MSGID_ROLE_TOTAL_LOGIN_REQ:
-                Send((ushort)MsgID.MSGID_ROLE_TOTAL_LOGIN_RSP, seq, new CSRoleTotalLoginRes());
-                return true;
             case MsgID.MSGID_GLOBALFUNC_SWITCH_REQ:
                 Send((ushort)MsgID.MSGID_GLOBALFUNC_SWITCH_RES, seq, new CSGlobalFuncSwitchRes());
                 return true;
@@ -180,6 +178,7 @@ public partial class GameSession
         data.stRoleProfile.szName = Encoding.UTF8.GetBytes(account.RoleName);
         data.iLoginDays = account.LoginDays;
         data.stLoginReward.iLoginDay = account.LoginDays;
+        data.stLoginReward.iReceived = account.WeekGiftDay == GameServer.Today() ? 1 : 0;
         data.iHandShakeMagicNumber = res.iHandShakeMagicNumber;
         lock (account)
         {
