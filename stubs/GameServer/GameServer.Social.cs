@@ -70,6 +70,19 @@ public partial class GameServer
         return others;
     }
 
+    /// <summary>Whether a guild has the name (the caller holds the guilds' lock).</summary>
+    private bool GuildNameTaken(string name)
+    {
+        foreach (GuildDetail other in guilds.Values)
+        {
+            if (Encoding.UTF8.GetString(other.szName, 0, TdrTypeUtil.cstrlen(other.szName)) == name)
+            {
+                return true;
+            }
+        }
+        return false;
+    }
+
     /// <summary>
     /// Makes a guild led by the role, under a name no other guild has; returns 0, or the guild
     /// error that refuses it.
@@ -79,12 +92,9 @@ public partial class GameServer
         guild = null;
         lock (guilds)
         {
-            foreach (GuildDetail other in guilds.Values)
+            if (GuildNameTaken(name))
             {
-                if (Encoding.UTF8.GetString(other.szName, 0, TdrTypeUtil.cstrlen(other.szName)) == name)
-                {
-                    return (int)GuildErrCode.GUILD_ERR_CREATE_GUILD_NAME_EXIST;
-                }
+                return (int)GuildErrCode.GUILD_ERR_CREATE_GUILD_NAME_EXIST;
             }
             guild = new GuildDetail();
             guild.ullID = nextGuildID++;

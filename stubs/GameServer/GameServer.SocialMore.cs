@@ -1,7 +1,6 @@
 // Stands in for the game's server: the server-wide side of renames (a role's or a guild's new name must be one no other role or guild has).
 using System.Text;
 using protocol;
-using tsf4g_tdr_csharp;
 
 public partial class GameServer
 {
@@ -10,12 +9,9 @@ public partial class GameServer
     {
         lock (accounts)
         {
-            foreach (GuestAccount other in accounts.Values)
+            if (RoleNameTaken(name))
             {
-                if (other.HasRole && other.RoleName == name)
-                {
-                    return protocolMacros.RENAME_ERR_ALREADY_EXIST;
-                }
+                return protocolMacros.RENAME_ERR_ALREADY_EXIST;
             }
             account.RoleName = name;
         }
@@ -28,12 +24,9 @@ public partial class GameServer
     {
         lock (guilds)
         {
-            foreach (GuildDetail other in guilds.Values)
+            if (GuildNameTaken(name))
             {
-                if (Encoding.UTF8.GetString(other.szName, 0, TdrTypeUtil.cstrlen(other.szName)) == name)
-                {
-                    return protocolMacros.RENAME_ERR_ALREADY_EXIST;
-                }
+                return protocolMacros.RENAME_ERR_ALREADY_EXIST;
             }
             guild.szName = Encoding.UTF8.GetBytes(name);
         }

@@ -100,12 +100,9 @@ public partial class GameServer
             {
                 return false;
             }
-            foreach (GuestAccount other in accounts.Values)
+            if (RoleNameTaken(name))
             {
-                if (other.HasRole && other.RoleName == name)
-                {
-                    return false;
-                }
+                return false;
             }
             account.RoleGID = nextRoleGID++;
             account.RoleName = name;
@@ -114,6 +111,19 @@ public partial class GameServer
             Log("role " + account.RoleGID + " \"" + name + "\" made for " + account.OpenID);
             return true;
         }
+    }
+
+    /// <summary>Whether a role has the name (the caller holds the accounts' lock).</summary>
+    private bool RoleNameTaken(string name)
+    {
+        foreach (GuestAccount other in accounts.Values)
+        {
+            if (other.HasRole && other.RoleName == name)
+            {
+                return true;
+            }
+        }
+        return false;
     }
 
     public void CountLogin(GuestAccount account)

@@ -2,7 +2,6 @@
 using System.Collections.Generic;
 using System.Text;
 using protocol;
-using tsf4g_tdr_csharp;
 
 public partial class GameSession
 {
@@ -389,7 +388,7 @@ public partial class GameSession
     private void HandleCreateGuild(CSNewCreateGuildReq req, uint seq)
     {
         CSNewCreateGuildRsp res = new CSNewCreateGuildRsp();
-        string name = Encoding.UTF8.GetString(req.szName, 0, TdrTypeUtil.cstrlen(req.szName)).Trim();
+        string name = NameOf(req.szName);
         bool gem = req.bConsumType == 1;
         int cost = gem ? GameServer.GUILD_CREATE_GEM : GameServer.GUILD_CREATE_GOLD;
         lock (account)

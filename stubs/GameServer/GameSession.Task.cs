@@ -131,10 +131,7 @@ public partial class GameSession
         {
             return (int)TaskOpErrorReasonDef.TASK_AWARD_TASK_UNFINISHED;
         }
-        for (int i = 0; i < task.iAwardTypeNum; i++)
-        {
-            Give(awards[i].iID, awards[i].iNum);
-        }
+        GiveAwards(awards, task.iAwardTypeNum);
         account.TaskAwardsTaken.Add(task.nID);
         task.chGetAwardFlag = 1;
         award.stTaskToNotify = task;
@@ -339,6 +336,15 @@ public partial class GameSession
             info.dwResetEndTime = GameServer.TimeOf(month.AddMonths(1));
         }
         Send((ushort)MsgID.MSGID_ROLE_SIGING_RSP, seq, res);
+    }
+
+    /// <summary>The first count of a record's awards, each as Give credits it.</summary>
+    private void GiveAwards(ResAward[] awards, int count)
+    {
+        for (int i = 0; i < count && i < awards.Length; i++)
+        {
+            Give(awards[i].iID, awards[i].iNum);
+        }
     }
 
     /// <summary>

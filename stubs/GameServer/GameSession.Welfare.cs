@@ -183,14 +183,6 @@ public partial class GameSession
         Send((ushort)MsgID.MSGID_SAVE_PLAYER_GET_DAILY_AWARD_RSP, seq, res);
     }
 
-    private void GiveAwards(ResAward[] awards, int count)
-    {
-        for (int i = 0; i < count && i < awards.Length; i++)
-        {
-            Give(awards[i].iID, awards[i].iNum);
-        }
-    }
-
     // ------------------------------------------------------------------ inviting friends back
 
     /// <summary>
