@@ -233,6 +233,10 @@ public partial class GameSession
         }
         server.Log("bounty match " + req.iBetId + ": " + rsp.iEno);
         Send((ushort)MsgID.MSGID_BET_SOLO_MATCH_RSP, seq, rsp);
+        if (rsp.iEno == 0)
+        {
+            StartModeMatch((int)PVPMatchSubType.MATCH_SUB_TYPE_BET_SOLO);
+        }
     }
 
     /// <summary>
@@ -249,6 +253,7 @@ public partial class GameSession
             {
                 account.BountyTimes[cfg.iBetId]--;
                 account.BountyMatching = 0;
+                StopModeMatch((int)PVPMatchSubType.MATCH_SUB_TYPE_BET_SOLO);
                 if (cfg.iApplyResNum > 0)
                 {
                     Give(FeeResID(cfg), cfg.iApplyResNum);

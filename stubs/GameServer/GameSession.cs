@@ -117,7 +117,8 @@ public partial class GameSession
                     && !HandlePvpRequest(msgID, body, seq) && !HandlePvpMoreRequest(msgID, body, seq)
                     && !HandleSettingsRequest(msgID, body, seq) && !HandleReconnectRequest(msgID, body, seq)
                     && !HandleTitleRequest(msgID, body, seq) && !HandleTournamentRequest(msgID, body, seq)
-                    && !HandleWelfareRequest(msgID, body, seq) && !HandleSocialMoreRequest(msgID, body, seq))
+                    && !HandleWelfareRequest(msgID, body, seq) && !HandleSocialMoreRequest(msgID, body, seq)
+                    && !HandleLeagueRequest(msgID, body, seq))
                 {
                     server.Log("no answer to " + (MsgID)msgID);
                 }
@@ -184,12 +185,14 @@ public partial class GameSession
         {
             account.WriteEnterData(data);
             account.WritePveEnterData(data);
+            account.WriteLeagueEnterData(data);
         }
         loggedIn = true;
         StartMttReminders();
         server.Log("login of " + account.OpenID + " as role " + account.RoleGID);
         Send((ushort)MsgID.MSGID_LOGIN_RES, seq, res);
         NotifyMatchReconnect();
+        NotifyLeagues();
     }
 
     /// <summary>

@@ -14,7 +14,7 @@ using tsf4g_tdr_csharp;
 /// server; each later one is a CSPKG. The role is the one the handshake names, which must be the
 /// account's own and placed in a room.
 /// </summary>
-public class MatchSession
+public partial class MatchSession
 {
     /// <summary>
     /// Elo, ladder exp and PVP money a win gives; a loss takes the Elo (down to 0) and gives the
@@ -349,6 +349,7 @@ public class MatchSession
             CSMatchEndMatchNotify over = (CSMatchEndMatchNotify)end.stMatchDataNotify.select(end.chOperation);
             over.chWinerTeamNum = (sbyte)others[0].playerData.iTeamNum;
             over.iMatchSubType = leaving.MatchSubType;
+            over.iBattleId = (int)leaving.RoomID;
             foreach (MatchSession player in others)
             {
                 player.Send((ushort)MsgID.MSGID_MATCH_NOTIFY, 0, end);
@@ -433,6 +434,7 @@ public class MatchSession
             value.stKDRatioRecord.nTotalWinCnt = account.PvpKD.nTotalWinCnt;
             value.stKDRatioRecord.nTotalLoseCnt = account.PvpKD.nTotalLoseCnt;
         }
+        KeepModeResult(won, room);
         return value;
     }
 
