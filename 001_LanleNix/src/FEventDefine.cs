@@ -67,7 +67,7 @@ public class FEventDefine
     public const uint HERO_CHANGE = 30056u;
     public const uint InterruptSkill = 30057u;
     public const uint JoyStickMove = 30058u;
-    public const uint LMGRADECHANGED = 30059u;
+    public const uint LMGRADECHANGED = Lobby_LM_HistoryConfig;
     public const uint LOGIN_OUT = 30060u;
     public const uint MAIN_RESTART_NEWUSER_GUIDE = 30061u;
     public const uint RestartInstanceUIEvent = 30062u;
@@ -128,9 +128,9 @@ public class FEventDefine
     public const uint JalvoLiaEvent_UpdateFriendItemInfo = 30114u;
 
     // once named GameEvent
-    public const uint BOUNTY_CONFIG_RSP = 30115u;
-    public const uint BOUNTY_DETAIL_RSP = 30116u;
-    public const uint BOUNTY_TEST_RSP = 30117u;
+    public const uint BOUNTY_CONFIG_RSP = BOUNTY_CFG_LIST_UPDATE;
+    public const uint BOUNTY_DETAIL_RSP = BOUNTY_DETAIL_LIST_UPDATE;
+    public const uint BOUNTY_TEST_RSP = BOUNTY_TEST_UPDATE;
     public const uint BUFF_RemoveByModificationAttr = 30118u;
     public const uint BUFF_Update = 30119u;
     public const uint Buff_AddPawnEffect = 30120u;
@@ -154,7 +154,7 @@ public class FEventDefine
     public const uint JalvoLiaEvent_FriendRoleDetail = 30138u;
     public const uint JalvoLiaEvent_InvitationPageRefresh = 30139u;
     public const uint JalvoLiaEvent_OnFriendChlgTopAward = 30140u;
-    public const uint LM_AWARD_RSP = 30141u;
+    public const uint LM_AWARD_RSP = LobbyUIEventDefs.Lobby_LM_Award_Refresh;
     public const uint LM_DETAIL_INFO_RSP = 30142u;
     public const uint MOPUP_UPDATE_TICKET_UI = 30143u;
     public const uint ON_ALARM_ACCEPT = GameLogicEventDefs.Event_Alarm_Accept;
@@ -348,11 +348,11 @@ public class FEventDefine
     public const uint StopFindPath = 30319u;
 
     // once named JalvoLiaEvent
-    public const uint EEVT_COMPETITIONS_CONFIG_INFO = 30320u;
-    public const uint EEVT_COMPETITIONS_DETAIL_INFO = 30321u;
-    public const uint EEVT_COMPETITIONS_RETURN_AREA_RANK_INFO = 30322u;
-    public const uint EEVT_COMPETITIONS_RETURN_MY_RANK_INFO = 30323u;
-    public const uint EEVT_LM_TESTDATA = 30324u;
+    public const uint EEVT_COMPETITIONS_CONFIG_INFO = LobbyUIEventDefs.Lobby_LM_Config_Refresh;
+    public const uint EEVT_COMPETITIONS_DETAIL_INFO = LobbyUIEventDefs.Lobby_LM_Detail_Refresh;
+    public const uint EEVT_COMPETITIONS_RETURN_AREA_RANK_INFO = LobbyUIEventDefs.Lobby_LM_Area_Rank_Refresh;
+    public const uint EEVT_COMPETITIONS_RETURN_MY_RANK_INFO = LobbyUIEventDefs.Lobby_LM_My_Rank_Refresh;
+    public const uint EEVT_LM_TESTDATA = LobbyUIEventDefs.Lobby_LM_Test_Info_Refresh;
     public const uint EEVT_WEB_GET_USER_INFO_RESPONSE = 30325u;
     public const uint EVENT_FREEMOVE_PLAYER_JOIN_GAME = 30326u;
     public const uint EVENT_NOTIFY_GOTO_CASTLE_WITHOUT_FADE = 30327u;
@@ -736,11 +736,11 @@ public class FEventDefine
     // once named FGameSynchorEventType
     public const uint Lobby_LMConfig_Refresh = LobbyUIEventDefs.Lobby_LM_Config_Refresh;
     public const uint Lobby_LMDetail_Refresh = LobbyUIEventDefs.Lobby_LM_Detail_Refresh;
-    public const uint Lobby_LMTest_Refresh = 30655u;
+    public const uint Lobby_LMTest_Refresh = LobbyUIEventDefs.Lobby_LM_Test_Info_Refresh;
     public const uint Lobby_LM_AreaRank_Refresh = LobbyUIEventDefs.Lobby_LM_Area_Rank_Refresh;
     public const uint Lobby_LM_HistoryConfig = 30657u;
-    public const uint Lobby_LM_Marquee_Refresh = 30658u;
-    public const uint Lobby_RankStatistics_Refresh = 30659u;
+    public const uint Lobby_LM_Marquee_Refresh = LobbyUIEventDefs.Lobby_LM_Broadcast_Info_Refresh;
+    public const uint Lobby_RankStatistics_Refresh = LobbyUIEventDefs.Lobby_LM_My_Rank_Refresh;
 
     // once named EventName
     public const uint EPN_ClickBattleResultButton = 30660u;
@@ -844,7 +844,7 @@ public class FEventDefine
     // once named GlobalEvent
     public const uint BOUNTY_CFG_LIST_UPDATE = 30733u;
     public const uint BOUNTY_DETAIL_LIST_UPDATE = 30734u;
-    public const uint BOUNTY_RESULT_UPDATE = 30735u;
+    public const uint BOUNTY_RESULT_UPDATE = LobbyUIEventDefs.Lobby_Bounty_PVP_Result_Refresh;
     public const uint BOUNTY_TEST_UPDATE = 30736u;
     public const uint MATCH_GAVE_UP = 30737u;
 
@@ -1127,7 +1127,7 @@ public class FEventDefine
     public const uint CHECK_CAN_RECIVE_WELFARE = 30883u;
 
     // once named FGameEventsKey
-    public const uint CompetitionClientStartShowBroadcast = 30884u;
+    public const uint CompetitionClientStartShowBroadcast = Lobby_LM_Marquee_Refresh;
 
     // once named FGameRoot.RootEvent
     public const uint TOGGLE_VISIBLE_TITLE = 30885u;
