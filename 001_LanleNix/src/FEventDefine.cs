@@ -485,17 +485,21 @@ public class FEventDefine
     public const uint ChangeMap = 30441u;
     public const uint ChangeRoom = 30442u;
     public const uint Connect = 30443u;
-    public const uint CreateRoom = 30444u;
-    public const uint GetRecommend = 30445u;
-    public const uint GetRoomList = 30446u;
+    // The room list opens the room screen on the create answer, takes the recommended server
+    // and redraws its rooms by the keys it listens on (FPVPUIRoomListPanel).
+    public const uint CreateRoom = PvpEventKey_BTN_CREATEROOM_CLICKED;
+    public const uint GetRecommend = PvpEventKey_UPDATESERVERLIST;
+    public const uint GetRoomList = UPDATEROOMLIST;
     public const uint GetServerList = 30447u;
     public const uint InviteFriend = 30448u;
     public const uint JoinRoom = 30449u;
     public const uint OtherPlayerJoinRoom = 30450u;
     public const uint OtherRejectInvite = 30451u;
-    public const uint PlayListChanged = 30452u;
+    // The room screen redraws its teams on the key it listens on (FPVPUICreateRoomPanel).
+    public const uint PlayListChanged = USER_ENTER_ROOM_EVENT_KEY_ID;
     public const uint ResetRoom = 30453u;
-    public const uint RoomKickPlayerOff = 30454u;
+    // The room manager leaves the room when the role kicked is its own (FPVPRoomManager).
+    public const uint RoomKickPlayerOff = RoomMemberKicked;
     public const uint RoomReset = 30455u;
 
     // once named EventKeys
@@ -555,7 +559,8 @@ public class FEventDefine
     public const uint PVP_UPDATE_ONEMEMBERINFO = 30503u;
     public const uint PVP_UpdatePlayerDetail = 30504u;
     public const uint PWET_CREATE_RESET = 30505u;
-    public const uint PvpRoomBackEvent = 30506u;
+    // The quit answer the room manager leaves the room on (FPVPRoomNetManager.QuitRoomRsp).
+    public const uint PvpRoomBackEvent = ROOM_QUIT_ROOM_EVENT_KEY_ID;
     public const uint RoomMemberKicked = 30507u;
     public const uint SERVERLIST_CLOSED = 30508u;
 
@@ -688,7 +693,8 @@ public class FEventDefine
     public const uint CHLG_LEVEL_FORBID = 30614u;
     public const uint CLOSE_WAIT_PANEL_EVENT = 30615u;
     public const uint ENTER_LEVEL_REQ_RESPONSED = LobbyUIEventDefs.Lobby_GameStart_Success;
-    public const uint EVENT_TEAM_PVE_DROP_DETAIL_RSP = 30617u;
+    // The drop detail FLevelMgr fires, which the team level map redraws its award boxes on (5078).
+    public const uint EVENT_TEAM_PVE_DROP_DETAIL_RSP = LobbyUIEventDefs.Lobby_TeamPve_DropsRefresh;
     public const uint GoldRaid_End_RESET_TIMES = 30618u;
     public const uint GoldRaid_RESPONSED = 30619u;
     public const uint LOTTERY_DISCOUNT_UPDATE = 30620u;
@@ -804,7 +810,7 @@ public class FEventDefine
     public const uint CORRECTTIME = 30704u;
     public const uint SHOW_PVE_LIST = 30705u;
     public const uint TUTORIAL_SKIP_PVE = 30706u;
-    public const uint UGCRSP_CS_MULTI_PVE_SUB_DROP_SHOW = 30707u;
+    public const uint UGCRSP_CS_MULTI_PVE_SUB_DROP_SHOW = LobbyUIEventDefs.Lobby_TeamPve_DropsRefresh;
 
     // once named FEngineEventID
     public const uint FRIENDSYS_CHANGED = 30708u;
