@@ -1,5 +1,5 @@
 /// <summary>The state of a manual room.</summary>
 public enum RoomManualState
 {
-    ROOM_MANUAL_STATE_STARTED = 1,
+    ROOM_MANUAL_STATE_STARTED = 2,
 }
