@@ -1100,7 +1100,9 @@ public class FEventDefine
     public const uint GCP_CONN_CLOSE = 30872u;
 
     // once named FDEventDefine
-    public const uint EVENT_MATCH_ENTER_OB = 30873u;
+    // A handshake with no match to join: the room manager sends the join a search, an invitation
+    // or a friend's room it looks on asked for (FPVPRoomManager).
+    public const uint EVENT_MATCH_ENTER_OB = PVP_JoinRoomName;
 
     // once named FEVENTID
     public const uint UpdateBtnState = 30874u;
