@@ -32,7 +32,7 @@ public class MatchRoom
     }
 }
 
-public class MatchServer
+public partial class MatchServer
 {
     /// <summary>
     /// Seconds a match lasts, as the join answer tells the client.

@@ -12,9 +12,9 @@ using tsf4g_tdr_csharp;
 /// <summary>
 /// The first frame names the account (open id and access token as UTF-8 lines), as on the game
 /// server; each later one is a CSPKG. The role is the one the handshake names, which must be the
-/// account's own and placed in a room.
+/// account's own.
 /// </summary>
-public class MatchSession
+public partial class MatchSession
 {
     /// <summary>
     /// Elo, ladder exp and PVP money a win gives; a loss takes the Elo (down to 0) and gives the
@@ -84,6 +84,7 @@ public class MatchSession
         finally
         {
             stream.Close();
+            QuitCustomRoom();
             // A player whose connection drops leaves its match, but for a team PVE match under
             // way: the player keeps its place there and may come back to it.
             if (room != null && !(room.IsTeamPVE && room.Started))
@@ -113,6 +114,12 @@ public class MatchSession
             case MsgID.MSGID_MATCH_REQ:
                 HandleMatch(body.stMatchReq, seq);
                 break;
+            case MsgID.MSGID_ROOM_OP_REQ:
+                if (!HandleRoomRequest(msgID, body, seq))
+                {
+                    goto default;
+                }
+                break;
             case MsgID.MsgID_LOGIN:
                 Login(seq);
                 break;
@@ -130,8 +137,9 @@ public class MatchSession
     }
 
     /// <summary>
-    /// The role must be the account's and have a place in a room; the answer also carries the
-    /// match timings the client checks its moves and shots against.
+    /// The role must be the account's; it plays in the room it has a place in, if any (one in
+    /// none lists, makes and joins custom rooms). The answer also carries the match timings the
+    /// client checks its moves and shots against.
     /// </summary>
     private void HandShake(CSPvpSvrHandShakeReq req, uint seq)
     {
@@ -141,10 +149,6 @@ public class MatchSession
         if (account == null || req.ullRoleID == 0 || req.ullRoleID != account.RoleGID)
         {
             rsp.iEno = protocolMacros.PVP_ENO_INVALID_ROLE;
-        }
-        else if (placed == null)
-        {
-            rsp.iEno = protocolMacros.PVP_ENO_NO_ROOM;
         }
         else
         {
