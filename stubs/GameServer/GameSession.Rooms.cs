@@ -222,8 +222,17 @@ public partial class GameSession
             switch ((CSTEAM_OPTYPE)req.chOperation)
             {
                 case CSTEAM_OPTYPE.OP_TEAM_CHAT_REQ:
-                    rsp.iEno = TeamChat(data.stTeamChatReq.szChatContent, team);
-                    break;
+                    // The answer first, then the line to every member, the one who said it among them.
+                    rsp.iEno = team == null ? protocolMacros.TEAM_ENO_NOEXIST_TEAM : 0;
+                    Send((ushort)MsgID.MSGID_TEAM_OP_RSP, seq, rsp);
+                    if (team != null)
+                    {
+                        CSTeamNotify notify = TeamNotify(CSTEAM_OPTYPE.OP_TEAM_CHAT_NOTIFY);
+                        notify.stTeamDataNotify.stTeamChatNtf.ullRoleId = account.RoleGID;
+                        notify.stTeamDataNotify.stTeamChatNtf.szChatContent = data.stTeamChatReq.szChatContent;
+                        NotifyTeam(team, notify, 0);
+                    }
+                    return true;
                 case CSTEAM_OPTYPE.OP_KICK_REQ:
                     rsp.iEno = KickFromTeam(data.stTeamKickReq.ullKickPlayer, team);
                     break;
@@ -239,22 +248,6 @@ public partial class GameSession
         }
         Send((ushort)MsgID.MSGID_TEAM_OP_RSP, seq, rsp);
         return true;
-    }
-
-    /// <summary>
-    /// A member's line goes to every member of its team, itself among them.
-    /// </summary>
-    private int TeamChat(byte[] content, PvpTeam team)
-    {
-        if (team == null)
-        {
-            return protocolMacros.TEAM_ENO_NOEXIST_TEAM;
-        }
-        CSTeamNotify notify = TeamNotify(CSTEAM_OPTYPE.OP_TEAM_CHAT_NOTIFY);
-        notify.stTeamDataNotify.stTeamChatNtf.ullRoleId = account.RoleGID;
-        notify.stTeamDataNotify.stTeamChatNtf.szChatContent = content;
-        NotifyTeam(team, notify, 0);
-        return 0;
     }
 
     /// <summary>
@@ -318,12 +311,13 @@ public partial class GameSession
     /// <summary>
     /// After a match a member asks for its team again (the play-again auto create): it joins the
     /// team the server still keeps under that id while it has room, or, once that team is gone,
-    /// makes it again under the id and leads it. A role in another team is refused.
+    /// makes it again under the id and leads it. A role in another team, or an id no team had, is
+    /// refused.
     /// </summary>
     private int PlayAgain(CSTeamJoinReq req, PvpTeam own)
     {
         PvpTeam team;
-        if (req.ullTeamID == 0)
+        if (req.ullTeamID == 0 || req.ullTeamID >= server.NextTeamID)
         {
             return protocolMacros.TEAM_ENO_NOEXIST_TEAM;
         }
