@@ -118,7 +118,7 @@ public partial class GameSession
                     && !HandleSettingsRequest(msgID, body, seq) && !HandleReconnectRequest(msgID, body, seq)
                     && !HandleTitleRequest(msgID, body, seq) && !HandleTournamentRequest(msgID, body, seq)
                     && !HandleWelfareRequest(msgID, body, seq) && !HandleSocialMoreRequest(msgID, body, seq)
-                    && !HandleLeagueRequest(msgID, body, seq))
+                    && !HandleLeagueRequest(msgID, body, seq) && !HandleRoomsRequest(msgID, body, seq))
                 {
                     server.Log("no answer to " + (MsgID)msgID);
                 }
