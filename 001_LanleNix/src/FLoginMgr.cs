@@ -874,6 +874,7 @@ public class FLoginMgr : MonoBehaviour
         // refresh roleEnterData
         StorageModule.Instance.RefreshRoleEnterData(data);
         ArmorDataSource.Instance.RefreshRoleEnterData(data);
+        FRoleManager.Instance.RefreshRoleLvBaseInfo();
         FGameRoot.Instance.haulBackMgr.RefreshRoleEnterData(data);
         if (FTreasureCodeManager.Instance) FTreasureCodeManager.Instance.RefreshRoleEnterData(data);
 
