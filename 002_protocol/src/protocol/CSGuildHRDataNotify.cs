@@ -12,7 +12,7 @@ namespace protocol
 		public CSGuildMemberFiredNotify stGuildMemberFiredNotify;
 
 		public static readonly uint BASEVERSION = 1;
-		public static readonly uint CURRVERSION = 1;
+		public static readonly uint CURRVERSION = 618;
 
 		public tsf4g_csharp_interface select(long selector)
 		{

@@ -8,7 +8,7 @@ namespace protocol
 		public CSGuildHRDataNotify stDataNotify;
 
 		public static readonly uint BASEVERSION = 1;
-		public static readonly uint CURRVERSION = 1;
+		public static readonly uint CURRVERSION = 618;
 
 		public CSGuildHRNotify()
 		{

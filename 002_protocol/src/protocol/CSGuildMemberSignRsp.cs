@@ -11,7 +11,7 @@ namespace protocol
 		public GuildMemberLiveness stRoleLiveness;
 
 		public static readonly uint BASEVERSION = 1;
-		public static readonly uint CURRVERSION = 1;
+		public static readonly uint CURRVERSION = 292;
 
 		public CSGuildMemberSignRsp()
 		{

@@ -7,7 +7,7 @@ namespace protocol
 		public GuildMemberDetail stMemberDetail;
 
 		public static readonly uint BASEVERSION = 1;
-		public static readonly uint CURRVERSION = 1;
+		public static readonly uint CURRVERSION = 618;
 
 		public CSJoinGuildNotify()
 		{

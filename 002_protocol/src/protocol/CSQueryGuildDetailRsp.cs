@@ -11,7 +11,7 @@ namespace protocol
 		public GuildDetail stDetail;
 
 		public static readonly uint BASEVERSION = 1;
-		public static readonly uint CURRVERSION = 1;
+		public static readonly uint CURRVERSION = 480;
 
 		public CSQueryGuildDetailRsp()
 		{
