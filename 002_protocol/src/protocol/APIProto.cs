@@ -1140,7 +1140,7 @@ namespace protocol {
         GUILD_APPLY_STATE_AGREE = 2,  //同意
         AGREE = GUILD_APPLY_STATE_AGREE,
         INIT = GUILD_APPLY_STATE_NOT_AUDIT,
-        REVIEW = GUILD_APPLY_STATE_NOT_AUDIT,
+        REVIEW = GUILD_APPLY_STATE_DISAGREE,
     }
 
     /* 公会确认 */

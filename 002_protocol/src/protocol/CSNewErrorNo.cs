@@ -2,6 +2,6 @@ namespace protocol
 {
     public enum CSNewErrorNo
     {
-        ERR_GUILD_LIVENESS_GIFT_GOTTEN = -88069,
+        ERR_GUILD_LIVENESS_GIFT_GOTTEN = (int)GuildLivenessGiftErrCode.GUILD_LIVENESS_GIFT_ALREADY_GOT,
     }
 }

@@ -2,6 +2,6 @@ namespace protocol
 {
     public class ResGlobal
     {
-        public const int GUILD_DILATATION_ITEMID = 1;
+        public const int GUILD_DILATATION_ITEMID = 3184;
     }
 }
