@@ -83,23 +83,23 @@ public class FEventDefine
     public const uint EGVE_GUILD_ICON_SELECT = 30069u;
     public const uint EGVE_GUILD_LIST_ITEM_UPDATE = 30070u;
     public const uint EGVE_GUILD_LIST_UPDATE = 30071u;
-    public const uint EGVE_GUILD_LOG_LIST_UPDATE = 30072u;
-    public const uint EGVE_GUILD_MEMBER_INFO_LIST_UPDATE = 30073u;
+    public const uint EGVE_GUILD_LOG_LIST_UPDATE = GuildEventDefs.Event_Guild_RefreshLogView;
+    public const uint EGVE_GUILD_MEMBER_INFO_LIST_UPDATE = GuildEventDefs.Event_Guild_RefreshMemberInfo;
     public const uint EGVE_GUILD_MEMBER_ITEM_STATE_UPDATE = 30074u;
-    public const uint EGVE_GUILD_MEMBER_ITEM_STATE_UPDATE_ALL = 30075u;
+    public const uint EGVE_GUILD_MEMBER_ITEM_STATE_UPDATE_ALL = GuildEventDefs.Event_Guild_UpdateMemberItemInfo;
     public const uint EGVT_FATIGUE_VALUE_CHANGED = 30076u;
     public const uint EGVT_GUILD_ADD_MEMBER_APPLY_UPDATE = 30077u;
     public const uint EGVT_GUILD_APPLY_LIST_UPDATE = 30078u;
-    public const uint EGVT_GUILD_DIALOG_CLOSE = 30079u;
+    public const uint EGVT_GUILD_DIALOG_CLOSE = GuildEventDefs.Event_Guild_LeaveSuccess;
     public const uint EGVT_GUILD_DILATATION_POINT_UPDATE = 30080u;
-    public const uint EGVT_GUILD_EXPERIENCE_UPDATE = 30081u;
-    public const uint EGVT_GUILD_GET_LIVENESS_GIFT = 30082u;
-    public const uint EGVT_GUILD_GET_LIVENESS_GIFT_AWARD = 30083u;
+    public const uint EGVT_GUILD_EXPERIENCE_UPDATE = GuildEventDefs.Event_Guild_RefreshSelfRankMemberList;
+    public const uint EGVT_GUILD_GET_LIVENESS_GIFT = GuildEventDefs.Event_Guild_GetLivenessGiftCfg;
+    public const uint EGVT_GUILD_GET_LIVENESS_GIFT_AWARD = GuildEventDefs.Event_Guild_GetLivenessGift_Done;
     public const uint EGVT_GUILD_RANK_LIST_UPDATE = 30084u;
     public const uint EGVT_GUILD_SETTING_STATE_REFRESH = 30085u;
     public const uint EGVT_GUILD_SHOP_GET_INFO_UPDATE = 30086u;
     public const uint EGVT_GUILD_SHOP_INFO_RESULT = 30087u;
-    public const uint EGVT_GUILD_USE_DILATATION_POINT = 30088u;
+    public const uint EGVT_GUILD_USE_DILATATION_POINT = GuildEventDefs.Event_Guild_Dilatation_Done;
     public const uint EGVT_REFRESH_PLAYER_INFO = 30089u;
     public const uint EGVT_SHOW_PVP_STATE_CHANGED = 30090u;
     public const uint EGVT_STORE_SHOP_BUY_SUCCESSED_UPDATE = 30091u;
@@ -662,15 +662,15 @@ public class FEventDefine
     public const uint UPDATE_WEAPON_MAIN_INFO = 30594u;
 
     // once named FApplicationEventEnum
-    public const uint APPLICATION_EVENT_GUILD_LEAVE = 30595u;
-    public const uint APPLICATION_EVENT_GUILD_MEMBER_ACTIVITY_UPDATE = 30596u;
-    public const uint APPLICATION_EVENT_GUILD_MEMBER_LOGVIEW_SUCCESS = 30597u;
-    public const uint APPLICATION_EVENT_GUILD_MEMBER_SELF_UPDATE = 30598u;
-    public const uint APPLICATION_EVENT_GUILD_OPEN_SET = 30599u;
-    public const uint APPLICATION_EVENT_GUILD_REWARD_GIFT_CHECK_GOT = 30600u;
-    public const uint APPLICATION_EVENT_GUILD_REWARD_GIFT_GET_CONFIG = 30601u;
-    public const uint APPLICATION_EVENT_GUILD_SELF_RANK_DETAIL_UPDATE = 30602u;
-    public const uint APPLICATION_EVENT_GUILD_UPDATE_NUM = 30603u;
+    public const uint APPLICATION_EVENT_GUILD_LEAVE = GuildEventDefs.Event_Guild_LeaveSuccess;
+    public const uint APPLICATION_EVENT_GUILD_MEMBER_ACTIVITY_UPDATE = GuildEventDefs.Event_Guild_UpdateMemberItemInfo;
+    public const uint APPLICATION_EVENT_GUILD_MEMBER_LOGVIEW_SUCCESS = GuildEventDefs.Event_Guild_RefreshLogView;
+    public const uint APPLICATION_EVENT_GUILD_MEMBER_SELF_UPDATE = GuildEventDefs.Event_Guild_RefreshMemberInfo;
+    public const uint APPLICATION_EVENT_GUILD_OPEN_SET = GuildEventDefs.Event_Guild_GetID_Done;
+    public const uint APPLICATION_EVENT_GUILD_REWARD_GIFT_CHECK_GOT = GuildEventDefs.Event_Guild_GetLivenessGift_Done;
+    public const uint APPLICATION_EVENT_GUILD_REWARD_GIFT_GET_CONFIG = GuildEventDefs.Event_Guild_GetLivenessGiftCfg;
+    public const uint APPLICATION_EVENT_GUILD_SELF_RANK_DETAIL_UPDATE = GuildEventDefs.Event_Guild_RefreshSelfRankMemberList;
+    public const uint APPLICATION_EVENT_GUILD_UPDATE_NUM = GuildEventDefs.Event_Guild_Dilatation_Done;
 
     // once named FEvent
     public const uint FGE_CutsceneEnd = 30604u;
