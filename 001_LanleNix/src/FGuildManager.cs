@@ -1200,9 +1200,7 @@ public class FGuildManager : MonoBehaviour
 		{
 			if (FFrontEndHUD.Instance != null)
 				FPopMsgMgr.Instance.Show(POPMSG_TYPE.TIPS, FTableMgr.Instance.GetPopMsgStr(CSDefine.ERR_GUILD_AUTO_JOIN), FPopMsgMgr.TIME_COMMON_SHORT);
-			// The stored guild ID here is taken from the member's role ID field of the notify, not
-			// from a guild ID.
-			mSelfGuildDetailInfo.ullID = rsp.stMemberDetail.ullRoleID;
+			mSelfGuildDetailInfo.ullID = rsp.stMemberDetail.ullGuildID;
 			if (FFEStateManager.Instance != null)
 			{
 				FFEStateBase curState = FFEStateManager.Instance.GetCurrentState();
