@@ -6,10 +6,11 @@ using tsf4g_tdr_csharp;
 
 public partial class GameServer
 {
-    // The guild rules this server keeps: the client's own defaults until it is told them.
+    // The guild rules this server keeps: the client's own defaults until it is told them, but for
+    // the member limit, which a member list answer (32 at most) and the applicant list (30) hold.
     public const int GUILD_CREATE_GOLD = 200;
     public const int GUILD_CREATE_GEM = 200;
-    public const int GUILD_MEMBER_LIMIT = 100;
+    public const int GUILD_MEMBER_LIMIT = 30;
     public const int GUILD_NAME_LENGTH = 6;
 
     /// <summary>
@@ -103,7 +104,8 @@ public partial class GameServer
             guild.bBadge = req.bBadge;
             guild.bJoinState = req.bJoinState;
             guild.wLevel = 1;
-            guild.dwMaxMemberNum = GUILD_MEMBER_LIMIT;
+            guild.dwMaxMemberNum = GUILD_START_MEMBERS;
+            guild.dwRank = (uint)GuildRank(0).iRank;
             guild.ullCaptainRoleID = leader.RoleGID;
             guild.szCaptainName = Encoding.UTF8.GetBytes(leader.RoleName);
             guild.wMemberCount = 1;

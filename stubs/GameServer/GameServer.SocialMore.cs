@@ -15,6 +15,7 @@ public partial class GameServer
             }
             account.RoleName = name;
         }
+        CaptainRenamed(account);
         Log("role " + account.RoleGID + " renamed \"" + name + "\"");
         return 0;
     }

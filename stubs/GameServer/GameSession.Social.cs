@@ -35,7 +35,7 @@ public partial class GameSession
                 cfg.iGuildMemberNumLimit = GameServer.GUILD_MEMBER_LIMIT;
                 cfg.iApplyGuildDailyLimit = GameServer.GUILD_MEMBER_LIMIT;
                 cfg.iApplyGuildMemberLimit = GameServer.GUILD_MEMBER_LIMIT;
-                cfg.iDilatationNumPerCard = 1;
+                cfg.iDilatationNumPerCard = GameServer.GUILD_MEMBERS_PER_CARD;
                 Send((ushort)MsgID.MSGID_QUERY_GUILD_CFG_RSP, seq, cfg);
                 return true;
             case MsgID.MSGID_QUERY_GUILD_ID_REQ:
@@ -53,6 +53,7 @@ public partial class GameSession
                 if (guild != null)
                 {
                     detail.stDetail = guild;
+                    server.WriteGuildLimits(detail);
                 }
                 Send((ushort)MsgID.MSGID_QUERY_GUILD_DETAIL_RSP, seq, detail);
                 return true;
@@ -443,7 +444,7 @@ public partial class GameSession
                 member.szName = Encoding.UTF8.GetBytes(one.RoleName);
                 member.szOpenID = Encoding.UTF8.GetBytes(one.OpenID);
                 member.wLevel = (ushort)(one.MainRole != null ? one.MainRole.iLevel : 1);
-                member.chPosition = (sbyte)(one.RoleGID == guild.ullCaptainRoleID ? protocolMacros.GUILD_POSITION_CAPTAIN : protocolMacros.GUILD_POSITION_MEMBERS);
+                server.WriteGuildMember(member, one, guild);
                 res.astMemberList[res.iNum++] = member;
             }
         }

@@ -28,8 +28,8 @@ public partial class GuestAccount
     /// <summary>
     /// The starting kit: a main role of level 5 (mercenaries level up to their main role's level)
     /// holding an assault rifle and a sniper rifle, a spare assault rifle, two mercenaries
-    /// (one in the first of two open slots), upgrade and exp items, a gift bag, gold, diamonds and
-    /// a full armour scheme. The ids are the ones the shipped tables hold.
+    /// (one in the first of two open slots), upgrade and exp items, a gift bag, a guild expansion
+    /// card, gold, diamonds and a full armour scheme. The ids are the ones the shipped tables hold.
     /// </summary>
     public void GiveKit()
     {
@@ -48,6 +48,7 @@ public partial class GuestAccount
         Items[11001] = 5;
         Items[11101] = 5;
         Items[13001] = 1;
+        Items[ResGlobal.GUILD_DILATATION_ITEMID] = 1;
         Gold = 1000;
         Diamond = 100;
         ArmerEquipScheme scheme = ArmerSchemes.astSchemeList[0];
