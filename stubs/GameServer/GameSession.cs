@@ -118,7 +118,8 @@ public partial class GameSession
                     && !HandleSettingsRequest(msgID, body, seq) && !HandleReconnectRequest(msgID, body, seq)
                     && !HandleTitleRequest(msgID, body, seq) && !HandleTournamentRequest(msgID, body, seq)
                     && !HandleWelfareRequest(msgID, body, seq) && !HandleSocialMoreRequest(msgID, body, seq)
-                    && !HandleLeagueRequest(msgID, body, seq) && !HandleRoomsRequest(msgID, body, seq))
+                    && !HandleLeagueRequest(msgID, body, seq) && !HandleRoomsRequest(msgID, body, seq)
+                    && !HandleGuildRequest(msgID, body, seq))
                 {
                     server.Log("no answer to " + (MsgID)msgID);
                 }
@@ -186,6 +187,7 @@ public partial class GameSession
             account.WriteEnterData(data);
             account.WritePveEnterData(data);
             account.WriteLeagueEnterData(data);
+            account.WriteGuildEnterData(data);
         }
         loggedIn = true;
         StartMttReminders();
