@@ -835,7 +835,7 @@ public class FEventDefine
 
     // once named FMinorEventKeys
     public const uint FES_NOTIFY_PVPINVITE_CB = 30723u;
-    public const uint FES_REFRESH_GUILD_MEMBER = 30724u;
+    public const uint FES_REFRESH_GUILD_MEMBER = GuildEventDefs.Event_Guild_RefreshMemberInfo;
     public const uint FES_REQUEST_GET_NEAR_PERSON_FAILED = 30725u;
     public const uint FGE_INPUT_LOCATION_INFO_CHANGED = 30726u;
     public const uint FGE_LOCATION_INFO_CHANGED = 30727u;
