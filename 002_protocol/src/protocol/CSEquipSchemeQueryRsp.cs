@@ -9,7 +9,7 @@ namespace protocol
 		public int iCurrSchemeId;
 
 		public static readonly uint BASEVERSION = 1;
-		public static readonly uint CURRVERSION = 1;
+		public static readonly uint CURRVERSION = 447;
 
 		public CSEquipSchemeQueryRsp()
 		{

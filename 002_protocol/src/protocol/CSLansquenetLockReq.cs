@@ -1,9 +1,10 @@
 namespace protocol
 {
 	/// <summary>
-	/// A record the project's code reads and writes no field of: the empty CSEmptyMsg, under the name its callers use.
+	/// A mercenary's lock or unlock: the client sends the weapon lock's record under these ids
+	/// (FBusinessMgr.LockReq), the mercenary's id and the password.
 	/// </summary>
-	public class CSLansquenetLockReq : CSEmptyMsg
+	public class CSLansquenetLockReq : CSWeaponLockReq
 	{
 	}
 }
