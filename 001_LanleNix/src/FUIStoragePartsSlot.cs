@@ -283,7 +283,7 @@ public class FUIStoragePartsSlot : MonoBehaviour
         if (resItemRev != null)
         {
             // When a revision record exists but the quality frame is unassigned, the tier and star
-            // count stay 0. The method then returns false before setting any star icon.
+            // count stay 0: the star tier with every icon dark.
             if (partsQuality)
             {
                 string szLvlName = string.Empty;

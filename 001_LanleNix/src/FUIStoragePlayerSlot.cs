@@ -546,8 +546,8 @@ public class FUIStoragePlayerSlot : MonoBehaviour
 
 
     /// <summary>
-    /// With no quality frame assigned, the tier stays 0 and the method returns false. The caller
-    /// then fails the whole slot.
+    /// With no quality frame assigned, the tier stays 0 (star) and the count 0, so every icon is
+    /// dark; a tier past sun returns false and the caller then fails the whole slot.
     /// </summary>
     bool SetPlayerQuality(int iQuality)
     {
