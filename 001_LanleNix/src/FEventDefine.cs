@@ -11,7 +11,7 @@ public class FEventDefine
     public const uint CameraFadeInEvent = 30001u;
     public const uint CameraFadeOutEvent = 30002u;
     public const uint CameraResetEvent = 30003u;
-    public const uint EVENT_COMPOSE_WEAPON_SUCCESS = 30004u;
+    public const uint EVENT_COMPOSE_WEAPON_SUCCESS = LobbyUIEventDefs.Lobby_Storage_Fragile_Change;
     public const uint EVENT_ENABLEPLAYER_SHOW_UI = 30005u;
     public const uint EVENT_ENTER_NEW_LEVEL = 30006u;
     public const uint EVENT_FRIEND_INVITESTATE_UPDATE = 30007u;
@@ -957,8 +957,8 @@ public class FEventDefine
 
     // once named LogicEventIDS
     public const uint EVENT_SYNC_PLAYERDB_STRENGTH = 30805u;
-    public const uint EVNET_SYNC_VEHICLE_EXP = 30806u;
-    public const uint EVNET_SYNC_VEHICLE_REFINE_LEVEL = 30807u;
+    public const uint EVNET_SYNC_VEHICLE_EXP = FE_VEHICLE_LEVEL_UP;
+    public const uint EVNET_SYNC_VEHICLE_REFINE_LEVEL = EFE_VEHICLE_REFINE_SUCCESS;
 
     // once named MKEvent
     public const uint AIMING_BUTTON_DOWN = 30808u;

@@ -218,6 +218,7 @@ public class StorageModule
             prop.SetVehicleInfo(details[i]);
             prop.count = 1;
             vehicles[details[i].iId] = prop;
+            FVehicleManager.Instance.vehicleGID = details[i].iId;
         }
     }
 

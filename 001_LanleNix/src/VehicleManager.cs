@@ -278,10 +278,9 @@ public class FVehicleManager
                 retCode = 0;
         }
 
+        // The level-up screen refreshes itself after this (FVehicleLevelUpPanel.OnClickAutoPutItem):
+        // FE_VEHICLE_LEVEL_UP is the exp answer's, on which it drops the chosen cards.
         UpdateVehicleLevelUpInfo();
-
-        // 通知升级界面刷新
-        FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.FE_VEHICLE_LEVEL_UP, null);
 
         return retCode;
     }
