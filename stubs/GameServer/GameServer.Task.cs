@@ -66,7 +66,7 @@ public partial class GameServer
 
     /// <summary>
     /// The month sign-in of the month the day is in: one entry a day, gold each day and
-    /// diamonds each seventh day.
+    /// diamonds each seventh day, and the extra awards (GameServer.Friends.cs).
     /// </summary>
     public static CSUsrMonthSignCfgRsp MonthSignConfig(DateTime day)
     {
@@ -85,6 +85,7 @@ public partial class GameServer
             one.iAwardNum = seventh ? 20 : 100;
             one.iAwardTimes = 1;
         }
+        MonthSignExtras(cfg);
         return cfg;
     }
 

@@ -491,8 +491,8 @@ public partial class GameSession
     }
 
     /// <summary>
-    /// The weapon plans: the first is the main role's hands as its play list holds them, and the
-    /// only one unlocked.
+    /// The weapon plans as the account keeps them (GuestAccount.WeaponPlans): the first, the only
+    /// one unlocked, starts as the main role's hands.
     /// </summary>
     private bool HandleWeaponPlans(CSEquipSchemeGameReq req, uint seq)
     {
@@ -507,13 +507,8 @@ public partial class GameSession
         plans.iCurrSchemeId = 1;
         lock (account)
         {
-            if (account.PlayList.Count > 0)
-            {
-                plans.astEquipSchemeArray[0].iMainHand = account.PlayList[0].iMainHandID;
-                plans.astEquipSchemeArray[0].iOffHand = account.PlayList[0].iOffHandID;
-            }
+            account.WeaponPlans().CopyTo(plans.astEquipSchemeArray, 0);
         }
-        plans.astEquipSchemeArray[0].iUnlocked = 1;
         Send((ushort)MsgID.MSGID_EQUIP_SCHEME_RSP, seq, rsp);
         return true;
     }

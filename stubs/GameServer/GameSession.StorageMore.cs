@@ -82,8 +82,8 @@ public partial class GameSession
     /// <summary>
     /// A sale: stacked items by resource id for their ResItemInfo price each; a weapon nobody holds
     /// for its item price and the gold its levels cost (FWeaponUtil.GetWeaponSalePrice); a
-    /// mercenary in no slot for its quality times 1000. The answer is empty: the count, the gold
-    /// and what went come by their notices, a refusal by the error answer.
+    /// mercenary in no slot and not locked for its quality times 1000. The answer is empty: the
+    /// count, the gold and what went come by their notices, a refusal by the error answer.
     /// </summary>
     private void Sell(CSSellReq req, uint seq)
     {
@@ -160,7 +160,7 @@ public partial class GameSession
         {
             return (int)SellErrorReasonDef.ERR_SELL_LANSQUENET_NOT_EXIST;
         }
-        if (account.PlayList.Exists(delegate(PlayListDetail p) { return p.iRoleID == gid; }) || InLansOpt(gid))
+        if (lans.chIsLock != 0 || account.PlayList.Exists(delegate(PlayListDetail p) { return p.iRoleID == gid; }) || InLansOpt(gid))
         {
             return (int)SellErrorReasonDef.ERR_SELL_INVALID_OPERATION;
         }

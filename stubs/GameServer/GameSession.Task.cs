@@ -312,6 +312,7 @@ public partial class GameSession
             {
                 account.MonthSignMonth = month;
                 account.MonthSignDays.Clear();
+                account.MonthSignExtras.Clear();
             }
             if (req.chReserved == 1)
             {
@@ -334,6 +335,8 @@ public partial class GameSession
                 info.szSigningList[i] = (sbyte)account.MonthSignDays[i];
             }
             info.dwResetEndTime = GameServer.TimeOf(month.AddMonths(1));
+            info.iCount = account.MonthSignExtras.Count;
+            account.MonthSignExtras.CopyTo(info.IDList);
         }
         Send((ushort)MsgID.MSGID_ROLE_SIGING_RSP, seq, res);
     }

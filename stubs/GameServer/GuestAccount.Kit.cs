@@ -28,8 +28,9 @@ public partial class GuestAccount
     /// <summary>
     /// The starting kit: a main role of level 5 (mercenaries level up to their main role's level)
     /// holding an assault rifle and a sniper rifle, a spare assault rifle, two mercenaries
-    /// (one in the first of two open slots), upgrade and exp items, a gift bag, gold, diamonds and
-    /// a full armour scheme. The ids are the ones the shipped tables hold.
+    /// (one in the first of two open slots), upgrade and exp items, a gift bag, the parts of the
+    /// two rifles (the sniper's enough to compose one), gold, diamonds and a full armour scheme.
+    /// The ids are the ones the shipped tables hold.
     /// </summary>
     public void GiveKit()
     {
@@ -48,6 +49,8 @@ public partial class GuestAccount
         Items[11001] = 5;
         Items[11101] = 5;
         Items[13001] = 1;
+        Items[12101] = 5;
+        Items[12102] = 10;
         Gold = 1000;
         Diamond = 100;
         ArmerEquipScheme scheme = ArmerSchemes.astSchemeList[0];
