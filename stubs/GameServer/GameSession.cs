@@ -119,7 +119,8 @@ public partial class GameSession
                     && !HandleTitleRequest(msgID, body, seq) && !HandleTournamentRequest(msgID, body, seq)
                     && !HandleWelfareRequest(msgID, body, seq) && !HandleSocialMoreRequest(msgID, body, seq)
                     && !HandleLeagueRequest(msgID, body, seq) && !HandleRoomsRequest(msgID, body, seq)
-                    && !HandleGuildRequest(msgID, body, seq))
+                    && !HandleGuildRequest(msgID, body, seq)
+                    && !HandleWeaponsRequest(msgID, body, seq) && !HandleVehicleRequest(msgID, body, seq) && !HandleFriendsRequest(msgID, body, seq))
                 {
                     server.Log("no answer to " + (MsgID)msgID);
                 }
@@ -188,6 +189,7 @@ public partial class GameSession
             account.WritePveEnterData(data);
             account.WriteLeagueEnterData(data);
             account.WriteGuildEnterData(data);
+            account.WriteVehicleEnterData(data);
         }
         loggedIn = true;
         StartMttReminders();
