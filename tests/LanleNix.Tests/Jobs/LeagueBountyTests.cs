@@ -15,11 +15,13 @@ namespace LanleNix.Tests.Jobs
         readonly GameObject scene = new GameObject("Scene");
         readonly GameObject uiRoot = new GameObject("UI Root");
         readonly GuestAccount account;
+        readonly JalvoLiaMode mode;
         FPVPMatchingLayer layer;
         int joins;
 
         public LeagueBountyTests()
         {
+            mode = FGlobalMiscData.Instance.gameMode;
             server.Start();
             FMatchMsgManager.Instance.RegisterMsgHandler((ushort)cs_packet_id.ID_CS_MATCH_RES, CountJoin);
             TapGuestButton(scene);
@@ -60,6 +62,8 @@ namespace LanleNix.Tests.Jobs
             FPVPManger.Instance.ResetPvpData(false, true);
             FGlobalMiscData.Instance.isLoadingLevel = false;
             FGlobalMiscData.Instance.gameState = JalvoLiaState.FrontEnd;
+            // The matches' modes end with the test, as leaving the league and bounty screens ends them.
+            FGlobalMiscData.Instance.gameMode = mode;
             UnityEngine.Object.Destroy(uiRoot);
             UnityEngine.Object.Destroy(scene);
         }
