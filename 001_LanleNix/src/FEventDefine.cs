@@ -850,10 +850,10 @@ public class FEventDefine
 
     // once named RootEventType
     public const uint ROOTEVENT_CHLGFIGHT_SESSIONS_UPDATE = FEVENT_CHALLENGE_UPDATE_DATA;
-    public const uint ROOTEVENT_CHLGFIGHT_SESSION_GAME_START = 30739u;
+    public const uint ROOTEVENT_CHLGFIGHT_SESSION_GAME_START = LobbyUIEventDefs.Lobby_ChlgSession_Start;
     public const uint ROOTEVENT_CHLGFIGHT_UNREAD_RESULT_REMIND = 30740u;
     public const uint ROOTEVENT_CHLGFIGHT_UPDATE_HISTORY = FEVEN_CHALLENGE_RECORD_LIST_UPDATE;
-    public const uint ROOTEVENT_CHLGFIGHT_UPDATE_RESULT = 30742u;
+    public const uint ROOTEVENT_CHLGFIGHT_UPDATE_RESULT = FEVEN_CHALLENGE_RANKING_UPDATE;
 
     // once named CTsMessage
     public const uint JalvoLiaPauseResume = 30743u;

@@ -873,6 +873,7 @@ public class FLoginMgr : MonoBehaviour
 
         // refresh roleEnterData
         StorageModule.Instance.RefreshRoleEnterData(data);
+        FGameRoot.Instance.roleDataManager.RefreshRoleLvBaseInfo();
         ArmorDataSource.Instance.RefreshRoleEnterData(data);
         FGameRoot.Instance.haulBackMgr.RefreshRoleEnterData(data);
         if (FTreasureCodeManager.Instance) FTreasureCodeManager.Instance.RefreshRoleEnterData(data);

@@ -1,4 +1,4 @@
-// Stands in for the game's server: the answers to the tournament (MSGID_MTT_OP_REQ: the round list, sign-up, sign-out, a round's start and the history), worked out from ResMttRoundConfig's records, the request and the role's account.
+// Stands in for the game's server: the answers to the tournament (MSGID_MTT_OP_REQ: the round list, sign-up, sign-out, a round's start, its result and the history), worked out from ResMttRoundConfig's records, the request and the role's account.
 using System;
 using System.Collections.Generic;
 using System.Text;
@@ -22,6 +22,11 @@ public partial class GameSession
 
     /// <summary>A round's id is its record's loop id times this, plus its server day.</summary>
     private const ulong MTT_ROUND_DAYS = 100000;
+    /// <summary>A settled round's state for a role signed up to it: its result not yet taken, or taken (the client's MttRoundState).</summary>
+    private const int MTT_ROUND_RESULT = 5;
+    private const int MTT_ROUND_TAKEN_AWARD = 6;
+    /// <summary>How long a settled round stays in its players' list, in seconds.</summary>
+    private const int MTT_RESULT_KEPT = 7 * 86400;
 
     private static MttRound Round(ResMttRoundConfig cfg, long day)
     {
@@ -90,7 +95,8 @@ public partial class GameSession
         ResMttRoundConfig cfg = round.Cfg;
         info.ullRoundID = round.ID;
         info.iRoundType = cfg.iRoundType;
-        info.chRoundState = (sbyte)(account.MttSignups.Contains(round.ID) ? 1 : 0);
+        info.chRoundState = (sbyte)(!account.MttSignups.Contains(round.ID) ? 0 : GameServer.Now() < round.Settle ? 1
+            : account.MttAwarded.Contains(round.ID) ? MTT_ROUND_TAKEN_AWARD : MTT_ROUND_RESULT);
         info.szRoundName = Encoding.UTF8.GetBytes(cfg.szRoundName);
         info.iSignupStartTime = round.SignupStart;
         info.iSignupEndTime = round.SignupEnd;
@@ -147,6 +153,9 @@ public partial class GameSession
             case MttOpType.STAGE_START:
                 rsp.iEno = MttStart(req.stMttDataReq.stMttStartReq, now, rsp.stMttDataRes.stMttStartRsp);
                 break;
+            case MttOpType.STAGE_RESULT:
+                rsp.iEno = MttResult(req.stMttDataReq.stMttResultReq.ullRoundID, now, rsp.stMttDataRes.stMttResultRsp);
+                break;
             case MttOpType.STAGE_GET_HISTORY:
                 MttGetHistory(req.stMttDataReq.stMttGetHistoryReq.iCount, now, rsp.stMttDataRes.stMttGetHistoryRsp);
                 break;
@@ -165,6 +174,17 @@ public partial class GameSession
     {
         list.iServerTime = now;
         List<MttRound> rounds = OpenRounds(now);
+        lock (account)
+        {
+            foreach (ulong id in account.MttSignups)
+            {
+                MttRound round = RoundOf(id);
+                if (round != null && round.Settle <= now && now < round.Settle + MTT_RESULT_KEPT)
+                {
+                    rounds.Add(round);
+                }
+            }
+        }
         if (roundID != 0)
         {
             rounds = rounds.FindAll(x => x.ID == roundID);
@@ -305,6 +325,7 @@ public partial class GameSession
             }
             BeginBattle(levels[0]);
             account.MttStarted.Add(round.ID);
+            account.ChlgMttPending = round.ID;
             rsp.chRoundType = (sbyte)round.Cfg.iRoundType;
             rsp.chCostType = (sbyte)round.Cfg.iSignupCostType;
         }
@@ -327,14 +348,14 @@ public partial class GameSession
 
     /// <summary>
     /// The settled rounds the role signed up to, the latest first, as many as asked (the answer's
-    /// room when 0). This server keeps no round scores, so each has no rank, score or award.
+    /// room when 0), each with the role's rank, score and award in it.
     /// </summary>
     private void MttGetHistory(int count, int now, CSMttGetHistoryRsp history)
     {
         int max = count > 0 ? Math.Min(count, history.astHistories.Length) : history.astHistories.Length;
+        List<MttRound> settled = new List<MttRound>();
         lock (account)
         {
-            List<MttRound> settled = new List<MttRound>();
             foreach (ulong id in account.MttSignups)
             {
                 MttRound round = RoundOf(id);
@@ -343,17 +364,118 @@ public partial class GameSession
                     settled.Add(round);
                 }
             }
-            settled.Sort(delegate(MttRound a, MttRound b) { return b.Settle.CompareTo(a.Settle); });
-            for (int i = 0; i < settled.Count && history.iHistoryNum < max; i++)
+        }
+        settled.Sort(delegate(MttRound a, MttRound b) { return b.Settle.CompareTo(a.Settle); });
+        for (int i = 0; i < settled.Count && history.iHistoryNum < max; i++)
+        {
+            MttRound round = settled[i];
+            MttHistory entry = history.astHistories[history.iHistoryNum++];
+            entry.ullRoundID = round.ID;
+            entry.iType = round.Cfg.iRoundType;
+            entry.szMatchName = Encoding.UTF8.GetBytes(round.Cfg.szRoundName);
+            entry.dwTime = (uint)round.Settle;
+            MttResultItem mine = MttRanking(round, now).Find(x => x.ullRoleID == account.RoleGID);
+            if (mine != null)
             {
-                MttRound round = settled[i];
-                MttHistory entry = history.astHistories[history.iHistoryNum++];
-                entry.ullRoundID = round.ID;
-                entry.iType = round.Cfg.iRoundType;
-                entry.szMatchName = Encoding.UTF8.GetBytes(round.Cfg.szRoundName);
-                entry.dwTime = (uint)round.Settle;
+                entry.iRank = mine.iRankResult;
+                entry.iScore = mine.iMttScore;
+                entry.stAward = mine.stAwardInfo;
             }
         }
+    }
+
+    /// <summary>
+    /// Keeps a run's total as the role's score in the round it counts for, when higher than the
+    /// score it has and before the round is settled (the caller holds the account's lock).
+    /// </summary>
+    private void MttScore(ulong roundID, int score)
+    {
+        MttRound round = RoundOf(roundID);
+        int best;
+        if (round != null && GameServer.Now() < round.Settle && (!account.MttScores.TryGetValue(roundID, out best) || score > best))
+        {
+            account.MttScores[roundID] = score;
+        }
+    }
+
+    /// <summary>
+    /// A round's players, ranked: those with a score by their score (the higher first), ranked from
+    /// 1, each finished (or with a result once the round is settled, and then the award its rank
+    /// wins); then those who started and have no score yet (playing), then those who only signed
+    /// up, with no rank.
+    /// </summary>
+    private List<MttResultItem> MttRanking(MttRound round, int now)
+    {
+        List<MttResultItem> ranked = new List<MttResultItem>(), unranked = new List<MttResultItem>();
+        foreach (GuestAccount player in Signed(round.ID))
+        {
+            MttResultItem item = new MttResultItem();
+            int score;
+            lock (player)
+            {
+                item.ullRoleID = player.RoleGID;
+                item.iLevel = player.MainRole == null ? 0 : player.MainRole.iLevel;
+                item.szPlayerName = Encoding.UTF8.GetBytes(player.RoleName ?? "");
+                if (player.MttScores.TryGetValue(round.ID, out score))
+                {
+                    item.iMttScore = score;
+                    item.iMttState = (int)(now < round.Settle ? MttRoundStateDef.MttROUND_STATE_FINISH : MttRoundStateDef.MttROUND_STATE_RESULT);
+                    ranked.Add(item);
+                    continue;
+                }
+                item.iMttState = (int)(player.MttStarted.Contains(round.ID) ? MttRoundStateDef.MttROUND_STATE_PLYAING : MttRoundStateDef.MttROUND_STATE_SIGNUP);
+                unranked.Add(item);
+            }
+        }
+        ranked.Sort(delegate(MttResultItem a, MttResultItem b) { return a.iMttScore != b.iMttScore ? b.iMttScore.CompareTo(a.iMttScore) : a.ullRoleID.CompareTo(b.ullRoleID); });
+        for (int i = 0; i < ranked.Count; i++)
+        {
+            ranked[i].iRankResult = i + 1;
+            if (now >= round.Settle && i < Math.Min(round.Cfg.iAwardPlayerNum, round.Cfg.astMttAwardList.Length))
+            {
+                ranked[i].stAwardInfo.iDiamondNum = round.Cfg.astMttAwardList[i].iDiamondNum;
+                ranked[i].stAwardInfo.iMoneyNum = round.Cfg.astMttAwardList[i].iMoneyNum;
+                ranked[i].stAwardInfo.iChlgCoinNum = round.Cfg.astMttAwardList[i].iChlgCoinNum;
+            }
+        }
+        ranked.AddRange(unranked);
+        return ranked;
+    }
+
+    /// <summary>
+    /// A round's result: its players ranked. Once the round is settled, the award the role's rank
+    /// wins is given, the first time it sees the result.
+    /// </summary>
+    private int MttResult(ulong roundID, int now, CSMttResultRsp result)
+    {
+        MttRound round = RoundOf(roundID);
+        result.ullRoundID = roundID;
+        if (round == null)
+        {
+            return (int)MttGameErrCode.MTTGAME_MTTROUND_NOEXIST;
+        }
+        List<MttResultItem> ranking = MttRanking(round, now);
+        for (int i = 0; i < ranking.Count && result.iItemCnt < result.astResultItemList.Length; i++)
+        {
+            result.astResultItemList[result.iItemCnt++] = ranking[i];
+        }
+        MttResultItem mine = ranking.Find(x => x.ullRoleID == account.RoleGID);
+        lock (account)
+        {
+            if (mine != null && now >= round.Settle && account.MttAwarded.Add(roundID))
+            {
+                if (mine.stAwardInfo.iDiamondNum > 0)
+                {
+                    Give(GameServer.DIAMOND_RESID, mine.stAwardInfo.iDiamondNum);
+                }
+                if (mine.stAwardInfo.iMoneyNum > 0)
+                {
+                    Give(GameServer.GOLD_RESID, mine.stAwardInfo.iMoneyNum);
+                }
+                GiveChlgMoney(mine.stAwardInfo.iChlgCoinNum);
+            }
+        }
+        return 0;
     }
 
     /// <summary>How often the role's reminders are looked at, in milliseconds.</summary>

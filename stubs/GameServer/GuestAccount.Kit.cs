@@ -84,7 +84,7 @@ public partial class GuestAccount
 
     /// <summary>
     /// Writes what the role owns into the login's role data (the caller holds the account's lock).
-    /// Gold and diamonds go in the resource list, slots 1 and 2.
+    /// Gold, diamonds and challenge money go in the resource list, slots 1, 2 and 5.
     /// </summary>
     public void WriteEnterData(CSRoleEnterData data)
     {
@@ -110,6 +110,7 @@ public partial class GuestAccount
         data.iResTypeNum = data.ResList.Length;
         data.ResList[1] = Gold;
         data.ResList[2] = Diamond;
+        data.ResList[(int)YSResType.YS_RES_TYPE_CHLG_FORCE] = ChlgMoney;
         data.iArmerNum = Armers.Count;
         Armers.CopyTo(data.astArmerList);
         data.stArmShemeList = ArmerSchemes;

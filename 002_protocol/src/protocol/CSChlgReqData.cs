@@ -14,13 +14,15 @@ public class CSChlgReqData {
 	public CSChlgEndReq stChlgEndReq;
    
 	/// <summary>
-	/// Only selectors 2, 4 and 5 are mapped, to start, report and end. Any other value gives null.
+	/// Selectors 2 and 10 (ChlgOp_Start and ChlgOp_Start2) map to the start, 4 to the report and 5
+	/// to the end. Any other value gives null.
 	/// A member is created lazily on first use and reused after that.
 	/// </summary>
 	public tsf4g_csharp_interface select(long selector)
 	{
 		switch (selector) {
 		case 2:
+		case 10:
 			if (stChlgStartGameReq == null) {
 				stChlgStartGameReq = new CSChlgStartGameReq();
             
