@@ -169,11 +169,23 @@ public partial class GameSession
         return grade;
     }
 
-    /// <summary>The award record (ResClgLevelAward) of the grade of the run's level at a place.</summary>
-    private ResClgLevelAward ChlgAward(int index)
+    /// <summary>
+    /// The award record (ResClgLevelAward) of the grade of the run's level, the grades counting
+    /// the battle levels only (as the client's CurrentBattleLevelIndex does).
+    /// </summary>
+    private ResClgLevelAward ChlgAward(ChlgRun run)
     {
         ResClgLevelGrade grade = ChlgGrade();
-        if (grade == null || index < 0 || index >= grade.ChlgLevels.Length)
+        int index = 0;
+        for (int i = 0; i < run.Index; i++)
+        {
+            ResSubLevelDesc level = SubLevel(run.Levels[i]);
+            if (level == null || level.iLevelType != LEVEL_TYPE_AWARD)
+            {
+                index++;
+            }
+        }
+        if (grade == null || index >= grade.ChlgLevels.Length)
         {
             return null;
         }
@@ -311,7 +323,7 @@ public partial class GameSession
             gain = Math.Min(gain, level.stScoreAndMoney.iMoneyUpLimit);
             return;
         }
-        ResClgLevelAward award = ChlgAward(run.Index);
+        ResClgLevelAward award = ChlgAward(run);
         if (award == null)
         {
             gain = 0;
