@@ -873,7 +873,6 @@ public class FLoginMgr : MonoBehaviour
 
         // refresh roleEnterData
         StorageModule.Instance.RefreshRoleEnterData(data);
-        FGameRoot.Instance.roleDataManager.RefreshRoleLvBaseInfo();
         ArmorDataSource.Instance.RefreshRoleEnterData(data);
         FRoleManager.Instance.RefreshRoleLvBaseInfo();
         FGameRoot.Instance.haulBackMgr.RefreshRoleEnterData(data);
