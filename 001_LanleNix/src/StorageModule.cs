@@ -68,7 +68,6 @@ public class StorageModule
     private Dictionary<int, FWeaponProp> weapons = new Dictionary<int, FWeaponProp>();
     private Dictionary<int, FVehicleProp> vehicles = new Dictionary<int, FVehicleProp>();
     private Dictionary<int, FBaseProp> propItems = new Dictionary<int, FBaseProp>();
-    private Dictionary<int, int> chestOrKeys = new Dictionary<int, int>();
 
     private List<SkinOne> playerAvatarInfo = new List<SkinOne>();
     private List<WeaponSkinInfo> weaponAvatarInfoList = new List<WeaponSkinInfo>();
@@ -112,7 +111,6 @@ public class StorageModule
         weapons.Clear();
         vehicles.Clear();
         propItems.Clear();
-        chestOrKeys.Clear();
         playerAvatarInfo.Clear();
         weaponAvatarInfoList.Clear();
         newWeapons.Clear();
@@ -759,12 +757,7 @@ public class StorageModule
         {
             return prop.count;
         }
-        int count;
-        if (chestOrKeys.TryGetValue(resID, out count))
-        {
-            return count;
-        }
-        count = 0;
+        int count = 0;
         foreach (FWeaponProp weapon in weapons.Values)
         {
             if (weapon.weaponDetail != null && weapon.weaponDetail.iResId == resID)
@@ -955,20 +948,32 @@ public class StorageModule
         });
     }
 
+    /// <summary>The festival's chests and their keys are bag items: the bag's counts, which item notices keep.</summary>
     public int GetChestOrKeyNum(int resID)
     {
-        int count;
-        return chestOrKeys.TryGetValue(resID, out count) ? count : 0;
+        return GetPropCount(resID);
     }
 
     public void RefreshChestOrKey(int resID, int count)
     {
-        chestOrKeys[resID] = count;
+        SetPropItemCount(resID, count);
     }
 
+    /// <summary>A festival chest, or the key ResChestToKeyCfg names for one.</summary>
     public bool IsChestOrKey(int resID)
     {
-        return chestOrKeys.ContainsKey(resID) || resID == FFestivalManager.BRONZE_CHEST_RESID || resID == FFestivalManager.SILVER_CHEST_RESID || resID == FFestivalManager.GOLD_CHEST_RESID;
+        if (resID == FFestivalManager.BRONZE_CHEST_RESID || resID == FFestivalManager.SILVER_CHEST_RESID || resID == FFestivalManager.GOLD_CHEST_RESID)
+        {
+            return true;
+        }
+        for (int i = 0; i < FTableMgr.Instance.chestToKeyCfg.Count; i++)
+        {
+            if (FTableMgr.Instance.chestToKeyCfg.GetRecord(i).iKeyId == resID)
+            {
+                return true;
+            }
+        }
+        return false;
     }
 
     public bool IsMaterial(int resID)
