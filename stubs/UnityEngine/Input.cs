@@ -1,6 +1,9 @@
-// Stands in for the Unity engine: UnityEngine.Input on a player with no keyboard, mouse, touch screen,
-// motion sensor or location service attached: nothing is ever pressed or touched.
+// Stands in for the Unity engine: UnityEngine.Input on a player with no keyboard, mouse, touch screen or
+// motion sensor attached: nothing is ever pressed or touched. Its location service is enabled and
+// reports the host's position from the setting UNITY_LOCATION ("latitude,longitude" in degrees, an
+// environment variable; 31.2304,121.4737 when unset), read at each start.
 using System;
+using System.Globalization;
 
 namespace UnityEngine
 {
@@ -25,28 +28,54 @@ namespace UnityEngine
     {
         Stopped = 0,
         Initializing = 1,
+        Running = 2,
         Failed = 3,
     }
 
     public struct LocationInfo
     {
-        public float latitude { get { return 0f; } }
-        public float longitude { get { return 0f; } }
+        float m_Latitude;
+        float m_Longitude;
+        double m_Timestamp;
+
+        internal LocationInfo(float latitude, float longitude, double timestamp)
+        {
+            m_Latitude = latitude;
+            m_Longitude = longitude;
+            m_Timestamp = timestamp;
+        }
+
+        public float latitude { get { return m_Latitude; } }
+        public float longitude { get { return m_Longitude; } }
         public float altitude { get { return 0f; } }
         public float horizontalAccuracy { get { return 0f; } }
-        public double timestamp { get { return 0.0; } }
+        public double timestamp { get { return m_Timestamp; } }
     }
 
-    // The user has not enabled location: a start fails at once.
+    // A start runs at once with the position of the setting; a setting that does not read as two
+    // numbers fails the start.
     public class LocationService
     {
         LocationServiceStatus m_Status = LocationServiceStatus.Stopped;
+        LocationInfo m_Last;
 
-        public bool isEnabledByUser { get { return false; } }
+        public bool isEnabledByUser { get { return true; } }
         public LocationServiceStatus status { get { return m_Status; } }
-        public LocationInfo lastData { get { return new LocationInfo(); } }
+        public LocationInfo lastData { get { return m_Last; } }
 
-        public void Start() { m_Status = LocationServiceStatus.Failed; }
+        public void Start()
+        {
+            string[] parts = (Environment.GetEnvironmentVariable("UNITY_LOCATION") ?? "31.2304,121.4737").Split(',');
+            float latitude, longitude;
+            if (parts.Length != 2 || !float.TryParse(parts[0], NumberStyles.Float, CultureInfo.InvariantCulture, out latitude)
+                || !float.TryParse(parts[1], NumberStyles.Float, CultureInfo.InvariantCulture, out longitude))
+            {
+                m_Status = LocationServiceStatus.Failed;
+                return;
+            }
+            m_Last = new LocationInfo(latitude, longitude, DateTimeOffset.UtcNow.ToUnixTimeMilliseconds() / 1000.0);
+            m_Status = LocationServiceStatus.Running;
+        }
         public void Start(float desiredAccuracyInMeters, float updateDistanceInMeters) { Start(); }
         public void Stop() { m_Status = LocationServiceStatus.Stopped; }
     }
