@@ -7,8 +7,8 @@ public partial class GameSession
 {
     /// <summary>
     /// What the login asks for besides the role: each answer is the account's state or the
-    /// server's, and this server runs no activities, rules or bans, so those
-    /// lists come back empty.
+    /// server's (its activities, GameServer.Activities), and this server runs no rules or bans,
+    /// so those lists come back empty.
     /// </summary>
     private bool HandleLoginRequest(ushort msgID, CSMsgBody body, uint seq)
     {
@@ -61,7 +61,7 @@ public partial class GameSession
                 Send((ushort)MsgID.MSGID_NEWYEAR_ACTIVITY_RSP, seq, newyear);
                 return true;
             case MsgID.MSGID_ACTIVITY_REQ:
-                Send((ushort)MsgID.MSGID_ACTIVITY_RES, seq, new CSActivityRes());
+                Send((ushort)MsgID.MSGID_ACTIVITY_RES, seq, ActivityList(body.stActivityReq));
                 return true;
             case MsgID.MSGID_GET_PUNISH_RULE_REQ:
                 Send((ushort)MsgID.MSGID_GET_PUNISH_RULE_RES, seq, new CSGetPunishRuleRes());

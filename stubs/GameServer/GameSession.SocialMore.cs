@@ -184,7 +184,8 @@ public partial class GameSession
 
     /// <summary>
     /// The gift invitation's info: the role's own invitation code (its role id), its invitees
-    /// (none accepts one here: accepting is not kept) and the rules. Other operations go unanswered.
+    /// and the code it accepted (GameSession.Events) and the rules. Other operations are
+    /// GameSession.Events'.
     /// </summary>
     private bool HandleGiftInvitation(CSGiftInvitationGameReq req, uint seq)
     {
@@ -199,6 +200,7 @@ public partial class GameSession
         info.iMaxInviteeNum = INVITEE_MAX;
         info.iMinInvitationLevel = INVITATION_MIN_LEVEL;
         info.iMaxAcceptInvitationLevel = INVITATION_MAX_ACCEPT_LEVEL;
+        FillInvitationInfo(info);
         Send((ushort)MsgID.MSGID_GIFT_INVITATION_RSP, seq, res);
         return true;
     }

@@ -35,7 +35,7 @@ public partial class GameSession
                 Send((ushort)MsgID.MSGID_USER_MONTH_SIGN_CFG_RSP, seq, GameServer.MonthSignConfig(GameServer.Today()));
                 return true;
             case MsgID.MSGID_FESTIVAL_ACTIVITY_CFG_REQ:
-                Send((ushort)MsgID.MSGID_FESTIVAL_ACTIVITY_CFG_RSP, seq, GameServer.FestivalConfig(DateTime.UtcNow));
+                Send((ushort)MsgID.MSGID_FESTIVAL_ACTIVITY_CFG_RSP, seq, WithFestivalTries(GameServer.FestivalConfig(DateTime.UtcNow)));
                 return true;
         }
         return false;

@@ -117,7 +117,8 @@ public partial class GameSession
                     && !HandlePvpRequest(msgID, body, seq) && !HandlePvpMoreRequest(msgID, body, seq)
                     && !HandleSettingsRequest(msgID, body, seq) && !HandleReconnectRequest(msgID, body, seq)
                     && !HandleTitleRequest(msgID, body, seq) && !HandleTournamentRequest(msgID, body, seq)
-                    && !HandleWelfareRequest(msgID, body, seq) && !HandleSocialMoreRequest(msgID, body, seq))
+                    && !HandleWelfareRequest(msgID, body, seq) && !HandleSocialMoreRequest(msgID, body, seq)
+                    && !HandleEventsRequest(msgID, body, seq))
                 {
                     server.Log("no answer to " + (MsgID)msgID);
                 }
@@ -184,6 +185,7 @@ public partial class GameSession
         {
             account.WriteEnterData(data);
             account.WritePveEnterData(data);
+            account.WriteLockCodeEnterData(data);
         }
         loggedIn = true;
         StartMttReminders();
