@@ -120,7 +120,8 @@ public partial class GameSession
                     && !HandleWelfareRequest(msgID, body, seq) && !HandleSocialMoreRequest(msgID, body, seq)
                     && !HandleLeagueRequest(msgID, body, seq) && !HandleRoomsRequest(msgID, body, seq)
                     && !HandleGuildRequest(msgID, body, seq)
-                    && !HandleWeaponsRequest(msgID, body, seq) && !HandleVehicleRequest(msgID, body, seq) && !HandleFriendsRequest(msgID, body, seq))
+                    && !HandleWeaponsRequest(msgID, body, seq) && !HandleVehicleRequest(msgID, body, seq) && !HandleFriendsRequest(msgID, body, seq)
+                    && !HandleEventsRequest(msgID, body, seq))
                 {
                     server.Log("no answer to " + (MsgID)msgID);
                 }
@@ -190,6 +191,7 @@ public partial class GameSession
             account.WriteLeagueEnterData(data);
             account.WriteGuildEnterData(data);
             account.WriteVehicleEnterData(data);
+            account.WriteLockCodeEnterData(data);
         }
         loggedIn = true;
         StartMttReminders();
