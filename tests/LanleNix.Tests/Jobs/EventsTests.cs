@@ -22,6 +22,9 @@ namespace LanleNix.Tests.Jobs
 
         public EventsTests()
         {
+            // Kept through the front end's level load that each sign-in starts, so the login
+            // screens made under it go with it at the end.
+            UnityEngine.Object.DontDestroyOnLoad(scene);
             server.Start();
             SignInAs(null, "Lantern");
         }

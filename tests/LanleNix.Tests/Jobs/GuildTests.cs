@@ -13,6 +13,7 @@ namespace LanleNix.Tests.Jobs
     {
         const string GUEST_KEY = "GMSDKWrapper.guestOpenID";
         readonly GameObject scene = new GameObject("Scene");
+        readonly GameObject logins = new GameObject("Logins");
         GameObject dilatation;
         readonly GuestAccount leader;
         readonly ulong guild;
@@ -25,6 +26,9 @@ namespace LanleNix.Tests.Jobs
         public GuildTests()
         {
             server.Start();
+            // Kept through the front end's level load that each sign-in starts, so that a login
+            // screen's load still to come goes with it at the end.
+            Object.DontDestroyOnLoad(logins);
             // The front end's scene: the HUD and the screen manager (its Start left out).
             scene.SetActive(false);
             scene.AddComponent<FFrontEndHUD>();
@@ -44,6 +48,7 @@ namespace LanleNix.Tests.Jobs
         protected override void TearDown()
         {
             Object.Destroy(scene);
+            Object.Destroy(logins);
             Object.Destroy(dilatation);
         }
 
@@ -76,7 +81,7 @@ namespace LanleNix.Tests.Jobs
             {
                 PlayerPrefs.SetString(GUEST_KEY, who.OpenID);
             }
-            TapGuestButton(Child(scene, "LoginScreen"));
+            TapGuestButton(Child(logins, "LoginScreen"));
             who = server.GetAccount(MSDK.Instance.loginRetInfo.openid);
             if (!who.HasRole)
             {
