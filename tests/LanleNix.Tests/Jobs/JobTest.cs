@@ -36,6 +36,9 @@ namespace LanleNix.Tests.Jobs
             {
                 PopMsgBoxPrefab.Instantiate();
             }
+            // A tip or box an earlier test left up (they outlive the scene) is not this test's.
+            FPopMsgMgr.Instance.ClearAll();
+            FPopMsgMgr.Instance.popTips.Hide();
             server = new GameServer(new Uri(GMSDK.Instance.cdnConfig.serverInfo.serverURL).Port);
         }
 

@@ -141,7 +141,8 @@ namespace LanleNix.Tests.Jobs
             alarm.HandleAlarmAcceptReq();
             Assert.True(RunUntil(() => accepted.count > 0, 200));
             Assert.True(alarm.isAccept());
-            Assert.InRange(alarm.AcceptTime, 0, 5);
+            // The client's server clock runs in whole seconds from the login's time, up to one behind.
+            Assert.InRange(alarm.AcceptTime, -1, 5);
 
             // A second accept of the same alarm is refused; the first accept time stays.
             uint acceptedAt = account.AlarmAcceptTime;
