@@ -15,6 +15,7 @@ namespace LanleNix.Tests.Jobs
     {
         readonly GameObject scene = new GameObject("Scene");
         readonly GuestAccount account;
+        GameObject level;
         tdrStruct.ResMttRoundConfig shifted;
         long shift;
 
@@ -33,6 +34,7 @@ namespace LanleNix.Tests.Jobs
         protected override void TearDown()
         {
             UnityEngine.Object.Destroy(scene);
+            UnityEngine.Object.Destroy(level);
             // A level entered here ends with its loading screen, a scene not built in these tests.
             FGlobalMiscData.Instance.isLoadingLevel = false;
             FGlobalMiscData.Instance.gameState = JalvoLiaState.FrontEnd;
@@ -53,15 +55,17 @@ namespace LanleNix.Tests.Jobs
 
         /// <summary>
         /// The level's manager and player, as the level's GameManager and player prefabs hold them
-        /// (the level's end reads the player's pawn), and its main camera.
+        /// (the level's end reads the player's pawn), and its main camera: the level's scene, which
+        /// the next level's load takes away.
         /// </summary>
         void LevelManager()
         {
-            Child(scene, "GameManager").AddComponent<FGameManager>();
-            GameObject camera = Child(scene, "Main Camera");
+            level = new GameObject("Level");
+            Child(level, "GameManager").AddComponent<FGameManager>();
+            GameObject camera = Child(level, "Main Camera");
             camera.tag = "MainCamera";
             camera.AddComponent<Camera>();
-            GameObject player = Child(scene, "DefaultPlayer");
+            GameObject player = Child(level, "DefaultPlayer");
             player.SetActive(false);
             GameObject pawn = Child(player, "Pawn");
             pawn.SetActive(false);
