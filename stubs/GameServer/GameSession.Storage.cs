@@ -490,21 +490,7 @@ public partial class GameSession
             }
             else
             {
-                account.AddItem(req.iRawResID, -detail.iNeedRawCount);
-                WeaponDetail weapon = new WeaponDetail();
-                weapon.iId = account.NextGID++;
-                weapon.iResId = req.iWeaponResID;
-                weapon.bQuality = (byte)type.iWeaponQuality;
-                weapon.bQualityLimit = (byte)type.iWeaponQualityLimit;
-                weapon.nLevel = 1;
-                account.Weapons.Add(weapon);
-                update = new CSUpdateRoleData();
-                update.dwSvrTime = GameServer.Now();
-                update.iWeaponCount = 1;
-                update.astWeapons[0] = weapon;
-                update.iPropNum = 1;
-                update.astPropItems[0].wResID = (ushort)req.iRawResID;
-                update.astPropItems[0].wNum = (ushort)account.ItemCount(req.iRawResID);
+                update = ComposeWeapon(req.iRawResID, detail.iNeedRawCount, type);
             }
         }
         if (update != null)
@@ -512,6 +498,30 @@ public partial class GameSession
             Send((ushort)MsgID.MSGID_UPDATE_ROLE_DATA, 0, update);
         }
         Send((ushort)MsgID.MSGID_WEAPON_COMPOSE_RSP, seq, rsp);
+    }
+
+    /// <summary>
+    /// Takes the parts and gives the weapon they compose (level 1, its type's quality); the role
+    /// update that tells the client of both.
+    /// </summary>
+    private CSUpdateRoleData ComposeWeapon(int partResID, int partCount, ResWeaponType type)
+    {
+        account.AddItem(partResID, -partCount);
+        WeaponDetail weapon = new WeaponDetail();
+        weapon.iId = account.NextGID++;
+        weapon.iResId = type.iWeaponResId;
+        weapon.bQuality = (byte)type.iWeaponQuality;
+        weapon.bQualityLimit = (byte)type.iWeaponQualityLimit;
+        weapon.nLevel = 1;
+        account.Weapons.Add(weapon);
+        CSUpdateRoleData update = new CSUpdateRoleData();
+        update.dwSvrTime = GameServer.Now();
+        update.iWeaponCount = 1;
+        update.astWeapons[0] = weapon;
+        update.iPropNum = 1;
+        update.astPropItems[0].wResID = (ushort)partResID;
+        update.astPropItems[0].wNum = (ushort)account.ItemCount(partResID);
+        return update;
     }
 
     /// <summary>

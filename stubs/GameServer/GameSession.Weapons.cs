@@ -96,21 +96,7 @@ public partial class GameSession
             }
             else
             {
-                account.AddItem(req.iResId, -part.iNeedCount);
-                WeaponDetail weapon = new WeaponDetail();
-                weapon.iId = account.NextGID++;
-                weapon.iResId = type.iWeaponResId;
-                weapon.bQuality = (byte)type.iWeaponQuality;
-                weapon.bQualityLimit = (byte)type.iWeaponQualityLimit;
-                weapon.nLevel = 1;
-                account.Weapons.Add(weapon);
-                update = new CSUpdateRoleData();
-                update.dwSvrTime = GameServer.Now();
-                update.iWeaponCount = 1;
-                update.astWeapons[0] = weapon;
-                update.iPropNum = 1;
-                update.astPropItems[0].wResID = (ushort)req.iResId;
-                update.astPropItems[0].wNum = (ushort)account.ItemCount(req.iResId);
+                update = ComposeWeapon(req.iResId, part.iNeedCount, type);
             }
         }
         if (update != null)
