@@ -3,11 +3,11 @@ using UnityEngine;
 public static class ArmorUIHelper
 {
     /// <summary>
-    /// Color takes components from 0 to 1, so these byte-like values are out of range: 0x29 gives
-    /// 41, not about 0.16.
+    /// Color takes components from 0 to 1, so these byte-like values are given as Color32 and
+    /// converted: 0x29 gives about 0.16.
     /// </summary>
-    private static Color GreenColor = new Color(0x29, 0xff, 0x00);
-    private static Color BuleColor = new Color(0x00, 0x3c, 0x05);
+    private static Color GreenColor = new Color32(0x29, 0xff, 0x00, 0xff);
+    private static Color BuleColor = new Color32(0x00, 0x3c, 0x05, 0xff);
 
     static public void LoadTexture(UITexture texture, string path)
     {
