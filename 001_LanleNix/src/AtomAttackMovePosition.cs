@@ -79,6 +79,8 @@ public class AtomAttackMovePosition : FKAction
         IsMoving = false;
         IsMoveFinish = false;
         IsShooting = false;
+        timeDelta = 0.0f;
+        targetPawn = null;
         if (Desition.Value != null && aiController.OnMoveStart(Desition.Value))
         {
             myNavMeshAgent.enabled = true;
