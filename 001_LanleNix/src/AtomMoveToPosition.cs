@@ -101,9 +101,10 @@ public class AtomMoveToPosition : FKAction
         if (!myNavMeshAgent.pathPending)
         {
             // If the agent's own destination is more than 1 unit (squared 1) from the saved one,
-            // for example clamped to the nav mesh, ask again for the saved goal's current
-            // position.
-            if ((myNavMeshAgent.destination - CurDestPos).sqrMagnitude > 1.0f)
+            // for example clamped to the nav mesh, ask again only when the goal itself has moved
+            // more than 1 unit from the saved position.
+            if ((myNavMeshAgent.destination - CurDestPos).sqrMagnitude > 1.0f
+                && (Desition.Value.transform.position - CurDestPos).sqrMagnitude > 1.0f)
             {
                 CurDestPos = Desition.Value.transform.position;
                 myNavMeshAgent.SetDestination(CurDestPos);
