@@ -105,6 +105,7 @@ public class Attack : FKAction
         if(fireInterval<1.0f)
             fireInterval =1.0f;
 
+		isFiring = false;
 		if(aiController.curAttackTarget!=null)
 		{
 			// Fires only at targets that have a pawn; otherwise isFiring stays false and OnUpdate
@@ -250,7 +251,8 @@ public class Attack : FKAction
 						// Burst cycle: fire for fireInterval, pause for stopFireInterval, repeat.
 						if (Time.time - stageStartTime > fireInterval)
 						{
-							myWeaponMgr.currentWeapon.StopFire(false);
+							if(myWeaponMgr.currentWeapon!=null)
+								myWeaponMgr.currentWeapon.StopFire(false);
 							fireStageType = EFireStageType.EFireStage_StopFire;
 							stageStartTime = Time.time;
 						}
@@ -258,7 +260,8 @@ public class Attack : FKAction
 					case EFireStageType.EFireStage_StopFire:
 						if (Time.time - stageStartTime > stopFireInterval)
 						{
-							myWeaponMgr.currentWeapon.StartFire();	
+							if(myWeaponMgr.currentWeapon!=null)
+								myWeaponMgr.currentWeapon.StartFire();	
 							fireStageType = EFireStageType.EFireStage_Fire;
 							stageStartTime = Time.time;
 						}
