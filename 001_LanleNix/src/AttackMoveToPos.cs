@@ -87,6 +87,7 @@ public class AttackMoveToPos : FKAction
         fireStageType = EFireStageType.EFireStage_None;
         stageDeltaTime = 0.0f;
         IsMoveFinish = false;
+        hasResetPath = false;
 
         // With no cover, or if the controller refuses the move, isMoving stays false and OnUpdate
         // fails on the first tick.
@@ -100,7 +101,7 @@ public class AttackMoveToPos : FKAction
         }
 
         myNavMeshAgent.enabled = true;
-        myNavMeshAgent.updateRotation = true;
+        myNavMeshAgent.updatePosition = true;
         myNavMeshAgent.updateRotation = true;
 
         lastMoveSpeed = aiController.GetMoveSpeed();
@@ -166,8 +167,8 @@ public class AttackMoveToPos : FKAction
 
     /// <summary>
     /// Fires once per run: after the agent has been stalled for more than 1 second in total, it
-    /// rebuilds the path to dstPosition. Later calls return false at once, and hasResetPath is
-    /// never cleared.
+    /// rebuilds the path to dstPosition. Later calls in the same run return false at once;
+    /// hasResetPath is cleared in OnStart.
     /// </summary>
     public bool ResetPath()
     {
@@ -255,6 +256,7 @@ public class AttackMoveToPos : FKAction
 
         // A dead target, a missing target, or a failed aim all drop back to plain movement. This
         // is checked every tick, so a new target resumes fire on a later tick.
+        curAttackTargetPawn = aiController.curAttackTarget != null ? aiController.curAttackTarget.GetComponentInChildren<FPawn>() : null;
         if (curAttackTargetPawn != null && !curAttackTargetPawn.isDead)
         {
             if (aiController.GetCurAimXAndAimY(aiController.curAttackTarget, ref AimX, ref AimY, false))
@@ -287,7 +289,10 @@ public class AttackMoveToPos : FKAction
         {
             OnTargetInvalid();
         }
-        UpdateFireState();
+        if (useFireInterval)
+        {
+            UpdateFireState();
+        }
 
         base.OnUpdate();
 
