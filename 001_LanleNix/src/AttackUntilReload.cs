@@ -182,6 +182,7 @@ public class AttackUntilReload : FKAction
         }
         else
         {
+            exitWhenReload = false;
             return TaskStatus.Failure;
         }
 
