@@ -1590,7 +1590,7 @@ public class FAIController : FController, ICreateUnitMonitor
     /// <summary>
     /// Sniper aim sweep. Start computes a per-frame step so that AimX reaches its target in about
     /// 20 * fAimmingTime frames. Example: a distance of 0.6 with 1s gives a step of 0.03. Update
-    /// finishes within ±0.03 of the target.
+    /// finishes within ±0.03 of the target, or once it has passed the target.
     /// </summary>
     protected virtual void UpdateRotation_Aimming(bool isFollowTarget)
     {
@@ -1623,7 +1623,7 @@ public class FAIController : FController, ICreateUnitMonitor
                 {
                     currAimValue += deltaAimValue;
                     float tempValue = currAimValue - this.AimTargetX;
-                    if (tempValue > -0.03f && tempValue < 0.03f)
+                    if ((tempValue > -0.03f && tempValue < 0.03f) || tempValue * deltaAimValue >= 0.0f)
                     {
                         curAimState = EAimState.EAimState_Finish;
                     }
@@ -2907,7 +2907,7 @@ public class FAIController : FController, ICreateUnitMonitor
     {
         base.NotifyFinishLeaveVehicle();
         //下车需要辗转一下避免粘连
-        InvokeRepeating("EnableAI", 0.3f, 0);
+        Invoke("EnableAI", 0.3f);
         onVehicle = false;
     }
 
