@@ -325,9 +325,8 @@ public class FAIController_Boss003 : FAIController {
 	{
 		EventFlagTimer timer = eventFlagTimers[(int)FAIController.EFlagTimerType.ETimerType_FireSkillPointCounter];
 		timer.FlagValue = true;
-		// Stage 2 reuses the stage 1 grenade interval, so cycleThrowGrenadeTime2 has no effect
-		// here.
-		timer.Duration	= cycleThrowGrenadeTime1;
+		// Stage 2 uses its own grenade interval.
+		timer.Duration	= cycleThrowGrenadeTime2;
 
 		timer = eventFlagTimers[(int)FAIController.EFlagTimerType.ETimerType_SeekAttackBunker];
 		timer.IsActive = false;
