@@ -58,6 +58,7 @@ public class FAIController_EatenZombie : FAIController
 			return 1f;
 		}
 		
+		myState = newState;
 		//本地逻辑
 		switch (newState)
 		{
