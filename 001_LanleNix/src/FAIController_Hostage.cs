@@ -58,6 +58,7 @@ public class FAIController_Hostage : FAIController
 	/// </summary>
 	int kidnapperHidingPosture = 5;
 	int kidnapperShotType = 5;
+	bool kidnapperPoseApplied = false;
 
 	FPlayerRootMotion_HostageFallDown fallDown;
 	public override void Awake()
@@ -329,6 +330,7 @@ public class FAIController_Hostage : FAIController
 								// are kept to restore later.
 								kidnapperHidingPosture = hidingPosture;
 								kidnapperShotType = shotType;
+								kidnapperPoseApplied = true;
 
 								myAnimator.SetBool("IsCaptured", true);
 
@@ -446,6 +448,10 @@ public class FAIController_Hostage : FAIController
 
 		isKidnapDied = true;
 		kidnapper = null;
+
+		kidnapperHidingPosture = 5;
+		kidnapperShotType = 5;
+		kidnapperPoseApplied = false;
 	}
 
 	#region Timer / DeadCallBack
@@ -534,9 +540,16 @@ public class FAIController_Hostage : FAIController
 			return;
 		}
 
-		aiController.MyAnimator.SetInteger("HidingPosture", kidnapperHidingPosture);
-		aiController.MyAnimator.SetInteger("ShotType", kidnapperShotType);
+		if (kidnapperPoseApplied)
+		{
+			aiController.MyAnimator.SetInteger("HidingPosture", kidnapperHidingPosture);
+			aiController.MyAnimator.SetInteger("ShotType", kidnapperShotType);
+		}
 		aiController.MyAnimator.SetBool("IsMurdered", false);
+
+		kidnapperHidingPosture = 5;
+		kidnapperShotType = 5;
+		kidnapperPoseApplied = false;
 
 		FAIController_Kidnapper aiKidnapper = aiController as FAIController_Kidnapper;
 		// If a Kidnapper-type pawn has a different controller, aiKidnapper is null and this call
