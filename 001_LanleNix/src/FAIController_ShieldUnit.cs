@@ -167,6 +167,7 @@ public class FAIController_ShieldUnit : FAIController
 
             isCallingUnit = false;
             controller.HasRspShieldUnit = false;
+            callUnitObj = null;
         }
 
         // Clears the back position's occupancy even when no soldier was held.
