@@ -21,11 +21,11 @@ public class FActiveContentLayout : MonoBehaviour
         private set
         {
             _curActiveDetal = value;
-            // A null or unsupported entry hides every layout and returns early, so the goto button
-            // keeps whatever state it had before.
+            // A null or unsupported entry hides every layout and the goto button, and returns early.
             if ((null == _curActiveDetal) || (!_curActiveDetal.IsSupport()))
             {
                 HideAllContent();
+                GotoBtn.SetActive(false);
                 return;
             }
             if (_curActiveDetal.IsTextActive())
