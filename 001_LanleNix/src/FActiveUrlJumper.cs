@@ -23,8 +23,8 @@ public static class FActiveUrlJumper
     const string ToTeamInfo_Tab = "tab";
 
     /// <summary>
-    /// GotoUrl and CheckUrlVaild match by prefix, so "pvp" also matches "pvpshop"; the Fetch order
-    /// below handles that, and foreach order over this dictionary is not guaranteed.
+    /// GotoUrl and CheckUrlVaild match by prefix, so "pvp" also matches "pvpshop"; the Fetch checks
+    /// below handle that, and foreach order over this dictionary is not guaranteed.
     /// </summary>
     public static readonly Dictionary<string, string> InGameJumpDict =
         new Dictionary<string, string>()
@@ -146,7 +146,7 @@ public static class FActiveUrlJumper
 
     static bool FetchToPVP(string url)
     {
-        if (url.StartsWith(InGameJumpDict[ToPVPEntranceKey]))
+        if (url.StartsWith(InGameJumpDict[ToPVPEntranceKey]) && !url.StartsWith(InGameJumpDict[ToPVPShopKey]))
         {
             if (FGlobalMiscData.Instance.IsGuestLogin)
             {
@@ -169,7 +169,7 @@ public static class FActiveUrlJumper
 
     static bool FetchToChallenge(string url)
     {
-        if (url.StartsWith(InGameJumpDict[ToChallengeKey]))
+        if (url.StartsWith(InGameJumpDict[ToChallengeKey]) && !url.StartsWith(InGameJumpDict[ToChallengeShopKey]))
         {
             var state = FSysAccessController.Instance.CheckAccessState(FSysAccessController.SystemType.TYPE_GameMode_Challenge);
             if (state == FSysAccessController.AccessState.FSAS_DISABLE)
