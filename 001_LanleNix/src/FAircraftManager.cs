@@ -184,8 +184,8 @@ public class FAircraftManager : MonoBehaviour, IEventListener, ICreateUnitMonito
                 {
                     return;
                 }
-                // Enemy aircraft also use the player spawn points.
-                spawnPos = GetCurLevelSpawnPoint(sps4player);
+                // Enemy aircraft use the enemy spawn points.
+                spawnPos = GetCurLevelSpawnPoint(sps4Enemy);
                 int npcResId2 = aircraft4Enemy[curSchedule].npcResId;
                 if (npcResId != 0)
                 {
