@@ -193,7 +193,7 @@ public class FBannerView : MonoBehaviour
             // stays on 2.
             toIdx = abscurDetal - ItemWidth * idx > _halfWidth ? idx + 1 : idx;
         }
-        ToItem(toIdx);
+        ToItem(Mathf.Min(toIdx, _itemList.Count - 1));
     }
 
     private void ToItem(int idx)
