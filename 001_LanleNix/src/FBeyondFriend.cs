@@ -166,8 +166,15 @@ public class FBeyondFriend : MonoBehaviour
         // count as an overtake.
         if (!isPlaying && FGlobalPlayerData.Instance.ChlgCurWillBeyondFrd != null && curScore > FGlobalPlayerData.Instance.ChlgCurWillBeyondFrd.stRoleBaseInfo.iChlgCurWkScore)
         {
-            ShowBeyondFriend(FGlobalPlayerData.Instance.ChlgCurWillBeyondFrd);
-            FGlobalPlayerData.Instance.ChlgBeyondFriendList.Add(FGlobalPlayerData.Instance.ChlgCurWillBeyondFrd);
+            if (ShowBeyondFriend(FGlobalPlayerData.Instance.ChlgCurWillBeyondFrd))
+            {
+                FGlobalPlayerData.Instance.ChlgBeyondFriendList.Add(FGlobalPlayerData.Instance.ChlgCurWillBeyondFrd);
+            }
+            else
+            {
+                FGlobalPlayerData.Instance.ChlgCurWillBeyondFrd = null;
+                HideWillBeyondFriend();
+            }
         }
     }
 
