@@ -524,9 +524,8 @@ public class FBotPawn : FPawn
         }
         if (sudWeaponResId > 0)
         {
-            // The short-circuit skips creating the sub weapon whenever the main weapon already
-            // succeeded.
-            createOk = createOk || weaponManager.CreateWeapon(sudWeaponResId);
+            // The sub weapon is always created; either weapon succeeding counts as success.
+            createOk = weaponManager.CreateWeapon(sudWeaponResId) || createOk;
         }
         if (!createOk)
         {
