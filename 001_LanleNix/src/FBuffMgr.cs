@@ -211,7 +211,7 @@ public class FBuffMgr : MonoBehaviour, IEventListener
                 continue;
             }
 
-            if (buffTemp.IsAmmoBuff())
+            if (buffTemp.GetBuffTarget() == target && buffTemp.IsAmmoBuff())
             {
                 return true;
             }
