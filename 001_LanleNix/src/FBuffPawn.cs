@@ -6,6 +6,8 @@ using protocol;
 //FPawn类
 public class FBuffPawn : FBuffBase
 { 
+    private float[] modDeltas;
+
     public FBuffPawn()
         : base()
     {
@@ -66,13 +68,13 @@ public class FBuffPawn : FBuffBase
                 case BUFF_DATA.TYPE_HEALTH:
                     // The health change is scaled from maximum health, not current health.
                     deltaValue = GetModifyValue(pawn.maxHealthBaseValue, buffModification.fValue, (ValueType)buffModification.iValueType, deltaChangeValue);
+                    // This reports the heal to the tracker, capped at missing health. It runs even
+                    // when damage is not calculated on the client.
+                    OnDesertarHealDropBuffProcess(Mathf.FloorToInt(deltaValue), pawn);
                     if (FPVPManger.IsClientCalcuDamage())
                     {
                         pawn.HealDamage(Mathf.FloorToInt(deltaValue), pawn, false);
                     }
-                    // This reports the heal to the tracker, capped at missing health. It runs even
-                    // when damage is not calculated on the client.
-                    OnDesertarHealDropBuffProcess(Mathf.FloorToInt(deltaValue), pawn);
                     if (deltaValue < 0 && pawn.Health > 0)
                     {
                         // Damage text is shown only for negative changes while the pawn is still
@@ -212,6 +214,9 @@ public class FBuffPawn : FBuffBase
                     break;
 
             }
+            if (modDeltas == null || modDeltas.Length < buffCfg.iModificationNum)
+                modDeltas = new float[buffCfg.iModificationNum];
+            modDeltas[pos] = deltaValue;
         }
     }
 
@@ -244,6 +249,8 @@ public class FBuffPawn : FBuffBase
             if (pawn == null)
                 continue;
             pawn.DoParallelEffect(false, buffCfg.stEffect);
+            if (modDeltas != null && pos < modDeltas.Length)
+                deltaValue = modDeltas[pos];
             switch (buffModification.iValueID)
             {
                 case BUFF_DATA.TYPE_HEALTH:
