@@ -11,6 +11,8 @@ public class FBuffWeapon : FBuffBase
     /// </summary>
     private const int PvpPathAmmoBuffId = 8003;
 
+    private float[] modifyDeltas;
+
     public FBuffWeapon()
         : base()
     {
@@ -53,6 +55,10 @@ public class FBuffWeapon : FBuffBase
         }
 
         tdrStruct.BuffModification modify;
+        if (modifyDeltas == null || modifyDeltas.Length < buffCfg.iModificationNum)
+        {
+            modifyDeltas = new float[buffCfg.iModificationNum];
+        }
         for (int i = 0; i < buffCfg.iModificationNum; i++)
         {
             modify = buffCfg.astModifications[i];
@@ -60,8 +66,8 @@ public class FBuffWeapon : FBuffBase
             {
                 continue;
             }
-            // deltaValue is a single field that each modification overwrites. Remove reads
-            // whatever value is left in it.
+            // deltaValue is a single field that each modification overwrites, so each
+            // modification's value is also kept in modifyDeltas for Remove.
             DeltaValueType = (ValueType)modify.iValueType;
             switch (modify.iValueID)
             {
@@ -133,6 +139,7 @@ public class FBuffWeapon : FBuffBase
                     deltaValue = modify.fValue;
                     break;
             }
+            modifyDeltas[i] = deltaValue;
         }
         // Dependences are triggered after all modifications, so dependent buffs see the weapon
         // already changed.
@@ -181,12 +188,13 @@ public class FBuffWeapon : FBuffBase
             {
                 continue;
             }
+            float modDelta = (modifyDeltas != null && i < modifyDeltas.Length) ? modifyDeltas[i] : deltaValue;
             switch (modify.iValueID)
             {
                 case (int)EBaseAttributeValueId.EBA_Damage:
                     // Undoes every stacked Add at once. For example, three layers with deltaValue
                     // 5 subtract 15.
-                    weapon.damage -= buffLayers * deltaValue;
+                    weapon.damage -= buffLayers * modDelta;
                     if (FGlobalMiscData.Instance.IsChlgMode() || FGlobalMiscData.Instance.IsChallengeNewMode() || FGlobalMiscData.Instance.IsExpeditionMode())
                     {
                         if (weapon.IsPlayerWeapon() && modify.iValueType == (int)ValueType.VT_Percent)
@@ -206,15 +214,14 @@ public class FBuffWeapon : FBuffBase
                     }
                     break;
                 case (int)EBaseAttributeValueId.EBA_AmmoPerCharge:
-                    // The whole product is floored once here, whereas Add floored each layer, so
-                    // the two roundings can differ.
-                    weapon.SetAmmo(weapon.ammoPerCharge - Mathf.FloorToInt(buffLayers * deltaValue));
+                    // Each layer is floored as in Add, so the removal matches what was added.
+                    weapon.SetAmmo(weapon.ammoPerCharge - buffLayers * Mathf.FloorToInt(modDelta));
                     break;
                 case (int)EBaseAttributeValueId.EBA_SetFireRate:
-                    weapon.SetFireRate(weapon.fireRate - buffLayers * deltaValue);
+                    weapon.SetFireRate(weapon.fireRate - buffLayers * modDelta);
                     break;
                 case (int)EBaseAttributeValueId.EBA_CriticalProbability:
-                    weapon.critProbability -= buffLayers * deltaValue;
+                    weapon.critProbability -= buffLayers * modDelta;
                     break;
                 case (int)EBaseAttributeValueId.EBA_SpecialBehaviour:
                     // The special behaviour event fires only when the buff ends, not when it is
