@@ -362,11 +362,11 @@ public class FBunkerRouteDataManager
         var lastbunker = bunkerMoveNodeRout.bunkerList[bunkerMoveNodeRout.bunkerList.Count - 1];
         // The last cover links back to the first only when that link has waypoints; otherwise it
         // is closed off as the line's end node.
-        if (lastbunker.RightBunker == bunkerMoveNodeRout.bunkerList[0].gameObject && lastbunker.RightBunkerRoute != null && lastbunker.RightBunkerRoute.waypoints.Length > 0)
+        if (bunkerMoveNodeRout.bunkerList.Count > 2 && lastbunker.RightBunker == bunkerMoveNodeRout.bunkerList[0].gameObject && lastbunker.RightBunkerRoute != null && lastbunker.RightBunkerRoute.waypoints.Length > 0)
         {
             CreateRoutDataByBunker(lastbunker, bunkerMoveNodeRout.bunkerList[0], bunkerMoveNodeRout.RoutList, true);
         }
-        else if (lastbunker.LeftBunker == bunkerMoveNodeRout.bunkerList[0].gameObject && lastbunker.LeftBunkerRoute != null && lastbunker.LeftBunkerRoute.waypoints.Length > 0)
+        else if (bunkerMoveNodeRout.bunkerList.Count > 2 && lastbunker.LeftBunker == bunkerMoveNodeRout.bunkerList[0].gameObject && lastbunker.LeftBunkerRoute != null && lastbunker.LeftBunkerRoute.waypoints.Length > 0)
         {
             CreateRoutDataByBunker(lastbunker, bunkerMoveNodeRout.bunkerList[0], bunkerMoveNodeRout.RoutList, false);
         }
