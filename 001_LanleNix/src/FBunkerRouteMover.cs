@@ -1161,7 +1161,7 @@ public class FBunkerRouteMover : FMover
         
         if (!isPostiveMove)
         {
-            preIndex += 1;
+            preIndex = targetIndex + 1;
         }
         if (preIndex < 0 || preIndex >= nowRout.RoutList.Count)
         {
