@@ -76,8 +76,8 @@ public class FBuyArmorPanel : MonoBehaviour {
         }
         set
         {
-            // Reassigning the same index is ignored, so Show sets the field to -1 first (via Hide)
-            // or relies on the starting -1 to force a refresh.
+            // Reassigning the same index is ignored, so Show sets the field to -1 first to force a
+            // refresh.
             if (value == _curSelectDayIndex)
             {
                 return;
@@ -129,8 +129,9 @@ public class FBuyArmorPanel : MonoBehaviour {
         ArmorUIHelper.LoadTexture(BigIconTexture, exInfo.SmallIconPath);
         //填充选择选项
         FillShopCfgDict();
-        // If the panel was shown before without Hide, the index may already be 0; the setter then
-        // skips the redraw and stale buttons remain.
+        // Reset to -1 so the assignment of 0 below is seen as a change and triggers a redraw,
+        // even if the panel was shown before without Hide.
+        _curSelectDayIndex = -1;
         CurSelectDayIndex = 0;
         //附赠的信息
         PKBILabel.text = FGlobalPlayerData.Instance.PVPMoney.ToString();
