@@ -1987,7 +1987,7 @@ public class FCameraController : MonoBehaviour, IEventListener
             relateX = Mathf.Abs(finalPosYDis * Onepiex);
         }
         //进行角色速度限制
-        float vecterAngle = 3.14f * diff.sqrMagnitude * 2;
+        float vecterAngle = 3.14f * diff.magnitude * 2;
         float actSpeed = vecterAngle * relateY / 360;
         if (actSpeed > FPlayerController.Instance.MoveSpeed && !float.IsNaN(actSpeed) && !float.IsInfinity(actSpeed))
         {
@@ -2029,7 +2029,7 @@ public class FCameraController : MonoBehaviour, IEventListener
         }
         else
         {
-            nbPitchDegree = eulerAngles.x;
+            nbPitchDegree = 360f - eulerAngles.x;
         }
         SetBaseCameraRotation(eulerAngles.y, nbPitchDegree);
     }
