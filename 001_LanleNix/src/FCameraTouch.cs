@@ -77,9 +77,9 @@ public class FCameraTouch : MonoBehaviour {
                     }
                 }
 
-                // Takes the larger horizontal delta of the NGUI and Unity values. The running
-                // maximum spans both touches, so each later touch adds at least as much as the one
-                // before.
+                // Takes the larger horizontal delta of the NGUI and Unity values. The maximum is
+                // reset for each touch, so every touch adds only its own turn.
+                m_finalDelta.x = 0;
                 m_touchDelta = _touch.delta;
                 if (Mathf.Abs(m_touchDelta.x) > Mathf.Abs(m_finalDelta.x))
                 {
