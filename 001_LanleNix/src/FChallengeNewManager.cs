@@ -998,7 +998,7 @@ public class FChallengeNewManager : MonoBehaviour, IEventListener
             CurrentLevelIndex = CurrentLevelIndex + 1;
         }
 
-        string nextScenePath = levelInfos[CurrentLevelIndex].mSubLevel.scenePath;
+        string nextScenePath = CurrentLevelIndex < levelInfos.Length ? levelInfos[CurrentLevelIndex].mSubLevel.scenePath : string.Empty;
         IsSameSceneWithLastLevel = (lastScenePath == nextScenePath);
     }
     private IEnumerator DelayShowPreLoadBackground(float t)
