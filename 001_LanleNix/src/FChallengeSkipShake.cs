@@ -100,11 +100,12 @@ public class FChallengeSkipShake : MonoBehaviour {
     }
 
     /// <summary>
-    /// Both fades can run together if this is called mid fade-in, with the decrease and increase
-    /// partly cancelling.
+    /// Calling this mid fade-in ends the fade-in, and the amplitude fades out from its current
+    /// value.
     /// </summary>
     public void SetSmothEnd(float factor)
     {
+        isSmoothBegin = false;
         isSmoothEnd = true;
         smothFactor = factor;
     }
