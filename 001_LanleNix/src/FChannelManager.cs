@@ -76,7 +76,8 @@ public class FChannelManager : MonoBehaviour
         if (!string.IsNullOrEmpty(www.error))
         {
             FFileLogger.LogError("FChannelManager::GetChnJosnFromWeb www load json error: " + www.error);
-            yield return false;
+            onGetChnFromJsonCallback.Invoke(ret);
+            yield break;
         }
 
         string chnListJsonStr = Encoding.UTF8.GetString(www.bytes);
