@@ -103,9 +103,9 @@ public class FChatLabel : MonoBehaviour
                             symbolLabel.bitmapFont.MatchSymbol(m.Value, 0, m.Value.Length);
                         }
                     }
-                    // matchCnt counts every match, including keys that are not in the table, so
+                    // matchCnt counts only the four-character keys present in the table, so
                     // the pad loop can zero quads for icons that were never placed.
-                    matchCnt = tmpMc.Count;
+                    matchCnt = str.Length / 4;
                 }
             }
             catch (Exception ex)
