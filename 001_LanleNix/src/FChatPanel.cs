@@ -997,10 +997,10 @@ public class FChatPanel : MonoBehaviour, IEventListener
                 // screen.
                 noticeCoolTimer = Math.Max(3, FDefaultValues.Instance.GetFloat("DefaultNoticeCDTime"));
                 noticeShowTimer = Math.Max(15, FDefaultValues.Instance.GetFloat("DefaultNoticeShowTime"));
-                // The index moves on only when the notice at the starting index was the one shown.
-                if (curSysNoticeIdx == i)
+                // The index moves on past the notice that was shown.
+                if (curSysNoticeIdx <= i)
                 {
-                    curSysNoticeIdx++;
+                    curSysNoticeIdx = i + 1;
                 }
             }
         }
