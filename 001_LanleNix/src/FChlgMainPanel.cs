@@ -216,7 +216,7 @@ public class FChlgMainPanel : MonoBehaviour
                 return;
             }
             // Entering the expedition clears its "new" flag both in global data and on screen.
-            if (expeditionNew.activeSelf)
+            if (expeditionNew != null && expeditionNew.activeSelf)
             {
                 FGlobalMiscData.Instance.ExpedtionNew = false;
                 expeditionNew.SetActive(false);
