@@ -192,8 +192,8 @@ public class FChlgSessionDetail : MonoBehaviour {
         service.text = (sessionInfo.iSignupCostValue - sessionInfo.iSignoutRetValue).ToString();
 
         DateTime dt = DateTime.MinValue;
-        DateTime dtStart = TimeZone.CurrentTimeZone.ToLocalTime(new System.DateTime(1970, 1, 1, 0, 0, 0));
-        dt = dtStart.AddSeconds(sessionInfo.iSignupEndTime);
+        DateTime dtStart = new System.DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc);
+        dt = TimeZone.CurrentTimeZone.ToLocalTime(dtStart.AddSeconds(sessionInfo.iSignupEndTime));
         // The signup end time is shown using a date format string read from the message table.
         startTime.text = dt.ToString(FTableMgr.Instance.GetPopMsgStr(691));
 
