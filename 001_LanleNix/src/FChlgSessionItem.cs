@@ -107,6 +107,10 @@ public class FChlgSessionItem : MonoBehaviour {
             else
                 awardValue[i].text = info.astMttAwardList[i].iDiamondNum.ToString();
         }
+        for (int i = Mathf.Max(nCount, 0); i < awardValue.Length; i++)
+        {
+            awardValue[i].text = string.Empty;
+        }
         //报名费用
         cost.text = info.iSignupCostValue.ToString();
         // Resets any half-finished slide, because pooled rows are reused.
@@ -134,6 +138,7 @@ public class FChlgSessionItem : MonoBehaviour {
         timeTypeB.SetActive(false);
         // Resetting this stops a stale countdown; only the time setters below set it again.
         leftTimer = 0;
+        curState = sessionState.end;
 
         int nowSrvTime = FGameRoot.Instance.gamebleMgr.NowSvrTime;
         // Past settle time, the row counts as ended even if the state byte has not moved to
