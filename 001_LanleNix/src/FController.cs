@@ -679,6 +679,7 @@ public abstract class FController : MonoBehaviour, IEventListener
             // on-foot state.
             myAnimator.SetInteger("VehicleType", 0);
             myAnimator.SetBool("IsGetoff", false);
+            myAnimator.applyRootMotion = false;
         }
 
         if(myPawn != null)
