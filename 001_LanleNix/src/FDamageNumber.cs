@@ -26,6 +26,7 @@ public class FDamageNumber : MonoBehaviour
 	private DamageNumberFlyDir flyDir;
 	private UILabel numberLable;
 	private Vector3 originalLocalScale;
+	private float baseHorizonSpeed;
 	private bool inShowing = false;
 	public bool InShowing
 	{
@@ -59,6 +60,7 @@ public class FDamageNumber : MonoBehaviour
 	void Awake()
 	{
 		numberLable = transform.GetComponentInChildren<UILabel>();
+		baseHorizonSpeed = horizonSpeed;
 	}
 
     /// <summary>
@@ -219,7 +221,7 @@ public class FDamageNumber : MonoBehaviour
             if ((numberType == DamageNumberType.TEXT_CRITSHOT) || (numberType == DamageNumberType.TEXT_EXCRITSHOT))
             {
                 upSpeed = criticalUpSpeed;
-                horizonSpeed = criticalHorizonSpeed;
+                baseHorizonSpeed = criticalHorizonSpeed;
                 duration = criticalDuration;
                 upPhaseRate = criticalUpPhaseRate;
                 initScale = criticalInitScale;
@@ -270,9 +272,8 @@ public class FDamageNumber : MonoBehaviour
 			flyDir = DamageNumberFlyDir.NUMBER_FLY_DIR_LEFT + UnityEngine.Random.Range(0, 2);
 		}
 		
-		// Horizontal speed is drawn again from the current field, so it can only shrink or stay
-		// within the last range over many shows on one object.
-		horizonSpeed = UnityEngine.Random.Range(horizonSpeed / 3, horizonSpeed);
+		// Horizontal speed is drawn again from the base value on every show.
+		horizonSpeed = UnityEngine.Random.Range(baseHorizonSpeed / 3, baseHorizonSpeed);
 
         if (IsSideDisplayDamageNumber() == true)
         {
