@@ -109,7 +109,7 @@ public class FDesertStar : MonoBehaviour
         // GetRevieveNeedDiamond.
         for (int i = 0; i < FGlobalPlayerData.Instance.ChlgReviveTimes; i++)
         {
-            data.iRoundCostMoney1 += FFightChlgRevive.GetRevieveNeedDiamond(FGlobalPlayerData.Instance.ChlgReviveTimes - 1);
+            data.iRoundCostMoney1 += FFightChlgRevive.GetRevieveNeedDiamond(i);
         }
     }
 
