@@ -155,9 +155,8 @@ public class FDownloadMgr : MonoBehaviour
                     mItems[i].unzipper = null;
                 }
 				mItems[i].pending = PendingState.Remove;
-                // Removed immediately, so calling Cancel from a callback raised during Update can
-                // shift the loop's index.
-                mItems.RemoveAt(i);
+                // Only marked; Update drops it, so calling Cancel from a callback raised during
+                // Update leaves the loop's index intact.
                 break;
             }
         }
@@ -254,7 +253,7 @@ public class FDownloadMgr : MonoBehaviour
                 }
                 // The same Item is reused for the unzip stage, so progress and finish handlers
                 // keep the original task id.
-                if (successed && mItems[i].needUnzip && bUnZip)
+                if (successed && mItems[i].needUnzip && bUnZip && mItems[i].pending != PendingState.Remove)
                 {
                     mItems[i].unzipper = new FUnzipUtil(mItems[i].downFile, mItems[i].unzipPath,
                        new HandleExtractProgress(HandleUnzipProgress), new HandleExtractFinish(HandleUnzipFinish));
@@ -295,8 +294,11 @@ public class FDownloadMgr : MonoBehaviour
                     mItems[i].finishHandler(taskID, Stage.Unzip, successed, Error_Success, errorMsg);
                 }
                 // The finish handler runs first, so it still sees the unzipper in place.
-                mItems[i].unzipper.OnDestroy();
-                mItems[i].unzipper = null;
+                if (mItems[i].unzipper != null)
+                {
+                    mItems[i].unzipper.OnDestroy();
+                    mItems[i].unzipper = null;
+                }
 				mItems[i].pending = PendingState.Remove;
                 break;
             }
