@@ -466,6 +466,7 @@ public class FDropBoxEffect : MonoBehaviour, IEventListener
         unit.lifeTime = 0f;
         unit.uiDropBox = null;
         unit.floatEffect = null;
+        FPoolUtils.Despawn(unit.model);
         unit.model = null;
         listDropBox.Remove(unit);
     }
