@@ -154,8 +154,8 @@ public class FExplosionPawn : FBotPawn
         {
             modelMesh.SetActive(false);
         }
-        // The collider is removed after a 1-second delay instead of at once.
-        Destroy(boxCollider, 1f);
+        // The collider is disabled after a 1-second delay instead of at once.
+        Invoke("DisableCollider", 1f);
         FTaskManager.enableCheckLevelEnd = true;
     }
 
@@ -163,6 +163,11 @@ public class FExplosionPawn : FBotPawn
     {
         base.OnSpawned();
         _liveTime = this.LiveTime;
+        CancelInvoke("DisableCollider");
+        if (null != boxCollider)
+        {
+            boxCollider.enabled = true;
+        }
 
         // HideOnDied objects are turned back on so a pooled pawn looks whole when it is reused.
         if (null != HideOnDied && HideOnDied.Length > 0)
@@ -207,6 +212,14 @@ public class FExplosionPawn : FBotPawn
         if (null != smokeEffect)
         {
             smokeEffect.SetActive(false);
+        }
+    }
+
+    private void DisableCollider()
+    {
+        if (null != boxCollider)
+        {
+            boxCollider.enabled = false;
         }
     }
 
