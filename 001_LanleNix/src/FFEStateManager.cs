@@ -249,10 +249,13 @@ public class FFEStateManager : MonoBehaviour
 
     public void RemoveTopRecordState()
     {
-        // Removes only from stateRecord, not stateDatas, so the two lists can fall out of step
-        // after this call.
+        // Removes the top entry from both stateRecord and stateDatas so the two lists stay in
+        // step.
         if (stateRecord.Count > 0)
+        {
             stateRecord.RemoveAt(stateRecord.Count-1);
+            stateDatas.RemoveAt(stateDatas.Count-1);
+        }
     }
 
     public void ResetState()
