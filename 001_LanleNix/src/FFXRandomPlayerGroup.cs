@@ -30,7 +30,7 @@ public class FFXRandomPlayerGroupData
             return 0.0f;
         }
 
-        if (!audios[index].Played)
+        if (audios[index] != null && !audios[index].Played)
         {
             audios[index].volumeScale = volumeScale;
             audios[index].UpdatePlay(null);
