@@ -558,10 +558,10 @@ public class FFightPrepare : MonoBehaviour, IEventListener
     {
         // 是否存在武器过期场景
         int uniqueInstiId = FUIActorUtil.Instance.CheckTeamValid();
-        // The main role check runs only when CheckTeamValid returns 0, so it fires only if
-        // GetMainRoleGID is also 0; in that case the expired weapon popup is shown and the start
+        // The main role check runs only when CheckTeamValid returns a nonzero id; if that id is
+        // the main role GID, the expired weapon popup is shown and the start
         // is cancelled.
-        if (0 == uniqueInstiId)
+        if (0 != uniqueInstiId)
         {
             int gid = StorageModule.Instance.GetMainRoleGID();
             if (uniqueInstiId == gid)
