@@ -137,16 +137,15 @@ public class FFightPrepareJumpLVTimesItem : MonoBehaviour {
 			{
 
 				lockObj.SetActive(false);
-                if(null != descLab)
+                if(null != descLab && info != null)
                 {
                     //根据不同副本使用不同快进副本次数规则
                     try
                     {
 						if( FGlobalMiscData.Instance.IsChallengeNewMode() )
 						{
-							// info is dereferenced here without a null check. An exception from
-							// that, or from a bad format, goes to the catch, whose fallback reads
-							// info again.
+							// info is checked for null before this block. An exception from a
+							// bad format goes to the catch, whose fallback reads info again.
 							descLab.text = string.Format( FTableMgr.BytesToString(ref info.szDesc) , (FChallengeNewManager.Instance.HistoricMaxLevelIdx + 1).ToString(), StorageModule.Instance.GetNewChlgJumpTimesLvNum().ToString() );
 						}
 						else
