@@ -91,9 +91,13 @@ public class FFightTeamPVERevive : MonoBehaviour
         }
         else
         {//拥有的复活币数
-			// Without a bot manager, leftTime is not reset, so the countdown continues from
-			// whatever the last show left.
+			// Without a bot manager, the countdown starts from REVIVE_AUTO_TIME.
 			FFileLogger.Log("[FFightTeamPVERevive]:Show TeamPVEBotMgr is null. revilecoin is StorageModule.");
+            leftTime = REVIVE_AUTO_TIME;
+            if (LabelReviveTime)
+            {
+                LabelReviveTime.text = Mathf.CeilToInt(leftTime).ToString();
+            }
             if (LabelHaveCoinNum)
             {
                 LabelHaveCoinNum.text = "x" + StorageModule.Instance.GetItemCount(3201);
