@@ -624,6 +624,11 @@ public class FFightWin : MonoBehaviour
 		}
 		if (!FGlobalMiscData.IsPlaySound)
 		{
+			this.scoreAddFlag = false;
+			if (this.scroe != null)
+			{
+				this.scroe.text = this.toScore.ToString();
+			}
 			return;
 		}
 		this.curTime = Time.realtimeSinceStartup;
@@ -647,9 +652,9 @@ public class FFightWin : MonoBehaviour
 		if (this.delayDurTime > this.delayTime && this.durTime > this.addScoreSpeed)
 		{
 			this.durTime = 0f;
-			// The score rises in 50 steps of toScore/50. Below 50 the step is 0 and the count
-			// never reaches toScore, so the audio never stops.
-			this.curScore += this.toScore / 50;
+			// The score rises in 50 steps of toScore/50. Below 50 the step is 1 so the count
+			// still reaches toScore.
+			this.curScore += Mathf.Max(1, this.toScore / 50);
 			if (this.curScore >= this.toScore)
 			{
 				this.StopScoreAddAudio();
