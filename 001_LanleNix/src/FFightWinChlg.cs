@@ -131,9 +131,9 @@ public class FFightWinChlg : MonoBehaviour
 		if (this.delayDurTime > this.delayTime && this.durTime > this.addScoreSpeed)
 		{
 			this.durTime = 0f;
-			// Same 50-step count as the main win screen; a total below 50 gives steps of 0 and
-			// never ends.
-			this.curShowScore += this.toScore / 50;
+			// Same 50-step count as the main win screen; a total below 50 counts up in steps
+			// of 1.
+			this.curShowScore += Mathf.Max(1, this.toScore / 50);
 			if (this.curShowScore >= this.toScore)
 			{
 				this.scoreAddFlag = false;
