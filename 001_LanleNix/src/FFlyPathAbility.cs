@@ -64,9 +64,9 @@ public class FFlyPathAbility : FAbility
             return ERunningState.Running;
 
         _curMoveTime += Time.deltaTime;
-        // Slerp of positions curves the flight around the origin; t is capped at 1. Example: a
+        // Lerp of positions moves in a straight line between waypoints; t is capped at 1. Example: a
         // distance of 10 at speed 5 gives a leg of 2 s.
-        _trans.position = Vector3.Slerp(_startPos, _destPos, _curMoveTime / _totalMoveTime);
+        _trans.position = Vector3.Lerp(_startPos, _destPos, _curMoveTime / _totalMoveTime);
         if (_curMoveTime >= _totalMoveTime)
         {
             // At the last waypoint, a loop wraps to index 0; otherwise the animation stops and the
