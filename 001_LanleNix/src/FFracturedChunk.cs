@@ -17,6 +17,7 @@ public class FFracturedChunk : MonoBehaviour
 
     private FFracturedObject parentObj;             // 保存所属的完整物体的引用方便通知他。
     private FPawn killer;
+    private bool bBroken;
 
     private void Start()
     {
@@ -75,6 +76,12 @@ public class FFracturedChunk : MonoBehaviour
         {
             return;
         }
+
+        if (bBroken)
+        {
+            return;
+        }
+        bBroken = true;
 
         if (parentObj != null)
         {
