@@ -46,8 +46,8 @@ public class FFreeModeMoveState : FState
 
         if (playerController.MyAnimator)
         {
-            // IsStandUp is set as an integer here, but as a bool in other states.
-            playerController.MyAnimator.SetInteger("IsStandUp", 1);
+            // IsStandUp is set as a bool here, as in other states.
+            playerController.MyAnimator.SetBool("IsStandUp", true);
             playerController.MyAnimator.SetBool("IsFindPath", false);
         }
     }
