@@ -452,13 +452,14 @@ public class FFreeMoveAIController : FOfflinePlayerAIController
 	private bool _hasCheckedWeapon = false;
 	private bool _hasSpinaer = false;
 	private int _notSkillWeaponCount = 0;
+	private bool _onlySpinaer = true;
 	public override bool IsEquipedRightWeapon()
     {
         if (null == myWeaponManager)
         {
             return false;
         }
-        bool result = true;
+        bool result = _onlySpinaer;
         // The gun list is scanned only once; the counts and sniper flag are cached for later
         // calls.
         if (!_hasCheckedWeapon)
@@ -488,7 +489,7 @@ public class FFreeMoveAIController : FOfflinePlayerAIController
 						}
 						else
 						{
-							result = false;
+							result = _onlySpinaer = false;
 						}
 
 					}
