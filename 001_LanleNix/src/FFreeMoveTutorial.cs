@@ -1257,6 +1257,10 @@ public class FFreeMoveTutorial : MonoBehaviour
 		{
 			mFireFocus.SetActive(false);
 		}
+		if (mLeftArrow != null)
+		{
+			mLeftArrow.SetActive(false);
+		}
 
 		if (mUIFingerClick != null && mOperThree != null && mOperThree.down_btn != null)
 		{
