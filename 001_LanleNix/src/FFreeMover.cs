@@ -259,6 +259,8 @@ public class FFreeMover : MonoBehaviour
                     ownerController.MyAnimator.SetBool("isJump", false);
                 }
                 isJumping = false;
+                this.SetPawnJumpInfo(false, this.startJumpHeight);
+                FGameRoot.rootEventDispatcher.FireAsynchorEvent(2624u, new PlayerChangeStateEvent(FPlayerController.EPlayerState.PlayerState_Standing),null);
 
                 float nowTime = FMatchTimerMgr.Instance.GetServerTime();
                 float jumpSpeed = 5.0f;
