@@ -609,6 +609,10 @@ public class FFriendSysManager : MonoBehaviour
     {
         CSEmployRoleReq req = new CSEmployRoleReq();
         req.ullGID = reHireFriendID;
+        if (FGlobalMiscData.Instance.IsExpeditionMode())
+            req.bSrcType = 1;
+        else
+            req.bSrcType = 0;
         FNetMsgManager.Instance.SendMsgToServer((UInt16)210, req, null);
     }
 
@@ -2471,7 +2475,7 @@ public class FFriendSysManager : MonoBehaviour
     /// <returns></returns>
     public WeaponDetail_TssSdt GetNowFriendWepondetail(int gid)
     {
-        FriendDetailRes friend = AreaPlayerDetailList[nowViewFriendId];
+        FriendDetailRes friend = GetNowShowFriendData();
         if (friend == null)
             return null;
         if (gid == friend.stFriendRoleInfo.stMainHand.iId)
@@ -2494,7 +2498,7 @@ public class FFriendSysManager : MonoBehaviour
     /// <returns></returns>
     public LansquenetDetail GetNowLansquenentDetail(int gid)
     {
-        FriendDetailRes friend = AreaPlayerDetailList[nowViewFriendId];
+        FriendDetailRes friend = GetNowShowFriendData();
         if (friend == null)
             return null;
         for (int i = 0; i < friend.astFriendLansquenetInfo.Length; i++)
@@ -2519,7 +2523,7 @@ public class FFriendSysManager : MonoBehaviour
     /// 
     public FriendLansquenetInfo GetNowFriendLansquenentInfo(int gid)
     {
-        FriendDetailRes friend = AreaPlayerDetailList[nowViewFriendId];
+        FriendDetailRes friend = GetNowShowFriendData();
         if (friend == null)
             return null;
         for (int i = 0; i < friend.astFriendLansquenetInfo.Length; i++)
@@ -2532,7 +2536,7 @@ public class FFriendSysManager : MonoBehaviour
 
     public TeamMemberDetail GetNowMainRoleInfo()
     {
-        FriendDetailRes friend = AreaPlayerDetailList[nowViewFriendId];
+        FriendDetailRes friend = GetNowShowFriendData();
         if (friend == null)
             return null;
         return new TeamMemberDetail
@@ -2550,7 +2554,7 @@ public class FFriendSysManager : MonoBehaviour
     /// <returns></returns>
     public PlayListDetail GetNowPlayListDetail(int gid)
     {
-        FriendDetailRes friend = AreaPlayerDetailList[nowViewFriendId];
+        FriendDetailRes friend = GetNowShowFriendData();
         if (friend == null)
             return null;
         if ((int)friend.ullRoleID == gid)
@@ -2584,7 +2588,7 @@ public class FFriendSysManager : MonoBehaviour
     /// <returns></returns>
     public PlayListDetail[] GetNowAllPlayListDetail()
     {
-        FriendDetailRes friend = AreaPlayerDetailList[nowViewFriendId];
+        FriendDetailRes friend = GetNowShowFriendData();
         if (friend == null)
             return null;
         PlayListDetail[] plays = new PlayListDetail[friend.astFriendLansquenetInfo.Length + 1];
@@ -2603,7 +2607,7 @@ public class FFriendSysManager : MonoBehaviour
     /// <returns></returns>
     public VehicleDetail GetNowVehicleDetail()
     {
-        FriendDetailRes friend = AreaPlayerDetailList[nowViewFriendId];
+        FriendDetailRes friend = GetNowShowFriendData();
         if (friend == null || friend.iVehicleNum < 1)
             return null;
 
@@ -2616,7 +2620,7 @@ public class FFriendSysManager : MonoBehaviour
     /// <returns></returns>
     public bool IsVehicleLock()
     {
-        FriendDetailRes friend = AreaPlayerDetailList[nowViewFriendId];
+        FriendDetailRes friend = GetNowShowFriendData();
         if (friend == null || friend.iVehicleNum < 1)
             return false;
 
