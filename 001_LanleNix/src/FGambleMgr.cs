@@ -865,6 +865,10 @@ public class FGambleMgr
 		{
 			return 1;
 		}
+		else if (scoreA < scoreB)
+		{
+			return -1;
+		}
 		else if (b.iRankResult < a.iRankResult)
 		{
 			return 1;
