@@ -66,6 +66,7 @@ public class FGameEndMenu : MonoBehaviour
 	    // Outside endless mode the award button stays and the menu never auto-hides.
 	    if (false == isInEndlessMode)
 		{
+		    isShowingMenuInEndlessMode = false;
 		    SetChildVisible("GameWinMenu/BtnAward", true);
 		    return;
 		}
@@ -92,6 +93,7 @@ public class FGameEndMenu : MonoBehaviour
 		SetChildVisible("GameWinMenu", false);
 		SetChildPosition("GameWinMenu", Vector3.zero);
 		SetChildVisible("GameFailMenu", true);
+		isShowingMenuInEndlessMode = false;
 		SetChildPosition("GameFailMenu", Vector3.zero);
 	}
 }
