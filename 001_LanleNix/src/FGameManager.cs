@@ -1725,14 +1725,14 @@ public class FGameManager : MonoBehaviour
                         efffects.Add(buff.stEffect);
 
                     // Dependent buffs are scanned from the dependence list of the buff currently
-                    // being looked at, and buff is reused while scanning.
+                    // being looked at, and each dependence is read into its own variable.
                     for(int n = 0; n < buff.stDependences.iDependenceNum; n++)
                     {
-                        buff = FTableMgr.Instance.buffCfgTable.FindRecord(buff.stDependences.IDs[n]);
-                        if(buff == null)continue;
+                        ResBuffCfg depBuff = FTableMgr.Instance.buffCfgTable.FindRecord(buff.stDependences.IDs[n]);
+                        if(depBuff == null)continue;
                         //自己本身需要显示该特效
-                        if(buff.iTargetType == 1)
-                            efffects.Add(buff.stEffect);
+                        if(depBuff.iTargetType == 1)
+                            efffects.Add(depBuff.stEffect);
                     }
                 }
             }
@@ -2312,9 +2312,9 @@ public class FGameManager : MonoBehaviour
         }
         else
         {
-            // The handler removed here is CMD_CHLG_RES with ChlgRsp_S2C, while GameEndReq_C2S
-            // registered CMD_GAME_END with Rsp_S2C.
-            FNetMsgManager.Instance.UnRegisterMsgHandler((ushort)CSPkgCmdID.CMD_CHLG_RES, lastGameEndRspCache.ChlgRsp_S2C);
+            // The handler removed here is CMD_GAME_END with Rsp_S2C, as GameEndReq_C2S
+            // registered it.
+            FNetMsgManager.Instance.UnRegisterMsgHandler((ushort)CSPkgCmdID.CMD_GAME_END, lastGameEndRspCache.Rsp_S2C);
             FTempCache.Remove(lastGameEndRspCache);
             lastGameEndRspCache = null;
             FGlobalMiscData.Instance.ExitGameInner(EExitGameType.ReturnToLogin);
