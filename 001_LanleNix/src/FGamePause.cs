@@ -457,15 +457,13 @@ public class FGamePause : MonoBehaviour, IEventListener
     void InitShowInfo()
     {
         InitInputParam();
-        // The new challenge mode is checked on its own, not in the else-if chain below, so it can
-        // run together with one of the later branches. Its own Init call sets the level name and
-        // shows the daily task.
+        // The new challenge mode is the first branch of the else-if chain below, so no later
+        // branch runs with it. Its own Init call sets the level name and shows the daily task.
         if (FGlobalMiscData.Instance.IsChallengeNewMode())
         {
             InitNewChlgShowInfo();
         }
-
-        if (FChallengeManager.IsChlging)
+        else if (FChallengeManager.IsChlging)
         {
             InitChlgShowInfo();
         }
