@@ -81,6 +81,7 @@ public class FGameUITeamPVEResult : MonoBehaviour  ,IEventListener
     private Vector3 DropDetailBtnSp1BeginPos;
     private Vector3 DropDetailBtnSp2BeginPos;
     private int DropDetailBtnSp2BeginHeight;
+    private Vector3 btnExpAddBeginPos;
 
     private ulong popTipsFriendId;
     private string popTipsNameStr = string.Empty;
@@ -97,6 +98,7 @@ public class FGameUITeamPVEResult : MonoBehaviour  ,IEventListener
         if (btnExpAdd)
         {
             UIEventListener.Get(btnExpAdd).onPress = this.OnBtnExpAddPress;
+            btnExpAddBeginPos = btnExpAdd.transform.localPosition;
         }
         if (expAddTipsGo)
         {
@@ -433,8 +435,9 @@ public class FGameUITeamPVEResult : MonoBehaviour  ,IEventListener
         // The task-award button is hidden above and re-evaluated one second later. OnDestroy
         // cancels this pending Invoke by name, so the method name string must stay in sync.
         base.Invoke("ShowGetAwardTaskBtn", 1f);
-        // SetScoreData returns early while curShowScore is already true. On a repeat Show, the
-        // rows are then not rebuilt from the new message unless the toggle was last on damage.
+        // curShowScore is cleared first so that SetScoreData always rebuilds the rows from the
+        // new message.
+        curShowScore = false;
         SetScoreData();
         SetLevelInfo();
         SetRewardData();
@@ -927,12 +930,12 @@ public class FGameUITeamPVEResult : MonoBehaviour  ,IEventListener
             orgCount++;
         }
         // Shifts the exp-add button 16 units per digit beyond three. For example, 5 digits gives
-        // +32. The shift is added to the current position, not a stored base, so every call moves
-        // it further, including calls from GUILD_SHOW_FIGHT.
+        // +32. The shift is added to the base position captured in Awake, so repeated calls,
+        // including calls from GUILD_SHOW_FIGHT, do not accumulate.
         float ofsx = (orgCount - 3) * 16;
         if (btnExpAdd)
         {
-            btnExpAdd.transform.localPosition = new Vector3(btnExpAdd.transform.localPosition.x + ofsx, 
+            btnExpAdd.transform.localPosition = new Vector3(btnExpAddBeginPos.x + ofsx, 
                 btnExpAdd.transform.localPosition.y, 
                 btnExpAdd.transform.localPosition.z);
         }
