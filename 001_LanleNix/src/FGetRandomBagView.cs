@@ -234,6 +234,7 @@ public class FGetRandomBagView : MonoBehaviour
 		if(isItemRemove)
 		{
 			btnOK.transform.localPosition = new Vector3(0, -190);	
+			btnAgain.SetActive(false);
 		}
 		else
 		{
