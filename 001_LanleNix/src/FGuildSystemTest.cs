@@ -576,9 +576,8 @@ public class FGuildSystemTest : MonoBehaviour
     {
         CSMsgBody msg = new CSMsgBody();
         msg.stQueryGuildMemberRsp = new CSQueryGuildMemberRsp();
-        // Reports 10 members whatever the list holds, so after a fire or an accept it no longer
-        // matches the array length.
-        msg.stQueryGuildMemberRsp.iNum = 10;
+        // Count and array are taken from the same list, so they always agree.
+        msg.stQueryGuildMemberRsp.iNum = memberList.Count;
         msg.stQueryGuildMemberRsp.astMemberList = memberList.ToArray();
         FGuildManager.Instance.HandleSelfGuildMemberInfoRsp((ushort)tagSCPacketID.S_QueryGuildMemberRsq, ref msg);
     }
