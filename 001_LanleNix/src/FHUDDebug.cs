@@ -50,7 +50,7 @@ public class FHUDDebug : MonoBehaviour, IEventListener
 
     /// <summary>
     /// Turning the HUD on or off is refused when the GM panel is not allowed, which forces it to
-    /// false. The FPS label is cached only when the HUD was already on before this set.
+    /// false. The FPS label is cached only when this set turns the HUD on.
     /// </summary>
     public bool ShowHUD
     {
@@ -59,7 +59,7 @@ public class FHUDDebug : MonoBehaviour, IEventListener
         {
             if (FTestCasePanel.CanShowGMPanel())
             {
-                if (_showHUD && FPlayerController.Instance != null && FPlayerController.Instance.myHUD != null && FPlayerController.Instance.myHUD.fpsLabel != null)
+                if (value && FPlayerController.Instance != null && FPlayerController.Instance.myHUD != null && FPlayerController.Instance.myHUD.fpsLabel != null)
                 {
                     _gameFPS = FPlayerController.Instance.myHUD.fpsLabel;
                     _gameFPS.ShowMark(m_rank);
