@@ -146,18 +146,18 @@ public class FHttpDownloader
             // startPos on every attempt.
             doneSize = 0;   // 重试的时候不重置doneSize
         }
-        string targetDir = System.IO.Path.GetDirectoryName(mTargetPath);
-        if (!System.IO.Directory.Exists(targetDir))
-        {
-            System.IO.Directory.CreateDirectory(targetDir);
-        }
-
         FileStream fs = null;
         HttpWebRequest http = null;
         WebResponse response = null;
         Stream responseStream = null;
         try
         {
+            string targetDir = System.IO.Path.GetDirectoryName(mTargetPath);
+            if (!System.IO.Directory.Exists(targetDir))
+            {
+                System.IO.Directory.CreateDirectory(targetDir);
+            }
+
             // 下载文件重命名为临时文件，校验成功后重新改名，为了支持断点续传，临时文件名不带时间戳
             string tmpTargetPath = mTargetPath + ".motted";
             uint startPos = 0;
@@ -211,9 +211,10 @@ public class FHttpDownloader
             http.KeepAlive = true;
 
             response = http.GetResponse();
-            // ContentLength is -1 when the server sends none; the uint cast then makes totalSize
-            // wrap.
-            totalSize = startPos + (uint)response.ContentLength;
+            // ContentLength is -1 when the server sends none; the stream is then read to its end
+            // and totalSize is set from the bytes received.
+            long contentLength = response.ContentLength;
+            totalSize = contentLength >= 0 ? startPos + (uint)contentLength : uint.MaxValue;
 
             responseStream = response.GetResponseStream();
             int dlBufferSize = 1024 * 100;  // 100KB
@@ -241,6 +242,10 @@ public class FHttpDownloader
                 responseStream = null;
             }
 
+            if (contentLength < 0)
+            {
+                totalSize = doneSize;
+            }
             // A stream that ends before totalSize is an Error_Size failure, and the .motted file
             // is left for a later resume.
             if (readSize == 0 && doneSize < totalSize)
