@@ -23,9 +23,9 @@ public class FImageLoader : MonoBehaviour, IEventListener {
             FPlayerController.Instance.myHUD.weaponIcon = this;
         }
 
-        // This line is not inside the null check above, so it throws if there is no
-        // FPlayerController.
-        FPawn player = FPlayerController.Instance.MyPawn;
+        // This line is not inside the null check above, so it checks for a missing
+        // FPlayerController on its own.
+        FPawn player = FPlayerController.Instance != null ? FPlayerController.Instance.MyPawn : null;
         if (player != null)
         {
             // Fires both handlers so each slot shows its current weapon as soon as the HUD opens.
