@@ -211,7 +211,7 @@ public class FInGameLansquenetManager : MonoBehaviour, IEventListener
 		this.focusAttackSound = null;
 		if (null != this._targetObj)
 		{
-			Resources.UnloadAsset(this._targetObj);
+			UnityEngine.Object.Destroy(this._targetObj);
 		}
 		this._targetObj = null;
 		this.DetachEvent();
