@@ -1022,8 +1022,8 @@ public class FInGameTeamPVEPanel : MonoBehaviour, IEventListener
 
     /// <summary>
     /// Sorts teammates by totalScore, highest first. Teammates the manager cannot find go last.
-    /// Equal scores, and the case where both are missing, return −1 whichever order they come in,
-    /// so the comparison is not symmetric.
+    /// Equal scores return 0. The case where both are missing returns −1 whichever order they
+    /// come in, so the comparison is not symmetric there.
     /// </summary>
     public static int CompareTeammateScoreFunc(ushort a, ushort b)
     {
@@ -1054,11 +1054,11 @@ public class FInGameTeamPVEPanel : MonoBehaviour, IEventListener
         {
             return 1;
         }
-        else if (info_a.totalScore >= info_b.totalScore)
+        else if (info_a.totalScore > info_b.totalScore)
         {
             return -1;
         }
-        return -1;
+        return 0;
     }
 
 
