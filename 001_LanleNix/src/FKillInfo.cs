@@ -194,7 +194,7 @@ public class FKillInfo : MonoBehaviour
                     //不同武器资源id对应一个类型，指向同样的icon
                     killerResId = killer.weaponManager.currentWeapon.weaponResId;
                 }
-                else if (killer.weaponManager.guns.Length > 0) //主武器都没有
+                else if ((killer.weaponManager != null) && (killer.weaponManager.guns.Length > 0)) //主武器都没有
                 {
                     if (killer.weaponManager.guns[0] != null) 
                     {
@@ -230,8 +230,8 @@ public class FKillInfo : MonoBehaviour
     }
 
     /// <summary>
-    /// Copies the visual state of another row; names, frames and the killer image's active state
-    /// are not copied.
+    /// Copies the visual state of another row, including names and frames; the killer image's
+    /// active state is not copied.
     /// </summary>
     public void SetInfo(FKillInfo info)
     {
@@ -243,6 +243,14 @@ public class FKillInfo : MonoBehaviour
         spriteWeapon.gameObject.SetActive(info.spriteWeapon.gameObject.activeSelf);
         spriteWeapon.spriteName = info.spriteWeapon.spriteName;
         spriteBG.gameObject.SetActive(info.spriteBG.gameObject.activeSelf);
+        if (killerName != null && info.killerName != null)
+        { killerName.enabled = info.killerName.enabled; killerName.text = info.killerName.text; }
+        if (victimName != null && info.victimName != null)
+        { victimName.enabled = info.victimName.enabled; victimName.text = info.victimName.text; }
+        if (spriteMarginKiller != null && info.spriteMarginKiller != null)
+            spriteMarginKiller.spriteName = info.spriteMarginKiller.spriteName;
+        if (spriteMarginVictim != null && info.spriteMarginVictim != null)
+            spriteMarginVictim.spriteName = info.spriteMarginVictim.spriteName;
     }
     
 }
