@@ -490,6 +490,10 @@ public class FLansquenetManager : MonoBehaviour, IEventListener
 
         tdrStruct.ResLansquenetUpgrade resOldLevel = FTableMgr.Instance.lansquenetUpgrade.FindRecord(old);
         tdrStruct.ResLansquenetUpgrade resNewLevel =  FTableMgr.Instance.lansquenetUpgrade.FindRecord(old+1);
+        if (resOldLevel == null || resNewLevel == null)
+        {
+            return false;
+        }
         // The gold cost here is one level's worth of experience divided by 10: the difference in
         // total exp between the current and next level rows; e.g. 1200 to 2000 costs 80 gold.
         int iAllExpPrice = (resNewLevel.iTotalExp - resOldLevel.iTotalExp) / 10;
@@ -520,8 +524,8 @@ public class FLansquenetManager : MonoBehaviour, IEventListener
                     tobeDeleteItemList.Add(consumeProp);
                 }
                 req.astItemList[i].iResId = resIds[i].resid;
-                // consumeProp is read here even when the lookup above returned null.
-                req.astItemList[i].iInstId = consumeProp.gID;
+                // A missing consumeProp is sent with instance id 0.
+                req.astItemList[i].iInstId = consumeProp != null ? consumeProp.gID : 0;
                 // The count comes from each entry, so one entry can stand for several copies of
                 // the same item.
                 req.astItemList[i].nCnt = (Int16)resIds[i].num;
@@ -1046,10 +1050,9 @@ public class FLansquenetManager : MonoBehaviour, IEventListener
         if (FFrontEndHUD.Instance != null && FFrontEndHUD.Instance.ActorOneCliclQualutyPanel != null)
         {
             FFrontEndHUD.Instance.ActorOneCliclQualutyPanel.gameObject.SetActive(true);
+            // This call runs only when the HUD and panel exist.
+            FFrontEndHUD.Instance.ActorOneCliclQualutyPanel.UpdateInfo(rspData);
         }
-
-        // This call runs even when the HUD or panel check above failed.
-        FFrontEndHUD.Instance.ActorOneCliclQualutyPanel.UpdateInfo(rspData);
 
         return true;
     }
