@@ -50,9 +50,9 @@ public class FLaunchRocketRoutine : FSkillRoutine
     public override void Init(FPawn owner, FWeaponManager ownerWeaponMgr, 
         tdrStruct.ResSkillBase skillBase, int skillPower)
     {
-        // The manager passed to the base here is the field, which is still unset on the first
-        // Init. The parameter is only stored on the next line.
-        base.Init(owner, weaponMgr, skillBase, skillPower);
+        // The manager passed to the base here is the parameter; the field is stored further
+        // below.
+        base.Init(owner, ownerWeaponMgr, skillBase, skillPower);
         // The festival template replaces the normal one before CreateWeapon runs, so only the
         // festival weapon is created for these pawns.
         if (FGameManager.Instance.IsIDIPFestivalActive && (owner.IsHummanControlled() || owner.IsSimPawn() || owner.IsOfflinePawn()))
@@ -193,8 +193,9 @@ public class FLaunchRocketRoutine : FSkillRoutine
                             if (null != rocketLancher)
                             {
                                 rocketLancher.FlashLaser();
-                                // skillTarget is dereferenced here with no null check.
-                                rocketLancher.SetLaserRayAimPoint(skillTarget.transform.position);
+                                // The laser aim point is set only when there is a target.
+                                if (skillTarget != null)
+                                    rocketLancher.SetLaserRayAimPoint(skillTarget.transform.position);
                                 rocketLancher.SetLaserRayVisible(true);
                             }
                         }
