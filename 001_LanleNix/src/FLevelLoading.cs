@@ -661,8 +661,8 @@ public class FLevelLoading : MonoBehaviour
                     }
                 }
 
-                // A role advertisement replaces the foreground. loadingType is set to 0, which
-                // matches neither case below, so no foreground tween is started for it.
+                // A role advertisement replaces the foreground and sets loadingType to 0. A type
+                // that matches no case below starts no tween and ends the slide at once.
                 if (tipsadFG != null && !string.IsNullOrEmpty(GetidipADImageRole(tipsadFG.iParam)))
                 {
                     imgFg.mainTexture = LoadImg(GetidipADImageRole(tipsadFG.iParam));
@@ -684,6 +684,9 @@ public class FLevelLoading : MonoBehaviour
                     case (int)SectionLoadingType.Right:
                         imgFg.pivot = UIWidget.Pivot.Left;
                         OnTweenPos(sX + 256, 0);
+                        break;
+                    default:
+                        OnTweenPosEnd();
                         break;
                 }
             }
