@@ -121,6 +121,8 @@ public class FLevelResult
             {
                 return;
             }
+            mgr.onStarGame -= OnGameStart;
+            mgr.onShootHeadOf -= OnShootHeadOf;
             mgr.onStarGame += OnGameStart;
             mgr.onShootHeadOf += OnShootHeadOf;
         }
