@@ -46,11 +46,12 @@ public class FLevelTipsMgr : MonoBehaviour, IEventListener
     void Awake()
     {
         instance = this;
+        this.triggerDict = new Dictionary<FLevelTipsInfo.TriggerType, List<FLevelTipsInfo>>();
         if (null == TipsInfos || TipsInfos.Length == 0)
         {
+            AttachEvent();
             return;
         }
-        this.triggerDict = new Dictionary<FLevelTipsInfo.TriggerType, List<FLevelTipsInfo>>();
         for (int i = 0, length = TipsInfos.Length; i < length; i++ )
         {
             FLevelTipsInfo tipsInfo = TipsInfos[i];
