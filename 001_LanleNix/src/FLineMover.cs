@@ -108,6 +108,7 @@ public class FLineMover : MonoBehaviour
                 // start 0 and destination 70 give 60.
                 destPos = (startPos + 6 * destPos) / 7;
             }
+            destPoint = destPos;
             Vector3 dir = (destPos - startPos);
             // Travel time is measured from the start point, even though the object is placed
             // startPointOffset ahead of it.
