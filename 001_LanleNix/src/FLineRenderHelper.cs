@@ -15,6 +15,11 @@ public class FLineRenderHelper : MonoBehaviour
     private float alphaChangeSpeed = 1f;
     private float changeDurationCopy = 1f;
 
+    void Awake()
+    {
+        changeDurationCopy = changeDuration;
+    }
+
     // Use this for initialization
     void Start()
     {
@@ -41,8 +46,8 @@ public class FLineRenderHelper : MonoBehaviour
 
     void OnEnable()
     {
-        // OnEnable runs before Start, so on the first enable lineRenderer is null and the copy
-        // still holds its default of 1.
+        // OnEnable runs before Start, so on the first enable lineRenderer is null; the copy
+        // was already taken in Awake.
         Init();
     }
 
