@@ -534,9 +534,12 @@ public class FListView : MonoBehaviour
                         break;
                     }
                 }
-                // If no prefab matches the key, LoadPrefab returns null, and the returned item has
-                // a null tran.
+                // If no prefab matches the key, LoadPrefab returns null, and no item is returned.
                 item.tran = LoadPrefab(prefab);
+                if (item.tran == null)
+                {
+                    return null;
+                }
             }
 
             if (item.tran != null)
