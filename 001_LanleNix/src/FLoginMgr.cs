@@ -994,8 +994,8 @@ public class FLoginMgr : MonoBehaviour
             FGameRoot.IsDisablePVPUpdateFrequencyOptimize = (supperFlag & (ulong)LOGIN_SUPPER_RSP_FLAG.DISABLE_PVP_UPDATE_FREQUENCY_OPTIMIZE) == 0 ? false : true;
             FGameRoot.IsDisablePVEUpdateFrequencyOptimize = (supperFlag & (ulong)LOGIN_SUPPER_RSP_FLAG.DISABLE_PVE_UPDATE_FREQUENCY_OPTIMIZE) == 0 ? false : true;
 
-            FGameRoot.IsAllDisableUpdateOptimize = FGameRoot.IsDisablePVPUpdateFrequencyOptimize && FGameRoot.IsDisablePVPUpdateFrequencyOptimize;
-            FGameRoot.IsAllEnableUpdateOptimize = !FGameRoot.IsDisablePVPUpdateFrequencyOptimize && !FGameRoot.IsDisablePVPUpdateFrequencyOptimize;
+            FGameRoot.IsAllDisableUpdateOptimize = FGameRoot.IsDisablePVPUpdateFrequencyOptimize && FGameRoot.IsDisablePVEUpdateFrequencyOptimize;
+            FGameRoot.IsAllEnableUpdateOptimize = !FGameRoot.IsDisablePVPUpdateFrequencyOptimize && !FGameRoot.IsDisablePVEUpdateFrequencyOptimize;
 
             FPVPManger.Instance.IsDisableExplosion = (supperFlag & (ulong)LOGIN_SUPPER_RSP_FLAG.DISABLE_EXPLOSION) == 0 ? false : true;
             FPVPManger.Instance.IsDisableKOF = (supperFlag & (ulong)LOGIN_SUPPER_RSP_FLAG.DISABLE_KOF) == 0 ? false : true;
