@@ -189,8 +189,8 @@ public class FLotteryView : MonoBehaviour
         ItemsStartTrans.gameObject.SetActive(false);
         lotteryType[BigRGemOne].transform.parent.gameObject.SetActive(false);
         Layout.pivot = UIWidget.Pivot.Center;
-        // The y and z values come from the world position but are assigned to localPosition.
-        ItemsStartTrans.localPosition = new Vector3(0, ItemsStartTrans.position.y, ItemsStartTrans.position.z);
+        // The y and z values are kept from the current localPosition.
+        ItemsStartTrans.localPosition = new Vector3(0, ItemsStartTrans.localPosition.y, ItemsStartTrans.localPosition.z);
         yield return new WaitForEndOfFrame();
         ItemsStartTrans.gameObject.SetActive(true);
     }
@@ -199,7 +199,7 @@ public class FLotteryView : MonoBehaviour
     {
         ResetScrollViewPosition();
         ItemsStartTrans.gameObject.SetActive(false);
-        ItemsStartTrans.localPosition = new Vector3(721, ItemsStartTrans.position.y, ItemsStartTrans.position.z);
+        ItemsStartTrans.localPosition = new Vector3(721, ItemsStartTrans.localPosition.y, ItemsStartTrans.localPosition.z);
         Layout.pivot = UIWidget.Pivot.Left;
         lotteryType[BigRGemOne].transform.parent.gameObject.SetActive(true);
         yield return new WaitForEndOfFrame();
