@@ -17,6 +17,7 @@ public class FMachineCrazyRoutine : FSkillRoutine
     #region fields
     FWeaponParticles effectOld;
     FWeaponParticles effectNew;
+    bool bBonusApplied;
     #endregion
 
 
@@ -123,8 +124,8 @@ public class FMachineCrazyRoutine : FSkillRoutine
     protected override void OnSkillEnd()//重写基类方法
     {
         // Takes back the damage bonus added in HealActionTimer. StopSkill also calls this, so
-        // damage is reduced even when the bonus was never applied.
-        if (ownerPawn.weaponManager.guns.GetLength(0)>0)
+        // nothing is taken back when the bonus was never applied.
+        if (bBonusApplied && ownerPawn.weaponManager.guns.GetLength(0)>0)
         {
             FWeapon gun = ownerPawn.weaponManager.guns[0].gun;
             if (gun)
@@ -138,6 +139,7 @@ public class FMachineCrazyRoutine : FSkillRoutine
                 gun.weaponAttachScript.OnFireEffect(false);
             }   
         }
+        bBonusApplied = false;
         bRunning = false;
     }
 
@@ -164,6 +166,7 @@ public class FMachineCrazyRoutine : FSkillRoutine
             if (gun)
             {
                 gun.damage += skillValue; //增加伤害更大的子弹数量
+                bBonusApplied = true;
                 // Both emitters being the same non-null effect means a second use while the first
                 // is active. The saved original is kept instead of being overwritten with the
                 // skill effect.
