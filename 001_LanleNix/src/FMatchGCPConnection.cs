@@ -161,8 +161,8 @@ public class FMatchGCPConnection : GCPConnection
         if (_sendQueue.Count <= 0)
             return 0;
 
-        // Peek rather than Dequeue, so a message whose serialization fails stays at the head of
-        // the queue.
+        // Peek rather than Dequeue, so the message leaves the queue only once its outcome is
+        // known.
         SendInfo pkginfo = _sendQueue.Peek();
         int len = 0;
 
@@ -171,6 +171,7 @@ public class FMatchGCPConnection : GCPConnection
         {
             FFileLogger.LogError("TdrUnil Msg to Buffer failed: " + rt + " msg:" + pkginfo.msgID);
             OnException(700078, rt, NetExceptionLvl.Mid);
+            _sendQueue.Dequeue();
             return -1;
         }
 
