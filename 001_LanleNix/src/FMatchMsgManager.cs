@@ -264,6 +264,7 @@ public class FMatchMsgManager
         {
             // The count is read once, so handlers added during dispatch are not called for this
             // message.
+            msgHandlerList = new List<HandlePackage>(msgHandlerList);
             int count = msgHandlerList.Count;
 
             for (int i = 0; i < count; ++i)
