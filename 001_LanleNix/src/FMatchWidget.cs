@@ -68,11 +68,12 @@ public class FMatchWidget : MonoBehaviour {
 
     public void OnDespawned()
     {
-        // Only two of the three types added to the barrel mapping in SetWidgetId are removed here.
+        // The types added to the barrel mapping in SetWidgetId are removed here.
         switch (WidgetType)
         {       
             case EMutiPlayerWidgetType.WIDGET_TYPE_BARRAL_PAWN:
             case EMutiPlayerWidgetType.WIDGET_TYPE_POISION_BARREL_SP:
+            case EMutiPlayerWidgetType.WIDGET_TYPE_ROCKET_WIDGET_SP:
                 FMatchMapMgr.Instance.RemoveFromBarrelMapping(WidgetID);
                 break;
                
