@@ -23,8 +23,7 @@ public class FMercenaryController : FLansquenetController
     /// </summary>
     private float lastCheckTime = 0.0f;
     /// <summary>
-    /// Read only by Protect mode. EnterAssistMode never sets it, so the Assist lock timer counts
-    /// from its last Protect entry, or from 0.
+    /// Set when Protect or Assist mode is entered, and read by both to time the target lock.
     /// </summary>
     private float lockStartTime;
     private bool assist_isEnter = false;
@@ -124,6 +123,7 @@ public class FMercenaryController : FLansquenetController
 
         IssuseAttackTarget(target);
         assist_isEnter = true;
+        lockStartTime = Time.time;
         return true;
     }
 
@@ -235,7 +235,7 @@ public class FMercenaryController : FLansquenetController
             if (hpRate > assist_stopWhenTargetHpRate)
             {
                 direction = this.gameObject.transform.position - FBotPawn.BotList[i].GetController().transform.position;
-                dis_square = direction.magnitude;
+                dis_square = Vector3.SqrMagnitude(direction);
                 if (dis_square < min_dis_square)
                 {
                     min_dis_square = dis_square;
