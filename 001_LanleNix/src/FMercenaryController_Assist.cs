@@ -21,8 +21,8 @@ public class FMercenaryController_Assist : FLansquenetController
         base.Update();
         if (isEnterAssist)
         {
-            // lockStartTime is never set in this class, so after the first lockAssistTargetTime
-            // seconds of play every Update may retarget.
+            // lockStartTime is set when assist mode is entered, so retargeting waits
+            // lockAssistTargetTime seconds after each entry.
             if (Time.time - lockStartTime > lockAssistTargetTime)
             {
                 if (playerAttackTarget != null && playerAttackTarget != curAttackTarget)
@@ -81,6 +81,7 @@ public class FMercenaryController_Assist : FLansquenetController
         }
 
         IssuseAttackTarget(target);
+        lockStartTime = Time.time;
         isEnterAssist = true;
         return true;
     }
@@ -146,7 +147,7 @@ public class FMercenaryController_Assist : FLansquenetController
                     min_bot_index = i;
                 }
 
-                if (dis_square < searchRangeSquare)
+                if (dis_square * dis_square < searchRangeSquare)
                 {
                     filterUnits.Add(FBotPawn.BotList[i]);
                 }
