@@ -170,8 +170,11 @@ public class FMovePathAbility : FAbility
 
     public override void Stop()
     {
-        // Stop assumes MyAnimator is non-null, unlike Update.
-        Controller.MyAnimator.SetFloat("MoveSpeed", 0f);
+        // Like Update, Stop allows MyAnimator to be null.
+        if (null != Controller.MyAnimator)
+        {
+            Controller.MyAnimator.SetFloat("MoveSpeed", 0f);
+        }
         
         if (Controller.gameObject.activeSelf && Controller.myNavMeshAgent != null && Controller.myNavMeshAgent.enabled)
         {
