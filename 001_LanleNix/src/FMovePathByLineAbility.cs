@@ -177,7 +177,10 @@ public class FMovePathByLineAbility : FAbility {
                 {
                     Controller.transform.position = destPos;
 
-                    Controller.MyAnimator.SetFloat("MoveSpeed", 0);
+                    if (Controller.MyAnimator != null)
+                    {
+                        Controller.MyAnimator.SetFloat("MoveSpeed", 0);
+                    }
 
                     isMoving = false;
 
