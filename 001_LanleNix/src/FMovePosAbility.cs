@@ -99,11 +99,13 @@ public class FMovePosAbility : FAbility {
 	}
 	
 	/// <summary>
-	/// MyAnimator is used here without a null check, unlike in Update.
+	/// MyAnimator is null-checked here, as in Update.
 	/// </summary>
 	public override void Stop() {
 
-        Controller.MyAnimator.SetFloat("MoveSpeed", 0f);
+        if (Controller.MyAnimator != null) {
+            Controller.MyAnimator.SetFloat("MoveSpeed", 0f);
+        }
         if (Controller.gameObject.activeSelf && Controller.myNavMeshAgent != null && Controller.myNavMeshAgent.enabled)
         {
             Controller.myNavMeshAgent.Stop();
@@ -337,7 +339,10 @@ public class FMovePosByLineAbility : FAbility
         return FAbility.ERunningState.Running;
     }
     public override void Stop() {
-        Controller.MyAnimator.SetFloat("MoveSpeed", 0f);
+        if (Controller.MyAnimator != null)
+        {
+            Controller.MyAnimator.SetFloat("MoveSpeed", 0f);
+        }
         SpeedScale = 1f;
         this.isMoving = false;
     }
