@@ -227,7 +227,9 @@ public class FMoveState : FState
     {
         if (wayPoint != null)
         {
-            wayPoint.OnReached(playerController.gameObject);
+            FWayPoint reachedWayPoint = wayPoint;
+            wayPoint = null;
+            reachedWayPoint.OnReached(playerController.gameObject);
         }
 
         FGameRoot.rootEventDispatcher.FireSynchorEvent(GameLogicEventDefs.PLAYER_CHANGE_STATE_EVENT, new PlayerChangeStateEvent(FPlayerController.EPlayerState.PlayerState_Crouching));
