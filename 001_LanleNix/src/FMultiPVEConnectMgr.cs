@@ -431,6 +431,7 @@ public class FMultiPVEConnectMgr : MonoBehaviour {
         // offers only OK.
         FPopMsgMgr.Instance.ClearAll();
         DisconnectPVPServer();
+        CancelInvoke("ReConnectMultiPveTimeOut");
         isPopUIShowing = true;
         FFileLogger.Log("FMultiPVEConnectMgr::ShowMultiPveIsEndWins()");
         FPopMsgMgr.Instance.Show(FTableMgr.Instance.GetPopMsgStr(CANCEL_MULTI_PVE_RECONNECT_TIPS_ID), POPMSG_TYPE.OK, string.Empty, MultiPveEndCallBack);
