@@ -59,8 +59,8 @@ public class FMultiTaskLevel : MonoBehaviour, IEventListener
                     // Each transport start advances to the next table entry and loads it before
                     // the old task level is destroyed, so both exist until transport ends.
                     nextLevelIdx++;
-                    // nextLevelIdx is reset to 0 by runWithTaskLevel, so the first transport loads
-                    // entry 1 whatever index the run started at.
+                    // nextLevelIdx is set to the start index by runWithTaskLevel, so the first
+                    // transport loads the entry after the one the run started at.
                     replaceTaskLevel(nextLevelIdx);
                     break;
                 }
@@ -186,7 +186,7 @@ public class FMultiTaskLevel : MonoBehaviour, IEventListener
 
         // Both indexes are set before loading so the loaded task level sees the new state.
         RunningLevelIdx = subLevelIdx;
-        nextLevelIdx = 0;
+        nextLevelIdx = subLevelIdx;
 
         loadSubTaskLevel(subLevelIdx);
     }
