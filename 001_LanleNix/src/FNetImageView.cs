@@ -102,9 +102,9 @@ public class FNetImageView : MonoBehaviour
         LoadingLabel.text = FTableMgr.Instance.GetPopMsgStr(408);
         Loading.SetActive(true);
         Img.gameObject.SetActive(false);
-        // The listener passed here is never stored in _curListener, so the cancel branch above
-        // only runs if _curListener is set somewhere else.
-        FNetImageDownloader.Instance.SetAsyncImage(url, new LoadImageEndListener(this), md5, isReload);
+        // The listener passed here is stored in _curListener so a later call can cancel it.
+        _curListener = new LoadImageEndListener(this);
+        FNetImageDownloader.Instance.SetAsyncImage(url, _curListener, md5, isReload);
     }
 
     public void OnClicked(GameObject sender)
