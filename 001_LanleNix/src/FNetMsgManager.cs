@@ -454,13 +454,15 @@ public class FNetMsgManager : IEventListener
     private List<SendInfo> mReconnectSendList = new List<SendInfo>();//重连过程中缓存的协议，重连成功之后会发出；
     private void SendRecnWaitMsgs()
     {
-        // FIFO order. Each entry is removed only after its send call returns.
-        while ( mReconnectSendList.Count > 0 )
+        // FIFO order. The queue is emptied before sending, so entries queued again by a send wait
+        // for the next reconnect.
+        List<SendInfo> pending = new List<SendInfo>( mReconnectSendList );
+        mReconnectSendList.Clear();
+        for ( int i = 0; i < pending.Count; ++i )
         {
-            SendInfo info = mReconnectSendList[ 0 ];
+            SendInfo info = pending[ i ];
             TraceChallengeNewGameEndReqMsg(ref info, 2);
             SendMsgToServer( info.msgID, info.pkg, info.timeOutCallBack, info.isResend, info.isSilent, info.forceNoWait );
-            mReconnectSendList.RemoveAt( 0 );
         }
     }
 
