@@ -278,8 +278,8 @@ public class FNetMsgWaiter
 
 	public void OnRecvMsg(ushort msgID)
 	{
-		// Replies with nothing waiting are ignored, and only the first item whose reply id matches
-		// is cleared.
+		// Replies with nothing waiting are ignored, and only the first waiting item whose reply id
+		// matches is cleared.
 		if (waitingCount <= 0)
 		{
 			return;
@@ -288,7 +288,7 @@ public class FNetMsgWaiter
 		for (int i = 0; i < items.Count; ++i)
 		{
 			Item item = items[i];
-			if (item.recvMsgID == msgID)
+			if (item.recvMsgID == msgID && item.sendTime > 0)
 			{	
 				item.OnRecv(this);
 
