@@ -2009,10 +2009,10 @@ public class FOfflinePlayerAIController : FAIController
 
     public void NotifyPlayerAim(GameObject playerGo, ref Vector3 faceDir)
     {
-        // A distance above 1 between this head and the aim ray reports AimingStart. A distance of
-        // 1 or less reports AimingEnd.
+        // A distance of 1 or less between this head and the aim ray reports AimingStart. A
+        // distance above 1 reports AimingEnd.
         Single ret = FMathTools.DistanceToRay(MyPawn.GetHeadPostion(),playerGo.transform.position, faceDir);
-        if (ret > 1.0f)
+        if (ret <= 1.0f)
         {
             OnPlayerEvent(playerGo, EPlayerEvent.EPlayerEvent_AimingStart);
         }
