@@ -672,8 +672,8 @@ public class FPSTouchOperate : MonoBehaviour,IEventListener
     {
         //得到人物移动方向
         Vector3 dir = touch_screen_pos - joystickCenterScreenPos;
-        float angle = Vector3.Angle(dir, Vector3.right);
-        if (dir.y < 0)
+        float angle = Vector3.Angle(dir, Vector3.up);
+        if (dir.x <= 0)
             angle = 360 - angle;
 
         MoveState ms = GetMoveStateByDegree(angle);
