@@ -94,9 +94,9 @@ public class FPSTouchOperate_Two : FPSTouchOperate
         base.Update();
         Update_AimWhenTouchingFireBtn();
 
-        // Assumes FPlayerController.Instance is non-null. A doubled dead zone during forward
+        // Uses the normal dead zone when FPlayerController.Instance is null. A doubled dead zone during forward
         // spring-up keeps small drags from interrupting it.
-        if (FPlayerController.Instance.InForwardSpringUp())
+        if (FPlayerController.Instance != null && FPlayerController.Instance.InForwardSpringUp())
         {
             m_joyStick.deadZone = deadAreaSize * 2;
         }
