@@ -63,8 +63,8 @@ public class FPVETeamInviteFriendPanel : MonoBehaviour, IEventListener
         DetachEvent();
         if (FFrontEndHUD.Instance != null)
         {
-            // This clears PVPInviteFriendPanel, not the PVETeamInvitePanel slot set in Awake.
-            FFrontEndHUD.Instance.PVPInviteFriendPanel = null;
+            // This clears the PVETeamInvitePanel slot set in Awake.
+            FFrontEndHUD.Instance.PVETeamInvitePanel = null;
         }
     }
 
