@@ -494,6 +494,7 @@ public class FPVPBarrelPawn : FBarrelPawn
                     pw.isHeadShoot = false;
 
                     bool wasDead = pw.isDead;
+                    int healthBeforeHit = pw.Health;
                     pw.ExploeDamageTextType = DamageNumberType.TEXT_COMMSHOT;
                     // The raw damage is passed; finalDamage is only used for the reported result.
                     int REAL_DAMAGE = pw.TakeDamage((int)damage,killer, Vector3.zero,impactForce, damageType);
@@ -530,8 +531,8 @@ public class FPVPBarrelPawn : FBarrelPawn
                         else
                         {
                             // Outside standalone PVE a kill is predicted from damage against
-                            // current health.
-                            oneData.bKilled = (oneData.iDamage >= pw.Health) ? (byte)1 : (byte)0;
+                            // health before the hit.
+                            oneData.bKilled = (oneData.iDamage >= healthBeforeHit) ? (byte)1 : (byte)0;
                         }
 
                         Utility.ToProtoPos(oneData.stPosition, pw.exploreDamageHitPosition);
