@@ -302,6 +302,7 @@ public class FPVPFestivalMode_GetRes : FPVPFestivalModeBase
                 }
                 // The first value shows the total including the new score; the second uses the
                 // previously stored round score.
+                if (_isLoadUI)
                 _uiPanel.UpdateFriendRes(charactorID, totalScore + roundScore,
                     totalScore + (_friendIdRoundScoreDict.ContainsKey(charactorID)
                         ? _friendIdRoundScoreDict[charactorID]
@@ -326,15 +327,19 @@ public class FPVPFestivalMode_GetRes : FPVPFestivalModeBase
         if (newFriendRoundTotalScore != _friendRoundTotalScore)
         {
             _friendRoundTotalScore = newFriendRoundTotalScore;
-            _uiPanel.SetTeamResCount(true, _friendRoundTotalScore);
-            // The UI is refreshed and re-sorted only when the team sum changes.
-            _uiPanel.SortFriendResRank();
+            if (_isLoadUI)
+            {
+                _uiPanel.SetTeamResCount(true, _friendRoundTotalScore);
+                // The UI is refreshed and re-sorted only when the team sum changes.
+                _uiPanel.SortFriendResRank();
+            }
         }
 
         if (newEnemyRoundTotalScore != _enemyRoundTotalScore)
         {
             _enemyRoundTotalScore = newEnemyRoundTotalScore;
-            _uiPanel.SetTeamResCount(false, _enemyRoundTotalScore);
+            if (_isLoadUI)
+                _uiPanel.SetTeamResCount(false, _enemyRoundTotalScore);
         }
     }
 
@@ -379,7 +384,9 @@ public class FPVPFestivalMode_GetRes : FPVPFestivalModeBase
             }
         }
 
-        _uiPanel.ShowRoundEnd(isTeamerWin, _getResAddScore, isGameEnd);
+        // The game-end flag is only meaningful once the target score has been loaded with the UI.
+        if (_isLoadUI)
+            _uiPanel.ShowRoundEnd(isTeamerWin, _getResAddScore, isGameEnd);
     }
 
     //===================================================
