@@ -1021,6 +1021,7 @@ public class FPVPManger : IEventListener
         kofSubWeaponID = res.stCurPVPLansOptKOF.iSubWeaponID;
         // Grow the list before the rebuild loop, because that loop writes freeLansData[i] by
         // index.
+        int cachedLansCount = freeLansData.Count;
         while (freeLansData.Count < freeLansCount)
         {
             freeLansData.Add(new FTempLansquenetData());
@@ -1029,7 +1030,7 @@ public class FPVPManger : IEventListener
         {
             // A slot whose mercenary id has not changed since the last notify keeps its cached
             // FTempLansquenetData, so the table lookups and attribute calculation are skipped.
-            if (lastFreeLansList[i] != null && lastFreeLansList[i].iLansID == freeLansList[i].iLansID)
+            if (i < cachedLansCount && lastFreeLansList[i] != null && lastFreeLansList[i].iLansID == freeLansList[i].iLansID)
             {
                 continue;
             }
