@@ -532,7 +532,11 @@ public class FPVPModeMsgDispatcher : MonoBehaviour
                 }
                 else
                 {
-                    FPVPUtil.DespawnPawn(tempPawn);
+                    var newPawn = pawnObj.GetComponent<FPawn>();
+                    if (newPawn != null)
+                    {
+                        FPVPUtil.DespawnPawn(newPawn);
+                    }
                     var controller = controllerObj.GetComponent<FController>();
                     if (controller != null)
                     {
