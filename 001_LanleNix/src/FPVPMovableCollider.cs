@@ -210,17 +210,17 @@ public class FPVPMovableCollider : MonoBehaviour {
     /// <returns></returns>
     public float GetOneTurnTotalTime()
     {
-        // Sums leg times plus stay times at each departure point; the looping route adds the
-        // closing leg. Stay time at the last point is not included.
+        // Sums leg times plus stay times at each arrival point; the looping route adds the
+        // closing leg and the stay at point 0. The repeat interval is not included.
         float totalTime = 0.0f;
         int pointCount = movablePoints.Length;
         for (int i = 0; i < pointCount - 1; ++i)
         {
-            totalTime += GetMoveTime(movablePoints[i].wayPoint.position, movablePoints[i + 1].wayPoint.position) + movablePoints[i].stayTime;
+            totalTime += GetMoveTime(movablePoints[i].wayPoint.position, movablePoints[i + 1].wayPoint.position) + movablePoints[i + 1].stayTime;
         }
         if (moveType == MovableColliderType.MOVE_TYPE_RECYLE)
         {
-            totalTime += GetMoveTime(movablePoints[pointCount - 1].wayPoint.position, movablePoints[0].wayPoint.position);
+            totalTime += GetMoveTime(movablePoints[pointCount - 1].wayPoint.position, movablePoints[0].wayPoint.position) + movablePoints[0].stayTime;
         }
         return totalTime;
     }
@@ -250,6 +250,10 @@ public class FPVPMovableCollider : MonoBehaviour {
         int pointCount = movablePoints.Length;
         for (int i = 0; i < pointCount - 1; ++i)
         {
+            if (i > 0)
+            {
+                gameTime -= movablePoints[i].stayTime;
+            }
             ///当前位置点
             if (gameTime - GetMoveTime(movablePoints[i].wayPoint.position, movablePoints[i + 1].wayPoint.position) < 0.01f)
             {
@@ -260,6 +264,7 @@ public class FPVPMovableCollider : MonoBehaviour {
         }
         if (moveType == MovableColliderType.MOVE_TYPE_RECYLE)
         {
+            gameTime -= movablePoints[pointCount - 1].stayTime;
             if (gameTime - GetMoveTime(movablePoints[pointCount - 1].wayPoint.position, movablePoints[0].wayPoint.position) < 0.01f)
             {
                 SetState(gameTime, pointCount - 1, false, realNowTime);
@@ -285,10 +290,10 @@ public class FPVPMovableCollider : MonoBehaviour {
         GoNextNext(isinreplayInterl);
         if (isinreplayInterl)
         {
-            runtime -= repeatInterval;
+            runtime -= repeatInterval + movablePoints[index].stayTime;
         }
         Vector3 pos = movableObject.position;
-        pos += nowMovedir * moveSpeed * (runtime);
+        pos += nowMovedir * moveSpeed * Mathf.Max(0f, runtime);
         movableObject.position = pos;
     }
     
