@@ -78,7 +78,7 @@ public class FPVPPersonInfo : MonoBehaviour {
 		// When neither the pawn nor the room or match data knows this character, the local
 		// player's pawn is used. The row then shows the local player's weapon.
 		pawn = FPlayerController.Instance.MyPawn;
-		return pawn.GetMainWeaponResId();
+		return pawn != null ? pawn.GetMainWeaponResId() : 0;
 	}
 
 	// 获取枪资料
@@ -657,9 +657,9 @@ public class FPVPPersonInfo : MonoBehaviour {
             weapon = pawn.weaponManager.currentWeapon.Detail;
         }
 
-        // This runs after the currentWeapon read and replaces it whenever slot 0 exists, so slot 0
+        // This runs after the currentWeapon read and replaces it whenever slot 0 holds a gun, so slot 0
         // wins here too.
-        if (pawn.weaponManager.guns.Length > 0 && pawn.weaponManager.guns[0] != null)
+        if (pawn.weaponManager != null && pawn.weaponManager.guns.Length > 0 && pawn.weaponManager.guns[0] != null && pawn.weaponManager.guns[0].gun != null)
         {
             weapon = pawn.weaponManager.guns[0].gun.Detail;
         }
