@@ -137,9 +137,10 @@ public class FPVPPropConsumDetail : MonoBehaviour
 
     void ShowBaseInfo()
     {
-        // The default cap is set before SetCommInfo, which may replace it. For showType 1 it
-        // becomes the daily remainder, e.g. limit 10 with 4 bought gives 6.
+        // The default cap is set before CheckIsRemove and SetCommInfo, which may replace it. For
+        // showType 1 it becomes the daily remainder, e.g. limit 10 with 4 bought gives 6.
         maxBuyNum = 50;
+        CheckIsRemove();
 
         SetCommInfo();
 
