@@ -1096,7 +1096,7 @@ public class FPVPPropItem : MonoBehaviour {
             {
                 buyLevelLimit.text = string.Format(FTableMgr.Instance.GetPopMsgStr(700438), idip.chBuyableMaxLevel);
             }
-            buyLevelLimit.transform.parent.gameObject.SetActive(true);
+            buyLevelLimit.gameObject.SetActive(true);
         }
 
         // A VIP maximum of 0 means no VIP limit; the inner text is wrapped by the message for
@@ -1115,7 +1115,7 @@ public class FPVPPropItem : MonoBehaviour {
 
                 buyVipLimit.text = string.Format(FTableMgr.Instance.GetPopMsgStr(1000035), temp);
             }
-            buyVipLimit.transform.parent.gameObject.SetActive(true);
+            buyVipLimit.gameObject.SetActive(true);
         }
     }
 
