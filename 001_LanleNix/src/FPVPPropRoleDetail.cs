@@ -440,8 +440,8 @@ public class FPVPPropRoleDetail : MonoBehaviour {
 
         detail.wLevel = 1;
         detail.bQuality = (byte)baseQuality;
-        // Needs info.res to be set; the id comes from res rather than from resID.
-        detail.iResId = info.res.iItemResId;
+        // The id comes from res when it is set, otherwise from resID.
+        detail.iResId = info.res != null ? info.res.iItemResId : resID;
         proterty.Init(detail);
         baseValue[0].text = proterty.attrCalculator.BattlePower.ToString();
         for (int i = 0; i < showProetery.Length; i++)
