@@ -376,7 +376,7 @@ public class FPVPPropWeaponDetail : MonoBehaviour
         int count = 0;
         GetWeaponQualtiyFlagInfo(quality, out resIndex, out count);
 
-        if (resIndex >= QualtiyIcon.Length)
+        if (resIndex < 0 || resIndex >= QualtiyIcon.Length)
             return;
         for (int i = 0; i < steps.Length; i++)
         {
@@ -423,7 +423,9 @@ public class FPVPPropWeaponDetail : MonoBehaviour
         int count = Mathf.Min(propteryName.Length - 1, FWeaponUtil.propertyNameList.Length);
         // Base stats come from level 1 of the item resource. A revision record, if one exists,
         // adjusts them in place before display.
-        WeaponDetail_TssSdt baseData = FWeaponUtil.Instance.GetWeaponLevelDetail(info.res.iItemResId, 1, 0, false);
+        // Without a resource record the id comes from resID.
+        int itemResId = info.res != null ? info.res.iItemResId : resID;
+        WeaponDetail_TssSdt baseData = FWeaponUtil.Instance.GetWeaponLevelDetail(itemResId, 1, 0, false);
         tdrStruct.ResItemRevInfo resRev = FTableMgr.Instance.itemIDRevTable.FindRecord(revID);
         if(baseData == null)
             return;
@@ -448,7 +450,7 @@ public class FPVPPropWeaponDetail : MonoBehaviour
 
         int idx1, idx2;
         FWeaponUtil.Instance.GetWeaponMaxLevelLimit(baseData, out idx1, out idx2);
-        WeaponDetail_TssSdt limitData = FWeaponUtil.Instance.GetWeaponLevelDetail(info.res.iItemResId, idx1, 0, false);
+        WeaponDetail_TssSdt limitData = FWeaponUtil.Instance.GetWeaponLevelDetail(itemResId, idx1, 0, false);
         if(limitData == null)
             return;
 
