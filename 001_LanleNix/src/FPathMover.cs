@@ -298,7 +298,10 @@ public class FPathMover : FMover
 						controller.MyAnimator.SetInteger("BunkerPoseType", startBunker.BunkerPoseType);
 					}
 					StartRotating ();
-					Rotating ();
+					if (rotating)
+						Rotating ();
+					else
+						MoveEnd ();
 				}
 			}
 			else 
@@ -359,11 +362,10 @@ public class FPathMover : FMover
 			if (lansque.currentAttackPosition is FLansquenetPosition)
 			{
 				var attackPos = lansque.currentAttackPosition as FLansquenetPosition;
-				if (attackPos.NextGroup != null && attackPos.NextGroup.gameObject != null)
+				if (attackPos.NextGroup != null && attackPos.NextGroup.gameObject != null && i < attackPos.NextGroup.gameObject.transform.childCount)
 				{
-					// Mercenary i is sent to child i of the next group, so that group needs at
-					// least as many children as there are mercenaries; GetChild throws when the
-					// index is out of range.
+					// Mercenary i is sent to child i of the next group; mercenaries without a
+					// matching child stay where they are.
 					Transform child = attackPos.NextGroup.gameObject.transform.GetChild(i);
 					if (child != null)
 						lansque.TransferToAttackPos(child.gameObject);
