@@ -1322,7 +1322,7 @@ public class FPawn : MonoBehaviour, IEventListener
 
 		if(sudWeaponResId>0)
 		{
-			bCreateCustomWepSuccess = bCreateCustomWepSuccess || weaponManager.CreateWeapon(sudWeaponResId);
+			bCreateCustomWepSuccess = weaponManager.CreateWeapon(sudWeaponResId) || bCreateCustomWepSuccess;
 		}
 
 		if(!bCreateCustomWepSuccess)
@@ -1922,7 +1922,7 @@ public class FPawn : MonoBehaviour, IEventListener
 		}
 		else
 		{
-			int buffId = FChallengeManager.Instance.DropBuff(dropItemCfg);
+			int buffId = FChallengeManager.IsChlging ? FChallengeManager.Instance.DropBuff(dropItemCfg) : FChallengeNewManager.Instance.DropBuff(dropItemCfg);
 			if (buffId != -1)
 			{
 				DropBuff(buffId);
@@ -2907,7 +2907,7 @@ public class FPawn : MonoBehaviour, IEventListener
 					}
 					// The killer is only included in PvP, where it takes half damage from its own
 					// explosion.
-					if (pawn == killer)
+					if (pawn != null && pawn == killer)
 					{
 						if (FGlobalMiscData.Instance.IsPVPMode() && !pawns.Contains(pawn))
 						{
