@@ -30,9 +30,20 @@ public class FPlayerMoveControl : MonoBehaviour {
         set { m_fpsPlayerControl = value; }
     }
 
+    private bool m_started;
+
     void Start()
     {
         Init();
+        m_started = true;
+    }
+
+    void OnEnable()
+    {
+        if (m_started)
+        {
+            Init();
+        }
     }
 
     void Update()
