@@ -162,9 +162,8 @@ public class FPlayerTrackListener : MonoBehaviour {
             if (isDirectionTurning) {
                 curDot = Vector3.Dot(localDirection, lastDirection);
                 lastDirection = localDirection;
-                // stableAngleThreshold is passed to Mathf.Cos without conversion, so it is read as
-                // radians here.
-                if (curDot >= Mathf.Cos(stableAngleThreshold)) {
+                // stableAngleThreshold is in degrees and is converted to radians before Mathf.Cos.
+                if (curDot >= Mathf.Cos(stableAngleThreshold * Mathf.Deg2Rad)) {
                     directionStableTime += Time.deltaTime;
                     if (directionStableTime > stableTimeThreshold) {
                         isDirectionTurning = false;
@@ -203,7 +202,7 @@ public class FPlayerTrackListener : MonoBehaviour {
             if (isVelocityDirectionTurning) {
                 curDot = Vector3.Dot(localVelocityDirection, lastVelocityDirection);
                 lastVelocityDirection = localVelocityDirection;
-                if (curDot >= Mathf.Cos(stableAngleThreshold)) {
+                if (curDot >= Mathf.Cos(stableAngleThreshold * Mathf.Deg2Rad)) {
                     velocityDirectionStableTime += Time.deltaTime;
                     if (velocityDirectionStableTime > stableTimeThreshold) {
                         isVelocityDirectionTurning = false;
