@@ -217,7 +217,7 @@ public class FPoisonousWaterRoutine : FSkillRoutine
 
 	private void DoAttack()
 	{
-		if (this.lineEffectPrefab)
+		if (this.lineEffectPrefab && this.skillTarget != null)
 		{
 			this.lineEffect = (UnityEngine.Object.Instantiate(this.lineEffectPrefab) as GameObject);
 			Transform weponSocketTransform = this.ownerPawn.GetWeponSocketTransform(HoldWeaponType.HOLD_WEAPON_TYPE_CHEST);
