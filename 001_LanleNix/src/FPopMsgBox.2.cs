@@ -210,6 +210,10 @@ public class FPopMsgBox : MonoBehaviour
 
     private void OnBtnConfirmClick(GameObject btn)
     {
+        if (isMoveOut)
+        {
+            return;
+        }
         isShowed = false;
         isMoveOut = true;
         // The callback fires as the slide-out starts, before Hide runs, so it may queue a new
@@ -225,6 +229,10 @@ public class FPopMsgBox : MonoBehaviour
 
     private void OnBtnCancelClick(GameObject btn)
     {
+        if (isMoveOut)
+        {
+            return;
+        }
         isShowed = false;
         isMoveOut = true;
         AnimMove(0, 800);
