@@ -673,15 +673,15 @@ public class FPopMsgMgr : MonoBehaviour
 		}
 				
 		
-		// Clearing the current message before hiding means the next PushMsg shows right away. The
-		// queued messages are kept until HandleNextPopMsg or ClearAll.
-		curPopMsg = null;
+		// Clearing the current message when the message box is hidden means the next PushMsg shows
+		// right away. The queued messages are kept until HandleNextPopMsg or ClearAll.
 		switch(type)
 		{
 		    case POPMSG_TYPE.OK:
             case POPMSG_TYPE.OK_NO:
                     if (null == FMultiPVEConnectMgr.Instance ||  !FMultiPVEConnectMgr.Instance.isPopUIShowing)
                     {
+                        curPopMsg = null;
                         popMsgBox.Hide();
                     }
 		    	break;
@@ -701,6 +701,7 @@ public class FPopMsgMgr : MonoBehaviour
             default:
                     if (null == FMultiPVEConnectMgr.Instance || !FMultiPVEConnectMgr.Instance.isPopUIShowing)
                     {
+                        curPopMsg = null;
                         popMsgBox.Hide();
                     }
                 popPowerBox.Hide();
@@ -744,7 +745,7 @@ public class FPopMsgMgr : MonoBehaviour
 			int counter = 0;
 			for (int i = 0; i < popMsgList.Count; i++)
 			{
-				if (msg.priority <= popMsgList[i].priority)
+				if (popMsgList[i].priority <= msg.priority)
 				{
 					counter++;
 				}
