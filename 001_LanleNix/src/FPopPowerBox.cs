@@ -81,6 +81,7 @@ public class FPopPowerBox : MonoBehaviour
 
     private void OnBtnNoClick(GameObject btn)
     {
+        if (isMoveOut) return;
         isShowed = false;
 
         if (msg != null && msg.callBack != null)
@@ -94,6 +95,7 @@ public class FPopPowerBox : MonoBehaviour
 
     private void OnBtnYesClick(GameObject btn)
     {
+        if (isMoveOut) return;
         isShowed = false;
 
         if (msg != null && msg.callBack != null)
