@@ -164,28 +164,6 @@ public class FProjectile : MonoBehaviour
 
         IsFreeMovePvpMode = FGlobalMiscData.Instance.IsFreeMovePVP();
 
-        if (IsGrenade() && IsFreeMovePvpMode)
-        {
-            //这里检测对应爆炸预设的高度：一般经过几帧爆炸点会更为落底,检测不会错太多
-            _floorPosY = -99;
-            _isCheckFixedUpdate = true;
-            // Looks up to 5 units down for a Floor object. The floor height is that object's
-            // transform y plus 0.1, and it stays -99 if none is found.
-            RaycastHit[] hits = Physics.RaycastAll(transform.position, Vector3.down,5f);
-            if (null != hits)
-            {
-                for (int i = 0 ,maxCount = hits.Length;i < maxCount;++i)
-                {
-                    var temp = hits[i];
-                    if (temp.collider.gameObject.layer == LayerMask.NameToLayer("Floor"))
-                    {
-                        _floorPosY = hits[i].collider.gameObject.transform.position.y + 0.1f;
-                        break;
-                    }
-                }
-            }
-        }
-
         Init();
 
         // The damage path is bound once here. Non-bullet projectiles in PvP use ID lists,
@@ -256,6 +234,21 @@ public class FProjectile : MonoBehaviour
             //这里检测对应爆炸预设的高度：一般经过几帧爆炸点会更为落底,检测不会错太多
             _floorPosY = -99;
             _isCheckFixedUpdate = true;
+            // Looks up to 5 units down for a Floor object on each use. The floor height is that
+            // object's transform y plus 0.1, and it stays -99 if none is found.
+            RaycastHit[] hits = Physics.RaycastAll(transform.position, Vector3.down,5f);
+            if (null != hits)
+            {
+                for (int i = 0 ,maxCount = hits.Length;i < maxCount;++i)
+                {
+                    var temp = hits[i];
+                    if (temp.collider.gameObject.layer == LayerMask.NameToLayer("Floor"))
+                    {
+                        _floorPosY = hits[i].collider.gameObject.transform.position.y + 0.1f;
+                        break;
+                    }
+                }
+            }
         }
         else
         {
@@ -479,12 +472,13 @@ public class FProjectile : MonoBehaviour
     private void CalcDamage()
     {
         IsAttenuation = !(AttenuationType == tdrStruct.SkillAttenuationType.Attenuation_None);
+        int baseDamage = damage;
+        float baseExplosionRadius = explosionRadius;
 
         if (ownerPawn != null && ownerPawn is FVehicle && !(ownerPawn is FPlayerVehicle))
         { //由于载具ai不是通过技能id释放普通攻击，故需要手动计算载具技能的damage
             // Damage and explosionRadius are fields, so each explosion multiplies or adds to them
-            // in place. Pooled reuse keeps these larger values because OnDespawned and Init never
-            // restore them.
+            // in place. Their earlier values are restored once the damage pass ends.
             damage = damage * ownerPawn.level;
         }
 
@@ -567,6 +561,8 @@ public class FProjectile : MonoBehaviour
 
         }
         ProsDamage(hitDir);
+        damage = baseDamage;
+        explosionRadius = baseExplosionRadius;
     }
 
     private void DoDamage(Vector3 hitDir)
@@ -961,12 +957,10 @@ public class FProjectile : MonoBehaviour
                         int _damage = damage / targetChrunkList.Count;
                         for (int i = 0; i < targetChrunkList.Count; ++i)
                         {
-                            // _damage is overwritten on each pass, so every chunk's falloff is
-                            // applied on top of the previous chunk's reduced value, and the
-                            // factors multiply along the list. With a 100 share and factors 0.5
-                            // and 0.5, the second chunk gets 25.
-                            _damage = IsAttenuation ? Mathf.RoundToInt(GetAttenuationDmg(_damage, this.targetChrunkList[i].transform.position, ref explosionPosition)) : _damage;
-                            targetChrunkList[i].TakeDamage(ownerPawn, _damage, hitPoint);
+                            // Each chunk's falloff is applied to the same share, so with a 100
+                            // share and factors 0.5 and 0.5, each chunk gets 50.
+                            int _chunkDamage = IsAttenuation ? Mathf.RoundToInt(GetAttenuationDmg(_damage, this.targetChrunkList[i].transform.position, ref explosionPosition)) : _damage;
+                            targetChrunkList[i].TakeDamage(ownerPawn, _chunkDamage, hitPoint);
                         }
                     }
                 }
@@ -981,8 +975,8 @@ public class FProjectile : MonoBehaviour
                     int _damage = Mathf.RoundToInt(GetProjectHurtInfo(PawnBodyType.PAWN_BODY_WIDGET) * damage / targetChrunkList.Count);
                     for (int i = 0; i < targetChrunkList.Count; ++i)
                     {
-                        _damage = IsAttenuation ? Mathf.RoundToInt(GetAttenuationDmg(_damage, this.targetChrunkList[i].transform.position, ref explosionPosition)) : _damage;
-                        targetChrunkList[i].TakeDamage(ownerPawn, _damage, hitPoint);
+                        int _chunkDamage = IsAttenuation ? Mathf.RoundToInt(GetAttenuationDmg(_damage, this.targetChrunkList[i].transform.position, ref explosionPosition)) : _damage;
+                        targetChrunkList[i].TakeDamage(ownerPawn, _chunkDamage, hitPoint);
                     }
                 }
             }
@@ -1336,8 +1330,8 @@ public class FProjectile : MonoBehaviour
     protected virtual void OnSpawned()
     {
         EnableRigidBody();
-        // Awake also calls Init, so first use and pooled reuse share one reset path. The floor
-        // height probe, though, runs only in Awake.
+        // Awake also calls Init, so first use and pooled reuse share one reset path, floor height
+        // probe included.
         Init();
     }
 
