@@ -106,7 +106,7 @@ public class FProjectile_ExplodeKnife : FProjectile
         RaycastHit hitInfo;
         if (Physics.Linecast(transform.position, nextPos, out hitInfo))
         {
-            if (hit.collider == collider)
+            if (hitInfo.collider == collider)
             {
                 return;
             }
