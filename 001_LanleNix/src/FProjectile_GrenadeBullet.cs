@@ -49,7 +49,7 @@ public class FProjectile_GrenadeBullet : FProjectile
         // The look-ahead only tests collideLayers and marks a crossing; no damage is dealt here.
         if (Physics.Linecast(transform.position, nextPos, out hitInfo, (int)collideLayers))
         {
-            if (hit.collider == collider)
+            if (hitInfo.collider == collider)
             {
                 return;
             }
