@@ -303,11 +303,12 @@ public class FPropBagItem : MonoBehaviour {
 
     void SetPriceType(sbyte type)
     {
-        // Types other than 1 and 2 leave the price icon unchanged.
+        // Types other than 1 and 2 clear the price icon.
         priceType = type;
         //1金币 2钻石 3人民币
         if (type == 1) { priceIcon.spriteName = "T_Icon_Gold_01"; }
         else if (type == 2) { priceIcon.spriteName = "T_Icon_Diamond_01"; }
+        else { priceIcon.spriteName = string.Empty; }
     }
 
     /// <summary>
