@@ -355,7 +355,7 @@ public class FPropConsumDetail : MonoBehaviour
 				}
 				catch(Exception e)
 				{
-					info2 = FTableMgr.BytesToString(ref info.cfg.szDesc);
+					info2 = info.cfg != null ? FTableMgr.BytesToString(ref info.cfg.szDesc) : FTableMgr.BytesToString(ref info.res.szDescription);
 					FFileLogger.Log("e="+e.ToString());
 				}
 				if(desc)
