@@ -175,6 +175,10 @@ public class FPropLeaseWeaponDetail : MonoBehaviour
     /// </summary>
     protected void SetWeaponInfo()
     {
+        if (targetItemInfo.idip != null && CheckIsRemove())
+        {
+            return;
+        }
         // optionCanBeNone is briefly set to true so the toggle group accepts the value change. It
         // is then turned off again so the user cannot leave both tabs unselected.
         if (btnDetail)
