@@ -416,8 +416,8 @@ public class FPropRoleDetail : MonoBehaviour {
 
         this.detail.wLevel = 1;
         this.detail.bQuality = (byte)baseQuality;
-        // info.res is not null-checked here, although SetSkill handles a null res.
-        this.detail.iResId = info.res.iItemResId;
+        // Without a res entry, the character res id read from the shop item is used.
+        this.detail.iResId = info.res != null ? info.res.iItemResId : this.resID;
         this.proterty.Init(this.detail);
 
         baseValue[0].text = proterty.attrCalculator.BattlePower.ToString();
