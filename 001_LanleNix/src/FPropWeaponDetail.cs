@@ -224,7 +224,7 @@ public class FPropWeaponDetail : MonoBehaviour
 			{
 				return true;
 			}
-			maxBuyNum = info.idip.iIndividualLimitCount - shopCountLimitCurCount;
+			maxBuyNum = Mathf.Min(info.idip.iLimitCount, info.idip.iIndividualLimitCount - shopCountLimitCurCount);
 			break;
 		}
 		case 1:
