@@ -163,8 +163,9 @@ public class FPropWeaponSkinDetail : MonoBehaviour
 		nprice = info.dailyCfg.iPrice;
 		shopType = info.dailyCfg.chShopType;
 		storeType = info.dailyCfg.chStoreType;
-		// resID is not set here, so a daily entry keeps the resID from any earlier fill.
 		id = info.dailyCfg.iID;
+		// A daily entry holds one item, whose res id it names.
+		resID = info.dailyCfg.iResID1;
 	}
 	
 	private void SetIDIPInfo()
