@@ -175,6 +175,8 @@ public class FRankUpChlg : MonoBehaviour, IEventListener
         }
 
         //一些状态初始化
+        rankNum = -1;
+        rankList.Clear();
         upNum = 0;
         item01 = null;
         item02 = null;
@@ -265,7 +267,7 @@ public class FRankUpChlg : MonoBehaviour, IEventListener
 
                 // Reads entries 0..len inclusive. With rankNum 4 and 10 entries, indices 0..4 are
                 // read. With only 4 entries, indices 0..3 are read.
-                int len = (ranktList.Count > rankNum) ? rankNum : (rankNum - 1);
+                int len = (ranktList.Count > rankNum) ? rankNum : (ranktList.Count - 1);
                 rankList.Clear();
                 FDebug.Log(rankList.Count.ToString());
                 for (int i = 0; i <= len; ++i)
@@ -279,6 +281,11 @@ public class FRankUpChlg : MonoBehaviour, IEventListener
                         rankList.Add(id);
                         FDebug.Log(rankList.Count.ToString());
                     }
+                }
+                // A list shorter than the recorded rank puts the player just below its last friend.
+                if (rankNum > rankList.Count + 1)
+                {
+                    rankNum = rankList.Count + 1;
                 }
             }
         }
