@@ -105,10 +105,12 @@ public class FRankUpChlgItem : MonoBehaviour
             }
             protocol.FriendNewBaseInfo friend = null;
 			
-            // For a non-friend gid this returns before useTag is set, leaving the labels cleared
-            // and the row still marked unused.
+            // For a non-friend gid this returns early, leaving the labels cleared; the row is
+            // still marked in use.
             if (!FGameRoot.Instance.friendSysManager.IsFriend(gid))
 			{
+				useTag = USETAG.USING;
+				useOrder = order;
 				return;
 			}
 			
