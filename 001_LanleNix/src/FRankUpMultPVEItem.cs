@@ -104,10 +104,12 @@ public class FRankUpMultPVEItem : MonoBehaviour
             }
 
             protocol.FriendNewBaseInfo profile = null;
-            // Non-friends return early and keep useTag unchanged, so the card is not marked in use
-            // and the pool may hand it out again.
+            // Non-friends return early without name or score, but the card is still marked in use
+            // so the pool does not hand it out again.
             if (!FGameRoot.Instance.friendSysManager.IsFriend(gid))
             { //判断是否是好友
+                useTag = USETAG.USING;
+                useOrder = order;
                 return;
             }
 
