@@ -150,7 +150,7 @@ public class FRechargeView : MonoBehaviour
             int weekleft = FGlobalPlayerData.Instance.WeekCardLeftDay;
             int monthleft = FGlobalPlayerData.Instance.MonthCardLeftDay;
             // Branches are checked in order and the first match wins; when none matches, tipsRoot
-            // is left as it was, and the marquee only shows while no tip is shown.
+            // is hidden, and the marquee only shows while no tip is shown.
             if (weekleft <= 0 && monthleft <= 0)
             {
                 cardTips.text = FTableMgr.Instance.GetPopMsgStr(700168);
@@ -180,6 +180,10 @@ public class FRechargeView : MonoBehaviour
             {
                 cardTips.text = FTableMgr.Instance.GetPopMsgStr(1000037);
                 tipsRoot.SetActive(true);
+            }
+            else
+            {
+                tipsRoot.SetActive(false);
             }
         }
 
