@@ -412,7 +412,10 @@ public class FScrollView : MonoBehaviour
         // Targets within the first screen bind from the top, and the view only scrolls.
         if (index < showCount)
         {
+            beginIndex = 0;
             endIndex = 0;
+            curCRCount = 1;
+            lastCRCount = 0;
             InitUserDataList();
 
             if (scrollView.movement == UIScrollView.Movement.Horizontal)
@@ -485,6 +488,7 @@ public class FScrollView : MonoBehaviour
 
         if (newItemDataCount <= 0)
         {
+            itemDataCount = 0;
             return;
         }
 
