@@ -117,12 +117,18 @@ public class FScrollViewDragRefresh : MonoBehaviour
             }
 
             rankListDeltaPosY = rankListInitPosY - refreshScrollView.transform.localPosition.y;
-            refreshRankGo.transform.localPosition = new Vector3(rankRefreshInitPosX, rankRefreshInitPosY - rankListDeltaPosY, rankRefreshInitPosZ);
+            if (refreshRankGo)
+            {
+                refreshRankGo.transform.localPosition = new Vector3(rankRefreshInitPosX, rankRefreshInitPosY - rankListDeltaPosY, rankRefreshInitPosZ);
+            }
         }
         else
         {
             rankListDeltaPosY = rankListInitPosY - refreshScrollView.transform.localPosition.y;
-            refreshRankGo.localPosition = new Vector3(rankRefreshInitPosX, rankRefreshInitPosY - rankListDeltaPosY, rankRefreshInitPosZ);
+            if (refreshRankGo)
+            {
+                refreshRankGo.localPosition = new Vector3(rankRefreshInitPosX, rankRefreshInitPosY - rankListDeltaPosY, rankRefreshInitPosZ);
+            }
 
             // Hysteresis of plus or minus the offset. With defaults, Wait starts above 75 and None
             // returns below 65, and between them the state does not change.
