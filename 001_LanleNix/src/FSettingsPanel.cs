@@ -483,8 +483,8 @@ public class FSettingsPanel : MonoBehaviour, IEventListener
         if (btnAboutHotPoint != null)
             btnAboutHotPoint.SetActive(FGlobalMiscData.Instance.hasSpecialVersionUpdate &&
                                        !FGlobalMiscData.Instance.isSpecialVersionClicked);
-        // Sound is always shown as on here, whatever FGlobalMiscData.IsPlaySound holds.
-        togSound.SetToggle(true);
+        // Sound is shown from the saved FGlobalMiscData.IsPlaySound value.
+        togSound.SetToggle(FGlobalMiscData.IsPlaySound);
         togMusic.SetToggle(FGlobalMiscData.IsPlayBGMusic);
         togLowEffect.SetToggle(FGlobalMiscData.Instance.IsLowEffect);
         togAccpetPower.SetToggle(!FGlobalPlayerData.Instance.IsRefuseHealth);
@@ -514,8 +514,8 @@ public class FSettingsPanel : MonoBehaviour, IEventListener
                 togAtGameShowTitle.gameObject.SetActive(true);
         }
 
-        // Index i pairs TogglePushList with pushMsgCfgs; this holds only if InitPushToggles
-        // skipped nothing after index 0, otherwise the ids shift against the toggles.
+        // Index i pairs TogglePushList with pushMsgCfgs; InitPushToggles removes skipped ids
+        // from pushMsgCfgs so the two lists stay aligned.
         for (var i = 0; i < TogglePushList.Count; i++)
         {
             var push = TogglePushList[i].GetComponent<FToggleBtn>();
@@ -893,17 +893,17 @@ public class FSettingsPanel : MonoBehaviour, IEventListener
         }
 
         // Starts at 1 because entry 0 reuses the template TogglePush itself; skipped ids get no
-        // toggle, so TogglePushList indices follow pushMsgCfgs only while no entry is skipped.
+        // toggle and are removed from pushMsgCfgs, so TogglePushList indices follow pushMsgCfgs.
         for (var i = 1; i < pushMsgCfgs.Count; i++)
         {
             if (pushMsgCfgs[i] != null)
             {
                 if (pushMsgCfgs[i].iID == (int) ENUM_PUSH_MSG.eEPM_HUANGYE)
-                    continue;
+                { pushMsgCfgs.RemoveAt(i--); continue; }
                 if (pushMsgCfgs[i].iID == (int) ENUM_PUSH_MSG.eEPM_SHOUHUTING)
-                    continue;
+                { pushMsgCfgs.RemoveAt(i--); continue; }
                 if (pushMsgCfgs[i].iID == (int) ENUM_PUSH_MSG.eEPM_WORLD_BOX)
-                    continue;
+                { pushMsgCfgs.RemoveAt(i--); continue; }
             }
             var pushToggle = NGUITools.AddChild(PushGridGo, TogglePush);
             var labPush = pushToggle.transform.FindChild("LabPush").GetComponent<UILabel>();
