@@ -90,6 +90,8 @@ public class FSharePVPWinFivePanel : FSharePanelBase
         {
             competitionObj.SetActive(true);
         }
+
+        SetCompetitionData();
     }
 
     public void Show(FPVPPersonInfo[] leftList, int leftCount, FPVPPersonInfo[] rightList, int rightCount)
@@ -141,7 +143,7 @@ public class FSharePVPWinFivePanel : FSharePanelBase
     }
 
     /// <summary>
-    /// Not called from the shown code; it exits quietly at any missing link in the chain from grade
+    /// Called from the competition Show; it exits quietly at any missing link in the chain from grade
     /// to config.
     /// </summary>
     private void SetCompetitionData()
