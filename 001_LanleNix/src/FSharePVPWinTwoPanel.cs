@@ -62,6 +62,7 @@ public class FSharePVPWinTwoPanel : FSharePanelBase
         {
             competitionObj.SetActive(true);
         }
+        SetCompetitionData();
     }
 
     public void Show(FPVPPersonInfo[] leftList, int leftCount, FPVPPersonInfo[] rightList, int rightCount)
