@@ -13,6 +13,7 @@ public class FSoundDelay : MonoBehaviour {
 	public bool ignoreTimeScale = true;
 	public float delay;
     private float time = 0;
+    private bool played = false;
 
 	void OnEnable () { if (enabled && type == EPlayType.PlayOnEnable) Reset(); }
 	
@@ -25,6 +26,7 @@ public class FSoundDelay : MonoBehaviour {
 	public void Reset ()
 	{
         time = 0;
+        played = false;
 		if (src != null)
 		{
 			src.Stop();
@@ -50,7 +52,7 @@ public class FSoundDelay : MonoBehaviour {
 		if ( FGlobalMiscData.IsPlaySound == false)
 			return;
 		
-		if (time < delay)
+		if (!played)
 		{
 			// With ignoreTimeScale, the delay still runs when the game is paused with a time scale
 			// of 0.
@@ -58,7 +60,8 @@ public class FSoundDelay : MonoBehaviour {
 
             // Play is only reached in the frame the time first passes the delay, so each Reset
             // plays the sound once.
-            if (time >= delay && src != null && src.enabled)
+            played = time >= delay;
+            if (played && src != null && src.enabled)
 				src.Play();
 		}
 	}
