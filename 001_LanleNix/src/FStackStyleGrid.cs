@@ -52,10 +52,9 @@ public class FStackStyleGrid : MonoBehaviour
         for ( int i = 0, iMax = items.Count; i < iMax; ++i )
         {
             FStackStyleGridItem cur = items[i];
-            Vector3 curPos = cur.gameObject.transform.position;
+            Vector3 curPos = cur.gameObject.transform.localPosition;
 
-            // The world x and z are written into the local position, so this only lines up when
-            // the parent's world and local axes match.
+            // The local x and z are kept; only the local y is set.
             cur.gameObject.transform.localPosition = new Vector3(curPos.x, currentHeight, curPos.z);
 
             // Example: heights 100 and 60 with a margin of 10 give y values of 0, -110 and -180.
