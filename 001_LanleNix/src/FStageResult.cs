@@ -516,7 +516,7 @@ public class FStageResult : MonoBehaviour
             // Steps in twelfths of the target every 0.04 s, so the count takes about half a
             // second; the last step snaps to toScore because integer division can leave a
             // remainder.
-            curShowScore += toScore / 12;   
+            curShowScore += Math.Max(1, toScore / 12);
 			if (curShowScore >= toScore)
 			{
 				// Stops the loop and writes the exact target, so the label never shows more than
