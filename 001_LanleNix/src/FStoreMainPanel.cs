@@ -281,10 +281,10 @@ public class FStoreMainPanel : MonoBehaviour
         //如果设置的界面类型和商城的模式不匹配（VIP）（普通）， 设置为默认界面
         if (isVipStore)
         {
-            // The VIP store has no newer, lottery or plain Prop main tab. None, 0, Prop and
+            // The VIP store has no newer, lottery or plain Prop main tab. None, 0, Prop, Lottery and
             // PropNewer fall back to its first tab, PropWeapon. Sub tabs pass through and are
             // mapped to their main tab by GetShowType.
-            if (showType == EShopTabType.None || showType == 0 || showType == EShopTabType.Prop || showType == EShopTabType.PropNewer)
+            if (showType == EShopTabType.None || showType == 0 || showType == EShopTabType.Prop || showType == EShopTabType.PropNewer || showType == EShopTabType.Lottery)
             {
                 showType = vipMainTabs[0];
             }
