@@ -307,7 +307,11 @@ public class FStoreTipsMgr
         /// </summary>
         public void ClearAllHot()
         {
-            dicHotTips.Clear();
+            foreach (FHotTips hot in dicHotTips.Values)
+            {
+                hot.netTime = 0;
+                hot.localTime = 0;
+            }
         }
 
         //添加要监控的东东==必须添加，否则检测不到
