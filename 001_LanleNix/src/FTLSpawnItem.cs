@@ -114,5 +114,10 @@ public class FTLSpawnItem
         other.npcResId = this.npcResId;
         other.autoRespawn = this.autoRespawn;
         other.maxRespawnCount = this.maxRespawnCount;
+        other.npcPoolId = this.npcPoolId;
+        other.userTag = this.userTag;
+        other.deadTriggerEvent = this.deadTriggerEvent;
+        other.stayInVechicle = this.stayInVechicle;
+        other.mountAPType = this.mountAPType;
     }
 }
