@@ -408,6 +408,7 @@ public class FTLSpawnWaveItem
 				FRoute route = item.vehicleRoutePath.GetComponent<FRoute>();
 				// In one-by-one mode a vehicle that does not fit is still marked started and
 				// skipped below, so it never spawns in this run.
+				item.vehicleObject = null;
 				if (spawnQueueMode == SpawnQueueMode.SQM_OneByOne && checkMaxAliveBotInScene > 0 && preAllCount <= checkMaxAliveBotInScene)
 				{
 					item.vehicleObject = FTaskLevel.SpawnVehicle(item.vehicleResID, route, incLevel, isRandomSpawn);
@@ -514,6 +515,7 @@ public class FTLSpawnWaveItem
 		// take mount points instead and are not capped. Example: 5 passengers, 3 seats, only the
 		// first 3 non-mounted ones board.
 		int maxPenCount = Mathf.Min(vehicleSpawn.vehicleSpawnItems!=null ? vehicleSpawn.vehicleSpawnItems.Length : 0, vehicleController.GetMaxPassengerCount());
+		int penCount = 0;
 
 		if(needCreateBot && vehicleSpawn.vehicleSpawnItems!=null)
 		{
@@ -534,7 +536,7 @@ public class FTLSpawnWaveItem
 						continue;
 					}
 				}
-				else if (i >= maxPenCount)
+				else if (penCount++ >= maxPenCount)
 				{
 					continue;
 				}
@@ -1063,7 +1065,7 @@ public class FTLSpawnWaveItem
 				{
 					int passengerType = (int)config.passengerInfos[i].passengerType;
 					// Throws if a passenger type has no entry in the table; a type with zero
-					// entries leaves that slot null.
+					// entries adds no passenger.
 					if (FTableMgr.Instance.unitTypeHelper.unitType2SoldierBases[passengerType].Count > 0)
 					{
 						int passangerIndex = Random.Range(0, FTableMgr.Instance.unitTypeHelper.unitType2SoldierBases[passengerType].Count);
@@ -1074,6 +1076,7 @@ public class FTLSpawnWaveItem
 						vehicleSpawnInfo.vehicleSpawnItems[i].spawnPos = config.passengerInfos[i].passengerSP;
 					}
 				}
+				vehicleSpawnInfo.vehicleSpawnItems = System.Array.FindAll(vehicleSpawnInfo.vehicleSpawnItems, p => p != null);
 				
 				return vehicleSpawnInfo;
 			}
@@ -1162,8 +1165,7 @@ public class FTLSpawnWaveItem
 			List<FTLSpawnItem> passengerList = new List<FTLSpawnItem>();
 			for (int i=0; i<spawnList.Count; i++)
 			{
-				// Throws when a generated vehicle holds a null passenger slot from the table
-				// lookup above.
+				// Collects every generated passenger of every vehicle.
 				for (int j=0; j<spawnList[i].vehicleSpawnItems.Length; j++)
 				{
 					passengerList.Add(spawnList[i].vehicleSpawnItems[j]);
