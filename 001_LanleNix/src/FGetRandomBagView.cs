@@ -402,6 +402,10 @@ public class FGetRandomBagView : MonoBehaviour
 		{
 			priceType.spriteName = "T_Icon_Diamond_01";
 		}
+		else
+		{
+			priceType.spriteName = string.Empty;
+		}
 		
 		// Buy-again charges the discounted price whenever it differs from the list price.
 		if(discountPrice == price)

@@ -301,6 +301,10 @@ public class FPropBagDetail : MonoBehaviour {
         {
             priceIcon.spriteName = "T_Icon_Diamond_01";
         }
+        else
+        {
+            priceIcon.spriteName = string.Empty;
+        }
     }
 
     /// <summary>
