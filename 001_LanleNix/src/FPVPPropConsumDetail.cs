@@ -348,7 +348,7 @@ public class FPVPPropConsumDetail : MonoBehaviour
         switch (info.idip.chType)
         {
             // This type checks both the shared stock and the personal count. The cap is the
-            // personal remainder, e.g. 5 allowed with 2 bought gives 3.
+            // personal remainder within the stock left, e.g. 5 allowed with 2 bought gives 3.
             case (sbyte)IdipShopType.IDIPSHOP_TYPE_LIMIT_All:
                 {
                     if (info.idip.iLimitCount <= 0)
@@ -363,7 +363,7 @@ public class FPVPPropConsumDetail : MonoBehaviour
                     }
                     else             // 可以购买
                     {
-                        this.maxBuyNum = info.idip.iIndividualLimitCount - personalCount;
+                        this.maxBuyNum = Mathf.Min(info.idip.iLimitCount, info.idip.iIndividualLimitCount - personalCount);
                     }
                 }
                 break;

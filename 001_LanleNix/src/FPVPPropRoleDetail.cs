@@ -490,9 +490,9 @@ public class FPVPPropRoleDetail : MonoBehaviour {
                 {
                     return true;
                 }
-                // Besides deciding removal, this sets maxBuyNum to the purchases still allowed,
-                // e.g. a personal limit of 5 with 2 bought gives 3.
-                maxBuyNum = info.idip.iIndividualLimitCount - curBuyCount;
+                // Besides deciding removal, this sets maxBuyNum to the purchases still allowed
+                // within the stock left, e.g. a personal limit of 5 with 2 bought gives 3.
+                maxBuyNum = Mathf.Min(info.idip.iLimitCount, info.idip.iIndividualLimitCount - curBuyCount);
                 break;
             case (sbyte)EStoreItemType.UnLimit:
                 if (info.idip.iLimitCount <= 0)

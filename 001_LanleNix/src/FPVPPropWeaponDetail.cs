@@ -336,11 +336,11 @@ public class FPVPPropWeaponDetail : MonoBehaviour
                         return true;
                     int curSellCount = FBusinessMgr.Instance.GetShopCountLimitCurCount(info.idip.iID);
                     // For limitAll, both the global stock and the player's own remaining count
-                    // must be positive. Only the personal remainder caps the slider.
+                    // must be positive. The personal remainder, within the stock left, caps the slider.
                     int remain = info.idip.iIndividualLimitCount - curSellCount;
                     if (remain <= 0)
                         return true;
-                    maxBuyNum = info.idip.iIndividualLimitCount - curSellCount;
+                    maxBuyNum = Mathf.Min(info.idip.iLimitCount, info.idip.iIndividualLimitCount - curSellCount);
                     break;
                 }
             case (int)ShopIdipType.limitCity:

@@ -334,10 +334,9 @@ public class FPropBagDetail : MonoBehaviour {
                     return true;
                 }
 
-                // Personal remaining count. For example, a limit of 5 with 2 already bought leaves
-                // 3. The total stock iLimitCount only decides whether the item is removed; it does
-                // not cap the count here.
-                maxBuyNum = info.idip.iIndividualLimitCount - curCount;
+                // Personal remaining count, capped by the total stock left. For example, a limit
+                // of 5 with 2 already bought leaves 3.
+                maxBuyNum = Mathf.Min(info.idip.iLimitCount, info.idip.iIndividualLimitCount - curCount);
                 break;
             case (sbyte)eShopLimitType.EST_TOTAL_LIMIT:
                 if (info.idip.iLimitCount <= 0)

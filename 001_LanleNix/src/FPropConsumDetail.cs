@@ -260,9 +260,9 @@ public class FPropConsumDetail : MonoBehaviour
                     if (info.idip.iIndividualLimitCount - curBuyTimes <= 0 )
                         return true;
 
-                    // Caps the quantity at the player's own remaining buys. For example,
-                    // individual limit 10 with 3 bought gives 7.
-                    maxBuyNum = info.idip.iIndividualLimitCount - curBuyTimes;
+                    // Caps the quantity at the player's own remaining buys and the stock left.
+                    // For example, individual limit 10 with 3 bought gives 7.
+                    maxBuyNum = Mathf.Min(info.idip.iLimitCount, info.idip.iIndividualLimitCount - curBuyTimes);
                 }
                 break;
             case (sbyte)WFShopType.WFSHOP_TYPE_LEVELQUICK:

@@ -245,7 +245,7 @@ public class FPropRoleDetail : MonoBehaviour {
             return true;
         }
         // Limit types: 3 requires stock and personal allowance both to remain and caps purchases
-        // at the personal allowance left. 1 caps at the total stock. 2 caps at the personal
+        // at the smaller of the two. 1 caps at the total stock. 2 caps at the personal
         // allowance left. For example, a personal limit of 5 with 2 already bought gives maxBuyNum
         // 3.
         switch (info.idip.chType)
@@ -260,7 +260,7 @@ public class FPropRoleDetail : MonoBehaviour {
                 {
                     return true;
                 }
-                maxBuyNum = info.idip.iIndividualLimitCount - m_hasBuy;
+                maxBuyNum = Mathf.Min(info.idip.iLimitCount, info.idip.iIndividualLimitCount - m_hasBuy);
                 break;
             case 1:       // 限购道具
                 if (info.idip.iLimitCount <= 0)
