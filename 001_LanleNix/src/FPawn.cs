@@ -2965,6 +2965,7 @@ public class FPawn : MonoBehaviour, IEventListener
 					pawnItr.isHeadShoot = false;
 
 					bool isKilled = pawnItr.isDead;
+					int healthBeforeHit = pawnItr.Health;
 					pawnItr.ExploeDamageTextType = DamageNumberType.TEXT_COMMSHOT;
 
 					// The raw damage is passed in, and TakeDamage applies armour again.
@@ -3001,8 +3002,8 @@ public class FPawn : MonoBehaviour, IEventListener
 					else
 					{
 						// Outside standalone PvE the kill flag is predicted from damage against
-						// current health, because health may not have been changed locally.
-						itemdata.bKilled = (itemdata.iDamage >= pawnItr.Health) == true ? (byte)1 : (byte)0;
+						// health before the hit, because health may not have been changed locally.
+						itemdata.bKilled = (itemdata.iDamage >= healthBeforeHit) == true ? (byte)1 : (byte)0;
 					}
 
 					Utility.ToProtoPos(itemdata.stPosition, pawnItr.exploreDamageHitPosition);

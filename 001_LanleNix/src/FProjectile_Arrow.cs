@@ -132,6 +132,7 @@ public class FProjectile_Arrow : FProjectile_Rocket
         // The dead flag is read before TakeDamage so a pawn that was already dead reports 0
         // damage.
         bool isPawnDied = pawn.isDead;
+        int healthBeforeHit = pawn.Health;
         pawn.TakeDamage((int)damPercent, ownerPawn, hitPoint, damageDir, DamageType.DAMAGETYPE_IMPACT);
         CSMatchSkillResultData skillResult = new CSMatchSkillResultData();
         skillResult.iTargetId = pawn.GetID();
@@ -150,8 +151,8 @@ public class FProjectile_Arrow : FProjectile_Rocket
         else
         {
             // Outside standalone PVE, the kill flag is predicted by comparing reported damage with
-            // Health as read after TakeDamage.
-            skillResult.bKilled = (byte)((skillResult.iDamage >= pawn.Health) ? 1 : 0);
+            // Health as read before TakeDamage.
+            skillResult.bKilled = (byte)((skillResult.iDamage >= healthBeforeHit) ? 1 : 0);
         }
         Utility.ToProtoPos(skillResult.stPosition, hitPoint);
         skillData.Add(skillResult);

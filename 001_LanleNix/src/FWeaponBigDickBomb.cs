@@ -220,6 +220,7 @@ public class FWeaponBigDickBomb : MonoBehaviour
                     }
                 }
 
+                int healthBeforeHit = dhobj.Health;
                 int finalDMG = dhobj.TakeDamage((int)_damage, skillCaster, Vector3.zero, Vector3.zero, damageType);
 
                 // 发射技能后向服务器发送结算消息
@@ -241,8 +242,8 @@ public class FWeaponBigDickBomb : MonoBehaviour
                 else
                 {
                     // Outside standalone PVE, the kill is predicted from the reported damage
-                    // against the pawn's current Health.
-                    skillResult.bKilled = (skillResult.iDamage >= dhobj.Health) ? (byte)1 : (byte)0;
+                    // against the pawn's Health before the hit.
+                    skillResult.bKilled = (skillResult.iDamage >= healthBeforeHit) ? (byte)1 : (byte)0;
                 }
                 Utility.ToProtoPos(skillResult.stPosition, dhobj.GetHeadPostion());
                 skillData.Add(skillResult);
