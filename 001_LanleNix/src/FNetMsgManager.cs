@@ -267,6 +267,7 @@ public class FNetMsgManager : IEventListener
         List<HandlePackage> handlers;
         if ( msgHandlerDic.TryGetValue( msgID, out handlers ) )
         {
+            handlers = new List<HandlePackage>( handlers );
             for ( int i = 0, count = handlers.Count; i < count; ++i )
             {
                 try
