@@ -62,6 +62,10 @@ public class FUIChangeName : MonoBehaviour
 
     private void OnBtnClick(GameObject btn)
     {
+        if (isMoveOut)
+        {
+            return;
+        }
         if (btnClose == btn)
         {
             AnimMove(0, 800, true);

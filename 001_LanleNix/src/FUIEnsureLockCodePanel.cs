@@ -57,6 +57,10 @@ public class FUIEnsureLockCodePanel : MonoBehaviour
 
 	private void OnBtnClick(GameObject btn)
 	{
+		if (this.isMoveOut)
+		{
+			return;
+		}
 		if (btn == this.btnConfirm)
 		{
 			// Confirm slides out and sends the request at once; the reply is handled by the
