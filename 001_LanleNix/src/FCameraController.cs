@@ -1621,9 +1621,8 @@ public class FCameraController : MonoBehaviour, IEventListener
 
         this.bFOVDirty = true;
 
-        // With a repeat rate of 0 this behaves like a single Invoke after the fade plus the hold.
-        // During that window, ChangeFOV is blocked.
-        base.InvokeRepeating("ClearFOVParams", fadeDuration + Duration, 0);
+        // Cleared once after the fade plus the hold. During that window, ChangeFOV is blocked.
+        base.Invoke("ClearFOVParams", fadeDuration + Duration);
 
         return true;
     }
