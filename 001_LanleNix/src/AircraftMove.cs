@@ -123,7 +123,7 @@ public class AircraftMove : FKAction
         // Used as the interpolation factor, so the aircraft covers a fixed fraction of the
         // remaining distance each frame and slows down near the end.
         float speed = moveSpeed*Time.deltaTime;
-        aircraft.transform.position = Vector3.Slerp(aircraft.transform.position,destPos,speed);
+        aircraft.transform.position = Vector3.Lerp(aircraft.transform.position,destPos,speed);
         
         if (aircraft.leanBody)
 		{
