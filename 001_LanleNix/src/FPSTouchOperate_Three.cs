@@ -287,9 +287,9 @@ public class FPSTouchOperate_Three : FPSTouchOperate
         UpdateTouchRightScreen_Mobile();
 
         Update_AimWhenTouchingFireBtn();
-        // Assumes FPlayerController.Instance exists every frame. The dead zone doubles during the
-        // forward spring-up so small drags do not stop it.
-        if (FPlayerController.Instance.InForwardSpringUp())
+        // Uses the normal dead zone when FPlayerController.Instance is null. The dead zone doubles
+        // during the forward spring-up so small drags do not stop it.
+        if (FPlayerController.Instance != null && FPlayerController.Instance.InForwardSpringUp())
         {
             m_joyStick.deadZone = deadAreaSize * 2;
         }
