@@ -315,8 +315,8 @@ public class FChlgSessionItem : MonoBehaviour {
         else
         {
             DateTime dt = DateTime.MinValue;
-            DateTime dtStart = TimeZone.CurrentTimeZone.ToLocalTime(new System.DateTime(1970, 1, 1, 0, 0, 0));
-            dt = dtStart.AddSeconds(info.iSignupEndTime);
+            DateTime dtStart = new System.DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc);
+            dt = TimeZone.CurrentTimeZone.ToLocalTime(dtStart.AddSeconds(info.iSignupEndTime));
             time.text = dt.ToString("HH:mm");
             timeTypeA.SetActive(true);
         }
