@@ -556,6 +556,8 @@ public class FMultiTierScrollView : MonoBehaviour
 				}
 
 				item.tran = LoadPrefab(prefab);
+				if (item.tran == null)
+					return null;
 			}
 
 			if (item.tran != null)
