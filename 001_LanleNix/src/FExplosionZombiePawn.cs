@@ -86,7 +86,7 @@ public class FExplosionZombiePawn : FExplosionPawn {
         {
             modelMesh.SetActive(false);
         }
-        Destroy(boxCollider, 1f);
+        Invoke("DisableCollider", 1f);
         FTaskManager.enableCheckLevelEnd = true;
     }
 
