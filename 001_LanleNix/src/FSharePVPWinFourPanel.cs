@@ -93,6 +93,8 @@ public class FSharePVPWinFourPanel : FSharePanelBase
         {
             competitionObj.SetActive(true);
         }
+
+        SetCompetitionData();
     }
 
     public void Show(FPVPPersonInfo[] leftList, int leftCount, FPVPPersonInfo[] rightList, int rightCount)
@@ -135,7 +137,7 @@ public class FSharePVPWinFourPanel : FSharePanelBase
     }
 
     /// <summary>
-    /// Not called from the shown code; it returns quietly if any link from grade to config is
+    /// Called from the competition Show; it returns quietly if any link from grade to config is
     /// missing.
     /// </summary>
     private void SetCompetitionData()
