@@ -175,7 +175,7 @@ public class FEventDefine
     // once named EEvent
     public const uint AllowChatSuccess = 30158u;
     public const uint AllowLocationChange = 30159u;
-    public const uint BossDied = 30160u;
+    public const uint BossDied = GameLogicEventDefs.EVENT_TRIGGER_LEVEL_BOSS_DIED_TIPS;
     public const uint DelayCall = 30161u;
     public const uint EEvent_FireButtonClick = 30162u;
     public const uint EEvent_StandingUp = 30163u;
