@@ -13,8 +13,9 @@ namespace LanleNix.Tests.Battle
         const int BuffId = 9001;
 
         // One ResBuffCfg table record as the table files hold it (little-endian, fixed slots):
-        // a pawn buff that adds 50 maximum health per layer, stacks to 2 layers and lasts 1 s.
-        static RecordTable<ResBuffCfg> MaxHealthBuffTable()
+        // a pawn buff that adds 50 maximum health per layer, stacks to 2 layers and lasts 1 s;
+        // withCrit gives it a second modification, 10 crit.
+        static RecordTable<ResBuffCfg> MaxHealthBuffTable(bool withCrit = false)
         {
             byte[] bytes = new byte[140 + 4096];
             BitConverter.GetBytes(1).CopyTo(bytes, 0);
@@ -29,10 +30,17 @@ namespace LanleNix.Tests.Battle
             put(1000);                                  // iCDTime, ms
             put(0);                                     // iPeriod
             put(2);                                     // iMaxLayer
-            put(1);                                     // iModificationNum
+            put(withCrit ? 2 : 1);                      // iModificationNum
             put(BUFF_DATA.TYPE_MAXHEALTH);
             put((int)ValueType.VALUE_TYPE_INT);
             BitConverter.GetBytes(50f).CopyTo(bytes, at);
+            if (withCrit)
+            {
+                at += 4;
+                put(BUFF_DATA.TYPE_CRIT);
+                put((int)ValueType.VALUE_TYPE_INT);
+                BitConverter.GetBytes(10f).CopyTo(bytes, at);
+            }
             RecordTable<ResBuffCfg> table = new RecordTable<ResBuffCfg>("ResBuffCfg");
             Assert.True(table.LoadTdrBin(ref bytes, 4));
             return table;
@@ -63,6 +71,25 @@ namespace LanleNix.Tests.Battle
             Assert.Single(buffMgr.GetBuffListOnTarget(pawn));
 
             PlayerLoop.RunFrames(18);
+            Assert.Empty(buffMgr.GetBuffListOnTarget(pawn));
+            Assert.Equal(100, pawn.maxHealth);
+        }
+
+        [Fact]
+        public void EachModificationIsTakenBackByItsOwnChange()
+        {
+            Game.Boot().tableMgr.buffCfgTable = MaxHealthBuffTable(true);
+            FBuffMgr buffMgr = new GameObject("buffs").AddComponent<FBuffMgr>();
+            GameObject pawnObject = new GameObject("pawn");
+            pawnObject.SetActive(false);
+            FPawn pawn = pawnObject.AddComponent<FPawn>();
+            pawn.maxHealth = 100;
+            pawn.Health = 100;
+
+            buffMgr.ApplyBuff(BuffId, null, pawn, (int)BuffTargetType.E_BuffTarget_Player, null, 0f, null);
+            Assert.Equal(150, pawn.maxHealth);
+
+            PlayerLoop.RunFrames(36);                   // 1.2 s
             Assert.Empty(buffMgr.GetBuffListOnTarget(pawn));
             Assert.Equal(100, pawn.maxHealth);
         }

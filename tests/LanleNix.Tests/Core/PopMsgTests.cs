@@ -52,6 +52,33 @@ namespace LanleNix.Tests.Core
         }
 
         [Fact]
+        public void HidingTheWaitPanelKeepsTheShownBoxAndASecondTapDoesNotAnswerAgain()
+        {
+            Game.Boot();
+            FPopMsgMgr pop = PopMsgBoxPrefab.Instantiate();
+            try
+            {
+                FPopMsgBox box = pop.popMsgBox;
+                int answers = 0;
+                pop.Show(FPopMsgID.Day_Tips_ID2, POPMSG_TYPE.OK, null, delegate(bool yes) { answers++; });
+                pop.Hide(POPMSG_TYPE.WAIT);
+                pop.Show(4040, POPMSG_TYPE.OK_NO);
+                Assert.Equal("天", box.labContent.text);
+
+                box.btnConfirm.SendMessage("OnClick");
+                box.btnConfirm.SendMessage("OnClick");
+                Assert.Equal(1, answers);
+                PlayerLoop.RunFrames(60);
+                Assert.Equal("ErrorCode：4040", box.labContent.text);
+            }
+            finally
+            {
+                Object.Destroy(pop.transform.parent.gameObject);
+                PlayerLoop.RunFrame();
+            }
+        }
+
+        [Fact]
         public void AFailedReplyShowsItsErrorTextAsATipOnlyWhenTheTableGivesTheErrorAPopUp()
         {
             FTableMgr tables = Game.Boot().tableMgr;
