@@ -113,5 +113,29 @@ namespace LanleNix.Tests.FrontEnd
                 FrontEndScene.Close(scene);
             }
         }
+
+        [Fact]
+        public void ATopScreenReplacedInPlaceLeavesTheScreenBelowTheViewItSaved()
+        {
+            GameObject scene = FrontEndScene.Open();
+            try
+            {
+                FFEStateManager states = FFEStateManager.Instance;
+                // Left for the selection, the storage screen saves its view in its history entry.
+                states.ReplaceState(typeof(FFEStorageState), new StorageStatePare());
+                OpenSelection(StorageSelectMode.Weapon_BatchSale);
+                // The top screen swapped for another in its place, as the store's tabs swap it.
+                states.RemoveTopRecordState();
+                OpenSelection(StorageSelectMode.Weapon_Replace);
+
+                states.ExitState(null, new StorageStatePare());
+                Assert.Equal(typeof(FFEStorageState), states.GetCurrentStateType());
+                Assert.IsType<FFEStorageState.FStateData>(states.LoadCurStateData());
+            }
+            finally
+            {
+                FrontEndScene.Close(scene);
+            }
+        }
     }
 }
