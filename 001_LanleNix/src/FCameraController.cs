@@ -1621,9 +1621,8 @@ public class FCameraController : MonoBehaviour, IEventListener
 
         this.bFOVDirty = true;
 
-        // With a repeat rate of 0 this behaves like a single Invoke after the fade plus the hold.
-        // During that window, ChangeFOV is blocked.
-        base.InvokeRepeating("ClearFOVParams", fadeDuration + Duration, 0);
+        // Cleared once after the fade plus the hold. During that window, ChangeFOV is blocked.
+        base.Invoke("ClearFOVParams", fadeDuration + Duration);
 
         return true;
     }
@@ -1987,7 +1986,7 @@ public class FCameraController : MonoBehaviour, IEventListener
             relateX = Mathf.Abs(finalPosYDis * Onepiex);
         }
         //进行角色速度限制
-        float vecterAngle = 3.14f * diff.sqrMagnitude * 2;
+        float vecterAngle = 3.14f * diff.magnitude * 2;
         float actSpeed = vecterAngle * relateY / 360;
         if (actSpeed > FPlayerController.Instance.MoveSpeed && !float.IsNaN(actSpeed) && !float.IsInfinity(actSpeed))
         {
@@ -2029,7 +2028,7 @@ public class FCameraController : MonoBehaviour, IEventListener
         }
         else
         {
-            nbPitchDegree = eulerAngles.x;
+            nbPitchDegree = 360f - eulerAngles.x;
         }
         SetBaseCameraRotation(eulerAngles.y, nbPitchDegree);
     }

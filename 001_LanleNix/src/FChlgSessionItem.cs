@@ -107,6 +107,10 @@ public class FChlgSessionItem : MonoBehaviour {
             else
                 awardValue[i].text = info.astMttAwardList[i].iDiamondNum.ToString();
         }
+        for (int i = Mathf.Max(nCount, 0); i < awardValue.Length; i++)
+        {
+            awardValue[i].text = string.Empty;
+        }
         //报名费用
         cost.text = info.iSignupCostValue.ToString();
         // Resets any half-finished slide, because pooled rows are reused.
@@ -134,6 +138,7 @@ public class FChlgSessionItem : MonoBehaviour {
         timeTypeB.SetActive(false);
         // Resetting this stops a stale countdown; only the time setters below set it again.
         leftTimer = 0;
+        curState = sessionState.end;
 
         int nowSrvTime = FGameRoot.Instance.gamebleMgr.NowSvrTime;
         // Past settle time, the row counts as ended even if the state byte has not moved to
@@ -310,8 +315,8 @@ public class FChlgSessionItem : MonoBehaviour {
         else
         {
             DateTime dt = DateTime.MinValue;
-            DateTime dtStart = TimeZone.CurrentTimeZone.ToLocalTime(new System.DateTime(1970, 1, 1, 0, 0, 0));
-            dt = dtStart.AddSeconds(info.iSignupEndTime);
+            DateTime dtStart = new System.DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc);
+            dt = TimeZone.CurrentTimeZone.ToLocalTime(dtStart.AddSeconds(info.iSignupEndTime));
             time.text = dt.ToString("HH:mm");
             timeTypeA.SetActive(true);
         }

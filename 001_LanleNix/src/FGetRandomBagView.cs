@@ -234,6 +234,7 @@ public class FGetRandomBagView : MonoBehaviour
 		if(isItemRemove)
 		{
 			btnOK.transform.localPosition = new Vector3(0, -190);	
+			btnAgain.SetActive(false);
 		}
 		else
 		{
@@ -400,6 +401,10 @@ public class FGetRandomBagView : MonoBehaviour
 		else if(type == 2)
 		{
 			priceType.spriteName = "T_Icon_Diamond_01";
+		}
+		else
+		{
+			priceType.spriteName = string.Empty;
 		}
 		
 		// Buy-again charges the discounted price whenever it differs from the list price.

@@ -440,8 +440,8 @@ public class FPVPPropRoleDetail : MonoBehaviour {
 
         detail.wLevel = 1;
         detail.bQuality = (byte)baseQuality;
-        // Needs info.res to be set; the id comes from res rather than from resID.
-        detail.iResId = info.res.iItemResId;
+        // The id comes from res when it is set, otherwise from resID.
+        detail.iResId = info.res != null ? info.res.iItemResId : resID;
         proterty.Init(detail);
         baseValue[0].text = proterty.attrCalculator.BattlePower.ToString();
         for (int i = 0; i < showProetery.Length; i++)
@@ -490,9 +490,9 @@ public class FPVPPropRoleDetail : MonoBehaviour {
                 {
                     return true;
                 }
-                // Besides deciding removal, this sets maxBuyNum to the purchases still allowed,
-                // e.g. a personal limit of 5 with 2 bought gives 3.
-                maxBuyNum = info.idip.iIndividualLimitCount - curBuyCount;
+                // Besides deciding removal, this sets maxBuyNum to the purchases still allowed
+                // within the stock left, e.g. a personal limit of 5 with 2 bought gives 3.
+                maxBuyNum = Mathf.Min(info.idip.iLimitCount, info.idip.iIndividualLimitCount - curBuyCount);
                 break;
             case (sbyte)EStoreItemType.UnLimit:
                 if (info.idip.iLimitCount <= 0)

@@ -1322,7 +1322,7 @@ public class FPawn : MonoBehaviour, IEventListener
 
 		if(sudWeaponResId>0)
 		{
-			bCreateCustomWepSuccess = bCreateCustomWepSuccess || weaponManager.CreateWeapon(sudWeaponResId);
+			bCreateCustomWepSuccess = weaponManager.CreateWeapon(sudWeaponResId) || bCreateCustomWepSuccess;
 		}
 
 		if(!bCreateCustomWepSuccess)
@@ -1922,7 +1922,7 @@ public class FPawn : MonoBehaviour, IEventListener
 		}
 		else
 		{
-			int buffId = FChallengeManager.Instance.DropBuff(dropItemCfg);
+			int buffId = FChallengeManager.IsChlging ? FChallengeManager.Instance.DropBuff(dropItemCfg) : FChallengeNewManager.Instance.DropBuff(dropItemCfg);
 			if (buffId != -1)
 			{
 				DropBuff(buffId);
@@ -2907,7 +2907,7 @@ public class FPawn : MonoBehaviour, IEventListener
 					}
 					// The killer is only included in PvP, where it takes half damage from its own
 					// explosion.
-					if (pawn == killer)
+					if (pawn != null && pawn == killer)
 					{
 						if (FGlobalMiscData.Instance.IsPVPMode() && !pawns.Contains(pawn))
 						{
@@ -2965,6 +2965,7 @@ public class FPawn : MonoBehaviour, IEventListener
 					pawnItr.isHeadShoot = false;
 
 					bool isKilled = pawnItr.isDead;
+					int healthBeforeHit = pawnItr.Health;
 					pawnItr.ExploeDamageTextType = DamageNumberType.TEXT_COMMSHOT;
 
 					// The raw damage is passed in, and TakeDamage applies armour again.
@@ -3001,8 +3002,8 @@ public class FPawn : MonoBehaviour, IEventListener
 					else
 					{
 						// Outside standalone PvE the kill flag is predicted from damage against
-						// current health, because health may not have been changed locally.
-						itemdata.bKilled = (itemdata.iDamage >= pawnItr.Health) == true ? (byte)1 : (byte)0;
+						// health before the hit, because health may not have been changed locally.
+						itemdata.bKilled = (itemdata.iDamage >= healthBeforeHit) == true ? (byte)1 : (byte)0;
 					}
 
 					Utility.ToProtoPos(itemdata.stPosition, pawnItr.exploreDamageHitPosition);
