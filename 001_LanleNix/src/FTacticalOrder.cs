@@ -209,6 +209,10 @@ public class FTacticalOrder : System.IComparable<FTacticalOrder>
                     {
                         tmpCacheList.Add(bots[j]);
                     }
+                    else
+                    {
+                        bots[j].ClearFlag();
+                    }
                 }
                 bots.Clear();
                 # endregion
