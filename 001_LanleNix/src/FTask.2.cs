@@ -113,12 +113,11 @@ public abstract class FTask
                 return score;
             }
 
-            // An empty result from before completion is cached too, and later reads return it
-            // unchanged.
+            // An empty result from before completion is not cached, and later reads check
+            // again.
             if (!IsComplete)
             {
-                score = String.Empty;
-                return score;
+                return String.Empty;
             }
 
             score = String.Format("+{0}", conf.iScore);
