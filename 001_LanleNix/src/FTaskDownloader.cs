@@ -282,12 +282,13 @@ public class FTaskDownloader : IEventListener
             {
                 uint taskID = 0;
                 bool bRet = downloader.Download(task.items[i].url, task.items[i].path,ref taskID);
-                // A failed submission is only logged; that item stays InQueue until a result
-                // arrives for it.
+                // A failed submission is logged and the item is marked Failed, since no result
+                // will arrive for it.
                 task.items[i].taskID = (int)taskID;
                 if (!bRet)
                 {
                     FDebug.LogError("Download Local Data falied!");
+                    task.items[i].state = FDownloadTask.State.Failed;
                 }
             }
         }
