@@ -515,8 +515,8 @@ public class FTaskLevel : FGameLevelBase
 
 		// Each pass adds up the weights of only the tags that still have soldiers. The running
 		// sums act as upper bounds. Example: with min, excellent and chief weights of 60, 30 and
-		// 10, the bounds are 60, 90 and 100, and the roll is in 0..100 inclusive. 0-59 picks min,
-		// 60-89 excellent, and 90-100 chief. A missing tag keeps its bound at -1, so no roll can
+		// 10, the bounds are 60, 90 and 100, and the roll is in 0..99. 0-59 picks min,
+		// 60-89 excellent, and 90-99 chief. A missing tag keeps its bound at -1, so no roll can
 		// land on it.
 		do 
 		{
@@ -544,9 +544,9 @@ public class FTaskLevel : FGameLevelBase
 
             tdrStruct.SoliderStrengthTag selectStrengTag = tdrStruct.SoliderStrengthTag.TAG_BOSS;
             List<FTLSpawnItem> dropItemList = null;
-            // Range with int arguments excludes the upper bound, so +1 makes iSumWeight itself
-            // reachable. That is why the last test uses <= while the first two use <.
-            int iRandomSum = UnityEngine.Random.Range(0, iSumWeight + 1);
+            // Range with int arguments excludes the upper bound, so the roll stays below
+            // iSumWeight and every test uses <.
+            int iRandomSum = UnityEngine.Random.Range(0, iSumWeight);
             if (iRandomSum < iIdxMax)
             {
                 selectStrengTag = tdrStruct.SoliderStrengthTag.TAG_MIN;
@@ -557,7 +557,7 @@ public class FTaskLevel : FGameLevelBase
                 selectStrengTag = tdrStruct.SoliderStrengthTag.TAG_EXCELLENT;
 				dropItemList = dicStrengTagSoldier[tdrStruct.SoliderStrengthTag.TAG_EXCELLENT];
             }
-            else if (iRandomSum <= iIdxBoss)
+            else if (iRandomSum < iIdxBoss)
             {
                 selectStrengTag = tdrStruct.SoliderStrengthTag.TAG_CHIEF;
 				dropItemList = dicStrengTagSoldier[tdrStruct.SoliderStrengthTag.TAG_CHIEF];
