@@ -250,6 +250,10 @@ public class FTaskLevelData
         System.IO.BinaryWriter writer = new System.IO.BinaryWriter(stream, System.Text.Encoding.Default);
 
         sHeadInfo head = new sHeadInfo();
+        head.spawn_points = level_data.in_spawn_points;
+        head.routes = level_data.in_routes;
+        head.attack_points = level_data.in_attack_points;
+        head.spawn_point_groups = level_data.in_spawn_point_groups;
 
         if (level_data.in_routes.Length > 0)
         {
