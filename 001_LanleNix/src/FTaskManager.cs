@@ -328,6 +328,7 @@ public class FTaskManager : MonoBehaviour, FLevelGameEvents.GameEventSender
         me.totalMutiKillCount = 0;
         me.HitHeadNum = 0;
         me.MultiKillRounds.Clear();
+        me.curMultiKill = 0;
         me.MaxMultiKill = 0;
         me.StageMaxMultiKill = 0;
         me.PlayerKillCount = 0;
