@@ -362,7 +362,7 @@ public class FTaskResult
 
                 // Example: min 30, max 3600, score 300 and taskTime 1815 gives 300 * 1785 / 3570 =
                 // 150. Both boundaries return early, so the divisor here is never zero.
-                float score = (socreMoneyConf.iMinTimeScore*(t.taskTime - socreMoneyConf.iMinTime) / (socreMoneyConf.iMaxTime - socreMoneyConf.iMinTime));
+                float score = (socreMoneyConf.iMinTimeScore*(socreMoneyConf.iMaxTime - t.taskTime) / (socreMoneyConf.iMaxTime - socreMoneyConf.iMinTime));
                 return (int)score;
             }
 
