@@ -1507,19 +1507,16 @@ public class FTaskSysMgr : MonoBehaviour, IEventListener
     }
 
     /// <summary>
-    /// Tasks with state true sort first, then lower iSeries. This comparer never returns 0, even
-    /// for equal items, and two items with state true both claim -1, so the order is not
-    /// consistent.
+    /// Tasks with state true sort first, then lower iSeries. Items equal on both keys compare
+    /// as 0.
     /// </summary>
     public static int SortDailyTask(FDailyTask dTaskA, FDailyTask dTaskB)
     {
-        if (dTaskA.state)
-            return -1;
-        if (dTaskB.state)
-            return 1;
+        if (dTaskA.state != dTaskB.state)
+            return dTaskA.state ? -1 : 1;
         if (dTaskA.cfg.iSeries < dTaskB.cfg.iSeries)
             return -1;
-        return 1;
+        return dTaskA.cfg.iSeries > dTaskB.cfg.iSeries ? 1 : 0;
     }
 
     public List<FDailyTask> GetOpenDailyTask()
