@@ -99,18 +99,18 @@ public class FTeamMark : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Pool reuse: reactivates the marks and clears the cache so the first Update after respawn
+	/// Pool reuse: resets the marks to the current type and clears the cache so the first Update after respawn
 	/// recomputes the position.
 	/// </summary>
 	protected virtual void OnSpawned() {
 		if(_enemyTeamMark != null) {
-			_enemyTeamMark.gameObject.SetActive(true);
+			_enemyTeamMark.gameObject.SetActive(false);
 		}
 		if(_friendTeamMark != null) {
-			_friendTeamMark.gameObject.SetActive(true);
+			_friendTeamMark.gameObject.SetActive(false);
 		}
 		if(_diedTeamMark != null) {
-			_diedTeamMark.gameObject.SetActive(true);
+			_diedTeamMark.gameObject.SetActive(false);
 		}
 
         lastUpdatePosition = Vector3.zero;
