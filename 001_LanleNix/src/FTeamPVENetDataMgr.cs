@@ -84,7 +84,7 @@ public class FTeamPVENetDataMgr : IEventListener
                 auctionremain = string.Format(auctionremain, FTableMgr.Instance.GetPopMsgStr(114));
                 FPopMsgMgr.Instance.Show(auctionremain, POPMSG_TYPE.OK, string.Empty, new POPMSG_CALLBACK(FUIActorUtil.Instance.OnMainActorWeaponExpired), null, null);
             }
-            else if (rspData.iEno == (int)ERR_CODE.TEAM_ENO_WEAPON_EXPIRED)
+            else if (rspData.iEno == (int)ERR_CODE.TEAM_ENO_WEAPON_EXPIRED && rspData.chOperation != (sbyte)CSTEAM_OPTYPE.OP_START_REQ)
             {
                 string msg = FTableMgr.Instance.GetPopMsgStr(896);
 
