@@ -401,7 +401,7 @@ public class FTeamateMenu :  MonoBehaviour,IEventListener
     /// <param name="totalTime"></param>
     public void SetSkillCD( int skillResID, float restime, float totalTime )
 	{
-        // If nothing matches, temate ends as the last non-null slot, which then receives this CD.
+        // If nothing matches, temate stays null and no slot receives this CD.
         if (teamates == null)
             return;
 
@@ -409,10 +409,9 @@ public class FTeamateMenu :  MonoBehaviour,IEventListener
 		FTeamateUI temate = null;
 		for( int i = 0; i < num; i++ )
 		{
-			temate = teamates[i];
-			if( temate == null ) continue;
+			if( teamates[i] == null ) continue;
 			
-			if( temate.SkillResID == skillResID ) break;
+			if( teamates[i].SkillResID == skillResID ) { temate = teamates[i]; break; }
 		}
 
 	    if (temate)
