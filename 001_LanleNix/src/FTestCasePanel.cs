@@ -632,7 +632,7 @@ public class FTestCasePanel : MonoBehaviour
 
     void OnTestCase_33()
     {    //道具翻倍
-        foreach (int key in FGlobalPlayerData.Instance.itemCarried.Keys)
+        foreach (int key in new List<int>(FGlobalPlayerData.Instance.itemCarried.Keys))
         {
             FGlobalPlayerData.Instance.itemCarried[key] = 100;
         }
