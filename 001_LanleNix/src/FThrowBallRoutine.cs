@@ -246,6 +246,7 @@ public class FThrowBallRoutine : FSkillRoutine
 			this.ball.AutoExplode();
 		}
 		this.bRunning = false;
+		this.tobeThrow = false;
 		// Index 4 is used as the reset entry for the animator.
 		this.SetNextPhaseProperty(4);
 		this.curPhase = EThrowBallPhase.PHASE_NONE;
@@ -254,14 +255,15 @@ public class FThrowBallRoutine : FSkillRoutine
 
 	public void OnBallDied(GameObject sender)
 	{
-		// Only resets when not running, and still fires the death event in both cases.
-		if (!this.bRunning)
+		// Only resets when running, and still fires the death event in both cases.
+		if (this.bRunning)
 		{
 			if (this.ball)
 			{
 				this.ball.AutoExplode();
 			}
 			this.bRunning = false;
+			this.tobeThrow = false;
 			this.SetNextPhaseProperty(4);
 			this.curPhase = EThrowBallPhase.PHASE_NONE;
 		}
