@@ -38,8 +38,8 @@ public class FTimeBomb : FProjectile
     float ExpladeTime;
 
     /// <summary>
-    /// Pooled reuse goes through Init, which sets ExpladeTime to 0. Only Start schedules the delay,
-    /// so a reused bomb may explode on its first Update.
+    /// Pooled reuse goes through Init, which also schedules the delay and resets the visuals,
+    /// so a reused bomb waits for its countdown like a new one.
     /// </summary>
     protected override void Start()
     {
@@ -69,7 +69,22 @@ public class FTimeBomb : FProjectile
     {
         base.Init();
         isExplode = false;
-        ExpladeTime = 0f;
+        ExpladeTime = Time.time + ExplodePreTime;
+
+        if (Mesh)
+        {
+            Mesh.SetActive(true);
+        }
+
+        if (redEffect)
+        {
+            redEffect.SetActive(true);
+        }
+
+        if (ExplodeEffect)
+        {
+            ExplodeEffect.SetActive(false);
+        }
     }
 
     /// <summary>
