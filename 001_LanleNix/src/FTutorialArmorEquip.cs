@@ -916,6 +916,7 @@ public class FtutorialArmorEquip : FTutorialPhase
     /// </summary>
     private void Tutorial_end()
     {
+        StopDelayFuc();
         ResetUIPanelWidget();
 
         if(mMaskPanel)
@@ -972,7 +973,7 @@ public class FtutorialArmorEquip : FTutorialPhase
 
         mCurrentPhase = usagePhase.PHASE_end;
 
-        if (FFrontEndHUD.Instance.ArmorPanel != null)
+        if (FFrontEndHUD.Instance != null && FFrontEndHUD.Instance.ArmorPanel != null)
         {
             FFrontEndHUD.Instance.ArmorPanel.SetTutorialMode(false);
         }
