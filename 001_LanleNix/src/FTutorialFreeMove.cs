@@ -38,7 +38,10 @@ public class FTutorialFreeMove : FTutorialPhase
         {
             Tutoriral_Ready();
             // The one-second delay lets the front-end HUD settle before the dialog opens.
-            TimeOutFunction(1, Tutorial_TipsStart);
+            if (mFrontEndHUD != null)
+            {
+                TimeOutFunction(1, Tutorial_TipsStart);
+            }
         }
         
         
