@@ -641,6 +641,11 @@ public class FTutorialGrenades : FTutorialPhase
         // The target is cleared first so the arrow update stops tracking it.
         mLockTipTargetPawn = null;
         RestoreUIWidget();
+        if (mIsPauseCurrent)
+        {
+            FGameRoot.ResumeGame(0);
+            mIsPauseCurrent = false;
+        }
         //关闭攻击目标箭头
         if (mTargetArrowLeft)
         {
@@ -964,7 +969,7 @@ public class FTutorialGrenades : FTutorialPhase
                 ResSkillBase resSkillBase = FRoleManager.GetSkillByItemResId(resItemInfo.iItemResId);
                 if (null != resSkillBase && resSkillBase.iSkillId == skillResID)
                 {   
-                    if ((int)ItemSubType.EItemSubType_SKILL == resItemInfo.iType)      //检查技能类型
+                    if ((int)ItemSubType.EItemSubType_SKILL == resItemInfo.iSubType)      //检查技能类型
                     {
                         return true;
                     }
