@@ -355,7 +355,7 @@ public class FTutorialMachineGun : FTutorialPhase
                 // While the game is paused for the crouch step, these events resume it, so a pause
                 // cannot outlive the level or the crouch.
                 if (mIsPauseCurrent)
-                { FGameRoot.PauseGame(0); }
+                { FGameRoot.ResumeGame(0); mIsPauseCurrent = false; }
                 break;
         }
 
