@@ -414,6 +414,7 @@ public class FTutorialMainUI : FTutorialPhase {
             } else {
                 // With no helper taken, or no storage, the show-off window is skipped and the
                 // guide goes straight to the add-to-team tip.
+                FGameRoot.Instance.popUIMgr.Enable();
                 AddTeamRole_TipsShow();
             }
         } else {
