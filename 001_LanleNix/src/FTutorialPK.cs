@@ -57,6 +57,10 @@ public class FTutorialPK : FTutorialPhase
 		if (FGlobalMiscData.TutorialPhase == TutorialPhase.TUTORIAL_PK)
 		{
 			this.Tutoriral_Ready();
+			if (this.mFrontEndHUD == null)
+			{
+				return;
+			}
 			// Waits one second after the overlay is built before showing the opening dialog.
 			this.TimeOutFunction(1f, new FTutorialPhase.VoidDelegate(this.Tutorial_TipsStart), true);
 			if (FTutorialManager.Instance)
@@ -615,7 +619,7 @@ public class FTutorialPK : FTutorialPhase
 		FGlobalMiscData.TutorialDisabled = true;
 		FGlobalMiscData.TutorialStatus = TutorialStatus.PAUSE;
 		FGlobalMiscData.TutorialPhase = TutorialPhase.TUTORIAL_PVEWAIT;
-		if (this.mFrontEndHUD.pvpEntrancePanel != null && this.mFrontEndHUD.pvpEntrancePanel.scrollViewPanel != null)
+		if (this.mFrontEndHUD != null && this.mFrontEndHUD.pvpEntrancePanel != null && this.mFrontEndHUD.pvpEntrancePanel.scrollViewPanel != null)
 		{
 			Transform transform = this.mFrontEndHUD.pvpEntrancePanel.scrollViewPanel.transform;
 			if (transform != null)
