@@ -36,6 +36,8 @@ public class FTutorialPVE : FTutorialPhase
     private PVEUsagePhase mCurrentPhase;
     
     private FFrontEndHUD mFrontEndHUD;
+
+    private UIScrollView mLockedScrollView;
     
     public FTutorialPVE() : base()
     {
@@ -53,6 +55,10 @@ public class FTutorialPVE : FTutorialPhase
         if (FGlobalMiscData.TutorialPhase == TutorialPhase.TUTORIAL_PVE)
         {
             Tutoriral_Ready();
+            if (mFrontEndHUD == null)
+            {
+                return;
+            }
             mCurrentPhase = PVEUsagePhase.PHASE_START;
             TimeOutFunction(1f, Tutorial_TipsStart, true);
         }
@@ -350,6 +356,7 @@ public class FTutorialPVE : FTutorialPhase
                 if (ds != null && ds.scrollView != null)
                 {
                     ds.scrollView.enabled = false;
+                    mLockedScrollView = ds.scrollView;
                 }
 
         UIWidget pWidget = firstTrans.GetComponent<UIWidget>();
@@ -618,7 +625,17 @@ public class FTutorialPVE : FTutorialPhase
     
     public override void OnDestroy()
     {
+        RestoreLockedScrollView();
         base.OnDestroy();
+    }
+
+    private void RestoreLockedScrollView()
+    {
+        if (mLockedScrollView != null)
+        {
+            mLockedScrollView.enabled = true;
+        }
+        mLockedScrollView = null;
     }
     
     public override void AttachEvent()
@@ -780,6 +797,7 @@ public class FTutorialPVE : FTutorialPhase
     private void ResetUIPanelWidget()
     {
         RestoreUIWidget();
+        RestoreLockedScrollView();
         if (mMaskPanel)
         {
             mMaskPanel.SetMaskNull();
