@@ -122,15 +122,16 @@ public class FTutorialPhase : ILevelEventListener, IEventListener
             if (mDelayFunctionTime <= 0.0f)
             {
                 // The flag is cleared before the callback runs, so the callback can schedule a new
-                // delay through TimeOutFunction. That new function is then wiped by the null
-                // assignment after the call.
+                // delay through TimeOutFunction. The callback is cleared before it is invoked,
+                // so a newly scheduled function is kept.
                 mIsDelayFunction = false;
                 mDelayFunctionTime = 0.0f;
 
                 if (onDelayFunction != null)
                 {
-                    onDelayFunction();
+                    VoidDelegate func = onDelayFunction;
                     onDelayFunction = null;
+                    func();
                 }
             }
         }
