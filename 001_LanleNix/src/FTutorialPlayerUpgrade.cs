@@ -28,6 +28,8 @@ public class FTutorialPlayerUpgrade : FTutorialPhase
     //内部控制器
     private FPlayerController mPlayer = null;
     private FFrontEndHUD mFrontEndHUD = null;
+    //AttachEvent时是否挂接了等待阶段的监听
+    private bool mWaitingListenersAttached = false;
 
     //当前已经增加的属性
     private int mCurAddPropertyCount = 0;
@@ -60,7 +62,8 @@ public class FTutorialPlayerUpgrade : FTutorialPhase
     public override void AttachEvent()
     {
         base.AttachEvent();
-        if (FGlobalMiscData.TutorialPhase == TutorialPhase.TUTORIAL_PLAYERUPGRADEWAIT)
+        mWaitingListenersAttached = FGlobalMiscData.TutorialPhase == TutorialPhase.TUTORIAL_PLAYERUPGRADEWAIT;
+        if (mWaitingListenersAttached)
         {
             FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)FEventDefine.EPN_OpenBattleOverTurn);
             FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)FEventDefine.EPN_ClickBattleResultButton);
@@ -75,7 +78,7 @@ public class FTutorialPlayerUpgrade : FTutorialPhase
     public override void DetachEvent()
     {
         base.DetachEvent();
-        if (FGlobalMiscData.TutorialPhase == TutorialPhase.TUTORIAL_PLAYERUPGRADEWAIT)
+        if (mWaitingListenersAttached)
         {
             FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.EPN_OpenBattleOverTurn);
             FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.EPN_ClickBattleResultButton);
@@ -232,6 +235,8 @@ public class FTutorialPlayerUpgrade : FTutorialPhase
     }
     private void Waiting_ClickUpgrade()
     {
+        if (mPlayer == null)
+            return;
         mCurrentPhase = PlayerUpgradeUsagePhase.PHASE_END;
         //高亮UI
         if (!HighlightUIWidget(mPlayer.MyHUD.fightFail.btnSoldier.transform))
@@ -264,10 +269,9 @@ public class FTutorialPlayerUpgrade : FTutorialPhase
     }
     private void Waiting_End()
     {
-        // Moving the global phase to TUTORIAL_PLAYERUPGRADE switches Start, AttachEvent and
-        // DetachEvent to the menu branch. DetachEvent picks its listener set from the global phase
-        // at call time, so changing the phase between attach and detach changes which listeners
-        // are removed.
+        // Moving the global phase to TUTORIAL_PLAYERUPGRADE switches Start and AttachEvent to the
+        // menu branch. DetachEvent removes the listener set that AttachEvent registered, so
+        // changing the phase between attach and detach does not change which listeners are removed.
         FGlobalMiscData.TutorialPhase = TutorialPhase.TUTORIAL_PLAYERUPGRADE;
         // Once DONE, Update stops calling base.Update for this instance.
         mCurPhaseStatus = UsagePhaseStatus.DONE;
