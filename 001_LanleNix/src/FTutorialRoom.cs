@@ -66,6 +66,10 @@ public class FTutorialRoom : FTutorialPhase
 		// Ready has to run before the first tip so that the dialog, mask, finger and bubble exist
 		// and start hidden.
 		Tutoriral_Ready ();
+		if (mFrontEndHUD == null)
+		{
+			return;
+		}
 		
 		Tutorial_TipsStart ();
 
