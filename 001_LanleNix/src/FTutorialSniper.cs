@@ -824,6 +824,8 @@ public class FTutorialSniper : FTutorialPhase
 		{
 			this.mUIPaopaoTips.HidePaopao();
 		}
+		this.mIsCurShowAimTargetTips = false;
+		this.mIsCurShowClickFireTips = false;
 		this.mCurSniperTipsState = SniperTipsState.STATE_NONE;
 	}
 	public override void OnOpenSniperAiming()
