@@ -114,14 +114,14 @@ public class FTutorialUIArrow : MonoBehaviour
             }
             if (this.mIsPlayCircle)
             {
-                // Ends the ripple once past the last sprite; the index is reset before the access
-                // below so it stays in range.
+                // Ends the ripple once past the last sprite; the index is reset and the access
+                // below is skipped so it stays in range.
                 if (this.mCurFrameCircle >= this.CircleSprites.Length)
                 {
                     this.mIsPlayCircle = false;
                     this.mCurFrameCircle = 0;
                 }
-                if (RealTime.time > this.mNextTimeCircle)
+                else if (RealTime.time > this.mNextTimeCircle)
                 {
                     // Each ripple sprite starts 0.1 seconds after the previous one and fades out
                     // over 0.5 seconds.
