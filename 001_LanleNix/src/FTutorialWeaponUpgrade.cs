@@ -534,11 +534,11 @@ public class FTutorialWeaponUpgrade : FTutorialPhase
             CloseTutorialPanel();
             return;
         }
-        // A failed highlight closes the tutorial, but the method still goes on to place the mask
-        // and set the phase.
+        // A failed highlight closes the tutorial and stops this step.
         if (!HighlightUIWidget(mFrontEndHUD.weaponUIUpgradePre.btnUpLvl.transform))
         {
             CloseTutorialPanel();
+            return;
         }
         UIWidget widget = mFrontEndHUD.weaponUIUpgradePre.btnUpLvl.GetComponentInChildren<UIWidget>();
         if (mMaskPanel && widget)
@@ -704,6 +704,7 @@ public class FTutorialWeaponUpgrade : FTutorialPhase
         if (!HighlightUIWidget(mFrontEndHUD.weaponUIUpgradePre.btnUpQuality.transform))
         {
             CloseTutorialPanel();
+            return;
         }
         UIWidget widget = mFrontEndHUD.weaponUIUpgradePre.btnUpQuality.GetComponentInChildren<UIWidget>();
         if (mMaskPanel && widget)
