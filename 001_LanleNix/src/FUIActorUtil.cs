@@ -671,9 +671,13 @@ public class FUIActorUtil
 		
 		if(data1.maxQuality < data2.maxQuality)
 			return -1;
+		if(data1.maxQuality > data2.maxQuality)
+			return 1;
 		
 		if(data1.quality < data2.quality)
 			return -1;
+		if(data1.quality > data2.quality)
+			return 1;
 		
 		if(data1.level < data2.level)
 			return -1;	
