@@ -90,8 +90,9 @@ public class FUIArmor3DShow : MonoBehaviour
             {
                 return;
             }
-            // Earlier models under the socket are not removed, so changing an item adds a new
-            // child next to the old one.
+            // Earlier models under the socket are removed before the new child is attached.
+            for (int c = partTransform.childCount - 1; c >= 0; c--)
+                Destroy(partTransform.GetChild(c).gameObject);
             model.transform.parent = partTransform;
             model.transform.localPosition = Vector3.zero;
             model.gameObject.SetActive(true);
