@@ -60,6 +60,8 @@ public class FUIAtlasCtrl : MonoBehaviour
             }
 
             loadedTextureNames.Add(uiSprites[Idx].atlas.texture.name);
+            unloadedTextureNames.Add(uiSprites[Idx].atlas.texture.name);
+            toBeUnloadTextures.Add(uiSprites[Idx].atlas.texture);
         }
 
         for (int i = 0; i < loadedTextureNames.Count; i++)
@@ -115,7 +117,7 @@ public class FUIAtlasCtrl : MonoBehaviour
                 }
             }
 
-            if (found)
+            if (found || !loadedTextureNames.Contains(uiSprites[Idx].atlas.texture.name))
             {
                 continue;
             }
@@ -159,5 +161,6 @@ public class FUIAtlasCtrl : MonoBehaviour
         // Emptied so the next release starts from nothing.
         unloadedTextureNames.Clear();
         toBeUnloadTextures.Clear();
+        loadedTextureNames.Clear();
     }
 }
