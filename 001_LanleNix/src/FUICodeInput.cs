@@ -27,9 +27,9 @@ public class FUICodeInput : MonoBehaviour
 		}
 		if (this.unSelectLabel != null)
 		{
-			// The placeholder shows only when its own text is empty; the second flag then
+			// The placeholder shows only when the field's value is empty; the second flag then
 			// overrides that with the third.
-			if (this.unSelectLabel.text.Length > 0)
+			if (this.label.text.Length > 0)
 			{
 				this.unSelectLabel.gameObject.SetActive(false);
 			}
