@@ -116,6 +116,7 @@ public class FUIDragView : MonoBehaviour {
 					dragFinishCall(true);
 				}
 			}
+			dragOffset = Vector2.zero;
 		}
 	}
 	
