@@ -70,9 +70,9 @@ public class FUIEnemyWarning : MonoBehaviour
 		{
 			Vector3 pos = allBots[i].gameObject.transform.position;	
 			Vector3 screenPos = mainCamera.WorldToScreenPoint(pos);
-			// Only the x coordinate is tested, so an enemy above or below the view but within the
-			// screen width gets no warning.
-			if(screenPos.x >= Screen.width || screenPos.x <= 0)
+			// Only depth and the x coordinate are tested, so an enemy above or below the view but
+			// within the screen width gets no warning.
+			if(screenPos.z < 0 || screenPos.x >= Screen.width || screenPos.x <= 0)
 			{
 				enemyDamageTag = GetEnemyTag(allBots[i]);
 				// HasEnemyOnLeft returns false when the player or camera is missing, so those
