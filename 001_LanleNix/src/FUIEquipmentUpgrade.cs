@@ -632,6 +632,11 @@ public class FUIEquipmentUpgrade : MonoBehaviour
         // A server error ends any one-key chain, since no new request is sent from here.
         if (repData.iEno != 0)
         {
+            if (OnkeyUpgrade)
+            {
+                OnkeyUpgrade = false;
+                FPopMsgMgr.Instance.ClearAll();
+            }
             FPopMsgMgr.Instance.Show((int)repData.iEno);
 			FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.EQUIPMENT_KEY_IMPROVE_LEVEL_END, repData.iEno);
             return;
@@ -683,6 +688,8 @@ public class FUIEquipmentUpgrade : MonoBehaviour
             if (lev % 10 == 0)
             {
                 OnkeyUpgrade = false;
+                FPopMsgMgr.Instance.ClearAll();
+                FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.EQUIPMENT_KEY_IMPROVE_LEVEL_END, null);
             }
             else
             {
@@ -758,9 +765,9 @@ public class FUIEquipmentUpgrade : MonoBehaviour
             }
             attrBack = roleData.attrCalculator;
             // The level is raised in place and the attribute calculator rebuilt, so the role data
-            // holds the next-level values after this method returns; attrBack keeps the old
-            // calculator for the current-level column. The increment is not undone here, so
-            // roleData stays one level ahead until something reverts it.
+            // holds the next-level values; attrBack keeps the old calculator for the current-level
+            // column. roleData is a fresh copy built by FindSingleRoleData, so the increment never
+            // reaches the stored role.
             roleData.equipmentLevel[equipmentIndex]++;
             roleData.attrCalculator = new FPlayerAttrCalculator();
             roleData.ReCalcuAttr();
@@ -1124,10 +1131,9 @@ public class FUIEquipmentUpgrade : MonoBehaviour
                 return;
             }
             attrBack = roleData.attrCalculator;
-            // Reverse of the preview in updateMiddePart: after UpdateInfo the role data is one
-            // level ahead, and lowering it here brings it back. The new calculator therefore holds
-            // the lower level while attrBack holds the upgraded one, so the order UpdateInfo then
-            // ShowLevelEffect matters.
+            // Reverse of the preview in updateMiddePart, on a fresh copy of the role data: the
+            // new calculator holds the level before the upgrade while attrBack holds the upgraded
+            // one.
             roleData.equipmentLevel[equipmentIndex]--;
             roleData.attrCalculator = new FPlayerAttrCalculator();
             roleData.ReCalcuAttr();
@@ -1139,8 +1145,8 @@ public class FUIEquipmentUpgrade : MonoBehaviour
         {
             FTempLansquenetData roleData = FUIActorUtil.Instance.GetNowLansquenetData();
             attrBack = roleData.attrCalculator;
-            // Undoes the mercenary preview increment; like the branch above, roleData must not be
-            // null here.
+            // Lowers the level of a fresh copy of the mercenary data for the same comparison;
+            // like the branch above, roleData must not be null here.
             roleData.equipmentLevel[equipmentIndex]--;
             roleData.attrCalculator = new FLansquenetAttrCalculator();
             roleData.attrCalculator.CalcuLansquenet(roleData);
