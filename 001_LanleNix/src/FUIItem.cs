@@ -244,7 +244,10 @@ public class FUIItem : MonoBehaviour
                 }
                 break;
             default:
-                quality = StorageModule.Instance.GetItemQualityByColor(res.iColor);
+                if (quality < 0)
+                {
+                    quality = StorageModule.Instance.GetItemQualityByColor(res.iColor);
+                }
                 break;
         }
 
