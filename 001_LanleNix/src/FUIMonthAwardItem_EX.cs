@@ -49,8 +49,8 @@ public class FUIMonthAwardItem_EX : MonoBehaviour
             }
             if (Btn)
             {
-                // The button stays enabled exactly while the slot is marked as claimed.
-                Btn.enabled = value;
+                // The button stays enabled exactly while the slot is not marked as claimed.
+                Btn.enabled = !value;
             }
             _isAlreadyGet = value;
         }
@@ -175,8 +175,7 @@ public class FUIMonthAwardItem_EX : MonoBehaviour
         }
         if (Btn)
         {
-            // Disabled here, unlike the IsAlreadyGet setter, which enables the button for claimed
-            // slots.
+            // Disabled here, as the IsAlreadyGet setter does for claimed slots.
             Btn.enabled = false;
         }
     }
