@@ -120,9 +120,10 @@ public class FUIPopMaterial : MonoBehaviour
     public void ShowUIPopMaterail(int resID, DROPCARD_CALLBACK callFun = null)
     {
         // While the fight preparation state exists the popup is kept hidden and the request is
-        // dropped, with targetResID left unchanged.
+        // dropped, with targetResID reset to 0.
         if (FFEStateManager.Instance.CheckIsExist(typeof(FFEFightPrepareState)))
         {
+            targetResID = 0;
             gameObject.SetActive(false);//战斗进入, 显示素材的面板隐藏
             return;
         }
@@ -208,6 +209,11 @@ public class FUIPopMaterial : MonoBehaviour
         tdrStruct.ResDropIndex dropItemIndex = FTableMgr.Instance.dropIndexTable.FindRecord(targetResID);
         if (dropItemIndex == null)
         {
+            for (int i = 0; i < listDropItem.Length; i++)
+            {
+                if (listDropItem[i] != null)
+                    listDropItem[i].gameObject.SetActive(false);
+            }
             return;
         }
 
