@@ -558,9 +558,9 @@ public class FUIPopPlatformVip : MonoBehaviour, IEventListener
 		if( tipBkWidget && gdPackage )
 		{
 			Vector3 posLabelTipPkgType = Vector3.zero;
-			// Integer division is done before the ceiling, so 7 items over 5 per line gives 1, not
-			// 2; a maxPerLine of 0 would throw.
-			int lineCount = Mathf.CeilToInt(count/gdPackage.maxPerLine);
+			// Division is done in floating point before the ceiling, so 7 items over 5 per line
+			// gives 2.
+			int lineCount = Mathf.CeilToInt((float)count/gdPackage.maxPerLine);
 			if( lineCount > 1)
 			{
 				tipBkWidget.width = Mathf.CeilToInt(gdPackage.cellWidth*gdPackage.maxPerLine) + 30;
