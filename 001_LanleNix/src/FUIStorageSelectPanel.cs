@@ -1220,6 +1220,7 @@ public class FUIStorageSelectPanel:MonoBehaviour {
 		case StorageSelectMode.Weapon_BatchSale:
 		case StorageSelectMode.Weapon_BatchDecompose:
 		case StorageSelectMode.Weapon_KOF_Change:
+		case StorageSelectMode.Weapon_SubLan_Change:
 			RefreshWeaponPanel();
 			break;
 		case StorageSelectMode.Lanquenet_Replace:
@@ -1407,7 +1408,8 @@ public class FUIStorageSelectPanel:MonoBehaviour {
 			if (mCurrentMode != StorageSelectMode.Weapon_Replace &&
 			    mCurrentMode != StorageSelectMode.Weapon_BatchSale&&
 			    mCurrentMode != StorageSelectMode.Weapon_BatchDecompose&& 
-			    mCurrentMode != StorageSelectMode.Weapon_KOF_Change) {
+			    mCurrentMode != StorageSelectMode.Weapon_KOF_Change &&
+			    mCurrentMode != StorageSelectMode.Weapon_SubLan_Change) {
 				if (gunWeaponList[i] == infoList.iTarget) {
 					continue;
 				}
