@@ -613,16 +613,14 @@ public class FUIStorageWeaponSlot : MonoBehaviour
 
     void Update()
     {
-        if (mFrameCount == Time.frameCount)
+        if (mFrameCount != Time.frameCount)
         {
-            return;
+            mFrameCount = Time.frameCount;
+            // mFrameCount is static, so it is shared by every slot. Only the first slot to run Update
+            // in a given frame gets past this check, which sets the global shader time once per frame
+            // and not once per slot.
+            Shader.SetGlobalFloat("_WepFlashTimePassed", Time.realtimeSinceStartup % mTimeInterval);
         }
-
-        mFrameCount = Time.frameCount;
-        // mFrameCount is static, so it is shared by every slot. Only the first slot to run Update
-        // in a given frame gets past this check, which sets the global shader time once per frame
-        // and not once per slot.
-        Shader.SetGlobalFloat("_WepFlashTimePassed", Time.realtimeSinceStartup % mTimeInterval);
 
         if (_IsShowLeaseWeapon && _LeaseWeaponLastTime <= Time.time)
         {
