@@ -825,8 +825,8 @@ public class FUITeammateInfo : MonoBehaviour
 	}
     #region 好友信息删除按钮
     /// <summary>
-    /// This is a GID when set from the panel, and the blacklist calls widen it to ulong, so a
-    /// negative value would not map to a valid role id.
+    /// This is a GID when set from the panel. The blacklist calls widen it to ulong only when no
+    /// friend detail is shown, so a negative value would not map to a valid role id.
     /// </summary>
     int teamPlayerGid;
     /// <summary>
@@ -862,7 +862,13 @@ public class FUITeammateInfo : MonoBehaviour
 
     public void AddBlacklistOnClick()
     {
-        FGameRoot.Instance.friendSysManager.AddToBlacklist((ulong)teamPlayerGid, OnCheckAddToBlacklist);
+        FGameRoot.Instance.friendSysManager.AddToBlacklist(GetBlacklistRoleId(), OnCheckAddToBlacklist);
+    }
+
+    ulong GetBlacklistRoleId()
+    {
+        protocol.FriendDetailRes data = FFriendSysManager.Instance.GetNowShowFriendData();
+        return data != null ? data.ullRoleID : (ulong)teamPlayerGid;
     }
     void OnCheckAddToBlacklist(bool isTrue)
     {
@@ -870,7 +876,7 @@ public class FUITeammateInfo : MonoBehaviour
         {
             // The request is sent only after the manager's check reports success, and the panel
             // state is closed right after.
-            FGameRoot.Instance.friendSysManager.HandleAddToBlacklistReq((ulong)teamPlayerGid, FTableMgr.StringToBytes(playerName.Trim()));
+            FGameRoot.Instance.friendSysManager.HandleAddToBlacklistReq(GetBlacklistRoleId(), FTableMgr.StringToBytes(playerName.Trim()));
             FFEStateManager.Instance.ExitState(null, null);
         }
     }
@@ -884,7 +890,7 @@ public class FUITeammateInfo : MonoBehaviour
     {
         if (isTure == true)
         {
-            FGameRoot.Instance.friendSysManager.HandleRemoveFromBlacklistReq((ulong)teamPlayerGid);
+            FGameRoot.Instance.friendSysManager.HandleRemoveFromBlacklistReq(GetBlacklistRoleId());
             FFEStateManager.Instance.ExitState(null, null);
         }
     }
