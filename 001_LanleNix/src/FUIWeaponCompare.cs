@@ -524,6 +524,12 @@ public class FUIWeaponCompare : MonoBehaviour
 					}
 				}
 			}
+
+			//2. 主角
+			if(targetPlayerGID == 0)
+			{
+				prepare.HandleKOFChangeReq(10,0,targetDetail.iId);
+			}
 		}
 		
 		HideWeaponCompare();
