@@ -69,8 +69,8 @@ public class FUseSkillAbility : FAbility {
             Vector3 selfPos = Controller.transform.position;
             Vector3 targetPos = skillTarget.GetController().transform.position;
             float distanceSqr = Vector3.SqrMagnitude(selfPos - targetPos);
-            // With checkRange set, the cast is refused when the target is closer than skillRange.
-            if (distanceSqr < skillRange * skillRange)
+            // With checkRange set, the cast is refused when the target is farther than skillRange.
+            if (distanceSqr > skillRange * skillRange)
             {
                 return false;
             }
