@@ -19,7 +19,7 @@ public class FUserAddressMgr : MonoBehaviour
     public string mailAddress = "";
 
     /// <summary>
-    /// Set only by a successful get reply and cleared only by ClearAllData, so the server is asked
+    /// Set only by a successful get reply and cleared by ClearAllData or a successful save, so the server is asked
     /// at most once between clears.
     /// </summary>
     private bool isGetUserAddress = false;
@@ -135,6 +135,7 @@ public class FUserAddressMgr : MonoBehaviour
             return false;
         }
 
+        isGetUserAddress = false;
         FGameRoot.rootEventDispatcher.FireSynchorEvent(5107u, null, null);
 
         return false;
