@@ -906,8 +906,10 @@ public class FVehicle : FPawn
 
         CalcuSeatDirection();
 
-        // Needs an object tagged CameraNode in the scene, as in PassengerEnter.
-        cameraNode = GameObject.FindGameObjectWithTag("CameraNode").transform;
+        // Uses the object tagged CameraNode in the scene when one exists, as in Awake.
+        GameObject cameraNodeObj = GameObject.FindGameObjectWithTag("CameraNode");
+        if (cameraNodeObj != null)
+            cameraNode = cameraNodeObj.transform;
     }
 
 
