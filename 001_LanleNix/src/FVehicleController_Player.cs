@@ -229,7 +229,7 @@ public class FVehicleController_Player : FVehicleController
 		
 		// Re-tweens toward the current waypoint so the new speed applies at once, since a running
 		// speed-based tween keeps its old rate.
-		if(currentRouteIndex < myRoute.waypoints.Length )
+		if(myRoute != null && isMoving && !isPaused && currentRouteIndex < myRoute.waypoints.Length )
 		{
 			StopTweener();
 
