@@ -217,6 +217,7 @@ public class FVehiclePushCamera : MonoBehaviour
         restDistance = 0.0f;
         lastRestDistance = MAX_DISTANCE;
         /* 开启推镜阶段 */
+        finishedPushing = false;
         rotatingCameraStage = true;
     }
 }
