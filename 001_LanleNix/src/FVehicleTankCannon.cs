@@ -19,6 +19,7 @@ public class FVehicleTankCannon : FVehicleWeapon
     bool turretRotating;
     bool barrelRotating;
     bool delaying;
+    bool inBaseUpdate;
 
     Quaternion desireTurretRotation;
     Quaternion desireBarrelRotation;
@@ -51,7 +52,9 @@ public class FVehicleTankCannon : FVehicleWeapon
     /// </summary>
     public override void UpdatePart()
     {
+        inBaseUpdate = true;
         base.UpdatePart();
+        inBaseUpdate = false;
         if (myController != null)
         {
             if (myVehicle.isDead || !myVehicle.gameObject.activeSelf)
@@ -79,6 +82,10 @@ public class FVehicleTankCannon : FVehicleWeapon
     /// </summary>
     protected override void DoAimRotate()
     {
+        if (inBaseUpdate)
+        {
+            return;
+        }
         if (turretRotating == false && barrelRotating == false && delaying == false)
         {
             desireLookRoation.SetLookRotation(lastEnemy.transform.position - transform.position);
