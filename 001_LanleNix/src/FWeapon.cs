@@ -2739,7 +2739,7 @@ public class FWeapon : MonoBehaviour, IEventListener
             // length is over 0.1, so the world origin cannot be used as an aim point.
             if (botAimPoint.magnitude > 0.1f)
             {
-                aimDir = botAimPoint - (Vector3)fireSocket.position;
+                aimDir = (botAimPoint - (Vector3)fireSocket.position).normalized;
             }
             else if(weaponTarget != null)
             {
