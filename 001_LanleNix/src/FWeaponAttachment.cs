@@ -283,9 +283,9 @@ public class FWeaponAttachment : MonoBehaviour
             string[] wps = wpPos.Split(';');
             if (wps.Length == 3)
             {
-                this.defaultWeaponPos.x = float.Parse(wps[0]);
-                this.defaultWeaponPos.y = float.Parse(wps[1]);
-                this.defaultWeaponPos.z = float.Parse(wps[2]);
+                this.defaultWeaponPos.x = float.Parse(wps[0], System.Globalization.CultureInfo.InvariantCulture);
+                this.defaultWeaponPos.y = float.Parse(wps[1], System.Globalization.CultureInfo.InvariantCulture);
+                this.defaultWeaponPos.z = float.Parse(wps[2], System.Globalization.CultureInfo.InvariantCulture);
             }
         }
     }
