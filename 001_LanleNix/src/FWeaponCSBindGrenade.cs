@@ -349,6 +349,10 @@ public class FWeaponCSBindGrenade : FWeaponCSBase
 		if (weaponStateMask == EWeaponStateMask.LJGrenadeCSShootStateFire && this.grenadeFlyType == GrenadeFlyType.GrenadeFlyType_Parabola) {
 			EnterLaunchGrenadeBulletPreShake();
 		} else if (controller.IsStandState()) {
+			if (this.grenadeFlyType == GrenadeFlyType.GrenadeFlyType_Line)
+			{
+				grenadeBulletLandPos = (playerController != null) ? playerController.GetAimPositon() : simWeaponAimPosition;
+			}
 			if(controller != null && controller.actionSender != null)
 			{
 				controller.actionSender.SendWeaponStateChange(weaponResId, (int)EWeaponStateMask.LJGrenadeSimLaunchBullet,this.grenadeBulletLandPos);
@@ -389,6 +393,7 @@ public class FWeaponCSBindGrenade : FWeaponCSBase
 		
 		if (landPointDrawer != null && curRangeDrawer) {
 			FPoolUtils.Despawn(curRangeDrawer,EPoolType.Effect);
+			curRangeDrawer = null;
 		}
 	}
 	
@@ -587,9 +592,8 @@ public class FWeaponCSBindGrenade : FWeaponCSBase
 		{
 			float 	distance 				= 	Vector3.Distance(startPos,grenadeBulletLandPos);
 			// Treats the throw as covering the horizontal leg of a right triangle with a 1.5 side;
-			// if the land point is closer than 1.5 the square root gets a negative input and
-			// yields NaN.
-			float 	px						=	Mathf.Sqrt(distance * distance - 1.5f * 1.5f);
+			// if the land point is not farther than 1.5 the straight distance is used instead.
+			float 	px						=	distance > 1.5f ? Mathf.Sqrt(distance * distance - 1.5f * 1.5f) : distance;
 			// tframe is used as the lob factor, so flight time scales with distance. Example:
 			// distance 25 and speed 25 give px about 24.95 and tframe about 1.0, meaning roughly
 			// one second of fixed steps.
@@ -625,7 +629,7 @@ public class FWeaponCSBindGrenade : FWeaponCSBase
 		else 
 		{
 			float distance					=	Vector3.Distance(startPos,lanPos);
-			float px 						=	Mathf.Sqrt(distance * distance - 1.5f * 1.5f);
+			float px 						=	distance > 1.5f ? Mathf.Sqrt(distance * distance - 1.5f * 1.5f) : distance;
 			float tframe					=	px/grenadeBulletLaunchSpeed;
 			launchVelocity					=	GetTrajectoryVelocity(startPos,lanPos,tframe,Physics.gravity);
 		}
@@ -685,6 +689,7 @@ public class FWeaponCSBindGrenade : FWeaponCSBase
 			}
 			
 			grenadeBulletProjectile.RangeDrawer = this.curRangeDrawer;
+			this.curRangeDrawer = null;
 		}
 
 		gameObject.transform.LookAt(landPos);
