@@ -54,11 +54,10 @@ public class FWeaponCST2 : FWeaponCSBase
         //设置动画速度
         float animSped = fireRate / 10f;
         Animator anim = weaponAttachScript.AttachmentAnimator;
-        if (anim == null)
+        if (anim != null)
         {
-            return;
+            anim.speed = animSped;
         }
-        anim.speed = animSped;
 
         baseDamage = damage;
 
