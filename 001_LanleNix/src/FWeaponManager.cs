@@ -2422,7 +2422,7 @@ public class FWeaponManager : MonoBehaviour, IEventListener
             {
                 continue;
             }
-            weaponBind.gun.isAffectAmmoBuff = false;
+            weaponBind.gun.isAffectAmmoBuff = isAffect;
         }
     }
 
