@@ -339,8 +339,8 @@ public class FWeapon_RocketLancher : FWeapon_SingleShot
 
             hit = hitArray[0];
 
-            // hitNum is 0 here, so the clamp makes it 1 and only the nearest hit is checked.
-            hitNum = Mathf.Clamp(hitNum, 1, 5);
+            // Up to the five nearest hits are checked.
+            hitNum = Mathf.Clamp(hitArray.Length, 1, 5);
 
             for (num = 0; num < hitNum; ++num)
             {
@@ -376,9 +376,9 @@ public class FWeapon_RocketLancher : FWeapon_SingleShot
         {
             projectile = pvpEnemyProjectilePrefab;
         }
-        // The projectile spawns at the fire socket but flies toward the end point found from the
-        // aim ray.
-        start = fireSocket.position + fireOffset;
+        // The projectile spawns at the fire socket (or the weapon when there is none) but flies
+        // toward the end point found from the aim ray.
+        start = (fireSocket != null ? fireSocket.position : transform.position) + fireOffset;
         projectileIns = FPoolUtils.Spawn(projectile, start, Quaternion.identity, EPoolType.Projectile);
         if (!projectileIns)
         {
