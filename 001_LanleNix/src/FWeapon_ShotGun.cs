@@ -159,7 +159,7 @@ public class FWeapon_ShotGun : FWeapon_SingleShot
         {
             // A miss is reported only for the first pellet, so a full spread sends one miss
             // record.
-            if (burestNum == 1 && controller.actionSender != null)
+            if (burestNum == 1 && controller != null && controller.actionSender != null)
             {
                 Vector3 end = origin + dir * 100;
 				if(controller != null && controller.actionSender != null)
@@ -364,6 +364,11 @@ public class FWeapon_ShotGun : FWeapon_SingleShot
     /// </summary>
     protected override void KickBack()
     {
+        if (bulletTrackInfo == null)
+        {
+            return;
+        }
+
         // 枪口上下抖动变量
         float initialUpBase = bulletTrackInfo.upBase;
         float upModifier = bulletTrackInfo.upModifier;
