@@ -244,7 +244,7 @@ public class FWelfareCDKeyMode : MonoBehaviour
 
     IEnumerator RequestCDKeyAward()
     {
-        string requestUrl = "http://captcha.example/getimage?aid=YOUR_CAPTCHA_AID" + 0.2;
+        string requestUrl = "http://captcha.example/getimage?aid=YOUR_CAPTCHA_AID" + "&" + 0.2;
         WWW www = new WWW(requestUrl);
         yield return www;
 
