@@ -112,6 +112,10 @@ public class FPSPlayerControl : MonoBehaviour
             this.m_playerMoveControl.CameraTransform = this.m_cameraController.transform;
         }
 
+        if (m_unlockCamera != null)
+        {
+            StopCoroutine(m_unlockCamera);
+        }
         m_unlockCamera = UnlockCamera();
         StartCoroutine(m_unlockCamera);
     }
@@ -126,7 +130,10 @@ public class FPSPlayerControl : MonoBehaviour
         // first.
         yield return 0;
         
-        this.m_cameraCollision = m_CameraObject.AddComponent<FCameraCollision>();
+        if (this.m_cameraCollision == null)
+        {
+            this.m_cameraCollision = m_CameraObject.AddComponent<FCameraCollision>();
+        }
         this.m_cameraCollision.PlayerTransform = this.m_playerController.transform;
         this.m_cameraCollision.CameraController = this.m_cameraController;
         this.m_cameraCollision.DistanceOffset = this.m_cameraController.CurDistanceOffset;
