@@ -138,7 +138,7 @@ public class GMSDK : MonoBehaviour
 					GMSDKUtility.logAqua ("LoadCDNInfoEndListener", "OnLoadFinished", "序列化cdnCrypt失败!!!");
 					GMSDK.Instance.cdnConfigState = -1;
 					return;
-				} else {
+				} else if (GMSDK.Instance.cdnConfig != null) {
 					if (GMSDK.Instance.cdnCrypt.servers.ContainsKey(GMSDK.Instance.cdnConfig.serverType)) {
 						GMSDK.Instance.cdnConfig.serverInfo = GMSDK.Instance.cdnCrypt.servers [GMSDK.Instance.cdnConfig.serverType];
 					} else {
@@ -183,6 +183,11 @@ public class GMSDK : MonoBehaviour
 
         void loadConfig()
         {
+            if (GMSDK.Instance.cdnConfig == null || GMSDK.Instance.cdnConfig.serverInfo == null)
+            {
+                GMSDK.s_GMSDK.cancelAllLocalNotifications();
+                return;
+            }
             // 控制苹果审核
             FGlobalMiscData.Instance.isAppleReview = GMSDK.Instance.cdnConfig.serverInfo.isAppleReview;
             if (GMSDK.Instance.cdnConfig.serverInfo.isSandbox)
