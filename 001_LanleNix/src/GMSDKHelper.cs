@@ -393,9 +393,16 @@ public class GMSDKHelper : MonoBehaviour {
 		form.Add("app_id", app_id);
 		
 		Dictionary<string, string> headers = new Dictionary<string, string> ();
-		string tempCookie = netHttp.responseHeader["SET-COOKIE"];
+		string tempCookie;
+		if (netHttp.responseHeader == null || !netHttp.responseHeader.TryGetValue("SET-COOKIE", out tempCookie) || tempCookie.IndexOf("sso_key") < 0)
+		{
+			gasLoginPanel.setErrorInfo("Login failed: account or passwrod error.");
+			return;
+		}
 		int index = tempCookie.IndexOf ("sso_key");
 		int indexEnd = tempCookie.IndexOf(";", index);
+		if (indexEnd < 0)
+			indexEnd = tempCookie.Length;
 		string cookie = tempCookie.Substring (index, indexEnd - index);
 		headers.Add ("Cookie", cookie);
 
@@ -433,6 +440,11 @@ public class GMSDKHelper : MonoBehaviour {
 	private void requestUserTokenCallback(string response)
 	{
 		UserTokenResponse r = JsonMapper.ToObject<UserTokenResponse>(response);
+		if (r.access_token == null)
+		{
+			gasLoginPanel.setErrorInfo("Login failed.");
+			return;
+		}
 		
 		LoginResoult lr = new LoginResoult ();
 		
@@ -504,6 +516,8 @@ public class GMSDKHelper : MonoBehaviour {
 				response = www.error;
 				
 				Debug.Log(www.error);
+				GMSDKHelper.Instance.gasLoginPanel.setErrorInfo("Login failed: network error.");
+				yield break;
 			}
 			else
 			{
@@ -530,6 +544,8 @@ public class GMSDKHelper : MonoBehaviour {
 				response = www.error;
 				
 				Debug.Log(www.error);
+				GMSDKHelper.Instance.gasLoginPanel.setErrorInfo("Login failed: network error.");
+				yield break;
 			}
 			else
 			{
