@@ -19,7 +19,7 @@ public class GMSDKUserInfo {
 
 		try{
 			var ss = JSON.Parse(str);
-			bean.gender = int.Parse((string)ss[eKey.gender]);
+			int.TryParse((string)ss[eKey.gender], out bean.gender);
 			bean.openId = ss[eKey.openID];
 			bean.nickName = ss[eKey.nickName];
 			bean.picURL = ss[eKey.iconURL];
