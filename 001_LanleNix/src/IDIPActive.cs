@@ -564,9 +564,8 @@ public class FActiveJoinPK : FIDIPActiveBase
         for (int i = 0; i < listAct.Count; i++)
         {
             fact = listAct[i];
-            // Expired activities are dropped from the per-type indexes. The type is read from
-            // args[0].iCon2, which may not be the type OnAdd picked (OnAdd uses the first arg with
-            // a nonzero iCon1), so the entry may not be found.
+            // Expired activities are dropped from the per-type indexes. The type is found the same
+            // way OnAdd picks it (the iCon2 of the first arg with a nonzero iCon1).
             if (fact.cfg.dwEndTimeStamp < nowSrvTime)
             {
                 UpdateState(nowSrvTime);
@@ -574,7 +573,10 @@ public class FActiveJoinPK : FIDIPActiveBase
                 {
                     // The loop keeps going over listAct after UpdateState, which may change
                     // listAct while the loop is running.
-                    RemoveActByType(fact.args[0].iCon2, fact.id);
+                    int type = -1;
+                    for (int j = 0; j < fact.args.Count; j++)
+                        if (fact.args[j].iCon1 != 0) { type = fact.args[j].iCon2; break; }
+                    RemoveActByType(type, fact.id);
                 }
             }
         }
@@ -741,8 +743,11 @@ public class FActivePKWin : FIDIPActiveBase
                 UpdateState(nowSrvTime);
                 if (null != fact.args && fact.args.Count > 0)
                 {
-                    // Same expiry cleanup as FActiveJoinPK: the type is read from args[0].iCon2.
-                    RemoveActByType(fact.args[0].iCon2, fact.id);
+                    // Same expiry cleanup as FActiveJoinPK: the type is found as OnAdd picks it.
+                    int type = -1;
+                    for (int j = 0; j < fact.args.Count; j++)
+                        if (fact.args[j].iCon1 != 0) { type = fact.args[j].iCon2; break; }
+                    RemoveActByType(type, fact.id);
                 }
             }
         }
