@@ -500,7 +500,7 @@ namespace LanleNix{
                     {
                         skillStages[i].DoActionAtOnce();
                     }
-                    GotoStep(skillStages.Length, false);
+                    OnSkillFinished();
                 }
                 return 0f;
             }
