@@ -276,7 +276,7 @@ namespace LanleNix
 				{
 					audioProperty.isDone = true;
 
-                    if (audioProperty.audioClip != null)
+                    if (audioProperty.audioClip != null && parentSkill.audio != null)
                     {
                         parentSkill.audio.PlayOneShot(audioProperty.audioClip);
                     }
