@@ -100,7 +100,7 @@ namespace LanleNix
             // Perpendicular to the beam, so the caster turns to face the beam's current position
             // as it moves.
             Vector2 target = new Vector2(dir.y, -dir.x) * 10;
-            Vector3 targetPosition = currentPosition + new Vector3(target.x, currentPosition.y, target.y);
+            Vector3 targetPosition = currentPosition + new Vector3(target.x, 0f, target.y);
             parentSkill.OwnerPawn.GetController().transform.LookAt(targetPosition);
 
             // The midpoint of this frame's sweep, used as its middle direction.
