@@ -126,6 +126,8 @@ namespace LanleNix
 					startPos = attachObject.transform.parent.position;
 					attachObject.transform.parent = FPoolUtils.GetPool(EPoolType.Projectile).gameObject.transform;
 
+				} else {
+					startPos = attachObject.transform.position;
 				}
 
 			}else {
