@@ -1052,12 +1052,13 @@ public class LoginControl : MonoBehaviour, IEventListener
     {
         UIButton[] btnArray = btnGroup.GetComponentsInChildren<UIButton>();
         foreach(UIButton btn in btnArray){
+            bool btnEnabled = enabled;
             // Under gas-only login the button named "BtnQQ" is always disabled, whatever the terms
             // state is.
             if( btn.name.CompareTo("BtnQQ") == 0 && GMSDKLocalization.GAS_ONLY_LOGIN && GMSDK.Instance.gasOnlyLogin ) {
-                enabled = false;
+                btnEnabled = false;
             }
-            btn.isEnabled = enabled;
+            btn.isEnabled = btnEnabled;
             UIWidget[] widListArr = btn.GetComponentsInChildren<UIWidget>();
             foreach(UIWidget wid in widListArr) {
                 // Widgets with depth 11 or lower keep their color. Only deeper widgets are grayed
@@ -1065,7 +1066,7 @@ public class LoginControl : MonoBehaviour, IEventListener
                 if( wid.depth <= 11 ) {
                     continue;
                 }
-                if( enabled ) {
+                if( btnEnabled ) {
                     wid.color = new Color( 1, 1, 1, 1 );
                 }
                 else {
