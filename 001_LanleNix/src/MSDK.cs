@@ -308,8 +308,8 @@ public class MSDK : MonoBehaviour
     public bool enableInGameTokenCheck;
 
     /// <summary>
-    /// Assigning null throws NullReferenceException, because the setter reads platform before any
-    /// check. For Weixin the pay token is always replaced by the access token.
+    /// Assigning null clears the stored record. For Weixin the pay token is always replaced by the
+    /// access token.
     /// </summary>
     public LoginRetInfo loginRetInfo
     {
@@ -317,7 +317,7 @@ public class MSDK : MonoBehaviour
         set
         {
             this._loginRetInfo = value;
-            if (this._loginRetInfo.platform == PlatformType.Weixin)
+            if (this._loginRetInfo != null && this._loginRetInfo.platform == PlatformType.Weixin)
             {
                 this._loginRetInfo.payToken = this._loginRetInfo.accessToken;
             }
