@@ -373,7 +373,8 @@ public class Move : FKAction
                 if (myNavMeshAgent != null && myNavMeshAgent.enabled)
                     myNavMeshAgent.enabled = false;
                 //停止动画
-                myAnimator.SetFloat("MoveSpeed", 0);
+                if (null != myAnimator)
+                    myAnimator.SetFloat("MoveSpeed", 0);
                 timeDelta = 0f;
                 totalTimeIntervel = 0f;
             }
