@@ -131,10 +131,15 @@ public class FBatchMsgSender
 		FFileLogger.Log("OnMsgDone: " + timeOutType + "  " + ((MsgID)msgID).ToString());
 		
 		int index = 0;
-		// Every active batch sees each result; a batch that returns null is removed without
+		// Each active batch waiting on msgID sees the result; a batch that returns null is removed without
 		// advancing index so the next batch is not skipped.
 		while (index < msgList.Count)
 		{
+			if (msgList[index].GetCurWaitingMsg() != msgID)
+			{
+				index++;
+				continue;
+			}
 			FBatchMsg.Item item = msgList[index].OnMsgDone(timeOutType, msgID);
 			if (item == null)
 			{
