@@ -19,6 +19,7 @@ public class NewsAutoScroller : MonoBehaviour
 
 
     private bool bAuto = true;
+    private Coroutine m_scrollRoutine;
     private bool bHandSet = false;
     private float m_fScrollWaitSec = 6;
 
@@ -36,8 +37,8 @@ public class NewsAutoScroller : MonoBehaviour
     }
 
     /// <summary>
-    /// Runs while bAuto is true; each OnEnable, AutoSet=true or BeginScroll call starts another
-    /// copy of this loop.
+    /// Runs while bAuto is true; each OnEnable, AutoSet=true or BeginScroll call restarts this
+    /// loop, stopping any copy already running.
     /// </summary>
     IEnumerator ScrollerAuto()        
     {
@@ -125,7 +126,16 @@ public class NewsAutoScroller : MonoBehaviour
 
     void OnEnable()
     {
-        StartCoroutine(ScrollerAuto());
+        RestartScroll();
+    }
+
+    private void RestartScroll()
+    {
+        if (null != m_scrollRoutine)
+        {
+            StopCoroutine(m_scrollRoutine);
+        }
+        m_scrollRoutine = StartCoroutine(ScrollerAuto());
     }
 
     void Awake()
@@ -279,7 +289,7 @@ public class NewsAutoScroller : MonoBehaviour
             bAuto = value;
             if (bAuto)
             {
-                StartCoroutine(ScrollerAuto());
+                RestartScroll();
             }
             else
             {
@@ -299,7 +309,7 @@ public class NewsAutoScroller : MonoBehaviour
         else
         {
             bAuto = true;
-            StartCoroutine(ScrollerAuto());         
+            RestartScroll();
         }
     }
 
