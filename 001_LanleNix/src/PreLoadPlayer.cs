@@ -28,6 +28,8 @@ public class FPlayerPrefabLoader : MonoBehaviour
         // The level counts as having a cinema when any FInGameCinema exists in the scene at Awake.
         // That changes how Load sets up the mask and activation.
         FInGameCinema gameCinema = FindObjectOfType<FInGameCinema>();
+        // isFreeMoveMode is copied from global data before Load, so Load sees the current mode.
+        isFreeMoveMode = FGlobalMiscData.Instance.isFreeMoveMode;
         if(gameCinema != null)
         {
             Load(true);
@@ -40,9 +42,6 @@ public class FPlayerPrefabLoader : MonoBehaviour
         // loader through Instance.
         _instance = this;
 
-        // isFreeMoveMode is copied from global data only after Load. Load therefore sees the
-        // inspector value, false unless set in the scene.
-        isFreeMoveMode = FGlobalMiscData.Instance.isFreeMoveMode;
     }
     
     void OnDestroy()
@@ -146,11 +145,18 @@ public class FPlayerPrefabLoader : MonoBehaviour
         {
             if(FChallengeNewManager.Is_Show_Level_Result_When_Loading && FChallengeNewManager.Instance.NeedHideGameUI )
             {
-                // This runs without a null check on uiRoot, so it relies on the UI root having
-                // been created above.
-                uiRoot.SetActive(false);
+                // The UI root is the one created above, or the one already present in the scene.
+                GameObject challengeUIRoot = uiRoot;
+                if (challengeUIRoot == null)
+                {
+                    Transform uiRootTrans = transform.FindChild("ObleRoUIRoot");
+                    if (uiRootTrans != null)
+                        challengeUIRoot = uiRootTrans.gameObject;
+                }
+                if (challengeUIRoot != null)
+                    challengeUIRoot.SetActive(false);
 
-                FChallengeNewManager.Instance.GameUIRoot = uiRoot;
+                FChallengeNewManager.Instance.GameUIRoot = challengeUIRoot;
             }
         }
         // pvp自由移动
