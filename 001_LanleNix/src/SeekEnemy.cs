@@ -295,6 +295,7 @@ public class SeekEnemy : FKAction {
         if (aiController.IsInBlind) {
             // A negative duration makes OnUpdate report at once; with no target set it fails.
             duration = -1;
+            isFindTarget = false;
             aiController.curAttackTarget = null;
             aiController.SetEnemy (null);
             return;
