@@ -141,7 +141,7 @@ public class SeekKeyArea : FKAction
                 {
                     // Feeds a local velocity toward the watch point so the mover animates while
                     // turning.
-                    _freeMoveAIController.GetFreeMoverSender().SetLocalVelocity(Quaternion.Euler(0, _aiTransform.eulerAngles.y, 0) * _rotateDir.normalized);
+                    _freeMoveAIController.GetFreeMoverSender().SetLocalVelocity(_isWatched ? Vector3.zero : Quaternion.Euler(0, _aiTransform.eulerAngles.y, 0) * _rotateDir.normalized);
                 }
             }
         }
