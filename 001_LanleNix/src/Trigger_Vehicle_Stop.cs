@@ -1,3 +1,4 @@
+using System.Collections;
 using UnityEngine;
 
 /// <summary>
@@ -26,7 +27,14 @@ public class Trigger_Vehicle_Stop : Trigger_Vehicle
                 // With zero or less, only the start event resumes the vehicle.
                 if(stopTime > 0)
                 {
-                    Invoke("ContinueMove", stopTime);
+                    var vehicle = myVehicleController;
+                    StartCoroutine(DelayedAction(stopTime, () =>
+                    {
+                        if (vehicle != null && (!eventReceived || vehicle != myVehicleController))
+                        {
+                            ContinueMove(vehicle);
+                        }
+                    }));
                 }
             }
             
@@ -42,12 +50,18 @@ public class Trigger_Vehicle_Stop : Trigger_Vehicle
         if (eventID == startEventID)
         {
             eventReceived = true;
-            // Cancels the pending timer so the vehicle is not resumed twice.
+            // Cancels any pending ContinueMove call; the timer skips the vehicle resumed here.
             CancelInvoke("ContinueMove");
             ContinueMove();
         }
     }
 
+
+    private IEnumerator DelayedAction(float delay, System.Action action)
+    {
+        yield return new WaitForSeconds(delay);
+        action();
+    }
 
     /// <summary>
     /// 继续移动
@@ -58,5 +72,13 @@ public class Trigger_Vehicle_Stop : Trigger_Vehicle
         {
             myVehicleController.ResumeMove();
         }
+    }
+
+    /// <summary>
+    /// Resumes the vehicle cached when its stop timer was set.
+    /// </summary>
+    protected virtual void ContinueMove(FVehicleController vehicle)
+    {
+        vehicle.ResumeMove();
     }
 }
