@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
@@ -6,6 +7,8 @@ using UnityEngine;
 public class Trigger_Vehicle_SwitchRoute : Trigger_Vehicle_Stop
 {
     public GameObject newRoute;
+
+    private readonly Queue<System.Action> pendingRestarts = new Queue<System.Action>();
 
     public override bool OnTrigger(FWayPoint wayPoint, GameObject sender)
     {
@@ -20,6 +23,14 @@ public class Trigger_Vehicle_SwitchRoute : Trigger_Vehicle_Stop
             if (fr != null )
             {
                 // 暂停一段时间后继续按新路线前进
+                var vc = myVehicleController;
+                pendingRestarts.Enqueue(() =>
+                {
+                    if (vc != null && vc.SpawnWaveItem != null)
+                    {
+                        vc.SpawnWaveItem.StartVehicle(vc.VehicleSpawn, vc.MyLevel, fr, false);
+                    }
+                });
                 Invoke("TryRestartVehicle", stopTime);
                 // Scheduled alongside the base stop timer; ContinueMove is emptied so only the new
                 // route restarts the vehicle.
@@ -34,15 +45,18 @@ public class Trigger_Vehicle_SwitchRoute : Trigger_Vehicle_Stop
     /// </summary>
     void TryRestartVehicle()
     {
-        FRoute fr = newRoute.GetComponent<FRoute>();
-        if(fr != null && myVehicleController.SpawnWaveItem !=null )
+        if (pendingRestarts.Count > 0)
         {
-            myVehicleController.SpawnWaveItem.StartVehicle(myVehicleController.VehicleSpawn, myVehicleController.MyLevel, fr, false);
+            pendingRestarts.Dequeue()();
         }
     }
 
 
     public override void ContinueMove()
+    {
+    }
+
+    protected override void ContinueMove(FVehicleController vehicle)
     {
     }
 }
