@@ -118,7 +118,7 @@ public class UILansquentHp : MonoBehaviour
 			{
 				int iIndex = FLansquenetManager.Instance.GetGameInActiveLansIndex(lanUsePawn.lansquenetGID);
 				if (iIndex < 0 || iIndex >= HpObjectlist.Length)
-					break;
+					continue;
 				
 				if (null != dicParaInfo)
 				{
