@@ -71,8 +71,12 @@ public class UIWeaponUpgrade : MonoBehaviour, IEventListener
 
     void Awake()
     {
-        // This is set first so that ShowWeaponUp can run Awake by hand when the object has never
-        // been active. A second run would clone the slots again.
+        // ShowWeaponUp can run Awake by hand when the object has never been active; the flag makes
+        // Unity's later run return at once, so the slots are not cloned again.
+        if (isAwaked)
+        {
+            return;
+        }
         isAwaked = true;
         mHud = FFrontEndHUD.Instance;
         if (mHud)
