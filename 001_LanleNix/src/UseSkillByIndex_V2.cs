@@ -110,10 +110,10 @@ public class UseSkillByIndex_V2 : FKAction
                     }
 
                     // 由于PVE技能时长特殊性，为了处理技能行为状态和持续时间问题，直接通过判断技能是否处于释放状态来处理技能时长问题。
-                    LanleNix.SkillBase.SkillState skillState = myWeaponManager.GetSkillStateByIndex(skillIndex.Value);
+                    LanleNix.SkillBase.SkillState skillState = null != myWeaponManager ? myWeaponManager.GetSkillStateByIndex(skillIndex.Value) : LanleNix.SkillBase.SkillState.SkillState_NULL;
                     // Ready, cooldown or no state all mean the skill is no longer being cast, so
                     // the task succeeds early.
-                    if(skillState == LanleNix.SkillBase.SkillState.SkillState_Ready || skillState == LanleNix.SkillBase.SkillState.SkillState_CoolDown || skillState == LanleNix.SkillBase.SkillState.SkillState_NULL)
+                    if(null != myWeaponManager && (skillState == LanleNix.SkillBase.SkillState.SkillState_Ready || skillState == LanleNix.SkillBase.SkillState.SkillState_CoolDown || skillState == LanleNix.SkillBase.SkillState.SkillState_NULL))
                     {
                         return BehaviorDesigner.Runtime.Tasks.TaskStatus.Success;
                     }
