@@ -580,9 +580,8 @@ public class FVehicleManager
         {
             CSAddVehicleEXPReq req = new CSAddVehicleEXPReq();
             req.iTarget = vehicleData.Id;
-            // iItemCnt sends the full card count, but only the first 6 entries are copied into
-            // astItemList.
-            req.iItemCnt = expCards.Count;
+            // iItemCnt sends the number of entries copied into astItemList, at most 6.
+            req.iItemCnt = Mathf.Min(expCards.Count, 6);
             for(int i = 0; i < expCards.Count && i < 6; ++i)
             {
                 req.astItemList[i].iResId = expCards[i].resId;
@@ -613,12 +612,12 @@ public class FVehicleManager
             rsp.iEno = 0;
             rsp.iTarget = vehicleData.Id;
             int sumExp = 0;
-            for(int i = 0; i < expCards.Count; ++i)
+            for(int i = 0; i < expCards.Count && i < 6; ++i)
             {
                 sumExp += ItemToExp(expCards[i].resId) * expCards[i].count;
             }
-            // The offline result is worked out from every selected card, not only the first 6 that
-            // are sent when online.
+            // The offline result is worked out from the same first 6 cards that are sent when
+            // online.
             rsp.iLevel = vehicleData.GetLevelAfterGainExp(sumExp, out rsp.iExp);
             HandleAddExpRsp(105, ref no_csmsgbody);
         }
