@@ -50,13 +50,13 @@ public class WeightExecutor : Composite
 		}
 		int randomNumber = Random.Range(0, _totalWeight);
 		_needRunIndex = -1;
-		// Counts the keys at or below the roll, relying on insertion order; rolls 0–1 pick the
-		// first entry and 2–4 the second.
+		// Takes the last key at or below the roll, relying on insertion order, and uses that
+		// entry's child position; rolls 0–1 pick the first entry and 2–4 the second.
 		foreach (KeyValuePair<int, WeightDecorator> item in _weightDict)
 		{
 			if (randomNumber >= item.Key)
 			{
-				_needRunIndex++;
+				_needRunIndex = children.IndexOf(item.Value);
 			}
 			else
 			{
