@@ -94,7 +94,7 @@ public class WeightSelector : Composite
 				{
 					if (randomWeight >= minRange && randomWeight < maxRange)
 					{
-						// A stack is used, so the child drawn last is the first one run.
+						// The stack is reversed after all draws, so the child drawn first is the first one run.
 						childrenExecutionOrder.Push(restChildIndexList[j]);
 						restChildIndexList.Remove(restChildIndexList[j]);
 						break;
@@ -114,6 +114,7 @@ public class WeightSelector : Composite
 				}
 			}
 		}
+		childrenExecutionOrder = new Stack<int>(childrenExecutionOrder);
 	}
 	public override int CurrentChildIndex()
 	{
