@@ -129,9 +129,11 @@ public class XGPush: MonoBehaviour
 		{
 			strO = sArray[i];
 			str2 = strO.Split(':');
-			// A value containing ':' or ',' is cut short, a pair without ':' throws
-			// IndexOutOfRange, and a repeated key throws ArgumentException from Add.
-			jsonDict.Add(str2[0], str2[1]);
+			// A value containing ':' or ',' is cut short, a pair without ':' is skipped,
+			// and a repeated key keeps its last value.
+			if (str2.Length < 2)
+				continue;
+			jsonDict[str2[0]] = str2[1];
 		}
 		
 		MessagePushStr msg = new MessagePushStr(MessagePushType.XGPush, jsonDict); // 创建遍历传入的 数据
