@@ -259,9 +259,8 @@ namespace com.tencent.tplay.ui
                 item.name = "item" + oneData.iActId;
                 // Needs sv; if "left_menu_holder/Scroll_menu" was not found in Awake this throws.
                 item.transform.parent = sv.transform;
-                // Position uses the index in the full data list, so skipped picture entries leave
-                // gaps until RefreshMenu re-lays by list index.
-                item.transform.localPosition = new Vector3(0, getItemHeight(i), 0);
+                // Position uses the index within the item's own tab list, as RefreshMenu does.
+                item.transform.localPosition = new Vector3(0, getItemHeight(NewsConfiger.isType(oneData.sTypeId, NewsConfiger.TYPE_GG) ? aryGGNews.Count : aryActNews.Count), 0);
                 item.transform.localScale = new Vector3(1, 1, 1);
 
                 // Lets a jump target chosen before the menu existed be reattached to its newly
