@@ -827,7 +827,7 @@ public class fkAIEventManager : MonoBehaviour
             {
                 continue;
             }
-            GameObject target = FBotPawn.BotList[i].GetController().gameObject;
+            GameObject target = FBotPawn.BotList[i].GetController() != null ? FBotPawn.BotList[i].GetController().gameObject : null;
 
             FController fController = FBotPawn.BotList[i].GetController();
             if (null != fController && fController.CanResponseBreakBehavior() && !fController.IsForbidNurse())
