@@ -511,7 +511,8 @@ namespace protocol
 			{
 				return tsf4g_tdr_csharp.TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
 			}
-			// Below version 365 no count is written. The reader then assumes zero entries.
+			// Below version 365 neither the count nor the entries are written. The reader then
+			// assumes zero entries.
 			if ( VERSION_iNum <= cutVer )
 			{
 				ret = destBuf.writeInt32( iNum );
@@ -534,7 +535,7 @@ namespace protocol
 			{
 				return tsf4g_tdr_csharp.TdrError.ErrorType.TDR_ERR_VAR_ARRAY_CONFLICT;
 			}
-			for (int i=0; i<iNum; ++i)
+			for (int i=0; VERSION_iNum <= cutVer && i<iNum; ++i)
 			{
 				ret = astList[i].pack( ref destBuf, cutVer );
 				if ( tsf4g_tdr_csharp.TdrError.ErrorType.TDR_NO_ERROR != ret )
