@@ -243,7 +243,7 @@ public class FWeaponBigDickBomb : MonoBehaviour
                 {
                     // Outside standalone PVE, the kill is predicted from the reported damage
                     // against the pawn's Health before the hit.
-                    skillResult.bKilled = (skillResult.iDamage >= healthBeforeHit) ? (byte)1 : (byte)0;
+                    skillResult.bKilled = (!isAlreadyDead && skillResult.iDamage >= healthBeforeHit) ? (byte)1 : (byte)0;
                 }
                 Utility.ToProtoPos(skillResult.stPosition, dhobj.GetHeadPostion());
                 skillData.Add(skillResult);
