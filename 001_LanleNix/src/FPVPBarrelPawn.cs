@@ -532,7 +532,7 @@ public class FPVPBarrelPawn : FBarrelPawn
                         {
                             // Outside standalone PVE a kill is predicted from damage against
                             // health before the hit.
-                            oneData.bKilled = (oneData.iDamage >= healthBeforeHit) ? (byte)1 : (byte)0;
+                            oneData.bKilled = (!wasDead && oneData.iDamage >= healthBeforeHit) ? (byte)1 : (byte)0;
                         }
 
                         Utility.ToProtoPos(oneData.stPosition, pw.exploreDamageHitPosition);

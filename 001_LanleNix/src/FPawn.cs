@@ -3003,7 +3003,7 @@ public class FPawn : MonoBehaviour, IEventListener
 					{
 						// Outside standalone PvE the kill flag is predicted from damage against
 						// health before the hit, because health may not have been changed locally.
-						itemdata.bKilled = (itemdata.iDamage >= healthBeforeHit) == true ? (byte)1 : (byte)0;
+						itemdata.bKilled = (!isKilled && itemdata.iDamage >= healthBeforeHit) == true ? (byte)1 : (byte)0;
 					}
 
 					Utility.ToProtoPos(itemdata.stPosition, pawnItr.exploreDamageHitPosition);

@@ -918,7 +918,7 @@ public class FProjectile : MonoBehaviour
         {
             //服务器广播的玩家血量 没有经过 FPawn 的 damageReduce 状态影响,直接广播血量会造成 显示差异
             //玩家击杀玩家或者怪物 都需要广播给服务器 同时 显示经过 damageReduce 状态影响的血量
-            guid.bKilled = guid.iDamage >= healthBeforeHit ? (byte)1 : (byte)0;
+            guid.bKilled = !isPawnDeadBefore && guid.iDamage >= healthBeforeHit ? (byte)1 : (byte)0;
         }
 
         Utility.ToProtoPos(guid.stPosition, explosionPosi);

@@ -152,7 +152,7 @@ public class FProjectile_Arrow : FProjectile_Rocket
         {
             // Outside standalone PVE, the kill flag is predicted by comparing reported damage with
             // Health as read before TakeDamage.
-            skillResult.bKilled = (byte)((skillResult.iDamage >= healthBeforeHit) ? 1 : 0);
+            skillResult.bKilled = (byte)((!isPawnDied && skillResult.iDamage >= healthBeforeHit) ? 1 : 0);
         }
         Utility.ToProtoPos(skillResult.stPosition, hitPoint);
         skillData.Add(skillResult);
