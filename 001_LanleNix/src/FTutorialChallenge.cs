@@ -61,6 +61,10 @@ public class FTutorialChallenge : FTutorialPhase
         if (FGlobalMiscData.TutorialPhase == TutorialPhase.TUTORIAL_CHALLENGE)
         {
             Tutoriral_Ready();
+            if (mFrontEndHUD == null)
+            {
+                return;
+            }
             TimeOutFunction(1.0f, Tutorial_TipsStart, true);
         }
     }

@@ -42,6 +42,10 @@ public class FTutorialPKWatch : FTutorialPhase {
 
         //准备工作
         Tutoriral_Ready();
+        if (mFrontEndHUD == null)
+        {
+            return;
+        }
 
         Tutorial_TipsStart();
     }
