@@ -11,6 +11,8 @@ public class FTutorialTaskSystem : FTutorialPhase
 
     private FTutorialTaskSystem.Phase mPhase;
 
+    private UIScrollView mLockedScrollView;
+
     public FTutorialTaskSystem()
     {
     }
@@ -300,8 +302,9 @@ public class FTutorialTaskSystem : FTutorialPhase
                 if (FFrontEndHUD.Instance.taskSysPanel.svMainTask.scrollView != null)
                 {
                     // Scrolling is turned off so item 0 stays under the mask hole;
-                    // StepClickConfirm turns it back on.
+                    // StepClickConfirm, or an abort through ErrorEndTutorial, turns it back on.
                     FFrontEndHUD.Instance.taskSysPanel.svMainTask.scrollView.enabled = false;
+                    this.mLockedScrollView = FFrontEndHUD.Instance.taskSysPanel.svMainTask.scrollView;
                 }
                 Transform itemByItemIndex = FFrontEndHUD.Instance.taskSysPanel.svMainTask.GetItemByItemIndex(0);
                 if (itemByItemIndex == null)
@@ -455,6 +458,10 @@ public class FTutorialTaskSystem : FTutorialPhase
     private void ErrorEndTutorial()
     {
         this.RestoreUIWidget();
+        if (this.mLockedScrollView != null)
+        {
+            this.mLockedScrollView.enabled = true;
+        }
         if (this.mMaskPanel)
         {
             this.mMaskPanel.HidePanel();
