@@ -418,6 +418,11 @@ public class FWeaponCSBase : FWeapon
     // 向hit 方向的offset
     protected virtual void KickBack()
     {
+        if (bulletTrackInfo == null)
+        {
+            return;
+        }
+
         float upBase = bulletTrackInfo.upBase;
         float lateralBase = bulletTrackInfo.lateralBase;
 
