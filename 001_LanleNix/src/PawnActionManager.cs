@@ -179,7 +179,7 @@ public class PawnActionManager {
             String[] datas = param.Split(' ');
             if (myHUD != null && datas.Length >= 3)
             {
-                Color color = new Color(float.Parse(datas[0]), float.Parse(datas[1]), float.Parse(datas[2]));
+                Color color = new Color(float.Parse(datas[0], System.Globalization.CultureInfo.InvariantCulture), float.Parse(datas[1], System.Globalization.CultureInfo.InvariantCulture), float.Parse(datas[2], System.Globalization.CultureInfo.InvariantCulture));
 
                 if (myHUD.lowHealthMenu != null)
                 {
