@@ -23,8 +23,8 @@ public class FVehicleWheel : FVehiclePart
     {
         if (myVehicle != null)
         {
-            // Degrees of rotation for this frame. It is not scaled by deltaTime, so the spin rate
-            // depends on frame rate. For example, speed 1 and radius 1 gives about 57° per frame.
+            // Degrees of rotation for this frame. velocity is this frame's displacement, so no
+            // deltaTime is needed. For example, 1 unit moved with radius 1 gives about 57°.
             Vector3 newEulerAngles = new Vector3(myVehicle.velocity.magnitude * 360 / wheelCircle, 0, 0);
             transform.Rotate(newEulerAngles);
         }
