@@ -62,5 +62,47 @@ namespace LanleNix.Tests.Battle
             PlayerLoop.RunFrames(20);
             Assert.Equal(70, pawn.Health);
         }
+
+        // An instant skill fires every stage at once when cast and is finished on return: it
+        // cools down straight away instead of playing its stages out.
+        [Fact]
+        public void InstantSkillFiresAtOnceAndCoolsDownOnCast()
+        {
+            Game.Boot();
+            GameObject camera = new GameObject("camera");
+            camera.tag = "MainCamera";
+            camera.AddComponent<Camera>();
+
+            GameObject controllerObject = new GameObject("controller");
+            controllerObject.SetActive(false);
+            GameObject pawnObject = new GameObject("pawn");
+            pawnObject.SetActive(false);
+            FPawn pawn = pawnObject.AddComponent<FPawn>();
+            pawn.controller = controllerObject.AddComponent<StageController>();
+            pawn.maxHealth = 100;
+            pawn.Health = 40;
+
+            GameObject skillObject = new GameObject("skill");
+            SkillBase skill = skillObject.AddComponent<SkillBase>();
+            SkillEffectAddHp heal = skillObject.AddComponent<SkillEffectAddHp>();
+            heal.addHp = 30;
+            heal.addHpType = SkillEffectAddHp.AddHpType.Self;
+            SkillComponent stage = new SkillComponent();
+            stage.durationTime = 1f;
+            stage.effectProperty.playTime = 0.5f;
+            stage.effectProperty.effect = heal;
+            skill.skillStages = new SkillComponent[] { stage };
+            skill.IsInstant = true;
+            skill.Init(pawn, null, null, 0);
+            PlayerLoop.RunFrame();
+
+            Assert.Equal(0f, skill.Cast(null, Vector3.zero));
+            Assert.Equal(70, pawn.Health);
+            Assert.Equal(SkillBase.SkillState.SkillState_CoolDown, skill.skillState);
+
+            PlayerLoop.RunFrames(40);                   // 1.33 s: nothing plays or fires again
+            Assert.Equal(70, pawn.Health);
+            Assert.Equal(SkillBase.SkillState.SkillState_CoolDown, skill.skillState);
+        }
     }
 }

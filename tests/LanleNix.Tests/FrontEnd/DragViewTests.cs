@@ -39,6 +39,25 @@ namespace LanleNix.Tests.FrontEnd
         }
 
         [Fact]
+        public void APlainTapAfterAFastFlickTurnsNoPage()
+        {
+            GameObject handle;
+            Transform content;
+            FUIDragView view = MakeView(out handle, out content);
+            int calls = 0;
+            view.SetDragFinishCall(delegate(bool isForward) { calls++; });
+
+            view.OnPressView(handle, true);
+            view.OnDragView(handle, new Vector2(-80f, 0f));
+            view.OnPressView(handle, false);
+            Assert.Equal(1, calls);
+
+            view.OnPressView(handle, true);
+            view.OnPressView(handle, false);
+            Assert.Equal(1, calls);
+        }
+
+        [Fact]
         public void AShortOrSteepDragTurnsNoPageAndTheViewSpringsBack()
         {
             GameObject handle;

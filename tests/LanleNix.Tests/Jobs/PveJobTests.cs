@@ -152,5 +152,41 @@ namespace LanleNix.Tests.Jobs
             Assert.Equal(FTableMgr.Instance.GetPopMsgStr((int)protocol.AlarmErrCode.ALARM_HAVE_ACCEPTED), FPopMsgMgr.Instance.popTips.labTips.text);
             Assert.DoesNotContain("[Exception]", output.ToString());
         }
+
+        [Fact]
+        public void ALevelsTimeScoreIsWholeAtTheBestTimeAndFallsAsTheLevelTakesLongerToNothingAtTheLimit()
+        {
+            // The first level's score row: the whole time score, 300, for 30 s or less, nothing at the
+            // 3600 s limit; the level's task a time limit, as its end measures it.
+            tdrStruct.ResSubLevelDesc level = FTableMgr.Instance.subLevelDescTable.GetRecord(0);
+            tdrStruct.ResLevelScoreAndMoney shipped = level.stScoreAndMoney;
+            tdrStruct.ResLevelScoreAndMoney row = new tdrStruct.ResLevelScoreAndMoney();
+            row.iMinTimeScore = 300;
+            row.iMinTime = 30;
+            row.iMaxTime = 3600;
+            level.stScoreAndMoney = row;
+            tdrStruct.ResTaskDesc limit = new tdrStruct.ResTaskDesc();
+            limit.iType = 1;
+            limit.iCondType = 1;
+            TaskTimeLimit time = new TaskTimeLimit();
+            time.InitWith(limit);
+            FTaskManager.Instance.tasks.Add(time);
+            try
+            {
+                FTaskResult.Init(level.iID);
+                time.taskTime = 20f;
+                Assert.Equal(300, FTaskResult.TimeScore);
+                time.taskTime = 100f;
+                Assert.Equal(294, FTaskResult.TimeScore);
+                time.taskTime = 4000f;
+                Assert.Equal(0, FTaskResult.TimeScore);
+            }
+            finally
+            {
+                FTaskManager.Instance.tasks.Remove(time);
+                level.stScoreAndMoney = shipped;
+                FTaskResult.Init(0);
+            }
+        }
     }
 }

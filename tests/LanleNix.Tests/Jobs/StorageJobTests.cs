@@ -117,5 +117,24 @@ namespace LanleNix.Tests.Jobs
             Assert.Equal(level, account.Lansquenets.Find(l => l.iId == idle).wLevel);
             Assert.DoesNotContain("[Exception]", output.ToString());
         }
+
+        [Fact]
+        public void TheFeedOrderOfTwoMercenariesIsTheSameWhicheverIsAskedFirst()
+        {
+            LogIn();
+            StorageModule storage = StorageModule.Instance;
+            int first = storage.GetOwnLansquenetList()[0], second = storage.GetOwnLansquenetList()[1];
+
+            // The first stands a grade higher, the second three levels higher: whichever sorts
+            // first, asking the other way round must give the opposite answer.
+            storage.GetLansqueneInfo(first).lansquenetDetail.bQuality = 2;
+            storage.GetLansqueneInfo(second).lansquenetDetail.bQuality = 1;
+            FLansquenetManager.Instance.setLansquenetLevel(first, 1);
+            FLansquenetManager.Instance.setLansquenetLevel(second, 4);
+            FUIActorUtil actor = FUIActorUtil.Instance;
+            int order = actor.CompareLansData(first, second);
+            Assert.NotEqual(0, order);
+            Assert.Equal(-order, actor.CompareLansData(second, first));
+        }
     }
 }
