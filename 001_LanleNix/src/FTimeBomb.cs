@@ -38,12 +38,12 @@ public class FTimeBomb : FProjectile
     float ExpladeTime;
 
     /// <summary>
-    /// Pooled reuse goes through Init, which also schedules the delay and resets the visuals,
-    /// so a reused bomb waits for its countdown like a new one.
+    /// Runs from Awake and again for each pooled reuse (OnSpawned), so a reused bomb shows its
+    /// charge and waits for its countdown like a new one.
     /// </summary>
-    protected override void Start()
+    protected override void Init()
     {
-        base.Start();
+        base.Init();
 
         if (Mesh)
         {
@@ -63,28 +63,6 @@ public class FTimeBomb : FProjectile
         //倒计时爆炸时间
         ExpladeTime = Time.time + ExplodePreTime;
         isExplode = false;
-    }
-
-    protected override void Init()
-    {
-        base.Init();
-        isExplode = false;
-        ExpladeTime = Time.time + ExplodePreTime;
-
-        if (Mesh)
-        {
-            Mesh.SetActive(true);
-        }
-
-        if (redEffect)
-        {
-            redEffect.SetActive(true);
-        }
-
-        if (ExplodeEffect)
-        {
-            ExplodeEffect.SetActive(false);
-        }
     }
 
     /// <summary>
