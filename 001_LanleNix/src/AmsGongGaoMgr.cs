@@ -135,7 +135,7 @@ public class AmsGongGaoMgr : MonoBehaviour {
 
         // Closing the announcement fires the synchronous event that goes ahead of the resource
         // version update, so login continues from here.
-        FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.FireBeforeUpdateResourceVersion, null, null);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.FireBeforeUpdateResourceVersion, null, null);
 
 
     }

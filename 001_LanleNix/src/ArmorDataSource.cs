@@ -85,7 +85,7 @@ public class ArmorDataSource
         int cur = (list == null) ? 1 : list.iCurSchemeID;
         schemeInfo.CurScheme = (cur >= 1 && cur <= schemeInfo.SchemeNum) ? cur : 1;
         MarkEquipment();
-        FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.GVIE_ARMOR_DATA_RECV, null, null);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.GVIE_ARMOR_DATA_RECV, null, null);
     }
 
     /// <summary>The pieces the player owns.</summary>
@@ -184,7 +184,7 @@ public class ArmorDataSource
         }
         MarkEquipment();
         SendSchemeReq(ArmerSchemeOp.CS_ARMER_SCHEME_OP_UPDATE, schemeInfo.CurScheme);
-        FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.GVIE_ARMOR_INFO_REFRESH, null, null);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.GVIE_ARMOR_INFO_REFRESH, null, null);
     }
 
     /// <summary>Uses another scheme (numbered from 1).</summary>
@@ -197,7 +197,7 @@ public class ArmorDataSource
         schemeInfo.CurScheme = index;
         MarkEquipment();
         SendSchemeReq(ArmerSchemeOp.CS_ARMER_SCHEME_OP_SEL, index);
-        FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.GVIE_ARMOR_INFO_REFRESH, null, null);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.GVIE_ARMOR_INFO_REFRESH, null, null);
     }
 
     /// <summary>Fills every empty part with the first owned piece of that part.</summary>
@@ -221,7 +221,7 @@ public class ArmorDataSource
         }
         MarkEquipment();
         SendSchemeReq(ArmerSchemeOp.CS_ARMER_SCHEME_OP_UPDATE, schemeInfo.CurScheme);
-        FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.GVIE_UPDATE_DEFAULT_ARMOR, null, null);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.GVIE_UPDATE_DEFAULT_ARMOR, null, null);
     }
 
     /// <summary>Asks the server for the schemes again (after it refused a start for expired armour).</summary>
@@ -343,7 +343,7 @@ public class ArmorDataSource
         {
             FPopMsgMgr.Instance.Show(POPMSG_TYPE.TIPS, FTableMgr.Instance.GetPopMsgStr(rsp.iEno), FPopMsgMgr.TIME_COMMON_SHORT);
         }
-        FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.GVIE_ARMOR_INFO_REFRESH, null, null);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.GVIE_ARMOR_INFO_REFRESH, null, null);
         return true;
     }
 }

@@ -72,7 +72,7 @@ public class BossInfo
         if (sliderBossHp)
         {
             // Health as a 0 to 1 fraction, so 250 of 1000 gives 0.25.
-            sliderBossHp.value = (float)bot.Health / (float)bot.maxHealth;
+            sliderBossHp.value = bot.Health / (float)bot.maxHealth;
         }
 
         if (textureBossIcon)
@@ -150,7 +150,7 @@ public class BossInfo
                     FPawn bot = FGameManager.Instance.TeamPVEBotMgr.FindBotPawn(showBossID);
                     if (bot)
                     {
-                        sliderBossHp.value = (float)bot.Health / (float)bot.maxHealth;
+                        sliderBossHp.value = bot.Health / (float)bot.maxHealth;
                     }
                 }
                 else

@@ -77,7 +77,7 @@ public class CImageScroll : MonoBehaviour
     {
         for (int i =0;i<aryHasSuccUrl.Count;i++)
         {
-            if((aryHasSuccUrl[i] as string).Equals(strUrl))
+            if(aryHasSuccUrl[i].Equals(strUrl))
             {
                 return true;
             }
@@ -389,7 +389,7 @@ public class CImageScroll : MonoBehaviour
 	    int number = this.mTextureList.Count ; 
 	    for(int i = 0 ; i < number ; i++ )
 	    {
-		    UITexture texture = mTextureList[ 0 ] as UITexture ;
+		    UITexture texture = mTextureList[ 0 ] ;
 		    mTextureList.Remove ( texture );
 		    if ( texture != null )
 		    {

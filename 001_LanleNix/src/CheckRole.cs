@@ -72,7 +72,7 @@ public class CheckRole : MonoBehaviour
             reqpkg = new SendInfo();
             reqpkg.msgID = 1;
             reqpkg.pkg = req;
-            reqpkg.seq = (uint)2;
+            reqpkg.seq = 2;
             int err = mConnection.SendMsg(reqpkg);
             FFileLogger.Log("CheckRole send login req " + err);
         }

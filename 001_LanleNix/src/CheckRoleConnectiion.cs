@@ -47,7 +47,7 @@ public class CheckRoleConnectiion : GCPConnection
         if (msgHandler != null)
         {
             // A body of another type arrives as null, which CheckRole treats as an invalid packet.
-            msgHandler(recvInfo.msgID, recvInfo.msgBody as CSMsgBody);
+            msgHandler(recvInfo.msgID, recvInfo.msgBody);
         }
     }
 

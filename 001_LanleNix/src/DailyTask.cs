@@ -84,7 +84,7 @@ public class FDailyTask : FTaskBase
             // the count again.
             FTaskSysMgr.Instance.complete[0]++;
             FTaskSysMgr.Instance.AddToTopInList(this, null);
-            FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)FEventDefine.ENGINE_TASK_NUM_CHANGE, null, null);
+            FGameRoot.rootEventDispatcher.FireAsynchorEvent(FEventDefine.ENGINE_TASK_NUM_CHANGE, null, null);
         }
         else
         {

@@ -18,7 +18,7 @@ public class DodgeBullets : FKAction
         base.OnAwake();
         // Stays null when the controller is not a free-move controller; OnStart then returns
         // early, but OnUpdate and OnEnd still dereference it.
-        _freeMoveAIController = ((FAIController)aiController) as FFreeMoveAIController;
+        _freeMoveAIController = aiController as FFreeMoveAIController;
     }
 
     public override void OnStart()

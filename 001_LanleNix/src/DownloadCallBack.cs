@@ -19,10 +19,10 @@ class DownloadCallBack : IIPSMobileDownloadCallbackInterface
         {
             
             // Casting taskId to int turns ids above int.MaxValue into negative numbers.
-            FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)DownloadEventDefs.Local_Error, (int)taskId, errorCode);
+            FGameRoot.rootEventDispatcher.FireAsynchorEvent(DownloadEventDefs.Local_Error, (int)taskId, errorCode);
             
         }
-        FVersionManager.eventDispatcher.FireAsynchorEvent((uint)DownloadEventDefs.Local_Error, (int)taskId, errorCode);
+        FVersionManager.eventDispatcher.FireAsynchorEvent(DownloadEventDefs.Local_Error, (int)taskId, errorCode);
 
     }
 
@@ -37,10 +37,10 @@ class DownloadCallBack : IIPSMobileDownloadCallbackInterface
             
             // Success passes a zero error code so listeners get the same argument shape as the
             // error event.
-            FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)DownloadEventDefs.Local_Success, (int)taskId, (uint)0);
+            FGameRoot.rootEventDispatcher.FireAsynchorEvent(DownloadEventDefs.Local_Success, (int)taskId, (uint)0);
             
         }
-        FVersionManager.eventDispatcher.FireAsynchorEvent((uint)DownloadEventDefs.Local_Success, (int)taskId, (uint)0);
+        FVersionManager.eventDispatcher.FireAsynchorEvent(DownloadEventDefs.Local_Success, (int)taskId, (uint)0);
     }
 
     public void OnDownloadProgress(uint taskId, DataDownloader.DownloadInfo info)
@@ -48,9 +48,9 @@ class DownloadCallBack : IIPSMobileDownloadCallbackInterface
         if (FGameRoot.HasInstance())
         {
             
-            FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)DownloadEventDefs.Local_Progress, (int)taskId, info);
+            FGameRoot.rootEventDispatcher.FireAsynchorEvent(DownloadEventDefs.Local_Progress, (int)taskId, info);
             
         }
-        FVersionManager.eventDispatcher.FireAsynchorEvent((uint)DownloadEventDefs.Local_Progress, (int)taskId, info);
+        FVersionManager.eventDispatcher.FireAsynchorEvent(DownloadEventDefs.Local_Progress, (int)taskId, info);
     }
 }

@@ -4,11 +4,11 @@
 /// </summary>
 public enum EAISkillType
 {
-    EAISkillType_None = (int)EBotSkillType.EBotSkillType_None,
-    EAISkillType_Grenade = (int)EBotSkillType.EBotSkillType_ThrowGrenade,
-    EAISkillType_Rocket = (int)EBotSkillType.EBotSkillType_LauchRocket,
-    EAISkillType_DoubleRocket = (int)EBotSkillType.EBotSkillType_LauchDoubleRocket,
-    EAISkillType_Poison = (int)EBotSkillType.EBotSkillType_ThrowPoisonBall,
+    EAISkillType_None = EBotSkillType.EBotSkillType_None,
+    EAISkillType_Grenade = EBotSkillType.EBotSkillType_ThrowGrenade,
+    EAISkillType_Rocket = EBotSkillType.EBotSkillType_LauchRocket,
+    EAISkillType_DoubleRocket = EBotSkillType.EBotSkillType_LauchDoubleRocket,
+    EAISkillType_Poison = EBotSkillType.EBotSkillType_ThrowPoisonBall,
     EAISkillType_Combo = 8,
     EAISkillType_Blast = 9,
 }

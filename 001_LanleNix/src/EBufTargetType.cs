@@ -4,5 +4,5 @@
 /// </summary>
 public enum EBufTargetType
 {
-    BF_Weapon = (int)BuffTargetType.E_BuffTarget_Weapon,
+    BF_Weapon = BuffTargetType.E_BuffTarget_Weapon,
 }

@@ -3,6 +3,6 @@
 /// </summary>
 public enum EChallengeOptType
 {
-    ChlgRead = (int)protocol.ChlgOp.ChlgOp_Get,
-    LevelRead = (int)protocol.ChlgOp.ChlgOp_GetLevelList,
+    ChlgRead = protocol.ChlgOp.ChlgOp_Get,
+    LevelRead = protocol.ChlgOp.ChlgOp_GetLevelList,
 }

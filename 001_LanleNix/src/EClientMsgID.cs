@@ -3,5 +3,5 @@
 /// </summary>
 public enum EClientMsgID
 {
-    E_CS_GUEST_TRANSFER_OUT = (int)protocol.MsgID.MSGID_GUEST_TRANSFER_OUT_REQ,
+    E_CS_GUEST_TRANSFER_OUT = protocol.MsgID.MSGID_GUEST_TRANSFER_OUT_REQ,
 }

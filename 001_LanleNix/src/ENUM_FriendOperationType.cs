@@ -3,5 +3,5 @@
 /// </summary>
 public enum ENUM_FriendOperationType
 {
-    ReceiveSpur = (int)protocol.FriendOpType.FriendOpType_SetRefuseVigorStatus,
+    ReceiveSpur = protocol.FriendOpType.FriendOpType_SetRefuseVigorStatus,
 }

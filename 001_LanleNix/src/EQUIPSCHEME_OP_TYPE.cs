@@ -3,8 +3,8 @@
 /// </summary>
 public enum EQUIPSCHEME_OP_TYPE
 {
-    EQUIPSCHEME_OP_QUERY = (int)protocol.EquipSchemeOpType.EquipSchemeOpType_Query,
-    EQUIPSCHEME_OP_UPDATE = (int)protocol.EquipSchemeOpType.EquipSchemeOpType_Update,
-    EQUIPSCHEME_OP_SET = (int)protocol.EquipSchemeOpType.EquipSchemeOpType_Set,
-    EQUIPSCHEME_OP_UNLOCK = (int)protocol.EquipSchemeOpType.EquipSchemeOpType_Unlock,
+    EQUIPSCHEME_OP_QUERY = protocol.EquipSchemeOpType.EquipSchemeOpType_Query,
+    EQUIPSCHEME_OP_UPDATE = protocol.EquipSchemeOpType.EquipSchemeOpType_Update,
+    EQUIPSCHEME_OP_SET = protocol.EquipSchemeOpType.EquipSchemeOpType_Set,
+    EQUIPSCHEME_OP_UNLOCK = protocol.EquipSchemeOpType.EquipSchemeOpType_Unlock,
 }

@@ -391,7 +391,7 @@ public class FAIController : FController, ICreateUnitMonitor
                 FController targetController = _curAttackTarget.GetComponent<FController>();
                 if(targetController != null)
                 {
-                    CurAttackPawn = ((FController)targetController).MyPawn;
+                    CurAttackPawn = targetController.MyPawn;
                 }
                 else
                 {

@@ -19,13 +19,13 @@ public class FAIController_Aircraft : FAIController
     /// Lifetime in seconds before the drone suicides; any negative value, the default -1, disables
     /// the timeout.
     /// </summary>
-    public System.Single aliveDuration = (System.Single)(-1);
+    public System.Single aliveDuration = -1;
     protected AircraftEnemyType _enemyType;
-    private System.Single spawnTime = (System.Single)(0);
+    private System.Single spawnTime = 0;
     /// <summary>
     /// Latches after the suicide call so the lifetime check fires at most once per instance.
     /// </summary>
-    private System.Boolean aliveChecked = (System.Boolean)(false);
+    private System.Boolean aliveChecked = false;
     [UnityEngine.HideInInspector()]
     public virtual AircraftEnemyType enemyType
     {
@@ -54,7 +54,7 @@ public class FAIController_Aircraft : FAIController
         }
         // Recorded here, so the lifetime is measured from Init and not from Awake or pooling.
         this.spawnTime = UnityEngine.Time.time;
-        return (System.Boolean)(true);
+        return true;
     }
     /// <summary>
     /// A spawnTime of zero or less means Init has not run yet, so no timeout is applied before
@@ -70,7 +70,7 @@ public class FAIController_Aircraft : FAIController
         {
             return;
         }
-        if (this.spawnTime <= (System.Single)(0))
+        if (this.spawnTime <= 0)
         {
             return;
         }
@@ -78,7 +78,7 @@ public class FAIController_Aircraft : FAIController
         {
             return;
         }
-        this.aliveChecked = (System.Boolean)(true);
+        this.aliveChecked = true;
         this.myPawn.Suicide(protocol.SuicideReason.SuicideReason_Default);
     }
     public override void UpdateRotation()
@@ -110,7 +110,7 @@ public class FAIController_Aircraft : FAIController
                 if (currentAttackPosition != null && curAttackTarget != null)
                 {
                     System.Boolean isInRight = IsTargetInRight(this.curAttackTarget, this.currentAttackPosition);
-                    this.ChooseShootingPose(this.currentAttackPosition.attackPoseType, isInRight, (System.Boolean)(false));
+                    this.ChooseShootingPose(this.currentAttackPosition.attackPoseType, isInRight, false);
                 }
                 break;
             default:

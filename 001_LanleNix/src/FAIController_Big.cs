@@ -15,14 +15,14 @@ public class FAIController_Big : FAIController
     {
         base.AttachEvent();
         // Listeners are attached with the Next variant but detached immediately on DetachEvent.
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, (System.UInt32)GameLogicEventDefs.EVENT_UINT_DIED);
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, (System.UInt32)GameLogicEventDefs.EVENT_UNIT_SPAWN);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, GameLogicEventDefs.EVENT_UINT_DIED);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, GameLogicEventDefs.EVENT_UNIT_SPAWN);
     }
     public override void DetachEvent()
     {
         base.DetachEvent();
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (System.UInt32)GameLogicEventDefs.EVENT_UINT_DIED);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (System.UInt32)GameLogicEventDefs.EVENT_UNIT_SPAWN);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, GameLogicEventDefs.EVENT_UINT_DIED);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, GameLogicEventDefs.EVENT_UNIT_SPAWN);
     }
     public override System.Boolean OnFireEvent(System.UInt32 key, System.Object param1, System.Object param2)
     {
@@ -31,13 +31,13 @@ public class FAIController_Big : FAIController
         base.OnFireEvent(key, param1, param2);
         switch (key)
         {
-            case (System.UInt32)GameLogicEventDefs.EVENT_UINT_DIED:
+            case GameLogicEventDefs.EVENT_UINT_DIED:
                 {
                     var evt = param1 as UnitDiedEvent;
                     this.OnUnitDiedEvent(evt);
                 }
                 break;
-            case (System.UInt32)GameLogicEventDefs.EVENT_UNIT_SPAWN:
+            case GameLogicEventDefs.EVENT_UNIT_SPAWN:
                 {
                     var evt = param1 as UnitSpawnEvent;
                     this.OnUnitSpawnEvent(evt);
@@ -46,7 +46,7 @@ public class FAIController_Big : FAIController
             default:
                 break;
         }
-        return (System.Boolean)(true);
+        return true;
     }
     public override System.Boolean OnUnitDiedEvent(UnitDiedEvent unitDiedEvent)
     {
@@ -60,20 +60,20 @@ public class FAIController_Big : FAIController
                     FDebug.LogError("UnitType.Ball Died");
                     EventFlagTimer timer = eventFlagTimers[(System.Int32)EAIResponsePlayer.AIEventFlag_KillWontedMan];
                     {
-                        timer.FlagValue = (System.Boolean)(true);
+                        timer.FlagValue = true;
                     }
                     {
                         timer.Duration = (System.Single)(10.0f);
                     }
                     {
-                        timer.Target = (UnityEngine.GameObject)(null);
+                        timer.Target = null;
                     }
                 }
                 break;
             default:
                 break;
         }
-        return (System.Boolean)(true);
+        return true;
     }
     public override System.Boolean OnUnitSpawnEvent(UnitSpawnEvent unitSpawnEvent)
     {
@@ -84,7 +84,7 @@ public class FAIController_Big : FAIController
             default:
                 break;
         }
-        return (System.Boolean)(true);
+        return true;
     }
     public override System.Boolean Init()
     {
@@ -93,15 +93,15 @@ public class FAIController_Big : FAIController
         {
             // Turns off bunker seeking and both melee timers so the unit never leaves its place to
             // take cover or fight up close.
-            this.eventFlagTimers[((System.Int32)EAIResponsePlayer.AIEventFlag_SeekAttackBunker)].IsActive = (System.Boolean)(false);
-            this.eventFlagTimers[((System.Int32)EAIResponsePlayer.AIEventFlag_MeleeAttack)].IsActive = (System.Boolean)(false);
-            this.eventFlagTimers[((System.Int32)EAIResponsePlayer.AIEventFlag_MeleeAttackInSquare)].IsActive = (System.Boolean)(false);
+            this.eventFlagTimers[((System.Int32)EAIResponsePlayer.AIEventFlag_SeekAttackBunker)].IsActive = false;
+            this.eventFlagTimers[((System.Int32)EAIResponsePlayer.AIEventFlag_MeleeAttack)].IsActive = false;
+            this.eventFlagTimers[((System.Int32)EAIResponsePlayer.AIEventFlag_MeleeAttackInSquare)].IsActive = false;
         }
-        return (System.Boolean)(true);
+        return true;
     }
     public override System.Boolean IsStandState()
     {
-        return (System.Boolean)(true);
+        return true;
     }
     public override System.Boolean OnStartTimer(UnityEngine.GameObject sender, System.Single duration)
     {
@@ -126,7 +126,7 @@ public class FAIController_Big : FAIController
         {
             FDebug.LogError("FAIController_Big中FRoundIndicatorOwner为空!");
         }
-        return (System.Boolean)(true);
+        return true;
     }
     public void TimerOverHandler(FRoundIndicator indicator)
     {

@@ -189,7 +189,7 @@ public class FAIController_Boss003 : FAIController {
 			case EBehaviorType.EBehaviorType_Stage1:
 			{
 				// 判断转阶段2
-				if((float)MyPawn.Health < (float)MyPawn.maxHealth * changeToStage2HpRate)
+				if(MyPawn.Health < MyPawn.maxHealth * changeToStage2HpRate)
 				{
 					if(needStage2)
 					{
@@ -227,7 +227,7 @@ public class FAIController_Boss003 : FAIController {
 			{
 				// The stage 3 threshold is checked only once stage 2 is reached. With 0.5 and 0.1
 				// on a 1000 HP boss, stage 2 starts below 500 and stage 3 below 100.
-				if((float)MyPawn.Health < (float)MyPawn.maxHealth * changeToStage3HpRate)
+				if(MyPawn.Health < MyPawn.maxHealth * changeToStage3HpRate)
 				{
 					if(needStage3)
 					{
@@ -637,7 +637,7 @@ public class FAIController_Boss003 : FAIController {
 			curBt.enabled = false;
 			// The tree resumes after pauseTime seconds; ActiveCurBehavior skips this if the boss
 			// died meanwhile.
-			Invoke("ActiveCurBehavior", (float)pauseTime);
+			Invoke("ActiveCurBehavior", pauseTime);
 		}
 		return true;
 	}

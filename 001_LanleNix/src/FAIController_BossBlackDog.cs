@@ -65,15 +65,15 @@ public class FAIController_BossBlackDog : FAIController {
 	public override void AttachEvent()
 	{
 		base.AttachEvent();
-		FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)GameLogicEventDefs.EVENT_UINT_DIED);
-		FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)GameLogicEventDefs.EVENT_UNIT_SPAWN);
+		FGameRoot.rootEventDispatcher.AttachListenerNext(this, GameLogicEventDefs.EVENT_UINT_DIED);
+		FGameRoot.rootEventDispatcher.AttachListenerNext(this, GameLogicEventDefs.EVENT_UNIT_SPAWN);
 	}
 
 	public override void DetachEvent()
 	{
 		base.DetachEvent();
-		FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)GameLogicEventDefs.EVENT_UINT_DIED);
-		FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)GameLogicEventDefs.EVENT_UNIT_SPAWN);
+		FGameRoot.rootEventDispatcher.DetachListenerNow(this, GameLogicEventDefs.EVENT_UINT_DIED);
+		FGameRoot.rootEventDispatcher.DetachListenerNow(this, GameLogicEventDefs.EVENT_UNIT_SPAWN);
 	}
 
 	public override bool OnFireEvent(uint key, object param1, object param2)
@@ -81,13 +81,13 @@ public class FAIController_BossBlackDog : FAIController {
 		base.OnFireEvent(key, param1, param2);
 		switch (key)
 		{
-			case (uint)GameLogicEventDefs.EVENT_UINT_DIED:
+			case GameLogicEventDefs.EVENT_UINT_DIED:
 			{
 				UnitDiedEvent notifyEvent = param1 as UnitDiedEvent;
 				OnUnitDiedEvent(notifyEvent);
 			}
 			break;
-			case (uint)GameLogicEventDefs.EVENT_UNIT_SPAWN:
+			case GameLogicEventDefs.EVENT_UNIT_SPAWN:
 			{
 				UnitSpawnEvent notifyEvent = param1 as UnitSpawnEvent;
 				OnUnitSpawnEvent(notifyEvent);
@@ -99,7 +99,7 @@ public class FAIController_BossBlackDog : FAIController {
 
 	public override bool OnUnitDiedEvent(UnitDiedEvent unitDiedEvent)
 	{
-		switch((UnitType)unitDiedEvent.identifier)
+		switch(unitDiedEvent.identifier)
 		{
 			case UnitType.ExplosionDog:
 			{
@@ -120,7 +120,7 @@ public class FAIController_BossBlackDog : FAIController {
 
 	public override bool OnUnitSpawnEvent(UnitSpawnEvent unitSpawnEvent)
 	{
-		switch((UnitType)unitSpawnEvent.identifier)
+		switch(unitSpawnEvent.identifier)
 		{
 			case UnitType.ExplosionDog:
 			{
@@ -168,7 +168,7 @@ public class FAIController_BossBlackDog : FAIController {
 			if(isBossLowHP.Value)
 				return;
 			
-			float hpRate = (float)myPawn.Health / (float)myPawn.maxHealth;
+			float hpRate = myPawn.Health / (float)myPawn.maxHealth;
 			// Uses <=, so with 0.5 exactly half health counts as low.
 			if(hpRate <= lowHpRate)
 			{

@@ -38,15 +38,15 @@ public class FAIController_BossGeneral : FAIController
 	public override void AttachEvent ()
 	{
 		base.AttachEvent ();
-		FGameRoot.rootEventDispatcher.AttachListenerNext (this, (uint)GameLogicEventDefs.EVENT_UINT_DIED);
-		FGameRoot.rootEventDispatcher.AttachListenerNext (this, (uint)GameLogicEventDefs.EVENT_UNIT_SPAWN);
+		FGameRoot.rootEventDispatcher.AttachListenerNext (this, GameLogicEventDefs.EVENT_UINT_DIED);
+		FGameRoot.rootEventDispatcher.AttachListenerNext (this, GameLogicEventDefs.EVENT_UNIT_SPAWN);
 	}
 
 	public override void DetachEvent ()
 	{
 		base.DetachEvent ();
-		FGameRoot.rootEventDispatcher.DetachListenerNow (this, (uint)GameLogicEventDefs.EVENT_UINT_DIED);
-		FGameRoot.rootEventDispatcher.DetachListenerNow (this, (uint)GameLogicEventDefs.EVENT_UNIT_SPAWN);
+		FGameRoot.rootEventDispatcher.DetachListenerNow (this, GameLogicEventDefs.EVENT_UINT_DIED);
+		FGameRoot.rootEventDispatcher.DetachListenerNow (this, GameLogicEventDefs.EVENT_UNIT_SPAWN);
 	}
 	
 	//返回true表示不把事件传给后续的兄弟监听器
@@ -54,11 +54,11 @@ public class FAIController_BossGeneral : FAIController
 	{
 		base.OnFireEvent (key, param1, param2);
 		switch (key) {
-		case (uint)GameLogicEventDefs.EVENT_UINT_DIED:
+		case GameLogicEventDefs.EVENT_UINT_DIED:
 			UnitDiedEvent udEvt = param1 as UnitDiedEvent;
 			OnUnitDiedEvent (udEvt);
 			break;
-		case (uint)GameLogicEventDefs.EVENT_UNIT_SPAWN:
+		case GameLogicEventDefs.EVENT_UNIT_SPAWN:
 			UnitSpawnEvent usEvt = param1 as UnitSpawnEvent;
 			OnUnitSpawnEvent (usEvt);
 			break;
@@ -297,7 +297,7 @@ public class FAIController_BossGeneral : FAIController
 			
 			// Both values are cast to float so the ratio is not truncated to 0 by integer
 			// division.
-			float hpRateCurrent = (float)myPawn.Health / (float)myPawn.maxHealth;
+			float hpRateCurrent = myPawn.Health / (float)myPawn.maxHealth;
 			if(hpRateCurrent<changeStage1ToStage2HpRate)
 			{
 				if(PlayStageAnim())

@@ -79,7 +79,7 @@ public class FAIController_DevourerHummer : FAIController {
 	{	// 持续检查是否转变行为
 		if(curBehaviorType == EBehaviorType.EBehaviorType_Default)
 		{
-			float hpRate = (float)myPawn.Health / (float)myPawn.maxHealth;
+			float hpRate = myPawn.Health / (float)myPawn.maxHealth;
 			// With 0.5 on 800 HP the switch triggers below 400; exactly 400 does not trigger it.
 			if(hpRate < tansformHealthRate)
 			{

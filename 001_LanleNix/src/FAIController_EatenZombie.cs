@@ -137,7 +137,7 @@ public class FAIController_EatenZombie : FAIController
 		
 		// Arrival at a path end is broadcast synchronously so listeners react within this call.
 		UnitArriveWayPointEvent evt = new UnitArriveWayPointEvent (this.gameObject, sender);
-		FGameRoot.rootEventDispatcher.FireSynchorEvent ((uint)FEventDefine.UnitArriveWayPoint, evt, null);
+		FGameRoot.rootEventDispatcher.FireSynchorEvent (FEventDefine.UnitArriveWayPoint, evt, null);
 		
 		return true;
 	}

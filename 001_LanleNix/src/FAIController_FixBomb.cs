@@ -27,20 +27,20 @@ public class FAIController_FixBomb : FAIController
         base.AttachEvent();
         // Red light on pauses the light's alarm sound and red light off resumes it; the two events
         // are handled alone and the base handler is not called.
-        FGameRoot.rootEventDispatcher.AttachListenerNow(this, (System.UInt32)FEventDefine.EventID_RedLightNotify_On);
-        FGameRoot.rootEventDispatcher.AttachListenerNow(this, (System.UInt32)FEventDefine.EventID_RedLightNotify_Off);
+        FGameRoot.rootEventDispatcher.AttachListenerNow(this, FEventDefine.EventID_RedLightNotify_On);
+        FGameRoot.rootEventDispatcher.AttachListenerNow(this, FEventDefine.EventID_RedLightNotify_Off);
     }
     public override void DetachEvent()
     {
         base.DetachEvent();
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (System.UInt32)FEventDefine.EventID_RedLightNotify_On);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (System.UInt32)FEventDefine.EventID_RedLightNotify_Off);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.EventID_RedLightNotify_On);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.EventID_RedLightNotify_Off);
     }
     public override System.Boolean OnFireEvent(System.UInt32 key, System.Object param1, System.Object param2)
     {
         switch (key)
         {
-            case (System.UInt32)FEventDefine.EventID_RedLightNotify_On:
+            case FEventDefine.EventID_RedLightNotify_On:
                 if (this.redFlashLightObj != null)
                 {
                     UnityEngine.AudioSource redLightAudio = this.redFlashLightObj.GetComponent<UnityEngine.AudioSource>();
@@ -50,7 +50,7 @@ public class FAIController_FixBomb : FAIController
                     }
                 }
                 break;
-            case (System.UInt32)FEventDefine.EventID_RedLightNotify_Off:
+            case FEventDefine.EventID_RedLightNotify_Off:
                 if (this.redFlashLightObj != null)
                 {
                     UnityEngine.AudioSource redLightAudio = this.redFlashLightObj.GetComponent<UnityEngine.AudioSource>();
@@ -63,13 +63,13 @@ public class FAIController_FixBomb : FAIController
             default:
                 break;
         }
-        return (System.Boolean)(true);
+        return true;
     }
     public override void Awake()
     {
         base.Awake();
         // The tick is kept silent until a countdown actually starts.
-        StartOrStopTickAudio((System.Boolean)(false));
+        StartOrStopTickAudio(false);
     }
     private void StartOrStopTickAudio(System.Boolean isStart)
     {
@@ -119,13 +119,13 @@ public class FAIController_FixBomb : FAIController
                     FBunker playerBunker = playerController.CurBunker;
                     for (System.Int32 i = 0; i < routeInfos.routeInfos.Length; i++)
                     {
-                        System.Boolean isPickRoute = (System.Boolean)(true);
+                        System.Boolean isPickRoute = true;
                         for (System.Int32 j = 0; j < routeInfos.routeInfos[i].playerBunkers.Length; j++)
                         {
                             UnityEngine.GameObject bunkerObj = routeInfos.routeInfos[i].playerBunkers[j];
                             if (bunkerObj == playerBunker.gameObject)
                             {
-                                isPickRoute = (System.Boolean)(false);
+                                isPickRoute = false;
                                 break;
                             }
                         }
@@ -208,9 +208,9 @@ public class FAIController_FixBomb : FAIController
             // with the previous spawn's values.
             this.curBt.enabled = true;
             this.curBt.EnableBehavior();
-            return (System.Boolean)(true);
+            return true;
         }
-        return (System.Boolean)(false);
+        return false;
     }
     protected override void Update()
     {
@@ -253,7 +253,7 @@ public class FAIController_FixBomb : FAIController
             FDebug.LogError("FAIController_FixBomb::TimerOverHandler, this.bombLandObj == null");
         }
         // The tick stops whether or not the blast succeeded.
-        this.StartOrStopTickAudio((System.Boolean)(false));
+        this.StartOrStopTickAudio(false);
     }
     public override System.Boolean OnStartTimer(UnityEngine.GameObject sender, System.Single duration)
     {
@@ -280,7 +280,7 @@ public class FAIController_FixBomb : FAIController
                 // A duration of zero gives an infinite delta, so the pitch goes straight to the
                 // cap of 1.
                 this.tickAudioDelta = 0.8f / duration * tickAudioRepeatRate;
-                this.StartOrStopTickAudio((System.Boolean)(true));
+                this.StartOrStopTickAudio(true);
                 this.InvokeRepeating("ChangeTickAudioPitch", tickAudioRepeatRate, tickAudioRepeatRate);
             }
             else
@@ -292,7 +292,7 @@ public class FAIController_FixBomb : FAIController
         {
             FDebug.LogError("FAIController_FixBomb中FRoundIndicatorOwner为空!");
         }
-        return (System.Boolean)(true);
+        return true;
     }
     public override System.Boolean OnMovePathEnd(UnityEngine.GameObject sender)
     {
@@ -308,12 +308,12 @@ public class FAIController_FixBomb : FAIController
                 FBunker playerBunker = playerController.CurBunker;
                 for (System.Int32 i = 0; i < routeInfos.fixBombPosInfos.Length; i++)
                 {
-                    System.Boolean isPick = (System.Boolean)(true);
+                    System.Boolean isPick = true;
                     for (System.Int32 j = 0; j < routeInfos.fixBombPosInfos[i].playerBunkers.Length; j++)
                     {
                         if (routeInfos.fixBombPosInfos[i].playerBunkers[j] == playerBunker.gameObject)
                         {
-                            isPick = (System.Boolean)(false);
+                            isPick = false;
                             break;
                         }
                     }
@@ -361,7 +361,7 @@ public class FAIController_FixBomb : FAIController
         {
             FDebug.LogError("FAIController_FixBomb没有配置FixBombAttackPos!");
         }
-        return (System.Boolean)(true);
+        return true;
     }
     private System.Boolean Notify_FireControl(UnityEngine.GameObject target)
     {
@@ -379,7 +379,7 @@ public class FAIController_FixBomb : FAIController
                 }
             }
         }
-        return (System.Boolean)(true);
+        return true;
     }
     public override System.Boolean OnEnterWayPoint(UnityEngine.GameObject sender)
     {
@@ -411,7 +411,7 @@ public class FAIController_FixBomb : FAIController
                 FDebug.LogError("Trigger_FixBomb_CheckFireControl没有配置bunker!");
             }
         }
-        return (System.Boolean)(true);
+        return true;
     }
     public override void OnTakeDamage(System.Int32 damage, FPawn instigatedBy, UnityEngine.Vector3 hitLocation, UnityEngine.Vector3 momentum, DamageType damageType)
     {
@@ -422,7 +422,7 @@ public class FAIController_FixBomb : FAIController
         }
         // Example: Health 40 of maxHealth 100 gives 0.4, which is at or below 0.5 and triggers. It
         // does so again on every later hit.
-        var hpRate = (System.Single)(this.myPawn.Health) / (System.Single)(this.myPawn.maxHealth);
+        var hpRate = myPawn.Health / (System.Single)(this.myPawn.maxHealth);
         if (hpRate <= this.fireControlByHpRate)
         {
             this.Notify_FireControl(this.playerObj);
@@ -431,7 +431,7 @@ public class FAIController_FixBomb : FAIController
     public override void OnDied(UnityEngine.GameObject sender)
     {
         base.OnDied(sender);
-        this.StartOrStopTickAudio((System.Boolean)(false));
+        this.StartOrStopTickAudio(false);
         // The countdown is cancelled and the handler removed, so a dead bomber never sets off the
         // blast.
         if (this.bombIndicator != null)
@@ -451,7 +451,7 @@ public class FAIController_FixBomb : FAIController
         if (this.curBt != null)
         {
             // The tree is kept disabled on spawn until Init has filled its blackboard.
-            this.curBt.enabled = (System.Boolean)(false);
+            this.curBt.enabled = false;
         }
     }
 }

@@ -51,7 +51,7 @@ public class FAIController_Jet : FAIController
 
     public override System.Boolean IsStandState()
     {
-        return (System.Boolean)(true);
+        return true;
     }
 
     public override void EnterHurtState()
@@ -63,19 +63,19 @@ public class FAIController_Jet : FAIController
         }
 
         this.DisableAI();
-        this.isPlayingHurtAnim = (System.Boolean)(true);
-        this.myAnimator.SetBool("IsHurt", (System.Boolean)(true));
+        this.isPlayingHurtAnim = true;
+        this.myAnimator.SetBool("IsHurt", true);
         // HurtType is chosen from 0 to 3, because the upper bound of the int Range is exclusive.
         myAnimator.SetInteger("HurtType", UnityEngine.Random.Range(0, 4));
         // The AI stays off for hurtAnimDuration; LeaveHurtState turns it back on.
-        this.Invoke("LeaveHurtState", (System.Single)(this.hurtAnimDuration));
+        this.Invoke("LeaveHurtState", this.hurtAnimDuration);
     }
 
     public override void LeaveHurtState()
     {
         this.EnableAI();
-        this.isPlayingHurtAnim = (System.Boolean)(false);
-        this.myAnimator.SetBool("IsHurt", (System.Boolean)(false));
+        this.isPlayingHurtAnim = false;
+        this.myAnimator.SetBool("IsHurt", false);
     }
 
     public override void OnTakeDamage(System.Int32 damage, FPawn instigatedBy, UnityEngine.Vector3 hitLocation, UnityEngine.Vector3 momentum, DamageType damageType)

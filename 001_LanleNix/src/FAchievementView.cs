@@ -159,7 +159,7 @@ public class FAchievementView : MonoBehaviour, IEventListener
                 GetAwardEnd();
                 break;
             // The share button state is refreshed so an already shared medal hides its button.
-            case (uint)FEventDefine.notifySharedAchievement:
+            case FEventDefine.notifySharedAchievement:
                 RefreshShowXunZhangShareBtn();
                 break;
         }
@@ -290,7 +290,7 @@ public class FAchievementView : MonoBehaviour, IEventListener
         // are skipped.
         if (dataIndex < listShowXunZhang.Count)
 		{
-			FXunZhangItem xzItem = item.GetComponent<FXunZhangItem>() as FXunZhangItem;
+			FXunZhangItem xzItem = item.GetComponent<FXunZhangItem>();
 			xzItem.SetData(listShowXunZhang[dataIndex], false);
 		}
 	}
@@ -299,7 +299,7 @@ public class FAchievementView : MonoBehaviour, IEventListener
     {
         if (dataIndex < listShowXunZhang.Count)
         {
-            FXunZhangItem xzItem = item.GetComponent<FXunZhangItem>() as FXunZhangItem;
+            FXunZhangItem xzItem = item.GetComponent<FXunZhangItem>();
             xzItem.SetData(listShowXunZhang[dataIndex], true);
         }
     }
@@ -308,7 +308,7 @@ public class FAchievementView : MonoBehaviour, IEventListener
 	{
         if (dataIndex < listShowAchievement.Count)
         {
-            FAchieveItem achieveItem = item.GetComponent<FAchieveItem>() as FAchieveItem;
+            FAchieveItem achieveItem = item.GetComponent<FAchieveItem>();
             achieveItem.index = dataIndex;
             achieveItem.SetData(listShowAchievement[dataIndex]);
 			UIEventListener.Get(achieveItem.btnNormal).onClick = OnAchieveTaskItemClick;
@@ -320,7 +320,7 @@ public class FAchievementView : MonoBehaviour, IEventListener
 	{
 		// Assumes the clicked button is a direct child of the item object that carries
 		// FAchieveItem.
-		FAchieveItem achieveItem = btn.transform.parent.GetComponent<FAchieveItem>() as FAchieveItem;
+		FAchieveItem achieveItem = btn.transform.parent.GetComponent<FAchieveItem>();
 
 		if( achieveItem != null )
 		{

@@ -122,7 +122,7 @@ public class FActiveImgLayout : MonoBehaviour
             }
             else
             {
-                GameObject itemGo = UnityEngine.Object.Instantiate(ItemPrefab) as GameObject;
+                GameObject itemGo = UnityEngine.Object.Instantiate(ItemPrefab);
                 if (null == itemGo)
                 {
                     // A failed instantiate or a missing component skips the entry. The object is

@@ -118,7 +118,7 @@ public class FActiveTab : MonoBehaviour
                 {
                     // If instantiation or the component lookup fails, the event is skipped and
                     // gets no item.
-                    var obj = Instantiate(ItemPrefab) as GameObject;
+                    var obj = Instantiate(ItemPrefab);
                     if (null == obj)
                         continue;
 

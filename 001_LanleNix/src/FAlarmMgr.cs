@@ -99,7 +99,7 @@ public class FAlarmMgr : MonoBehaviour,IEventListener
 
             // The subtraction is done in long so that elapsed time larger than the remaining time
             // gives a negative value, which is clamped to 0 below, rather than a wrapped uint.
-            long tmpTime = nowAlarmLeftTime - ((long)FGlobalPlayerData.Instance.NowServerTime - (long)getLeftSvrTime);
+            long tmpTime = nowAlarmLeftTime - (FGlobalPlayerData.Instance.NowServerTime - (long)getLeftSvrTime);
             if (tmpTime <= 0)
             {
                 tmpTime = 0;
@@ -170,7 +170,7 @@ public class FAlarmMgr : MonoBehaviour,IEventListener
         {
             FGlobalPlayerData.Instance.HandleHeadImgUrlReq(notDataId, UrlImageIconType.AreaRank);
         }
-        FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.ON_ALARM_RANK_CHANGE, null, null);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.ON_ALARM_RANK_CHANGE, null, null);
     }
     
     /// <summary>
@@ -337,7 +337,7 @@ public class FAlarmMgr : MonoBehaviour,IEventListener
         data2.bTaskNum = 3;
         data2.astTaskList = new OneTask[3];
         data2.astTaskList[0] = new OneTask();
-        data2.astTaskList[0].nID = (short)1001;
+        data2.astTaskList[0].nID = 1001;
         data2.astTaskList[0].iAwardTypeNum = 2;
         data2.astTaskList[0].nType = 1;
         data2.astTaskList[0].nSubType = 1;
@@ -351,7 +351,7 @@ public class FAlarmMgr : MonoBehaviour,IEventListener
         data2.astTaskList[0].astAwardForTask[1].iAwardNum = 5;
 
         data2.astTaskList[1] = new OneTask();
-        data2.astTaskList[1].nID = (short)1001;
+        data2.astTaskList[1].nID = 1001;
         data2.astTaskList[1].iAwardTypeNum = 2;
         data2.astTaskList[1].nType = 1;
         data2.astTaskList[1].nSubType = 1;
@@ -365,7 +365,7 @@ public class FAlarmMgr : MonoBehaviour,IEventListener
         data2.astTaskList[1].astAwardForTask[1].iAwardNum = 5;
 
         data2.astTaskList[2] = new OneTask();
-        data2.astTaskList[2].nID = (short)1001;
+        data2.astTaskList[2].nID = 1001;
         data2.astTaskList[2].iAwardTypeNum = 2;
         data2.astTaskList[2].nType = 1;
         data2.astTaskList[2].nSubType = 1;
@@ -442,7 +442,7 @@ public class FAlarmMgr : MonoBehaviour,IEventListener
                     {
                         if (i >= alarmCommInfo.astTaskList.Length) return false;
                         protocol.OneTask net = alarmCommInfo.astTaskList[i];
-                        tdrStruct.ResRandTaskCfg taskCfg = FTableMgr.Instance.alarmTaskCfg.FindRecord((int)net.nID);
+                        tdrStruct.ResRandTaskCfg taskCfg = FTableMgr.Instance.alarmTaskCfg.FindRecord(net.nID);
                         AddAlarmTask(taskCfg, net);
                     }//for 加入任物
 
@@ -462,7 +462,7 @@ public class FAlarmMgr : MonoBehaviour,IEventListener
                 break;
         }
 
-        FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.ON_ALARM_INFO_CHANGE, null, null);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.ON_ALARM_INFO_CHANGE, null, null);
         return false;
     }
     
@@ -500,7 +500,7 @@ public class FAlarmMgr : MonoBehaviour,IEventListener
                 break;            
         }
 
-        FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.ON_ALARM_ACCEPT, null, null);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.ON_ALARM_ACCEPT, null, null);
         return false;
     }
 
@@ -516,7 +516,7 @@ public class FAlarmMgr : MonoBehaviour,IEventListener
         // Patches this player's own entry in the cached rank lists so they reflect the new result
         // before the next rank request.
         CheckAddSelfAreaRank();
-        FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.ON_ALARM_SELF_FIN, null, null);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.ON_ALARM_SELF_FIN, null, null);
         return false;
     }
 
@@ -619,7 +619,7 @@ public class FAlarmMgr : MonoBehaviour,IEventListener
 
         if (haveTask == false)
         {
-            tdrStruct.ResRandTaskCfg taskCfg = FTableMgr.Instance.alarmTaskCfg.FindRecord((int)task.nID);
+            tdrStruct.ResRandTaskCfg taskCfg = FTableMgr.Instance.alarmTaskCfg.FindRecord(task.nID);
             AddAlarmTask(taskCfg, task);
         }
     }

@@ -199,7 +199,7 @@ public class FAlarmRankItem : MonoBehaviour
     private void SetTimeDesc(uint time)
     {
         // Times are milliseconds and GetTimeDesc takes whole seconds: 65432 ms becomes 65 s.
-        content.text =FGlobalPlayerData.Instance.GetTimeDesc((uint)time / 1000);
+        content.text =FGlobalPlayerData.Instance.GetTimeDesc(time / 1000);
     }
 
     /// <summary>

@@ -163,13 +163,13 @@ public class FArmorItem : MonoBehaviour
         // Toggling off then on restarts the effect even when it is already active.
         BuyBtnEffect.SetActive(false);
         BuyBtnEffect.SetActive(true);
-        FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.ON_BUY_EQUEMENT, _armorInfo, null);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.ON_BUY_EQUEMENT, _armorInfo, null);
     }
 
     public void OnClickEquipBtn()
     {
         // The click event fires even when the armor is not owned.
-        FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.ON_CLICK_EQUIP_BUTTON, null, null);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.ON_CLICK_EQUIP_BUTTON, null, null);
 
         if (!_armorInfo.UserHave)
         {

@@ -155,11 +155,11 @@ public class FArmorPanel : MonoBehaviour, IEventListener
 
     private uint[] eventKeyArray = new uint[]
     {
-        (uint)FEventDefine.GVIE_ARMOR_DATA_RECV, 
-        (uint)FEventDefine.GVIE_ARMOR_INFO_REFRESH,
-        (uint)FEventDefine.GVIE_ARMOR_TIP_ONCLICK,
-        (uint)FEventDefine.GVIE_UPDATE_DEFAULT_ARMOR,
-        (uint)FEventDefine.GVIE_ARMOR_CHANGE_RESULT
+        FEventDefine.GVIE_ARMOR_DATA_RECV,
+        FEventDefine.GVIE_ARMOR_INFO_REFRESH,
+        FEventDefine.GVIE_ARMOR_TIP_ONCLICK,
+        FEventDefine.GVIE_UPDATE_DEFAULT_ARMOR,
+        FEventDefine.GVIE_ARMOR_CHANGE_RESULT
     };
 
     //--------------------------------------------------------------------
@@ -167,14 +167,14 @@ public class FArmorPanel : MonoBehaviour, IEventListener
     {
         switch (key)
         {
-            case (uint)FEventDefine.GVIE_ARMOR_DATA_RECV:
+            case FEventDefine.GVIE_ARMOR_DATA_RECV:
                 // Incoming data clears both scroll lists and drops the cached list, so no item
                 // binds against stale entries.
                 AttackArmorScrollView.RefreshCurrent(0);
                 DefenseArmorScrollView.RefreshCurrent(0);
                 _curArmorInfoList = null;
                 break;
-            case (uint)FEventDefine.GVIE_ARMOR_INFO_REFRESH:
+            case FEventDefine.GVIE_ARMOR_INFO_REFRESH:
                 // RefreshData keeps the current scroll position, unlike InitData, which rebinds
                 // the list.
                 RefreshData();
@@ -193,10 +193,10 @@ public class FArmorPanel : MonoBehaviour, IEventListener
                     BuyArmorPanel.RefreshData();
                 }
                 break;
-            case (uint)FEventDefine.GVIE_ARMOR_TIP_ONCLICK:
+            case FEventDefine.GVIE_ARMOR_TIP_ONCLICK:
                 ShowBuyArmorDialog((ArmorInfo)param1);
                 break;
-            case (uint)FEventDefine.GVIE_UPDATE_DEFAULT_ARMOR:
+            case FEventDefine.GVIE_UPDATE_DEFAULT_ARMOR:
                 SelectDefaultType();
                 RefreshData();
                 if (_isShow)
@@ -204,7 +204,7 @@ public class FArmorPanel : MonoBehaviour, IEventListener
                     EquipArmorPanel.RefreshCurEquipScheme(_CurSelectType);
                 }
                 break;
-            case (uint)FEventDefine.GVIE_ARMOR_CHANGE_RESULT:
+            case FEventDefine.GVIE_ARMOR_CHANGE_RESULT:
                 // The type check guards the cast; param2 is only read when the armour is not
                 // permanent and must then be a boxed bool.
                 if (_isShow && param1 is ArmorInfo)
@@ -259,7 +259,7 @@ public class FArmorPanel : MonoBehaviour, IEventListener
 
     public void ReturnBtnClick()
     {
-        FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.GVIE_TUTORIAL_SYNCHOR, TutorialClick.BUTTON_AROMR_RETURN);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.GVIE_TUTORIAL_SYNCHOR, TutorialClick.BUTTON_AROMR_RETURN);
         FFEStateManager.Instance.ExitState(null, null);
     }
 

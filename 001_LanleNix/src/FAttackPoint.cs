@@ -72,7 +72,7 @@ public class FAttackPoint : FWayPoint
         occupied = true;
         willOccupied = true;
 
-        FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.EVENT_AI_WAYPOINT_OCCUPIED, this);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.EVENT_AI_WAYPOINT_OCCUPIED, this);
     }
 
     //离开战斗点
@@ -83,6 +83,6 @@ public class FAttackPoint : FWayPoint
         willOccupied = false;
         willOccupyObj = null;
 
-        FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.EVENT_AI_WAYPOINT_LEAVED, this);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.EVENT_AI_WAYPOINT_LEAVED, this);
     }
 }

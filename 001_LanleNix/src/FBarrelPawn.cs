@@ -101,7 +101,7 @@ public class FBarrelPawn : FPawn
     /// </summary>
     protected override void InitAnimatorAndRigidBody()
     {
-        Rigidbody[] bodies = this.GetComponentsInChildren<Rigidbody>() as Rigidbody[];
+        Rigidbody[] bodies = this.GetComponentsInChildren<Rigidbody>();
         for (int i = 0; i < bodies.Length; ++i)
         {
             if (!bodies[i].isKinematic)
@@ -130,7 +130,7 @@ public class FBarrelPawn : FPawn
                     // is fired instead.
                     if (FPVPOfflineManager.instance.IsInOfflinePvp())
                     {
-                        FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)FEventDefine.ScenePVE_DestroyWidget, GetID(), null);
+                        FGameRoot.rootEventDispatcher.FireAsynchorEvent(FEventDefine.ScenePVE_DestroyWidget, GetID(), null);
                         isSendDestroyWidgetMsg = true;
                         FMatchMapMgr.Instance.DestroyWidget(GetID(), instigatedBy);
                     }
@@ -224,7 +224,7 @@ public class FBarrelPawn : FPawn
         // All child colliders are switched off so the wreck no longer blocks shots or movement.
         if (isCloseColliderWhenDied)
         {
-            Collider[] colliders = this.GetComponentsInChildren<Collider>() as Collider[];
+            Collider[] colliders = this.GetComponentsInChildren<Collider>();
             for (int i = 0; i < colliders.Length; ++i)
             {
                 colliders[i].enabled = false;

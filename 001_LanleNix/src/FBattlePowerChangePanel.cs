@@ -73,7 +73,7 @@ public class FBattlePowerChangePanel : MonoBehaviour, IEventListener
     /// </summary>
     public virtual void AttachEvent()
     {
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)FEventDefine.FE_BATTLE_POWER_CHANGED);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, FEventDefine.FE_BATTLE_POWER_CHANGED);
     }
 
     /// <summary>
@@ -81,7 +81,7 @@ public class FBattlePowerChangePanel : MonoBehaviour, IEventListener
     /// </summary>
     public virtual void DetachEvent()
     {
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.FE_BATTLE_POWER_CHANGED);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.FE_BATTLE_POWER_CHANGED);
     }
 
     public int GetListenerPriority(uint eventKey)
@@ -93,7 +93,7 @@ public class FBattlePowerChangePanel : MonoBehaviour, IEventListener
     {
         switch (key)
         {
-            case (uint)FEventDefine.FE_BATTLE_POWER_CHANGED:
+            case FEventDefine.FE_BATTLE_POWER_CHANGED:
                 ShowBattlePowerMenu((int)param1);
                 break;
         }

@@ -24,7 +24,7 @@ public class FBossEscapeTimer : FPawnHealthPointLowEvent {
     // --------------------- about event
 
     uint[] eventKeyArray = new uint[]{
-        (uint)FEventDefine.PAWN_DEATH_EVENT,
+        FEventDefine.PAWN_DEATH_EVENT,
     };
 
     public override void AttachEvent()
@@ -54,7 +54,7 @@ public class FBossEscapeTimer : FPawnHealthPointLowEvent {
         // maxTriggerTimes; a triggerHPRate of zero or less disables it.
         if (triggerCount <= maxTriggerTimes && triggerHPRate > 0 && myPawn != null && myPawn.Health <= triggerHPRate * myPawn.maxHealth)
         {
-            FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.PAWN_HP_LOW_TRIGGER_SCRIPT_EVENT, new PawnHPLowEvent(myPawn));
+            FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.PAWN_HP_LOW_TRIGGER_SCRIPT_EVENT, new PawnHPLowEvent(myPawn));
             triggerCount += 1;
 
             FDebug.Log("PLAYER_CUTSCENES_NORMAL_EVENT");
@@ -93,7 +93,7 @@ public class FBossEscapeTimer : FPawnHealthPointLowEvent {
         {
             // Any pawn's death reaches here, not only this boss's, and each one reports the boss
             // as escaped.
-            case (uint)FEventDefine.PAWN_DEATH_EVENT:
+            case FEventDefine.PAWN_DEATH_EVENT:
                 {
                     FTaskManager.NotifyBossEscaped(new FTaskTarget()
                     {

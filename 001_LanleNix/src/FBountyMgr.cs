@@ -130,12 +130,12 @@ public class FBountyMgr : MonoBehaviour
     /// </summary>
     void RegisterMsgHandle()
     {
-        FNetMsgManager.Instance.RegisterMsgHandler((ushort)NetMessageDef.NM_BETSOLOCFG_RSP, HandleBountyCfgRsp);
-        FNetMsgManager.Instance.RegisterMsgHandler((ushort)NetMessageDef.NM_BETSOLODETAIL_RSP, HandleBountyDetailRsp);
-        FNetMsgManager.Instance.RegisterMsgHandler((ushort)NetMessageDef.NM_BETSOLOMATCH_RSP, HandleBountyMatchRsp);
-        FNetMsgManager.Instance.RegisterMsgHandler((ushort)NetMessageDef.NM_CSBETSOLOCANCELMATCH_RSP, HandleBountyCancelMatchRsp);
-        FNetMsgManager.Instance.RegisterMsgHandler((ushort)NetMessageDef.NM_BETSOLOSETTLE_RSP, HandleBountyResultRsp);
-        FNetMsgManager.Instance.RegisterMsgHandler((ushort)NetMessageDef.NM_BETSOLOTESTINFO_RSP, HandleBountyTestRsp);
+        FNetMsgManager.Instance.RegisterMsgHandler(NetMessageDef.NM_BETSOLOCFG_RSP, HandleBountyCfgRsp);
+        FNetMsgManager.Instance.RegisterMsgHandler(NetMessageDef.NM_BETSOLODETAIL_RSP, HandleBountyDetailRsp);
+        FNetMsgManager.Instance.RegisterMsgHandler(NetMessageDef.NM_BETSOLOMATCH_RSP, HandleBountyMatchRsp);
+        FNetMsgManager.Instance.RegisterMsgHandler(NetMessageDef.NM_CSBETSOLOCANCELMATCH_RSP, HandleBountyCancelMatchRsp);
+        FNetMsgManager.Instance.RegisterMsgHandler(NetMessageDef.NM_BETSOLOSETTLE_RSP, HandleBountyResultRsp);
+        FNetMsgManager.Instance.RegisterMsgHandler(NetMessageDef.NM_BETSOLOTESTINFO_RSP, HandleBountyTestRsp);
     }
 
     /// <summary>
@@ -143,12 +143,12 @@ public class FBountyMgr : MonoBehaviour
     /// </summary>
     void UnRegisterMsgHandle()
     {
-        FNetMsgManager.Instance.UnRegisterMsgHandler((ushort)NetMessageDef.NM_BETSOLOCFG_RSP, HandleBountyCfgRsp);
-        FNetMsgManager.Instance.UnRegisterMsgHandler((ushort)NetMessageDef.NM_BETSOLODETAIL_RSP, HandleBountyDetailRsp);
-        FNetMsgManager.Instance.UnRegisterMsgHandler((ushort)NetMessageDef.NM_BETSOLOMATCH_RSP, HandleBountyMatchRsp);
-        FNetMsgManager.Instance.UnRegisterMsgHandler((ushort)NetMessageDef.NM_CSBETSOLOCANCELMATCH_RSP, HandleBountyCancelMatchRsp);
-        FNetMsgManager.Instance.UnRegisterMsgHandler((ushort)NetMessageDef.NM_BETSOLOSETTLE_RSP, HandleBountyResultRsp);
-        FNetMsgManager.Instance.UnRegisterMsgHandler((ushort)NetMessageDef.NM_BETSOLOTESTINFO_RSP, HandleBountyTestRsp);
+        FNetMsgManager.Instance.UnRegisterMsgHandler(NetMessageDef.NM_BETSOLOCFG_RSP, HandleBountyCfgRsp);
+        FNetMsgManager.Instance.UnRegisterMsgHandler(NetMessageDef.NM_BETSOLODETAIL_RSP, HandleBountyDetailRsp);
+        FNetMsgManager.Instance.UnRegisterMsgHandler(NetMessageDef.NM_BETSOLOMATCH_RSP, HandleBountyMatchRsp);
+        FNetMsgManager.Instance.UnRegisterMsgHandler(NetMessageDef.NM_CSBETSOLOCANCELMATCH_RSP, HandleBountyCancelMatchRsp);
+        FNetMsgManager.Instance.UnRegisterMsgHandler(NetMessageDef.NM_BETSOLOSETTLE_RSP, HandleBountyResultRsp);
+        FNetMsgManager.Instance.UnRegisterMsgHandler(NetMessageDef.NM_BETSOLOTESTINFO_RSP, HandleBountyTestRsp);
     }
 
     /// <summary>
@@ -169,7 +169,7 @@ public class FBountyMgr : MonoBehaviour
         }
 
         CSBetSoloCfgReq reqPkg = new CSBetSoloCfgReq();
-        FNetMsgManager.Instance.SendMsgToServer((ushort)protocol.NetMessageDef.NM_BETSOLOCFG_REQ, reqPkg, null,false);
+        FNetMsgManager.Instance.SendMsgToServer(NetMessageDef.NM_BETSOLOCFG_REQ, reqPkg, null,false);
         FFileLogger.Log("FBountyMgr::HandleGetCompetionConfigInfoReq()");
     }
 
@@ -191,7 +191,7 @@ public class FBountyMgr : MonoBehaviour
 
         CSBetSoloDetailReq reqPkg = new CSBetSoloDetailReq();
         // Unlike the other requests, this one passes a timeout handler.
-        FNetMsgManager.Instance.SendMsgToServer((ushort)protocol.NetMessageDef.NM_BETSOLODETAIL_REQ, reqPkg, GetBountyDetailTimeoutHandle, false, false, true);
+        FNetMsgManager.Instance.SendMsgToServer(NetMessageDef.NM_BETSOLODETAIL_REQ, reqPkg, GetBountyDetailTimeoutHandle, false, false, true);
         FFileLogger.Log("FBountyMgr::HandleGetBountyDetailReq()");
     }
 
@@ -220,7 +220,7 @@ public class FBountyMgr : MonoBehaviour
         reqPkg.astPlayList = new PlayListDetail[1];
         reqPkg.astPlayList[0] = StorageModule.Instance.GetPlayerWeaponTakenInfo(
             StorageModule.Instance.GetMainRoleGID());
-        FNetMsgManager.Instance.SendMsgToServer((ushort)protocol.NetMessageDef.NM_BETSOLOMATCH_REQ, reqPkg, null, false);
+        FNetMsgManager.Instance.SendMsgToServer(NetMessageDef.NM_BETSOLOMATCH_REQ, reqPkg, null, false);
         FFileLogger.Log("FBountyMgr::HandleBountyMatchReq()");
     }
 
@@ -230,7 +230,7 @@ public class FBountyMgr : MonoBehaviour
     public void HandleCancelBountyMatchReq()
     {
         CSBetSoloCancelMatchReq reqPkg = new CSBetSoloCancelMatchReq();
-        FNetMsgManager.Instance.SendMsgToServer((ushort)protocol.NetMessageDef.NM_CSBETSOLOCANCELMATCH_REQ, reqPkg, null, false);
+        FNetMsgManager.Instance.SendMsgToServer(NetMessageDef.NM_CSBETSOLOCANCELMATCH_REQ, reqPkg, null, false);
         FFileLogger.Log("FBountyMgr::HandleCancelBountyMatchReq()");
     }
 
@@ -242,7 +242,7 @@ public class FBountyMgr : MonoBehaviour
     {
         CSBetSoloSettlReq reqPkg = new CSBetSoloSettlReq();
         reqPkg.iBattleId = battleID;
-        FNetMsgManager.Instance.SendMsgToServer((ushort)protocol.NetMessageDef.NM_BETSOLOSETTLE_REQ, reqPkg, null, false);
+        FNetMsgManager.Instance.SendMsgToServer(NetMessageDef.NM_BETSOLOSETTLE_REQ, reqPkg, null, false);
         FFileLogger.Log("FBountyMgr::HandleGetBountyResultReq()");
     }
 
@@ -252,7 +252,7 @@ public class FBountyMgr : MonoBehaviour
     public void HandleGetBountyTestReq()
     {
         CSBetSoloTestInfoReq reqPkg = new CSBetSoloTestInfoReq();
-        FNetMsgManager.Instance.SendMsgToServer((ushort)protocol.NetMessageDef.NM_BETSOLOTESTINFO_REQ, reqPkg, null, false);
+        FNetMsgManager.Instance.SendMsgToServer(NetMessageDef.NM_BETSOLOTESTINFO_REQ, reqPkg, null, false);
         FFileLogger.Log("FBountyMgr::HandleGetBountyTestReq()");
     }
 
@@ -266,7 +266,7 @@ public class FBountyMgr : MonoBehaviour
     {
         FFileLogger.Log("FBountyMgr::HandleBountyCfgRsp()");
 
-        if (msgId != (ushort)protocol.NetMessageDef.NM_BETSOLOCFG_RSP)
+        if (msgId != NetMessageDef.NM_BETSOLOCFG_RSP)
         {
             return false;
         }
@@ -301,7 +301,7 @@ public class FBountyMgr : MonoBehaviour
             }
         }
 
-        FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.BOUNTY_CFG_LIST_UPDATE, null, null);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.BOUNTY_CFG_LIST_UPDATE, null, null);
 
         // All handlers return false, including on success.
         return false;
@@ -317,7 +317,7 @@ public class FBountyMgr : MonoBehaviour
     {
         FFileLogger.Log("FBountyMgr::HandleBountyDetailRsp()");
 
-        if (msgId != (ushort)protocol.NetMessageDef.NM_BETSOLODETAIL_RSP)
+        if (msgId != NetMessageDef.NM_BETSOLODETAIL_RSP)
         {
             return false;
         }
@@ -349,7 +349,7 @@ public class FBountyMgr : MonoBehaviour
             }
         }
 
-        FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.BOUNTY_DETAIL_LIST_UPDATE, null, null);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.BOUNTY_DETAIL_LIST_UPDATE, null, null);
 
         return false;
     }
@@ -364,7 +364,7 @@ public class FBountyMgr : MonoBehaviour
     {
         FFileLogger.Log("FBountyMgr::HandleBountyMatchRsp()");
 
-        if (msgId != (ushort)protocol.NetMessageDef.NM_BETSOLOMATCH_RSP)
+        if (msgId != NetMessageDef.NM_BETSOLOMATCH_RSP)
         {
             return false;
         }
@@ -418,7 +418,7 @@ public class FBountyMgr : MonoBehaviour
     {
         FFileLogger.Log("FBountyMgr::HandleBountyCancelMatchRsp()");
 
-        if (msgId != (ushort)protocol.NetMessageDef.NM_CSBETSOLOCANCELMATCH_RSP)
+        if (msgId != NetMessageDef.NM_CSBETSOLOCANCELMATCH_RSP)
         {
             return false;
         }
@@ -435,12 +435,12 @@ public class FBountyMgr : MonoBehaviour
         {
             FFileLogger.Log("FBountyMgr::HandleBountyCancelMatchRsp() pkg.stBetSoloCancelMatchRsp ieno：" + pkgMsg.iEno);
             FPVPManger.Instance.JoinMatchFailHandler(FTableMgr.Instance.GetPopMsgStr(pkgMsg.iEno));
-            FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)FEventDefine.MATCH_GAVE_UP, 0, 0);
+            FGameRoot.rootEventDispatcher.FireAsynchorEvent(FEventDefine.MATCH_GAVE_UP, 0, 0);
             return false;
         }
 
         FPVPManger.Instance.JoinMatchFailHandler(string.Empty);
-        FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)FEventDefine.MATCH_GAVE_UP, 0, 0);
+        FGameRoot.rootEventDispatcher.FireAsynchorEvent(FEventDefine.MATCH_GAVE_UP, 0, 0);
 
         return false;
     }
@@ -455,7 +455,7 @@ public class FBountyMgr : MonoBehaviour
     {
         FFileLogger.Log("FBountyMgr::HandleBountyResultRsp()");
 
-        if (msgId != (ushort)protocol.NetMessageDef.NM_BETSOLOSETTLE_RSP)
+        if (msgId != NetMessageDef.NM_BETSOLOSETTLE_RSP)
         {
             return false;
         }
@@ -486,8 +486,8 @@ public class FBountyMgr : MonoBehaviour
         }
 
         // Detail update is fired before the result update.
-        FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.BOUNTY_DETAIL_LIST_UPDATE, null, null);
-        FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.BOUNTY_RESULT_UPDATE, null, null);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.BOUNTY_DETAIL_LIST_UPDATE, null, null);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.BOUNTY_RESULT_UPDATE, null, null);
 
         return false;
     }
@@ -502,7 +502,7 @@ public class FBountyMgr : MonoBehaviour
     {
         FFileLogger.Log("FBountyMgr::HandleBountyTestRsp()");
 
-        if (msgId != (ushort)protocol.NetMessageDef.NM_BETSOLOTESTINFO_RSP)
+        if (msgId != NetMessageDef.NM_BETSOLOTESTINFO_RSP)
         {
             return false;
         }
@@ -521,7 +521,7 @@ public class FBountyMgr : MonoBehaviour
         }
         bountyTestInfo = pkgMsg;
 
-        FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.BOUNTY_TEST_UPDATE, null, null);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.BOUNTY_TEST_UPDATE, null, null);
 
         return false;
     }

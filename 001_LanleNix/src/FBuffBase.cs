@@ -177,7 +177,7 @@ public class FBuffBase
         msg.source = buffSrc;
         msg.bNetBuff = bNetBuff;
         msg.targetList.Add(buffTarget);
-        FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.BUFF_Update, msg, buffSrcInfo);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.BUFF_Update, msg, buffSrcInfo);
     }
 
     public virtual bool IsInvincibleBuff() { return false; }

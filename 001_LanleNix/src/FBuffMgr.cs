@@ -40,20 +40,20 @@ public class FBuffMgr : MonoBehaviour, IEventListener
 
     public virtual void AttachEvent()
     {
-        FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)GameLogicEventDefs.BUFF_ADD_EVENT);
-        FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)GameLogicEventDefs.BUFF_REMOVE_EVENT);
-        FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)GameLogicEventDefs.BUFF_DISABLE_EVENT);
-        FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)GameLogicEventDefs.BUFF_ENABLE_EVENT);
-        FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)GameLogicEventDefs.BUFF_CLEAN_EVENT);
+        FGameRoot.rootEventDispatcher.AttachListenerNow(this, GameLogicEventDefs.BUFF_ADD_EVENT);
+        FGameRoot.rootEventDispatcher.AttachListenerNow(this, GameLogicEventDefs.BUFF_REMOVE_EVENT);
+        FGameRoot.rootEventDispatcher.AttachListenerNow(this, GameLogicEventDefs.BUFF_DISABLE_EVENT);
+        FGameRoot.rootEventDispatcher.AttachListenerNow(this, GameLogicEventDefs.BUFF_ENABLE_EVENT);
+        FGameRoot.rootEventDispatcher.AttachListenerNow(this, GameLogicEventDefs.BUFF_CLEAN_EVENT);
     }
 
     public virtual void DetachEvent()
     {
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)GameLogicEventDefs.BUFF_ADD_EVENT);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)GameLogicEventDefs.BUFF_REMOVE_EVENT);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)GameLogicEventDefs.BUFF_DISABLE_EVENT);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)GameLogicEventDefs.BUFF_ENABLE_EVENT);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)GameLogicEventDefs.BUFF_CLEAN_EVENT);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, GameLogicEventDefs.BUFF_ADD_EVENT);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, GameLogicEventDefs.BUFF_REMOVE_EVENT);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, GameLogicEventDefs.BUFF_DISABLE_EVENT);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, GameLogicEventDefs.BUFF_ENABLE_EVENT);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, GameLogicEventDefs.BUFF_CLEAN_EVENT);
     }
 
     protected void OnDestroy()
@@ -74,7 +74,7 @@ public class FBuffMgr : MonoBehaviour, IEventListener
         }
 
         int count = msg.targetList.Count;
-        switch ((uint)key)
+        switch (key)
         {
             case GameLogicEventDefs.BUFF_ADD_EVENT:
                 // A null source info is replaced with the default executor source in ApplyBuff.

@@ -226,7 +226,7 @@ public class FBuffWeapon : FBuffBase
                 case (int)EBaseAttributeValueId.EBA_SpecialBehaviour:
                     // The special behaviour event fires only when the buff ends, not when it is
                     // applied.
-                    FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.Special_PlayerUseTechSmash, GetBuffTarget(), modify.fValue);
+                    FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.Special_PlayerUseTechSmash, GetBuffTarget(), modify.fValue);
                     break;
                 case (int)EBaseAttributeValueId.EBA_EscapeReloadWhenSwap:
                     break;

@@ -21,9 +21,9 @@ public class FBulletCameraController : MonoBehaviour,IEventListener
 	public Vector3[] toBulletPostionoffset;
 	
 	uint[] eventKeyArray = new uint[]{
-		(uint)FEventDefine.BULLET_TIME_START,
-		(uint)FEventDefine.BULLET_GOTO,
-		(uint)FEventDefine.BULLET_END,
+        FEventDefine.BULLET_TIME_START,
+        FEventDefine.BULLET_GOTO,
+        FEventDefine.BULLET_END,
 	};
 	
 	/// <summary>
@@ -53,17 +53,17 @@ public class FBulletCameraController : MonoBehaviour,IEventListener
 	{
 		switch (key) 
 		{
-		case (uint)FEventDefine.BULLET_TIME_START:
+		case FEventDefine.BULLET_TIME_START:
 			{
 				
 			}
 			break;
-		case (uint)FEventDefine.BULLET_GOTO:
+		case FEventDefine.BULLET_GOTO:
 			{
 				
 			}
 			break;
-		case (uint)FEventDefine.BULLET_END:
+		case FEventDefine.BULLET_END:
 			{
 				
 			}
@@ -106,13 +106,13 @@ public class FBulletCameraController : MonoBehaviour,IEventListener
 		isLookatTargetPawn = false;
 		gameObject.SetActive(true);
 		// Hides the battle UI for the shot; RealEnd shows it again.
-		FGameRoot.rootEventDispatcher.FireSynchorEvent ((uint)GameLogicEventDefs.PLAYER_SHOW_UI,new PlayerShowUIEvent (false));
+		FGameRoot.rootEventDispatcher.FireSynchorEvent (GameLogicEventDefs.PLAYER_SHOW_UI, new PlayerShowUIEvent (false));
 	}
 
 	public void RealEnd()
 	{
 		gameObject.SetActive(false);
-		FGameRoot.rootEventDispatcher.FireSynchorEvent ((uint)GameLogicEventDefs.PLAYER_SHOW_UI,new PlayerShowUIEvent (true));
+		FGameRoot.rootEventDispatcher.FireSynchorEvent (GameLogicEventDefs.PLAYER_SHOW_UI, new PlayerShowUIEvent (true));
 		// Reparents after deactivation so the next shot starts under defaultParent.
 		gameObject.transform.parent = defaultParent;
 	}

@@ -18,7 +18,7 @@ public class FBulletTimeObject : MonoBehaviour,IEventListener
 	public Vector3 targetpos;
 	public FPawn targetpawn;
 	uint[] eventKeyArray = new uint[]{
-		(uint)FEventDefine.BULLET_TIME_START,
+        FEventDefine.BULLET_TIME_START,
 	};
 
 	void Awake()
@@ -43,7 +43,7 @@ public class FBulletTimeObject : MonoBehaviour,IEventListener
 	{
 		switch (key) 
 		{
-		case (uint)FEventDefine.BULLET_TIME_START:
+		case FEventDefine.BULLET_TIME_START:
 			{
 				StartBulletTime(param1,param2);       
 			}
@@ -103,7 +103,7 @@ public class FBulletTimeObject : MonoBehaviour,IEventListener
 			// Restores normal time before the target dies.
 			Time.timeScale = 1;
 			mypos = targetpos;
-			FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.BULLET_GOTO);
+			FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.BULLET_GOTO);
 			gameObject.SetActive (false);
 			// The kill lands only when the fast leg ends, not when the shot is fired.
 			targetpawn.Died (targetpawn.dieDamageType);

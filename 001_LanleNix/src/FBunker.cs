@@ -310,7 +310,7 @@ public class FBunker : MonoBehaviour {
     /// </summary>
     public float GetCameraHorizontalOffset()
     {
-        float ratio = (float)Screen.width / (float)Screen.height;
+        float ratio = Screen.width / (float)Screen.height;
         if(ratio<1.4)
         {
             return CameraHorizontalOffset*PadCameraHorizontalOffsetFactor;
@@ -361,7 +361,7 @@ public class FBunker : MonoBehaviour {
         if(transferEffect == null) return;
 
         // The effect is parented to this bunker, so it moves and is destroyed with it.
-        GameObject effect =  (GameObject)Object.Instantiate(transferEffect);
+        GameObject effect = Object.Instantiate(transferEffect);
         if(effect==null)    return;
 
         effect.transform.parent = gameObject.transform;

@@ -809,7 +809,7 @@ public class FBunkerRouteMover : FMover
             controller.MyWeaponManager.SwitchHand(false);
         }
 
-        FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)FEventDefine.BASIC_ON_BUNKER_ROUTE_MOVER_END, null ,null );
+        FGameRoot.rootEventDispatcher.FireAsynchorEvent(FEventDefine.BASIC_ON_BUNKER_ROUTE_MOVER_END, null ,null );
 
         FPlayerController player = (controller as FPlayerController);
         if (player != null)
@@ -1324,7 +1324,7 @@ public class FBunkerRouteMover : FMover
         
         if (simcon.myMoveState != null)
         {
-            (simcon.myMoveState as FMoveState).SetMoveType(FMoveState.EMoveType.EMoveType_BunkerRouteMove);
+            simcon.myMoveState.SetMoveType(FMoveState.EMoveType.EMoveType_BunkerRouteMove);
             simcon.myMoveState.Start();
         }
 

@@ -257,7 +257,7 @@ public class FBuyGoldPanel : MonoBehaviour
             {
                 // Multiplier = gold received / base gold, rounded. Example: 3000 / 1000 gives 3;
                 // StrikeGold shows nothing for 1 or less.
-                StrikeGold(Mathf.RoundToInt((float)buySucRes.iGoldAdd / (float)curGoldBase));
+                StrikeGold(Mathf.RoundToInt(buySucRes.iGoldAdd / (float)curGoldBase));
             }
         }
     }
@@ -413,7 +413,7 @@ public class FBuyGoldPanel : MonoBehaviour
     {
         if (curGoldBase > 0)
         {
-            int strikeValue = Mathf.RoundToInt((float)value / (float)curGoldBase);
+            int strikeValue = Mathf.RoundToInt(value / (float)curGoldBase);
             if (strikeValue > 1)
             {
                 floatStrikeTips.Push(strikeValue, true);

@@ -72,7 +72,7 @@ public class FCSBaseGunInfo {
 			else
 			{
 				// Zero falls back to 13 shots.
-				MAX_SETPAUNCH_FIRATE = (ushort)13;
+				MAX_SETPAUNCH_FIRATE = 13;
 			}
 		}
 		else

@@ -97,16 +97,16 @@ public class FCameraCollision : MonoBehaviour {
         int index = m_cameraPointsNum - 1;
         // With 20 points and 0.8 forward, each step moves 0.8 / 19, about 0.042 units;
         // m_cameraPointsNum must be at least 2.
-        float curForwardOffset = (float)(m_moveForwardOffset) / (float)(index);
-        float curUpOffset = (float)(m_moveUpOffset) / (float)(index);
-        float curRightOffset = (float)(m_moveRightOffset) / (float)(index);
+        float curForwardOffset = m_moveForwardOffset / index;
+        float curUpOffset = m_moveUpOffset / index;
+        float curRightOffset = m_moveRightOffset / index;
         for (int i = 0; i < m_cameraPointsNum; i++)
         {
 
             v3 = PlayerTransform.position;         //生成摄像机的路径
-            v3 -= PlayerTransform.forward * (m_cameraController.CurDistanceOffset - (float)(i) * curForwardOffset);
-            v3 += PlayerTransform.up * (m_cameraController.CurVerticalOffset + (float)(i) * curUpOffset);
-            v3 += PlayerTransform.right * (m_cameraController.CurHorizontalOffset - (float)(i) * curRightOffset);
+            v3 -= PlayerTransform.forward * (m_cameraController.CurDistanceOffset - i * curForwardOffset);
+            v3 += PlayerTransform.up * (m_cameraController.CurVerticalOffset + i * curUpOffset);
+            v3 += PlayerTransform.right * (m_cameraController.CurHorizontalOffset - i * curRightOffset);
             m_cameraPoints[i] = v3;
         }
     }

@@ -1715,7 +1715,7 @@ public class FCameraController : MonoBehaviour, IEventListener
 
     public float GetStandUpFov()
     {
-        float standardWHRatio = (float)Screen.width / (float)Screen.height;
+        float standardWHRatio = Screen.width / (float)Screen.height;
         // Screens narrower than 1.4:1 (4:3 tablets, for example) use the pad FOV.
         if (standardWHRatio < 1.4)
         {

@@ -39,7 +39,7 @@ public class FChallengLevelItem : MonoBehaviour
         {
             if (friend == null || friItem == null)
             {
-	            friItem = Instantiate(panel.chlgItem) as GameObject;
+	            friItem = Instantiate(panel.chlgItem);
 	            friItem.transform.parent = gameObject.transform;
 	            friItem.transform.localPosition = new Vector3(0, 108, 0);
 	            friItem.transform.localScale = Vector3.one;
@@ -170,7 +170,7 @@ public class FChallengLevelItem : MonoBehaviour
             FChallengLevelPanel panel = transform.GetComponentInParent<FChallengLevelPanel>();
             if (panel != null && panel.chlgItem != null)
             {
-                friItem = Instantiate(panel.chlgItem) as GameObject;
+                friItem = Instantiate(panel.chlgItem);
                 friItem.transform.parent = gameObject.transform;
                 friItem.transform.localPosition = new Vector3(0, 108, 0);
                 friItem.transform.localScale = Vector3.one;
@@ -738,7 +738,7 @@ public class FChallengLevelPanel : MonoBehaviour
         FDebug.Log("---FFEChallengeState.DoChlgStartBattle");
         FFileLogger.Log("CHALLENGE: DoChlgStartBattle");
 
-        FGameRoot.rootEventDispatcher.FireSynchorEvent(5505u, (System.Object)TutorialClick.BUTTON_Chalg_Level_Start, null);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent(5505u, TutorialClick.BUTTON_Chalg_Level_Start, null);
 
         //判断体力是否足够
         ResGlobalCfg powerInfo = FTableMgr.Instance.globalCfg.FindRecord(50012);

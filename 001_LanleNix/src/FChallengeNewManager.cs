@@ -207,7 +207,7 @@ public class FChallengeNewManager : MonoBehaviour, IEventListener
     {
         get
         {
-            tdrStruct.ResVipCfg cfg = FTableMgr.Instance.vipcfg.FindRecord((int)FGlobalPlayerData.Instance.VipLevel);
+            tdrStruct.ResVipCfg cfg = FTableMgr.Instance.vipcfg.FindRecord(FGlobalPlayerData.Instance.VipLevel);
             if (cfg != null)
             {
                 return cfg.iChlgRebornMaxTimes - ChlgReviveTimes;
@@ -315,13 +315,13 @@ public class FChallengeNewManager : MonoBehaviour, IEventListener
 
     private void AttachNetEvent()
     {
-        FNetMsgManager.Instance.RegisterMsgHandler((ushort)139, HandleChallengeMessage);
+        FNetMsgManager.Instance.RegisterMsgHandler(139, HandleChallengeMessage);
         FFileLogger.Log("FChallengeNewManager::AttachNetEvent");
     }
 
     private void DetachNetEvent()
     {
-        FNetMsgManager.Instance.UnRegisterMsgHandler((ushort)139, HandleChallengeMessage);
+        FNetMsgManager.Instance.UnRegisterMsgHandler(139, HandleChallengeMessage);
         FFileLogger.Log("FChallengeNewManager::DetachNetEvent");
     }
 
@@ -477,7 +477,7 @@ public class FChallengeNewManager : MonoBehaviour, IEventListener
                     Instance.IsLoadLevelFinish = true;
                     Instance.IsTaskLevelLoadFinish = true;
                     OnEndLevelLoading(levelInfos[CurrentLevelIndex].mSubLevel.subLevelId);
-                    FSenceMusicManager tmpMusicMgr = Camera.main.GetComponent<FSenceMusicManager>() as FSenceMusicManager;
+                    FSenceMusicManager tmpMusicMgr = Camera.main.GetComponent<FSenceMusicManager>();
                     if (tmpMusicMgr != null)
                     {
                         tmpMusicMgr.OnLevelStarted();
@@ -1503,7 +1503,7 @@ public class FChallengeNewManager : MonoBehaviour, IEventListener
         levelInfos = new SubLevelInfo[chlgLevelList.bCnt];
         for (int i = 0; i < chlgLevelList.bCnt; i++)
         {
-            FSubLevel subLevel = FSectionMgr.Instance.GetSublevel((int)chlgLevelList.Levels[i]);
+            FSubLevel subLevel = FSectionMgr.Instance.GetSublevel(chlgLevelList.Levels[i]);
             if (subLevel == null)
             {
                 FFileLogger.LogError(string.Format("### Error: FChallengeNewManager::OnGetLevelListRsp, Incorrect Level ID, levelIndex:{0}, levelID:{1}", i, chlgLevelList.Levels[i]));
@@ -2397,15 +2397,15 @@ public class FChallengeNewManager : MonoBehaviour, IEventListener
         {
             return ChlgGoldLV.NULL;
         }
-        if ((float)num / (float)badLvNum >= 0.95f)
+        if (num / (float)badLvNum >= 0.95f)
         {
             return ChlgGoldLV.PERFECT;
         }
-        if ((float)num / (float)badLvNum >= 0.8f)
+        if (num / (float)badLvNum >= 0.8f)
         {
             return ChlgGoldLV.GOOD;
         }
-        if ((float)num / (float)badLvNum >= 0.6f)
+        if (num / (float)badLvNum >= 0.6f)
         {
             return ChlgGoldLV.NICE;
         }
@@ -2485,7 +2485,7 @@ public class FChallengeNewManager : MonoBehaviour, IEventListener
                     int qual = 0;
                     if (j < dropItems[i].szQuality.Length)
                     {
-                        qual = (int)dropItems[i].szQuality[j];
+                        qual = dropItems[i].szQuality[j];
                     }
                     FChallengeRewardItem item = new FChallengeRewardItem(dropItem.wResID, qual, dropItem.wNum);
                     item.quality = ResetQuality(item.resId, item.quality);
@@ -2517,7 +2517,7 @@ public class FChallengeNewManager : MonoBehaviour, IEventListener
                 break;
         }
         //如果是由图纸合成的道具， 则品质有合成过程决定
-        if (itemDes.iType == (int)TableDefine.ITEM_TYPE_ITEM && itemDes.iComposeRevID != 0)
+        if (itemDes.iType == TableDefine.ITEM_TYPE_ITEM && itemDes.iComposeRevID != 0)
         {
             tdrStruct.ResItemRevInfo revItem = FTableMgr.Instance.itemIDRevTable.FindRecord(itemDes.iComposeRevID);
             if (revItem != null)
@@ -2534,11 +2534,11 @@ public class FChallengeNewManager : MonoBehaviour, IEventListener
         tdrStruct.ResSubLevelDesc subLvDes = FTableMgr.Instance.subLevelDescTable.FindRecord(levelInfos[CurrentLevelIndex].mSubLevel.subLevelId);
         if (subLvDes != null)
         {
-            CurrentLevelCanDropDict.Add((int)SkillResID.HEAL, subLvDes.iMaxDropYiLiaoBao);
-            CurrentLevelCanDropDict.Add((int)SkillResID.RPG, subLvDes.iMaxDropHuoJianTong);
-            CurrentLevelCanDropDict.Add((int)SkillResID.GRENADE, subLvDes.iMaxDropShouLei);
-            CurrentLevelCanDropDict.Add((int)SkillResID.FOCUS_ATK, subLvDes.iMaxDropJiHuo);
-            CurrentLevelCanDropDict.Add((int)SkillResID.UAV, subLvDes.iMaxDropWuRenJi);
+            CurrentLevelCanDropDict.Add(SkillResID.HEAL, subLvDes.iMaxDropYiLiaoBao);
+            CurrentLevelCanDropDict.Add(SkillResID.RPG, subLvDes.iMaxDropHuoJianTong);
+            CurrentLevelCanDropDict.Add(SkillResID.GRENADE, subLvDes.iMaxDropShouLei);
+            CurrentLevelCanDropDict.Add(SkillResID.FOCUS_ATK, subLvDes.iMaxDropJiHuo);
+            CurrentLevelCanDropDict.Add(SkillResID.UAV, subLvDes.iMaxDropWuRenJi);
         }
     }
 
@@ -2582,7 +2582,7 @@ public class FChallengeNewManager : MonoBehaviour, IEventListener
             {
                 continue;
             }
-            if (kv.Key == (int)SkillResID.FOCUS_ATK && !FLansquenetManager.Instance.IsLansquentInBattle())
+            if (kv.Key == SkillResID.FOCUS_ATK && !FLansquenetManager.Instance.IsLansquentInBattle())
             {
                 continue; //特攻药剂不能出现在其他兰斯关卡
             }

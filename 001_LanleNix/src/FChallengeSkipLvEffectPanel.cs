@@ -686,7 +686,7 @@ public class FChallengeSkipLvEffectPanel :  MonoBehaviour{
                 {
                     // Adds only the difference so curScore becomes the multiplied value, e.g. 1000
                     // at 2x adds 1000.
-                    AddScore((int)(curScore * (float)critNum) - curScore);
+                    AddScore((int)(curScore * critNum) - curScore);
                     // Assumes scrollAddLabel is set; this path is reached from its own callback.
                     scrollAddLabel.SetCritScore(curScore);
                 }
@@ -828,7 +828,7 @@ public class FChallengeSkipLvEffectPanel :  MonoBehaviour{
         {
             Vector3 planePos = plane.transform.position;
             // Each explosion clone lives one second and gets a random clip from boomAudio.
-            GameObject clone = UnityEngine.Object.Instantiate(explosion) as GameObject;
+            GameObject clone = UnityEngine.Object.Instantiate(explosion);
             clone.transform.parent = levelParent;
             clone.SetActive(true);
             clone.transform.position = new Vector3(planePos.x, 0, 0);
@@ -858,7 +858,7 @@ public class FChallengeSkipLvEffectPanel :  MonoBehaviour{
     {
         if (null != flyLabel)
         {
-            GameObject clone = UnityEngine.Object.Instantiate(flyLabel) as GameObject;
+            GameObject clone = UnityEngine.Object.Instantiate(flyLabel);
             clone.transform.parent = flyLabel.transform.parent;
             clone.transform.localScale = Vector3.one;
             clone.transform.localRotation = Quaternion.Euler(0, 0, 0);

@@ -127,7 +127,7 @@ public class FChallengeSkipLvItem : MonoBehaviour
     {
         if (flyLabel != null)
         {
-            GameObject go = (GameObject)Instantiate(flyLabel);
+            GameObject go = Instantiate(flyLabel);
             go.transform.parent = flyLabel.transform.parent;
             go.transform.localScale = Vector3.one;
             go.transform.localRotation = Quaternion.Euler(0, 0, 0);
@@ -155,7 +155,7 @@ public class FChallengeSkipLvItem : MonoBehaviour
     {
         if (flyTex != null)
         {
-            GameObject go = (GameObject)Instantiate(flyTex);
+            GameObject go = Instantiate(flyTex);
             go.transform.parent = flyTex.transform.parent;
             go.transform.localScale = Vector3.one;
             go.transform.localRotation = Quaternion.Euler(0, 0, 0);

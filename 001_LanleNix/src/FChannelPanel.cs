@@ -316,7 +316,7 @@ public class FChannelPanel : MonoBehaviour
                     }
                     else
                     {
-                        FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)FEventDefine.ROOT_EVENT_TEST_LOGIN, null, null);
+                        FGameRoot.rootEventDispatcher.FireAsynchorEvent(FEventDefine.ROOT_EVENT_TEST_LOGIN, null, null);
                     }
                 }
             }
@@ -334,7 +334,7 @@ public class FChannelPanel : MonoBehaviour
 
     void OnBtnPassClick(GameObject btn)
     {
-        FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)FEventDefine.ROOT_EVENT_MSDKTEST, null, null);
+        FGameRoot.rootEventDispatcher.FireAsynchorEvent(FEventDefine.ROOT_EVENT_MSDKTEST, null, null);
     }
 
     public void ToggleInnerServer(GameObject btn)

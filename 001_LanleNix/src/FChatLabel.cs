@@ -198,7 +198,7 @@ public class FChatLabel : MonoBehaviour
 
         // Scales the bitmap symbols to the font size; for example fontSize 26, defaultSize 52 and
         // pixelSize 1 give a scale of 0.5.
-        textLabel.symbolScale = (float)fontSize / (float)uiFont.defaultSize * uiFont.pixelSize;
+        textLabel.symbolScale = fontSize / (float)uiFont.defaultSize * uiFont.pixelSize;
         // Awake multiplies the field in place, so the scaled gap is written back into
         // symbolSpacingX.
         symbolSpacingX *= textLabel.symbolScale;

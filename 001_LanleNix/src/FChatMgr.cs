@@ -111,7 +111,7 @@ public class FChatMgr
             AddPrivateChatPlayer(partner, (senderId == myPlayerId) ? reciverName : senderName);
             FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.Private_Chat_Event, null);
         }
-        FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.CHAT_UPDATE_SHOW, chn);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.CHAT_UPDATE_SHOW, chn);
     }
 
     /// <summary>Adds a red line from no one, such as a refusal, to a channel.</summary>
@@ -120,7 +120,7 @@ public class FChatMgr
         FChatInfo info = new FChatInfo();
         info.SetData(chn, text);
         AddToRecord(chn, info);
-        FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.CHAT_UPDATE_SHOW, chn);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.CHAT_UPDATE_SHOW, chn);
     }
 
     public void ClearRecord(EChatChn chn)
@@ -294,7 +294,7 @@ public class FChatMgr
         if (eno != 0)
         {
             AddErrTips(chn, FTableMgr.Instance.GetPopMsgStr(eno));
-            FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.CHAT_SEND_FAIL, null);
+            FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.CHAT_SEND_FAIL, null);
             return true;
         }
         FChatPlayer target = null;
@@ -363,7 +363,7 @@ public class FChatMgr
                 }
             }
         }
-        FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.CHAT_UPDATE_SHOW, EChatChn.All);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.CHAT_UPDATE_SHOW, EChatChn.All);
         return true;
     }
 
@@ -371,7 +371,7 @@ public class FChatMgr
     {
         FGlobalPlayerData player = FGlobalPlayerData.Instance;
         AddChat(chn, text, myPlayerId, player != null ? player.PlayerName : null, 0, 0, 0, reciverId, reciverName);
-        FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.CHAT_SEND_SUCCESS, chn);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.CHAT_SEND_SUCCESS, chn);
     }
 
     private FChatPlayer GetPlayer(ulong id, string name, sbyte gameVip, sbyte platVip, int titleID)

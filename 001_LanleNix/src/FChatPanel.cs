@@ -239,27 +239,27 @@ public class FChatPanel : MonoBehaviour, IEventListener
     #region IEventListener
     public void AttachEvent()
     {
-        FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)FEventDefine.CHAT_CLOSE_PANEL);
-        FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)FEventDefine.CHAT_SEND_SUCCESS);
-        FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)FEventDefine.CHAT_SET_INPUT_SELECT_CHN);
-        FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)FEventDefine.CHAT_SEND_FAIL);
-        FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)FEventDefine.CHAT_CLOSEPANEL_GROUP_REQ);
-        FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)FEventDefine.GAME_VICTORY_REQUEST_LEAVE);
-        FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)FEventDefine.SYSNOTICE_UPDATE);
-        FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)FEventDefine.CHAT_UPDATE_SHOW);
-        FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)FEventDefine.CHAT_HORN_SUCCESS);
+        FGameRoot.rootEventDispatcher.AttachListenerNow(this, FEventDefine.CHAT_CLOSE_PANEL);
+        FGameRoot.rootEventDispatcher.AttachListenerNow(this, FEventDefine.CHAT_SEND_SUCCESS);
+        FGameRoot.rootEventDispatcher.AttachListenerNow(this, FEventDefine.CHAT_SET_INPUT_SELECT_CHN);
+        FGameRoot.rootEventDispatcher.AttachListenerNow(this, FEventDefine.CHAT_SEND_FAIL);
+        FGameRoot.rootEventDispatcher.AttachListenerNow(this, FEventDefine.CHAT_CLOSEPANEL_GROUP_REQ);
+        FGameRoot.rootEventDispatcher.AttachListenerNow(this, FEventDefine.GAME_VICTORY_REQUEST_LEAVE);
+        FGameRoot.rootEventDispatcher.AttachListenerNow(this, FEventDefine.SYSNOTICE_UPDATE);
+        FGameRoot.rootEventDispatcher.AttachListenerNow(this, FEventDefine.CHAT_UPDATE_SHOW);
+        FGameRoot.rootEventDispatcher.AttachListenerNow(this, FEventDefine.CHAT_HORN_SUCCESS);
     }
     public void DetachEvent()
     {
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.CHAT_CLOSE_PANEL);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.CHAT_SEND_SUCCESS);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.CHAT_SET_INPUT_SELECT_CHN);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.CHAT_SEND_FAIL);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.CHAT_CLOSEPANEL_GROUP_REQ);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.GAME_VICTORY_REQUEST_LEAVE);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.SYSNOTICE_UPDATE);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.CHAT_UPDATE_SHOW);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.CHAT_HORN_SUCCESS);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.CHAT_CLOSE_PANEL);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.CHAT_SEND_SUCCESS);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.CHAT_SET_INPUT_SELECT_CHN);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.CHAT_SEND_FAIL);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.CHAT_CLOSEPANEL_GROUP_REQ);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.GAME_VICTORY_REQUEST_LEAVE);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.SYSNOTICE_UPDATE);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.CHAT_UPDATE_SHOW);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.CHAT_HORN_SUCCESS);
     }
     /// <summary>
     /// Only All and the three room channels can become the main channel. Any other value keeps the
@@ -560,7 +560,7 @@ public class FChatPanel : MonoBehaviour, IEventListener
             case EChatChn.PvpTeam:
                 // Room chat is not sent here. It is handed off asynchronously to whoever handles
                 // the room-send event.
-                FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)FEventDefine.CHAT_ROOM_MESSAGE_SEND_REQ, inputChn, chatText);
+                FGameRoot.rootEventDispatcher.FireAsynchorEvent(FEventDefine.CHAT_ROOM_MESSAGE_SEND_REQ, inputChn, chatText);
                 break;
         }
         return true;
@@ -838,7 +838,7 @@ public class FChatPanel : MonoBehaviour, IEventListener
     {
         // This is handled before the active check, so the input falls back to World even while the
         // panel is hidden.
-        if (key == (uint)FEventDefine.CHAT_SET_INPUT_SELECT_CHN)
+        if (key == FEventDefine.CHAT_SET_INPUT_SELECT_CHN)
         {
             SetInputSelectChn(EChatChn.World);
         }
@@ -849,7 +849,7 @@ public class FChatPanel : MonoBehaviour, IEventListener
         }
         switch (key)
         {
-            case (uint)FEventDefine.CHAT_SEND_SUCCESS:
+            case FEventDefine.CHAT_SEND_SUCCESS:
                 {
                     chatText.MoveToBottom();
                     RefreshHornValue(); // 消息发送成功刷新一下喇叭数量
@@ -857,17 +857,17 @@ public class FChatPanel : MonoBehaviour, IEventListener
                     Invoke("RefreshHornValue", 1);
                     break;
                 }
-            case (uint)FEventDefine.CHAT_CLOSE_PANEL:
+            case FEventDefine.CHAT_CLOSE_PANEL:
                 {
                     chatText.RefreshData();
                     break;
                 }
-            case (uint)FEventDefine.CHAT_CLOSEPANEL_GROUP_REQ:
+            case FEventDefine.CHAT_CLOSEPANEL_GROUP_REQ:
                 {
                     HandleUnReadPoint(); // 刷新一下 头上的
                     break;
                 }
-            case (uint)FEventDefine.CHAT_SEND_FAIL:
+            case FEventDefine.CHAT_SEND_FAIL:
                 {
                     // Restores the failed message unless the player has since clicked into the
                     // input.
@@ -877,17 +877,17 @@ public class FChatPanel : MonoBehaviour, IEventListener
                     }
                     break;
                 }
-            case (uint)FEventDefine.GAME_VICTORY_REQUEST_LEAVE:
+            case FEventDefine.GAME_VICTORY_REQUEST_LEAVE:
                 {
                     Hide();
                     break;
                 }
-            case (uint)FEventDefine.SYSNOTICE_UPDATE:
+            case FEventDefine.SYSNOTICE_UPDATE:
                 {
                     RefreshSysNotice();
                     break;
                 }
-            case (uint)FEventDefine.CHAT_UPDATE_SHOW:
+            case FEventDefine.CHAT_UPDATE_SHOW:
                 {
                     if (textChn == EChatChn.All || textChn == EChatChn.World)
                     {
@@ -895,7 +895,7 @@ public class FChatPanel : MonoBehaviour, IEventListener
                     }
                     break;
                 }
-            case (uint)FEventDefine.CHAT_HORN_SUCCESS:
+            case FEventDefine.CHAT_HORN_SUCCESS:
                 {
                     RefreshHornValue();
                     break;

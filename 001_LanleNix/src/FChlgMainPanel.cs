@@ -247,7 +247,7 @@ public class FChlgMainPanel : MonoBehaviour
                 {
                     FFEStateManager.Instance.ReplaceState(typeof(FFEChallengeState), null, null);
                 }
-                FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.EGDI_HideStoreTip, null, null);
+                FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.EGDI_HideStoreTip, null, null);
                 return;
             }
 
@@ -260,7 +260,7 @@ public class FChlgMainPanel : MonoBehaviour
             {
                 FFEStateManager.Instance.ReplaceState(typeof(FFEChallengeNewState), null, null);
             }
-            FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.EGDI_HideStoreTip, null, null);
+            FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.EGDI_HideStoreTip, null, null);
 
 
         }

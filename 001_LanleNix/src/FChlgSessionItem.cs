@@ -276,7 +276,7 @@ public class FChlgSessionItem : MonoBehaviour {
                 // If the power panel is missing it counts as not enough power, so the session does
                 // not start.
                 if (FFrontEndHUD.Instance.leftTopPanel == null || 
-                    !FFrontEndHUD.Instance.leftTopPanel.CheckIsEnoughPower((Int32)record.iValue))
+                    !FFrontEndHUD.Instance.leftTopPanel.CheckIsEnoughPower(record.iValue))
                 {
                     return;
                 }

@@ -72,7 +72,7 @@ public class FChlgVSLoadingCardItem : MonoBehaviour {
 
             if (guildTexture)
             {
-                FUICommon.SetItemIconByPath(guildTexture, FGuildManager.Instance.DefaultIconPath((int)playerData.stGuildShowInfo.chBadge));
+                FUICommon.SetItemIconByPath(guildTexture, FGuildManager.Instance.DefaultIconPath(playerData.stGuildShowInfo.chBadge));
                 // An empty guild name hides both the badge and the name.
                 guildTexture.gameObject.SetActive(!showGuildName.Equals(string.Empty));
             }

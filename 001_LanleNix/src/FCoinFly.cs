@@ -40,12 +40,12 @@ public class FCoinFly : MonoBehaviour
 		// the random delay.
 		gameObject.SetActive(false);
 		gameObject.transform.localPosition = fromPos;
-        TweenPosition[] tpy = (TweenPosition[])coinY.transform.GetComponents<TweenPosition>();
+        TweenPosition[] tpy = coinY.transform.GetComponents<TweenPosition>();
         if (tpy != null && tpy.Length >= 2) {
             coinYTweenPos1 = tpy[0];
             coinYTweenPos2 = tpy[1];
         }
-        TweenPosition[] tpx = (TweenPosition[])coinX.transform.GetComponents<TweenPosition>();
+        TweenPosition[] tpx = coinX.transform.GetComponents<TweenPosition>();
         if (tpx != null && tpx.Length >= 2) {
             coinXTweenPos1 = tpx[0];
             coinXTweenPos2 = tpx[1];

@@ -25,7 +25,7 @@ public class FCoinFlyMgr : MonoBehaviour
 		// FCoinFly.Init.
 		coinFlyGo.transform.localPosition = fromPos;
 		for(int i=0;i<CoinNum;i++){
-			GameObject go = (GameObject)Object.Instantiate(coinFlyGo);
+			GameObject go = Object.Instantiate(coinFlyGo);
 			go.transform.parent = gameObject.transform;
 			go.transform.localScale = Vector3.one;
 			// A quaternion of all zeros, not Quaternion.identity.

@@ -45,7 +45,7 @@ public class FCompetitionAwardItem : MonoBehaviour
         {
             if (nItem < godAward.astAwards.Length)
             {
-                awradItemList[nItem].SetData((int)godAward.astAwards[nItem].iID, (int)godAward.astAwards[nItem].iRevID, (int)(godAward.astAwards[nItem].iNum));
+                awradItemList[nItem].SetData(godAward.astAwards[nItem].iID, godAward.astAwards[nItem].iRevID, godAward.astAwards[nItem].iNum);
             }
             else
             {
@@ -61,7 +61,7 @@ public class FCompetitionAwardItem : MonoBehaviour
 
         if (FTitleManager.Instance.IsEnabelTitleSystem())
         {
-            awradItemList[maxIndex].SetDataTitle((int)godAward.iTitle);
+            awradItemList[maxIndex].SetDataTitle(godAward.iTitle);
         }
 
     }
@@ -78,7 +78,7 @@ public class FCompetitionAwardItem : MonoBehaviour
             upGo.SetActive(index % 2 == 0);
         }
         // A grade with no level record leaves the row's label and items unchanged.
-        ResLmLevelConfig lmLevelConfig = FTableMgr.Instance.resLMLevelCfg.FindRecord((int)goradeAward.iGrade);
+        ResLmLevelConfig lmLevelConfig = FTableMgr.Instance.resLMLevelCfg.FindRecord(goradeAward.iGrade);
         if (lmLevelConfig == null) return;
 
         if (rankLabel)
@@ -91,7 +91,7 @@ public class FCompetitionAwardItem : MonoBehaviour
         {
             if (nItem < goradeAward.astAwards.Length)
             {
-                awradItemList[nItem].SetData((int)goradeAward.astAwards[nItem].iID, (int)goradeAward.astAwards[nItem].iRevID, (int)(goradeAward.astAwards[nItem].iNum));
+                awradItemList[nItem].SetData(goradeAward.astAwards[nItem].iID, goradeAward.astAwards[nItem].iRevID, goradeAward.astAwards[nItem].iNum);
             }
             else
             {
@@ -103,7 +103,7 @@ public class FCompetitionAwardItem : MonoBehaviour
 
         if (FTitleManager.Instance.IsEnabelTitleSystem())
         {
-            awradItemList[maxIndex].SetDataTitle((int)goradeAward.iTitle);
+            awradItemList[maxIndex].SetDataTitle(goradeAward.iTitle);
         }
     }
 

@@ -35,12 +35,12 @@ public class FCompetitionAwardPanel : MonoBehaviour, IEventListener
 
     public void AttachEvent()
     {
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)FEventDefine.LM_AWARD_RSP);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, FEventDefine.LM_AWARD_RSP);
     }
 
     public void DetachEvent()
     {
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.LM_AWARD_RSP);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.LM_AWARD_RSP);
     }
 
     public bool OnFireEvent(uint key, object param1, object param2)

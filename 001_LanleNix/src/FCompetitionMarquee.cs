@@ -28,19 +28,19 @@ public class FCompetitionMarquee : MonoBehaviour ,IEventListener
     }
     public void AttachEvent()
     {
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this,(uint) FEventDefine.CompetitionClientStartShowBroadcast);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, FEventDefine.CompetitionClientStartShowBroadcast);
     }
 
     public void DetachEvent()
     {
-        FGameRoot.rootEventDispatcher.DetachListenerNext(this,(uint) FEventDefine.CompetitionClientStartShowBroadcast);
+        FGameRoot.rootEventDispatcher.DetachListenerNext(this, FEventDefine.CompetitionClientStartShowBroadcast);
     }
 
     public bool OnFireEvent(uint key, object param1, object param2)
     {
         switch (key)
         {
-            case (uint)FEventDefine.CompetitionClientStartShowBroadcast:
+            case FEventDefine.CompetitionClientStartShowBroadcast:
                 // Only starts playback when the banner is hidden; if it is already visible, the
                 // onFinished chain will pick up queued broadcasts.
                 if (null != marquequeGO && !marquequeGO.gameObject.activeSelf)

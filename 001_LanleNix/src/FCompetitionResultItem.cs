@@ -145,7 +145,7 @@ public class FCompetitionResultItem : MonoBehaviour
         {
             // The tips button is hidden for yourself and for robots, since neither has a profile
             // to pop up.
-            if (FGlobalPlayerData.Instance.IsPlayerSelf(playerGid) || FPVPManger.Instance.RoomMgr.IsRoleIsRobot((ulong)data.roleId))
+            if (FGlobalPlayerData.Instance.IsPlayerSelf(playerGid) || FPVPManger.Instance.RoomMgr.IsRoleIsRobot(data.roleId))
             {
                 this.btnShowPopTipsObject.SetActive(false);
             }

@@ -97,18 +97,18 @@ public class FCompetitionTotalPanel : MonoBehaviour, IEventListener
 
     public void AttachEvent()
     {
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)FEventDefine.BOUNTY_CONFIG_RSP);
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)FEventDefine.BOUNTY_DETAIL_RSP);
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)FEventDefine.CLIENT_KICK_OUT);
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)FEventDefine.BOUNTY_TEST_RSP);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, FEventDefine.BOUNTY_CONFIG_RSP);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, FEventDefine.BOUNTY_DETAIL_RSP);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, FEventDefine.CLIENT_KICK_OUT);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, FEventDefine.BOUNTY_TEST_RSP);
     }
 
     public void DetachEvent()
     {
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.BOUNTY_CONFIG_RSP);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.BOUNTY_DETAIL_RSP);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.CLIENT_KICK_OUT);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.BOUNTY_TEST_RSP);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.BOUNTY_CONFIG_RSP);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.BOUNTY_DETAIL_RSP);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.CLIENT_KICK_OUT);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.BOUNTY_TEST_RSP);
     }
 
     /// <summary>
@@ -428,10 +428,10 @@ public class FCompetitionTotalPanel : MonoBehaviour, IEventListener
 
         // Remaining entries = daily limit minus today's uses, e.g. 5 - 2 = 3; the full limit is
         // shown if there is no detail record for this bet.
-        int remainTimes = (int)config.iDayBetTimes;
+        int remainTimes = config.iDayBetTimes;
         if (FBountyMgr.Instance.bountyDetailDic.ContainsKey(config.iBetId))
         {
-            remainTimes -= (int)FBountyMgr.Instance.bountyDetailDic[config.iBetId].iTodayTimes;
+            remainTimes -= FBountyMgr.Instance.bountyDetailDic[config.iBetId].iTodayTimes;
         }
 
         if (bountyRemainTimes) bountyRemainTimes.text = remainTimes.ToString();

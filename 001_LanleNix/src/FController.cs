@@ -1183,7 +1183,7 @@ public abstract class FController : MonoBehaviour, IEventListener
             }
 
             // 启动致盲特效
-            _blindEffect = (ParticleSystem.Instantiate(effect) as ParticleSystem);
+            _blindEffect = ParticleSystem.Instantiate(effect);
             if (null != _blindEffect)
             {
                 _blindEffect.gameObject.SetActive(true);

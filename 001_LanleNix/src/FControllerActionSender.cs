@@ -432,7 +432,7 @@ public class FControllerActionSender : MonoBehaviour
 		// type 1 raise an event worth a share of their base score.
 		if (FGlobalMiscData.Instance.IsTeamPVEMode() && FGameManager.Instance != null && FGameManager.Instance.MatchMsgDispatcher != null)
 		{
-			FPawn fPawn = FGameManager.Instance.MatchMsgDispatcher.FindPawn((ushort)targetId);
+			FPawn fPawn = FGameManager.Instance.MatchMsgDispatcher.FindPawn(targetId);
 			if (fPawn != null && (!fPawn.CanReborn || fPawn.RebornTimes < 1))
 			{
 				if (fPawn.IsBoss())
@@ -761,12 +761,12 @@ public class FControllerActionSender : MonoBehaviour
 		if (playerWeaponTakenInfo != null)
 		{
 			FWeaponProp fWeaponProp = null;
-			fWeaponProp = StorageModule.Instance.GetWeaponInfo((int)playerWeaponTakenInfo.iMainHandID);
+			fWeaponProp = StorageModule.Instance.GetWeaponInfo(playerWeaponTakenInfo.iMainHandID);
 			if (fWeaponProp != null)
 			{
 				stPlayerData.stMainWeapon = FWeaponUtil.TssToDetail(fWeaponProp.weaponDetail);
 			}
-			fWeaponProp = StorageModule.Instance.GetWeaponInfo((int)playerWeaponTakenInfo.iOffHandID);
+			fWeaponProp = StorageModule.Instance.GetWeaponInfo(playerWeaponTakenInfo.iOffHandID);
 			if (fWeaponProp != null)
 			{
 				stPlayerData.stSubWeapon = FWeaponUtil.TssToDetail(fWeaponProp.weaponDetail);

@@ -41,7 +41,7 @@ public class FCountTime : MonoBehaviour {
         // A time of zero or less calls the callback at once and never shows the label.
         if (!CheckFinish(time))
         {
-            nowLeaveTime = (float)time;
+            nowLeaveTime = time;
             timeFormat = format;
             TimeLabel.gameObject.SetActive(true);
             this.enabled = true;

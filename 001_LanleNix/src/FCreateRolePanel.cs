@@ -114,17 +114,17 @@ public class FCreateRolePanel : MonoBehaviour
         {
             if (LoginControl.NET_TOGGLE)
             {
-                FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)FEventDefine.NETWORK_UPDATE_ROLE_NAME, txtInput.value);
+                FGameRoot.rootEventDispatcher.FireAsynchorEvent(FEventDefine.NETWORK_UPDATE_ROLE_NAME, txtInput.value);
             }
             else
             {
-                FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)FEventDefine.ONLINE_QUERY_ROLE, null);
+                FGameRoot.rootEventDispatcher.FireAsynchorEvent(FEventDefine.ONLINE_QUERY_ROLE, null);
             }
 
             return;
         }
 
-        FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)FEventDefine.NETWORK_UPDATE_ROLE_NAME, txtInput.value);
+        FGameRoot.rootEventDispatcher.FireAsynchorEvent(FEventDefine.NETWORK_UPDATE_ROLE_NAME, txtInput.value);
     }
 	
 	private bool CheckCharValidity(string str)

@@ -68,8 +68,8 @@ public partial class FCreateUnitManager : MonoBehaviour, IEventListener, ICreate
     #region attach/deattach event
     uint[] eventKeyArray = new uint[]
         {
-            (uint)FEventDefine.EID_WAVE_PASSED,    // 波数通过
-            (uint)GameLogicEventDefs.TaskLevel_InLevelEvent   // 事件关卡开始
+            FEventDefine.EID_WAVE_PASSED,    // 波数通过
+            GameLogicEventDefs.TaskLevel_InLevelEvent   // 事件关卡开始
         };
 
     public void AttachEvent()
@@ -259,7 +259,7 @@ public partial class FCreateUnitManager : MonoBehaviour, IEventListener, ICreate
     {
         switch (key)
         {
-            case (uint)FEventDefine.EID_WAVE_PASSED:
+            case FEventDefine.EID_WAVE_PASSED:
                 #region 波数进度推进，过期AI
                 // The wave index advances before clearing, so the next summons use the next wave's
                 // spawn points.
@@ -267,7 +267,7 @@ public partial class FCreateUnitManager : MonoBehaviour, IEventListener, ICreate
                 this.ClearAircraft();
                 #endregion
                 break;
-            case (uint)GameLogicEventDefs.TaskLevel_InLevelEvent:
+            case GameLogicEventDefs.TaskLevel_InLevelEvent:
                 #region 过期AI
                 InLevelEvent curEvent = param1 as InLevelEvent;
                 if(curEvent == null)

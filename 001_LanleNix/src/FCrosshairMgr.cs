@@ -177,7 +177,7 @@ public class FCrosshairMgr : MonoBehaviour {
 				Object.Destroy(curCrosshair, 0.1f);
 				curCrosshair = null;
 			}
-			curCrosshair = Object.Instantiate(crosshairPrefabs[newIndex]) as GameObject;
+			curCrosshair = Object.Instantiate(crosshairPrefabs[newIndex]);
 			if (curCrosshair != null)
 			{
 				curCrosshair.transform.parent = transform;

@@ -35,7 +35,7 @@ public class FCutSceneCamera : MonoBehaviour, IEventListener {
     public GameObject cameraObject;
     public bool OnFireEvent(uint key, object param1, object param2)
     {
-        if (key == (uint)FEventDefine.EID_CutScenCameraBulletTime)
+        if (key == FEventDefine.EID_CutScenCameraBulletTime)
         {
             FCutScenCameraEvent e = param1 as FCutScenCameraEvent;
             if(e != null)
@@ -45,12 +45,12 @@ public class FCutSceneCamera : MonoBehaviour, IEventListener {
             
             return false;
         }
-        else if (key == (uint)FEventDefine.EID_CutScenCameraBulletTimeEnd)
+        else if (key == FEventDefine.EID_CutScenCameraBulletTimeEnd)
         {
             BulletTimeEnd();
             return false;
         }
-        else if (key == (uint)FEventDefine.EID_CutScenCameraAnimation)
+        else if (key == FEventDefine.EID_CutScenCameraAnimation)
         {
             FCutScenCameraEvent e = param1 as FCutScenCameraEvent;
             if (e != null)
@@ -60,7 +60,7 @@ public class FCutSceneCamera : MonoBehaviour, IEventListener {
             return false;
         }
         //转场动画播放完毕
-        else if (key == (uint)FEventDefine.EID_CutScenCameraAnimationEnd)
+        else if (key == FEventDefine.EID_CutScenCameraAnimationEnd)
         {
             AnimaterEnd(0);
             return false;
@@ -98,7 +98,7 @@ public class FCutSceneCamera : MonoBehaviour, IEventListener {
             this.actionLeaveTime -= RealTime.deltaTime;
             if (this.actionLeaveTime <= 0)
             {
-                FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.EID_CutScenCameraAnimationEnd, null, null);
+                FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.EID_CutScenCameraAnimationEnd, null, null);
             }
         }
     }
@@ -113,7 +113,7 @@ public class FCutSceneCamera : MonoBehaviour, IEventListener {
         bulletAnimation.targetPawn = cameraEvent.targetpawn;
         bulletAnimation.trigger = cameraEvent.trigger;
         bulletAnimation.Enter();
-        FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)GameLogicEventDefs.PLAYER_SHOW_UI, new PlayerShowUIEvent(false), null);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent(GameLogicEventDefs.PLAYER_SHOW_UI, new PlayerShowUIEvent(false), null);
     }
 
     public void BulletTimeEnd()
@@ -121,7 +121,7 @@ public class FCutSceneCamera : MonoBehaviour, IEventListener {
         IsinBulletTime = false;
         gameObject.SetActive( false );
         bulletAnimation.Leave();
-        FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)GameLogicEventDefs.PLAYER_SHOW_UI, new PlayerShowUIEvent(true), null);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent(GameLogicEventDefs.PLAYER_SHOW_UI, new PlayerShowUIEvent(true), null);
     }
     public void EnterAnimter(FCutScenCameraEvent cameraEvent)
     {
@@ -156,7 +156,7 @@ public class FCutSceneCamera : MonoBehaviour, IEventListener {
             actionLeaveTime = cameraEvent.totalTime;
             cutcontroller.nameTexPath = cameraEvent.trigger.nameTexPath;
             cutcontroller.namebgTextpath = cameraEvent.trigger.namebgTexPath;
-            FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)GameLogicEventDefs.PLAYER_SHOW_UI, new PlayerShowUIEvent(false), null);
+            FGameRoot.rootEventDispatcher.FireSynchorEvent(GameLogicEventDefs.PLAYER_SHOW_UI, new PlayerShowUIEvent(false), null);
             gameObject.SetActive(true);
             // The camera is reparented under the trigger pawn's parent to follow it, and
             // AnimaterEnd moves it back. This requires trigger.myPawn to be non-null.
@@ -173,8 +173,8 @@ public class FCutSceneCamera : MonoBehaviour, IEventListener {
         gameObject.SetActive(false);
         // The camera is returned under this object, undoing the reparent done in EnterAnimter.
         cameraObject.transform.parent = gameObject.transform;
-        FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)GameLogicEventDefs.PLAYER_SHOW_UI, new PlayerShowUIEvent(true), null);
-        FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.EID_HIDE_EFFECT, null, null);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent(GameLogicEventDefs.PLAYER_SHOW_UI, new PlayerShowUIEvent(true), null);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.EID_HIDE_EFFECT, null, null);
         actionLeaveTime = -1;
     }
 

@@ -19,7 +19,7 @@ public class FCutSceneCameraController : MonoBehaviour {
     /// handles it by calling its AnimaterEnd.
     /// </summary>
     public void AnimaterEnd(int code) {
-        FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.EID_CutScenCameraAnimationEnd, null, null);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.EID_CutScenCameraAnimationEnd, null, null);
     }
 
     public void ShowNameEffect(int effectType)
@@ -30,13 +30,13 @@ public class FCutSceneCameraController : MonoBehaviour {
         // Awake.
         evt.nametexPath = nameTexPath;
         evt.namebgPath = namebgTextpath;
-        FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.EID_SHOW_EFFECT, evt, null);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.EID_SHOW_EFFECT, evt, null);
     }
 
     public void HideNameEffect(int effectType)
     {
         // effectType is not used. Every name effect is hidden.
-        FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.EID_HIDE_EFFECT, null, null);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.EID_HIDE_EFFECT, null, null);
     }
 }
 

@@ -1178,7 +1178,7 @@ public class FCutscenes : MonoBehaviour, IEventListener {
 		{
             // The elapsed time since the boss spawned is taken off the animation time. With a 3s
             // animation and 1200ms elapsed, 1.8s remains.
-            bossBirthTimer = bossinfo.fSpawnAnimDuration - (float)(nowms - birthTimeMs) / 1000f;
+            bossBirthTimer = bossinfo.fSpawnAnimDuration - (nowms - birthTimeMs) / 1000f;
 		}
         else
         {

@@ -1342,7 +1342,7 @@ public class FDesertStar : MonoBehaviour
     public void OnWeaponXSChargeExplosionRange(float raduis)
     {
         // Stores the whole-unit maximum radius. For example, 3.7 is stored as 3.
-        data.iRoundFalconBurstArrowRadiusMax = Mathf.FloorToInt(Mathf.Max((float)data.iRoundFalconBurstArrowRadiusMax, raduis));
+        data.iRoundFalconBurstArrowRadiusMax = Mathf.FloorToInt(Mathf.Max(data.iRoundFalconBurstArrowRadiusMax, raduis));
     }
 
     public void OnWeaponXSChargeImpactDamage(int damage)
@@ -2766,7 +2766,7 @@ public class FDesertStar : MonoBehaviour
     /// </summary>
     private void RecordLansquenetAttr(protocol.CSMercenaryAttrData attrData, FLansquenetPawn lansPawn)
     {
-        if (lansPawn.armorValue > (float)SHORT_MAX_VALUE)
+        if (lansPawn.armorValue > SHORT_MAX_VALUE)
         {
             attrData.nDefence = SHORT_MAX_VALUE;
         }
@@ -3015,15 +3015,15 @@ public class FDesertStar : MonoBehaviour
             {
                 case ESpecialItemResId.SPECIAL_ITEM_GRENADE:
                     attrId = 28;
-                    attrValue = (int)tmpCfg.nTakeItemNum;//携带数量技能写死
+                    attrValue = tmpCfg.nTakeItemNum;//携带数量技能写死
                     break;
                 case ESpecialItemResId.SPECIAL_ITEM_RPG:
                     attrId = 27;
-                    attrValue = (int)tmpCfg.nTakeItemNum;
+                    attrValue = tmpCfg.nTakeItemNum;
                     break;
                 case ESpecialItemResId.SPECIAL_ITEM_MEDIKIT:
                     attrId = 29;
-                    attrValue = (int)tmpCfg.nTakeItemNum;
+                    attrValue = tmpCfg.nTakeItemNum;
                     break;
                 default:
                     FDebug.LogError("CollectArmorInfoAttrForTLog failed, iBuffId=" + buffId + ", pArmorConfig.iTakeItemResID=" + tmpCfg.iTakeItemResID);

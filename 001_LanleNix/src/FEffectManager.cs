@@ -191,8 +191,8 @@ public class FEffectManager
 
         // Damage of type DefenseMagic or BulletDDZ is still applied, but it shows no hurt
         // feedback.
-        if ((int)damageType != (int)DamageType.DamageType_DefenseMagic
-            && (int)damageType != (int)(DamageType.DamageType_BulletDDZ))
+        if (damageType != (int)DamageType.DamageType_DefenseMagic
+            && damageType != (int)(DamageType.DamageType_BulletDDZ))
         {
             target.OnShowHurt(damage, (DamageType)damageType, source);
         }

@@ -43,7 +43,7 @@ public class FEndGameReport
         if (FChallengeManager.IsChlging)
         {
             this.battleRecord.iLevel_id = FGlobalMiscData.ProgressInfo.CurLevelID;
-            this.battleRecord.dwStart_time = (uint)FNetMsgManager.Instance.GetHeartBeatServerTime();
+            this.battleRecord.dwStart_time = FNetMsgManager.Instance.GetHeartBeatServerTime();
             this.battleRecord.ullRole_id = FGlobalPlayerData.Instance.PlayerGid;
             this.battleRecord.iEvent_cnt = 0;
             this.OriginEventLen = 0;
@@ -52,7 +52,7 @@ public class FEndGameReport
         else if (FGlobalMiscData.Instance.IsChallengeNewMode())
         {
             this.battleRecord.iLevel_id = FChallengeNewManager.Instance.GetCurLevelID();
-            this.battleRecord.dwStart_time = (uint)FNetMsgManager.Instance.GetHeartBeatServerTime();
+            this.battleRecord.dwStart_time = FNetMsgManager.Instance.GetHeartBeatServerTime();
             this.battleRecord.ullRole_id = FGlobalPlayerData.Instance.PlayerGid;
             this.battleRecord.iEvent_cnt = 0;
             this.OriginEventLen = 0;
@@ -60,7 +60,7 @@ public class FEndGameReport
         }
 
         this.battleRecord.iLevel_id = FSectionMgr.Instance.GetCurSublevel();
-        this.battleRecord.dwStart_time =  (uint)FNetMsgManager.Instance.GetHeartBeatServerTime();
+        this.battleRecord.dwStart_time = FNetMsgManager.Instance.GetHeartBeatServerTime();
         this.battleRecord.ullRole_id = FGlobalPlayerData.Instance.PlayerGid;
         this.battleRecord.iEvent_cnt = 0;
         this.OriginEventLen = 0;

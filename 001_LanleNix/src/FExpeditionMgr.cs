@@ -153,7 +153,7 @@ public class FExpeditionMgr : IEventListener
 
     private void DetachNetEvent()
     {
-        FNetMsgManager.Instance.UnRegisterMsgHandler((ushort)674, HandleCrusadeRsp);
+        FNetMsgManager.Instance.UnRegisterMsgHandler(674, HandleCrusadeRsp);
     }
     #endregion //interface for IEventListener
 
@@ -341,7 +341,7 @@ public class FExpeditionMgr : IEventListener
             return;
         }
 
-        UpdateRoleHealth((int)StorageModule.Instance.GetMainRoleGID(), _playerController.MyPawn.Health);
+        UpdateRoleHealth(StorageModule.Instance.GetMainRoleGID(), _playerController.MyPawn.Health);
         // This value is not used below.
         int curTimeMs = Mathf.RoundToInt(Time.time * 1000);        
         for (int i = 0; i < cLansListController.Count; ++i)
@@ -465,7 +465,7 @@ public class FExpeditionMgr : IEventListener
     {
         CSCrusadeReq req = new CSCrusadeReq();
         req.chOp = (sbyte)CrusadeOp.CRUSADE_OP_GET_STATE;
-        FNetMsgManager.Instance.SendMsgToServer((ushort)673, req, null, false);
+        FNetMsgManager.Instance.SendMsgToServer(673, req, null, false);
     }
 
     public void HandleCrusadeStartReq(ulong hireFriendGid = 0)
@@ -539,14 +539,14 @@ public class FExpeditionMgr : IEventListener
         storage.onWeaponAdded -= FTaskManager.GiveTaskWeapon;
         storage.onWeaponAdded += FTaskManager.GiveTaskWeapon;
 
-        FNetMsgManager.Instance.SendMsgToServer((ushort)673, req, null, false);
+        FNetMsgManager.Instance.SendMsgToServer(673, req, null, false);
     }
 
     public void HandleCrusadeRebornReq()
     {
         CSCrusadeReq req= new CSCrusadeReq();
         req.chOp = (sbyte)CrusadeOp.CRUSADE_OP_REBORN;
-        FNetMsgManager.Instance.SendMsgToServer((ushort)673, req, null, false);
+        FNetMsgManager.Instance.SendMsgToServer(673, req, null, false);
     }
 
     public void HandleCrusadeReportReq(bool isWin, bool isReplay)
@@ -717,14 +717,14 @@ public class FExpeditionMgr : IEventListener
             dataReq.chResultType = 2;
         }
 
-        FNetMsgManager.Instance.SendMsgToServer((ushort)673, req, null, false);
+        FNetMsgManager.Instance.SendMsgToServer(673, req, null, false);
     }
 
     public void HandleCrusadeResetReq()
     {
         CSCrusadeReq req = new CSCrusadeReq();
         req.chOp = (sbyte)CrusadeOp.CRUSADE_OP_RESET;
-        FNetMsgManager.Instance.SendMsgToServer((ushort)673, req, null, false);
+        FNetMsgManager.Instance.SendMsgToServer(673, req, null, false);
     }
 
     public void HandleCrusadeGetAwardReq(int levelIndex)
@@ -733,7 +733,7 @@ public class FExpeditionMgr : IEventListener
         req.chOp = (sbyte)CrusadeOp.CRUSADE_OP_GET_AWARD;
         req.stDataReq.stCrusadeGetAwardReq = new CSCrusadeGetAwardReq();
         req.stDataReq.stCrusadeGetAwardReq.bAwardLevelIdx = (byte)(levelIndex);
-        FNetMsgManager.Instance.SendMsgToServer((ushort)673, req, null, false);
+        FNetMsgManager.Instance.SendMsgToServer(673, req, null, false);
     }
 
     public void HandleCursadeFriendBattle(bool isBattle)
@@ -750,7 +750,7 @@ public class FExpeditionMgr : IEventListener
         {
             req.stDataReq.stCrusadeFriendPlayReq.bPlayOption = 0;
         }
-        FNetMsgManager.Instance.SendMsgToServer((ushort)673, req, null, false);
+        FNetMsgManager.Instance.SendMsgToServer(673, req, null, false);
     }
 
     //具体的协议发送/回包

@@ -75,20 +75,20 @@ public class FFEChlgFightState : FFEStateBase
 
     public override void AttachEvent()
     {
-        FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint) FEventDefine.FEVENT_CHALLENGE_UPDATE_DATA);
-        FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint) FEventDefine.FEVEN_CHALLENGE_RANKING_UPDATE);
+        FGameRoot.rootEventDispatcher.AttachListenerNow(this, FEventDefine.FEVENT_CHALLENGE_UPDATE_DATA);
+        FGameRoot.rootEventDispatcher.AttachListenerNow(this, FEventDefine.FEVEN_CHALLENGE_RANKING_UPDATE);
         FGameRoot.rootEventDispatcher.AttachListenerNow(this,
-            (uint) FEventDefine.FEVEN_CHALLENGE_RECORD_LIST_UPDATE);
+             FEventDefine.FEVEN_CHALLENGE_RECORD_LIST_UPDATE);
         FGameRoot.rootEventDispatcher.AttachListenerNow(this,
-            (uint) FEventDefine.FEVEN_CHALLENGE_VS_RESULT_UPDATE);
+             FEventDefine.FEVEN_CHALLENGE_VS_RESULT_UPDATE);
     }
 
     public override void DetachEvent()
     {
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint) FEventDefine.FEVENT_CHALLENGE_UPDATE_DATA);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint) FEventDefine.FEVEN_CHALLENGE_RANKING_UPDATE);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint) FEventDefine.FEVEN_CHALLENGE_RECORD_LIST_UPDATE);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint) FEventDefine.FEVEN_CHALLENGE_VS_RESULT_UPDATE);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.FEVENT_CHALLENGE_UPDATE_DATA);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.FEVEN_CHALLENGE_RANKING_UPDATE);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.FEVEN_CHALLENGE_RECORD_LIST_UPDATE);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.FEVEN_CHALLENGE_VS_RESULT_UPDATE);
     }
 
     /// <summary>
@@ -98,25 +98,25 @@ public class FFEChlgFightState : FFEStateBase
     {
         switch (key)
         {
-            case (uint) FEventDefine.FEVENT_CHALLENGE_UPDATE_DATA:
+            case FEventDefine.FEVENT_CHALLENGE_UPDATE_DATA:
             {
                 if (FFrontEndHUD.Instance._chlgMainPanel)
                     FFrontEndHUD.Instance._chlgMainPanel.RefreshData();
                 break;
             }
-            case (uint) FEventDefine.FEVEN_CHALLENGE_RANKING_UPDATE:
+            case FEventDefine.FEVEN_CHALLENGE_RANKING_UPDATE:
             {
                 if (FFrontEndHUD.Instance._chlgSessionDetail)
                     FFrontEndHUD.Instance._chlgSessionDetail.RefreshRanking();
                 break;
             }
-            case (uint) FEventDefine.FEVEN_CHALLENGE_RECORD_LIST_UPDATE:
+            case FEventDefine.FEVEN_CHALLENGE_RECORD_LIST_UPDATE:
             {
                 if (FFrontEndHUD.Instance._chlgRecordPanel)
                     FFrontEndHUD.Instance._chlgRecordPanel.RefreshRecordList();
                 break;
             }
-            case (uint) FEventDefine.FEVEN_CHALLENGE_VS_RESULT_UPDATE:
+            case FEventDefine.FEVEN_CHALLENGE_VS_RESULT_UPDATE:
             {
                 if (FFrontEndHUD.Instance._chlgMainPanel)
                     FFrontEndHUD.Instance._chlgMainPanel.RefreshChlgVSResult();

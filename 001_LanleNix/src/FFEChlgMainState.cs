@@ -18,14 +18,14 @@ public class FFEChlgMainState : FFEStateBase
     
     public override void AttachEvent()
     {
-        FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)FEventDefine.FEVENT_CHALLENGE_REQ_IDIP_INFO);
-        FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)FEventDefine.FEVENT_CHALLENGE_REFRSH_DNA_STATE);
+        FGameRoot.rootEventDispatcher.AttachListenerNow(this, FEventDefine.FEVENT_CHALLENGE_REQ_IDIP_INFO);
+        FGameRoot.rootEventDispatcher.AttachListenerNow(this, FEventDefine.FEVENT_CHALLENGE_REFRSH_DNA_STATE);
     }
 
     public override void DetachEvent()
     {
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.FEVENT_CHALLENGE_REQ_IDIP_INFO);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.FEVENT_CHALLENGE_REFRSH_DNA_STATE);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.FEVENT_CHALLENGE_REQ_IDIP_INFO);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.FEVENT_CHALLENGE_REFRSH_DNA_STATE);
     }
     
     /// <summary>
@@ -36,11 +36,11 @@ public class FFEChlgMainState : FFEStateBase
     {
         switch (key)
         {
-            case (uint) FEventDefine.FEVENT_CHALLENGE_REQ_IDIP_INFO:
+            case FEventDefine.FEVENT_CHALLENGE_REQ_IDIP_INFO:
                 if (FFrontEndHUD.Instance._chlgMainPanel)
                     FFrontEndHUD.Instance._chlgMainPanel.RefreshIDIP();
                 break;
-            case (uint) FEventDefine.FEVENT_CHALLENGE_REFRSH_DNA_STATE:
+            case FEventDefine.FEVENT_CHALLENGE_REFRSH_DNA_STATE:
                 if (FFrontEndHUD.Instance._chlgMainPanel)
                     FFrontEndHUD.Instance._chlgMainPanel.RefreshTodayDnaChlg();
                 break;

@@ -59,40 +59,40 @@ public class FFEChlgShopState : FFEStateBase
     {
         // These listeners are attached with AttachListenerNext but detached with
         // DetachListenerNow.
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint) FEventDefine.FEVENT_CHLG_NORMAL_BUY_ITEM_SUCCESSED);
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint) FEventDefine.FEVENT_CHLG_NORMAL_BUY_ITEM_FAILED);
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)FEventDefine.FEVENT_IDIP_DAILY_CHLG_COIN);
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)FEventDefine.FEVENT_REFRESH_CHLG_STORE_UI);
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)FEventDefine.FEVENT_CLEAR_COUNT_SUCCESS);
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)FEventDefine.FEVENT_IDIP_DAILY_CHLG_BUY_SUCCESS);
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)FEventDefine.FEVENT_IDIP_REQUEST_SUCCESSED);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, FEventDefine.FEVENT_CHLG_NORMAL_BUY_ITEM_SUCCESSED);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, FEventDefine.FEVENT_CHLG_NORMAL_BUY_ITEM_FAILED);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, FEventDefine.FEVENT_IDIP_DAILY_CHLG_COIN);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, FEventDefine.FEVENT_REFRESH_CHLG_STORE_UI);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, FEventDefine.FEVENT_CLEAR_COUNT_SUCCESS);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, FEventDefine.FEVENT_IDIP_DAILY_CHLG_BUY_SUCCESS);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, FEventDefine.FEVENT_IDIP_REQUEST_SUCCESSED);
     }
 
     public override void DetachEvent()
     {
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint) FEventDefine.FEVENT_CHLG_NORMAL_BUY_ITEM_SUCCESSED);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint) FEventDefine.FEVENT_CHLG_NORMAL_BUY_ITEM_FAILED);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.FEVENT_IDIP_DAILY_CHLG_COIN);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.FEVENT_REFRESH_CHLG_STORE_UI);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.FEVENT_CLEAR_COUNT_SUCCESS);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.FEVENT_IDIP_DAILY_CHLG_BUY_SUCCESS);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.FEVENT_IDIP_REQUEST_SUCCESSED);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.FEVENT_CHLG_NORMAL_BUY_ITEM_SUCCESSED);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.FEVENT_CHLG_NORMAL_BUY_ITEM_FAILED);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.FEVENT_IDIP_DAILY_CHLG_COIN);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.FEVENT_REFRESH_CHLG_STORE_UI);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.FEVENT_CLEAR_COUNT_SUCCESS);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.FEVENT_IDIP_DAILY_CHLG_BUY_SUCCESS);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.FEVENT_IDIP_REQUEST_SUCCESSED);
     }
 
     public override bool OnFireEvent(uint key, object param1, object param2)
     {
         switch (key)
         {
-            case (uint) FEventDefine.FEVENT_CHLG_NORMAL_BUY_ITEM_SUCCESSED:
+            case FEventDefine.FEVENT_CHLG_NORMAL_BUY_ITEM_SUCCESSED:
                 this.ShowBuyItemSuccessedTips();
                 if (FFrontEndHUD.Instance.storeChlgPanel)
                     FFrontEndHUD.Instance.storeChlgPanel.RefreshNormalData();
                 break;
-            case (uint) FEventDefine.FEVENT_CHLG_NORMAL_BUY_ITEM_FAILED:
+            case FEventDefine.FEVENT_CHLG_NORMAL_BUY_ITEM_FAILED:
                 // param1 must hold a boxed int error code, or this cast throws.
                 FPopMsgMgr.Instance.Show((int) param1, POPMSG_TYPE.TIPS, null, null);
                 break;
-            case (uint)FEventDefine.FEVENT_CLEAR_COUNT_SUCCESS:
+            case FEventDefine.FEVENT_CLEAR_COUNT_SUCCESS:
                 if (FFrontEndHUD.Instance.storeChlgPanel)
                 {
                     FFrontEndHUD.Instance.storeChlgPanel.RefreshNormalData();
@@ -101,7 +101,7 @@ public class FFEChlgShopState : FFEStateBase
                 break;
             // Coupon purchase: the daily goods are refreshed and any open detail and confirm
             // dialogs are closed.
-            case (uint) FEventDefine.FEVENT_IDIP_DAILY_CHLG_BUY_SUCCESS://使用礼券刷新数据
+            case FEventDefine.FEVENT_IDIP_DAILY_CHLG_BUY_SUCCESS://使用礼券刷新数据
                 if(FFrontEndHUD.Instance.storeChlgPanel)
                 {
                     FFrontEndHUD.Instance.storeChlgPanel.RefreshDailyData();
@@ -109,19 +109,19 @@ public class FFEChlgShopState : FFEStateBase
                     FFrontEndHUD.Instance.storeChlgPanel.HideEnsurePanel();
                 }
                 break;            
-            case (uint)FEventDefine.FEVENT_IDIP_DAILY_CHLG_COIN: //使用代币刷新数据
+            case FEventDefine.FEVENT_IDIP_DAILY_CHLG_COIN: //使用代币刷新数据
                 if (FFrontEndHUD.Instance.storeChlgPanel)
                 {
                     FFrontEndHUD.Instance.storeChlgPanel.RefreshDailyShowData();
                 }
                 break;
-            case (uint)FEventDefine.FEVENT_REFRESH_CHLG_STORE_UI:
+            case FEventDefine.FEVENT_REFRESH_CHLG_STORE_UI:
                 if (FFrontEndHUD.Instance.storeChlgPanel)
                 {
                     FFrontEndHUD.Instance.storeChlgPanel.RefreshShowPVP();
                 }
                 break;
-            case (uint)FEventDefine.FEVENT_IDIP_REQUEST_SUCCESSED:
+            case FEventDefine.FEVENT_IDIP_REQUEST_SUCCESSED:
                 // A successful IDIP request fetches the IDIP config again so the shop shows
                 // current values.
                 FBusinessMgr.Instance.HandleIDIPCfgReq();

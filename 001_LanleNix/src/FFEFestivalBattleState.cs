@@ -107,19 +107,19 @@ public class FFEFestivalBattleNewState : FFEStateBase
 
     public override void AttachEvent()
     {
-        FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)FEventDefine.FEVENT_FESTIVAL_BATTLE_REFRESH_SHOW);
-        FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)FEventDefine.FEVENT_FESTIVAL_REFRESH_ALL_DOT);
+        FGameRoot.rootEventDispatcher.AttachListenerNow(this, FEventDefine.FEVENT_FESTIVAL_BATTLE_REFRESH_SHOW);
+        FGameRoot.rootEventDispatcher.AttachListenerNow(this, FEventDefine.FEVENT_FESTIVAL_REFRESH_ALL_DOT);
         // Free-count changes are attached with AttachListenerNext; the other two events use
         // AttachListenerNow.
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)FEventDefine.FEVENT_FESTIVAL_NEW_FREE_COUNT);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, FEventDefine.FEVENT_FESTIVAL_NEW_FREE_COUNT);
         base.AttachEvent();
     }
 
     public override void DetachEvent()
     {
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.FEVENT_FESTIVAL_BATTLE_REFRESH_SHOW);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.FEVENT_FESTIVAL_REFRESH_ALL_DOT);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.FEVENT_FESTIVAL_NEW_FREE_COUNT);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.FEVENT_FESTIVAL_BATTLE_REFRESH_SHOW);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.FEVENT_FESTIVAL_REFRESH_ALL_DOT);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.FEVENT_FESTIVAL_NEW_FREE_COUNT);
         base.DetachEvent();
     }
 
@@ -127,19 +127,19 @@ public class FFEFestivalBattleNewState : FFEStateBase
     {
         switch (key)
         {
-            case (uint)FEventDefine.FEVENT_FESTIVAL_BATTLE_REFRESH_SHOW:
+            case FEventDefine.FEVENT_FESTIVAL_BATTLE_REFRESH_SHOW:
                 if (FFrontEndHUD.Instance.festivalBattleNewPanel != null)
                 {
                     FFrontEndHUD.Instance.festivalBattleNewPanel.RefreshShow();
                 }
                 break;
-            case (uint)FEventDefine.FEVENT_FESTIVAL_REFRESH_ALL_DOT:
+            case FEventDefine.FEVENT_FESTIVAL_REFRESH_ALL_DOT:
                 if (FFrontEndHUD.Instance.festivalBattleNewPanel != null)
                 {
                     FFrontEndHUD.Instance.festivalBattleNewPanel.RefreshChestDot();
                 }
                 break;
-            case (uint)FEventDefine.FEVENT_FESTIVAL_NEW_FREE_COUNT:
+            case FEventDefine.FEVENT_FESTIVAL_NEW_FREE_COUNT:
                 if (FFrontEndHUD.Instance.festivalBattleNewPanel != null)
                 {
                     FFrontEndHUD.Instance.festivalBattleNewPanel.RefreshShow();
@@ -189,16 +189,16 @@ public class FFEFestivalChestState : FFEStateBase
 
     public override void AttachEvent()
     {
-        FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)FEventDefine.FEVENT_FESTIVAL_CHEST_PANEL_REFRESH_DATA);
-        FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)FEventDefine.FEVENT_FESTIVAL_CHEST_PANEL_CLOSE_AWARD);
+        FGameRoot.rootEventDispatcher.AttachListenerNow(this, FEventDefine.FEVENT_FESTIVAL_CHEST_PANEL_REFRESH_DATA);
+        FGameRoot.rootEventDispatcher.AttachListenerNow(this, FEventDefine.FEVENT_FESTIVAL_CHEST_PANEL_CLOSE_AWARD);
 
         base.AttachEvent();
     }
 
     public override void DetachEvent()
     {
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.FEVENT_FESTIVAL_CHEST_PANEL_REFRESH_DATA);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.FEVENT_FESTIVAL_CHEST_PANEL_CLOSE_AWARD);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.FEVENT_FESTIVAL_CHEST_PANEL_REFRESH_DATA);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.FEVENT_FESTIVAL_CHEST_PANEL_CLOSE_AWARD);
         base.DetachEvent();
     }
 
@@ -206,7 +206,7 @@ public class FFEFestivalChestState : FFEStateBase
     {
         switch (key)
         {
-            case (uint)FEventDefine.FEVENT_FESTIVAL_CHEST_PANEL_REFRESH_DATA:
+            case FEventDefine.FEVENT_FESTIVAL_CHEST_PANEL_REFRESH_DATA:
                 {
                     if (FFrontEndHUD.Instance != null && FFrontEndHUD.Instance.festivalChestPanel != null)
                     {
@@ -214,7 +214,7 @@ public class FFEFestivalChestState : FFEStateBase
                     }
                     break;
                 }
-            case (uint) FEventDefine.FEVENT_FESTIVAL_CHEST_PANEL_CLOSE_AWARD:
+            case FEventDefine.FEVENT_FESTIVAL_CHEST_PANEL_CLOSE_AWARD:
                 if(FFrontEndHUD.Instance!=null && FFrontEndHUD.Instance.festivalChestAwardView!=null)
                 {
                     // param1 must be a protocol.LotteryResult for this event.

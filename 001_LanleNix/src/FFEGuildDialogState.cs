@@ -71,17 +71,17 @@ public class FFEGuildDialogState : FFEStateBase
     public override void AttachEvent()
     {
 
-        FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint) FEventDefine.EGVT_GUILD_RANK_LIST_UPDATE);
-        FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint) FEventDefine.EGVT_GUILD_APPLY_LIST_UPDATE);
-        FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)FEventDefine.EGVE_GUILD_ICON_SELECT);
-        FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)FEventDefine.EGVE_GUILD_ADD_MEMBER_TIP);
-        FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)FEventDefine.EGVE_GUILD_LOG_LIST_UPDATE);
-        FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint) FEventDefine.EGVT_GUILD_DIALOG_CLOSE);
-        FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)FEventDefine.EGVT_GUILD_SETTING_STATE_REFRESH);
-        FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)FEventDefine.EGVT_GUILD_EXPERIENCE_UPDATE);
-        FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)FEventDefine.EGVT_REFRESH_PLAYER_INFO);
-        FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)FEventDefine.EGVT_GUILD_GET_LIVENESS_GIFT);
-        FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)FEventDefine.EGVT_GUILD_GET_LIVENESS_GIFT_AWARD);
+        FGameRoot.rootEventDispatcher.AttachListenerNow(this, FEventDefine.EGVT_GUILD_RANK_LIST_UPDATE);
+        FGameRoot.rootEventDispatcher.AttachListenerNow(this, FEventDefine.EGVT_GUILD_APPLY_LIST_UPDATE);
+        FGameRoot.rootEventDispatcher.AttachListenerNow(this, FEventDefine.EGVE_GUILD_ICON_SELECT);
+        FGameRoot.rootEventDispatcher.AttachListenerNow(this, FEventDefine.EGVE_GUILD_ADD_MEMBER_TIP);
+        FGameRoot.rootEventDispatcher.AttachListenerNow(this, FEventDefine.EGVE_GUILD_LOG_LIST_UPDATE);
+        FGameRoot.rootEventDispatcher.AttachListenerNow(this, FEventDefine.EGVT_GUILD_DIALOG_CLOSE);
+        FGameRoot.rootEventDispatcher.AttachListenerNow(this, FEventDefine.EGVT_GUILD_SETTING_STATE_REFRESH);
+        FGameRoot.rootEventDispatcher.AttachListenerNow(this, FEventDefine.EGVT_GUILD_EXPERIENCE_UPDATE);
+        FGameRoot.rootEventDispatcher.AttachListenerNow(this, FEventDefine.EGVT_REFRESH_PLAYER_INFO);
+        FGameRoot.rootEventDispatcher.AttachListenerNow(this, FEventDefine.EGVT_GUILD_GET_LIVENESS_GIFT);
+        FGameRoot.rootEventDispatcher.AttachListenerNow(this, FEventDefine.EGVT_GUILD_GET_LIVENESS_GIFT_AWARD);
     }
 
     /// <summary>
@@ -90,17 +90,17 @@ public class FFEGuildDialogState : FFEStateBase
     /// </summary>
     public override void DetachEvent()
     {
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint) FEventDefine.EGVT_GUILD_RANK_LIST_UPDATE);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint) FEventDefine.EGVT_GUILD_APPLY_LIST_UPDATE);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.EGVE_GUILD_ICON_SELECT);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.EGVE_GUILD_ADD_MEMBER_TIP);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.EGVE_GUILD_LOG_LIST_UPDATE);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.EGVT_GUILD_DIALOG_CLOSE);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.EGVT_GUILD_SETTING_STATE_REFRESH);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.EGVT_GUILD_EXPERIENCE_UPDATE);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.EGVT_REFRESH_PLAYER_INFO);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.EGVT_GUILD_GET_LIVENESS_GIFT);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.EGVT_GUILD_GET_LIVENESS_GIFT_AWARD);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.EGVT_GUILD_RANK_LIST_UPDATE);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.EGVT_GUILD_APPLY_LIST_UPDATE);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.EGVE_GUILD_ICON_SELECT);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.EGVE_GUILD_ADD_MEMBER_TIP);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.EGVE_GUILD_LOG_LIST_UPDATE);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.EGVT_GUILD_DIALOG_CLOSE);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.EGVT_GUILD_SETTING_STATE_REFRESH);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.EGVT_GUILD_EXPERIENCE_UPDATE);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.EGVT_REFRESH_PLAYER_INFO);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.EGVT_GUILD_GET_LIVENESS_GIFT);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.EGVT_GUILD_GET_LIVENESS_GIFT_AWARD);
     }
 
     /// <summary>
@@ -111,7 +111,7 @@ public class FFEGuildDialogState : FFEStateBase
     {
         switch (key)
         {
-            case (uint) FEventDefine.EGVT_GUILD_RANK_LIST_UPDATE:
+            case FEventDefine.EGVT_GUILD_RANK_LIST_UPDATE:
                 if (FFrontEndHUD.Instance._guildDialogManager != null)
                 {
                     if (FFrontEndHUD.Instance.GuildDialogManager.DialogRank)
@@ -121,7 +121,7 @@ public class FFEGuildDialogState : FFEStateBase
                 }
 
                 break;
-            case (uint) FEventDefine.EGVT_REFRESH_PLAYER_INFO:
+            case FEventDefine.EGVT_REFRESH_PLAYER_INFO:
                 // Only a refresh of kind 2 updates the rank item icons, and only while the rank
                 // dialog is visible. A null param1 is skipped before the unboxing cast.
                 if (null != param1 && (int)param1 == 2)
@@ -139,7 +139,7 @@ public class FFEGuildDialogState : FFEStateBase
 
                 }
                 break;
-            case (uint)FEventDefine.EGVT_GUILD_EXPERIENCE_UPDATE:
+            case FEventDefine.EGVT_GUILD_EXPERIENCE_UPDATE:
                 if (FFrontEndHUD.Instance._guildDialogManager != null)
                 {
                     if (FFrontEndHUD.Instance.GuildDialogManager.DialogRank)
@@ -148,7 +148,7 @@ public class FFEGuildDialogState : FFEStateBase
                     }
                 }
                 break;
-            case (uint) FEventDefine.EGVT_GUILD_APPLY_LIST_UPDATE:
+            case FEventDefine.EGVT_GUILD_APPLY_LIST_UPDATE:
                 if (FFrontEndHUD.Instance._guildDialogManager != null)
                 {
                     if (FFrontEndHUD.Instance.GuildDialogManager.DialogApply)
@@ -160,7 +160,7 @@ public class FFEGuildDialogState : FFEStateBase
             // param1 must be a boxed int icon index. The icon picker is closed, and the index is
             // applied to both the create and the setting dialogs, since either of them may have
             // opened the picker.
-            case (uint)FEventDefine.EGVE_GUILD_ICON_SELECT:
+            case FEventDefine.EGVE_GUILD_ICON_SELECT:
                 if (FFrontEndHUD.Instance._guildDialogManager != null)
                 {
                     if(FFrontEndHUD.Instance.GuildDialogManager.DialogIconView)
@@ -178,14 +178,14 @@ public class FFEGuildDialogState : FFEStateBase
                     }
                 }
                 break;
-            case (uint)FEventDefine.EGVE_GUILD_ADD_MEMBER_TIP:
+            case FEventDefine.EGVE_GUILD_ADD_MEMBER_TIP:
                 if (FFrontEndHUD.Instance._guildDialogManager != null)
                 {
                     // This reuses the IconView dialog index.
                     FFrontEndHUD.Instance.GuildDialogManager.ShowDialog((int)FFEGuildDialogState.DialogDefine.IconView);
                 }
                 break;
-            case (uint)FEventDefine.EGVE_GUILD_LOG_LIST_UPDATE:
+            case FEventDefine.EGVE_GUILD_LOG_LIST_UPDATE:
                 if (FFrontEndHUD.Instance._guildDialogManager != null)
                 {
                     if (FFrontEndHUD.Instance.GuildDialogManager.DialogApply)
@@ -197,7 +197,7 @@ public class FFEGuildDialogState : FFEStateBase
             // Closing the guild dialog also hides the main guild panel and resets to the main
             // page. The isFired flag is cleared here, so FFEGuildPanelState.OnEnter does not
             // redirect again later.
-            case (uint)FEventDefine.EGVT_GUILD_DIALOG_CLOSE:
+            case FEventDefine.EGVT_GUILD_DIALOG_CLOSE:
                 if (FFrontEndHUD.Instance._guildMainPanel != null)
                 {
                     FFrontEndHUD.Instance.GuildMainPanel.gameObject.SetActive(false);
@@ -205,7 +205,7 @@ public class FFEGuildDialogState : FFEStateBase
                 FFEStateManager.Instance.ResetState(typeof(FFEMainPageState));
                 FGuildManager.Instance.isFired = false;
                 break;
-            case (uint)FEventDefine.EGVT_GUILD_SETTING_STATE_REFRESH:
+            case FEventDefine.EGVT_GUILD_SETTING_STATE_REFRESH:
                 if (FFrontEndHUD.Instance._guildDialogManager != null)
                 {
                     if (FFrontEndHUD.Instance.GuildDialogManager.DialogSetting)
@@ -217,7 +217,7 @@ public class FFEGuildDialogState : FFEStateBase
                     }
                 }
                 break;
-            case (uint)FEventDefine.EGVT_GUILD_GET_LIVENESS_GIFT:
+            case FEventDefine.EGVT_GUILD_GET_LIVENESS_GIFT:
                 if (FFrontEndHUD.Instance._guildDialogManager != null)
                 {
                     if (FFrontEndHUD.Instance.GuildDialogManager.giftPanel)
@@ -230,7 +230,7 @@ public class FFEGuildDialogState : FFEStateBase
                 }
 
                 break;
-            case (uint)FEventDefine.EGVT_GUILD_GET_LIVENESS_GIFT_AWARD:
+            case FEventDefine.EGVT_GUILD_GET_LIVENESS_GIFT_AWARD:
                 if (FFrontEndHUD.Instance._guildDialogManager != null)
                 {
                     if (FFrontEndHUD.Instance.GuildDialogManager.giftPanel)

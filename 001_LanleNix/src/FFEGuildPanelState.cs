@@ -119,68 +119,68 @@ public class FFEGuildPanelState : FFEStateBase
 
     public override void AttachEvent()
     {
-        FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)FEventDefine.EGVE_GUILD_MEMBER_INFO_LIST_UPDATE);
-        FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)FEventDefine.EGVT_GUILD_SETTING_STATE_REFRESH);
-        FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)FEventDefine.EGVE_GUILD_MEMBER_ITEM_STATE_UPDATE);
-        FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)FEventDefine.EGVT_GUILD_DIALOG_CLOSE);
-        FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)FEventDefine.EGVE_GUILD_MEMBER_ITEM_STATE_UPDATE_ALL);
-        FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)FEventDefine.EGVT_GUILD_APPLY_LIST_UPDATE);
+        FGameRoot.rootEventDispatcher.AttachListenerNow(this, FEventDefine.EGVE_GUILD_MEMBER_INFO_LIST_UPDATE);
+        FGameRoot.rootEventDispatcher.AttachListenerNow(this, FEventDefine.EGVT_GUILD_SETTING_STATE_REFRESH);
+        FGameRoot.rootEventDispatcher.AttachListenerNow(this, FEventDefine.EGVE_GUILD_MEMBER_ITEM_STATE_UPDATE);
+        FGameRoot.rootEventDispatcher.AttachListenerNow(this, FEventDefine.EGVT_GUILD_DIALOG_CLOSE);
+        FGameRoot.rootEventDispatcher.AttachListenerNow(this, FEventDefine.EGVE_GUILD_MEMBER_ITEM_STATE_UPDATE_ALL);
+        FGameRoot.rootEventDispatcher.AttachListenerNow(this, FEventDefine.EGVT_GUILD_APPLY_LIST_UPDATE);
 
         // These three events use the Next variant and must be detached with DetachListenerNext, so
         // that the two sides stay paired.
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)FEventDefine.EGVT_GUILD_ADD_MEMBER_APPLY_UPDATE);
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)FEventDefine.EGVT_GUILD_DILATATION_POINT_UPDATE);
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)FEventDefine.EGVT_GUILD_USE_DILATATION_POINT);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, FEventDefine.EGVT_GUILD_ADD_MEMBER_APPLY_UPDATE);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, FEventDefine.EGVT_GUILD_DILATATION_POINT_UPDATE);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, FEventDefine.EGVT_GUILD_USE_DILATATION_POINT);
 
-        FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)FEventDefine.EGVT_GUILD_GET_LIVENESS_GIFT);
-        FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)FEventDefine.EGVT_GUILD_GET_LIVENESS_GIFT_AWARD);
+        FGameRoot.rootEventDispatcher.AttachListenerNow(this, FEventDefine.EGVT_GUILD_GET_LIVENESS_GIFT);
+        FGameRoot.rootEventDispatcher.AttachListenerNow(this, FEventDefine.EGVT_GUILD_GET_LIVENESS_GIFT_AWARD);
     }
 
     public override void DetachEvent()
     {
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.EGVE_GUILD_MEMBER_INFO_LIST_UPDATE);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.EGVT_GUILD_SETTING_STATE_REFRESH);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.EGVE_GUILD_MEMBER_ITEM_STATE_UPDATE);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.EGVT_GUILD_DIALOG_CLOSE);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.EGVE_GUILD_MEMBER_ITEM_STATE_UPDATE_ALL);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.EGVT_GUILD_APPLY_LIST_UPDATE);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.EGVE_GUILD_MEMBER_INFO_LIST_UPDATE);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.EGVT_GUILD_SETTING_STATE_REFRESH);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.EGVE_GUILD_MEMBER_ITEM_STATE_UPDATE);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.EGVT_GUILD_DIALOG_CLOSE);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.EGVE_GUILD_MEMBER_ITEM_STATE_UPDATE_ALL);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.EGVT_GUILD_APPLY_LIST_UPDATE);
 
-        FGameRoot.rootEventDispatcher.DetachListenerNext(this, (uint)FEventDefine.EGVT_GUILD_ADD_MEMBER_APPLY_UPDATE);
-        FGameRoot.rootEventDispatcher.DetachListenerNext(this, (uint)FEventDefine.EGVT_GUILD_DILATATION_POINT_UPDATE);
-        FGameRoot.rootEventDispatcher.DetachListenerNext(this, (uint)FEventDefine.EGVT_GUILD_USE_DILATATION_POINT);
+        FGameRoot.rootEventDispatcher.DetachListenerNext(this, FEventDefine.EGVT_GUILD_ADD_MEMBER_APPLY_UPDATE);
+        FGameRoot.rootEventDispatcher.DetachListenerNext(this, FEventDefine.EGVT_GUILD_DILATATION_POINT_UPDATE);
+        FGameRoot.rootEventDispatcher.DetachListenerNext(this, FEventDefine.EGVT_GUILD_USE_DILATATION_POINT);
 
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.EGVT_GUILD_GET_LIVENESS_GIFT);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.EGVT_GUILD_GET_LIVENESS_GIFT_AWARD);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.EGVT_GUILD_GET_LIVENESS_GIFT);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.EGVT_GUILD_GET_LIVENESS_GIFT_AWARD);
     }
 
     public override bool OnFireEvent(uint key, object param1, object param2)
     {
         switch (key)
         {
-            case (uint)FEventDefine.EGVE_GUILD_MEMBER_INFO_LIST_UPDATE:
+            case FEventDefine.EGVE_GUILD_MEMBER_INFO_LIST_UPDATE:
                 if (FFrontEndHUD.Instance._guildMainPanel != null)
                 {
                     FFrontEndHUD.Instance.GuildMainPanel.RefreshMemberData();
                     FFrontEndHUD.Instance.GuildMainPanel.RefreshBaseInfo();
                 }
                 break;
-            case (uint)FEventDefine.EGVT_GUILD_SETTING_STATE_REFRESH:
+            case FEventDefine.EGVT_GUILD_SETTING_STATE_REFRESH:
                 if (FFrontEndHUD.Instance._guildMainPanel != null)
                 {
                     FFrontEndHUD.Instance.GuildMainPanel.RefreshBaseInfo();
                 }
                 break;
-            case (uint)FEventDefine.EGVE_GUILD_MEMBER_ITEM_STATE_UPDATE:
+            case FEventDefine.EGVE_GUILD_MEMBER_ITEM_STATE_UPDATE:
                 if (FFrontEndHUD.Instance._guildMainPanel != null)
                 {
                     FFrontEndHUD.Instance._guildMainPanel.RefreshMemberData();
                 }
                 break;
-            case (uint)FEventDefine.EGVT_GUILD_DIALOG_CLOSE:
+            case FEventDefine.EGVT_GUILD_DIALOG_CLOSE:
                 FFEStateManager.Instance.ResetState(typeof(FFEMainPageState));
                 FGuildManager.Instance.isFired = false;
                 break;
-            case (uint)FEventDefine.EGVE_GUILD_MEMBER_ITEM_STATE_UPDATE_ALL:
+            case FEventDefine.EGVE_GUILD_MEMBER_ITEM_STATE_UPDATE_ALL:
                 if (FFrontEndHUD.Instance._guildMainPanel != null)
                 {
                     // param1 must be a boxed ulong that identifies the single member item to
@@ -188,25 +188,25 @@ public class FFEGuildPanelState : FFEStateBase
                     FFrontEndHUD.Instance._guildMainPanel.RefreshMemberItemOne((ulong)param1);
                 }
                 break;
-            case (uint)FEventDefine.EGVT_GUILD_APPLY_LIST_UPDATE:
+            case FEventDefine.EGVT_GUILD_APPLY_LIST_UPDATE:
                 if (FFrontEndHUD.Instance._guildMainPanel != null)
                 {
                     FFrontEndHUD.Instance._guildMainPanel.RefreshApplyDot();
                 }
                 break;
-            case (uint)FEventDefine.EGVT_GUILD_ADD_MEMBER_APPLY_UPDATE:
+            case FEventDefine.EGVT_GUILD_ADD_MEMBER_APPLY_UPDATE:
                 if (FFrontEndHUD.Instance._guildMainPanel != null)
                 {
                     FFrontEndHUD.Instance._guildMainPanel.RefreshShareBtn();
                 }
                 break;
-            case (uint)FEventDefine.EGVT_GUILD_DILATATION_POINT_UPDATE:
+            case FEventDefine.EGVT_GUILD_DILATATION_POINT_UPDATE:
                 if (FFrontEndHUD.Instance._guildMainPanel != null)
                 {
                     FFrontEndHUD.Instance.GuildMainPanel.RefreshBaseInfo();
                 }
                 break;
-            case (uint)FEventDefine.EGVT_GUILD_USE_DILATATION_POINT:
+            case FEventDefine.EGVT_GUILD_USE_DILATATION_POINT:
                 if (FFrontEndHUD.Instance._guildMainPanel != null)
                 {
                     FFrontEndHUD.Instance._guildMainPanel.RefreshMemberNum();
@@ -229,7 +229,7 @@ public class FFEGuildPanelState : FFEStateBase
                     }
                 }
                 break;
-            case (uint)FEventDefine.EGVT_GUILD_GET_LIVENESS_GIFT:
+            case FEventDefine.EGVT_GUILD_GET_LIVENESS_GIFT:
                 if(null != FFrontEndHUD.Instance._guildMainPanel)
                 {
                     if(FFrontEndHUD.Instance._guildMainPanel.gameObject.activeSelf)
@@ -238,7 +238,7 @@ public class FFEGuildPanelState : FFEStateBase
                     }
                 }
                 break;
-            case (uint)FEventDefine.EGVT_GUILD_GET_LIVENESS_GIFT_AWARD:
+            case FEventDefine.EGVT_GUILD_GET_LIVENESS_GIFT_AWARD:
                 if (null != FFrontEndHUD.Instance._guildMainPanel)
                 {
                     if (FFrontEndHUD.Instance._guildMainPanel.gameObject.activeSelf)

@@ -55,30 +55,30 @@ public class FFEGuildRecomListState : FFEStateBase
 
     public override void AttachEvent()
     {
-        FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)FEventDefine.EGVE_GUILD_LIST_UPDATE);
-        FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)FEventDefine.EGVE_GUILD_LIST_ITEM_UPDATE);
-        FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)FEventDefine.EGVE_GUILD_ICON_SELECT);
+        FGameRoot.rootEventDispatcher.AttachListenerNow(this, FEventDefine.EGVE_GUILD_LIST_UPDATE);
+        FGameRoot.rootEventDispatcher.AttachListenerNow(this, FEventDefine.EGVE_GUILD_LIST_ITEM_UPDATE);
+        FGameRoot.rootEventDispatcher.AttachListenerNow(this, FEventDefine.EGVE_GUILD_ICON_SELECT);
     }
 
     public override void DetachEvent()
     {
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.EGVE_GUILD_LIST_UPDATE);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.EGVE_GUILD_LIST_ITEM_UPDATE);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.EGVE_GUILD_ICON_SELECT);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.EGVE_GUILD_LIST_UPDATE);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.EGVE_GUILD_LIST_ITEM_UPDATE);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.EGVE_GUILD_ICON_SELECT);
     }
 
     public override bool OnFireEvent(uint key, object param1, object param2)
     {
         switch (key)
         {
-            case (uint)FEventDefine.EGVE_GUILD_LIST_UPDATE:
+            case FEventDefine.EGVE_GUILD_LIST_UPDATE:
                 if (FFrontEndHUD.Instance._guildListPanel != null && FFrontEndHUD.Instance.GuildListPanel.gameObject.activeSelf)
                 {
                     FFrontEndHUD.Instance.GuildListPanel.RefreshData();
                 }
 
                 break;
-            case (uint)FEventDefine.EGVE_GUILD_LIST_ITEM_UPDATE:
+            case FEventDefine.EGVE_GUILD_LIST_ITEM_UPDATE:
                 if (FFrontEndHUD.Instance._guildListPanel != null && FFrontEndHUD.Instance.GuildListPanel.gameObject.activeSelf)
                 {
                     FFrontEndHUD.Instance.GuildListPanel.RefreshItemOneByGID((ulong)param1);
@@ -87,7 +87,7 @@ public class FFEGuildRecomListState : FFEStateBase
             // The icon index is applied only while the create dialog is open. The icon picker is
             // then closed, because in this state the create dialog belongs to the list panel
             // rather than to the dialog manager.
-            case (uint)FEventDefine.EGVE_GUILD_ICON_SELECT:
+            case FEventDefine.EGVE_GUILD_ICON_SELECT:
                 if(FFrontEndHUD.Instance != null)
                 {
                     if(FFrontEndHUD.Instance._guildListPanel != null)

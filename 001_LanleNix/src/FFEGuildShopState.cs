@@ -72,42 +72,42 @@ public class FFEGuildShopState : FFEStateBase
     {
         // These are attached with AttachListenerNext but detached with DetachListenerNow. Changing
         // either side should keep the pair the dispatcher expects.
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)FEventDefine.EGVT_STORE_SHOP_BUY_SUCCESSED_UPDATE);
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)FEventDefine.EGVT_STORE_SHOP_BUY_TIPS);
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)FEventDefine.EGVT_FATIGUE_VALUE_CHANGED);
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)FEventDefine.EGVT_SHOW_PVP_STATE_CHANGED);
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)FEventDefine.EGVT_GUILD_SHOP_GET_INFO_UPDATE);
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)FEventDefine.EGVT_GUILD_SHOP_INFO_RESULT);
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)FEventDefine.EGVT_STORE_SHOP_CRIT_ITEM_UPDATE);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, FEventDefine.EGVT_STORE_SHOP_BUY_SUCCESSED_UPDATE);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, FEventDefine.EGVT_STORE_SHOP_BUY_TIPS);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, FEventDefine.EGVT_FATIGUE_VALUE_CHANGED);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, FEventDefine.EGVT_SHOW_PVP_STATE_CHANGED);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, FEventDefine.EGVT_GUILD_SHOP_GET_INFO_UPDATE);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, FEventDefine.EGVT_GUILD_SHOP_INFO_RESULT);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, FEventDefine.EGVT_STORE_SHOP_CRIT_ITEM_UPDATE);
     }
 
     public override void DetachEvent()
     {
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.EGVT_STORE_SHOP_BUY_SUCCESSED_UPDATE);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.EGVT_STORE_SHOP_BUY_TIPS);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.EGVT_FATIGUE_VALUE_CHANGED);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.EGVT_SHOW_PVP_STATE_CHANGED);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.EGVT_GUILD_SHOP_GET_INFO_UPDATE);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.EGVT_GUILD_SHOP_INFO_RESULT);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.EGVT_STORE_SHOP_CRIT_ITEM_UPDATE);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.EGVT_STORE_SHOP_BUY_SUCCESSED_UPDATE);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.EGVT_STORE_SHOP_BUY_TIPS);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.EGVT_FATIGUE_VALUE_CHANGED);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.EGVT_SHOW_PVP_STATE_CHANGED);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.EGVT_GUILD_SHOP_GET_INFO_UPDATE);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.EGVT_GUILD_SHOP_INFO_RESULT);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.EGVT_STORE_SHOP_CRIT_ITEM_UPDATE);
     }
 
     public override bool OnFireEvent(uint key, object param1, object param2)
     {
         switch (key)
         {
-            case (uint)FEventDefine.EGVT_STORE_SHOP_BUY_SUCCESSED_UPDATE:
+            case FEventDefine.EGVT_STORE_SHOP_BUY_SUCCESSED_UPDATE:
                 ShowBuyItemSuccessedTips();
                 if (FFrontEndHUD.Instance.storeGuildPanel)
                 {
                     FFrontEndHUD.Instance.storeGuildPanel.RefreshNormalData();
                 }
                 break;
-            case (uint)FEventDefine.EGVT_STORE_SHOP_BUY_TIPS:
+            case FEventDefine.EGVT_STORE_SHOP_BUY_TIPS:
                 // param1 must be a boxed int pop-message id.
                 FPopMsgMgr.Instance.Show((int)param1, POPMSG_TYPE.TIPS);
                 break;
-            case (uint)FEventDefine.EGVT_GUILD_SHOP_GET_INFO_UPDATE:
+            case FEventDefine.EGVT_GUILD_SHOP_GET_INFO_UPDATE:
                 if (FFrontEndHUD.Instance.storeGuildPanel)
                 {
                     FFrontEndHUD.Instance.storeGuildPanel.RefreshNormalData();
@@ -116,7 +116,7 @@ public class FFEGuildShopState : FFEStateBase
                 break;
             // A shop info result reloads the daily list and closes any open detail and confirm
             // panels, because the item shown in them may have changed.
-            case (uint)FEventDefine.EGVT_GUILD_SHOP_INFO_RESULT:
+            case FEventDefine.EGVT_GUILD_SHOP_INFO_RESULT:
                 if (FFrontEndHUD.Instance.storeGuildPanel)
                 {
                     FFrontEndHUD.Instance.storeGuildPanel.RefreshDailyData();
@@ -124,19 +124,19 @@ public class FFEGuildShopState : FFEStateBase
                     FFrontEndHUD.Instance.storeGuildPanel.HideEnsurePanel();
                 }
                 break;
-            case (uint)FEventDefine.EGVT_FATIGUE_VALUE_CHANGED:
+            case FEventDefine.EGVT_FATIGUE_VALUE_CHANGED:
                 if (FFrontEndHUD.Instance.storeGuildPanel)
                 {
                     FFrontEndHUD.Instance.storeGuildPanel.RefreshDailyShowData();
                 }
                 break;
-            case (uint)FEventDefine.EGVT_SHOW_PVP_STATE_CHANGED:
+            case FEventDefine.EGVT_SHOW_PVP_STATE_CHANGED:
                 if (FFrontEndHUD.Instance.storeGuildPanel)
                 {
                     FFrontEndHUD.Instance.storeGuildPanel.RefreshShowPVP();
                 }
                 break;
-            case (uint)FEventDefine.EGVT_STORE_SHOP_CRIT_ITEM_UPDATE:
+            case FEventDefine.EGVT_STORE_SHOP_CRIT_ITEM_UPDATE:
                 // A crit item update only repeats the config request. The panel is refreshed later
                 // by the events that the response fires.
                 FBusinessMgr.Instance.HandleIDIPCfgReq();

@@ -46,19 +46,19 @@ public class FFELevelExpeditionState : FFEStateBase
 
     public override void AttachEvent()
     {
-        FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)FEventDefine.DATE_ON_RESPONSE_PLAYER_EXPEDITION_INFO);
+        FGameRoot.rootEventDispatcher.AttachListenerNow(this, FEventDefine.DATE_ON_RESPONSE_PLAYER_EXPEDITION_INFO);
     }
     
     public override void DetachEvent()
     {
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.DATE_ON_RESPONSE_PLAYER_EXPEDITION_INFO);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.DATE_ON_RESPONSE_PLAYER_EXPEDITION_INFO);
     }
     
     public override bool OnFireEvent(uint key, object param1, object param2)
     {
         switch (key)
         {
-            case (uint)FEventDefine.DATE_ON_RESPONSE_PLAYER_EXPEDITION_INFO:
+            case FEventDefine.DATE_ON_RESPONSE_PLAYER_EXPEDITION_INFO:
                 if (FFrontEndHUD.Instance._levelExpedition)
                 {
                     // The list refreshes only while the expedition panel exists; the event is

@@ -16,23 +16,23 @@ public class FFELevelSelectState : FFEStateBase
 
     public override void AttachEvent()
     {
-        FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)FEventDefine.CONSEQUENCE_ON_LEVEL_LOAD_COMPLETE);
-        FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)FEventDefine.DOWNLOAD_FILE_PROGRESS);
-        FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)FEventDefine.DATE_ON_RESPONSE_MOPUP);
-        FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)FEventDefine.DATE_ON_MOPUP_RESPONSE);
-        FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)FEventDefine.DATE_ON_MOPUP_CHANGE_RESPONSE);
-        FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)FEventDefine.MOPUP_UPDATE_TICKET_UI);
-        FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)FEventDefine.UIEVENT_MOPUP_REFRESH_TICKET);
+        FGameRoot.rootEventDispatcher.AttachListenerNow(this, FEventDefine.CONSEQUENCE_ON_LEVEL_LOAD_COMPLETE);
+        FGameRoot.rootEventDispatcher.AttachListenerNow(this, FEventDefine.DOWNLOAD_FILE_PROGRESS);
+        FGameRoot.rootEventDispatcher.AttachListenerNow(this, FEventDefine.DATE_ON_RESPONSE_MOPUP);
+        FGameRoot.rootEventDispatcher.AttachListenerNow(this, FEventDefine.DATE_ON_MOPUP_RESPONSE);
+        FGameRoot.rootEventDispatcher.AttachListenerNow(this, FEventDefine.DATE_ON_MOPUP_CHANGE_RESPONSE);
+        FGameRoot.rootEventDispatcher.AttachListenerNow(this, FEventDefine.MOPUP_UPDATE_TICKET_UI);
+        FGameRoot.rootEventDispatcher.AttachListenerNow(this, FEventDefine.UIEVENT_MOPUP_REFRESH_TICKET);
     }
     public override void DetachEvent()
     {
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.CONSEQUENCE_ON_LEVEL_LOAD_COMPLETE);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.DOWNLOAD_FILE_PROGRESS);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.DATE_ON_RESPONSE_MOPUP);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.DATE_ON_MOPUP_RESPONSE);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.DATE_ON_MOPUP_CHANGE_RESPONSE);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.MOPUP_UPDATE_TICKET_UI);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.UIEVENT_MOPUP_REFRESH_TICKET);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.CONSEQUENCE_ON_LEVEL_LOAD_COMPLETE);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.DOWNLOAD_FILE_PROGRESS);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.DATE_ON_RESPONSE_MOPUP);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.DATE_ON_MOPUP_RESPONSE);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.DATE_ON_MOPUP_CHANGE_RESPONSE);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.MOPUP_UPDATE_TICKET_UI);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.UIEVENT_MOPUP_REFRESH_TICKET);
     }
     
     public override bool OnEnter()
@@ -93,14 +93,14 @@ public class FFELevelSelectState : FFEStateBase
     {
         switch (key)
         {
-            case (uint)FEventDefine.CONSEQUENCE_ON_LEVEL_LOAD_COMPLETE:
+            case FEventDefine.CONSEQUENCE_ON_LEVEL_LOAD_COMPLETE:
                 if (FFrontEndHUD.Instance._levelPanel)
                 {
                     FFrontEndHUD.Instance.levelPanel.CheckLockAndDownLoad();
                 }
                 break;
 
-            case (uint)FEventDefine.DOWNLOAD_FILE_PROGRESS:
+            case FEventDefine.DOWNLOAD_FILE_PROGRESS:
                 FDownloadTask downloadtask = param1 as FDownloadTask;
                 if (downloadtask != null && FFrontEndHUD.Instance._levelDownload != null)
                 {
@@ -109,14 +109,14 @@ public class FFELevelSelectState : FFEStateBase
                     FFrontEndHUD.Instance.LevelDownload.SetProgress(downloadtask.doneSize + downloadtask.curTaskDoneSize, downloadtask.sumSize);
                 }
                 break;
-            case (uint)FEventDefine.DATE_ON_RESPONSE_MOPUP:
+            case FEventDefine.DATE_ON_RESPONSE_MOPUP:
                 if (FFrontEndHUD.Instance._levelPanel)
                 {
                     FFrontEndHUD.Instance.levelPanel.RefreshLevelIDIP();
                 }
                 break;
             //游戏服务器返回请求扫荡
-            case (uint)FEventDefine.DATE_ON_MOPUP_RESPONSE:
+            case FEventDefine.DATE_ON_MOPUP_RESPONSE:
                 // Sweep updates apply only while the sweep panel is open; param1 is an int that is
                 // unboxed.
                 if (FFrontEndHUD.Instance._mopUpPanel != null && FFrontEndHUD.Instance.mopUpPanel.gameObject.activeSelf && param1 != null)
@@ -125,14 +125,14 @@ public class FFELevelSelectState : FFEStateBase
                 }
                 break;
             //游戏服务器返回扫荡信息
-            case (uint)FEventDefine.DATE_ON_MOPUP_CHANGE_RESPONSE:
+            case FEventDefine.DATE_ON_MOPUP_CHANGE_RESPONSE:
                 //body的真实类型是 int
                 if (FFrontEndHUD.Instance._mopUpPanel != null && FFrontEndHUD.Instance.mopUpPanel.gameObject.activeSelf && param1 != null)
                 {
                     FFrontEndHUD.Instance.mopUpPanel.RefreshMopUpInfo((int)param1);
                 }
                 break;
-            case (uint)FEventDefine.MOPUP_UPDATE_TICKET_UI:
+            case FEventDefine.MOPUP_UPDATE_TICKET_UI:
                 if (FFrontEndHUD.Instance._levelPanel != null && FFrontEndHUD.Instance.levelPanel.gameObject.activeSelf)
                     FFrontEndHUD.Instance.levelPanel.levelInfo.ShowLevelInfo();
                 
@@ -142,7 +142,7 @@ public class FFELevelSelectState : FFEStateBase
                 }
                 break;
             //游戏服务器返回扫荡券信息 刷新界面
-            case (uint)FEventDefine.UIEVENT_MOPUP_REFRESH_TICKET:
+            case FEventDefine.UIEVENT_MOPUP_REFRESH_TICKET:
                 if (FFrontEndHUD.Instance._mopUpPanel != null && FFrontEndHUD.Instance.mopUpPanel.gameObject.activeSelf)
                 {
                     FFrontEndHUD.Instance.mopUpPanel.RefreshMopUpTicket();

@@ -13,21 +13,21 @@ public class FFELoginState : FFEStateBase
 
     public override void AttachEvent()
     {
-        FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)FEventDefine.UIEVENT_CONNECT_TO_SERVER);
-        FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)FEventDefine.UIEVENT_CREATE_ROLE);
-        FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)FEventDefine.UIEVENT_CHANGE_CHN);
-        FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)FEventDefine.UIEVENT_CREATE_ROLE_OPEN);
-        FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)FEventDefine.UIEVENT_OPEN_LOGIN);
+        FGameRoot.rootEventDispatcher.AttachListenerNow(this, FEventDefine.UIEVENT_CONNECT_TO_SERVER);
+        FGameRoot.rootEventDispatcher.AttachListenerNow(this, FEventDefine.UIEVENT_CREATE_ROLE);
+        FGameRoot.rootEventDispatcher.AttachListenerNow(this, FEventDefine.UIEVENT_CHANGE_CHN);
+        FGameRoot.rootEventDispatcher.AttachListenerNow(this, FEventDefine.UIEVENT_CREATE_ROLE_OPEN);
+        FGameRoot.rootEventDispatcher.AttachListenerNow(this, FEventDefine.UIEVENT_OPEN_LOGIN);
         FGameRoot.rootEventDispatcher.UpdateTree();
     }
 
     public override void DetachEvent()
     {
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.UIEVENT_CONNECT_TO_SERVER);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.UIEVENT_CREATE_ROLE);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.UIEVENT_CHANGE_CHN);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.UIEVENT_CREATE_ROLE_OPEN);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.UIEVENT_OPEN_LOGIN);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.UIEVENT_CONNECT_TO_SERVER);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.UIEVENT_CREATE_ROLE);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.UIEVENT_CHANGE_CHN);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.UIEVENT_CREATE_ROLE_OPEN);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.UIEVENT_OPEN_LOGIN);
     }
 
     /// <summary>
@@ -110,29 +110,29 @@ public class FFELoginState : FFEStateBase
         }
         switch (key)
         {
-            case (uint)FEventDefine.UIEVENT_CONNECT_TO_SERVER:
+            case FEventDefine.UIEVENT_CONNECT_TO_SERVER:
                 FGameRoot.Instance.loginMgr.Login(ELoginType.Connect_Login);
                 break;
 
-            case (uint)FEventDefine.UIEVENT_CREATE_ROLE:
+            case FEventDefine.UIEVENT_CREATE_ROLE:
                 FGameRoot.Instance.loginMgr.HandleCreateRoleReq((string)param1);
                 break;
 
-            case (uint)FEventDefine.UIEVENT_CHANGE_CHN:
+            case FEventDefine.UIEVENT_CHANGE_CHN:
                 // Picking a channel saves it as the last login and starts the polling in OnUpdate.
                 FGlobalMiscData.LastLoginId = FFrontEndHUD.Instance.channelPanel.curSelectChnId;
                 loginEnable = true;
                 RefreshData();
                 break;
 
-            case (uint)FEventDefine.UIEVENT_CREATE_ROLE_OPEN:
+            case FEventDefine.UIEVENT_CREATE_ROLE_OPEN:
                 if (FFrontEndHUD.Instance.createRolePanel != null)
                 {
                     FFrontEndHUD.Instance.createRolePanel.Show();
                 }
                 break;
 
-            case (uint)FEventDefine.UIEVENT_OPEN_LOGIN:
+            case FEventDefine.UIEVENT_OPEN_LOGIN:
                 break;
         }
         return false;
@@ -150,15 +150,15 @@ public class FFELoginState : FFEStateBase
 
             // These are sent asynchronously, so the task system handles them after this method
             // returns.
-            FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)LobbyUIEventDefs.Lobby_TaskSys_Notify, new FTaskSysEvent(TASKMODE.DAILY, 36, null, null, true), null);
-            FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)LobbyUIEventDefs.Lobby_TaskSys_Notify, new FTaskSysEvent(TASKMODE.DAILY, 37, null, null, true), null);
-            FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)LobbyUIEventDefs.Lobby_TaskSys_Notify, new FTaskSysEvent(TASKMODE.DAILY, 33, null, null, true), null);
-            FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)LobbyUIEventDefs.Lobby_TaskSys_Notify, new FTaskSysEvent(TASKMODE.DAILY, 38, null, null, true), null);
-            FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)LobbyUIEventDefs.Lobby_TaskSys_Notify, new FTaskSysEvent(TASKMODE.DAILY, 34, null, null, true), null);
-            FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)LobbyUIEventDefs.Lobby_TaskSys_Notify, new FTaskSysEvent(TASKMODE.DAILY, 35, null, null, true), null);
-            FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)LobbyUIEventDefs.Lobby_TaskSys_Notify, new FTaskSysEvent(TASKMODE.DAILY, 30, null, null, true), null);
-            FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)LobbyUIEventDefs.Lobby_TaskSys_Notify, new FTaskSysEvent(TASKMODE.DAILY, 31, null, null, true), null);
-            FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)LobbyUIEventDefs.Lobby_TaskSys_Notify, new FTaskSysEvent(TASKMODE.DAILY, 39, null, null, true), null);
+            FGameRoot.rootEventDispatcher.FireAsynchorEvent(LobbyUIEventDefs.Lobby_TaskSys_Notify, new FTaskSysEvent(TASKMODE.DAILY, 36, null, null, true), null);
+            FGameRoot.rootEventDispatcher.FireAsynchorEvent(LobbyUIEventDefs.Lobby_TaskSys_Notify, new FTaskSysEvent(TASKMODE.DAILY, 37, null, null, true), null);
+            FGameRoot.rootEventDispatcher.FireAsynchorEvent(LobbyUIEventDefs.Lobby_TaskSys_Notify, new FTaskSysEvent(TASKMODE.DAILY, 33, null, null, true), null);
+            FGameRoot.rootEventDispatcher.FireAsynchorEvent(LobbyUIEventDefs.Lobby_TaskSys_Notify, new FTaskSysEvent(TASKMODE.DAILY, 38, null, null, true), null);
+            FGameRoot.rootEventDispatcher.FireAsynchorEvent(LobbyUIEventDefs.Lobby_TaskSys_Notify, new FTaskSysEvent(TASKMODE.DAILY, 34, null, null, true), null);
+            FGameRoot.rootEventDispatcher.FireAsynchorEvent(LobbyUIEventDefs.Lobby_TaskSys_Notify, new FTaskSysEvent(TASKMODE.DAILY, 35, null, null, true), null);
+            FGameRoot.rootEventDispatcher.FireAsynchorEvent(LobbyUIEventDefs.Lobby_TaskSys_Notify, new FTaskSysEvent(TASKMODE.DAILY, 30, null, null, true), null);
+            FGameRoot.rootEventDispatcher.FireAsynchorEvent(LobbyUIEventDefs.Lobby_TaskSys_Notify, new FTaskSysEvent(TASKMODE.DAILY, 31, null, null, true), null);
+            FGameRoot.rootEventDispatcher.FireAsynchorEvent(LobbyUIEventDefs.Lobby_TaskSys_Notify, new FTaskSysEvent(TASKMODE.DAILY, 39, null, null, true), null);
             
             FGameRoot.Instance.businessMgr.StartShopItemStateTimer();
             FFestivalManager.Instance.StartFestivalReqTimer();

@@ -24,20 +24,20 @@ public class FFENewerGoalState : FFEStateBase {
     }
 
     override public void AttachEvent() {
-        FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)FEventDefine.Return);
-        FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)FEventDefine.Newer_tGoalAward_Show);
+        FGameRoot.rootEventDispatcher.AttachListenerNow(this, FEventDefine.Return);
+        FGameRoot.rootEventDispatcher.AttachListenerNow(this, FEventDefine.Newer_tGoalAward_Show);
     }
 
     override public void DetachEvent() {
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.Return);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.Newer_tGoalAward_Show);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.Return);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.Newer_tGoalAward_Show);
     }
 
     /// <summary>
     /// Returns false for every event, including the ones it acts on.
     /// </summary>
     override public bool OnFireEvent(uint key, object param1, object param2) {
-        switch ((uint)key) {
+        switch (key) {
             case FEventDefine.Return:
                 // Return re-reads the goal data only while the goal panel exists.
                 if (FFrontEndHUD.Instance._newerGoalSys) {

@@ -23,20 +23,20 @@ public class FFEOlderGoalState : FFEStateBase {
     }
 
     override public void AttachEvent() {
-        FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)FEventDefine.QueryOldAwardGoal);
-        FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)FEventDefine.OldGoal_FetchAward_Show);
+        FGameRoot.rootEventDispatcher.AttachListenerNow(this, FEventDefine.QueryOldAwardGoal);
+        FGameRoot.rootEventDispatcher.AttachListenerNow(this, FEventDefine.OldGoal_FetchAward_Show);
     }
 
     override public void DetachEvent() {
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.QueryOldAwardGoal);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.OldGoal_FetchAward_Show);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.QueryOldAwardGoal);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.OldGoal_FetchAward_Show);
     }
 
     /// <summary>
     /// Returns false for every event, including the ones it acts on.
     /// </summary>
     override public bool OnFireEvent(uint key, object param1, object param2) {
-        switch ((uint)key) {
+        switch (key) {
             case FEventDefine.QueryOldAwardGoal:
                 if (FFrontEndHUD.Instance._olderGoalSys) {
                     FFrontEndHUD.Instance._olderGoalSys.RefreshData();

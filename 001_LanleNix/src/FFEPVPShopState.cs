@@ -53,29 +53,29 @@ public class FFEPVPShopState : FFEStateBase {
     }
 
     override public void AttachEvent() {
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)FEventDefine.BuySucceed);
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)FEventDefine.BuyError);
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)FEventDefine.QueryWeeklyShopInfo);
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)FEventDefine.QueryDailyShopInfo);
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)FEventDefine.RefreshShowPVP);
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)FEventDefine.UpdatePVPDailyShopInfo);
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)FEventDefine.ReFreshPVPDailyShop);
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)FEventDefine.Idip_Cfg_Change);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, FEventDefine.BuySucceed);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, FEventDefine.BuyError);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, FEventDefine.QueryWeeklyShopInfo);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, FEventDefine.QueryDailyShopInfo);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, FEventDefine.RefreshShowPVP);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, FEventDefine.UpdatePVPDailyShopInfo);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, FEventDefine.ReFreshPVPDailyShop);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, FEventDefine.Idip_Cfg_Change);
     }
 
     override public void DetachEvent() {
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.BuySucceed);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.BuyError);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.QueryWeeklyShopInfo);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.QueryDailyShopInfo);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.RefreshShowPVP);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.UpdatePVPDailyShopInfo);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.ReFreshPVPDailyShop);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.Idip_Cfg_Change);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.BuySucceed);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.BuyError);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.QueryWeeklyShopInfo);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.QueryDailyShopInfo);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.RefreshShowPVP);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.UpdatePVPDailyShopInfo);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.ReFreshPVPDailyShop);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.Idip_Cfg_Change);
     }
 
     override public bool OnFireEvent(uint key, object param1, object param2) {
-        switch ((uint)key) {
+        switch (key) {
             case FEventDefine.BuySucceed:
                 ShowBuyItemSuccessedTips();
                 if (FFrontEndHUD.Instance.storePVPPanel) {

@@ -30,29 +30,29 @@ public class FFERechargeState : FFEStateBase {
 
     override public void AttachEvent() {
         if (!isInit) {
-            FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)FEventDefine.BuySucceed);
-            FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)FEventDefine.BuyError);
-            FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)FEventDefine.UpdateVipInfo);
-            FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)FEventDefine.RefreshRechargeInfo);
-            FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)FEventDefine.RefreshLotteryWeaponInfo);
-            FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)FEventDefine.GetVipAwardSucceed);
-            FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)FEventDefine.QueryVipAwardInfo);
+            FGameRoot.rootEventDispatcher.AttachListenerNow(this, FEventDefine.BuySucceed);
+            FGameRoot.rootEventDispatcher.AttachListenerNow(this, FEventDefine.BuyError);
+            FGameRoot.rootEventDispatcher.AttachListenerNow(this, FEventDefine.UpdateVipInfo);
+            FGameRoot.rootEventDispatcher.AttachListenerNow(this, FEventDefine.RefreshRechargeInfo);
+            FGameRoot.rootEventDispatcher.AttachListenerNow(this, FEventDefine.RefreshLotteryWeaponInfo);
+            FGameRoot.rootEventDispatcher.AttachListenerNow(this, FEventDefine.GetVipAwardSucceed);
+            FGameRoot.rootEventDispatcher.AttachListenerNow(this, FEventDefine.QueryVipAwardInfo);
             isInit = true;
         }
     }
 
     override public void DetachEvent() {
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.BuySucceed);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.BuyError);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.UpdateVipInfo);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.RefreshRechargeInfo);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.RefreshLotteryWeaponInfo);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.GetVipAwardSucceed);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.QueryVipAwardInfo);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.BuySucceed);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.BuyError);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.UpdateVipInfo);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.RefreshRechargeInfo);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.RefreshLotteryWeaponInfo);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.GetVipAwardSucceed);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.QueryVipAwardInfo);
     }
 
     override public bool OnFireEvent(uint key, object param1, object param2) {
-        switch ((uint)key) {
+        switch (key) {
             case FEventDefine.BuySucceed:
                 // param1 is expected to be an FShopItemInfo; any other type becomes null and ends
                 // in the generic tip.

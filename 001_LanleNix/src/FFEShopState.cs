@@ -72,35 +72,35 @@ public class FFEShopState : FFEStateBase {
     }
 
     override public void AttachEvent() {
-        FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)FEventDefine.BuySucceed);
-        FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)FEventDefine.BuyError);
-        FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)FEventDefine.GetLotteryRoleInfo);
-        FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)FEventDefine.LotteryResult);
-        FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)FEventDefine.RqstLotteryWeaponInfo);
-        FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)FEventDefine.BroadCastBaodiRefresh);
-        FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)FEventDefine.ShowFlauntView);
-        FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)FEventDefine.Idip_Cfg_Change);
-        FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)FEventDefine.IDIP_Tips_Cfg_Change);
-        FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)FEventDefine.RefreshLotteryWeaponInfo);
-        FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)FEventDefine.ReFreshDailyShop);
-        FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)FEventDefine.UpdateDailyShopInfo);
-        FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)FEventDefine.ShowLimitView);
+        FGameRoot.rootEventDispatcher.AttachListenerNow(this, FEventDefine.BuySucceed);
+        FGameRoot.rootEventDispatcher.AttachListenerNow(this, FEventDefine.BuyError);
+        FGameRoot.rootEventDispatcher.AttachListenerNow(this, FEventDefine.GetLotteryRoleInfo);
+        FGameRoot.rootEventDispatcher.AttachListenerNow(this, FEventDefine.LotteryResult);
+        FGameRoot.rootEventDispatcher.AttachListenerNow(this, FEventDefine.RqstLotteryWeaponInfo);
+        FGameRoot.rootEventDispatcher.AttachListenerNow(this, FEventDefine.BroadCastBaodiRefresh);
+        FGameRoot.rootEventDispatcher.AttachListenerNow(this, FEventDefine.ShowFlauntView);
+        FGameRoot.rootEventDispatcher.AttachListenerNow(this, FEventDefine.Idip_Cfg_Change);
+        FGameRoot.rootEventDispatcher.AttachListenerNow(this, FEventDefine.IDIP_Tips_Cfg_Change);
+        FGameRoot.rootEventDispatcher.AttachListenerNow(this, FEventDefine.RefreshLotteryWeaponInfo);
+        FGameRoot.rootEventDispatcher.AttachListenerNow(this, FEventDefine.ReFreshDailyShop);
+        FGameRoot.rootEventDispatcher.AttachListenerNow(this, FEventDefine.UpdateDailyShopInfo);
+        FGameRoot.rootEventDispatcher.AttachListenerNow(this, FEventDefine.ShowLimitView);
     }
 
     override public void DetachEvent() {
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.BuySucceed);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.BuyError);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.GetLotteryRoleInfo);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.LotteryResult);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.RqstLotteryWeaponInfo);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.BroadCastBaodiRefresh);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.ShowFlauntView);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.Idip_Cfg_Change);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.IDIP_Tips_Cfg_Change);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.RefreshLotteryWeaponInfo);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.ReFreshDailyShop);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.UpdateDailyShopInfo);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.ShowLimitView);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.BuySucceed);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.BuyError);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.GetLotteryRoleInfo);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.LotteryResult);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.RqstLotteryWeaponInfo);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.BroadCastBaodiRefresh);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.ShowFlauntView);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.Idip_Cfg_Change);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.IDIP_Tips_Cfg_Change);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.RefreshLotteryWeaponInfo);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.ReFreshDailyShop);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.UpdateDailyShopInfo);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.ShowLimitView);
     }
 
     override public bool OnFireEvent(uint key, object param1, object param2) {
@@ -111,7 +111,7 @@ public class FFEShopState : FFEStateBase {
             return false;
         }
 
-        switch ((uint)key) {
+        switch (key) {
             case FEventDefine.BuySucceed:
                 if (FFrontEndHUD.Instance._storeMainPanel) {
                     // param2 must hold a boxed int count; the detailed tip needs both values,

@@ -90,7 +90,7 @@ public class FFLauntLansquenet : MonoBehaviour, IEventListener
 		
 		switch(key)
 		{
-		case (uint)FEventDefine.FRESH_LOTTERY_SHOW:
+		case FEventDefine.FRESH_LOTTERY_SHOW:
 			if(FShareManager.currentPanel == FShareManager.SHAREPANELSTATE.LANQUENET)
 			{
 				RefreshShowBtn();

@@ -157,7 +157,7 @@ public class FFestivalChestAwardView : MonoBehaviour
 
     private void LoadPrefab(GameObject prefab, string name, Transform parent)
     {
-        GameObject go = UnityEngine.Object.Instantiate(prefab) as GameObject;
+        GameObject go = UnityEngine.Object.Instantiate(prefab);
         if (go != null)
         {
             go.transform.parent = parent;

@@ -549,7 +549,7 @@ public class FFestivalManager : MonoBehaviour, IEventListener
 		            {
 		                // Entries whose festival id does not match the current festival are
 		                // skipped.
-		                if ((int)fFestivalIndexItem.chIdOfFestival != (int)this._festivalItem.chFestivalId)
+		                if (fFestivalIndexItem.chIdOfFestival != _festivalItem.chFestivalId)
 		                {
 		                    FDebug.Log("服务器下发的战场活动节日ID不一致");
 		                }
@@ -705,7 +705,7 @@ public class FFestivalManager : MonoBehaviour, IEventListener
 		        cSItemEntry.nCnt = (short)baseItem.count;
 		        cSItemEntry.iInstId = baseItem.gID;
 		    }
-		    cSFestivalStartChlgReq.astItems[(int)cSFestivalStartChlgReq.chItemCnt] = cSItemEntry;
+		    cSFestivalStartChlgReq.astItems[cSFestivalStartChlgReq.chItemCnt] = cSItemEntry;
 		    cSFestivalStartChlgReq.chItemCnt += 1;
 		}
 		if (uid > 0uL)
@@ -762,7 +762,7 @@ public class FFestivalManager : MonoBehaviour, IEventListener
 	public static DateTime TimeStampToDate(int timeStamp)
 	{
 		DateTime result = DateTime.MinValue;
-		result = TimeZone.CurrentTimeZone.ToLocalTime(new DateTime(1970, 1, 1, 0, 0, 0)).AddSeconds((double)timeStamp);
+		result = TimeZone.CurrentTimeZone.ToLocalTime(new DateTime(1970, 1, 1, 0, 0, 0)).AddSeconds(timeStamp);
 		return result;
 	}
 
@@ -831,7 +831,7 @@ public class FFestivalManager : MonoBehaviour, IEventListener
 		// since it arrived. Example: 82800 left, refreshed at 1000s, now 1600s gives 82200. The
 		// unsigned values are widened to long so the subtraction can go negative instead of
 		// wrapping.
-		long num = (long)this._festivalItem.iLeftTimeByGameDay - ((long)((uint)Time.realtimeSinceStartup) - (long)this._festivalItem.iRefreshSerTime);
+		long num = _festivalItem.iLeftTimeByGameDay - ((uint)Time.realtimeSinceStartup - (long)this._festivalItem.iRefreshSerTime);
 		long num2 = num;
 		if (num2 < 0L)
 		{
@@ -868,7 +868,7 @@ public class FFestivalManager : MonoBehaviour, IEventListener
 		    return true;
 		}
 		// The end time is compared against server time read as a signed int.
-		if ((long)this._festivalItem.iFestivalEndTime <= (long)((int)FGlobalPlayerData.Instance.NowServerTime))
+		if (_festivalItem.iFestivalEndTime <= (int)FGlobalPlayerData.Instance.NowServerTime)
 		{
 		    return true;
 		}

@@ -64,7 +64,7 @@ public class FFightChlgVSPlayeritem : MonoBehaviour
                 weapon.mainTexture = null;
             }
         }
-        int qulityIdx = StorageModule.Instance.GetColorIndexByQuality((byte)info.bWeaponQuality);
+        int qulityIdx = StorageModule.Instance.GetColorIndexByQuality(info.bWeaponQuality);
         weaponQuality.spriteName = this.GetQualityLineImgName(qulityIdx);
 
         //头像用到原生插件不能动态创建

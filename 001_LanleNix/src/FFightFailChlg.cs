@@ -231,19 +231,19 @@ public class FFightFailChlg : MonoBehaviour, IEventListener
 
     public void AttachEvent()
     {
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)FEventDefine.ShowOffAct);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, FEventDefine.ShowOffAct);
     }
 
     public void DetachEvent()
     {
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.ShowOffAct);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.ShowOffAct);
     }
 
     public bool OnFireEvent(uint key, object param1, object param2)
     {
         switch (key)
         {
-            case (uint)FEventDefine.ShowOffAct:
+            case FEventDefine.ShowOffAct:
                 if (FShareManager.currentPanel == FShareManager.SHAREPANELSTATE.HIGHSCORE)
                 {
                     if (FShareManager.Instance.IsShareAllDone())
@@ -345,11 +345,11 @@ public class FFightFailChlg : MonoBehaviour, IEventListener
         {
             if (curLv <= 1)
             {
-                curValue = (float)tempRoleData.curExp / (float)curExp;
+                curValue = tempRoleData.curExp / (float)curExp;
             }
             else
             {
-                curValue = (float)(tempRoleData.curExp - tempRoleData.GetLevelTotalExp(curLv - 1)) / (float)curExp;
+                curValue = (tempRoleData.curExp - tempRoleData.GetLevelTotalExp(curLv - 1)) / (float)curExp;
             }
 
             // addExp is measured in bar lengths, where one unit is one level. For example, going
@@ -735,7 +735,7 @@ public class FFightFailChlg : MonoBehaviour, IEventListener
     /// </summary>
     public void Show(int platVip, int platLogin, int platVipBonusValue, int platLoginBonusValue)
     {
-        FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)GameLogicEventDefs.PLAYER_SHOW_UI, new PlayerShowUIEvent(false), null);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent(GameLogicEventDefs.PLAYER_SHOW_UI, new PlayerShowUIEvent(false), null);
 
         if (FShareManager.Instance != null)
             FShareManager.Instance.ResetState();

@@ -81,17 +81,17 @@ public class FFightFailChlgDetail : MonoBehaviour, IEventListener
 
 	public void AttachEvent()
 	{
-		FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)FEventDefine.ShareResultEvent);
+		FGameRoot.rootEventDispatcher.AttachListenerNext(this, FEventDefine.ShareResultEvent);
 	}
 	public void DetachEvent()
 	{
-		FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.ShareResultEvent);
+		FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.ShareResultEvent);
 	}
 	public bool OnFireEvent(uint key, System.Object param1, System.Object param2)
 	{
 		switch (key)
 		{
-			case (uint)FEventDefine.ShareResultEvent:
+			case FEventDefine.ShareResultEvent:
 				{
 				// The share button is hidden only when the share that finished came from the
 				// high-score panel and every share is done. Shares from other panels leave it

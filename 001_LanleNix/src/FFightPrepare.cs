@@ -113,7 +113,7 @@ public class FFightPrepare : MonoBehaviour, IEventListener
     
     void LoadItemPrefab(GameObject prefab, string assignName, int itemIdx, ResShopCfg info)
     {
-        GameObject item = Instantiate(prefab) as GameObject;
+        GameObject item = Instantiate(prefab);
         item.SetActive(true);
         item.transform.parent = itemRoot.transform;
         item.name = assignName;
@@ -171,12 +171,12 @@ public class FFightPrepare : MonoBehaviour, IEventListener
 
         // The buy amount for revive tokens is stored in a static global, so the last one or ten
         // choice carries over between openings of this screen.
-        UpdateReliveBi((int)FGlobalMiscData.MultiPveBuyReliveBiTypeId);
+        UpdateReliveBi(FGlobalMiscData.MultiPveBuyReliveBiTypeId);
 
         if (null != reLiveBiOneToggleOnGo && null != reLiveBiOneToggleOffGo)
         {
-            reLiveBiOneToggleOnGo.SetActive((int)FGlobalMiscData.MultiPveBuyReliveBiTypeId == (int)ReliveBiBuyTypeId.BUY_ONE);
-            reLiveBiOneToggleOffGo.SetActive((int)FGlobalMiscData.MultiPveBuyReliveBiTypeId != (int)ReliveBiBuyTypeId.BUY_ONE);
+            reLiveBiOneToggleOnGo.SetActive(FGlobalMiscData.MultiPveBuyReliveBiTypeId == (int)ReliveBiBuyTypeId.BUY_ONE);
+            reLiveBiOneToggleOffGo.SetActive(FGlobalMiscData.MultiPveBuyReliveBiTypeId != (int)ReliveBiBuyTypeId.BUY_ONE);
         }
     }
     
@@ -330,7 +330,7 @@ public class FFightPrepare : MonoBehaviour, IEventListener
         if(weaponPlanGroup)
         {
             // 根据配置与开放情况显示/隐藏
-            if ((int)FSysAccessController.Instance.CheckAccessState(FSysAccessController.SystemType.TYPE_SKILL_ReLiveCoin) == 0
+            if (FSysAccessController.Instance.CheckAccessState(FSysAccessController.SystemType.TYPE_SKILL_ReLiveCoin) == 0
                 && !FWeaponPlanMgr.Instance.IsFuncDisable())
             {
                 weaponPlanGroup.gameObject.SetActive(true);
@@ -819,19 +819,19 @@ public class FFightPrepare : MonoBehaviour, IEventListener
     public void OnToggleReliveTypeClick(GameObject go)
     {
         // Toggles between one and ten: passes isOne = true when the current type is not BUY_ONE.
-        OnToggleReliveType((int)FGlobalMiscData.MultiPveBuyReliveBiTypeId != (int)ReliveBiBuyTypeId.BUY_ONE);
+        OnToggleReliveType(FGlobalMiscData.MultiPveBuyReliveBiTypeId != (int)ReliveBiBuyTypeId.BUY_ONE);
     }
 
     public void OnToggleReliveType(bool isOne)
     {
         FGlobalMiscData.MultiPveBuyReliveBiTypeId =
             isOne ? (int)ReliveBiBuyTypeId.BUY_ONE : (int)ReliveBiBuyTypeId.BUY_TEN;
-        UpdateReliveBi((int)FGlobalMiscData.MultiPveBuyReliveBiTypeId);
+        UpdateReliveBi(FGlobalMiscData.MultiPveBuyReliveBiTypeId);
 
         if (null != reLiveBiOneToggleOnGo && null != reLiveBiOneToggleOffGo)
         {
-            reLiveBiOneToggleOnGo.SetActive((int)FGlobalMiscData.MultiPveBuyReliveBiTypeId == (int)ReliveBiBuyTypeId.BUY_ONE);
-            reLiveBiOneToggleOffGo.SetActive((int)FGlobalMiscData.MultiPveBuyReliveBiTypeId != (int)ReliveBiBuyTypeId.BUY_ONE);
+            reLiveBiOneToggleOnGo.SetActive(FGlobalMiscData.MultiPveBuyReliveBiTypeId == (int)ReliveBiBuyTypeId.BUY_ONE);
+            reLiveBiOneToggleOffGo.SetActive(FGlobalMiscData.MultiPveBuyReliveBiTypeId != (int)ReliveBiBuyTypeId.BUY_ONE);
         }
     }
 
@@ -863,7 +863,7 @@ public class FFightPrepare : MonoBehaviour, IEventListener
 
         // The shop id is chosen again from the type rather than from resShopCfg.iID, so it relies
         // on FindRecord returning the record for that same id.
-        FBusinessMgr.Instance.HandleBuyReq(resShopCfg.chShopType, (int)FGlobalMiscData.MultiPveBuyReliveBiTypeId == (int)ReliveBiBuyTypeId.BUY_ONE ? RELIVEBI_ONE_SHOP_ID : RELIVEBI_TEN_SHOP_ID, resShopCfg.iPrice, resShopCfg.chPriceType);
+        FBusinessMgr.Instance.HandleBuyReq(resShopCfg.chShopType, FGlobalMiscData.MultiPveBuyReliveBiTypeId == (int)ReliveBiBuyTypeId.BUY_ONE ? RELIVEBI_ONE_SHOP_ID : RELIVEBI_TEN_SHOP_ID, resShopCfg.iPrice, resShopCfg.chPriceType);
     }
 
     public void ShowWarBlessing()
@@ -916,29 +916,29 @@ public class FFightPrepare : MonoBehaviour, IEventListener
 
     public void AttachEvent()
     {
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)FEventDefine.PLAYERFIGHT_UPDATE_ITEM);
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)FEventDefine.PLAYERFIGHT_UPDATE_BLESSING);
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)FEventDefine.CHLL_CAN_NOT_CHLLPVP);
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)FEventDefine.PLAYERFIGHT_SHOW_MESSAGE_BOX);
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)FEventDefine.UPDATE_WEAPON_MAIN_INFO);
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)FEventDefine.CLOSE_NET_UPDATE_WEAPON);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, FEventDefine.PLAYERFIGHT_UPDATE_ITEM);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, FEventDefine.PLAYERFIGHT_UPDATE_BLESSING);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, FEventDefine.CHLL_CAN_NOT_CHLLPVP);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, FEventDefine.PLAYERFIGHT_SHOW_MESSAGE_BOX);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, FEventDefine.UPDATE_WEAPON_MAIN_INFO);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, FEventDefine.CLOSE_NET_UPDATE_WEAPON);
     }
 
     public void DetachEvent()
     {
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.PLAYERFIGHT_UPDATE_ITEM);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.PLAYERFIGHT_UPDATE_BLESSING);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.CHLL_CAN_NOT_CHLLPVP);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.PLAYERFIGHT_SHOW_MESSAGE_BOX);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.UPDATE_WEAPON_MAIN_INFO);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.CLOSE_NET_UPDATE_WEAPON);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.PLAYERFIGHT_UPDATE_ITEM);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.PLAYERFIGHT_UPDATE_BLESSING);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.CHLL_CAN_NOT_CHLLPVP);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.PLAYERFIGHT_SHOW_MESSAGE_BOX);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.UPDATE_WEAPON_MAIN_INFO);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.CLOSE_NET_UPDATE_WEAPON);
     }
 
     public bool OnFireEvent(uint key, object param1, object param2)
     {
         switch (key)
         {
-            case (uint)FEventDefine.PLAYERFIGHT_UPDATE_ITEM:
+            case FEventDefine.PLAYERFIGHT_UPDATE_ITEM:
             {
                 // Item, blessing, challenge and message events are handled only while this screen
                 // is active; the weapon refresh below runs even while it is hidden.
@@ -949,7 +949,7 @@ public class FFightPrepare : MonoBehaviour, IEventListener
                 }
             }
                 break;
-            case (uint)FEventDefine.PLAYERFIGHT_UPDATE_BLESSING:
+            case FEventDefine.PLAYERFIGHT_UPDATE_BLESSING:
             {
                 if (base.gameObject.activeSelf)
                 {
@@ -958,7 +958,7 @@ public class FFightPrepare : MonoBehaviour, IEventListener
                 }
             }
                 break;
-            case (uint)FEventDefine.CHLL_CAN_NOT_CHLLPVP:
+            case FEventDefine.CHLL_CAN_NOT_CHLLPVP:
             {
                 if (base.gameObject.activeSelf)
                 {
@@ -971,7 +971,7 @@ public class FFightPrepare : MonoBehaviour, IEventListener
                 }
             }
                 break;
-            case (uint)FEventDefine.PLAYERFIGHT_SHOW_MESSAGE_BOX:
+            case FEventDefine.PLAYERFIGHT_SHOW_MESSAGE_BOX:
             {
                 if (base.gameObject.activeSelf)
                 {
@@ -980,7 +980,7 @@ public class FFightPrepare : MonoBehaviour, IEventListener
                 }
             }
                 break;
-            case (uint)FEventDefine.CLOSE_NET_UPDATE_WEAPON:
+            case FEventDefine.CLOSE_NET_UPDATE_WEAPON:
             {
                 UpdateWeaponInfo();
             }

@@ -90,7 +90,7 @@ public class FFightPrepareItem : MonoBehaviour
 
 		// This event fires before the network branch, so it fires even when the expedition check
 		// blocks the purchase.
-		FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.EKE_FightPreItemLoaded,null,null);
+		FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.EKE_FightPreItemLoaded, null,null);
         if (LoginControl.NET_TOGGLE)
         {
             //告诉服务端购买物品
@@ -212,7 +212,7 @@ public class FFightPrepareItem : MonoBehaviour
         if (!isSelected)
         {
 			// This event fires even when a later check rejects the equip.
-			FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.EKE_FPK_FituionEnd,true,null);
+			FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.EKE_FPK_FituionEnd, true,null);
 			if (StorageModule.Instance.IsFullCarriedItem(levelType))
             {
 				FUICommon.ShowTips( 500017 );
@@ -361,7 +361,7 @@ public class FFightPrepareItem : MonoBehaviour
             }
 
             tdrStruct.ResShopCfg shopCfg = FTableMgr.Instance.shopCfg.FindRecord(shopItemId);
-            FUICommon.SetItemIcon((int)itemResId, propIcon, 0);
+            FUICommon.SetItemIcon(itemResId, propIcon, 0);
             if (shopCfg != null)
             {
                 itemName.text = FTableMgr.BytesToString(ref shopCfg.szName);

@@ -112,7 +112,7 @@ public class FFightPrepareKOF : MonoBehaviour, IEventListener
     {
         // Shop entries with no items are skipped. Only the first item's resId is used.
         if (prefab == null || info == null || info.iItemCount <= 0) return;
-        GameObject go = GameObject.Instantiate(prefab) as GameObject;
+        GameObject go = GameObject.Instantiate(prefab);
         go.transform.parent = itemRoot.transform;
         go.name = assignName;
         go.SetActive(true);
@@ -126,7 +126,7 @@ public class FFightPrepareKOF : MonoBehaviour, IEventListener
     private void LoadSoldierPrefab(GameObject prefab, System.String assignName, int itemIdx, int Gid, int resId)
     {
         if (prefab == null) return;
-        GameObject go = GameObject.Instantiate(prefab) as GameObject;
+        GameObject go = GameObject.Instantiate(prefab);
         go.transform.parent = soldierRoot.transform;
         go.name = assignName;
         go.SetActive(true);
@@ -772,35 +772,35 @@ public class FFightPrepareKOF : MonoBehaviour, IEventListener
     //关联事件
     public void AttachEvent()
     {
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)FEventDefine.EVNET_USERINFO_REFRESH);
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)FEventDefine.EVENT_PVP_KOF_ATTR_CHANGE);
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)GameLogicEventDefs.Event_KOF_Cfg_Update);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, FEventDefine.EVNET_USERINFO_REFRESH);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, FEventDefine.EVENT_PVP_KOF_ATTR_CHANGE);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, GameLogicEventDefs.Event_KOF_Cfg_Update);
     }
 
     //取消关联
     public void DetachEvent()
     {
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.EVNET_USERINFO_REFRESH);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.EVENT_PVP_KOF_ATTR_CHANGE);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)GameLogicEventDefs.Event_KOF_Cfg_Update);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.EVNET_USERINFO_REFRESH);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.EVENT_PVP_KOF_ATTR_CHANGE);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, GameLogicEventDefs.Event_KOF_Cfg_Update);
         
     }
 
     //事件响应
     public bool OnFireEvent(uint key, object param1, object param2)
     {
-        if (key == (uint)FEventDefine.EVNET_USERINFO_REFRESH
+        if (key == FEventDefine.EVNET_USERINFO_REFRESH
             && this.gameObject.activeSelf)
         {
             UpdateCarriedItem();
             return true;
         }
-        if (key == (uint)FEventDefine.EVENT_PVP_KOF_ATTR_CHANGE
+        if (key == FEventDefine.EVENT_PVP_KOF_ATTR_CHANGE
             && this.gameObject.activeSelf)
         {
             return true;
         }
-        if (key == (uint)GameLogicEventDefs.Event_KOF_Cfg_Update
+        if (key == GameLogicEventDefs.Event_KOF_Cfg_Update
             && this.gameObject.activeSelf)
         {
             this.UpdateKOFCfg();

@@ -150,8 +150,8 @@ public class FFightTeamPVERevive : MonoBehaviour
 		this.gameObject.SetActive(true);
 
 		// 团灭后需要清空技能并取消技能子弹显示
-		FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)GameLogicEventDefs.PLAYER_SHOW_UI, new PlayerShowUIEvent(false));
-		FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)FEventDefine.InterruptSkill);
+		FGameRoot.rootEventDispatcher.FireAsynchorEvent(GameLogicEventDefs.PLAYER_SHOW_UI, new PlayerShowUIEvent(false));
+		FGameRoot.rootEventDispatcher.FireAsynchorEvent(FEventDefine.InterruptSkill);
 	}
 	
 	private void Update()
@@ -183,7 +183,7 @@ public class FFightTeamPVERevive : MonoBehaviour
 		//展示技能栏UI
 		if (!FGlobalMiscData.Instance.bGameEnd)
 		{
-			FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)GameLogicEventDefs.PLAYER_SHOW_UI, new PlayerShowUIEvent(true));
+			FGameRoot.rootEventDispatcher.FireAsynchorEvent(GameLogicEventDefs.PLAYER_SHOW_UI, new PlayerShowUIEvent(true));
 		}
 	}
 	/// <summary>

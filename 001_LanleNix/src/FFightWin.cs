@@ -86,15 +86,15 @@ public class FFightWin : MonoBehaviour
 			// 100 and 250 at levels 1 and 2, exp 160 at level 2 gives (160-100)/(250-100) = 0.4.
 			if (lastLvInfo.lv <= 1)
 			{
-				this.slExp.value = (float)lastLvInfo.exp / (float)fTempRoleData.GetLevelTotalExp(this.proLv);
+				this.slExp.value = lastLvInfo.exp / (float)fTempRoleData.GetLevelTotalExp(this.proLv);
 			}
 			else
 			{
-				this.slExp.value = (float)(lastLvInfo.exp - fTempRoleData.GetLevelTotalExp(this.proLv - 1)) / (float)(fTempRoleData.GetLevelTotalExp(this.proLv) - fTempRoleData.GetLevelTotalExp(this.proLv - 1));
+				this.slExp.value = (lastLvInfo.exp - fTempRoleData.GetLevelTotalExp(this.proLv - 1)) / (float)(fTempRoleData.GetLevelTotalExp(this.proLv) - fTempRoleData.GetLevelTotalExp(this.proLv - 1));
 			}
 			this.lv.text = lastLvInfo.lv.ToString();
 			this.slidervalue = this.slExp.value;
-			this.proExp = (float)lastLvInfo.exp;
+			this.proExp = lastLvInfo.exp;
 		}
 		TweenScale component = this.lv.GetComponent<TweenScale>();
 		if (component != null)
@@ -222,7 +222,7 @@ public class FFightWin : MonoBehaviour
 			AudioSource component = this.stars[i].GetComponent<AudioSource>();
 			// StarNum decides how many stars are lit; unlit stars also have their sound object
 			// turned off.
-			if (i < (int)FTaskResult.StarNum)
+			if (i < FTaskResult.StarNum)
 			{
 				this.stars[i].spriteName = "T_BG_Win_09";
 				if (component != null)
@@ -361,7 +361,7 @@ public class FFightWin : MonoBehaviour
 		ResItemInfo resItemInfo = null;
 		FWeaponProp fWeaponProp = null;
 		int num = 0;
-		for (int j = 0; j < (int)fTempCacheGameEnd.rspData.chRewardCnt; j++)
+		for (int j = 0; j < fTempCacheGameEnd.rspData.chRewardCnt; j++)
 		{
 			cSItemEntry = fTempCacheGameEnd.rspData.astRewards[j];
 			if (cSItemEntry != null && num < this.awardItems.Length)
@@ -381,15 +381,15 @@ public class FFightWin : MonoBehaviour
 					{
 						continue;
 					}
-					quality = (int)fWeaponProp.weaponDetail.bQuality;
-					if (this.awardItems[num].SetData((int)cSItemEntry.iResId, 0, (int)cSItemEntry.nCnt, 0, quality))
+					quality = fWeaponProp.weaponDetail.bQuality;
+					if (this.awardItems[num].SetData(cSItemEntry.iResId, 0, cSItemEntry.nCnt, 0, quality))
 					{
 						num++;
 					}
 				}
 			}
 		}
-		for (int k = 0; k < (int)fTempCacheGameEnd.rspData.chRewardCnt; k++)
+		for (int k = 0; k < fTempCacheGameEnd.rspData.chRewardCnt; k++)
 		{
 			cSItemEntry = fTempCacheGameEnd.rspData.astRewards[k];
 			if (cSItemEntry != null && num < this.awardItems.Length)
@@ -399,7 +399,7 @@ public class FFightWin : MonoBehaviour
 				{
 					if (resItemInfo.iType != 1)
 					{
-						if (this.awardItems[num].SetData((int)cSItemEntry.iResId, 0, (int)cSItemEntry.nCnt, 0, -1))
+						if (this.awardItems[num].SetData(cSItemEntry.iResId, 0, cSItemEntry.nCnt, 0, -1))
 						{
 							num++;
 						}
@@ -453,18 +453,18 @@ public class FFightWin : MonoBehaviour
 		{
 			if (this.curLv <= 1)
 			{
-				this.nowValue = (float)fTempRoleData.curExp / (float)num;
+				this.nowValue = fTempRoleData.curExp / (float)num;
 			}
 			else
 			{
-				this.nowValue = (float)(fTempRoleData.curExp - fTempRoleData.GetLevelTotalExp(this.curLv - 1)) / (float)num;
+				this.nowValue = (fTempRoleData.curExp - fTempRoleData.GetLevelTotalExp(this.curLv - 1)) / (float)num;
 			}
 			// Whole levels gained count as one bar width each. Example: from 0.8 at level 4 to 0.3
 			// at level 5 gives 0.3-0.8+5-4 = 0.5 widths.
-			this.addExp = this.nowValue - this.slExp.value + (float)this.curLv - (float)this.proLv;
+			this.addExp = this.nowValue - this.slExp.value + curLv - proLv;
 		}
 		// No gain over the pre-battle experience means no animation and a gain of 0 shown.
-		if ((float)fTempRoleData.curExp > this.proExp)
+		if (fTempRoleData.curExp > this.proExp)
 		{
 			this.exp.text = (fTempRoleData.curExp - this.proExp).ToString();
 		}

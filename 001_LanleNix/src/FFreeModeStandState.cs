@@ -6,7 +6,7 @@ using UnityEngine.UI;
 public class FFreeModeStandState : FState, IEventListener
 {
 
-    private uint[] eventKeyArray = { (uint)FEventDefine.EEvent_FireButtonClick };
+    private uint[] eventKeyArray = { FEventDefine.EEvent_FireButtonClick };
 
     public FFreeModeStandState()
         : base()
@@ -18,7 +18,7 @@ public class FFreeModeStandState : FState, IEventListener
     {
         for (int i = 0; i < eventKeyArray.Length; i++)
         {
-            FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)eventKeyArray[i]);
+            FGameRoot.rootEventDispatcher.AttachListenerNext(this, eventKeyArray[i]);
         }
     }
 
@@ -26,7 +26,7 @@ public class FFreeModeStandState : FState, IEventListener
     {
         for (int i = 0; i < eventKeyArray.Length; i++)
         {
-            FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)eventKeyArray[i]);
+            FGameRoot.rootEventDispatcher.DetachListenerNow(this, eventKeyArray[i]);
         }
     }
 

@@ -14,7 +14,7 @@ public class FFreeMoveStandingState : FState, IEventListener
     /// The event keys are declared, but Init never calls AttachEvent, so this state does not
     /// receive them.
     /// </summary>
-    private uint[] eventKeyArray = { (uint)FEventDefine.EEvent_FireButtonClick };
+    private uint[] eventKeyArray = { FEventDefine.EEvent_FireButtonClick };
 
     public FFreeMoveStandingState()
         : base()
@@ -26,7 +26,7 @@ public class FFreeMoveStandingState : FState, IEventListener
     {
         for (int i = 0; i < eventKeyArray.Length; i++)
         {
-            FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)eventKeyArray[i]);
+            FGameRoot.rootEventDispatcher.AttachListenerNext(this, eventKeyArray[i]);
         }
     }
 
@@ -34,7 +34,7 @@ public class FFreeMoveStandingState : FState, IEventListener
     {
         for (int i = 0; i < eventKeyArray.Length; i++)
         {
-            FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)eventKeyArray[i]);
+            FGameRoot.rootEventDispatcher.DetachListenerNow(this, eventKeyArray[i]);
         }
     }
     override public void Init()

@@ -374,7 +374,7 @@ public class FFreeMoveTutorial : MonoBehaviour
 		// The height is the larger of the two screen-to-design scale factors multiplied by the
 		// screen height, so it is the height the UI root actually uses. For example, with a
 		// 1280x720 design on a 1920x1080 screen both ratios are 0.667, which gives 720.
-		nguiHeight = Mathf.Max((float)UIRoot.manualHeight / (float)Screen.height, (float)UIRoot.manualWidth / (float)Screen.width) * Screen.height;
+		nguiHeight = Mathf.Max(UIRoot.manualHeight / (float)Screen.height, UIRoot.manualWidth / (float)Screen.width) * Screen.height;
 
         // These ratios convert a button rect given in VirtualScreen units into NGUI local units.
         // The fire-focus placement in the layout two and three phases depends on them.

@@ -698,7 +698,7 @@ public class FFriendPanelView : MonoBehaviour,IEventListener
         // same tip.
         try
         {
-            ulong tmpFriendId = (ulong)ulong.Parse(addFriendInput.value);
+            ulong tmpFriendId = ulong.Parse(addFriendInput.value);
             FFriendSysManager.Instance.ApplyAddFriend(tmpFriendId);
         }
         catch (Exception err)

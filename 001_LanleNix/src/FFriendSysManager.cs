@@ -291,11 +291,11 @@ public class FFriendSysManager : MonoBehaviour
     /// </summary>
     private void UnRegisterMsgHandle()
     {
-        FNetMsgManager.Instance.UnRegisterMsgHandler((ushort)12, HandleFriendSysResRsp);
-        FNetMsgManager.Instance.UnRegisterMsgHandler((ushort)608, HandleFriendApplyResRsp);
-        FNetMsgManager.Instance.UnRegisterMsgHandler((ushort)211, HandleHireFriendRsp);
-        FNetMsgManager.Instance.UnRegisterMsgHandler((ushort)692, HandleInvitePlayerRsp);
-        FNetMsgManager.Instance.UnRegisterMsgHandler((ushort)698, HandleInvitePlayerNotify);
+        FNetMsgManager.Instance.UnRegisterMsgHandler(12, HandleFriendSysResRsp);
+        FNetMsgManager.Instance.UnRegisterMsgHandler(608, HandleFriendApplyResRsp);
+        FNetMsgManager.Instance.UnRegisterMsgHandler(211, HandleHireFriendRsp);
+        FNetMsgManager.Instance.UnRegisterMsgHandler(692, HandleInvitePlayerRsp);
+        FNetMsgManager.Instance.UnRegisterMsgHandler(698, HandleInvitePlayerNotify);
     }
 
     /// <summary>
@@ -323,7 +323,7 @@ public class FFriendSysManager : MonoBehaviour
         CSOflnEvtReq req = new CSOflnEvtReq();
         req.chOp = 1;
 
-        FNetMsgManager.Instance.SendMsgToServer((ushort)607, req, null);
+        FNetMsgManager.Instance.SendMsgToServer(607, req, null);
     }
 
     /// <summary>
@@ -365,7 +365,7 @@ public class FFriendSysManager : MonoBehaviour
         resetCode = 0;
         resetCnt = 0;
         
-        FNetMsgManager.Instance.SendMsgToServer((UInt16)11, req, null);
+        FNetMsgManager.Instance.SendMsgToServer(11, req, null);
     }
 
     /// <summary>
@@ -391,7 +391,7 @@ public class FFriendSysManager : MonoBehaviour
         req.stFriendDataReq.stFriendGetInfoByIdReqData.FriendIdList = friendIdList.ToArray();
 
         FFileLogger.Log("FFriendSysManager::HandleGetFriendInfoByIdListReq() isGameFriend:" + isGameFriend);
-        FNetMsgManager.Instance.SendMsgToServer((UInt16)11, req, GetFriendInfoByIdListTimeoutHandle, false, false, true);
+        FNetMsgManager.Instance.SendMsgToServer(11, req, GetFriendInfoByIdListTimeoutHandle, false, false, true);
     }
 
     /// <summary>
@@ -451,7 +451,7 @@ public class FFriendSysManager : MonoBehaviour
         addReq.ullRoldID = friendId;
         dataReq.stFriendAddReq = addReq;
         req.stFriendDataReq = dataReq;
-        FNetMsgManager.Instance.SendMsgToServer((UInt16)11, req, null);
+        FNetMsgManager.Instance.SendMsgToServer(11, req, null);
         return true;
     }
 
@@ -468,7 +468,7 @@ public class FFriendSysManager : MonoBehaviour
         delReq.ullRoldID = friendId;
         dataReq.stFriendDelReq = delReq;
         req.stFriendDataReq = dataReq;
-        FNetMsgManager.Instance.SendMsgToServer((UInt16)11, req, null);
+        FNetMsgManager.Instance.SendMsgToServer(11, req, null);
     }
 
     /// <summary>
@@ -493,7 +493,7 @@ public class FFriendSysManager : MonoBehaviour
 
         reqData.stOflnEvtHandleReqData = handleData;
         req.stDataReq = reqData;
-        FNetMsgManager.Instance.SendMsgToServer((UInt16)607, req, null);
+        FNetMsgManager.Instance.SendMsgToServer(607, req, null);
     }
 
     /// <summary>
@@ -504,7 +504,7 @@ public class FFriendSysManager : MonoBehaviour
         CSOflnEvtReq req = new CSOflnEvtReq();
         req.chOp = 4;   //接受请求后需要把所有已经读取过的消息都改成已读
 
-        FNetMsgManager.Instance.SendMsgToServer((UInt16)607, req, null);
+        FNetMsgManager.Instance.SendMsgToServer(607, req, null);
     }
 
     /// <summary>
@@ -519,7 +519,7 @@ public class FFriendSysManager : MonoBehaviour
         req.stDataReq.stOflnEvtDelTypeReq = new CSOflnEvtDelTypeReq();
         req.stDataReq.stOflnEvtDelTypeReq.bEventType = 1;    //事件类型 （1，好友申请）
 
-        FNetMsgManager.Instance.SendMsgToServer((UInt16)607, req, null);
+        FNetMsgManager.Instance.SendMsgToServer(607, req, null);
     }
 
     /// <summary>
@@ -552,7 +552,7 @@ public class FFriendSysManager : MonoBehaviour
             reqData.ullFriendGid = gid;
             req.stFriendDataReq.stFriendDetailReq = reqData;
         }
-        FNetMsgManager.Instance.SendMsgToServer((UInt16)11, req, null);
+        FNetMsgManager.Instance.SendMsgToServer(11, req, null);
     }
 
     /// <summary>
@@ -602,7 +602,7 @@ public class FFriendSysManager : MonoBehaviour
             req.bSrcType = 0;
         }
 
-        FNetMsgManager.Instance.SendMsgToServer((UInt16)210, req, null);
+        FNetMsgManager.Instance.SendMsgToServer(210, req, null);
     }
 
     public void ReReqHireFriend()
@@ -613,7 +613,7 @@ public class FFriendSysManager : MonoBehaviour
             req.bSrcType = 1;
         else
             req.bSrcType = 0;
-        FNetMsgManager.Instance.SendMsgToServer((UInt16)210, req, null);
+        FNetMsgManager.Instance.SendMsgToServer(210, req, null);
     }
 
     /// <summary>
@@ -653,7 +653,7 @@ public class FFriendSysManager : MonoBehaviour
         req.stFriendDataReq.stRefreshFriLstStatusReq.stRefreshFriList.iFriCount = friendCount;
         req.stFriendDataReq.stRefreshFriLstStatusReq.stRefreshFriList.FriListDetail = friendGidArray;
 
-        FNetMsgManager.Instance.SendMsgToServer((UInt16)11, req, null);
+        FNetMsgManager.Instance.SendMsgToServer(11, req, null);
 
         FFileLogger.Log("FFriendSysManager::ReqRefreshFriendState isGameFriend:" + isGameFriend);
     }
@@ -679,7 +679,7 @@ public class FFriendSysManager : MonoBehaviour
         req.stFriendDataReq.stRefreshFriLstStatusReq.stRefreshFriList.iFriCount = friendCount;
         req.stFriendDataReq.stRefreshFriLstStatusReq.stRefreshFriList.FriListDetail = friendGidArray;
 
-        FNetMsgManager.Instance.SendMsgToServer((UInt16)11, req, null);
+        FNetMsgManager.Instance.SendMsgToServer(11, req, null);
 
         FFileLogger.Log("FFriendSysManager::ReqRefreshFriendState friendID:" + friendID);
     }
@@ -693,7 +693,7 @@ public class FFriendSysManager : MonoBehaviour
     /// <returns></returns>
     private bool HandleFriendApplyResRsp(ushort msgId, ref CSMsgBody pkg)
     {
-        if (msgId == (ushort)608)
+        if (msgId == 608)
         {
             CSOflnEvtRes rsp = pkg.stOflnEvtRes;
             if (rsp != null)
@@ -731,7 +731,7 @@ public class FFriendSysManager : MonoBehaviour
                         FFrontEndHUD.Instance.leftBottomPanel.RefreshFriendRedPoint();    //显示好友红点
                     }
 
-                    FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.JalvoLiaEvent_ApplyList, null, null);   //刷新好友申请界面
+                    FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.JalvoLiaEvent_ApplyList, null, null);   //刷新好友申请界面
                 }
                 else
                 {
@@ -770,7 +770,7 @@ public class FFriendSysManager : MonoBehaviour
     /// <returns></returns>
     private bool HandleFriendSysResRsp(ushort msgId,ref CSMsgBody pkg)
     {
-        if (msgId != (ushort)12)
+        if (msgId != 12)
             return false;
 
         CSFriendRes rsp = pkg.stFriendRes;
@@ -805,7 +805,7 @@ public class FFriendSysManager : MonoBehaviour
             case (int)FriendOpType.FriendOpType_GetFriendIdList:
                 {
                     HandleIDList(rsp.stFriendDataRes.stFriendIdListNotifyData);
-                    FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.JalvoLiaEvent_FriendList, null, null);
+                    FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.JalvoLiaEvent_FriendList, null, null);
                 }
                 break;
 
@@ -865,7 +865,7 @@ public class FFriendSysManager : MonoBehaviour
                         FGlobalPlayerData.Instance.IsRefuseHealth = true;
                     else
                         FGlobalPlayerData.Instance.IsRefuseHealth = false;
-                    FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.JalvoLiaEvent_UpdateFriendItemInfo, FGlobalPlayerData.Instance.PlayerGid, null);
+                    FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.JalvoLiaEvent_UpdateFriendItemInfo, FGlobalPlayerData.Instance.PlayerGid, null);
                 }
                 break;
 
@@ -893,7 +893,7 @@ public class FFriendSysManager : MonoBehaviour
                     }
                     else
                     {
-                        FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.JalvoLiaEvent_OnFriendChlgTopAward, resData, null);
+                        FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.JalvoLiaEvent_OnFriendChlgTopAward, resData, null);
                     }
                 }
                 break;
@@ -906,7 +906,7 @@ public class FFriendSysManager : MonoBehaviour
                     }
                     else
                     {
-                        FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.JalvoLiaEvent_BeyondFriend_MultPve, resData, null);
+                        FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.JalvoLiaEvent_BeyondFriend_MultPve, resData, null);
                     }
                 }
                 break;
@@ -1006,7 +1006,7 @@ public class FFriendSysManager : MonoBehaviour
         // This must follow SetListByPower, so the invite manager sees the rebuilt and sorted
         // platform list.
         FPVPManger.Instance.InviteMgr.RefreshInvitePlatFriendList(qqFriendInfoList);
-        FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.JalvoLiaEvent_FriendList, null, null);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.JalvoLiaEvent_FriendList, null, null);
     }
 
     /// <summary>
@@ -1118,7 +1118,7 @@ public class FFriendSysManager : MonoBehaviour
         SetListByPower();
         // DelGameFriend, by contrast, edits the sorted lists in place and keeps their order, so no
         // resort is needed on removal.
-        FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.JalvoLiaEvent_FriendList, null, null);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.JalvoLiaEvent_FriendList, null, null);
         MSDKUserMgr.Instance.DownloadPics();
     }
 
@@ -1136,7 +1136,7 @@ public class FFriendSysManager : MonoBehaviour
             int index = GetIndexOfGameFriend(delFriend.ullRoldID);
             DelGameFriendData(delFriend.ullRoldID);
             DelPowerRankList(delFriend.ullRoldID);
-            FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.JalvoLiaEvent_DelFriend, index, null);
+            FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.JalvoLiaEvent_DelFriend, index, null);
         }
         else
         {
@@ -1154,7 +1154,7 @@ public class FFriendSysManager : MonoBehaviour
         // Giving stamina starts a 10800-second (three-hour) countdown for this friend, measured
         // from now.
         SetFriendHealthLeaveTime(vigores.ullFriendGID, 10800);
-        FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.JalvoLiaEvent_UpdateFriendItemInfo, vigores.ullFriendGID, null);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.JalvoLiaEvent_UpdateFriendItemInfo, vigores.ullFriendGID, null);
         // The share step is skipped for rebate gifts, during Apple review, for guest logins, and
         // when sharing is not allowed. The stamina gift itself has already succeeded at this
         // point.
@@ -1200,7 +1200,7 @@ public class FFriendSysManager : MonoBehaviour
             if (RoleDetailReqType == 1)
             {
                 FGameRoot.Instance.expeditionMgr.SetHireFriendDetail(detailData);
-                FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)FEventDefine.JalvoLiaEvent_HireWeaponListShow, null, null);
+                FGameRoot.rootEventDispatcher.FireAsynchorEvent(FEventDefine.JalvoLiaEvent_HireWeaponListShow, null, null);
             }
             else
             {
@@ -1234,7 +1234,7 @@ public class FFriendSysManager : MonoBehaviour
                 info.stRoleBaseInfo.bWeaponQuality = detailData.stFriendRoleInfo.stMainHand.bQuality;
             }
         }
-        FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.JalvoLiaEvent_FriendRoleDetail, detailData.ullRoleID, null);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.JalvoLiaEvent_FriendRoleDetail, detailData.ullRoleID, null);
     }
 
     /// <summary>
@@ -1259,7 +1259,7 @@ public class FFriendSysManager : MonoBehaviour
         }
         SetListByPower();
         CreateBranchRecoFriendList();
-        FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.JalvoLiaEvent_FriendList, null, null);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.JalvoLiaEvent_FriendList, null, null);
     }
 
 
@@ -1326,7 +1326,7 @@ public class FFriendSysManager : MonoBehaviour
                         }
                     }
                     SetListByPower();
-                    FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.JalvoLiaEvent_FriendList, null, null);
+                    FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.JalvoLiaEvent_FriendList, null, null);
                 }
                 break;
             case (int)FriendOpType.FriendOpType_FriendDetailInfo:
@@ -1368,7 +1368,7 @@ public class FFriendSysManager : MonoBehaviour
                 {
                     if (FTableMgr.Instance.GetPopMsgType(rsp.iEno) != 0)
                         FPopMsgMgr.Instance.Show(POPMSG_TYPE.TIPS, FTableMgr.Instance.GetPopMsgStr(rsp.iEno), 2f);
-                    FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)FEventDefine.JalvoLiaEvent_ClosenPopMsg, null, null);
+                    FGameRoot.rootEventDispatcher.FireAsynchorEvent(FEventDefine.JalvoLiaEvent_ClosenPopMsg, null, null);
                     FFileLogger.LogError("FFriendSysManager::HandleHireFriendRsp() wait serve get friendData TimeOut" + rsp.iEno);
                 }
             }
@@ -1378,7 +1378,7 @@ public class FFriendSysManager : MonoBehaviour
                 if (FTableMgr.Instance.GetPopMsgType(rsp.iEno) != 0)
                     FPopMsgMgr.Instance.Show(POPMSG_TYPE.TIPS, FTableMgr.Instance.GetPopMsgStr(rsp.iEno), 2f);
 
-                FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)FEventDefine.JalvoLiaEvent_ClosenPopMsg, null, null);
+                FGameRoot.rootEventDispatcher.FireAsynchorEvent(FEventDefine.JalvoLiaEvent_ClosenPopMsg, null, null);
             }
             return false;
         }
@@ -1386,7 +1386,7 @@ public class FFriendSysManager : MonoBehaviour
         hireFriendMainWeaponDetail = FWeaponUtil.DetailToTss(rsp.stWeaponDetail);
         hireFriendSubWeaponDetail = FWeaponUtil.DetailToTss(rsp.stSubWeaponDetail);
         hireFriendDetail = rsp.stMemberDetail;
-        FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)FEventDefine.JalvoLiaEvent_HireSucccess, rsp.ullGID, null);
+        FGameRoot.rootEventDispatcher.FireAsynchorEvent(FEventDefine.JalvoLiaEvent_HireSucccess, rsp.ullGID, null);
 
         // DateTime ticks are 100 ns, so dividing by 10,000,000 gives whole seconds since year 1.
         // For example, 638,000,000,000,000,000 ticks is 63,800,000,000 s. This is local time, not
@@ -1706,7 +1706,7 @@ public class FFriendSysManager : MonoBehaviour
             }
         }
 
-        FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.JalvoLiaEvent_ApplyList, null, null);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.JalvoLiaEvent_ApplyList, null, null);
     }
 
     /// <summary>
@@ -1909,7 +1909,7 @@ public class FFriendSysManager : MonoBehaviour
         req.stFriendDataReq.stOffFriReportReq.ullRoleID = friendId;
         req.stFriendDataReq.stOffFriReportReq.ullTeamId = teamId;
         req.stFriendDataReq.stOffFriReportReq.iRoomType = roomType;
-        FNetMsgManager.Instance.SendMsgToServer((UInt16)11, req, null);
+        FNetMsgManager.Instance.SendMsgToServer(11, req, null);
 
         if (MSDK.Instance.loginRetInfo == null)
             return;
@@ -1955,8 +1955,8 @@ public class FFriendSysManager : MonoBehaviour
             // be read from the base info without a refetch.
             info.stRoleBaseInfo.dwLastOffInviteTime = rsp.dwLastOffInviteTime;
         }
-        FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.JalvoLiaEvent_OfflineFriendRes, null, null);
-        FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.JalvoLiaEvent_ReChlgRefreshPlatUI, null, null);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.JalvoLiaEvent_OfflineFriendRes, null, null);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.JalvoLiaEvent_ReChlgRefreshPlatUI, null, null);
     }
 
     // ---- 对战相关 ----
@@ -2739,7 +2739,7 @@ public class FFriendSysManager : MonoBehaviour
         CSGiftInvitationGameReq req = new CSGiftInvitationGameReq();
         req.chOperation = (sbyte)GiftInvitationOpType.InvitationOpType_GetInvitationInfo;
         req.stDataReq.stGetInvitationInfoReq = new CSGiftInvitationGetInvitationInfoReq();
-        FNetMsgManager.Instance.SendMsgToServer((UInt16)691, req, null, false, false, false);
+        FNetMsgManager.Instance.SendMsgToServer(691, req, null, false, false, false);
     }
     
     /// <summary>
@@ -2772,7 +2772,7 @@ public class FFriendSysManager : MonoBehaviour
         req.chOperation = (sbyte)GiftInvitationOpType.InvitationOpType_AcceptInvitation;
         req.stDataReq.stAcceptInvitationReq = new CSGiftInvitationAcceptInvitationReq();
         req.stDataReq.stAcceptInvitationReq.ullInvitationCode = code;
-        FNetMsgManager.Instance.SendMsgToServer((UInt16)691, req, null, false, false, false);
+        FNetMsgManager.Instance.SendMsgToServer(691, req, null, false, false, false);
     }
 
     /// <summary>
@@ -2787,7 +2787,7 @@ public class FFriendSysManager : MonoBehaviour
         req.stDataReq.stReceiveGiftReq = new CSGiftInvitationReceiveGiftReq();
         req.stDataReq.stReceiveGiftReq.iLevel = levelId;
         req.stDataReq.stReceiveGiftReq.ullInviteeId = inviteeId;
-        FNetMsgManager.Instance.SendMsgToServer((UInt16)691, req, null, false, false, false);
+        FNetMsgManager.Instance.SendMsgToServer(691, req, null, false, false, false);
     }
 
     /// <summary>
@@ -2848,7 +2848,7 @@ public class FFriendSysManager : MonoBehaviour
             return;
         invitationInfo = rsp;
         // invitationInfo holds the latest reply until ApplyFriendList sets it to null.
-        FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.JalvoLiaEvent_InvitationPageRefresh, (int)protocol.GiftInvitationOpType.InvitationOpType_GetInvitationInfo, null);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.JalvoLiaEvent_InvitationPageRefresh, (int)protocol.GiftInvitationOpType.InvitationOpType_GetInvitationInfo, null);
     }
 
     /// <summary>
@@ -2860,7 +2860,7 @@ public class FFriendSysManager : MonoBehaviour
         if (rsp == null)
             return;
         FPopMsgMgr.Instance.Show(POPMSG_TYPE.TIPS, FTableMgr.Instance.GetPopMsgStr(700203), 2f);
-        FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.JalvoLiaEvent_InvitationPageRefresh, (int)protocol.GiftInvitationOpType.InvitationOpType_AcceptInvitation, null);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.JalvoLiaEvent_InvitationPageRefresh, (int)protocol.GiftInvitationOpType.InvitationOpType_AcceptInvitation, null);
         // Setting resetCnt to 100 puts it far above the retry limit of 2. A -93002 that arrives
         // after this success therefore can never start another resend of the cleared code.
         resetCode = 0;
@@ -2874,7 +2874,7 @@ public class FFriendSysManager : MonoBehaviour
         if (rsp == null)
             return;
         FPopMsgMgr.Instance.Show(POPMSG_TYPE.TIPS, FTableMgr.Instance.GetPopMsgStr(171), 2f);
-        FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.JalvoLiaEvent_InvitationPageRefresh, (int)protocol.GiftInvitationOpType.InvitationOpType_ReceiveGift, null);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.JalvoLiaEvent_InvitationPageRefresh, (int)protocol.GiftInvitationOpType.InvitationOpType_ReceiveGift, null);
 
         HandleInviteInfoReq(); //领取后再次拉取，刷新红点
     }
@@ -2913,12 +2913,12 @@ public class FFriendSysManager : MonoBehaviour
         req.chOperation = (sbyte)GiftInvitationOpType.InvitationOpType_Set_Invitation_Time;
         req.stDataReq.stSetInvitationTimeReq = new CSGiftInvitationSetInvitationTimeReq();
         req.stDataReq.stSetInvitationTimeReq.ullRoleID = roleId;
-        FNetMsgManager.Instance.SendMsgToServer((UInt16)691, req, null);
+        FNetMsgManager.Instance.SendMsgToServer(691, req, null);
     }
 
     void HandleSetSendMsgFriendTimeRsp(CSGiftInvitationSetInvitationTimeRsp rsp)
     {
-        FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.JalvoLiaEvent_InvitationPageRefresh, (int)protocol.GiftInvitationOpType.InvitationOpType_Set_Invitation_Time, null);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.JalvoLiaEvent_InvitationPageRefresh, (int)protocol.GiftInvitationOpType.InvitationOpType_Set_Invitation_Time, null);
     }
 
 
@@ -2955,7 +2955,7 @@ public class FFriendSysManager : MonoBehaviour
                     friendStateDic.Add(roleID, state);
             }
         }
-        FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.JalvoLiaEvent_FriendStateRefresh, null, null);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.JalvoLiaEvent_FriendStateRefresh, null, null);
     }
 
     // ---黑名单---
@@ -2992,7 +2992,7 @@ public class FFriendSysManager : MonoBehaviour
         req.stFriendDataReq.stAddBlackListRoleInfo = new CSBlackListItem();
         req.stFriendDataReq.stAddBlackListRoleInfo.ullRoleId = gid;
         req.stFriendDataReq.stAddBlackListRoleInfo.szName = name;
-        FNetMsgManager.Instance.SendMsgToServer((UInt16)11, req, null);
+        FNetMsgManager.Instance.SendMsgToServer(11, req, null);
     }
 
     private void HandleAddToBlacklistRes(CSBlackListItem res)
@@ -3017,7 +3017,7 @@ public class FFriendSysManager : MonoBehaviour
         }
         DelPowerRankList(res.ullRoleId);
 
-        FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.JalvoLiaEvent_FriendList, null, null);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.JalvoLiaEvent_FriendList, null, null);
         FPopMsgMgr.Instance.Show(POPMSG_TYPE.TIPS, FTableMgr.Instance.GetPopMsgStr(700343), 2f);
     }
     
@@ -3026,7 +3026,7 @@ public class FFriendSysManager : MonoBehaviour
         CSFriendReq req = new CSFriendReq();
         req.chOperation = (sbyte)FriendOpType.FriendOpType_RemoveFromBlackList;
         req.stFriendDataReq.ullRemoveBlacklistRoleId = gid;
-        FNetMsgManager.Instance.SendMsgToServer((UInt16)11, req, null);
+        FNetMsgManager.Instance.SendMsgToServer(11, req, null);
     }
 
     private void HandleRemoveFromBlacklistRes(ulong gid)
@@ -3043,7 +3043,7 @@ public class FFriendSysManager : MonoBehaviour
         if (tempAddFriendGid == gid) ApplyAddFriend(tempAddFriendGid);  //添加之前判断此时是否好友，并cd是否允许添加
         tempAddFriendGid = 0;
 
-        FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.JalvoLiaEvent_FriendList, null, null);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.JalvoLiaEvent_FriendList, null, null);
         FPopMsgMgr.Instance.Show(POPMSG_TYPE.TIPS, FTableMgr.Instance.GetPopMsgStr(700344), 2f);
     }
 

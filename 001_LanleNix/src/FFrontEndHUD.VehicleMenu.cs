@@ -269,16 +269,16 @@ using UnityEngine;
 		/// </summary>
 		public void AttachEvent()
 		{
-			FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)FEventDefine.EFE_VEHICLE_REFINE_SUCCESS);
+			FGameRoot.rootEventDispatcher.AttachListenerNext(this, FEventDefine.EFE_VEHICLE_REFINE_SUCCESS);
 			//属性点变化
-			FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)FEventDefine.EGM_ATTR_POINT_CHANGE);
+			FGameRoot.rootEventDispatcher.AttachListenerNext(this, FEventDefine.EGM_ATTR_POINT_CHANGE);
 		}
 		
 		public void DetachEvent()
 		{
-			FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.EFE_VEHICLE_REFINE_SUCCESS);
+			FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.EFE_VEHICLE_REFINE_SUCCESS);
 			//属性点变化
-			FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.EGM_ATTR_POINT_CHANGE);
+			FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.EGM_ATTR_POINT_CHANGE);
 		}
 		
 		/// <summary>
@@ -289,13 +289,13 @@ using UnityEngine;
 		{
 			switch(key)
 			{
-				case (uint)FEventDefine.EFE_VEHICLE_REFINE_SUCCESS:
+				case FEventDefine.EFE_VEHICLE_REFINE_SUCCESS:
 					if (gameObject != null && gameObject.activeSelf)
 					{
 						RefreshAttribute();
 					}
 					break;
-				case (uint)FEventDefine.EGM_ATTR_POINT_CHANGE:
+				case FEventDefine.EGM_ATTR_POINT_CHANGE:
 					RefreshTime();
 					break;
 				default:
@@ -502,7 +502,7 @@ using UnityEngine;
 			if (sliderMachineGunCritRate)
                 sliderMachineGunCritRate.value = (float)vd.RefineLevels[(int)VehicleTypeMacros.VEHTYPE_MGCRITRATE] / FGlobalMiscData.MAX_LEVEL;
 			if (labelMachineGunCritRate)
-				labelMachineGunCritRate.text = (((float)vd.MachineGunCritRate)*0.05f).ToString("F2")+"%";
+				labelMachineGunCritRate.text = (vd.MachineGunCritRate * 0.05f).ToString("F2")+"%";
 
             if (sliderMachineAccuracy)
                 sliderMachineAccuracy.value = (float)vd.RefineLevels[(int)VehicleTypeMacros.VEHTYPE_MACHINEACCURACY] / FGlobalMiscData.MAX_LEVEL;
@@ -525,17 +525,17 @@ using UnityEngine;
 		
 		public void AttachEvent()
 		{
-			FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)FEventDefine.EFE_VEHICLE_REFINE_SUCCESS);
+			FGameRoot.rootEventDispatcher.AttachListenerNext(this, FEventDefine.EFE_VEHICLE_REFINE_SUCCESS);
 		}
 		
 		public void DetachEvent()
 		{
-			FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.EFE_VEHICLE_REFINE_SUCCESS);
+			FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.EFE_VEHICLE_REFINE_SUCCESS);
 		}
 		
 		public bool OnFireEvent(uint key, object param1, object param2)
 		{
-			if (key == (uint) FEventDefine.EFE_VEHICLE_REFINE_SUCCESS)
+			if (key == FEventDefine.EFE_VEHICLE_REFINE_SUCCESS)
 			{
                 if (gameObject != null && gameObject.activeSelf)
 				{
@@ -655,23 +655,23 @@ using UnityEngine;
 		}
 		public void AttachEvent()
 		{
-			FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)FEventDefine.EFE_VEHICLE_REFINE_SUCCESS);
+			FGameRoot.rootEventDispatcher.AttachListenerNext(this, FEventDefine.EFE_VEHICLE_REFINE_SUCCESS);
 			
 			//属性点变化
-			FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)FEventDefine.EGM_ATTR_POINT_CHANGE);
+			FGameRoot.rootEventDispatcher.AttachListenerNext(this, FEventDefine.EGM_ATTR_POINT_CHANGE);
 		}
 		
 		public void DetachEvent()
 		{
-			FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.EFE_VEHICLE_REFINE_SUCCESS);
+			FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.EFE_VEHICLE_REFINE_SUCCESS);
 			
 			//属性点变化
-			FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.EGM_ATTR_POINT_CHANGE);
+			FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.EGM_ATTR_POINT_CHANGE);
 		}
 		
 		public bool OnFireEvent(uint key, object param1, object param2)
 		{
-			if (key == (uint) FEventDefine.EFE_VEHICLE_REFINE_SUCCESS)
+			if (key == FEventDefine.EFE_VEHICLE_REFINE_SUCCESS)
 			{
 				if (gameObject != null && gameObject.activeSelf)
 				{
@@ -679,7 +679,7 @@ using UnityEngine;
 				}
 			}
 			
-			if (key == (uint) FEventDefine.EGM_ATTR_POINT_CHANGE)
+			if (key == FEventDefine.EGM_ATTR_POINT_CHANGE)
 			{
 				RefreshTime();
 			}

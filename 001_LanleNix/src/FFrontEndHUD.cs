@@ -2045,7 +2045,7 @@ public class FFrontEndHUD : MonoBehaviour
 
 			// The copy keeps the prefab's local transform values, but parenting below keeps its
 			// world pose rather than its local one.
-			GameObject goShow = GameObject.Instantiate ( prefab ) as GameObject ;
+			GameObject goShow = GameObject.Instantiate ( prefab ) ;
 			// Setting the parent through the transform keeps the current world position, rotation
 			// and scale.
 			goShow.transform.parent = this.transform ;

@@ -210,7 +210,7 @@ public class FFrontEndUILoader : MonoBehaviour
         }
 
         GameObject prefabGO = request.asset as GameObject;
-        GameObject instance = GameObject.Instantiate(prefabGO) as GameObject;
+        GameObject instance = GameObject.Instantiate(prefabGO);
         // Naming the instance after the class is what lets the FindChild lookups and the duplicate
         // check find it later.
         instance.name = className;

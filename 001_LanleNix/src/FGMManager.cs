@@ -50,7 +50,7 @@ public class FGMManager : IEventListener
     /// </summary>
     private uint[] eventKeyArray = new uint[]
     {
-        (uint) FEventDefine.FE_GMResponse,
+         FEventDefine.FE_GMResponse,
     };
 
     public void Init()
@@ -97,10 +97,10 @@ public class FGMManager : IEventListener
     /// </summary>
     public bool OnFireEvent(uint key, object param1, object param2)
     {
-        uint k = (uint)key;
+        uint k = key;
         switch (k)
         {
-            case (uint)FEventDefine.FE_GMResponse:
+            case FEventDefine.FE_GMResponse:
                 {
                     break;
                 }
@@ -171,11 +171,11 @@ public class FGMManager : IEventListener
         // command.
         if (cmd.StartsWith(PvpSrvGMHead) || cmd.StartsWith(PveSrvGMHead))
         {
-            FMatchMsgManager.Instance.SendMsgToServer((ushort)6, req);
+            FMatchMsgManager.Instance.SendMsgToServer(6, req);
         }
         else
         {
-            FNetMsgManager.Instance.SendMsgToServer((ushort)6, req);
+            FNetMsgManager.Instance.SendMsgToServer(6, req);
         }
     }
 
@@ -193,7 +193,7 @@ public class FGMManager : IEventListener
     {
         // Only message 60 carries stUpdateRoleData. Returning false for other IDs leaves the reply
         // for other handlers.
-        if (msgID != (ushort)60)
+        if (msgID != 60)
         {
             return false;
         }

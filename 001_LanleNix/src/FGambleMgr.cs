@@ -75,17 +75,17 @@ public class FGambleMgr
 	void AttachNetEvent()
 	{
 		// rsp
-		FNetMsgManager.Instance.RegisterMsgHandler((ushort)381, new HandlePackage(HandleMttOpRsp));
+		FNetMsgManager.Instance.RegisterMsgHandler(381, new HandlePackage(HandleMttOpRsp));
 		// notify
-		FNetMsgManager.Instance.RegisterMsgHandler((ushort)382, new HandlePackage(HandleMttOpNotify));
+		FNetMsgManager.Instance.RegisterMsgHandler(382, new HandlePackage(HandleMttOpNotify));
 	}
 
 	void DetachNetEvent()
 	{
 		// rsp
-		FNetMsgManager.Instance.UnRegisterMsgHandler((ushort)381, new HandlePackage(HandleMttOpRsp));
+		FNetMsgManager.Instance.UnRegisterMsgHandler(381, new HandlePackage(HandleMttOpRsp));
 		// notify
-		FNetMsgManager.Instance.UnRegisterMsgHandler((ushort)382, new HandlePackage(HandleMttOpNotify));
+		FNetMsgManager.Instance.UnRegisterMsgHandler(382, new HandlePackage(HandleMttOpNotify));
 	}
 
 	#region public
@@ -141,7 +141,7 @@ public class FGambleMgr
 		}
 		overSignUps.Clear();
 
-		FGameRoot.rootEventDispatcher.FireSynchorEvent((UInt32)FEventDefine.ROOTEVENT_CHLGFIGHT_SESSIONS_UPDATE, null, null);
+		FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.ROOTEVENT_CHLGFIGHT_SESSIONS_UPDATE, null, null);
 
 		HandleSessionListReq(0, isForce);
 	}
@@ -159,7 +159,7 @@ public class FGambleMgr
 		req.chOperation = (sbyte)MttOpType.STAGE_GET_LIST;
 		req.stMttDataReq.stMttGetListReq = new CSMttGetListReq();
 		req.stMttDataReq.stMttGetListReq.ullRoundID = sessionId;
-		FNetMsgManager.Instance.SendMsgToServer((ushort)380, req);
+		FNetMsgManager.Instance.SendMsgToServer(380, req);
 	}
 
 	public void HandleSignupReq(ulong sessionId)
@@ -168,7 +168,7 @@ public class FGambleMgr
 		req.chOperation = (sbyte)MttOpType.STAGE_SIGNUP;
 		req.stMttDataReq.stMttSignupReq = new CSMttSignupReq();
 		req.stMttDataReq.stMttSignupReq.ullRoundID = sessionId;
-		FNetMsgManager.Instance.SendMsgToServer((ushort)380, req);
+		FNetMsgManager.Instance.SendMsgToServer(380, req);
 	}
 
 	public void HandleSignoutReq(ulong sessionId)
@@ -177,7 +177,7 @@ public class FGambleMgr
 		req.chOperation = (sbyte)MttOpType.STAGE_SIGNOUT;
 		req.stMttDataReq.stMttSignoutReq = new CSMttSignoutReq();
 		req.stMttDataReq.stMttSignoutReq.ullRoundID = sessionId;
-		FNetMsgManager.Instance.SendMsgToServer((ushort)380, req);
+		FNetMsgManager.Instance.SendMsgToServer(380, req);
 	}
 
 	//点击进入界面调用
@@ -263,7 +263,7 @@ public class FGambleMgr
 		}
 		req.stMttDataReq.stMttStartReq.iPlayListCount = slotIdx;//玩家 1 + 侍从数量
 
-		FNetMsgManager.Instance.SendMsgToServer((ushort)380, req);
+		FNetMsgManager.Instance.SendMsgToServer(380, req);
 	}
 
 	public void SetGetChlgResultId()
@@ -286,7 +286,7 @@ public class FGambleMgr
 		{
 			req.stMttDataReq.stMttResultReq.ullRoundID = sessionId;
 		}
-		FNetMsgManager.Instance.SendMsgToServer((ushort)380, req);
+		FNetMsgManager.Instance.SendMsgToServer(380, req);
 
 		ulong roundId = req.stMttDataReq.stMttResultReq.ullRoundID;
 		// Only a result fetched at game end marks the round as read. The dictionary entry and the
@@ -304,7 +304,7 @@ public class FGambleMgr
 		CSMttGameReq req = new CSMttGameReq();
 		req.chOperation = (sbyte)MttOpType.STAGE_GET_HISTORY;
 		req.stMttDataReq.stMttGetHistoryReq = new CSMttGetHistoryReq();
-		FNetMsgManager.Instance.SendMsgToServer((ushort)380, req);
+		FNetMsgManager.Instance.SendMsgToServer(380, req);
 	}
 
 	public bool CheckHasUnReadResult()
@@ -427,7 +427,7 @@ public class FGambleMgr
 				HandleSessionListReq(rsp.stMttDataRes.stMttStartRsp.ullRoundID);
 				break;
 			default:
-				FGameRoot.rootEventDispatcher.FireSynchorEvent((UInt32)FEventDefine.ROOTEVENT_CHLGFIGHT_SESSIONS_UPDATE, null, null);
+				FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.ROOTEVENT_CHLGFIGHT_SESSIONS_UPDATE, null, null);
 				break;
 		}
 	}
@@ -523,7 +523,7 @@ public class FGambleMgr
 		{
 			dest.Sort(CompareSessionOrderFunc);
 		}
-		FGameRoot.rootEventDispatcher.FireSynchorEvent((UInt32)FEventDefine.ROOTEVENT_CHLGFIGHT_SESSIONS_UPDATE, null, null);
+		FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.ROOTEVENT_CHLGFIGHT_SESSIONS_UPDATE, null, null);
 
 		return false;
 	}
@@ -590,7 +590,7 @@ public class FGambleMgr
 		}
 
 		//关闭倒计时
-		FGameRoot.rootEventDispatcher.FireAsynchorEvent((UInt32)GameLogicEventDefs.EVENT_UI_COUNTDOWN, new CountdownUIEvent(false), null);
+		FGameRoot.rootEventDispatcher.FireAsynchorEvent(GameLogicEventDefs.EVENT_UI_COUNTDOWN, new CountdownUIEvent(false), null);
 	}
 
 	void HandleSessionListRsp(CSMttGetListRsp rsp)
@@ -615,7 +615,7 @@ public class FGambleMgr
 			{
 				dest.Sort(CompareSessionOrderFunc);
 			}
-			FGameRoot.rootEventDispatcher.FireSynchorEvent((UInt32)FEventDefine.ROOTEVENT_CHLGFIGHT_SESSIONS_UPDATE, null, null);
+			FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.ROOTEVENT_CHLGFIGHT_SESSIONS_UPDATE, null, null);
 		}
 		else
 		{
@@ -636,10 +636,10 @@ public class FGambleMgr
 			sessionsInGame.Sort(CompareSessionOrderFunc);
 			sessionsEnd.Sort(CompareSessionOrderFunc);
 
-			FGameRoot.rootEventDispatcher.FireSynchorEvent((UInt32)FEventDefine.ROOTEVENT_CHLGFIGHT_SESSIONS_UPDATE, null, null);
+			FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.ROOTEVENT_CHLGFIGHT_SESSIONS_UPDATE, null, null);
 			if (CheckHasUnReadResult())
 			{
-				FGameRoot.rootEventDispatcher.FireSynchorEvent((UInt32)FEventDefine.ROOTEVENT_CHLGFIGHT_UNREAD_RESULT_REMIND, null, null);
+				FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.ROOTEVENT_CHLGFIGHT_UNREAD_RESULT_REMIND, null, null);
 			}
 		}
 	}
@@ -784,7 +784,7 @@ public class FGambleMgr
 		}
 
 		curSessionStart = rsp;
-		FGameRoot.rootEventDispatcher.FireSynchorEvent((UInt32)FEventDefine.ROOTEVENT_CHLGFIGHT_SESSION_GAME_START, null, null);
+		FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.ROOTEVENT_CHLGFIGHT_SESSION_GAME_START, null, null);
 	}
 
 	void HandleResultRsp(CSMttResultRsp rsp)
@@ -800,12 +800,12 @@ public class FGambleMgr
 			curSessionResult.Add(rsp.astResultItemList[i]);
 		}
 		curSessionResult.Sort(CompareRankingOrderFunc);
-		FGameRoot.rootEventDispatcher.FireSynchorEvent((UInt32)FEventDefine.ROOTEVENT_CHLGFIGHT_UPDATE_RESULT, null, null);
+		FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.ROOTEVENT_CHLGFIGHT_UPDATE_RESULT, null, null);
 
 		if (this.isGameEndResult && FGlobalMiscData.Instance.gameState == JalvoLiaState.FrontEnd && FFrontEndHUD.Instance != null)
 		{
 			FFrontEndHUD.Instance.chlgVSResult.Show(FShareManager.PanelStyle.MainPage);
-			FGameRoot.rootEventDispatcher.FireSynchorEvent((UInt32)FEventDefine.ROOTEVENT_CHLGFIGHT_SESSIONS_UPDATE, null, null);
+			FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.ROOTEVENT_CHLGFIGHT_SESSIONS_UPDATE, null, null);
 		}
 	}
 
@@ -816,7 +816,7 @@ public class FGambleMgr
 			return;
 		}
 		this.chlghistory = rsp;
-		FGameRoot.rootEventDispatcher.FireSynchorEvent((UInt32)FEventDefine.ROOTEVENT_CHLGFIGHT_UPDATE_HISTORY, null, null);
+		FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.ROOTEVENT_CHLGFIGHT_UPDATE_HISTORY, null, null);
 	}
 
 	#endregion

@@ -478,7 +478,7 @@ public class FGameManager : MonoBehaviour
         }
 
         // Non-PVP modes with a nonzero gameMode load their level here. PVP loads none.
-        if ((int)FGlobalMiscData.Instance.gameMode != 0 && !FGlobalMiscData.Instance.IsPVPMode())
+        if (FGlobalMiscData.Instance.gameMode != 0 && !FGlobalMiscData.Instance.IsPVPMode())
         {
             //创建游戏加载的动态场景，动态模型和游戏关卡控制逻辑
             LoadDynamicGameLevel();
@@ -1025,12 +1025,12 @@ public class FGameManager : MonoBehaviour
             {
                 if (!FChallengeNewManager.Instance.IsCurrentAwardLevel())
                 {
-                    FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)LobbyUIEventDefs.Lobby_TaskSys_Notify, new FTaskSysEvent(TASKMODE.DAILY, (int)TaskFuncType.Kill,  FTaskManager.Instance.TotalKillCount), null);
+                    FGameRoot.rootEventDispatcher.FireAsynchorEvent(LobbyUIEventDefs.Lobby_TaskSys_Notify, new FTaskSysEvent(TASKMODE.DAILY, (int)TaskFuncType.Kill,  FTaskManager.Instance.TotalKillCount), null);
                 }
             }
             else if (FChallengeManager.IsBattleLevel(FChallengeManager.curLevelIdx))
             {
-                FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)LobbyUIEventDefs.Lobby_TaskSys_Notify, new FTaskSysEvent(TASKMODE.DAILY, (int)TaskFuncType.Kill,  FTaskManager.Instance.TotalKillCount), null);
+                FGameRoot.rootEventDispatcher.FireAsynchorEvent(LobbyUIEventDefs.Lobby_TaskSys_Notify, new FTaskSysEvent(TASKMODE.DAILY, (int)TaskFuncType.Kill,  FTaskManager.Instance.TotalKillCount), null);
             }
         
             if (victim.isHeadShoot)
@@ -1041,12 +1041,12 @@ public class FGameManager : MonoBehaviour
                 {
                     if (!FChallengeNewManager.Instance.IsCurrentAwardLevel())
                     {
-                        FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)LobbyUIEventDefs.Lobby_TaskSys_Notify, new FTaskSysEvent(TASKMODE.DAILY, (int)TaskFuncType.HeadShot,  FTaskManager.Instance.HitHeadNum), null);
+                        FGameRoot.rootEventDispatcher.FireAsynchorEvent(LobbyUIEventDefs.Lobby_TaskSys_Notify, new FTaskSysEvent(TASKMODE.DAILY, (int)TaskFuncType.HeadShot,  FTaskManager.Instance.HitHeadNum), null);
                     }
                 }
                 else if (FChallengeManager.IsBattleLevel(FChallengeManager.curLevelIdx))
                 {
-                    FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)LobbyUIEventDefs.Lobby_TaskSys_Notify, new FTaskSysEvent(TASKMODE.DAILY, (int)TaskFuncType.HeadShot,  FTaskManager.Instance.HitHeadNum), null);
+                    FGameRoot.rootEventDispatcher.FireAsynchorEvent(LobbyUIEventDefs.Lobby_TaskSys_Notify, new FTaskSysEvent(TASKMODE.DAILY, (int)TaskFuncType.HeadShot,  FTaskManager.Instance.HitHeadNum), null);
                 }
             }
         }
@@ -1178,7 +1178,7 @@ public class FGameManager : MonoBehaviour
             }
         }
         
-        FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.FGAME_EVENT_KEY_LAST_TARGET_POS, new LastTargetPositionEvent(victim), null);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.FGAME_EVENT_KEY_LAST_TARGET_POS, new LastTargetPositionEvent(victim), null);
 
         if (isKilledByAvatar)
         {
@@ -1262,12 +1262,12 @@ public class FGameManager : MonoBehaviour
             {
                 if (!FChallengeNewManager.Instance.IsCurrentAwardLevel())
                 {
-                    FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)LobbyUIEventDefs.Lobby_TaskSys_Notify, new FTaskSysEvent(TASKMODE.DAILY, (int)TaskFuncType.ContinuousKill,  FTaskManager.Instance.MaxMultiKill), null);
+                    FGameRoot.rootEventDispatcher.FireAsynchorEvent(LobbyUIEventDefs.Lobby_TaskSys_Notify, new FTaskSysEvent(TASKMODE.DAILY, (int)TaskFuncType.ContinuousKill,  FTaskManager.Instance.MaxMultiKill), null);
                 }
             }
             else if (FChallengeManager.IsBattleLevel(FChallengeManager.curLevelIdx))
             {
-                FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)LobbyUIEventDefs.Lobby_TaskSys_Notify, new FTaskSysEvent(TASKMODE.DAILY, (int)TaskFuncType.ContinuousKill,  FTaskManager.Instance.MaxMultiKill), null);
+                FGameRoot.rootEventDispatcher.FireAsynchorEvent(LobbyUIEventDefs.Lobby_TaskSys_Notify, new FTaskSysEvent(TASKMODE.DAILY, (int)TaskFuncType.ContinuousKill,  FTaskManager.Instance.MaxMultiKill), null);
             }
         }
         
@@ -1416,7 +1416,7 @@ public class FGameManager : MonoBehaviour
         // ended.
         bGameHasEnd = true;
 
-        FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.Event_PlayerGameEnd_State, new PlayerGameEnd(bPlayerWin), null);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.Event_PlayerGameEnd_State, new PlayerGameEnd(bPlayerWin), null);
 
         if (bPlayerWin)
         {
@@ -1842,7 +1842,7 @@ public class FGameManager : MonoBehaviour
             FDebug.Log("###### stBattleRecord关卡ID: " + csChlgReportReq.stChlgBattlInfo.stBattleRecord.iLevel_id);
 
             // 胜利时通知任务系统离线挑战完成
-            FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)LobbyUIEventDefs.Lobby_TaskSys_Notify, new FTaskSysEvent(TASKMODE.DAILY, (int)TaskFuncType.OfflineChallenge,  true), null);
+            FGameRoot.rootEventDispatcher.FireAsynchorEvent(LobbyUIEventDefs.Lobby_TaskSys_Notify, new FTaskSysEvent(TASKMODE.DAILY, (int)TaskFuncType.OfflineChallenge,  true), null);
         }
         else
         {
@@ -2511,7 +2511,7 @@ public class FGameManager : MonoBehaviour
         FGlobalPlayerData.Instance.ChlgTotalDamageInput += FPlayerController.Instance.MyPawn.DamageInput;
 
         //显示复活通知
-        FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)GameLogicEventDefs.PLAYER_SHOW_UI, new PlayerShowUIEvent(true), null);
+        FGameRoot.rootEventDispatcher.FireAsynchorEvent(GameLogicEventDefs.PLAYER_SHOW_UI, new PlayerShowUIEvent(true), null);
 
         FPlayerController.Instance.PlayerReborn(FPlayerController.Instance.CurBunker, invincibleTime);
     }
@@ -2811,7 +2811,7 @@ public class FGameManager : MonoBehaviour
             //避免在战斗关中被计数
             FChallengeManager.levels4Show.passedIdx++;
             FChallengeManager.levels4Show.addLvNum++;
-            FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)LobbyUIEventDefs.Lobby_TaskSys_Notify, new FTaskSysEvent(TASKMODE.DAILY, (int)TaskFuncType.ChallengeLevel,  FChallengeManager.levels4Show.passedIdx + 1), null);
+            FGameRoot.rootEventDispatcher.FireAsynchorEvent(LobbyUIEventDefs.Lobby_TaskSys_Notify, new FTaskSysEvent(TASKMODE.DAILY, (int)TaskFuncType.ChallengeLevel,  FChallengeManager.levels4Show.passedIdx + 1), null);
         
             int powerNum = 6;
             ResGlobalCfg globalCfg = FTableMgr.Instance.globalCfg.FindRecord(50012);

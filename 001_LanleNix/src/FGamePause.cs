@@ -652,7 +652,7 @@ public class FGamePause : MonoBehaviour, IEventListener
                 FGameManager.Instance.CalculateChlgScoreAndMoney();
                 FGameManager.Instance.SaveChlgLevelResult(FChallengeManager.curLevelIdx);
                 FGameManager.Instance.ChlgGameEndReq_C2S(false, true);
-                FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)GameLogicEventDefs.EVENT_UI_COUNTDOWN, new CountdownUIEvent(false));
+                FGameRoot.rootEventDispatcher.FireAsynchorEvent(GameLogicEventDefs.EVENT_UI_COUNTDOWN, new CountdownUIEvent(false));
             }
         }
         else if (FFestivalManager.IsFestivaling)
@@ -674,7 +674,7 @@ public class FGamePause : MonoBehaviour, IEventListener
             isPause = false;
             gameObject.SetActive(false);
             FChallengeNewManager.Instance.OnExitChallengeLevel(FGlobalMiscData.ProgressInfo.CurLevelID, false);
-            FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)GameLogicEventDefs.EVENT_UI_COUNTDOWN, new CountdownUIEvent(false));
+            FGameRoot.rootEventDispatcher.FireAsynchorEvent(GameLogicEventDefs.EVENT_UI_COUNTDOWN, new CountdownUIEvent(false));
         }
         else
         {
@@ -701,7 +701,7 @@ public class FGamePause : MonoBehaviour, IEventListener
             }
         }
         FGameRoot.ResumeGame(1);
-        FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.GameLogicEvent_GamePause, null);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.GameLogicEvent_GamePause, null);
         if (FTestCasePanel.EnableGM && FGameRoot.Instance != null && FGameRoot.Instance.debugPanel != null)
         {
             FGameRoot.Instance.debugPanel.ShowHUD = !FGameRoot.Instance.debugPanel.ShowHUD;
@@ -935,12 +935,12 @@ public class FGamePause : MonoBehaviour, IEventListener
 
     public virtual void AttachEvent()
     {
-        FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)FEventDefine.ClientLogicEvent_PauseGame);
+        FGameRoot.rootEventDispatcher.AttachListenerNow(this, FEventDefine.ClientLogicEvent_PauseGame);
     }
 
     public virtual void DetachEvent()
     {
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.ClientLogicEvent_PauseGame);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.ClientLogicEvent_PauseGame);
     }
 
     public int GetListenerPriority(uint eventKey)
@@ -952,7 +952,7 @@ public class FGamePause : MonoBehaviour, IEventListener
     {
         switch (key)
         {
-            case (uint)FEventDefine.ClientLogicEvent_PauseGame:
+            case FEventDefine.ClientLogicEvent_PauseGame:
                 {
                     // Pause requests during a challenge revive pause are ignored so the pause
                     // panel does not open over the revive flow; returning false does not consume
@@ -1014,7 +1014,7 @@ public class FGamePause : MonoBehaviour, IEventListener
     {
         protocol.CSMatchReq msg = new protocol.CSMatchReq();
         msg.chOperation = (sbyte)EMatchOpType.EMT_VOIP_IN_GAME_ACTIVE_REQ;
-        msg.stMatchDataReq.construct((long)msg.chOperation);
+        msg.stMatchDataReq.construct(msg.chOperation);
         msg.stMatchCommon.dwCurTime = FMatchTimerMgr.Instance.GetCurrentTime();
         msg.stMatchCommon.wCharacterId = FPlayerController.Instance.CharactorId;
 
@@ -1080,7 +1080,7 @@ public class FGamePause : MonoBehaviour, IEventListener
         bool toggleState = toggle.isOpened;
         // The global title flag is set before the event fires, so listeners read the new value.
         FGlobalMiscData.IsAtGameShowTitle = toggleState;        
-        FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.ClientLogicEvent_ChangeAllTitleState, null);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.ClientLogicEvent_ChangeAllTitleState, null);
     }
 
     void OnBahamute(GameObject go)

@@ -457,7 +457,7 @@ public class FGamePauseFreeMove : MonoBehaviour
 		bool show = toggle.isOpened;
 		FGlobalMiscData.IsAtGameShowTitle =show;
 
-		FGameRoot.rootEventDispatcher.FireSynchorEvent ((uint)FEventDefine.TOGGLE_VISIBLE_TITLE, null, null);
+		FGameRoot.rootEventDispatcher.FireSynchorEvent (FEventDefine.TOGGLE_VISIBLE_TITLE, null, null);
 	}
 	void DelayTogClick()
 	{

@@ -255,7 +255,7 @@ public class FGameRoutine : MonoBehaviour, IEventListener {
 		StopAllCoroutines();
 
 		if (FGlobalMiscData.Instance.IsStandalonePVEMode()) {
-			ResSubLevelDesc subLevelDesc = (ResSubLevelDesc)FTableMgr.Instance.subLevelDescTable.FindRecord(FGlobalMiscData.ProgressInfo.CurLevelID);
+			ResSubLevelDesc subLevelDesc = FTableMgr.Instance.subLevelDescTable.FindRecord(FGlobalMiscData.ProgressInfo.CurLevelID);
 			if (subLevelDesc == null) {
 				FDebug.LogError("sublevelId is invalid.");
 			}

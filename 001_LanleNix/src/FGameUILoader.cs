@@ -243,7 +243,7 @@ public class FGameUILoader : MonoBehaviour
                 }
 
                 var _prefab = req.asset as GameObject;
-                var _gameUI = Instantiate(_prefab) as GameObject;
+                var _gameUI = Instantiate(_prefab);
                 _gameUI.name = assignName;
                 _gameUI.transform.parent = transform;
                 _gameUI.transform.localScale = Vector3.one;

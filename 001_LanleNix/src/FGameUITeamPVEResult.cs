@@ -138,7 +138,7 @@ public class FGameUITeamPVEResult : MonoBehaviour  ,IEventListener
         if (blacklistLock)
         {
             blacklistLock.SetActive(
-                FGlobalMiscData.Instance.CheckFuncLock((int)FUNCTION_TYPE.FRIEND_BLACK));
+                FGlobalMiscData.Instance.CheckFuncLock(FUNCTION_TYPE.FRIEND_BLACK));
         }
     }
 
@@ -188,31 +188,31 @@ public class FGameUITeamPVEResult : MonoBehaviour  ,IEventListener
 
     public void AttachEvent()
     {
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)FEventDefine.AFTER_SHARE_SUCCESS);
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)FEventDefine.IMGE_GET_SUCCESS);
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)FEventDefine.FREPORT_SUC);
-        FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)FEventDefine.GUILD_SHOW_FIGHT);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, FEventDefine.AFTER_SHARE_SUCCESS);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, FEventDefine.IMGE_GET_SUCCESS);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, FEventDefine.FREPORT_SUC);
+        FGameRoot.rootEventDispatcher.AttachListenerNow(this, FEventDefine.GUILD_SHOW_FIGHT);
     }
 
     public void DetachEvent()
     {
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.AFTER_SHARE_SUCCESS);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.IMGE_GET_SUCCESS);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.FREPORT_SUC);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.GUILD_SHOW_FIGHT);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.AFTER_SHARE_SUCCESS);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.IMGE_GET_SUCCESS);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.FREPORT_SUC);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.GUILD_SHOW_FIGHT);
     }
 
      public bool OnFireEvent(uint key, object param1, object param2)
      {
          switch (key)
          {
-             case (uint)FEventDefine.AFTER_SHARE_SUCCESS:
+             case FEventDefine.AFTER_SHARE_SUCCESS:
                  if(FShareManager.currentPanel == FShareManager.SHAREPANELSTATE.PVEWIN)
                      RefreshShowShareBtn();
                  break;
              // This case runs only if the listener is attached for GUILD_ACTION_CHANGE.
              // AttachEvent does not register it.
-             case (uint)FEventDefine.GUILD_ACTION_CHANGE:
+             case FEventDefine.GUILD_ACTION_CHANGE:
                  if(param1!=null && param2!=null)
                  {
                      // The cast assumes the event's first parameter is a boxed ulong player id.
@@ -233,10 +233,10 @@ public class FGameUITeamPVEResult : MonoBehaviour  ,IEventListener
                      }
                  }
                  break;
-              case (uint)FEventDefine.FREPORT_SUC:
+              case FEventDefine.FREPORT_SUC:
                  ReportSuccessCallBack();
                  break;
-             case (uint)FEventDefine.GUILD_SHOW_FIGHT:
+             case FEventDefine.GUILD_SHOW_FIGHT:
                  SetExp();
                  break;
          }
@@ -643,7 +643,7 @@ public class FGameUITeamPVEResult : MonoBehaviour  ,IEventListener
             }
             // Integer truncation of this player's share of total damage. For example, 333 of 1000
             // gives 33, and the row percentages may not add up to 100.
-            var damagePercent = (int)((float)curSettlementData.iTotalDamage / (float)totalDamage * 100);
+            var damagePercent = (int)(curSettlementData.iTotalDamage / (float)totalDamage * 100);
 			if (!isScorePanel)
 			{
                 Players[i].NumType.text = FTableMgr.Instance.GetPopMsgStr(139);
@@ -974,7 +974,7 @@ public class FGameUITeamPVEResult : MonoBehaviour  ,IEventListener
                 FShareManager.Instance.CheckIsUpFriendForMultPVE() && 
                 !FShareManager.Instance.CheckIsAppleReviewOrGuest())
             {
-                FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.PVE_SHARECLOSE, false, null);
+                FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.PVE_SHARECLOSE, false, null);
             }
             else
             {
@@ -1000,7 +1000,7 @@ public class FGameUITeamPVEResult : MonoBehaviour  ,IEventListener
                 FShareManager.Instance.CheckIsUpFriendForMultPVE() && 
                 !FShareManager.Instance.CheckIsAppleReviewOrGuest())
             {
-                FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.PVE_SHARECLOSE, true, null);
+                FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.PVE_SHARECLOSE, true, null);
             }
             else
             {
@@ -1148,7 +1148,7 @@ public class FGameUITeamPVEResult : MonoBehaviour  ,IEventListener
     {
         // The lock is checked again on click, because the lock icon set in Awake only reflects the
         // state at load time.
-        if (FGlobalMiscData.Instance.CheckFuncLock((int)FUNCTION_TYPE.FRIEND_BLACK))
+        if (FGlobalMiscData.Instance.CheckFuncLock(FUNCTION_TYPE.FRIEND_BLACK))
         {
             FPopMsgMgr.Instance.Show(POPMSG_TYPE.TIPS, FTableMgr.Instance.GetPopMsgStr(700232),
                 2.0f, 0.0f, 0.0f);

@@ -259,7 +259,7 @@ public class FGetRandomBagView : MonoBehaviour
 	
 	private void LoadPrefab(GameObject prefab, string name, Transform parent)
 	{
-		GameObject itemobj = GameObject.Instantiate(prefab) as GameObject;
+		GameObject itemobj = GameObject.Instantiate(prefab);
 		if(itemobj != null)
 		{
 			itemobj.transform.parent = parent;

@@ -320,7 +320,7 @@ public class FGlobalPlayerData : IEventListener
         if (roleEnterData != null)
         {
             this.attrPoint = roleEnterData.iCurrentPoints;
-            this.attrPointDeadTime = (int)roleEnterData.iPointDeadTime;
+            this.attrPointDeadTime = roleEnterData.iPointDeadTime;
             // Local seconds at the moment the point values arrive; it is paired with
             // attrPointDeadTime for later countdown math.
             this.attrPointStartTime = (int)(ApplicationEX.GetCurrnSystemMillisecond() / 1000);
@@ -355,7 +355,7 @@ public class FGlobalPlayerData : IEventListener
                 // the earlier platformLevel.
                 if (MSDK.Instance.loginRetInfo.platform == PlatformType.QQ)
                 {
-                    platformLevel = (byte)roleEnterData.stRoleProfile.bPlatVip;
+                    platformLevel = roleEnterData.stRoleProfile.bPlatVip;
                 }
                 // The game-center flag is set whenever login info exists, whatever the platform.
                 // Any set bit of the mask gives 1.
@@ -369,11 +369,11 @@ public class FGlobalPlayerData : IEventListener
             MonthCardLeftDay = roleEnterData.bMCardLeftDay;
 
             // 注意战术祝福不要初始化为 null
-            for (int i = 0; i < BLESSING_SYS_COUNT && i < (int)roleEnterData.astWarBlessingList.Length; ++i)
+            for (int i = 0; i < BLESSING_SYS_COUNT && i < roleEnterData.astWarBlessingList.Length; ++i)
             {
-                blessingInfoList[i].iID = (int)roleEnterData.astWarBlessingList[i].iID;
-                blessingInfoList[i].iType = (int)roleEnterData.astWarBlessingList[i].iType;
-                blessingInfoList[i].iValue = (int)roleEnterData.astWarBlessingList[i].iValue;
+                blessingInfoList[i].iID = roleEnterData.astWarBlessingList[i].iID;
+                blessingInfoList[i].iType = roleEnterData.astWarBlessingList[i].iType;
+                blessingInfoList[i].iValue = roleEnterData.astWarBlessingList[i].iValue;
             }
             this.GameSvrId = roleEnterData.iGameSvrId;
             // Falls back to the built-in cap when the global config has no max-level record.
@@ -410,7 +410,7 @@ public class FGlobalPlayerData : IEventListener
         this.maxBuyGoldCount = 0;
         this.maxBuyPowerCount = 0;
         this.maxBuyPveTimesCount = 0;
-        tdrStruct.ResVipCfg tbVipCfg = FTableMgr.Instance.vipcfg.FindRecord((int)this.VipLevel);
+        tdrStruct.ResVipCfg tbVipCfg = FTableMgr.Instance.vipcfg.FindRecord(VipLevel);
         if (null != tbVipCfg)
         {
             this.maxBuyPowerCount = tbVipCfg.iVigorBuyCount;
@@ -725,7 +725,7 @@ public class FGlobalPlayerData : IEventListener
         }
         // The order matters: the sound is compared against the old loadout, and only then is the
         // stored loadout refreshed.
-        PlayLansquenetOnSound((int)rsp.iPlayListCount, rsp.astPlayList);
+        PlayLansquenetOnSound(rsp.iPlayListCount, rsp.astPlayList);
         StorageModule.Instance.RefrehsPlayerWeaponTaken(rsp.iPlayListCount, rsp.astPlayList);
         FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.EVENT_UPDATE_LANSQUENET_STORAGE, null, null);
     }
@@ -733,7 +733,7 @@ public class FGlobalPlayerData : IEventListener
     public void ReqGetPlayerRanktype(int type)
     {
         CSPlayerRankTopReq msg = new CSPlayerRankTopReq();
-        msg.bIsWorldTopList = (byte)1;
+        msg.bIsWorldTopList = 1;
         msg.iRankType = type;
 
         FNetMsgManager.Instance.SendMsgToServer((ushort)MsgID.MsgIdCsPlayerRankTopReq, msg);
@@ -1082,7 +1082,7 @@ public class FGlobalPlayerData : IEventListener
     {
         get
         {
-            tdrStruct.ResVipCfg vipCfg = FTableMgr.Instance.vipcfg.FindRecord((int)VipLevel);
+            tdrStruct.ResVipCfg vipCfg = FTableMgr.Instance.vipcfg.FindRecord(VipLevel);
             if (null != vipCfg)
             {
                 return vipCfg.iChlgRebornMaxTimes - (int)this.chlgReviveTimes;
@@ -1502,7 +1502,7 @@ public class FGlobalPlayerData : IEventListener
         if (FChallengeManager.IsChlging || FGlobalMiscData.Instance.IsChallengeNewMode())
         {
             int limit1 = 3;
-            tdrStruct.ResVipCfg vipCfg = FTableMgr.Instance.vipcfg.FindRecord((int)VipLevel);
+            tdrStruct.ResVipCfg vipCfg = FTableMgr.Instance.vipcfg.FindRecord(VipLevel);
             if (null != vipCfg)
             {
                 limit1 = vipCfg.iChlgItemTypeNum;
@@ -1512,7 +1512,7 @@ public class FGlobalPlayerData : IEventListener
         else if (FGlobalMiscData.Instance.IsPVPMode())                               // PVP 模式下最大携带量 由Vip 决定
         {
             int vipBuff = 0;
-            tdrStruct.ResVipCfg vipCfg = FTableMgr.Instance.vipcfg.FindRecord((int)VipLevel);
+            tdrStruct.ResVipCfg vipCfg = FTableMgr.Instance.vipcfg.FindRecord(VipLevel);
             if (null != vipCfg)
             {
                 vipBuff = vipCfg.iPvpAdditionalItemCount;
@@ -2154,7 +2154,7 @@ public class FGlobalPlayerData : IEventListener
         }
 
         FFileLogger.Log("[FGlobalPlayerData]::HandlePlatVipRsp PlatVip Step3　type = " + rsp.chIsVip);
-        platformLevel = (int)rsp.chIsVip;
+        platformLevel = rsp.chIsVip;
 
         // UI 刷新
         FGameRoot.rootEventDispatcher.FireSynchorEvent( FEventDefine.EVENT_UPDATE_PLAYERVIP, 0, 0);

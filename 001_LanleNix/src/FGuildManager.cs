@@ -354,7 +354,7 @@ public class FGuildManager : MonoBehaviour
 		{
 			if (mMemberInfos.ContainsKey(FGlobalPlayerData.Instance.PlayerGid))
 			{
-				return (int)mMemberInfos[FGlobalPlayerData.Instance.PlayerGid].nTitle;
+				return mMemberInfos[FGlobalPlayerData.Instance.PlayerGid].nTitle;
 			}
 			return 0;
 		}
@@ -399,8 +399,8 @@ public class FGuildManager : MonoBehaviour
 		DateTime tempNow = DateTime.MinValue;
 		DateTime tempSign = DateTime.MinValue;
 		DateTime tempStart = System.TimeZone.CurrentTimeZone.ToLocalTime(new DateTime(1970, 1, 1, 0, 0, 0));
-		tempNow = tempStart.AddSeconds((double)nowTime);
-		tempSign = tempStart.AddSeconds((double)signTime);
+		tempNow = tempStart.AddSeconds(nowTime);
+		tempSign = tempStart.AddSeconds(signTime);
 		// Only the day of the month is compared, not the month or year. So two dates exactly one
 		// month apart on the same day number would also count as the same day.
 		if (tempNow.Day == tempSign.Day)
@@ -527,103 +527,103 @@ public class FGuildManager : MonoBehaviour
 	/// </summary>
 	void RegisterMsgHandle()
 	{
-		FNetMsgManager.Instance.RegisterMsgHandler((ushort)CSDefine.CS_MSG_QUERY_GUILD_ID_RSP, HandleGuildIdRsp);
-		FNetMsgManager.Instance.RegisterMsgHandler((ushort)CSDefine.CS_MSG_QUERY_GUILD_CFG_RSP, HandleGuildCfgRsp);
-		FNetMsgManager.Instance.RegisterMsgHandler((ushort)CSDefine.CS_MSG_QUERY_GUILD_LIST_RSP, HandleRecommendGuildRsp);
-		FNetMsgManager.Instance.RegisterMsgHandler((ushort)CSDefine.CS_MSG_GUILD_HR_RSP, HandleGuildHROperationRsp);
-		FNetMsgManager.Instance.RegisterMsgHandler((ushort)CSDefine.CS_MSG_GUILD_HR_NOTIFY, HandleGuildHROperationNotify);
+		FNetMsgManager.Instance.RegisterMsgHandler(CSDefine.CS_MSG_QUERY_GUILD_ID_RSP, HandleGuildIdRsp);
+		FNetMsgManager.Instance.RegisterMsgHandler(CSDefine.CS_MSG_QUERY_GUILD_CFG_RSP, HandleGuildCfgRsp);
+		FNetMsgManager.Instance.RegisterMsgHandler(CSDefine.CS_MSG_QUERY_GUILD_LIST_RSP, HandleRecommendGuildRsp);
+		FNetMsgManager.Instance.RegisterMsgHandler(CSDefine.CS_MSG_GUILD_HR_RSP, HandleGuildHROperationRsp);
+		FNetMsgManager.Instance.RegisterMsgHandler(CSDefine.CS_MSG_GUILD_HR_NOTIFY, HandleGuildHROperationNotify);
 		
 		//创建公会
-		FNetMsgManager.Instance.RegisterMsgHandler((ushort)CSDefine.CS_MSG_NEW_CREATE_GUILD_RSP, HandleCreateGuildRsp);
+		FNetMsgManager.Instance.RegisterMsgHandler(CSDefine.CS_MSG_NEW_CREATE_GUILD_RSP, HandleCreateGuildRsp);
 		
 		//自身公会详情
-		FNetMsgManager.Instance.RegisterMsgHandler((ushort)CSDefine.CS_MSG_QUERY_GUILD_DETAIL_RSP, HandleSelfGuildInfoRsp);
+		FNetMsgManager.Instance.RegisterMsgHandler(CSDefine.CS_MSG_QUERY_GUILD_DETAIL_RSP, HandleSelfGuildInfoRsp);
 		
 		//总排行公会
-		FNetMsgManager.Instance.RegisterMsgHandler((ushort)CSDefine.CS_MSG_QUERY_GUILD_RANK_LIST_RSP, HandleAllRankGuildRsp);
+		FNetMsgManager.Instance.RegisterMsgHandler(CSDefine.CS_MSG_QUERY_GUILD_RANK_LIST_RSP, HandleAllRankGuildRsp);
 		
 		//修改公会
-		FNetMsgManager.Instance.RegisterMsgHandler((ushort)CSDefine.CS_MSG_MANAGMENT_GUILD_RSP, HandleManagermentGuildRsp);
+		FNetMsgManager.Instance.RegisterMsgHandler(CSDefine.CS_MSG_MANAGMENT_GUILD_RSP, HandleManagermentGuildRsp);
 		//修改公会 通知
-		FNetMsgManager.Instance.RegisterMsgHandler((ushort)CSDefine.CS_MSG_MANAGMENT_GUILD_NOTIFY, HandleManagermentGuildNotify);
+		FNetMsgManager.Instance.RegisterMsgHandler(CSDefine.CS_MSG_MANAGMENT_GUILD_NOTIFY, HandleManagermentGuildNotify);
 		
 		//查看公会日志
-		FNetMsgManager.Instance.RegisterMsgHandler((ushort)CSDefine.CS_MSG_QUERY_GUILD_LOG_RSP, HandleLogViewDataRsp);
+		FNetMsgManager.Instance.RegisterMsgHandler(CSDefine.CS_MSG_QUERY_GUILD_LOG_RSP, HandleLogViewDataRsp);
 		
 		//查看成员信息
-		FNetMsgManager.Instance.RegisterMsgHandler((ushort)CSDefine.CS_MSG_QUERY_GUILD_MEMBER_RSP, HandleSelfGuildMemberInfoRsp);
+		FNetMsgManager.Instance.RegisterMsgHandler(CSDefine.CS_MSG_QUERY_GUILD_MEMBER_RSP, HandleSelfGuildMemberInfoRsp);
 
 		//花费钻石通知成员
-		FNetMsgManager.Instance.RegisterMsgHandler((ushort)CSDefine.CS_MSG_GUILD_MEMBER_EXPEND_DIAMOND_RSP, HandleQueryGuildExpendDiamondRsp);
+		FNetMsgManager.Instance.RegisterMsgHandler(CSDefine.CS_MSG_GUILD_MEMBER_EXPEND_DIAMOND_RSP, HandleQueryGuildExpendDiamondRsp);
 		//匹配战后通知成员
-		FNetMsgManager.Instance.RegisterMsgHandler((ushort)CSDefine.CS_MSG_GUILD_MEMBER_MATCH_FIGHT_RSP, HandleQueryGuildMatchFightRsp);
+		FNetMsgManager.Instance.RegisterMsgHandler(CSDefine.CS_MSG_GUILD_MEMBER_MATCH_FIGHT_RSP, HandleQueryGuildMatchFightRsp);
 		//公会活跃度通知
-		FNetMsgManager.Instance.RegisterMsgHandler((ushort)CSDefine.CS_MSG_GUILD_LIVENESS_CHANGE_NOTIFY, HandleGuildLivenessChange);
+		FNetMsgManager.Instance.RegisterMsgHandler(CSDefine.CS_MSG_GUILD_LIVENESS_CHANGE_NOTIFY, HandleGuildLivenessChange);
 		//公会成员贡献度改变通知
-		FNetMsgManager.Instance.RegisterMsgHandler((ushort)CSDefine.CS_MSG_GUILD_MEMBER_LIVENESS_CHANGE_NOTIFY, HandleGuildMemberLivenessChange);
+		FNetMsgManager.Instance.RegisterMsgHandler(CSDefine.CS_MSG_GUILD_MEMBER_LIVENESS_CHANGE_NOTIFY, HandleGuildMemberLivenessChange);
 		
 		//成员扩容
-		FNetMsgManager.Instance.RegisterMsgHandler((ushort)CSDefine.CS_MSG_GUILD_DILATATION_RSP, HandleGuildDilatationRsp);
+		FNetMsgManager.Instance.RegisterMsgHandler(CSDefine.CS_MSG_GUILD_DILATATION_RSP, HandleGuildDilatationRsp);
 		//成员扩容成功通知
-		FNetMsgManager.Instance.RegisterMsgHandler((ushort)CSDefine.CS_MSG_GUILD_DILATATION_NOTIFY, HandleGuildDilatationNotify);
+		FNetMsgManager.Instance.RegisterMsgHandler(CSDefine.CS_MSG_GUILD_DILATATION_NOTIFY, HandleGuildDilatationNotify);
 
 		//获取自己公会的PVP排行详细信息
-		FNetMsgManager.Instance.RegisterMsgHandler((ushort)CSDefine.CS_MSG_QUERY_GUILD_RANK_DETAIL_RSP, HandleSelfRankDetailRsp);
+		FNetMsgManager.Instance.RegisterMsgHandler(CSDefine.CS_MSG_QUERY_GUILD_RANK_DETAIL_RSP, HandleSelfRankDetailRsp);
 
 		//读取java活跃度礼包配置
-		FNetMsgManager.Instance.RegisterMsgHandler((ushort)CSDefine.CS_MSG_GUILD_LIVENESS_GIFT_CFG_RSP, HandleGuildLivenessGiftCfgRsp);
+		FNetMsgManager.Instance.RegisterMsgHandler(CSDefine.CS_MSG_GUILD_LIVENESS_GIFT_CFG_RSP, HandleGuildLivenessGiftCfgRsp);
 		//获取活跃度礼包返回
-		FNetMsgManager.Instance.RegisterMsgHandler((ushort)CSDefine.CS_MSG_GUILD_GET_LIVENESS_GIFT_RSP, HandleGetGiftRsp);
+		FNetMsgManager.Instance.RegisterMsgHandler(CSDefine.CS_MSG_GUILD_GET_LIVENESS_GIFT_RSP, HandleGetGiftRsp);
 	}
 	
 	void UnRegisterMsgHandle()
 	{
-		FNetMsgManager.Instance.UnRegisterMsgHandler((ushort)CSDefine.CS_MSG_QUERY_GUILD_ID_RSP, HandleGuildIdRsp);
-		FNetMsgManager.Instance.UnRegisterMsgHandler((ushort)CSDefine.CS_MSG_QUERY_GUILD_CFG_RSP, HandleGuildCfgRsp);
-		FNetMsgManager.Instance.UnRegisterMsgHandler((ushort)CSDefine.CS_MSG_QUERY_GUILD_LIST_RSP, HandleRecommendGuildRsp);
-		FNetMsgManager.Instance.UnRegisterMsgHandler((ushort)CSDefine.CS_MSG_GUILD_HR_RSP, HandleGuildHROperationRsp);
-		FNetMsgManager.Instance.UnRegisterMsgHandler((ushort)CSDefine.CS_MSG_GUILD_HR_NOTIFY, HandleGuildHROperationNotify);
+		FNetMsgManager.Instance.UnRegisterMsgHandler(CSDefine.CS_MSG_QUERY_GUILD_ID_RSP, HandleGuildIdRsp);
+		FNetMsgManager.Instance.UnRegisterMsgHandler(CSDefine.CS_MSG_QUERY_GUILD_CFG_RSP, HandleGuildCfgRsp);
+		FNetMsgManager.Instance.UnRegisterMsgHandler(CSDefine.CS_MSG_QUERY_GUILD_LIST_RSP, HandleRecommendGuildRsp);
+		FNetMsgManager.Instance.UnRegisterMsgHandler(CSDefine.CS_MSG_GUILD_HR_RSP, HandleGuildHROperationRsp);
+		FNetMsgManager.Instance.UnRegisterMsgHandler(CSDefine.CS_MSG_GUILD_HR_NOTIFY, HandleGuildHROperationNotify);
 		
 		//创建公会
-		FNetMsgManager.Instance.UnRegisterMsgHandler((ushort)CSDefine.CS_MSG_NEW_CREATE_GUILD_RSP, HandleCreateGuildRsp);
+		FNetMsgManager.Instance.UnRegisterMsgHandler(CSDefine.CS_MSG_NEW_CREATE_GUILD_RSP, HandleCreateGuildRsp);
 		//自身公会详情
-		FNetMsgManager.Instance.UnRegisterMsgHandler((ushort)CSDefine.CS_MSG_QUERY_GUILD_DETAIL_RSP, HandleSelfGuildInfoRsp);
+		FNetMsgManager.Instance.UnRegisterMsgHandler(CSDefine.CS_MSG_QUERY_GUILD_DETAIL_RSP, HandleSelfGuildInfoRsp);
 		
         //总排行公会
-		FNetMsgManager.Instance.UnRegisterMsgHandler((ushort)CSDefine.CS_MSG_QUERY_GUILD_RANK_LIST_RSP, HandleAllRankGuildRsp);
+		FNetMsgManager.Instance.UnRegisterMsgHandler(CSDefine.CS_MSG_QUERY_GUILD_RANK_LIST_RSP, HandleAllRankGuildRsp);
 		
 		//修改公会
-		FNetMsgManager.Instance.UnRegisterMsgHandler((ushort)CSDefine.CS_MSG_MANAGMENT_GUILD_RSP, HandleManagermentGuildRsp);
+		FNetMsgManager.Instance.UnRegisterMsgHandler(CSDefine.CS_MSG_MANAGMENT_GUILD_RSP, HandleManagermentGuildRsp);
 		//修改公会 通知
-		FNetMsgManager.Instance.UnRegisterMsgHandler((ushort)CSDefine.CS_MSG_MANAGMENT_GUILD_NOTIFY, HandleManagermentGuildNotify);
+		FNetMsgManager.Instance.UnRegisterMsgHandler(CSDefine.CS_MSG_MANAGMENT_GUILD_NOTIFY, HandleManagermentGuildNotify);
 		
 		//查看公会日志
-		FNetMsgManager.Instance.UnRegisterMsgHandler((ushort)CSDefine.CS_MSG_QUERY_GUILD_LOG_RSP, HandleLogViewDataRsp);
+		FNetMsgManager.Instance.UnRegisterMsgHandler(CSDefine.CS_MSG_QUERY_GUILD_LOG_RSP, HandleLogViewDataRsp);
 		//查看成员信息
-		FNetMsgManager.Instance.UnRegisterMsgHandler((ushort)CSDefine.CS_MSG_QUERY_GUILD_MEMBER_RSP, HandleSelfGuildMemberInfoRsp);
+		FNetMsgManager.Instance.UnRegisterMsgHandler(CSDefine.CS_MSG_QUERY_GUILD_MEMBER_RSP, HandleSelfGuildMemberInfoRsp);
 
 		//花费钻石通知成员
-		FNetMsgManager.Instance.UnRegisterMsgHandler((ushort)CSDefine.CS_MSG_GUILD_MEMBER_EXPEND_DIAMOND_RSP, HandleQueryGuildExpendDiamondRsp);
+		FNetMsgManager.Instance.UnRegisterMsgHandler(CSDefine.CS_MSG_GUILD_MEMBER_EXPEND_DIAMOND_RSP, HandleQueryGuildExpendDiamondRsp);
 
 		//匹配战后通知成员
-		FNetMsgManager.Instance.UnRegisterMsgHandler((ushort)CSDefine.CS_MSG_GUILD_MEMBER_MATCH_FIGHT_RSP, HandleQueryGuildMatchFightRsp);
+		FNetMsgManager.Instance.UnRegisterMsgHandler(CSDefine.CS_MSG_GUILD_MEMBER_MATCH_FIGHT_RSP, HandleQueryGuildMatchFightRsp);
 
 		//公会活跃度通知
-		FNetMsgManager.Instance.UnRegisterMsgHandler((ushort)CSDefine.CS_MSG_GUILD_LIVENESS_CHANGE_NOTIFY, HandleGuildLivenessChange);
+		FNetMsgManager.Instance.UnRegisterMsgHandler(CSDefine.CS_MSG_GUILD_LIVENESS_CHANGE_NOTIFY, HandleGuildLivenessChange);
 		//公会成员贡献度改变通知
-		FNetMsgManager.Instance.UnRegisterMsgHandler((ushort)CSDefine.CS_MSG_GUILD_MEMBER_LIVENESS_CHANGE_NOTIFY, HandleGuildMemberLivenessChange);
+		FNetMsgManager.Instance.UnRegisterMsgHandler(CSDefine.CS_MSG_GUILD_MEMBER_LIVENESS_CHANGE_NOTIFY, HandleGuildMemberLivenessChange);
 		//成员扩容
-		FNetMsgManager.Instance.UnRegisterMsgHandler((ushort)CSDefine.CS_MSG_GUILD_DILATATION_RSP, HandleGuildDilatationRsp);
+		FNetMsgManager.Instance.UnRegisterMsgHandler(CSDefine.CS_MSG_GUILD_DILATATION_RSP, HandleGuildDilatationRsp);
 
 		//成员扩容成功通知
-		FNetMsgManager.Instance.UnRegisterMsgHandler((ushort)CSDefine.CS_MSG_GUILD_DILATATION_NOTIFY, HandleGuildDilatationNotify);
+		FNetMsgManager.Instance.UnRegisterMsgHandler(CSDefine.CS_MSG_GUILD_DILATATION_NOTIFY, HandleGuildDilatationNotify);
 
 		//获取自己公会的PVP排行详细信息
-		FNetMsgManager.Instance.UnRegisterMsgHandler((ushort)CSDefine.CS_MSG_QUERY_GUILD_RANK_DETAIL_RSP, HandleSelfRankDetailRsp);
+		FNetMsgManager.Instance.UnRegisterMsgHandler(CSDefine.CS_MSG_QUERY_GUILD_RANK_DETAIL_RSP, HandleSelfRankDetailRsp);
 		//读取java活跃度礼包配置
-		FNetMsgManager.Instance.UnRegisterMsgHandler((ushort)CSDefine.CS_MSG_GUILD_LIVENESS_GIFT_CFG_RSP, HandleGuildLivenessGiftCfgRsp);
+		FNetMsgManager.Instance.UnRegisterMsgHandler(CSDefine.CS_MSG_GUILD_LIVENESS_GIFT_CFG_RSP, HandleGuildLivenessGiftCfgRsp);
 		//获取活跃度礼包返回
-		FNetMsgManager.Instance.UnRegisterMsgHandler((ushort)CSDefine.CS_MSG_GUILD_GET_LIVENESS_GIFT_RSP, HandleGetGiftRsp);
+		FNetMsgManager.Instance.UnRegisterMsgHandler(CSDefine.CS_MSG_GUILD_GET_LIVENESS_GIFT_RSP, HandleGetGiftRsp);
 	}
 	#endregion
 
@@ -632,7 +632,7 @@ public class FGuildManager : MonoBehaviour
 	public void HandleGuildCfgReq()
 	{
 		CSQueryGuildCfgReq msg = new CSQueryGuildCfgReq();
-		FNetMsgManager.Instance.SendMsgToServer((ushort)CSDefine.CS_MSG_QUERY_GUILD_CFG_REQ, msg);
+		FNetMsgManager.Instance.SendMsgToServer(CSDefine.CS_MSG_QUERY_GUILD_CFG_REQ, msg);
 	}
 
 	public bool HandleGuildCfgRsp(ushort msgId, ref CSMsgBody pkg)
@@ -658,7 +658,7 @@ public class FGuildManager : MonoBehaviour
 		Gloabl_Create_UseLevel = rsp.iCreateGuildLevelLimit;
 		Global_MembetNum_Limit = rsp.iGuildMemberNumLimit;
 		Global_DilatationNum_PerCard = rsp.iDilatationNumPerCard;
-		FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)GuildEventDefs.Event_Guild_GetCfg_Done, null, null); //工会配置更新
+		FGameRoot.rootEventDispatcher.FireSynchorEvent(GuildEventDefs.Event_Guild_GetCfg_Done, null, null); //工会配置更新
 		return true;
 	}
 	#endregion
@@ -669,7 +669,7 @@ public class FGuildManager : MonoBehaviour
 	{
 		CSGuildDilatationReq msg = new CSGuildDilatationReq();
 		msg.iNum = num;
-		FNetMsgManager.Instance.SendMsgToServer((ushort)CSDefine.CS_MSG_GUILD_DILATATION_REQ, msg);
+		FNetMsgManager.Instance.SendMsgToServer(CSDefine.CS_MSG_GUILD_DILATATION_REQ, msg);
 	}
 
 	public bool HandleGuildDilatationRsp(ushort msgId, ref CSMsgBody pkg)
@@ -699,7 +699,7 @@ public class FGuildManager : MonoBehaviour
 			// The response sends the new member cap as the event argument. The notify below fires
 			// the same event with null, so listeners must handle both forms.
 			mSelfGuildDetailInfo.nMaxMemberNum = rsp.iNum;
-			FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.APPLICATION_EVENT_GUILD_UPDATE_NUM, rsp.iNum, null); //工会成员数量更新
+			FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.APPLICATION_EVENT_GUILD_UPDATE_NUM, rsp.iNum, null); //工会成员数量更新
 		}
 		return true;
 	}
@@ -721,7 +721,7 @@ public class FGuildManager : MonoBehaviour
 		if (mSelfGuildDetailInfo != null)
 		{
 			mSelfGuildDetailInfo.nMaxMemberNum = rsp.iNum;
-			FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.APPLICATION_EVENT_GUILD_UPDATE_NUM, null, null); //工会成员数量更新
+			FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.APPLICATION_EVENT_GUILD_UPDATE_NUM, null, null); //工会成员数量更新
 		}
 		return true;
 	}
@@ -732,7 +732,7 @@ public class FGuildManager : MonoBehaviour
 	public void HandleGuildIdReq()
 	{
 		CSQueryGuildIDReq msg = new CSQueryGuildIDReq();
-		FNetMsgManager.Instance.SendMsgToServer((ushort)CSDefine.CS_MSG_QUERY_GUILD_ID_REQ, msg);
+		FNetMsgManager.Instance.SendMsgToServer(CSDefine.CS_MSG_QUERY_GUILD_ID_REQ, msg);
 	}
 
 	public bool HandleGuildIdRsp(ushort msgId, ref CSMsgBody pkg)
@@ -745,7 +745,7 @@ public class FGuildManager : MonoBehaviour
 		// isGuildOpen is set and the open event fires before the body and error checks. A response
 		// with an error code still marks the feature open.
 		isGuildOpen = true;
-		FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.APPLICATION_EVENT_GUILD_OPEN_SET, null, null); //工会 开关设置
+		FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.APPLICATION_EVENT_GUILD_OPEN_SET, null, null); //工会 开关设置
 		CSQueryGuildIDRsp rsp = pkg.stQueryGuildIDRsp;
 		if (rsp == null)
 		{
@@ -884,7 +884,7 @@ public class FGuildManager : MonoBehaviour
 		{
 			msg.szKeyWord = FTableMgr.StringToBytes(keyword);
 		}
-		FNetMsgManager.Instance.SendMsgToServer((ushort)CSDefine.CS_MSG_QUERY_GUILD_LIST_REQ, msg);
+		FNetMsgManager.Instance.SendMsgToServer(CSDefine.CS_MSG_QUERY_GUILD_LIST_REQ, msg);
 	}
 
 	public bool HandleRecommendGuildRsp(ushort msgId, ref CSMsgBody pkg)
@@ -964,7 +964,7 @@ public class FGuildManager : MonoBehaviour
 			}
 		}
 		isGetRecommendGuild = true;
-		FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)FEventDefine.EGVE_GUILD_LIST_UPDATE, null, null);
+		FGameRoot.rootEventDispatcher.FireAsynchorEvent(FEventDefine.EGVE_GUILD_LIST_UPDATE, null, null);
 		return true;
 	}
 	#endregion
@@ -977,7 +977,7 @@ public class FGuildManager : MonoBehaviour
 		CSQueryApplyGuildListReq data = new CSQueryApplyGuildListReq();
 		data.chFlag = 0;
 		msg.stDataReq.stQueryApplyGuildListReq = data;
-		FNetMsgManager.Instance.SendMsgToServer((ushort)CSDefine.CS_MSG_GUILD_HR_REQ, msg);
+		FNetMsgManager.Instance.SendMsgToServer(CSDefine.CS_MSG_GUILD_HR_REQ, msg);
 	}
 
 	public void HandleApplyGuildListRsp(CSQueryApplyGuildListRsp rsp)
@@ -1022,7 +1022,7 @@ public class FGuildManager : MonoBehaviour
 				}
 			}
 		}
-		FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)FEventDefine.EGVE_GUILD_LIST_UPDATE, null, null);
+		FGameRoot.rootEventDispatcher.FireAsynchorEvent(FEventDefine.EGVE_GUILD_LIST_UPDATE, null, null);
 	}
 	#endregion
 
@@ -1040,7 +1040,7 @@ public class FGuildManager : MonoBehaviour
 		CSApplyForJoinGuildReq data = new CSApplyForJoinGuildReq();
 		data.ullGuildID = guildID;
 		msg.stDataReq.stApplyForJoinGuildReq = data;
-		FNetMsgManager.Instance.SendMsgToServer((ushort)CSDefine.CS_MSG_GUILD_HR_REQ, msg);
+		FNetMsgManager.Instance.SendMsgToServer(CSDefine.CS_MSG_GUILD_HR_REQ, msg);
 	}
 
 	private void HandleApplyJoinGuildRsp(CSApplyForJoinGuildRsp rsp)
@@ -1059,14 +1059,14 @@ public class FGuildManager : MonoBehaviour
 			if (rsp.iEno == CSDefine.ERR_GUILD_MEMBER_NUM_FULL && mRecommendGuild.ContainsKey(rsp.ullGuildID))
 			{
 				mRecommendGuild[rsp.ullGuildID].nState = 2;
-				FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)FEventDefine.EGVE_GUILD_LIST_ITEM_UPDATE, rsp.ullGuildID, null);
+				FGameRoot.rootEventDispatcher.FireAsynchorEvent(FEventDefine.EGVE_GUILD_LIST_ITEM_UPDATE, rsp.ullGuildID, null);
 			}
 			// A guild that no longer exists is removed from the recommend list and the list is
 			// refreshed.
 			if (rsp.iEno == CSDefine.ERR_GUILD_HAS_NOT_EXIST && mRecommendGuild.ContainsKey(rsp.ullGuildID))
 			{
 				mRecommendGuild.Remove(rsp.ullGuildID);
-				FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)FEventDefine.EGVE_GUILD_LIST_UPDATE, null, null);
+				FGameRoot.rootEventDispatcher.FireAsynchorEvent(FEventDefine.EGVE_GUILD_LIST_UPDATE, null, null);
 			}
 			if (FTableMgr.Instance.GetPopMsgType(rsp.iEno) != POPMSG_TYPE.NONE)
 			{
@@ -1089,7 +1089,7 @@ public class FGuildManager : MonoBehaviour
 			tempApply.ullGuildID = rsp.ullGuildID;
 			tempApply.ullTime = 0;
 			AddApplyGuildListAdd(tempApply);
-			FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)FEventDefine.EGVE_GUILD_LIST_ITEM_UPDATE, rsp.ullGuildID, null);
+			FGameRoot.rootEventDispatcher.FireAsynchorEvent(FEventDefine.EGVE_GUILD_LIST_ITEM_UPDATE, rsp.ullGuildID, null);
 		}
 		else if (rsp.bResult == (int)GuildConfirmType.AGREE)
 		{
@@ -1188,12 +1188,12 @@ public class FGuildManager : MonoBehaviour
 				mSelfGuildDetailInfo.nMemberCount++;
 			}
 			
-			FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)FEventDefine.APPLICATION_EVENT_GUILD_MEMBER_SELF_UPDATE, null, null);
+			FGameRoot.rootEventDispatcher.FireAsynchorEvent(FEventDefine.APPLICATION_EVENT_GUILD_MEMBER_SELF_UPDATE, null, null);
 			// A member who joined is dropped from the pending application list.
 			if (mApplyListMembers.ContainsKey(rsp.stMemberDetail.ullRoleID))
 			{
 				mApplyListMembers.Remove(rsp.stMemberDetail.ullRoleID);
-				FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)FEventDefine.EGVT_GUILD_APPLY_LIST_UPDATE, null, null);
+				FGameRoot.rootEventDispatcher.FireAsynchorEvent(FEventDefine.EGVT_GUILD_APPLY_LIST_UPDATE, null, null);
 			}
 		}
 		else if (rsp.stMemberDetail.ullRoleID == FGlobalPlayerData.Instance.PlayerGid)
@@ -1246,7 +1246,7 @@ public class FGuildManager : MonoBehaviour
 					mMemberInfos.Remove(rsp.ullRoleID);
 					mSelfGuildDetailInfo.nMemberCount--;
 				}
-				FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)FEventDefine.APPLICATION_EVENT_GUILD_MEMBER_SELF_UPDATE, null, null);
+				FGameRoot.rootEventDispatcher.FireAsynchorEvent(FEventDefine.APPLICATION_EVENT_GUILD_MEMBER_SELF_UPDATE, null, null);
 			}
 		}
 		else
@@ -1257,7 +1257,7 @@ public class FGuildManager : MonoBehaviour
 			isFired = true;
 			if (FFrontEndHUD.Instance != null)
 				FPopMsgMgr.Instance.Show(POPMSG_TYPE.TIPS, FTableMgr.Instance.GetPopMsgStr(CSDefine.ERR_GUILD_BEEN_FIRED), FPopMsgMgr.TIME_COMMON_SHORT);
-			FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)FEventDefine.APPLICATION_EVENT_GUILD_LEAVE, null, null);
+			FGameRoot.rootEventDispatcher.FireAsynchorEvent(FEventDefine.APPLICATION_EVENT_GUILD_LEAVE, null, null);
 		}
 	}
 
@@ -1307,7 +1307,7 @@ public class FGuildManager : MonoBehaviour
 					mMemberInfos.Remove(rsp.ullRoleID);
 					mSelfGuildDetailInfo.nMemberCount--;
 				}
-				FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)FEventDefine.APPLICATION_EVENT_GUILD_MEMBER_SELF_UPDATE, null, null);
+				FGameRoot.rootEventDispatcher.FireAsynchorEvent(FEventDefine.APPLICATION_EVENT_GUILD_MEMBER_SELF_UPDATE, null, null);
 			}
 		}
 	}
@@ -1344,7 +1344,7 @@ public class FGuildManager : MonoBehaviour
 			info.dwTime = rsp.stDetail.ullTime;
 			mApplyListMembers[info.ullRoleID] = info;
 			FFileLogger.Log("[FGuildManager]:HandleHRApplyJoinGuildNotify mApplyListMembers[data.ullRoleID] Notify info.ullRoleID is:" + info.ullRoleID);
-			FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)FEventDefine.EGVT_GUILD_APPLY_LIST_UPDATE, null, null);
+			FGameRoot.rootEventDispatcher.FireAsynchorEvent(FEventDefine.EGVT_GUILD_APPLY_LIST_UPDATE, null, null);
 		}
 	}
 
@@ -1368,7 +1368,7 @@ public class FGuildManager : MonoBehaviour
 		{
 			FFileLogger.LogError("[FGuildManager]:HandleHRMemberAppointmentNotify rsp.ullRoleID is not in mMemberInfos!");
 		}
-		FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)FEventDefine.APPLICATION_EVENT_GUILD_MEMBER_SELF_UPDATE, null, null);
+		FGameRoot.rootEventDispatcher.FireAsynchorEvent(FEventDefine.APPLICATION_EVENT_GUILD_MEMBER_SELF_UPDATE, null, null);
 	}
 	#endregion
 
@@ -1377,7 +1377,7 @@ public class FGuildManager : MonoBehaviour
 	{
 		CSQueryGuildMemberReq msg = new CSQueryGuildMemberReq();
 		FFileLogger.Log("[FGuildManager]:HandleSelfGuildMemberInfoReq");
-		FNetMsgManager.Instance.SendMsgToServer((ushort)CSDefine.CS_MSG_QUERY_GUILD_MEMBER_REQ, msg);
+		FNetMsgManager.Instance.SendMsgToServer(CSDefine.CS_MSG_QUERY_GUILD_MEMBER_REQ, msg);
 	}
 
 	public bool HandleSelfGuildMemberInfoRsp(ushort msgId, ref CSMsgBody pkg)
@@ -1467,7 +1467,7 @@ public class FGuildManager : MonoBehaviour
 		// The local player's own weapon and level are overwritten from local data after the server
 		// list is applied.
 		RefreshMyselfMember();
-		FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)FEventDefine.APPLICATION_EVENT_GUILD_MEMBER_SELF_UPDATE, null, null);
+		FGameRoot.rootEventDispatcher.FireAsynchorEvent(FEventDefine.APPLICATION_EVENT_GUILD_MEMBER_SELF_UPDATE, null, null);
 		return true;
 	}
 	#endregion
@@ -1478,7 +1478,7 @@ public class FGuildManager : MonoBehaviour
 		CSQueryGuildDetailReq msg = new CSQueryGuildDetailReq();
 		// Version 0 asks for the full detail.
 		msg.dwVersion = 0;
-		FNetMsgManager.Instance.SendMsgToServer((ushort)CSDefine.CS_MSG_QUERY_GUILD_DETAIL_REQ, msg);
+		FNetMsgManager.Instance.SendMsgToServer(CSDefine.CS_MSG_QUERY_GUILD_DETAIL_REQ, msg);
 	}
 
 	public bool HandleSelfGuildInfoRsp(ushort msgId, ref CSMsgBody pkg)
@@ -1525,7 +1525,7 @@ public class FGuildManager : MonoBehaviour
 		mSelfGuildDetailInfo.dwDailyLiveness = (int)rsp.stDetail.dwDailyLiveness;
 		mSelfGuildDetailInfo.iDailyMemberLivenessLimit = rsp.iMemberDailyLivenessLimit;
 
-		FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)FEventDefine.APPLICATION_EVENT_GUILD_MEMBER_SELF_UPDATE, null, null);
+		FGameRoot.rootEventDispatcher.FireAsynchorEvent(FEventDefine.APPLICATION_EVENT_GUILD_MEMBER_SELF_UPDATE, null, null);
 		return true;
 	}
 	#endregion
@@ -1578,7 +1578,7 @@ public class FGuildManager : MonoBehaviour
 		msg.bBadge = (byte)icon;
 		msg.bJoinState = (byte)state;
 		msg.bConsumType = (byte)coinType;
-		FNetMsgManager.Instance.SendMsgToServer((ushort)CSDefine.CS_MSG_NEW_CREATE_GUILD_REQ, msg);
+		FNetMsgManager.Instance.SendMsgToServer(CSDefine.CS_MSG_NEW_CREATE_GUILD_REQ, msg);
 		// The cooldown starts only after a request is actually sent; failed local checks return
 		// earlier.
 		isCreateCD = true;
@@ -1637,7 +1637,7 @@ public class FGuildManager : MonoBehaviour
 		}
 		req.ullId = mSelfGuildDetailInfo.ullID;
 		req.chFlag = (sbyte)nType;
-		FNetMsgManager.Instance.SendMsgToServer((ushort)CSDefine.CS_MSG_QUERY_GUILD_RANK_DETAIL_REQ, req);
+		FNetMsgManager.Instance.SendMsgToServer(CSDefine.CS_MSG_QUERY_GUILD_RANK_DETAIL_REQ, req);
 	}
 
 	public bool HandleSelfRankDetailRsp(ushort msgId, ref CSMsgBody pkg)
@@ -1696,7 +1696,7 @@ public class FGuildManager : MonoBehaviour
 			}
 		}
 
-		FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)FEventDefine.APPLICATION_EVENT_GUILD_SELF_RANK_DETAIL_UPDATE, null, null);
+		FGameRoot.rootEventDispatcher.FireAsynchorEvent(FEventDefine.APPLICATION_EVENT_GUILD_SELF_RANK_DETAIL_UPDATE, null, null);
 		return true;
 	}
 
@@ -1713,11 +1713,11 @@ public class FGuildManager : MonoBehaviour
 
 		info.ullRoleID = data.ullMemberId;
 		info.strName = FTableMgr.BytesToString(ref data.szMemberName);
-		info.pvpRankScore = (int)data.iRankScore;
+		info.pvpRankScore = data.iRankScore;
 		// The same score is written to both the PVP and free-move fields; which list holds the
 		// entry decides which field is used.
-		info.freeMoveRankScore = (int)data.iRankScore;
-		info.rankIndex = (int)i;
+		info.freeMoveRankScore = data.iRankScore;
+		info.rankIndex = i;
 		return info;
 	}
 	#endregion
@@ -1727,7 +1727,7 @@ public class FGuildManager : MonoBehaviour
 	{
 		CSQueryGuildRankListReq msg = new CSQueryGuildRankListReq();
 		msg.chFlag = (sbyte)nType;
-		FNetMsgManager.Instance.SendMsgToServer((ushort)CSDefine.CS_MSG_QUERY_GUILD_RANK_LIST_REQ, msg);
+		FNetMsgManager.Instance.SendMsgToServer(CSDefine.CS_MSG_QUERY_GUILD_RANK_LIST_REQ, msg);
 	}
 
 	public bool HandleAllRankGuildRsp(ushort msgId, ref CSMsgBody pkg)
@@ -1901,7 +1901,7 @@ public class FGuildManager : MonoBehaviour
 			FGlobalPlayerData.Instance.HandleHeadImgUrlReq(guildIdList, UrlImageIconType.GuildRank);
 		}
 		MSDKUserMgr.Instance.DownloadPics(null);
-		FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)FEventDefine.EGVT_GUILD_RANK_LIST_UPDATE, null, null);
+		FGameRoot.rootEventDispatcher.FireAsynchorEvent(FEventDefine.EGVT_GUILD_RANK_LIST_UPDATE, null, null);
 		return true;
 	}
 
@@ -1918,8 +1918,8 @@ public class FGuildManager : MonoBehaviour
 
 		info.ullID = data.ullId;
 		info.strName = FTableMgr.BytesToString(ref data.szName);
-		info.nIndex = (int)i;
-		info.nLevel = (int)data.wLevel;
+		info.nIndex = i;
+		info.nLevel = data.wLevel;
 		info.nActivity = (int)data.dwLiveness;
 		info.nIconIndex = data.bBadge;
 		info.nMaxMemberNum = (int)data.dwMaxMemberNum;
@@ -1928,8 +1928,8 @@ public class FGuildManager : MonoBehaviour
 		info.ullCaptainRoleID = data.ullCaptainID;
 		info.strCaptainName = FTableMgr.BytesToString(ref data.szCaptainName);
 		info.headImageUrl = FTableMgr.BytesToString(ref data.szCaptainHeadImgUrl);
-		info.iPvpScore = (int)data.iPvpScore;
-		info.iFreeMovePvpScore = (int)data.iFreeMovePvpScore;
+		info.iPvpScore = data.iPvpScore;
+		info.iFreeMovePvpScore = data.iFreeMovePvpScore;
 		return info;
 	}
 	#endregion
@@ -1942,7 +1942,7 @@ public class FGuildManager : MonoBehaviour
 		CSQueryApplyListReq data = new CSQueryApplyListReq();
 		data.chFlag = 0;
 		msg.stDataReq.stQueryApplyListReq = data;
-		FNetMsgManager.Instance.SendMsgToServer((ushort)CSDefine.CS_MSG_GUILD_HR_REQ, msg);
+		FNetMsgManager.Instance.SendMsgToServer(CSDefine.CS_MSG_GUILD_HR_REQ, msg);
 	}
 
 	private void HandleApplyListRsp(CSQueryApplyListRsp rsp)
@@ -1988,7 +1988,7 @@ public class FGuildManager : MonoBehaviour
 				FFileLogger.Log("[FGuildManager]:HandleApplyListRsp mApplyListMembers[data.ullRoleID] data.ullRoleID is:" + info.ullRoleID);
 			}
 		}
-		FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)FEventDefine.EGVT_GUILD_APPLY_LIST_UPDATE, null, null);
+		FGameRoot.rootEventDispatcher.FireAsynchorEvent(FEventDefine.EGVT_GUILD_APPLY_LIST_UPDATE, null, null);
 	}
 
 	public void HandleAddApplyRoleReq(ulong ullRole, bool bAgree)
@@ -2021,7 +2021,7 @@ public class FGuildManager : MonoBehaviour
 			data.bResult = (byte)GuildConfirmType.REJECT;
 		}
 		msg.stDataReq.stConfirmJoinApplyReq = data;
-		FNetMsgManager.Instance.SendMsgToServer((ushort)CSDefine.CS_MSG_GUILD_HR_REQ, msg);
+		FNetMsgManager.Instance.SendMsgToServer(CSDefine.CS_MSG_GUILD_HR_REQ, msg);
 	}
 
 	private void HandleAddApplyRoleRsp(CSGuildConfirmJoinApplyRsp rsp)
@@ -2060,7 +2060,7 @@ public class FGuildManager : MonoBehaviour
 		if (mApplyListMembers.ContainsKey(roleId))
 		{
 			mApplyListMembers.Remove(roleId);
-			FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)FEventDefine.EGVT_GUILD_APPLY_LIST_UPDATE, null, null);
+			FGameRoot.rootEventDispatcher.FireAsynchorEvent(FEventDefine.EGVT_GUILD_APPLY_LIST_UPDATE, null, null);
 		}
 	}
 	#endregion
@@ -2073,7 +2073,7 @@ public class FGuildManager : MonoBehaviour
 		CSGuildMemberFiredReq data = new CSGuildMemberFiredReq();
 		data.ullRoleID = ullRole;
 		msg.stDataReq.stGuildMemberFiredReq = data;
-		FNetMsgManager.Instance.SendMsgToServer((ushort)CSDefine.CS_MSG_GUILD_HR_REQ, msg);
+		FNetMsgManager.Instance.SendMsgToServer(CSDefine.CS_MSG_GUILD_HR_REQ, msg);
 	}
 
 	private void HandleMemberFiredRsp(CSGuildMemberFiredRsp rsp)
@@ -2097,7 +2097,7 @@ public class FGuildManager : MonoBehaviour
 			mMemberInfos.Remove(rsp.ullRoleID);
 			mSelfGuildDetailInfo.nMemberCount--;
 		}
-		FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)FEventDefine.EGVE_GUILD_MEMBER_INFO_LIST_UPDATE, null, null);
+		FGameRoot.rootEventDispatcher.FireAsynchorEvent(FEventDefine.EGVE_GUILD_MEMBER_INFO_LIST_UPDATE, null, null);
 	} 
 	#endregion
 
@@ -2111,7 +2111,7 @@ public class FGuildManager : MonoBehaviour
 		data.ullMemberRoleID = ullRole;
 		data.chPosition = (sbyte)position;
 		msg.stDataReq.stGuildMemberAppointmentReq = data;
-		FNetMsgManager.Instance.SendMsgToServer((ushort)CSDefine.CS_MSG_GUILD_HR_REQ, msg);
+		FNetMsgManager.Instance.SendMsgToServer(CSDefine.CS_MSG_GUILD_HR_REQ, msg);
 	}
 
 	private void HandleMemberAppointmentRsp(CSGuildMemberAppointmentRsp rsp)
@@ -2134,7 +2134,7 @@ public class FGuildManager : MonoBehaviour
 		{
 			mMemberInfos[rsp.ullRoleID].nTitle = rsp.chPosition;
 		}
-		FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)FEventDefine.APPLICATION_EVENT_GUILD_MEMBER_SELF_UPDATE, null, null);
+		FGameRoot.rootEventDispatcher.FireAsynchorEvent(FEventDefine.APPLICATION_EVENT_GUILD_MEMBER_SELF_UPDATE, null, null);
 	}
 	#endregion
 
@@ -2147,7 +2147,7 @@ public class FGuildManager : MonoBehaviour
 		data.ullRoleID = FGlobalPlayerData.Instance.PlayerGid;
 		msg.stDataReq.stLeaveGuildReq = data;
 
-		FNetMsgManager.Instance.SendMsgToServer((ushort)CSDefine.CS_MSG_GUILD_HR_REQ, msg);
+		FNetMsgManager.Instance.SendMsgToServer(CSDefine.CS_MSG_GUILD_HR_REQ, msg);
 	}  
 
 	public void HandleLeaveGuildRsp(CSLeaveGuildRsp rsp)
@@ -2168,7 +2168,7 @@ public class FGuildManager : MonoBehaviour
 		}
 		FPopMsgMgr.Instance.Show(POPMSG_TYPE.TIPS, FTableMgr.Instance.GetPopMsgStr(CSDefine.ERR_GUILD_HAVE_LEAVE), FPopMsgMgr.TIME_COMMON_SHORT);
 		RefreshRoleEnterData(0, false);
-		FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)FEventDefine.APPLICATION_EVENT_GUILD_LEAVE, null, null); //离开公会
+		FGameRoot.rootEventDispatcher.FireAsynchorEvent(FEventDefine.APPLICATION_EVENT_GUILD_LEAVE, null, null); //离开公会
 	}
 	#endregion
 
@@ -2180,7 +2180,7 @@ public class FGuildManager : MonoBehaviour
 		if (isGetGiftCD) return;
 		CSGuildGetLivenessGiftReq req = new CSGuildGetLivenessGiftReq();
 		req.iGrade = grade;
-		FNetMsgManager.Instance.SendMsgToServer((ushort)CSDefine.CS_MSG_GUILD_GET_LIVENESS_GIFT_REQ, req);
+		FNetMsgManager.Instance.SendMsgToServer(CSDefine.CS_MSG_GUILD_GET_LIVENESS_GIFT_REQ, req);
 		isGetGiftCD = true;
 	}
 
@@ -2208,12 +2208,12 @@ public class FGuildManager : MonoBehaviour
 			{
 				// 活跃度礼包已领取
 				SetGiftGradeGetState(rsp.iGrade);
-				FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)FEventDefine.APPLICATION_EVENT_GUILD_REWARD_GIFT_CHECK_GOT, null, null);
+				FGameRoot.rootEventDispatcher.FireAsynchorEvent(FEventDefine.APPLICATION_EVENT_GUILD_REWARD_GIFT_CHECK_GOT, null, null);
 			}
 			return false;
 		}
 		SetGiftGradeGetState(rsp.iGrade);
-		FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)FEventDefine.APPLICATION_EVENT_GUILD_REWARD_GIFT_CHECK_GOT, rsp, null);
+		FGameRoot.rootEventDispatcher.FireAsynchorEvent(FEventDefine.APPLICATION_EVENT_GUILD_REWARD_GIFT_CHECK_GOT, rsp, null);
 		return true;
 	}
 
@@ -2274,7 +2274,7 @@ public class FGuildManager : MonoBehaviour
 		//礼包信息为空时
 		if (data == null || data.szState == null)
 		{
-			guildLivenessGiftData.iNum = (int)define.MAX_GUILD_LIVENESS_GIFT_CFG;
+			guildLivenessGiftData.iNum = define.MAX_GUILD_LIVENESS_GIFT_CFG;
 			guildLivenessGiftData.szState = new sbyte[guildLivenessGiftData.iNum];
 			return;
 		}
@@ -2283,7 +2283,7 @@ public class FGuildManager : MonoBehaviour
 		// 5 and 3 incoming states, the array has size 5 and positions 3 and 4 stay 0.
 		if (data.szState.Length < define.MAX_GUILD_LIVENESS_GIFT_CFG)
 		{
-			guildLivenessGiftData.iNum = (int)define.MAX_GUILD_LIVENESS_GIFT_CFG;
+			guildLivenessGiftData.iNum = define.MAX_GUILD_LIVENESS_GIFT_CFG;
 		}
 		else
 		{
@@ -2361,7 +2361,7 @@ public class FGuildManager : MonoBehaviour
 	public void HandleGuildLivenessGiftCfgReq()
 	{
 		CSGuildLivenessGiftCfgReq req = new CSGuildLivenessGiftCfgReq();
-		FNetMsgManager.Instance.SendMsgToServer((ushort)CSDefine.CS_MSG_GUILD_LIVENESS_GIFT_CFG_REQ, req);
+		FNetMsgManager.Instance.SendMsgToServer(CSDefine.CS_MSG_GUILD_LIVENESS_GIFT_CFG_REQ, req);
 	}
 
 	public bool HandleGuildLivenessGiftCfgRsp(ushort msgId, ref CSMsgBody pkg)
@@ -2390,7 +2390,7 @@ public class FGuildManager : MonoBehaviour
 		}
 		guildLivenessGiftCfg = rsp.stGuildLivenessGiftCfg;
 		isGetGiftCfg = true;
-		FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)FEventDefine.APPLICATION_EVENT_GUILD_REWARD_GIFT_GET_CONFIG, null, null);
+		FGameRoot.rootEventDispatcher.FireAsynchorEvent(FEventDefine.APPLICATION_EVENT_GUILD_REWARD_GIFT_GET_CONFIG, null, null);
 		return true;
 	}
 	#endregion
@@ -2400,7 +2400,7 @@ public class FGuildManager : MonoBehaviour
 	{
 		CSQueryGuildLogReq msg = new CSQueryGuildLogReq();
 		msg.iFlag = 0;
-		FNetMsgManager.Instance.SendMsgToServer((ushort)CSDefine.CS_MSG_QUERY_GUILD_LOG_REQ, msg);
+		FNetMsgManager.Instance.SendMsgToServer(CSDefine.CS_MSG_QUERY_GUILD_LOG_REQ, msg);
 	}
 
 	public bool HandleLogViewDataRsp(ushort msgId, ref CSMsgBody pkg)
@@ -2439,7 +2439,7 @@ public class FGuildManager : MonoBehaviour
 			name = string.Format(GetLogText(type), tempTime.ToString("yyy.MM.dd"), name);
 			mLogViewList.Add(name);
 		}
-		FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)FEventDefine.APPLICATION_EVENT_GUILD_MEMBER_LOGVIEW_SUCCESS, null, null);
+		FGameRoot.rootEventDispatcher.FireAsynchorEvent(FEventDefine.APPLICATION_EVENT_GUILD_MEMBER_LOGVIEW_SUCCESS, null, null);
 		return true;
 	}  
 	#endregion
@@ -2531,7 +2531,7 @@ public class FGuildManager : MonoBehaviour
 		CSModifyGuildSlogonReq data = new CSModifyGuildSlogonReq();
 		data.szSlogon = FTableMgr.StringToBytes(slogon);
 		msg.stDataReq.stModifyGuildSlogonReq = data;
-		FNetMsgManager.Instance.SendMsgToServer((ushort)CSDefine.CS_MSG_MANAGMENT_GUILD_REQ, msg);
+		FNetMsgManager.Instance.SendMsgToServer(CSDefine.CS_MSG_MANAGMENT_GUILD_REQ, msg);
 	}
 
 	private void HandleModifyGuildSlogonRsp(CSModifyGuildSlogonRsp rsp)
@@ -2552,7 +2552,7 @@ public class FGuildManager : MonoBehaviour
 		}
 		FFileLogger.Log("[FGuildManager]：HandleModifyGuildSlogonRsp Receive Netmessage.");
 		mSelfGuildDetailInfo.strSlogon = FTableMgr.BytesToString(ref rsp.szSlogon);
-		FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)FEventDefine.EGVT_GUILD_SETTING_STATE_REFRESH, null, null);
+		FGameRoot.rootEventDispatcher.FireAsynchorEvent(FEventDefine.EGVT_GUILD_SETTING_STATE_REFRESH, null, null);
 	}
 
 	private void HandleModifyGuildSlogonNodify(CSModifyGuildSlogonNotify rsp)
@@ -2564,7 +2564,7 @@ public class FGuildManager : MonoBehaviour
 		}
 
 		mSelfGuildDetailInfo.strSlogon = FTableMgr.BytesToString(ref rsp.szSlogon);
-		FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)FEventDefine.EGVT_GUILD_SETTING_STATE_REFRESH, null, null);
+		FGameRoot.rootEventDispatcher.FireAsynchorEvent(FEventDefine.EGVT_GUILD_SETTING_STATE_REFRESH, null, null);
 	}
 	#endregion
 
@@ -2578,7 +2578,7 @@ public class FGuildManager : MonoBehaviour
 		CSModifyGuildBadgeReq data = new CSModifyGuildBadgeReq();
 		data.bBadge = (byte)nIcon;
 		msg.stDataReq.stModifyGuildBadgeReq = data;
-		FNetMsgManager.Instance.SendMsgToServer((ushort)CSDefine.CS_MSG_MANAGMENT_GUILD_REQ, msg);
+		FNetMsgManager.Instance.SendMsgToServer(CSDefine.CS_MSG_MANAGMENT_GUILD_REQ, msg);
 	}
 
 	private void HandleModifyGuildIconRsp(CSModifyGuildBadgeRsp rsp)
@@ -2602,7 +2602,7 @@ public class FGuildManager : MonoBehaviour
 		// The icon applied here is the value sent in the request. Two overlapping requests would
 		// both apply the later value.
 		mSelfGuildDetailInfo.nIconIndex = mLastModifyIcon;
-		FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)FEventDefine.EGVT_GUILD_SETTING_STATE_REFRESH, null, null);
+		FGameRoot.rootEventDispatcher.FireAsynchorEvent(FEventDefine.EGVT_GUILD_SETTING_STATE_REFRESH, null, null);
 	}
 
 	private void HandleModifyGuildIconNotify(CSModifyGuildBadgeNotify rsp)
@@ -2614,7 +2614,7 @@ public class FGuildManager : MonoBehaviour
 		}
 
 		mSelfGuildDetailInfo.nIconIndex = rsp.bBadge;
-		FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)FEventDefine.EGVT_GUILD_SETTING_STATE_REFRESH, null, null);
+		FGameRoot.rootEventDispatcher.FireAsynchorEvent(FEventDefine.EGVT_GUILD_SETTING_STATE_REFRESH, null, null);
 	}
 	#endregion
 
@@ -2627,7 +2627,7 @@ public class FGuildManager : MonoBehaviour
 		CSModifyGuildJoinStateReq data = new CSModifyGuildJoinStateReq();
 		data.bJoinState = (byte)nState;
 		msg.stDataReq.stModifyGuildJoinStateReq = data;
-		FNetMsgManager.Instance.SendMsgToServer((ushort)CSDefine.CS_MSG_MANAGMENT_GUILD_REQ, msg);
+		FNetMsgManager.Instance.SendMsgToServer(CSDefine.CS_MSG_MANAGMENT_GUILD_REQ, msg);
 	}
 
 	private void HandleModifyGuildJoinStateRsp(CSModifyGuildJoinStateRsp rsp)
@@ -2648,7 +2648,7 @@ public class FGuildManager : MonoBehaviour
 		}
 		FFileLogger.Log("[FGuildManager]：HandleModifyGuildJoinStateRsp Receive Netmessage.");
 		mSelfGuildDetailInfo.nJoinState = mLastModifyJoinState;
-		FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)FEventDefine.EGVT_GUILD_SETTING_STATE_REFRESH, null, null);
+		FGameRoot.rootEventDispatcher.FireAsynchorEvent(FEventDefine.EGVT_GUILD_SETTING_STATE_REFRESH, null, null);
 	}
 
 	private void HandleModifyGuildJoinStateNotify(CSModifyGuildJoinStateNotify rsp)
@@ -2660,7 +2660,7 @@ public class FGuildManager : MonoBehaviour
 		}
 
 		mSelfGuildDetailInfo.nJoinState = rsp.bJoinState;
-		FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)FEventDefine.EGVT_GUILD_SETTING_STATE_REFRESH, null, null);
+		FGameRoot.rootEventDispatcher.FireAsynchorEvent(FEventDefine.EGVT_GUILD_SETTING_STATE_REFRESH, null, null);
 	}
 	#endregion
 
@@ -2673,7 +2673,7 @@ public class FGuildManager : MonoBehaviour
 		CSModifyGuildLevelLimitReq data = new CSModifyGuildLevelLimitReq();
 		data.wLevelLimit = (ushort)nLevel;
 		msg.stDataReq.stModifyGuildLevelLimitReq = data;
-		FNetMsgManager.Instance.SendMsgToServer((ushort)CSDefine.CS_MSG_MANAGMENT_GUILD_REQ, msg);
+		FNetMsgManager.Instance.SendMsgToServer(CSDefine.CS_MSG_MANAGMENT_GUILD_REQ, msg);
 	}
 
 	private void HandleModifyGuildLevelLimitRsp(CSModifyGuildLevelLimitRsp rsp)
@@ -2694,7 +2694,7 @@ public class FGuildManager : MonoBehaviour
 		}
 		FFileLogger.Log("[FGuildManager]：HandleModifyGuildLevelLimitRsp Receive Netmessage.");
 		mSelfGuildDetailInfo.nJoinReviewLevel = rsp.wLevelLimit;
-		FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)FEventDefine.EGVT_GUILD_SETTING_STATE_REFRESH, null, null);
+		FGameRoot.rootEventDispatcher.FireAsynchorEvent(FEventDefine.EGVT_GUILD_SETTING_STATE_REFRESH, null, null);
 	}
 
 	private void HandleModifyGuildLevelLimitNotify(CSModifyGuildLevelLimitNotify rsp)
@@ -2705,7 +2705,7 @@ public class FGuildManager : MonoBehaviour
 			return;
 		}
 		mSelfGuildDetailInfo.nJoinReviewLevel = rsp.wLevelLimit;
-		FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)FEventDefine.EGVT_GUILD_SETTING_STATE_REFRESH, null, null);
+		FGameRoot.rootEventDispatcher.FireAsynchorEvent(FEventDefine.EGVT_GUILD_SETTING_STATE_REFRESH, null, null);
 	}
 	#endregion 
 
@@ -2718,7 +2718,7 @@ public class FGuildManager : MonoBehaviour
 		CSModifyGuildAnnouncementReq data = new CSModifyGuildAnnouncementReq();
 		data.szAnnouncement = FTableMgr.StringToBytes(announcement);
 		msg.stDataReq.stModifyGuildAnnouncementReq = data;
-		FNetMsgManager.Instance.SendMsgToServer((ushort)CSDefine.CS_MSG_MANAGMENT_GUILD_REQ, msg);
+		FNetMsgManager.Instance.SendMsgToServer(CSDefine.CS_MSG_MANAGMENT_GUILD_REQ, msg);
 	}
 
 	private void HandleModifyGuildAnnouncementRsp(CSModifyGuildAnnouncementRsp rsp)
@@ -2741,7 +2741,7 @@ public class FGuildManager : MonoBehaviour
 		FFileLogger.Log("[FGuildManager]：HandleModifyGuildAnnouncementRsp Receive Netmessage.");
 		FPopMsgMgr.Instance.Show(POPMSG_TYPE.TIPS, FTableMgr.Instance.GetPopMsgStr(CSDefine.SUCCESS_GUILD_MODIFY_OK), FPopMsgMgr.TIME_COMMON_SHORT);
 		mSelfGuildDetailInfo.strAnnouncement = FTableMgr.BytesToString(ref rsp.szAnnouncement);
-		FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)FEventDefine.EGVT_GUILD_SETTING_STATE_REFRESH, null, null);
+		FGameRoot.rootEventDispatcher.FireAsynchorEvent(FEventDefine.EGVT_GUILD_SETTING_STATE_REFRESH, null, null);
 	}
 
 	private void HandleModifyGuildAnnouncementNotify(CSModifyGuildAnnouncementNotify rsp)
@@ -2753,7 +2753,7 @@ public class FGuildManager : MonoBehaviour
 		}
 
 		mSelfGuildDetailInfo.strAnnouncement = FTableMgr.BytesToString(ref rsp.szAnnouncement);
-		FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)FEventDefine.EGVT_GUILD_SETTING_STATE_REFRESH, null, null);
+		FGameRoot.rootEventDispatcher.FireAsynchorEvent(FEventDefine.EGVT_GUILD_SETTING_STATE_REFRESH, null, null);
 	}
 
 	#endregion
@@ -2764,19 +2764,19 @@ public class FGuildManager : MonoBehaviour
 	public void HandleSignReq()
 	{
 		CSGuildMemberSignReq msg = new CSGuildMemberSignReq();
-		FNetMsgManager.Instance.SendMsgToServer((ushort)CSDefine.CS_MSG_GUILD_MEMBER_SIGN_REQ, msg);
+		FNetMsgManager.Instance.SendMsgToServer(CSDefine.CS_MSG_GUILD_MEMBER_SIGN_REQ, msg);
 
 		// The sign handler is attached only while a request is pending. Unregistering first stops
 		// repeated taps from adding a second copy of the handler.
-		FNetMsgManager.Instance.UnRegisterMsgHandler((ushort)CSDefine.CS_MSG_GUILD_MEMBER_SIGN_RSP, HandleSignRsp);
-		FNetMsgManager.Instance.RegisterMsgHandler((ushort)CSDefine.CS_MSG_GUILD_MEMBER_SIGN_RSP, HandleSignRsp);
+		FNetMsgManager.Instance.UnRegisterMsgHandler(CSDefine.CS_MSG_GUILD_MEMBER_SIGN_RSP, HandleSignRsp);
+		FNetMsgManager.Instance.RegisterMsgHandler(CSDefine.CS_MSG_GUILD_MEMBER_SIGN_RSP, HandleSignRsp);
 	}
 
 	private bool HandleSignRsp(ushort msgId, ref CSMsgBody pkg)
 	{
 		// The handler is removed on the first reply, so it handles exactly one response per
 		// request.
-		FNetMsgManager.Instance.UnRegisterMsgHandler((ushort)CSDefine.CS_MSG_GUILD_MEMBER_SIGN_RSP, HandleSignRsp);
+		FNetMsgManager.Instance.UnRegisterMsgHandler(CSDefine.CS_MSG_GUILD_MEMBER_SIGN_RSP, HandleSignRsp);
 		if (msgId != CSDefine.CS_MSG_GUILD_MEMBER_SIGN_RSP)
 		{
 			FFileLogger.LogError("[FGuildManager]:HandleSignRsp msgId = " + msgId + " is not match.");
@@ -2807,9 +2807,9 @@ public class FGuildManager : MonoBehaviour
 			mMemberInfos[FGlobalPlayerData.Instance.PlayerGid].nActivity = rsp.stRoleLiveness.iLiveness;
 			mMemberInfos[FGlobalPlayerData.Instance.PlayerGid].iWeekActivity = rsp.stRoleLiveness.iWeeklyLiveness;
 			mMemberInfos[FGlobalPlayerData.Instance.PlayerGid].iDailyLiveness = rsp.stRoleLiveness.iDailyLiveness;
-			FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)FEventDefine.EGVE_GUILD_MEMBER_INFO_LIST_UPDATE, FGlobalPlayerData.Instance.PlayerGid, null);
+			FGameRoot.rootEventDispatcher.FireAsynchorEvent(FEventDefine.EGVE_GUILD_MEMBER_INFO_LIST_UPDATE, FGlobalPlayerData.Instance.PlayerGid, null);
 		}
-		FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)FEventDefine.EGVT_GUILD_SETTING_STATE_REFRESH, null, null);
+		FGameRoot.rootEventDispatcher.FireAsynchorEvent(FEventDefine.EGVT_GUILD_SETTING_STATE_REFRESH, null, null);
 		return true;
 	} 
 	#endregion
@@ -2843,9 +2843,9 @@ public class FGuildManager : MonoBehaviour
 				FPVPManger.Instance.ResultMgr.guildactionChange = rsp.iLivenessChange;
 				FPVPManger.Instance.ResultMgr.guildMoneyChange = rsp.iGuildMoneyChange;
 			}
-			FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)FEventDefine.EGVE_GUILD_MEMBER_INFO_LIST_UPDATE, FGlobalPlayerData.Instance.PlayerGid, null);
+			FGameRoot.rootEventDispatcher.FireAsynchorEvent(FEventDefine.EGVE_GUILD_MEMBER_INFO_LIST_UPDATE, FGlobalPlayerData.Instance.PlayerGid, null);
 		}
-		FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)FEventDefine.EGVT_GUILD_SETTING_STATE_REFRESH, null, null);
+		FGameRoot.rootEventDispatcher.FireAsynchorEvent(FEventDefine.EGVT_GUILD_SETTING_STATE_REFRESH, null, null);
 		return true;
 	}
 	#endregion
@@ -2883,9 +2883,9 @@ public class FGuildManager : MonoBehaviour
 			mMemberInfos[FGlobalPlayerData.Instance.PlayerGid].nActivity = rsp.stRoleLiveness.iLiveness;
 			mMemberInfos[FGlobalPlayerData.Instance.PlayerGid].iWeekActivity = rsp.stRoleLiveness.iWeeklyLiveness;
 			mMemberInfos[FGlobalPlayerData.Instance.PlayerGid].iDailyLiveness = rsp.stRoleLiveness.iDailyLiveness;
-			FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)FEventDefine.EGVE_GUILD_MEMBER_INFO_LIST_UPDATE, FGlobalPlayerData.Instance.PlayerGid, changeAct);
+			FGameRoot.rootEventDispatcher.FireAsynchorEvent(FEventDefine.EGVE_GUILD_MEMBER_INFO_LIST_UPDATE, FGlobalPlayerData.Instance.PlayerGid, changeAct);
 		}
-		FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)FEventDefine.EGVT_GUILD_SETTING_STATE_REFRESH, null, null);
+		FGameRoot.rootEventDispatcher.FireAsynchorEvent(FEventDefine.EGVT_GUILD_SETTING_STATE_REFRESH, null, null);
 		return true;
 	} 
 	#endregion
@@ -2907,7 +2907,7 @@ public class FGuildManager : MonoBehaviour
 		mSelfGuildDetailInfo.nActivity = rsp.stGrowth.iLiveness;
 		mSelfGuildDetailInfo.nLevel = rsp.stGrowth.iRank;
 		mSelfGuildDetailInfo.dwDailyLiveness = rsp.stGrowth.iDailyLiveness;
-		FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)FEventDefine.EGVT_GUILD_SETTING_STATE_REFRESH, null, null);
+		FGameRoot.rootEventDispatcher.FireAsynchorEvent(FEventDefine.EGVT_GUILD_SETTING_STATE_REFRESH, null, null);
 		return true;
 	} 
 	#endregion
@@ -2938,7 +2938,7 @@ public class FGuildManager : MonoBehaviour
 			mMemberInfos[rsp.ullRoleID].iWeekActivity = rsp.stMemberLiveness.iWeeklyLiveness;
 		}
 
-		FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)FEventDefine.APPLICATION_EVENT_GUILD_MEMBER_ACTIVITY_UPDATE, rsp.ullRoleID, null);
+		FGameRoot.rootEventDispatcher.FireAsynchorEvent(FEventDefine.APPLICATION_EVENT_GUILD_MEMBER_ACTIVITY_UPDATE, rsp.ullRoleID, null);
 		return true;
 	} 
 	#endregion
@@ -3290,7 +3290,7 @@ public class FGuildManager : MonoBehaviour
 	{
 		UInt32 now = FGlobalPlayerData.Instance.NowServerTime;
 		DateTime tempTime = DateTime.MinValue;
-		tempTime = System.TimeZone.CurrentTimeZone.ToLocalTime(new System.DateTime(1970, 1, 1, 0, 0, 0)).AddSeconds((double)(now));
+		tempTime = System.TimeZone.CurrentTimeZone.ToLocalTime(new System.DateTime(1970, 1, 1, 0, 0, 0)).AddSeconds(now);
 		return tempTime;
 	}
 	#endregion

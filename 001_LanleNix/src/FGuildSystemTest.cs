@@ -558,7 +558,7 @@ public class FGuildSystemTest : MonoBehaviour
 
         CSMsgBody msg = new CSMsgBody();
         msg.stNewCreateGuildRsp = new CSNewCreateGuildRsp();
-        msg.stNewCreateGuildRsp.iEno = (int)(int)AllProtocol.ErrorCodeEnum.OK;
+        msg.stNewCreateGuildRsp.iEno = (int)AllProtocol.ErrorCodeEnum.OK;
         
         FGuildManager.Instance.HandleCreateGuildRsp((ushort)tagSCPacketID.S_NewCreateGuildRsp, ref msg);
     }
@@ -586,7 +586,7 @@ public class FGuildSystemTest : MonoBehaviour
     {
         CSMsgBody msg = new CSMsgBody();
         msg.stQueryGuildRankListRsp = new global::protocol.CSQueryGuildRankListRsp();
-        msg.stQueryGuildRankListRsp.iEno = (int)(int)AllProtocol.ErrorCodeEnum.OK;
+        msg.stQueryGuildRankListRsp.iEno = (int)AllProtocol.ErrorCodeEnum.OK;
         FGuildManager.Instance.HandleAllRankGuildRsp((ushort)tagSCPacketID.S_QueryGuildRankListRsp, ref msg);
     }
 
@@ -596,7 +596,7 @@ public class FGuildSystemTest : MonoBehaviour
         msg.stGuildHRRsp = new CSGuildHRRsp();
         msg.stGuildHRRsp.chOperation = (int)GuildHROpType.GuildHROpType_QueryApplyList;
         msg.stGuildHRRsp.stDataRsp.stQueryApplyListRsp = new CSQueryApplyListRsp();
-        msg.stGuildHRRsp.stDataRsp.stQueryApplyListRsp.iEno = (int)(int)AllProtocol.ErrorCodeEnum.OK;
+        msg.stGuildHRRsp.stDataRsp.stQueryApplyListRsp.iEno = (int)AllProtocol.ErrorCodeEnum.OK;
         // Count and array are taken from the same list, so they always agree.
         msg.stGuildHRRsp.stDataRsp.stQueryApplyListRsp.iNum = applyList.Count;
         msg.stGuildHRRsp.stDataRsp.stQueryApplyListRsp.astPlayerList = applyList.ToArray();
@@ -625,7 +625,7 @@ public class FGuildSystemTest : MonoBehaviour
         msg.stManagementGuildRsp = new global::protocol.CSManagementGuildRsp();
         msg.stManagementGuildRsp.chOperation = (int)GuildManagementOpType.GuildManagementOpType_ModifyGuildSlogon;
         msg.stManagementGuildRsp.stDataRsp.stModifyGuildSlogonRsp = new global::protocol.CSModifyGuildSlogonRsp();
-        msg.stManagementGuildRsp.stDataRsp.stModifyGuildSlogonRsp.iEno = (int)(int)AllProtocol.ErrorCodeEnum.OK;
+        msg.stManagementGuildRsp.stDataRsp.stModifyGuildSlogonRsp.iEno = (int)AllProtocol.ErrorCodeEnum.OK;
         FGuildManager.Instance.HandleManagermentGuildRsp((ushort)tagSCPacketID.S_ManagementGuildRsp, ref msg);
     }
     // 修改公告返回
@@ -635,7 +635,7 @@ public class FGuildSystemTest : MonoBehaviour
         msg.stManagementGuildRsp = new global::protocol.CSManagementGuildRsp();
         msg.stManagementGuildRsp.chOperation = (int)GuildManagementOpType.GuildManagementOpType_ModifyGuildAnnouncement;
         msg.stManagementGuildRsp.stDataRsp.stModifyGuildAnnouncementRsp = new global::protocol.CSModifyGuildAnnouncementRsp();
-        msg.stManagementGuildRsp.stDataRsp.stModifyGuildAnnouncementRsp.iEno = (int)(int)AllProtocol.ErrorCodeEnum.OK;
+        msg.stManagementGuildRsp.stDataRsp.stModifyGuildAnnouncementRsp.iEno = (int)AllProtocol.ErrorCodeEnum.OK;
         FGuildManager.Instance.HandleManagermentGuildRsp((ushort)tagSCPacketID.S_ManagementGuildRsp, ref msg);
     }
     // 修改图标返回
@@ -646,7 +646,7 @@ public class FGuildSystemTest : MonoBehaviour
         msg.stManagementGuildRsp = new global::protocol.CSManagementGuildRsp();
         msg.stManagementGuildRsp.chOperation = (int)GuildManagementOpType.GuildManagementOpType_ModifyGuildBadge;
         msg.stManagementGuildRsp.stDataRsp.stModifyGuildBadgeRsp = new global::protocol.CSModifyGuildBadgeRsp();
-        msg.stManagementGuildRsp.stDataRsp.stModifyGuildBadgeRsp.iEno = (int)(int)AllProtocol.ErrorCodeEnum.OK;
+        msg.stManagementGuildRsp.stDataRsp.stModifyGuildBadgeRsp.iEno = (int)AllProtocol.ErrorCodeEnum.OK;
         FGuildManager.Instance.HandleManagermentGuildRsp((ushort)tagSCPacketID.S_ManagementGuildRsp, ref msg);
     }
     // 修改状态返回
@@ -657,7 +657,7 @@ public class FGuildSystemTest : MonoBehaviour
         msg.stManagementGuildRsp = new global::protocol.CSManagementGuildRsp();
         msg.stManagementGuildRsp.chOperation = (int)GuildManagementOpType.GuildManagementOpType_ModifyGuildJoinState;
         msg.stManagementGuildRsp.stDataRsp.stModifyGuildJoinStateRsp = new global::protocol.CSModifyGuildJoinStateRsp();
-        msg.stManagementGuildRsp.stDataRsp.stModifyGuildJoinStateRsp.iEno = (int)(int)AllProtocol.ErrorCodeEnum.OK;
+        msg.stManagementGuildRsp.stDataRsp.stModifyGuildJoinStateRsp.iEno = (int)AllProtocol.ErrorCodeEnum.OK;
         FGuildManager.Instance.HandleManagermentGuildRsp((ushort)tagSCPacketID.S_ManagementGuildRsp, ref msg);
     }
     //修改等级返回
@@ -668,7 +668,7 @@ public class FGuildSystemTest : MonoBehaviour
         msg.stManagementGuildRsp = new global::protocol.CSManagementGuildRsp();
         msg.stManagementGuildRsp.chOperation = (int)GuildManagementOpType.GuildManagementOpType_ModifyGuildLevelLimit;
         msg.stManagementGuildRsp.stDataRsp.stModifyGuildLevelLimitRsp = new global::protocol.CSModifyGuildLevelLimitRsp();
-        msg.stManagementGuildRsp.stDataRsp.stModifyGuildLevelLimitRsp.iEno = (int)(int)AllProtocol.ErrorCodeEnum.OK;
+        msg.stManagementGuildRsp.stDataRsp.stModifyGuildLevelLimitRsp.iEno = (int)AllProtocol.ErrorCodeEnum.OK;
         FGuildManager.Instance.HandleManagermentGuildRsp((ushort)tagSCPacketID.S_ManagementGuildRsp, ref msg);
     }
 
@@ -678,7 +678,7 @@ public class FGuildSystemTest : MonoBehaviour
         msg.stGuildHRRsp = new CSGuildHRRsp();
         msg.stGuildHRRsp.chOperation = ((int)GuildHROpType.GuildHROpType_GuildMemberFired);
         msg.stGuildHRRsp.stDataRsp.stGuildMemberFiredRsp = new CSGuildMemberFiredRsp();
-        msg.stGuildHRRsp.stDataRsp.stGuildMemberFiredRsp.iEno = (int)(int)AllProtocol.ErrorCodeEnum.OK;
+        msg.stGuildHRRsp.stDataRsp.stGuildMemberFiredRsp.iEno = (int)AllProtocol.ErrorCodeEnum.OK;
         // Holds the fired role's id, set by Req_MemberFire.
         msg.stGuildHRRsp.stDataRsp.stGuildMemberFiredRsp.ullRoleID = tmpGuild;
         FGuildManager.Instance.HandleGuildHROperationRsp((ushort)tagSCPacketID.S_GuildHRRsp, ref msg);
@@ -690,7 +690,7 @@ public class FGuildSystemTest : MonoBehaviour
         msg.stGuildHRRsp = new CSGuildHRRsp();
         msg.stGuildHRRsp.chOperation = ((int)GuildHROpType.GuildHROpType_GuildMemberAppointment);
         msg.stGuildHRRsp.stDataRsp.stGuildMemberAppointmentRsp = new CSGuildMemberAppointmentRsp();
-        msg.stGuildHRRsp.stDataRsp.stGuildMemberAppointmentRsp.iEno = (int)(int)AllProtocol.ErrorCodeEnum.OK;
+        msg.stGuildHRRsp.stDataRsp.stGuildMemberAppointmentRsp.iEno = (int)AllProtocol.ErrorCodeEnum.OK;
         msg.stGuildHRRsp.stDataRsp.stGuildMemberAppointmentRsp.ullRoleID = tmpGuild;
         msg.stGuildHRRsp.stDataRsp.stGuildMemberAppointmentRsp.chPosition = tmpPosition;
         FGuildManager.Instance.HandleGuildHROperationRsp((ushort)tagSCPacketID.S_GuildHRRsp, ref msg);
@@ -702,7 +702,7 @@ public class FGuildSystemTest : MonoBehaviour
         msg.stGuildHRRsp = new CSGuildHRRsp();
         msg.stGuildHRRsp.chOperation = (int)GuildHROpType.GuildHROpType_ConfirmJoinApply;
         msg.stGuildHRRsp.stDataRsp.stConfirmJoinApplyRsp = new protocol.CSGuildConfirmJoinApplyRsp();
-        msg.stGuildHRRsp.stDataRsp.stConfirmJoinApplyRsp.iEno = (int)(int)AllProtocol.ErrorCodeEnum.OK;
+        msg.stGuildHRRsp.stDataRsp.stConfirmJoinApplyRsp.iEno = (int)AllProtocol.ErrorCodeEnum.OK;
         msg.stGuildHRRsp.stDataRsp.stConfirmJoinApplyRsp.ullRoleID = tmpGuild;
         // 1 means accepted, 2 means rejected, as set in Req_AddApplyRole.
         msg.stGuildHRRsp.stDataRsp.stConfirmJoinApplyRsp.bResult = (byte)tmpPosition;
@@ -715,7 +715,7 @@ public class FGuildSystemTest : MonoBehaviour
         msg.stGuildHRRsp = new CSGuildHRRsp();
         msg.stGuildHRRsp.chOperation = (int)GuildHROpType.GuildHROpType_LeaveGuild;
         msg.stGuildHRRsp.stDataRsp.stLeaveGuildRsp = new CSLeaveGuildRsp();
-        msg.stGuildHRRsp.stDataRsp.stLeaveGuildRsp.iEno = (int)(int)AllProtocol.ErrorCodeEnum.OK;
+        msg.stGuildHRRsp.stDataRsp.stLeaveGuildRsp.iEno = (int)AllProtocol.ErrorCodeEnum.OK;
         FGuildManager.Instance.HandleGuildHROperationRsp((ushort)tagSCPacketID.S_GuildHRRsp, ref msg);
     }
 

@@ -105,7 +105,7 @@ public class FHUDDebug : MonoBehaviour, IEventListener
         {
             return false;
         }
-        testCasePanel = Instantiate(testCasePanelPrefab) as GameObject;
+        testCasePanel = Instantiate(testCasePanelPrefab);
         if (testCasePanel == null)
         {
             return false;

@@ -162,7 +162,7 @@ public class FHualBackMgr
         for (int i = 0; set != null && set.astTaskList != null && i < set.bTaskNum && i < set.astTaskList.Length; i++)
         {
             OneTask net = set.astTaskList[i];
-            ResRandTaskCfg cfg = (net == null) ? null : FTableMgr.Instance.alarmTaskCfg.FindRecord((int)net.nID);
+            ResRandTaskCfg cfg = (net == null) ? null : FTableMgr.Instance.alarmTaskCfg.FindRecord(net.nID);
             FRandTask task = FRandTaskMgr.AddTaskByCfg(cfg, net);
             if (task != null)
             {

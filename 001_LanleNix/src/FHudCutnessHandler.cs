@@ -15,11 +15,11 @@ public class FHudCutnessHandler : MonoBehaviour, IEventListener {
 	/// CameraResetEvent is not registered here, so its case in OnFireEvent only runs if the
 	/// dispatcher delivers it some other way.
 	/// </summary>
-	uint[] eventKeyArray = {(uint)GameLogicEventDefs.PLAYER_SHOW_UI,
-					        (uint)FEventDefine.CameraFadeInEvent,
-							(uint)FEventDefine.CameraFadeOutEvent,
-					        (uint)FEventDefine.ExitInstanceUIEvent,
-							(uint)FEventDefine.RestartInstanceUIEvent,
+	uint[] eventKeyArray = {GameLogicEventDefs.PLAYER_SHOW_UI,
+                            FEventDefine.CameraFadeInEvent,
+                            FEventDefine.CameraFadeOutEvent,
+                            FEventDefine.ExitInstanceUIEvent,
+                            FEventDefine.RestartInstanceUIEvent,
 	};
 
 	void Start () {
@@ -78,7 +78,7 @@ public class FHudCutnessHandler : MonoBehaviour, IEventListener {
 	public virtual bool OnFireEvent (uint key, object param1, object param2)
 	{
 		switch (key) {
-		case (uint)GameLogicEventDefs.PLAYER_SHOW_UI:
+		case GameLogicEventDefs.PLAYER_SHOW_UI:
 			// A null param1 or one of another type makes show1 null and throws on the next access.
 			PlayerShowUIEvent show1 = param1 as PlayerShowUIEvent;
 			
@@ -90,23 +90,23 @@ public class FHudCutnessHandler : MonoBehaviour, IEventListener {
 				needShowUI = false;
 			}
 			break;
-		case (uint)FEventDefine.CameraFadeInEvent:
+		case FEventDefine.CameraFadeInEvent:
 			if (stageTransitionMask!=null) {
 			}
 			break;
-		case (uint)FEventDefine.CameraFadeOutEvent:
+		case FEventDefine.CameraFadeOutEvent:
 			if (stageTransitionMask!=null) {
 			}
 			break;
-		case (uint)FEventDefine.CameraResetEvent:
+		case FEventDefine.CameraResetEvent:
 			if (stageTransitionMask!=null) {
 				stageTransitionMask.gameObject.SetActive(false);
 			}
 			break;
-		case (uint)FEventDefine.ExitInstanceUIEvent:
+		case FEventDefine.ExitInstanceUIEvent:
 			
 			break;
-		case (uint)FEventDefine.RestartInstanceUIEvent:
+		case FEventDefine.RestartInstanceUIEvent:
 			if (stageTransitionMask!=null) {
 				stageTransitionMask.Restart();
 			}

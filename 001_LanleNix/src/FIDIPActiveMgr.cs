@@ -720,7 +720,7 @@ public class FIDIPActiveMgr
     public bool CheckLevelDoubleExpState()
     {
         //限制多倍经验开启等级
-        ResGlobalCfg cfg = FTableMgr.Instance.globalCfg.FindRecord((int)global.MULTI_EXP_LEVEL_LIMIT_ID);
+        ResGlobalCfg cfg = FTableMgr.Instance.globalCfg.FindRecord(global.MULTI_EXP_LEVEL_LIMIT_ID);
         // A MULTI_EXP_LEVEL_LIMIT_ID record blocks the double-exp activity for roles below its
         // level. If the record is missing, no limit applies.
         if (cfg != null && FGameRoot.Instance.roleDataManager.curLvInfo.lv < cfg.iValue)

@@ -334,7 +334,7 @@ public class FIDIPTipsMgr : MonoBehaviour
             if (dicLocalTips.ContainsKey(chnkey) && dicLocalTips[chnkey].id == tips.iID)
             { return false; }
             // The VIP and level range of the ad must also admit the player.
-            return FGlobalMiscData.CheckVipAndLevelEnable((int)tips.chVisableMinVIPLevel, (int)tips.chVisableMaxVIPLevel, (int)tips.chVisableMinLevel, (int)tips.chVisableMaxLevel);
+            return FGlobalMiscData.CheckVipAndLevelEnable(tips.chVisableMinVIPLevel, tips.chVisableMaxVIPLevel, tips.chVisableMinLevel, tips.chVisableMaxLevel);
         }
 
         return false;

@@ -127,11 +127,11 @@ public class FImageLoader : MonoBehaviour, IEventListener {
 
     public void AttachEvent()
     {
-        FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)FEventDefine.UpdateBulletData);
+        FGameRoot.rootEventDispatcher.AttachListenerNow(this, FEventDefine.UpdateBulletData);
     }
 
     public void DetachEvent()
     {
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.UpdateBulletData);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.UpdateBulletData);
     }
 }

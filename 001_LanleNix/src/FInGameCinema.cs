@@ -7,7 +7,7 @@ public class FInGameCinema : FFXPlayerBase, IEventListener
     /// <summary>
     /// Only the start event has an effect; the stop event is received but ignored.
     /// </summary>
-    uint[] eventKeyArray = new uint[] { (uint)FEventDefine.InGameCinemaStart, (uint)FEventDefine.InGameCinemaStop };
+    uint[] eventKeyArray = new uint[] { FEventDefine.InGameCinemaStart, FEventDefine.InGameCinemaStop };
 
     public virtual void AttachEvent()
     {
@@ -163,12 +163,12 @@ public class FInGameCinema : FFXPlayerBase, IEventListener
     {
         switch (key)
         {
-            case (uint)FEventDefine.InGameCinemaStart:
+            case FEventDefine.InGameCinemaStart:
                 {
                     Play();
                 }
                 break;
-            case (uint)FEventDefine.InGameCinemaStop:
+            case FEventDefine.InGameCinemaStop:
                 {
 
                 }

@@ -485,7 +485,7 @@ public class FInGameLansquenetManager : MonoBehaviour, IEventListener
 				// re-parented to each new target.
 				if (this.focusAttackParticle == null)
 				{
-					this.focusAttackParticle = (UnityEngine.Object.Instantiate(this.focusEffectTeamplate) as ParticleSystem);
+					this.focusAttackParticle = UnityEngine.Object.Instantiate(this.focusEffectTeamplate);
 					FDebug.Log("=== Create focusAttackParticle ===");
 				}
 				this.focusAttackParticle.gameObject.SetActive(true);

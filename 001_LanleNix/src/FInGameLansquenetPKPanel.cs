@@ -177,7 +177,7 @@ public class FInGameLansquenetPKPanel : MonoBehaviour,IEventListener {
                 }
                 else if (newJoinLans != null)
                 {
-                    charId = (ushort)newJoinLans.GetID();
+                    charId = newJoinLans.GetID();
                 }
                 // A known id re-inits its slot with the live pawn, passing true, unlike the first
                 // fill.

@@ -482,7 +482,7 @@ public class FInGameTeamPVEPanel : MonoBehaviour, IEventListener
             {
                 continue;
             }
-            GameObject reliveTeammateTutorialGo = UnityEngine.Object.Instantiate(prefab) as GameObject;
+            GameObject reliveTeammateTutorialGo = UnityEngine.Object.Instantiate(prefab);
             if (reliveTeammateTutorialGo == null)
             {
                 FFileLogger.LogError("FPlayerPrefabLoader::LoadReliveTeammateTutorial() reliveTeammateTutorialGo is null");

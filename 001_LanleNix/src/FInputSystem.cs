@@ -123,7 +123,7 @@ public class FInputSystem : MonoBehaviour
             // Escape is ignored while a popup message box is showing.
             if (!FPopMsgMgr.Instance.popMsgBox.gameObject.activeSelf)
             {
-                FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)FEventDefine.KEY_CODE_KEY_INPUT, new KeyCodeEvent(KeyCode.Escape));
+                FGameRoot.rootEventDispatcher.FireAsynchorEvent(FEventDefine.KEY_CODE_KEY_INPUT, new KeyCodeEvent(KeyCode.Escape));
             }
         }
     }
@@ -133,7 +133,7 @@ public class FInputSystem : MonoBehaviour
         FPlayerController p = FPlayerController.Instance;
         if (null != p)
         {
-            FHUD hud = p.myHUD as FHUD;
+            FHUD hud = p.myHUD;
             // The free-move pause is checked only when the normal pause panel is missing.
             if (null != hud && null != hud._gamePause)
             {
@@ -160,7 +160,7 @@ public class FInputSystem : MonoBehaviour
         if (Input.GetMouseButton(0))
         {
             Vector3 pos = Input.mousePosition;
-            FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.JoyStickMove, new TouchLeftMostPosEvent(pos.x, pos.y));
+            FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.JoyStickMove, new TouchLeftMostPosEvent(pos.x, pos.y));
         }
     }
 
@@ -231,7 +231,7 @@ public class FInputSystem : MonoBehaviour
                 FPlayerController.Instance.CameraController.DoCameraMove(x, y);
             }
 
-            FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)GameLogicEventDefs.CAMERA_MOVE_EVENT, new CameraMoveEvent(x, y));
+            FGameRoot.rootEventDispatcher.FireSynchorEvent(GameLogicEventDefs.CAMERA_MOVE_EVENT, new CameraMoveEvent(x, y));
         }
     }
 
@@ -270,7 +270,7 @@ public class FInputSystem : MonoBehaviour
             {
                 if (touchRange > Screen.width * 5)
                 {
-                    FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.JoyStickMove, new CameraMoveEvent(0, 0), 1001001);
+                    FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.JoyStickMove, new CameraMoveEvent(0, 0), 1001001);
                 }
             }
         }
@@ -366,13 +366,13 @@ public class FInputSystem : MonoBehaviour
                     FPlayerController.Instance.CameraController.DoCameraMove(x, y);
                 }
 
-                FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)GameLogicEventDefs.CAMERA_MOVE_EVENT, new CameraMoveEvent(x, y));
+                FGameRoot.rootEventDispatcher.FireSynchorEvent(GameLogicEventDefs.CAMERA_MOVE_EVENT, new CameraMoveEvent(x, y));
             }
 
             // Reports the leftmost non-right-side finger, if any, on every frame the drag lasts.
             if (finger.x < Screen.width)
             {
-                FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.JoyStickMove, new TouchLeftMostPosEvent(finger.x, finger.y));
+                FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.JoyStickMove, new TouchLeftMostPosEvent(finger.x, finger.y));
             }
         }
     }
@@ -452,7 +452,7 @@ public class FInputSystem : MonoBehaviour
                 float dx = (stopTouchPos - startTouchPos).x;
                 float dy = (stopTouchPos - startTouchPos).y;
 
-                FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.Touch_End, new TouchEndEvent(dx, dy, startTouchTime, stopTouchTime));
+                FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.Touch_End, new TouchEndEvent(dx, dy, startTouchTime, stopTouchTime));
                 stopTouchTime = float.PositiveInfinity;
 
                 isValidTouch = false;

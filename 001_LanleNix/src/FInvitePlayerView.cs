@@ -87,17 +87,17 @@ public class FInvitePlayerView : MonoBehaviour, IEventListener
 
 	public void AttachEvent()
 	{
-		FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)FEventDefine.JalvoLiaEvent_InvitationPageRefresh);
+		FGameRoot.rootEventDispatcher.AttachListenerNow(this, FEventDefine.JalvoLiaEvent_InvitationPageRefresh);
 	}
 
 	public void DetachEvent()
 	{
-		FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.JalvoLiaEvent_InvitationPageRefresh);
+		FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.JalvoLiaEvent_InvitationPageRefresh);
 	}
 
 	public bool OnFireEvent(uint key, object param1, object param2)
 	{
-		if (key == (uint)FEventDefine.JalvoLiaEvent_InvitationPageRefresh && param1 != null)
+		if (key == FEventDefine.JalvoLiaEvent_InvitationPageRefresh && param1 != null)
 		{
 			int eventid = (int)param1;
 

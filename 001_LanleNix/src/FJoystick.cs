@@ -25,14 +25,14 @@ public class FJoystick : MonoBehaviour, IEventListener
     #region IEventListener implementation
     public virtual void AttachEvent()
     {
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)FEventDefine.JoyStickMove);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, FEventDefine.JoyStickMove);
     }
     #endregion
 
     #region IEventListener implementation
     public virtual void DetachEvent()
     {
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.JoyStickMove);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.JoyStickMove);
     }
     #endregion
 
@@ -44,7 +44,7 @@ public class FJoystick : MonoBehaviour, IEventListener
 
         switch (key)
         {
-            case (uint)FEventDefine.JoyStickMove:
+            case FEventDefine.JoyStickMove:
                 TouchLeftMostPosEvent jme = param1 as TouchLeftMostPosEvent;
                 if (jme != null)
                 {
@@ -77,7 +77,7 @@ public class FJoystick : MonoBehaviour, IEventListener
         gameObject.SetActive(isEnabled);
         // Converts pixels to NGUI units, e.g. manualHeight 720 on a 1440 pixel tall screen gives
         // 0.5.
-        scaleFactor = (float)UIRoot.manualHeight / (float)Screen.height;
+        scaleFactor = UIRoot.manualHeight / (float)Screen.height;
         halfScreenSize.x = Screen.width / 2;
         halfScreenSize.y = Screen.height / 2;
         containerPos = (Vector2)Container.transform.localPosition;

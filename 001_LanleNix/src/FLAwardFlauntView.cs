@@ -83,12 +83,12 @@ public class FLAwardFlauntView : MonoBehaviour, IEventListener
 
     public void AttachEvent()
     {
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)FEventDefine.SHARE_EVENT);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, FEventDefine.SHARE_EVENT);
     }
 
     public void DetachEvent()
     {
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.SHARE_EVENT);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.SHARE_EVENT);
     }
 
     public bool OnFireEvent(uint key, object param1, object param2)
@@ -98,7 +98,7 @@ public class FLAwardFlauntView : MonoBehaviour, IEventListener
             return false;
 
         uint eventKey = key;
-        if (eventKey == (uint)FEventDefine.SHARE_EVENT)
+        if (eventKey == FEventDefine.SHARE_EVENT)
         {
             if (FShareManager.currentPanel == FShareManager.SHAREPANELSTATE.GUN)
             {
@@ -305,7 +305,7 @@ public class FLAwardFlauntView : MonoBehaviour, IEventListener
         Invoke("TweenOver", 1.5f);
         RefreshShareAward();
 
-        FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)FEventDefine.WEAPON_SHARE_SHOW_END, null, null);
+        FGameRoot.rootEventDispatcher.FireAsynchorEvent(FEventDefine.WEAPON_SHARE_SHOW_END, null, null);
     }
 
 
@@ -376,7 +376,7 @@ public class FLAwardFlauntView : MonoBehaviour, IEventListener
     {
         // Fires the confirm event and then updates the popup manager at once, so the next queued
         // popup can appear.
-        FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.ShowLaunchWeapon_Confirm, null, null);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.ShowLaunchWeapon_Confirm, null, null);
         FGameRoot.Instance.popUIMgr.Update();
     }
     /// <summary>

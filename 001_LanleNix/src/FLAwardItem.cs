@@ -46,7 +46,7 @@ public class FLAwardItem : MonoBehaviour
                 if (item.res.iType == (int)ItemResType.Item_Gun)
                 {
                     FGameRoot.Instance.popUIMgr.PopExist(new FPopUIWeaponFlaunt(item.res.iItemResId, item.quality, item.level, null));
-                    FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.ON_SHOW_NEW_ITEM_COMPLETE, FTutorialWeaponSelect.ShopSysOp.TSOP_Show_Flaunt, null);
+                    FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.ON_SHOW_NEW_ITEM_COMPLETE, FTutorialWeaponSelect.ShopSysOp.TSOP_Show_Flaunt, null);
                     return;
                 }
 
@@ -57,7 +57,7 @@ public class FLAwardItem : MonoBehaviour
                 }
             }
 
-            FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.ON_SHOW_NEW_ITEM_COMPLETE, FTutorialWeaponSelect.ShopSysOp.TSOP_Show_AwardList, null);
+            FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.ON_SHOW_NEW_ITEM_COMPLETE, FTutorialWeaponSelect.ShopSysOp.TSOP_Show_AwardList, null);
             gameObject.SetActive(true);
 
             PlayTweener();
@@ -86,7 +86,7 @@ public class FLAwardItem : MonoBehaviour
     /// </summary>
     public void OnFlauntViewOKClick()
     {
-        FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.ON_SHOW_NEW_ITEM_COMPLETE, FTutorialWeaponSelect.ShopSysOp.TSOP_Show_AwardList, null);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.ON_SHOW_NEW_ITEM_COMPLETE, FTutorialWeaponSelect.ShopSysOp.TSOP_Show_AwardList, null);
         gameObject.SetActive(true);
         PlayTweener();
     }

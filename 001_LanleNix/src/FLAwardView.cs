@@ -203,13 +203,13 @@ public class FLAwardView : MonoBehaviour
 		{
         	FGameRoot.Instance.idipActiveMgr.RemoveActivityArg(
 				(WFActivityType)(int)TsfActivityType.TsfActivityTypeAddLotteryDisCount, this.lotteryType+1);
-			FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)FEventDefine.LOTTERY_DISCOUNT_UPDATE, null);
+			FGameRoot.rootEventDispatcher.FireAsynchorEvent(FEventDefine.LOTTERY_DISCOUNT_UPDATE, null);
 		}
 	}
 	
 	private void OnBtnOKClick(GameObject btn)
 	{
-		FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.TUTORIAL_TRACE_CONTROLLER, FTutorialWeaponSelect.ShopSysOp.TSOP_Click_Confirm_Award);
+		FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.TUTORIAL_TRACE_CONTROLLER, FTutorialWeaponSelect.ShopSysOp.TSOP_Click_Confirm_Award);
 		// Storage check reads the lottery manager's current result, so it must run before anything
 		// replaces that result.
 		CheckStorageFullTips();
@@ -372,7 +372,7 @@ public class FLAwardView : MonoBehaviour
 	
 	private void LoadPrefab(GameObject prefab, string name, Transform parent)
 	{
-		GameObject obj = Object.Instantiate(prefab) as GameObject;
+		GameObject obj = Object.Instantiate(prefab);
 		if(obj != null)
 		{
 			obj.transform.parent = parent;

@@ -58,31 +58,31 @@ public class FLansquenetController : FAIController {
 	public override void AttachEvent()
 	{
 		base.AttachEvent();
-		FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)FEventDefine.OnAttackStartEvent);
-		FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)FEventDefine.OnAttackStopEvent);
-		FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)GameLogicEventDefs.EVENT_UINT_DIED);
+		FGameRoot.rootEventDispatcher.AttachListenerNext(this, FEventDefine.OnAttackStartEvent);
+		FGameRoot.rootEventDispatcher.AttachListenerNext(this, FEventDefine.OnAttackStopEvent);
+		FGameRoot.rootEventDispatcher.AttachListenerNext(this, GameLogicEventDefs.EVENT_UINT_DIED);
 	}
 	public override void DetachEvent()
 	{
 		base.DetachEvent();
-		FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.OnAttackStartEvent);
-		FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.OnAttackStopEvent);
-		FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)GameLogicEventDefs.EVENT_UINT_DIED);
+		FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.OnAttackStartEvent);
+		FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.OnAttackStopEvent);
+		FGameRoot.rootEventDispatcher.DetachListenerNow(this, GameLogicEventDefs.EVENT_UINT_DIED);
 	}
 	public override bool OnFireEvent(uint key, object param1, object param2)
 	{
 		base.OnFireEvent(key, param1, param2);
 		switch (key)
 		{
-			case (uint)GameLogicEventDefs.EVENT_UINT_DIED:
+			case GameLogicEventDefs.EVENT_UINT_DIED:
 				UnitDiedEvent unitDiedEvt = param1 as UnitDiedEvent;
 				OnUnitDiedEvent(unitDiedEvt);
 				break;
-			case (uint)FEventDefine.OnAttackStartEvent:
+			case FEventDefine.OnAttackStartEvent:
 				AttackStartEvent atkStart = param1 as AttackStartEvent;
 				OnAttackStartEvent(atkStart);
 				break;
-			case (uint)FEventDefine.OnAttackStopEvent:
+			case FEventDefine.OnAttackStopEvent:
 				AttackStopEvent stkStop = param1 as AttackStopEvent;
 				OnAttackStopEvent(stkStop);
 				break;

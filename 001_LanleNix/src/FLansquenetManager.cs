@@ -437,7 +437,7 @@ public class FLansquenetManager : MonoBehaviour, IEventListener
                 }
                 req.astItemList[i].iResId = resIds[i];
                 req.astItemList[i].iInstId = 0;
-                req.astItemList[i].nCnt = (Int16)1;
+                req.astItemList[i].nCnt = 1;
             }
 
             FNetMsgManager.Instance.SendMsgToServer((ushort)MsgID.MSG_ADD_EXP_LANSQUENET_REQ, req);
@@ -551,7 +551,7 @@ public class FLansquenetManager : MonoBehaviour, IEventListener
         CSAddLansquenetEXPRsp rsp = pkg.stAddLansquenetEXPRsp;
         if (rsp == null)
         {
-            FDebug.LogError((MsgID)MsgID.MSG_ADD_EXP_LANSQUENET_RSP + " 's pkg is not an valid CSAddLansquenetEXPRsp");
+            FDebug.LogError(MsgID.MSG_ADD_EXP_LANSQUENET_RSP + " 's pkg is not an valid CSAddLansquenetEXPRsp");
             return false;
         }
 
@@ -669,7 +669,7 @@ public class FLansquenetManager : MonoBehaviour, IEventListener
                 }
 
                 req.astItemList[i].iInstId = lansGIDs[i];
-                req.astItemList[i].nCnt = (Int16)1;
+                req.astItemList[i].nCnt = 1;
             }
 
             FNetMsgManager.Instance.SendMsgToServer((ushort)MsgID.MSG_UPGRADE_GRADE_REQ, req);
@@ -711,7 +711,7 @@ public class FLansquenetManager : MonoBehaviour, IEventListener
         CSUpgradeGradeRsp rsp = pkg.stUpgradeGradeRsp;
         if (rsp == null)
         {
-            FDebug.LogError((MsgID)MsgID.MSG_UPGRADE_GRADE_RSP + " 's pkg is not an valid CSUpgradeGradeRsp");
+            FDebug.LogError(MsgID.MSG_UPGRADE_GRADE_RSP + " 's pkg is not an valid CSUpgradeGradeRsp");
             return false;
         }
 

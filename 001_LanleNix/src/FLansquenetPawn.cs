@@ -252,7 +252,7 @@ public class FLansquenetPawn : FRefinablePawn
         if (serverNotifyData != null)
         {
             level = serverNotifyData.GetLevel();
-            lansquenetGID = (int)serverNotifyData.GetRoleId();
+            lansquenetGID = serverNotifyData.GetRoleId();
             lansquenetResId = serverNotifyData.GetResId();
         }
 
@@ -656,7 +656,7 @@ public class FLansquenetPawn : FRefinablePawn
 		}
 		else  //好友有主角的ID
 		{
-			PlayListDetail roleWeaponInfo = StorageModule.Instance.GetPlayerWeaponTakenInfo((int)StorageModule.Instance.GetMainRoleGID());
+			PlayListDetail roleWeaponInfo = StorageModule.Instance.GetPlayerWeaponTakenInfo(StorageModule.Instance.GetMainRoleGID());
 			if (roleWeaponInfo == null)
             {
                 return;
@@ -914,7 +914,7 @@ public class FLansquenetPawn : FRefinablePawn
 		if( FPVPManger.DISABLE_PVP_SUMMON_UNIT_POOL )
 		{
 	        GameObject preobj = FResourceMgr.Instance.Load(resPartner.szPrefabPath) as GameObject;
-	        partnerPrefabGO = Instantiate(preobj) as GameObject;
+	        partnerPrefabGO = Instantiate(preobj);
 		}
 		else
 		{

@@ -988,8 +988,8 @@ public class FLbsManager : MonoBehaviour, IEventListener
 
         // The server's counts overwrite local state. LBS_SHAKE_NOTIFY fires before the error
         // check, so the UI refreshes even when the reply carries an error.
-        this.totalShakeTimes = (int)res.chTotalTimes;
-        this.usedShakeTimes = (int)res.chUsedTimes;
+        this.totalShakeTimes = res.chTotalTimes;
+        this.usedShakeTimes = res.chUsedTimes;
 
         FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.LBS_SHAKE_NOTIFY, null, null);
 

@@ -544,7 +544,7 @@ public class FLeftTopPanel : MonoBehaviour, IEventListener
                     {
                         // The cast throws unless param1 is an FMaterialGuideInfo.
                         FMaterialGuideInfo guideObj = (FMaterialGuideInfo)param1;
-                        FFrontEndHUD.Instance.UIMaterialGuide.Show(guideObj.type, (int)guideObj.resId, (int)guideObj.quality);
+                        FFrontEndHUD.Instance.UIMaterialGuide.Show(guideObj.type, guideObj.resId, guideObj.quality);
                     }
                 }
                 break;
@@ -632,7 +632,7 @@ public class FLeftTopPanel : MonoBehaviour, IEventListener
     {
         // The OnComplete argument arrives as e.parms, an object array; index 0 is the Vector3
         // start position captured in PlayBlessingEffect.
-        Vector3 originPos = (Vector3)((object[])e.parms)[0];
+        Vector3 originPos = (Vector3)e.parms[0];
 
         if (blessEffect)
         {

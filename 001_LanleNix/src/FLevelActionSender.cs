@@ -82,7 +82,7 @@ public class FLevelActionSender : FControllerActionSender
 			_shootDataReq.stMatchCommon.dwCurTime = GetCurTime();
 			_shootDataReq.stMatchCommon.wCharacterId = controller.MyPawn.GetID();
 			_shootDataReq.chOperation = (sbyte)MatchOpType.MatchOp_ShootData_Anti;
-            _shootDataReq.stMatchDataReq.construct((long)_shootDataReq.chOperation);
+            _shootDataReq.stMatchDataReq.construct(_shootDataReq.chOperation);
         }
         if (_headShootDataReq == null)
         {
@@ -90,7 +90,7 @@ public class FLevelActionSender : FControllerActionSender
             _headShootDataReq.stMatchCommon.dwCurTime = GetCurTime();
             _headShootDataReq.stMatchCommon.wCharacterId = controller.MyPawn.GetID();
             _headShootDataReq.chOperation = (sbyte)MatchOpType.MatchOp_HeadShootData;
-            _headShootDataReq.stMatchDataReq.construct((long)_headShootDataReq.chOperation);
+            _headShootDataReq.stMatchDataReq.construct(_headShootDataReq.chOperation);
         }
         // Hit statistics need a real target and positive damage; a miss or a zero-damage hit only
         // raises shotCount.
@@ -224,7 +224,7 @@ public class FLevelActionSender : FControllerActionSender
             _shootDataReq.stMatchCommon.dwCurTime = (uint)(1000f * Time.time);
             _shootDataReq.stMatchCommon.wCharacterId = controller.MyPawn.GetID();
             _shootDataReq.chOperation = (sbyte)MatchOpType.MatchOp_ShootData_Anti;
-            _shootDataReq.stMatchDataReq.construct((long)_shootDataReq.chOperation);
+            _shootDataReq.stMatchDataReq.construct(_shootDataReq.chOperation);
         }
 
         if (_headShootDataReq == null)
@@ -233,7 +233,7 @@ public class FLevelActionSender : FControllerActionSender
             _headShootDataReq.stMatchCommon.dwCurTime = (uint)(1000f * Time.time);
             _headShootDataReq.stMatchCommon.wCharacterId = controller.MyPawn.GetID();
             _headShootDataReq.chOperation = (sbyte)MatchOpType.MatchOp_HeadShootData;
-            _headShootDataReq.stMatchDataReq.construct((long)_headShootDataReq.chOperation);
+            _headShootDataReq.stMatchDataReq.construct(_headShootDataReq.chOperation);
         }
 
         CSMatchShotDataReq_Anti addData = _shootDataReq.stMatchDataReq.stShotDataReq_Anti;
@@ -327,7 +327,7 @@ public class FLevelActionSender : FControllerActionSender
             req.stMatchCommon.dwCurTime = GetCurTime();
             req.stMatchCommon.wCharacterId = controller.MyPawn.GetID();
             req.chOperation = (sbyte)MatchOpType.MatchOp_Shot_Data_Count;
-            req.stMatchDataReq.construct((long)req.chOperation);
+            req.stMatchDataReq.construct(req.chOperation);
 
             CSMatchShotDataCountReq data = req.stMatchDataReq.stMatchShotDataCountReq;
             data.iShotCount = shotCount.shotCount;

@@ -254,11 +254,11 @@ public class FLevelDownLoad : MonoBehaviour
             // 准备下载界面
             prepareView.SetActive(true);
             // downSize is in bytes; 1048576 is one MiB, so 5242880 shows as "5.00".
-            prepareTips.text = string.Format(FTableMgr.Instance.GetPopMsgStr(321), ((float)downSize / 1048576f).ToString("F2"));
+            prepareTips.text = string.Format(FTableMgr.Instance.GetPopMsgStr(321), (downSize / 1048576f).ToString("F2"));
             processView.SetActive(false);
 
             // Resets the progress text to zero for the coming download, e.g. "0/5.00M".
-            labProcess.text = "0/" + ((float)downSize / 1048576f).ToString("F2") + "M";
+            labProcess.text = "0/" + (downSize / 1048576f).ToString("F2") + "M";
         }
         // 第?章
         chapterTitle.text = string.Format(FTableMgr.Instance.GetPopMsgStr(302), chapterNum.ToString());
@@ -289,7 +289,7 @@ public class FLevelDownLoad : MonoBehaviour
         if (sumSize > 0)
         {
             // Example: width 400, 1 of 4 MiB gives a bar 100 wide.
-            imgProcess.width = (int)(width * ((float)doneSize / (float)sumSize));
+            imgProcess.width = (int)(width * (doneSize / (float)sumSize));
         }
     }
 }

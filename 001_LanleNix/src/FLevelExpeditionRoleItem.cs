@@ -112,7 +112,7 @@ public class FLevelExpeditionRoleItem : MonoBehaviour
                     }
                     else if (hireFriend.detail != null && hireFriend.detail.stFriendRoleInfo.iResId != 0)
                     {
-                        resID = (int)hireFriend.detail.stFriendRoleInfo.iResId;
+                        resID = hireFriend.detail.stFriendRoleInfo.iResId;
                     }
                     tdrStruct.ResAvatarType tmputype = StorageModule.Instance.GetLocalAvatarInfo(resID);
                     if (tmputype != null)

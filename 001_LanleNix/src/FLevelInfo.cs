@@ -153,9 +153,9 @@ public class FLevelInfo : MonoBehaviour {
     /// power stops the flow with no message here.
     /// </summary>
     void OnBtnStartClick(GameObject btn) {
-        FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.TE_CLICK, TutorialClick.BUTTON_LEVEL_START, null);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.TE_CLICK, TutorialClick.BUTTON_LEVEL_START, null);
 
-        if(FGameRoot.Instance.levelMgr.HasScoreRecord((int)info.requiredSubLevelID) == false) {
+        if(FGameRoot.Instance.levelMgr.HasScoreRecord(info.requiredSubLevelID) == false) {
             FPopMsgMgr.Instance.Show(POPMSG_TYPE.TIPS, FTableMgr.Instance.GetPopMsgStr(324));
             return;
         }
@@ -222,7 +222,7 @@ public class FLevelInfo : MonoBehaviour {
             FFEStateManager.Instance.ReplaceState(typeof(FFEFightPrepareState), null, null);
 
             // Old Tutorial Way
-            FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.TE_CLICK, TutorialClick.BUTTON_LEVEL_START, null);
+            FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.TE_CLICK, TutorialClick.BUTTON_LEVEL_START, null);
         } else {
             StorageStatePare pare = new StorageStatePare();
             pare.SetStorageStatePare(STORAGE_STATE.STATE_NORMAL, 0, SelectMode.SelectModeMajor);
@@ -237,7 +237,7 @@ public class FLevelInfo : MonoBehaviour {
     /// </summary>
     void OnBtnMopUpClick(GameObject btn) {
         if(FGlobalPlayerData.Instance.VipLevel > 0 ||
-        FGameRoot.Instance.levelMgr.GetStarNumInLevel((int)info.subLevelId) >= 3) {
+        FGameRoot.Instance.levelMgr.GetStarNumInLevel(info.subLevelId) >= 3) {
             FFrontEndHUD.Instance.mopUpPanel.Show(info.subLevelId);
         } else {
             FPopMsgMgr.Instance.Show(309000, POPMSG_TYPE.OK_NO, null, OnPopMsgCallBack, FTableMgr.Instance.GetPopMsgStr(154));
@@ -477,7 +477,7 @@ public class FLevelInfo : MonoBehaviour {
             return;
         }
 
-        if(!FGlobalPlayerData.Instance.CheckIsDiamondEnough((int)this.info.pveResetPrice, true, 400003)) {
+        if(!FGlobalPlayerData.Instance.CheckIsDiamondEnough(info.pveResetPrice, true, 400003)) {
             return;
         }
 

@@ -328,7 +328,7 @@ public class FLevelItem : MonoBehaviour
 							Vector3 localPosition = gameObject2.transform.localPosition;
 							// When the level-requirement line is also shown, the star line moves
 							// to y 25 so both fit. Otherwise it sits alone at y 54.
-							gameObject2.transform.localPosition = new Vector3(localPosition.x, (float)((!flag3) ? 54 : 25));
+							gameObject2.transform.localPosition = new Vector3(localPosition.x, (!flag3) ? 54 : 25);
 						}
 						if (flag3)
 						{

@@ -203,7 +203,7 @@ public class FLevelMgr
         RecordTable<tdrStruct.ResMopUpVoiceCfg> table = FTableMgr.Instance.mopUpVoiceCfg;
         for (int i = 0; i < table.Count; ++i)
         {
-			type = (int)table.GetRecord(i).iType;
+			type = table.GetRecord(i).iType;
             if (!dicMopUpVoice.ContainsKey(type))
                 dicMopUpVoice.Add(type, new List<ResMopUpVoiceCfg>());
 
@@ -552,7 +552,7 @@ public class FLevelMgr
             return;
 
         if (!dicTeamPveTimes.ContainsKey((int)levelRes.levelDiffulty))
-            dicTeamPveTimes.Add((int)levelRes.levelDiffulty, (int)num);
+            dicTeamPveTimes.Add((int)levelRes.levelDiffulty, num);
         else
             dicTeamPveTimes[(int)levelRes.levelDiffulty] += num;
     }
@@ -906,7 +906,7 @@ public class FLevelMgr
             startReq.bSkipChlgIsChoose += 2;
         // Two level indices map to one stage number, counted from 1. For example, curLevelIdx 0 or
         // 1 gives 1, and curLevelIdx 4 gives 3.
-        startReq.iNo = (int)(FChallengeManager.curLevelIdx / 2) + 1;
+        startReq.iNo = FChallengeManager.curLevelIdx / 2 + 1;
         startReq.iLevelId = FChallengeManager.curLevelID;
         startReq.dwClientStartTime = Utility.LocalTimeToServerTime(System.DateTime.Now);
         if (uid > 0)
@@ -993,7 +993,7 @@ public class FLevelMgr
 
         if (levelDesc.iCost > FGlobalPlayerData.Instance.Energy)
         {
-            FPopMsgMgr.Instance.Show(POPMSG_TYPE.TIPS, FTableMgr.Instance.GetPopMsgStr((int)ClientMsgLogic.POP_MSG_PVE_ENERGY_NOT_ENOUGH), 2.0f, 0.0f, 0);
+            FPopMsgMgr.Instance.Show(POPMSG_TYPE.TIPS, FTableMgr.Instance.GetPopMsgStr(ClientMsgLogic.POP_MSG_PVE_ENERGY_NOT_ENOUGH), 2.0f, 0.0f, 0);
             return;
         }
 
@@ -1839,7 +1839,7 @@ public class FLevelMgr
 
         if (levelDesc.iCost > FGlobalPlayerData.Instance.Energy)
         {
-            FPopMsgMgr.Instance.Show(POPMSG_TYPE.TIPS, FTableMgr.Instance.GetPopMsgStr((int)ClientMsgLogic.POP_MSG_PVE_ENERGY_NOT_ENOUGH), 2.0f, 0.0f, 0);
+            FPopMsgMgr.Instance.Show(POPMSG_TYPE.TIPS, FTableMgr.Instance.GetPopMsgStr(ClientMsgLogic.POP_MSG_PVE_ENERGY_NOT_ENOUGH), 2.0f, 0.0f, 0);
             return;
         }
 

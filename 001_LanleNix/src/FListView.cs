@@ -614,7 +614,7 @@ public class FListView : MonoBehaviour
     {
         if (prefab != null)
         {
-            var instantiateObj = Instantiate(prefab) as Transform;
+            var instantiateObj = Instantiate(prefab);
             if (instantiateObj != null)
             {
                 instantiateObj.parent = widget.transform; // 挂载到这个UI上 成为其中一员

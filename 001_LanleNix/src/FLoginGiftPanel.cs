@@ -204,7 +204,7 @@ public class FLoginGiftPanel : MonoBehaviour
             Hide();
 
             FFileLogger.Log("[FLoginGiftPanel]::Show weekSignData == null || weekSignReward == null || weekSignReward.iArgListCount <= 0");
-            FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.SHOW_LOGIN_CHOOSE, null);
+            FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.SHOW_LOGIN_CHOOSE, null);
             return;
         }
 
@@ -385,6 +385,6 @@ public class FLoginGiftPanel : MonoBehaviour
     private void DelayHide()
     {
         Hide();
-        FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.SHOW_LOGIN_CHOOSE, null);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.SHOW_LOGIN_CHOOSE, null);
     }
 }

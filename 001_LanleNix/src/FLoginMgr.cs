@@ -99,7 +99,7 @@ public class FLoginMgr : MonoBehaviour
                 {
                     broadcastInfo.astBroadcast[j] = broadcastInfo.astBroadcast[j + 1];
                 }
-                FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.GE_BROADCAST_STATUSUPDATE, null, null);
+                FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.GE_BROADCAST_STATUSUPDATE, null, null);
                 // The loop stops at once because the indices have shifted. Continuing would skip
                 // the entry that just moved into slot i.
                 break;
@@ -445,17 +445,17 @@ public class FLoginMgr : MonoBehaviour
             // Bit 0x01 marks a reconnect that resumes the previous session. Bits 0x02 and 0x08
             // mark a sign-in that went through Game Center first, for WeChat and for QQ. They are
             // ORed, so several can be set together.
-            msgLogin.wFlag |= (ushort)0x01; // 续传标志
+            msgLogin.wFlag |= 0x01; // 续传标志
         }
 
         if (MSDK.Instance.loginRetInfo.platform == PlatformType.Weixin && FGlobalPlayerData.Instance.GameCenterLogin > 0)
         {
-            msgLogin.wFlag |= (ushort) 0x02; // 先Gamecenter再WeChat
+            msgLogin.wFlag |= 0x02; // 先Gamecenter再WeChat
         }
 
         if (MSDK.Instance.loginRetInfo.platform == PlatformType.QQ && FGlobalPlayerData.Instance.GameCenterLogin > 0)
         {
-            msgLogin.wFlag |= (ushort) 0x08; // 先Gamecenter再qq
+            msgLogin.wFlag |= 0x08; // 先Gamecenter再qq
         }
 
         //登陆平台
@@ -566,13 +566,13 @@ public class FLoginMgr : MonoBehaviour
 	                    FNetMsgManager.Instance.LoginProcessControl.Reset();
 
 	                    FPopMsgMgr.Instance.Hide(POPMSG_TYPE.NONE);
-	                    FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)FEventDefine.UIEVENT_CREATE_ROLE_OPEN, null, null);
+	                    FGameRoot.rootEventDispatcher.FireAsynchorEvent(FEventDefine.UIEVENT_CREATE_ROLE_OPEN, null, null);
 	                    break;
 	                default:
 	                    FNetMsgManager.Instance.LoginProcessControl.Reset();
 
 	                    FPopMsgMgr.Instance.Hide(POPMSG_TYPE.NONE);
-	                    FPopMsgMgr.Instance.Show((int)msg.nEno, POPMSG_TYPE.OK);
+	                    FPopMsgMgr.Instance.Show(msg.nEno, POPMSG_TYPE.OK);
 	                    break;
 	            }
 			}
@@ -1071,7 +1071,7 @@ public class FLoginMgr : MonoBehaviour
 
             // Session data is fetched only while the server time is before the latest sign-up end
             // time.
-            if ((long)FGlobalPlayerData.Instance.NowServerTime < FGlobalMiscData.Instance.MaxChlgVSSignupEndTime)
+            if (FGlobalPlayerData.Instance.NowServerTime < FGlobalMiscData.Instance.MaxChlgVSSignupEndTime)
             {
                 // 比赛已经开启，刷新数据
                 FGameRoot.Instance.gamebleMgr.HandleSessionListReq();
@@ -1081,7 +1081,7 @@ public class FLoginMgr : MonoBehaviour
         // 请求是否是广告玩家
         CSPayRelatedReq reqAD = new CSPayRelatedReq();
         reqAD.bType = (byte)PayReqType.E_PRT_AD_PLAYER;
-        reqAD.stReqInfo.construct((long)reqAD.bType);
+        reqAD.stReqInfo.construct(reqAD.bType);
         if (MSDK.Instance.loginRetInfo != null)
         {
             reqAD.stReqInfo.szNotifyPF = Encoding.Default.GetBytes(MSDK.Instance.loginRetInfo.pf + MSDK.Instance.getGamePf());
@@ -1094,7 +1094,7 @@ public class FLoginMgr : MonoBehaviour
 
         if (!String.IsNullOrEmpty(MSDK.Instance.loginRetInfo.payToken))
             msgReq.szPayToken = Encoding.Default.GetBytes(MSDK.Instance.loginRetInfo.payToken);
-        msgReq.stReqInfo.construct((long)msgReq.bType);
+        msgReq.stReqInfo.construct(msgReq.bType);
         FNetMsgManager.Instance.SendMsgToServer((ushort)MsgID.MsgIDPayRelatedReq, msgReq);
 
         // The broadcast fetch starts at once and then repeats every 600 seconds for as long as
@@ -1132,7 +1132,7 @@ public class FLoginMgr : MonoBehaviour
         FForbidManager.Instance.HandleGameForbidReq();
         // The login-success event is fired asynchronously, after the role data above has been
         // refreshed.
-        FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)FEventDefine.GE_NET_LOGIN_SUCCESSED, null, null);
+        FGameRoot.rootEventDispatcher.FireAsynchorEvent(FEventDefine.GE_NET_LOGIN_SUCCESSED, null, null);
         FGuildManager.Instance.RefreshRoleEnterData(0);
 
         FGuildManager.Instance.InitGuildLivenessGiftData(data.stGuildLivenessGiftData);
@@ -1224,7 +1224,7 @@ public class FLoginMgr : MonoBehaviour
                     FNetMsgManager.Instance.LoginProcessControl.Reset();
 
                     FPopMsgMgr.Instance.ClearAll();
-                    FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)FEventDefine.GE_NET_OFFLINEINGAMEREPLACE, null, null);
+                    FGameRoot.rootEventDispatcher.FireAsynchorEvent(FEventDefine.GE_NET_OFFLINEINGAMEREPLACE, null, null);
                 }
                 break;
             case -30035:
@@ -1327,7 +1327,7 @@ public class FLoginMgr : MonoBehaviour
                 FUserSetting userSetting = LitJson.JsonMapper.ToObject<FUserSetting>(itemStr);                
                 if(null != userSetting)
                 {
-                    IDictionary data = LitJson.JsonMapper.ToObject(itemStr) as IDictionary;
+                    IDictionary data = LitJson.JsonMapper.ToObject(itemStr);
                     // The JSON is parsed a second time as a dictionary, so only keys actually
                     // present are applied. Missing keys would otherwise read as default values and
                     // overwrite local settings.
@@ -1519,11 +1519,11 @@ public class FLoginMgr : MonoBehaviour
         FGlobalMiscData.Instance.dicFuncSwitchCfg.Clear();
         for (int i = 0; i < msg.wSwitchNum; i++)
         {
-            if (!FGlobalMiscData.Instance.dicFuncSwitchCfg.ContainsKey((int)msg.astSwitchList[i].bFuncId))
-                FGlobalMiscData.Instance.dicFuncSwitchCfg.Add((int)msg.astSwitchList[i].bFuncId, msg.astSwitchList[i]);
+            if (!FGlobalMiscData.Instance.dicFuncSwitchCfg.ContainsKey(msg.astSwitchList[i].bFuncId))
+                FGlobalMiscData.Instance.dicFuncSwitchCfg.Add(msg.astSwitchList[i].bFuncId, msg.astSwitchList[i]);
         }
 
-        FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.GE_CTRL_GAMEFUNCSWITCH_UPDATED, null, null);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.GE_CTRL_GAMEFUNCSWITCH_UPDATED, null, null);
 
         return false;
     }
@@ -1566,11 +1566,11 @@ public class FLoginMgr : MonoBehaviour
         // listeners get null and must re-read the table.
         if (msg.iNum == 1)
         {
-            FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.GE_CTRL_GLOBALCFG_GET, msg.astGlobalCfg[0].iID, null);
+            FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.GE_CTRL_GLOBALCFG_GET, msg.astGlobalCfg[0].iID, null);
         }
         else
         {
-            FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.GE_CTRL_GLOBALCFG_GET, null, null);
+            FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.GE_CTRL_GLOBALCFG_GET, null, null);
         }
         return false;
     }
@@ -1611,7 +1611,7 @@ public class FLoginMgr : MonoBehaviour
         {
             cPlayer.stRoleBaseInfo.szName = msg.szName;
         }
-        FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.GE_GLOBAL_UPDATEPOPMSG, null, null);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.GE_GLOBAL_UPDATEPOPMSG, null, null);
 
         return false;
     }
@@ -1646,7 +1646,7 @@ public class FLoginMgr : MonoBehaviour
             FGuildManager.Instance.mSelfGuildDetailInfo.strName = FTableMgr.BytesToString(ref msg.szName);
         }
 
-        FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.GE_GLOBAL_UPDATEPOPMSG, null, null);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.GE_GLOBAL_UPDATEPOPMSG, null, null);
 
         return false;
     }
@@ -1713,7 +1713,7 @@ public class FLoginMgr : MonoBehaviour
                 break;
             default:
                 FDebug.LogError("CreateRole res error: " + msg.iEno);
-                FPopMsgMgr.Instance.Show((int)msg.iEno, POPMSG_TYPE.OK);//其他错误
+                FPopMsgMgr.Instance.Show(msg.iEno, POPMSG_TYPE.OK);//其他错误
                 break;
         }
 
@@ -1936,7 +1936,7 @@ public class FLoginMgr : MonoBehaviour
         // The expiry clock restarts when a new list arrives, so entries are timed from the moment
         // they are received.
         lastTime = UnityEngine.Time.realtimeSinceStartup;
-        FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.GE_BROADCAST_UPDATE, null, null);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.GE_BROADCAST_UPDATE, null, null);
         return true;
     }
 

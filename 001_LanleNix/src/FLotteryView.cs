@@ -288,7 +288,7 @@ public class FLotteryView : MonoBehaviour
         {
             return;
         }
-        FGameRoot.rootEventDispatcher.FireSynchorEvent((UInt32)FEventDefine.GE_FINISH_SHOPSYS_OP, FTutorialWeaponSelect.ShopSysOp.TSOP_Click_GoldLottery_Once);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.GE_FINISH_SHOPSYS_OP, FTutorialWeaponSelect.ShopSysOp.TSOP_Click_GoldLottery_Once);
         FGameRoot.Instance.lotteryMgr.HandleGlodLotteryOneReq();
     }
     
@@ -307,7 +307,7 @@ public class FLotteryView : MonoBehaviour
         {
             return;
         }
-        FGameRoot.rootEventDispatcher.FireSynchorEvent((UInt32)FEventDefine.GE_FINISH_SHOPSYS_OP, FTutorialWeaponSelect.ShopSysOp.TSOP_Click_DiamondLottery_Once);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.GE_FINISH_SHOPSYS_OP, FTutorialWeaponSelect.ShopSysOp.TSOP_Click_DiamondLottery_Once);
 
         FGameRoot.Instance.lotteryMgr.HandleDiamLotteryOneReq();
     }
@@ -490,7 +490,7 @@ public class FLotteryView : MonoBehaviour
             // price, for example 2000 -> 1000, and the label shows the fixed 4.5 text.
             if (FGameRoot.Instance.idipActiveMgr.CheckLotteryDisCountState(type + 1))
             {
-                price[type] = (UInt32)(((float)cfg.dwValue) * 0.5f);
+                price[type] = (UInt32)(cfg.dwValue * 0.5f);
                 SetPriceOffSprite(0, part, true);
                 part.idipDisCount.SetActive(true);
                 if (type == GoldTen)
@@ -507,7 +507,7 @@ public class FLotteryView : MonoBehaviour
                 if (type == GemTen && cfg.dwWeight > 0 && cfg.dwWeight < 10 && FGameRoot.Instance.idipActiveMgr.CheckLotteryMultiDiscount((int)cfg.dwWeight))
                 {
                     part.idipDisCount.SetActive(true);
-                    price[type] = (UInt32)(((float)cfg.dwValue / 0.9f) * cfg.dwWeight * 0.1f);
+                    price[type] = (UInt32)((cfg.dwValue / 0.9f) * cfg.dwWeight * 0.1f);
                 }
                 SetPriceOffSprite(cfg.dwWeight, part);
                 if (type == GoldTen)
@@ -575,7 +575,7 @@ public class FLotteryView : MonoBehaviour
             {
                 if (FGameRoot.Instance.idipActiveMgr.CheckLotteryDisCountState(type + 1))
                 {
-                    price[type] = (UInt32)(((float)cfg.dwValue) * 0.5f);
+                    price[type] = (UInt32)(cfg.dwValue * 0.5f);
                     part.labPrice.text = price[type].ToString();
                     SetPriceOffSprite(5, part);
                     part.imgPriceOff.gameObject.SetActive(true);
@@ -611,11 +611,11 @@ public class FLotteryView : MonoBehaviour
         }
         if (discount >= 1 && discount <= 9)
         {
-            part.labPriceOff.text = string.Format(FTableMgr.Instance.GetPopMsgStr(700443), (object)discount);
+            part.labPriceOff.text = string.Format(FTableMgr.Instance.GetPopMsgStr(700443), discount);
         }
         else if (discount == 0)
         {
-            part.labPriceOff.text = string.Format(FTableMgr.Instance.GetPopMsgStr(700443), (object)9);
+            part.labPriceOff.text = string.Format(FTableMgr.Instance.GetPopMsgStr(700443), 9);
         }
     }
     void SetLotteryGoldAD()

@@ -181,7 +181,7 @@ public class FMachineCrazyRoutine : FSkillRoutine
                 }
                 //## 加载特效需要时间
                 gun.weaponAttachScript.OnFireEffect(false);
-                GameObject effect = Instantiate(effectPrefab) as GameObject;
+                GameObject effect = Instantiate(effectPrefab);
                 if (effect)
                 {
                     effectNew = effect.GetComponent<FWeaponParticles>();

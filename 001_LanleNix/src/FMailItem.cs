@@ -36,11 +36,11 @@ public class FMailItem : MonoBehaviour
 
         // Clamps to zero when the mail's create time is ahead of the server clock, which keeps the
         // unsigned subtraction from wrapping to a huge age.
-        uint sec = (uint)((FGlobalPlayerData.Instance.NowServerTime < createTime) ? (int)0 : (int)(FGlobalPlayerData.Instance.NowServerTime - createTime));
+        uint sec = (uint)((FGlobalPlayerData.Instance.NowServerTime < createTime) ? 0 : (int)(FGlobalPlayerData.Instance.NowServerTime - createTime));
 
         // Integer division, so anything under 60 seconds counts as zero minutes and gets the "just
         // now" text.
-        uint totalMin = (uint)sec / 60;
+        uint totalMin = sec / 60;
 
         string lefttime;
         if (totalMin == 0)
@@ -53,12 +53,12 @@ public class FMailItem : MonoBehaviour
         }
         else
         {
-            uint totalHour = (uint)totalMin / 60;
+            uint totalHour = totalMin / 60;
             // Strictly greater than 24, so 24 hours still shows in hours; 25 hours gives totalDay
             // 1 (e.g. 3000 minutes is 50 hours, so 2 days).
             if (totalHour > 24)
             {
-                uint totalDay = (uint)totalHour / 24;
+                uint totalDay = totalHour / 24;
                 if (mailType == MailCommType.MailCommType_Important)
                 {
                     lefttime = string.Format(FTableMgr.Instance.GetPopMsgStr(654), totalDay.ToString());

@@ -100,21 +100,21 @@ public class FMarquee : MonoBehaviour, IEventListener
 
     public void AttachEvent()
     {
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)FEventDefine.GE_PRIORITY_MARQUEE);
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)FEventDefine.GE_XUANYAO_IS_CHANGE);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, FEventDefine.GE_PRIORITY_MARQUEE);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, FEventDefine.GE_XUANYAO_IS_CHANGE);
     }
 
     public void DetachEvent()
     {
-        FGameRoot.rootEventDispatcher.DetachListenerNext(this, (uint)FEventDefine.GE_PRIORITY_MARQUEE);
-        FGameRoot.rootEventDispatcher.DetachListenerNext(this, (uint)FEventDefine.GE_XUANYAO_IS_CHANGE);
+        FGameRoot.rootEventDispatcher.DetachListenerNext(this, FEventDefine.GE_PRIORITY_MARQUEE);
+        FGameRoot.rootEventDispatcher.DetachListenerNext(this, FEventDefine.GE_XUANYAO_IS_CHANGE);
     }
 
     public bool OnFireEvent(uint key, object param1, object param2)
     {
         switch (key)
         {
-            case (uint)FEventDefine.GE_PRIORITY_MARQUEE:
+            case FEventDefine.GE_PRIORITY_MARQUEE:
                 // Only starts a new broadcast while the banner object is hidden, so a running
                 // scroll is never cut off mid-pass.
                 if (marquequeGO != null && !marquequeGO.gameObject.activeSelf)
@@ -122,7 +122,7 @@ public class FMarquee : MonoBehaviour, IEventListener
                     Play();
                 }
                 break;
-            case (uint)FEventDefine.GE_XUANYAO_IS_CHANGE:
+            case FEventDefine.GE_XUANYAO_IS_CHANGE:
                 if (marquequeGO != null && !marquequeGO.gameObject.activeSelf)
                 {
                     PlayXuanYaoAnnounce();

@@ -508,7 +508,7 @@ public class FMatchGCPConnection : GCPConnection
 
     float GetTime()
     {
-        return (float)Environment.TickCount / 1000.0f;
+        return Environment.TickCount / 1000.0f;
     }
 
     /// <summary>

@@ -363,7 +363,7 @@ public class FMatchMsgDispatcher : MonoBehaviour
         {
             // In free-move mode listeners are told about every attempt; they get null when
             // creation failed.
-            FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)FEventDefine.FreeMove_3p_SC_Added, simController == null ? null : simController.MyPawn, null);
+            FGameRoot.rootEventDispatcher.FireAsynchorEvent(FEventDefine.FreeMove_3p_SC_Added, simController == null ? null : simController.MyPawn, null);
         }
 
         return simController;
@@ -423,7 +423,7 @@ public class FMatchMsgDispatcher : MonoBehaviour
             // AI pawns are registered without the SimControllerCreated event.
             if (!isai)
             {
-                FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.SimControllerCreated,
+                FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.SimControllerCreated,
                     simPlayer.controller, null);
             }
             // The whole list is rebuilt rather than appended, so it always matches the local
@@ -459,13 +459,13 @@ public class FMatchMsgDispatcher : MonoBehaviour
             }
             // Listeners are told before the entry is removed, so they can still find the pawn by
             // id while handling the event.
-            FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.SimControllerDestroyed,
+            FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.SimControllerDestroyed,
                 controller, null);
 
             // 自游行FPVE判断是否销毁3p Simcontroller
             if (FGlobalMiscData.Instance.isFreeMoveMode)
             {
-                FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)FEventDefine.FreeMove_3p_SC_Removed, controller == null ? null : controller.MyPawn, null);
+                FGameRoot.rootEventDispatcher.FireAsynchorEvent(FEventDefine.FreeMove_3p_SC_Removed, controller == null ? null : controller.MyPawn, null);
             }
 
             allPawnMapping.Remove(charactorId);
@@ -1345,7 +1345,7 @@ public class FMatchMsgDispatcher : MonoBehaviour
 
         if (FGlobalMiscData.Instance.IsTeamPVEMode())
         {
-            FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)FEventDefine.DelayCall,
+            FGameRoot.rootEventDispatcher.FireAsynchorEvent(FEventDefine.DelayCall,
                     new PlayerCutscecesGameStart(FPlayerController.Instance), null);
         }
         
@@ -1388,8 +1388,8 @@ public class FMatchMsgDispatcher : MonoBehaviour
         // The win score is set after pawn creation and before the player-created events fire.
         FGameManager.Instance.WinScore = notiyData.iWinScore;
 
-        FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.NotifyPlayerController, null, null);
-        FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)FEventDefine.PVP_PlayerCreated, null, null);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.NotifyPlayerController, null, null);
+        FGameRoot.rootEventDispatcher.FireAsynchorEvent(FEventDefine.PVP_PlayerCreated, null, null);
 
         return true;
     }
@@ -1473,7 +1473,7 @@ public class FMatchMsgDispatcher : MonoBehaviour
 
                 if (IsShouldFirePVPPawnCreateEvent( data))
                 {
-                    FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)FEventDefine.PawnCreated,
+                    FGameRoot.rootEventDispatcher.FireAsynchorEvent(FEventDefine.PawnCreated,
                         controller.MyPawn, data);
                 }
             }
@@ -1499,7 +1499,7 @@ public class FMatchMsgDispatcher : MonoBehaviour
                         data.iTeamNum,data.ullRoleID);
                     if(IsShouldFirePVPPawnCreateEvent(data))
                     {
-                        FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)FEventDefine.PawnCreated,
+                        FGameRoot.rootEventDispatcher.FireAsynchorEvent(FEventDefine.PawnCreated,
                             null, data);
                     }
                 }
@@ -1578,7 +1578,7 @@ public class FMatchMsgDispatcher : MonoBehaviour
 
         if(IsShouldFirePVPPawnCreateEvent( playerData))
         {
-            FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)FEventDefine.PawnCreated,
+            FGameRoot.rootEventDispatcher.FireAsynchorEvent(FEventDefine.PawnCreated,
                 simulateController.MyPawn, playerData);
         }
   
@@ -2812,8 +2812,8 @@ public class FMatchMsgDispatcher : MonoBehaviour
         {
             int headShootCount = notifyData.nTotalHeadShootCount;
             int killCount = notifyData.nTotalKillCount;
-            FGameRoot.rootEventDispatcher.FireAsynchorEvent(LobbyUIEventDefs.Lobby_TaskSys_Notify, new FTaskSysEvent(TASKMODE.DAILY, (int)DailyTaskID.PVP_HEAD_SHOOT_ACC, (object)headShootCount), null);
-            FGameRoot.rootEventDispatcher.FireAsynchorEvent(LobbyUIEventDefs.Lobby_TaskSys_Notify, new FTaskSysEvent(TASKMODE.DAILY, (int)DailyTaskID.PVP_KILLS_ACC, (object)killCount), null);
+            FGameRoot.rootEventDispatcher.FireAsynchorEvent(LobbyUIEventDefs.Lobby_TaskSys_Notify, new FTaskSysEvent(TASKMODE.DAILY, (int)DailyTaskID.PVP_HEAD_SHOOT_ACC, headShootCount), null);
+            FGameRoot.rootEventDispatcher.FireAsynchorEvent(LobbyUIEventDefs.Lobby_TaskSys_Notify, new FTaskSysEvent(TASKMODE.DAILY, (int)DailyTaskID.PVP_KILLS_ACC, killCount), null);
         }
 
         FPawn attacker = FindPawn(matchCommon.wCharacterId);
@@ -2894,12 +2894,12 @@ public class FMatchMsgDispatcher : MonoBehaviour
                         // 最后一个boss死了和boss没有存活时才出杀boss台词
                         if (!targetPawn.CanReborn || state)
                         {
-                            FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)FEventDefine.BossDied, new FLevelTipsTriggerBossDied() { BossID = targetPawn.npcResId ,Killer = attacker.pawnName , Score  =notifyData.iKOBossAddScore}, false);
+                            FGameRoot.rootEventDispatcher.FireAsynchorEvent(FEventDefine.BossDied, new FLevelTipsTriggerBossDied() { BossID = targetPawn.npcResId ,Killer = attacker.pawnName , Score  =notifyData.iKOBossAddScore}, false);
                         }
                         // 最后一个boss死了会有成就等逻辑
                         if (state)
                         {
-                            FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)FEventDefine.KillAllBoss, null, null);
+                            FGameRoot.rootEventDispatcher.FireAsynchorEvent(FEventDefine.KillAllBoss, null, null);
                         }
                     }
                     // Both overloads run; the second carries the revive timer and coin counts from
@@ -3633,7 +3633,7 @@ public class FMatchMsgDispatcher : MonoBehaviour
             }
         }
 
-        FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)FEventDefine.PVP_PlayerCreated, null, null);
+        FGameRoot.rootEventDispatcher.FireAsynchorEvent(FEventDefine.PVP_PlayerCreated, null, null);
         return true;
     }
 
@@ -3790,7 +3790,7 @@ public class FMatchMsgDispatcher : MonoBehaviour
                                 // The skill start is set back by its elapsed cast time, in
                                 // seconds, converted to milliseconds against the current time.
                                 // This puts the NPC mid-cast.
-                                FGameManager.Instance.TeamPVEBotMgr.CallAbilityUseSkill((FNetController)pawn.GetController(), npcInfo.wTargetObjectID, Vector3.zero, npcInfo.iSkillID,(uint)( (ulong)FMatchTimerMgr.Instance.GetCurrentTime() - (ulong)npcInfo.wCastSkillTime * 1000), (uint)npcInfo.iSkillSN);
+                                FGameManager.Instance.TeamPVEBotMgr.CallAbilityUseSkill((FNetController)pawn.GetController(), npcInfo.wTargetObjectID, Vector3.zero, npcInfo.iSkillID,(uint)(FMatchTimerMgr.Instance.GetCurrentTime() - (ulong)npcInfo.wCastSkillTime * 1000), (uint)npcInfo.iSkillSN);
                             }
                             break;
                         }
@@ -3808,7 +3808,7 @@ public class FMatchMsgDispatcher : MonoBehaviour
                 controller.MyAnimator.SetBool("IsSpawn", false);
                 if (pawn.IsBoss())
                 {
-                    FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)FEventDefine.ShowBossHealthBar
+                    FGameRoot.rootEventDispatcher.FireAsynchorEvent(FEventDefine.ShowBossHealthBar
                         , npcInfo.wObjectID, 0f);
                 }
 
@@ -3997,7 +3997,7 @@ public class FMatchMsgDispatcher : MonoBehaviour
         }
         if (msg.targetList.Count > 0)
         {
-            FGameRoot.rootEventDispatcher.FireSynchorEvent((UInt32)GameLogicEventDefs.BUFF_ADD_EVENT, msg, null);
+            FGameRoot.rootEventDispatcher.FireSynchorEvent(GameLogicEventDefs.BUFF_ADD_EVENT, msg, null);
         }
         // In lansquenet PK the source's parallel buff is marked used once its buff arrives.
         if (FPVPManger.Instance.IsLansquenetPK())
@@ -4058,7 +4058,7 @@ public class FMatchMsgDispatcher : MonoBehaviour
         }
         if (msg.targetList.Count > 0)
         {
-            FGameRoot.rootEventDispatcher.FireSynchorEvent((UInt32)GameLogicEventDefs.BUFF_REMOVE_EVENT, msg, null);
+            FGameRoot.rootEventDispatcher.FireSynchorEvent(GameLogicEventDefs.BUFF_REMOVE_EVENT, msg, null);
         }
     }
 
@@ -4396,7 +4396,7 @@ public class FMatchMsgDispatcher : MonoBehaviour
     /// <returns></returns>
     private bool MultiTalkAuthRsp(CSWxSwiftGameRsp msg)
     {
-        int iEno = (int)msg.iEno;
+        int iEno = msg.iEno;
         WxSwiftErrCode errCode;
         if (iEno != (int)WxSwiftErrCode.WxSwiftErrCode_Success)
         {
@@ -4545,7 +4545,7 @@ public class FMatchMsgDispatcher : MonoBehaviour
 
         if (_hasSpeakCache)
         {
-            FGameRoot.rootEventDispatcher.FireAsynchorEvent(2735u, new VoipStateChangeEvent { speakerCharID = (UInt16)_curSpeakerCache, speakTimeSec = (Int32)_speakTimeSecCache, nextSpeakCD = (Int32)_nextSpeakCDCache }, null);
+            FGameRoot.rootEventDispatcher.FireAsynchorEvent(2735u, new VoipStateChangeEvent { speakerCharID = _curSpeakerCache, speakTimeSec = _speakTimeSecCache, nextSpeakCD = _nextSpeakCDCache }, null);
         }
 
         try
@@ -4678,7 +4678,7 @@ public class FMatchMsgDispatcher : MonoBehaviour
             UInt16 controllerPlayerID = FPlayerController.Instance.CharactorId;
             if (FGameManager.Instance.TeamPVEBotMgr != null)
             {
-                FGameManager.Instance.TeamPVEBotMgr.SetVoipState(controllerPlayerID, (EVoipState)(voipInGameActiveNotify.chIsActive == 1 ? EVoipState.Active : EVoipState.Ban));
+                FGameManager.Instance.TeamPVEBotMgr.SetVoipState(controllerPlayerID, voipInGameActiveNotify.chIsActive == 1 ? EVoipState.Active : EVoipState.Ban);
                 if (voipInGameActiveNotify.chIsActive != 1)
                 {
                     Dictionary<ushort, FTeamPVEGameRoleInfo> roleDict = FGameManager.Instance.TeamPVEBotMgr.mPVETeammateList;
@@ -4766,7 +4766,7 @@ public class FMatchMsgDispatcher : MonoBehaviour
         UInt16 controllerPlayerID = FPlayerController.Instance.CharactorId;
         if (FGameManager.Instance.TeamPVEBotMgr != null)
         {
-            FGameManager.Instance.TeamPVEBotMgr.SetVoipState(controllerPlayerID, (EVoipState)(isActive ? EVoipState.Active : EVoipState.Ban));
+            FGameManager.Instance.TeamPVEBotMgr.SetVoipState(controllerPlayerID, isActive ? EVoipState.Active : EVoipState.Ban);
         }
         Dictionary<ushort, FTeamPVEGameRoleInfo> roleDict = FGameManager.Instance.TeamPVEBotMgr.mPVETeammateList;
         if (null != roleDict)
@@ -4985,7 +4985,7 @@ public class FMatchMsgDispatcher : MonoBehaviour
         FPVPManger.Instance.InitBattlUI();
         FPlayerController playerController = FPlayerController.Instance;
         playerController.IsPVPGameStarted = true;
-        FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.NotifyPlayerController, null, null);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.NotifyPlayerController, null, null);
 
         return true;
     }

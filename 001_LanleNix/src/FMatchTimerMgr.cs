@@ -148,7 +148,7 @@ public class FMatchTimerMgr
 
     public int GetTickCount()
     {
-        return (int)System.Environment.TickCount;
+        return System.Environment.TickCount;
     }
 
     public void SetObNetDelay(int nowServerTime, int netdelay)

@@ -50,7 +50,7 @@ public class FMercenaryController : FLansquenetController
             if (Time.time - lockStartTime > lockTargetTime && playerAttackTarget != null && playerAttackTargetPawn != null )
             {
                 //如果血量还到一半 切换，否则维持当前就可以
-                float hpRate = (float)playerAttackTargetPawn.Health / (float)playerAttackTargetPawn.maxHealth;
+                float hpRate = playerAttackTargetPawn.Health / (float)playerAttackTargetPawn.maxHealth;
                 // Switch only to a target that is not already below the stop rate. Otherwise
                 // EnterAssistMode would refuse it and leave the companion with no assist target.
                 if (hpRate > this.assist_stopWhenTargetHpRate && playerAttackTarget != curAttackTarget)
@@ -77,7 +77,7 @@ public class FMercenaryController : FLansquenetController
         // being shot whatever their health.
         if (assist_IsCheckTargetHp && CurAttackPawn != null)
         {
-            float hpRate = (float)CurAttackPawn.Health / (float)CurAttackPawn.maxHealth;
+            float hpRate = CurAttackPawn.Health / (float)CurAttackPawn.maxHealth;
             // With the default 0.5, a target at 40/100 health is dropped and the companion idles
             // until a new target is found.
             if (hpRate < this.assist_stopWhenTargetHpRate)
@@ -115,7 +115,7 @@ public class FMercenaryController : FLansquenetController
 
         // maxHealth is used as a divisor. With a zero maxHealth the ratio is not a usable number
         // and the comparison below is false.
-        float hpRate = (float)controller.MyPawn.Health /(float) controller.MyPawn.maxHealth;
+        float hpRate = controller.MyPawn.Health / (float) controller.MyPawn.maxHealth;
         if (hpRate < assist_stopWhenTargetHpRate)
         {
             return false;
@@ -229,7 +229,7 @@ public class FMercenaryController : FLansquenetController
 				continue;
 			}
 
-            float hpRate = (float)FBotPawn.BotList[i].Health / (float)FBotPawn.BotList[i].maxHealth;
+            float hpRate = FBotPawn.BotList[i].Health / (float)FBotPawn.BotList[i].maxHealth;
             // Only bots above the stop rate are candidates. Otherwise Update_Assist would drop
             // them at once.
             if (hpRate > assist_stopWhenTargetHpRate)

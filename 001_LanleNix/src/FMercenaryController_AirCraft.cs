@@ -14,13 +14,13 @@ public class FMercenaryController_AirCraft : FMercenaryController
         base.AttachEvent();
         // Must be paired with the detach in DetachEvent, or a pooled instance keeps receiving the
         // event.
-        FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)FEventDefine.OWN_AIR_CRAFT_ANI_END);
+        FGameRoot.rootEventDispatcher.AttachListenerNow(this, FEventDefine.OWN_AIR_CRAFT_ANI_END);
     }
 
     public override void DetachEvent()
     {
         base.DetachEvent();
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.OWN_AIR_CRAFT_ANI_END);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.OWN_AIR_CRAFT_ANI_END);
     }
 
     protected override void InitControllerActionSender()
@@ -59,7 +59,7 @@ public class FMercenaryController_AirCraft : FMercenaryController
         base.OnFireEvent(key, param1, param2);
         switch (key)
         {
-            case (uint)FEventDefine.OWN_AIR_CRAFT_ANI_END:
+            case FEventDefine.OWN_AIR_CRAFT_ANI_END:
 
                 if (MyPawn)
                 {

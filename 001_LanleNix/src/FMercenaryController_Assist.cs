@@ -45,7 +45,7 @@ public class FMercenaryController_Assist : FLansquenetController
 
         if (CurAttackPawn != null)
         {
-            float hpRate = (float)CurAttackPawn.Health / (float)CurAttackPawn.maxHealth;
+            float hpRate = CurAttackPawn.Health / (float)CurAttackPawn.maxHealth;
             if (hpRate < stopWhenTargetHpRate)
             {
                 if (isEnterAssist)
@@ -74,7 +74,7 @@ public class FMercenaryController_Assist : FLansquenetController
 
         // maxHealth is the divisor here. The target needs a health ratio of at least
         // stopWhenTargetHpRate to be accepted.
-        float hpRate = (float)controller.MyPawn.Health / (float)controller.MyPawn.maxHealth;
+        float hpRate = controller.MyPawn.Health / (float)controller.MyPawn.maxHealth;
         if (hpRate < stopWhenTargetHpRate)
         {
             return false;
@@ -135,7 +135,7 @@ public class FMercenaryController_Assist : FLansquenetController
         float searchRangeSquare = this.searchRange * this.searchRange;
         for (int i = 0; i < FBotPawn.BotList.Count; i++)
         {
-            float hpRate = (float)FBotPawn.BotList[i].Health / (float)FBotPawn.BotList[i].maxHealth;
+            float hpRate = FBotPawn.BotList[i].Health / (float)FBotPawn.BotList[i].maxHealth;
             // Dead bots are not skipped here. Only the health ratio filters them.
             if (hpRate > stopWhenTargetHpRate)
             {

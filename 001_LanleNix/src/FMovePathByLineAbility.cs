@@ -149,7 +149,7 @@ public class FMovePathByLineAbility : FAbility {
         uint nowTime = FMatchTimerMgr.Instance.GetCurrentTime();
         // The time step comes from the match clock rather than the frame time, so frame rate does
         // not change the distance covered.
-        float dt = (float)(nowTime - lastTickTime) / 1000.0f;
+        float dt = (nowTime - lastTickTime) / 1000.0f;
         lastTickTime = nowTime;
 
         Vector3 pos = Controller.transform.position;

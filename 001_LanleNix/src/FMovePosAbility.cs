@@ -312,7 +312,7 @@ public class FMovePosByLineAbility : FAbility
         }
 
         uint nowTime = FMatchTimerMgr.Instance.GetCurrentTime();
-        float dt = (float)(nowTime - lastTickTime) / 1000.0f;
+        float dt = (nowTime - lastTickTime) / 1000.0f;
         lastTickTime = nowTime;
 
         timeDelta += Time.deltaTime;

@@ -124,7 +124,7 @@ public class FMultiPVEConnectMgr : MonoBehaviour {
         csReconnectReq.chOperation = (sbyte)oprType;
         // The request body is built according to the operation code, so chOperation must be set
         // before this call.
-        csReconnectReq.stReconnectDataReq.construct((long)csReconnectReq.chOperation);
+        csReconnectReq.stReconnectDataReq.construct(csReconnectReq.chOperation);
         return csReconnectReq;
     }
 
@@ -441,7 +441,7 @@ public class FMultiPVEConnectMgr : MonoBehaviour {
     {
         isPveTeamReconnectting = false;
         isPopUIShowing = false;
-        FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.EVENT_NOTIFY_GOTO_CASTLE_WITHOUT_FADE, null, null);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.EVENT_NOTIFY_GOTO_CASTLE_WITHOUT_FADE, null, null);
     }
 
     /// <summary>
@@ -497,7 +497,7 @@ public class FMultiPVEConnectMgr : MonoBehaviour {
             // The argument 0 tells the game server to leave the challenge for good.
             HandleReConnectMultiPveReq(0);
             isPveTeamReconnectting = false;
-            FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.EVENT_NOTIFY_GOTO_CASTLE_WITHOUT_FADE, null, null);
+            FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.EVENT_NOTIFY_GOTO_CASTLE_WITHOUT_FADE, null, null);
         }
         else
         {

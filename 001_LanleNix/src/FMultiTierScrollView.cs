@@ -411,7 +411,7 @@ public class FMultiTierScrollView : MonoBehaviour
 	{
 		if(prefab != null)
 		{
-			Transform tr = GameObject.Instantiate(prefab) as Transform;
+			Transform tr = GameObject.Instantiate(prefab);
 			if (tr != null)
 			{
 				tr.parent = scrollView.transform;

@@ -85,7 +85,7 @@ public class FNaveMeshMover : FMover
 	public void MoveEnd()
 	{
 		Stop();
-		FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.FGameEvent_NaveMeshMover_End, null);
+		FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.FGameEvent_NaveMeshMover_End, null);
 	}
 	
 	public override void Stop ()

@@ -61,13 +61,13 @@ public class FNearFriendPanel : MonoBehaviour, IEventListener
         maleToggle.gameObject.SetActive(false);
         femaleToggle.gameObject.SetActive(false);
 
-        GameObject maleLabel = GameObject.Find("UI Root/_UICamera/FFriendPanelView/nearfriendView/Labelmale") as GameObject;
+        GameObject maleLabel = GameObject.Find("UI Root/_UICamera/FFriendPanelView/nearfriendView/Labelmale");
         if (maleLabel)
         {
             maleLabel.SetActive(false);
         }
 
-        GameObject femaleLabel = GameObject.Find("UI Root/_UICamera/FFriendPanelView/nearfriendView/LabelFemale") as GameObject;
+        GameObject femaleLabel = GameObject.Find("UI Root/_UICamera/FFriendPanelView/nearfriendView/LabelFemale");
         if (femaleLabel)
         {
             femaleLabel.SetActive(false);
@@ -702,57 +702,57 @@ public class FNearFriendPanel : MonoBehaviour, IEventListener
     public void AttachEvent()
     {
         //刷新附近的好友
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)FEventDefine.NearFriend_RefreshFriend);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, FEventDefine.NearFriend_RefreshFriend);
 
         //刷新附近好友遮罩
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)FEventDefine.NearFriend_RefreshMask);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, FEventDefine.NearFriend_RefreshMask);
 
         //刷新附近好友列表
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)FEventDefine.NearFriend_RefreshFriendList);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, FEventDefine.NearFriend_RefreshFriendList);
 
         //刷新设置界面真人展示开关
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)FEventDefine.NearFriend_RefreshSetSwitch);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, FEventDefine.NearFriend_RefreshSetSwitch);
 
         //点击附近的好友定位
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)FEventDefine.NearFriend_ClickFiend);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, FEventDefine.NearFriend_ClickFiend);
 
         //刷新是否开启游戏定位
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)FEventDefine.AllowLocationChange);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, FEventDefine.AllowLocationChange);
 
         //刷新附近好友行
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)FEventDefine.NearFriend_RefreshFriendRow);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, FEventDefine.NearFriend_RefreshFriendRow);
 
         //刷新红点
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)FEventDefine.NearFocusHotPointRefresh);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, FEventDefine.NearFocusHotPointRefresh);
 
         //刷新取消允许聊天
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)FEventDefine.AllowChatSuccess);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, FEventDefine.AllowChatSuccess);
 
         //摇一摇失败回包，摇一摇按钮特效结束，摇一摇cd结束，没有摇到人
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)FEventDefine.NearFriend_ShakeFailNoPerson);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, FEventDefine.NearFriend_ShakeFailNoPerson);
 
         //摇一摇活动开启显示
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)FEventDefine.NearFriend_ShakeActiveShow);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, FEventDefine.NearFriend_ShakeActiveShow);
 
         //服务器推送可以摇一摇信息 摇一摇红点 
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)FEventDefine.NearFriend_ShakePush);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, FEventDefine.NearFriend_ShakePush);
     }
 
     public void DetachEvent()
     {
-        FGameRoot.rootEventDispatcher.DetachListenerNext(this, (uint)FEventDefine.NearFriend_RefreshFriend);
-        FGameRoot.rootEventDispatcher.DetachListenerNext(this, (uint)FEventDefine.NearFriend_RefreshMask);
-        FGameRoot.rootEventDispatcher.DetachListenerNext(this, (uint)FEventDefine.NearFriend_RefreshFriendList);
-        FGameRoot.rootEventDispatcher.DetachListenerNext(this, (uint)FEventDefine.NearFriend_RefreshSetSwitch);
-        FGameRoot.rootEventDispatcher.DetachListenerNext(this, (uint)FEventDefine.NearFriend_ClickFiend);
-        FGameRoot.rootEventDispatcher.DetachListenerNext(this, (uint)FEventDefine.AllowLocationChange);
-        FGameRoot.rootEventDispatcher.DetachListenerNext(this, (uint)FEventDefine.NearFriend_RefreshFriendRow);
-        FGameRoot.rootEventDispatcher.DetachListenerNext(this, (uint)FEventDefine.NearFocusHotPointRefresh);
-        FGameRoot.rootEventDispatcher.DetachListenerNext(this, (uint)FEventDefine.AllowChatSuccess);
+        FGameRoot.rootEventDispatcher.DetachListenerNext(this, FEventDefine.NearFriend_RefreshFriend);
+        FGameRoot.rootEventDispatcher.DetachListenerNext(this, FEventDefine.NearFriend_RefreshMask);
+        FGameRoot.rootEventDispatcher.DetachListenerNext(this, FEventDefine.NearFriend_RefreshFriendList);
+        FGameRoot.rootEventDispatcher.DetachListenerNext(this, FEventDefine.NearFriend_RefreshSetSwitch);
+        FGameRoot.rootEventDispatcher.DetachListenerNext(this, FEventDefine.NearFriend_ClickFiend);
+        FGameRoot.rootEventDispatcher.DetachListenerNext(this, FEventDefine.AllowLocationChange);
+        FGameRoot.rootEventDispatcher.DetachListenerNext(this, FEventDefine.NearFriend_RefreshFriendRow);
+        FGameRoot.rootEventDispatcher.DetachListenerNext(this, FEventDefine.NearFocusHotPointRefresh);
+        FGameRoot.rootEventDispatcher.DetachListenerNext(this, FEventDefine.AllowChatSuccess);
 
-        FGameRoot.rootEventDispatcher.DetachListenerNext(this, (uint)FEventDefine.NearFriend_ShakeFailNoPerson);
-        FGameRoot.rootEventDispatcher.DetachListenerNext(this, (uint)FEventDefine.NearFriend_ShakeActiveShow);
-        FGameRoot.rootEventDispatcher.DetachListenerNext(this, (uint)FEventDefine.NearFriend_ShakePush);
+        FGameRoot.rootEventDispatcher.DetachListenerNext(this, FEventDefine.NearFriend_ShakeFailNoPerson);
+        FGameRoot.rootEventDispatcher.DetachListenerNext(this, FEventDefine.NearFriend_ShakeActiveShow);
+        FGameRoot.rootEventDispatcher.DetachListenerNext(this, FEventDefine.NearFriend_ShakePush);
     }
 
     public bool OnFireEvent(UInt32 key, object param1, object param2)
@@ -766,27 +766,27 @@ public class FNearFriendPanel : MonoBehaviour, IEventListener
 
         switch (key)
         {
-            case (uint)FEventDefine.NearFriend_RefreshFriend:
+            case FEventDefine.NearFriend_RefreshFriend:
                 {
                     RefreshNearPersonList();
                     RefreshPanelState();
                     break;
                 }
-            case (uint)FEventDefine.NearFriend_RefreshMask:
+            case FEventDefine.NearFriend_RefreshMask:
                 {
                     RefreshShakeFriendListAndShow();
                     break;
                 }
-            case (uint)FEventDefine.NearFriend_ShakeFailNoPerson:
+            case FEventDefine.NearFriend_ShakeFailNoPerson:
                 {
                     RefreshShakeCountEnd();
                     break;
                 }
-            case (uint)FEventDefine.NearFriend_RefreshFriendList:
+            case FEventDefine.NearFriend_RefreshFriendList:
                 {
                     break;
                 }
-            case (uint)FEventDefine.NearFriend_RefreshSetSwitch:
+            case FEventDefine.NearFriend_RefreshSetSwitch:
                 {
                     if (settingPanel != null && settingPanel.gameObject.activeSelf)
                     {
@@ -796,7 +796,7 @@ public class FNearFriendPanel : MonoBehaviour, IEventListener
                     RefreshPanelState();
                     break;
                 }
-            case (uint)FEventDefine.AllowChatSuccess:
+            case FEventDefine.AllowChatSuccess:
                 {
                     if (settingPanel != null && settingPanel.gameObject.activeSelf)
                     {
@@ -806,30 +806,30 @@ public class FNearFriendPanel : MonoBehaviour, IEventListener
                     RefreshNearPersonList();
                     break;
                 }
-            case (uint)FEventDefine.NearFriend_ClickFiend:
+            case FEventDefine.NearFriend_ClickFiend:
                 {
                     RefreshShowCannotGetGPS();
                     RefreshPanelState();
                     break;
                 }
-            case (uint)FEventDefine.AllowLocationChange:
+            case FEventDefine.AllowLocationChange:
                 {
                     RefreshShowCannotGetGPS();
                     RefreshPanelState();
                     break;
                 }
-            case (uint)FEventDefine.NearFriend_RefreshFriendRow:
+            case FEventDefine.NearFriend_RefreshFriendRow:
                 {
                     //聊天界面结束，前后左右倒滚
                     RefreshPanelState();
                     break;
                 }
-            case (uint)FEventDefine.NearFocusHotPointRefresh:
+            case FEventDefine.NearFocusHotPointRefresh:
                 {
                     RefreshHotPoint();
                     break;
                 }
-            case (uint)FEventDefine.NearFriend_ShakeActiveShow:
+            case FEventDefine.NearFriend_ShakeActiveShow:
                 {
                     // param1 must be a boxed bool for this event, or the cast throws.
                     bool isOpen = (bool)param1;
@@ -850,14 +850,14 @@ public class FNearFriendPanel : MonoBehaviour, IEventListener
                     }
                     break;
                 }
-            case (uint)FEventDefine.NearFriend_ShakePush:
+            case FEventDefine.NearFriend_ShakePush:
                 {
                     RefreshShakeNew();
                     break;
                 }
             // ShakeDailyTimesRestore is not attached in AttachEvent, so this case runs only if
             // that event is delivered through some other registration.
-            case (uint)FEventDefine.ShakeDailyTimesRestore:
+            case FEventDefine.ShakeDailyTimesRestore:
                 {
                     RefreshShakeBtn();
                     RefreshHotPoint();

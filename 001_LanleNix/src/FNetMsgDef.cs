@@ -3,6 +3,6 @@ public class FNetMsgDef
 {
     public enum EProtoType
     {
-        CSRandTaskGetAwardReq = (int)protocol.MsgID.MSGID_RANDTASK_GETAWARD_REQ,
+        CSRandTaskGetAwardReq = protocol.MsgID.MSGID_RANDTASK_GETAWARD_REQ,
     }
 }

@@ -408,7 +408,7 @@ public class FNetMsgManager : IEventListener
             FGameRoot.ResumeGame();
 
             FFileLogger.Log("CALLBACK_BackChannel ");
-            FGameRoot.rootEventDispatcher.FireSynchorEvent( (uint)FEventDefine.MSGDISPATCHER_ON_CACELED_RECONNECT, null, null );
+            FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.MSGDISPATCHER_ON_CACELED_RECONNECT, null, null );
             FGlobalMiscData.Instance.ExitGameInner(EExitGameType.ReturnToLogin);
             OnLogout();
         }
@@ -431,7 +431,7 @@ public class FNetMsgManager : IEventListener
         reconnecting = false;
         if (success)
         {
-            FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.MSGDISPATCHER_ON_RECONNECTED, null, null);
+            FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.MSGDISPATCHER_ON_RECONNECTED, null, null);
             sendSeq = loginRes.dwSeq;
             // Runs after sendSeq is resynced, so messages sent from here on number from the
             // server's value.
@@ -446,7 +446,7 @@ public class FNetMsgManager : IEventListener
             }
             else
             {
-                FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.MSGDISPATCHER_ON_RECONNECTED, null, null);
+                FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.MSGDISPATCHER_ON_RECONNECTED, null, null);
                 AskReconnect();
             }
         }
@@ -742,7 +742,7 @@ public class FNetMsgManager : IEventListener
     /// </summary>
     uint[ ] eventKeyArray = {
 			NetEventDefs.Connect_Success,
-			(uint)FEventDefine.GCP_CONNECTION_ENABLED,
+            FEventDefine.GCP_CONNECTION_ENABLED,
 			
 			};
     public virtual void AttachEvent()

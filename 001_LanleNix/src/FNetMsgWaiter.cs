@@ -439,7 +439,7 @@ public class FNetMsgWaiter
 		for (int i = 0; i < items.Count; ++i)
 		{
 			Item item = items[i];
-			if ((int)item.recvMsgID == exceptMsgId)
+			if (item.recvMsgID == exceptMsgId)
 			{
 				continue;
 			}

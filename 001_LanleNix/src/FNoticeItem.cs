@@ -44,7 +44,7 @@ public class FNoticeItem : MonoBehaviour
         if (NoticePrefab != null)
         {
 
-            GameObject uiObject = Instantiate(NoticePrefab) as GameObject;
+            GameObject uiObject = Instantiate(NoticePrefab);
             // Parented to the UI root so it is not clipped or moved with the list item.
             uiObject.transform.parent = transform.root;
             uiObject.name = NoticePrefabName;

@@ -173,7 +173,7 @@ public class FNuclearRoutine : FSkillRoutine
 		}
 		if (this.effectPrefab)
 		{
-			this.effect = (UnityEngine.Object.Instantiate(this.effectPrefab) as GameObject);
+			this.effect = UnityEngine.Object.Instantiate(this.effectPrefab);
 			this.effect.transform.position = this.ownerPawn.transform.position;
 			Quaternion rotation = this.ownerPawn.transform.rotation;
 			this.effect.transform.rotation = rotation;

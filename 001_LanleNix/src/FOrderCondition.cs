@@ -125,7 +125,7 @@ public class FOrderCondition
                             int curHp = aiController.MyPawn.Health;
                             // The threshold is truncated to an int; maxHealth 150 with 0.3 gives
                             // 45.
-                            int checkHp = (int)((float)aiController.MyPawn.maxHealth * checkHpPercent);
+                            int checkHp = (int)(aiController.MyPawn.maxHealth * checkHpPercent);
                             if (CheckByOperType(checkOperType, curHp, checkHp))
                             {
                                 // checkTargets is a reused buffer and must be cleared on every

@@ -63,7 +63,7 @@ public class FPSTouchOperate_Three : FPSTouchOperate
         float ajustedWith = UIRoot.GetAjustWidth();
         // Height in UI units at the scale UIRoot uses: the larger of the two manual/screen ratios
         // times the screen height.
-        float ajustedHight = Mathf.Max(((float)UIRoot.manualHeight / (float)Screen.height), ((float)UIRoot.manualWidth / (float)Screen.width)) * Screen.height;
+        float ajustedHight = Mathf.Max((UIRoot.manualHeight / (float)Screen.height), (UIRoot.manualWidth / (float)Screen.width)) * Screen.height;
 
         float scale = 1;
         // If both tests pass, the height rule wins because it is applied second. A wider UI gives

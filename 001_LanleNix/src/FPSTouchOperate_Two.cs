@@ -27,7 +27,7 @@ public class FPSTouchOperate_Two : FPSTouchOperate
         base.Start();
 
         float ajustedWith = UIRoot.GetAjustWidth();
-        float ajustedHight = Mathf.Max(((float)UIRoot.manualHeight / (float)Screen.height), ((float)UIRoot.manualWidth / (float)Screen.width)) * Screen.height;
+        float ajustedHight = Mathf.Max((UIRoot.manualHeight / (float)Screen.height), (UIRoot.manualWidth / (float)Screen.width)) * Screen.height;
 
         float scale = 1;
         if (ajustedWith > UIRoot.manualWidth)

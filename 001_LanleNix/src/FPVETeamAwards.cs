@@ -41,16 +41,16 @@ public class FPVETeamAwards : MonoBehaviour, IEventListener {
     }
 
     public void AttachEvent() {
-        FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)FEventDefine.UGCRSP_CS_MULTI_PVE_SUB_DROP_SHOW);
+        FGameRoot.rootEventDispatcher.AttachListenerNow(this, FEventDefine.UGCRSP_CS_MULTI_PVE_SUB_DROP_SHOW);
     }
 
     public void DetachEvent() {
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.UGCRSP_CS_MULTI_PVE_SUB_DROP_SHOW);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.UGCRSP_CS_MULTI_PVE_SUB_DROP_SHOW);
     }
 
     public bool OnFireEvent(uint key, System.Object param1, System.Object param2) {
         switch (key) {
-            case ((uint)FEventDefine.UGCRSP_CS_MULTI_PVE_SUB_DROP_SHOW): {
+            case FEventDefine.UGCRSP_CS_MULTI_PVE_SUB_DROP_SHOW: {
                     RefreshData();
                     break;
                 }

@@ -166,7 +166,7 @@ public class FPVETeamEntrancePanel : MonoBehaviour, IEventListener
         if (clickObject == tabDifficults[0].togGo)
         {
 			difficult = 1;
-			FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.CLICK_PVETEAM_EASY, null, null);
+			FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.CLICK_PVETEAM_EASY, null, null);
         }
 		else if (clickObject == tabDifficults[1].togGo)
         {
@@ -186,7 +186,7 @@ public class FPVETeamEntrancePanel : MonoBehaviour, IEventListener
 			return;
 		}
 
-        nowHardType = (int)difficult;
+        nowHardType = difficult;
 		nowHardObject = clickObject;
 		UpdateDifficultList();
 		RefreshInfo();
@@ -433,7 +433,7 @@ public class FPVETeamEntrancePanel : MonoBehaviour, IEventListener
 	{
 		if (FGameRoot.Instance.idipActiveMgr.CheckMultiPVECloseState()) {
 			FPopMsgMgr.Instance.Show(POPMSG_TYPE.TIPS, FTableMgr.Instance.GetPopMsgStr(282), 2f);
-			FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.TUTORIAL_SKIP_PVE, TutorialDoingState.WRONG, null);
+			FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.TUTORIAL_SKIP_PVE, TutorialDoingState.WRONG, null);
 			return;
 		}
 		FTeamPVEMgr.Instance.curMapID = curLevelID;
@@ -445,14 +445,14 @@ public class FPVETeamEntrancePanel : MonoBehaviour, IEventListener
             FFEStateManager.Instance.ReplaceState(typeof(FFEFightPrepareState));
         }
 
-		FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.TUTORIAL_SKIP_PVE, TutorialDoingState.NORMAL, null);
+		FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.TUTORIAL_SKIP_PVE, TutorialDoingState.NORMAL, null);
 	}
 
     public bool OnFireEvent(uint key, System.Object param1, System.Object param2)
     {
         switch (key)
         {
-			case ((uint)FEventDefine.CORRECTTIME):
+			case FEventDefine.CORRECTTIME:
             {
 				RefreshIDIPData();
                 break;
@@ -468,14 +468,14 @@ public class FPVETeamEntrancePanel : MonoBehaviour, IEventListener
 
     public void AttachEvent()
     {
-		FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)FEventDefine.SHOW_PVE_LIST);
-		FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)FEventDefine.CORRECTTIME);
+		FGameRoot.rootEventDispatcher.AttachListenerNow(this, FEventDefine.SHOW_PVE_LIST);
+		FGameRoot.rootEventDispatcher.AttachListenerNow(this, FEventDefine.CORRECTTIME);
 	}
 
     public void DetachEvent()
     {
-		FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.SHOW_PVE_LIST);
-		FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.CORRECTTIME);
+		FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.SHOW_PVE_LIST);
+		FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.CORRECTTIME);
     }
 
     private void OnResetTweenToStart()

@@ -124,7 +124,7 @@ public class FPVETeamEntrancePanelItem : MonoBehaviour {
             fatherPanel.UpdateMapInfo(mapID);
         }
         SetSelect(true);
-		FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.CLICK_PVETEAM_DIF, null, null);
+		FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.CLICK_PVETEAM_DIF, null, null);
     }
 
     public void OnResetTweenToStart()

@@ -53,7 +53,7 @@ public class FPVETeamInviteFriendItem : MonoBehaviour, IEventListener
             FPVPFileLogger.LogError("newPlayerId=" + playerId + " has no friend info in FFriendManager");
         }
 
-        if (HeadIcon != (UITexture)null)
+        if (HeadIcon != null)
         {
             MSDKUserMgr.Instance.GetUserIcon(playerId.ToString(), ref HeadIcon);
         }
@@ -132,7 +132,7 @@ public class FPVETeamInviteFriendItem : MonoBehaviour, IEventListener
         // nbattlePower is cast to uint; a negative value would wrap to a large number.
         setItemInfo(memberInfo.strName, memberInfo.nLevel, (uint)memberInfo.nbattlePower);
 
-        if (HeadIcon != (UITexture)null)
+        if (HeadIcon != null)
         {
             MSDKUserMgr.Instance.GetUserIcon(playerId.ToString(), ref HeadIcon);
         }
@@ -197,7 +197,7 @@ public class FPVETeamInviteFriendItem : MonoBehaviour, IEventListener
 
         setItemInfo(FTableMgr.BytesToString(ref nearPersonInfo.szName), nearPersonInfo.iLevel, nearPersonInfo.dwCombatPower);
 
-        if (HeadIcon != (UITexture)null)
+        if (HeadIcon != null)
         {
             HeadIcon.mainTexture = MSDKUserMgr.Instance.GetDefaultIcon();
             MSDKUserMgr.Instance.AddInForAndLoadIcon(nearPersonInfo.ullRoleId.ToString(), false,

@@ -197,7 +197,7 @@ public class FPVETeamLevelInfo : MonoBehaviour {
             return null;
         }
         GameObject prefab = req.asset as GameObject;
-        GameObject go = Instantiate(prefab) as GameObject;
+        GameObject go = Instantiate(prefab);
         go.name = name;
 
         go.transform.parent = mapRoot.transform;

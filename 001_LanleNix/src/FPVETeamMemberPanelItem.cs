@@ -90,7 +90,7 @@ public class FPVETeamMemberPanelItem : MonoBehaviour
                 string qualityName = string.Empty;
                 // The returned quality level becomes the digit in the sprite name, e.g. level 3
                 // gives "T_icon_pvpnew_03".
-                int qualityInt = (int)FWeaponUtil.Instance.GetWeaponQualityLevelDesc(playerData.bWeaponQuality, out qualityName);
+                int qualityInt = FWeaponUtil.Instance.GetWeaponQualityLevelDesc(playerData.bWeaponQuality, out qualityName);
 
                 gunQualitySprite.spriteName = "T_icon_pvpnew_0" + qualityInt;
             }

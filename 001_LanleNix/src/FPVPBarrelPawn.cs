@@ -148,9 +148,9 @@ public class FPVPBarrelPawn : FBarrelPawn
     public override void ServerTakeDamage(int finalDamage, FPawn instigatedBy)
     {
         // Percent is 0-100 to match brokenHPPercent; e.g. 30 of 200 HP is 15.
-        float oldPercent = Health * 100f / (float)maxHealth;
+        float oldPercent = Health * 100f / maxHealth;
         base.ServerTakeDamage(finalDamage, instigatedBy);
-        float percent = Health * 100f / (float)maxHealth;
+        float percent = Health * 100f / maxHealth;
         // Fires only when the value crosses the threshold downward, so the effect starts once;
         // landing exactly on the threshold does not trigger it.
         if (oldPercent > brokenHPPercent && percent < brokenHPPercent)
@@ -161,10 +161,10 @@ public class FPVPBarrelPawn : FBarrelPawn
 
 	public override void ServerSetHP(int serverHP)
     {
-        float oldPercent = Health * 100f / (float)maxHealth;
+        float oldPercent = Health * 100f / maxHealth;
         // Health is set directly here, without the base damage path.
         Health = serverHP;
-        float percent = Health * 100f / (float)maxHealth;
+        float percent = Health * 100f / maxHealth;
         if (oldPercent > brokenHPPercent && percent < brokenHPPercent)
         {
             DoBrokenEffect();
@@ -239,7 +239,7 @@ public class FPVPBarrelPawn : FBarrelPawn
             {
                 // Created once on first break and parented to the barrel; later breaks reactivate
                 // it.
-                brokenEffect = GameObject.Instantiate(brokenEffectPrefab) as GameObject;
+                brokenEffect = GameObject.Instantiate(brokenEffectPrefab);
                 brokenEffect.transform.parent = transform;
                 brokenEffect.transform.localPosition = Vector3.zero;
                 Vector3 euler = brokenEffect.transform.eulerAngles;

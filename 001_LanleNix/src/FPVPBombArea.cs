@@ -63,12 +63,12 @@ public class FPVPBombArea : MonoBehaviour, IEventListener
                 // own the bomb.
                 if(FPlayerController.Instance.teamNum != FPVPManger.Instance.BombTeamNum)
                 {  
-                    FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.SCBomeCanPlant, null, null);
+                    FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.SCBomeCanPlant, null, null);
                 }
             }
             else
             {
-                FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.SCInBombArea, null, null);
+                FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.SCInBombArea, null, null);
             }
             
         }
@@ -98,12 +98,12 @@ public class FPVPBombArea : MonoBehaviour, IEventListener
             {
                 if (FPlayerController.Instance.teamNum != FPVPManger.Instance.BombTeamNum)
                 {
-                    FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.SCBomeNoPlant, null, null);
+                    FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.SCBomeNoPlant, null, null);
                 }
             }
             else
             {
-                FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.SCNoInBombArea, null, null);
+                FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.SCNoInBombArea, null, null);
             }
 			
 		}
@@ -114,7 +114,7 @@ public class FPVPBombArea : MonoBehaviour, IEventListener
     /// </summary>
     public bool OnFireEvent(uint key, object param1, object param2)
     {
-        if (key == (uint)FEventDefine.SCBeginPlantBomb)
+        if (key == FEventDefine.SCBeginPlantBomb)
         {            
             normalObject.SetActive(false);
             if (FPlayerController.Instance.teamNum == FPVPManger.Instance.BombTeamNum)
@@ -127,7 +127,7 @@ public class FPVPBombArea : MonoBehaviour, IEventListener
             }
             return false;
         }
-        else if (key == (uint)FEventDefine.SCEndPlantBomb)
+        else if (key == FEventDefine.SCEndPlantBomb)
         {
             normalObject.SetActive(true);
             enemyObject.SetActive(false);
@@ -143,13 +143,13 @@ public class FPVPBombArea : MonoBehaviour, IEventListener
 
     public void AttachEvent()
     {
-        FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)FEventDefine.SCBeginPlantBomb);
-        FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)FEventDefine.SCEndPlantBomb);
+        FGameRoot.rootEventDispatcher.AttachListenerNow(this, FEventDefine.SCBeginPlantBomb);
+        FGameRoot.rootEventDispatcher.AttachListenerNow(this, FEventDefine.SCEndPlantBomb);
     }
 
     public void DetachEvent()
     {
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.SCBeginPlantBomb);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.SCEndPlantBomb);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.SCBeginPlantBomb);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.SCEndPlantBomb);
     }    
 }

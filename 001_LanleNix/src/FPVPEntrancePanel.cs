@@ -1204,7 +1204,7 @@ public class FPVPEntrancePanel : MonoBehaviour, IEventListener
     public void OnPVPResultChanged()
     {
         PvpBaseData result = FPVPManger.Instance.ResultMgr.BaseData;
-        rankText.text = FPVPResultManger.GetRankString((int) result.iMilitaryRankLevel);
+        rankText.text = FPVPResultManger.GetRankString(result.iMilitaryRankLevel);
         if(roomLockObj)
         {
             if (FPVPManger.Instance.isUpFirstClass() && !FGlobalMiscData.Instance.CheckFuncLock(7))
@@ -1242,19 +1242,19 @@ public class FPVPEntrancePanel : MonoBehaviour, IEventListener
         }
 
 
-        ResPvpRankLevelCfg nextRankCfg = FTableMgr.Instance.pvpRankLevelCfg.FindRecord((int)result.iMilitaryRankLevel + 1);
+        ResPvpRankLevelCfg nextRankCfg = FTableMgr.Instance.pvpRankLevelCfg.FindRecord(result.iMilitaryRankLevel + 1);
         if (null == nextRankCfg)
         {
-            nextRankCfg = FTableMgr.Instance.pvpRankLevelCfg.FindRecord((int)result.iMilitaryRankLevel);
+            nextRankCfg = FTableMgr.Instance.pvpRankLevelCfg.FindRecord(result.iMilitaryRankLevel);
         }
 
         rankExpText.text = result.iMilitaryRankExp + "/" + nextRankCfg.iExpValue;
-        ladderText.text = FPVPResultManger.GetLadderString((int) result.iPVPLadderLevel);
+        ladderText.text = FPVPResultManger.GetLadderString(result.iPVPLadderLevel);
 
-        ResPvpRankCfg nextLadderCfg = FTableMgr.Instance.ResPvpRankCfgTable.FindRecord((int)result.iPVPLadderLevel + 1);
+        ResPvpRankCfg nextLadderCfg = FTableMgr.Instance.ResPvpRankCfgTable.FindRecord(result.iPVPLadderLevel + 1);
         if (null == nextLadderCfg)
         {
-            nextLadderCfg = FTableMgr.Instance.ResPvpRankCfgTable.FindRecord((int)result.iPVPLadderLevel);
+            nextLadderCfg = FTableMgr.Instance.ResPvpRankCfgTable.FindRecord(result.iPVPLadderLevel);
         }
 
 

@@ -18,7 +18,7 @@ public class FPVPExceptionMgr : IEventListener
 
     public FPVPExceptionMgr()
     {
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)FEventDefine.GCP_CONN_CLOSE);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, FEventDefine.GCP_CONN_CLOSE);
         FMatchMsgManager.Instance.RegisterMsgHandler(protocol.ushort_msg_ID.ID_C2M_MATCH_NOTIFY, HandlePVPMatchNotify);
     }
 
@@ -34,7 +34,7 @@ public class FPVPExceptionMgr : IEventListener
 
         switch (key)
         {
-            case (uint)FEventDefine.GCP_CONN_CLOSE:
+            case FEventDefine.GCP_CONN_CLOSE:
                 // Only match-connection closes are handled; other connections are only logged.
                 if (param2 is FMatchGCPConnection)
                 {
@@ -73,7 +73,7 @@ public class FPVPExceptionMgr : IEventListener
     protected void OnDestroy()
     {
         this.DetachEvent();
-        FMatchMsgManager.Instance.UnRegisterMsgHandler((ushort)protocol.ushort_msg_ID.ID_C2M_MATCH_NOTIFY, HandlePVPMatchNotify);
+        FMatchMsgManager.Instance.UnRegisterMsgHandler(protocol.ushort_msg_ID.ID_C2M_MATCH_NOTIFY, HandlePVPMatchNotify);
     }
 
     /// <summary>
@@ -102,7 +102,7 @@ public class FPVPExceptionMgr : IEventListener
 
     public virtual void DetachEvent()
     {
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.GCP_CONN_CLOSE);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.GCP_CONN_CLOSE);
     }
 
     public int GetListenerPriority(uint eventKey)

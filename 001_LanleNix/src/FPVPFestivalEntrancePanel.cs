@@ -44,12 +44,12 @@ public class FPVPFestivalEntrancePanel : MonoBehaviour, IEventListener
 
     public void AttachEvent()
     {
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)FEventDefine.EnterRoomMatchState);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, FEventDefine.EnterRoomMatchState);
     }
 
     public void DetachEvent()
     {
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.EnterRoomMatchState);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.EnterRoomMatchState);
     }
 
     public bool OnFireEvent(uint key, object param1, object param2)

@@ -38,34 +38,34 @@ public class FPVPFestivalMode_SelectLansPK : FPVPFestivalModeBase
     public override void UpdateLanParallelAttrStateInfo(int lansResId, int lastTriggerTime, bool isActive)
     {
         // Non-positive IDs are ignored, so they never get an entry.
-        if ((int)lansResId <= 0)
+        if (lansResId <= 0)
         {
             return;
         }
         ParallelAttrStateData newParallelAttrStateData;
-        if (dicLanParalleState.ContainsKey((int)lansResId))
+        if (dicLanParalleState.ContainsKey(lansResId))
         {
-            newParallelAttrStateData = dicLanParalleState[(int)lansResId];
+            newParallelAttrStateData = dicLanParalleState[lansResId];
             // A null entry for an existing key stays null and is never replaced.
             if (newParallelAttrStateData != null)
             {
-                newParallelAttrStateData.gid = (int)lansResId;
-                newParallelAttrStateData.passedTime = (int)lastTriggerTime;
+                newParallelAttrStateData.gid = lansResId;
+                newParallelAttrStateData.passedTime = lastTriggerTime;
                 newParallelAttrStateData.isActive = isActive;
             }
         }
         else
         {
-            newParallelAttrStateData = new ParallelAttrStateData((int)lansResId, (int)lastTriggerTime, isActive);
-            dicLanParalleState.Add((int)lansResId, newParallelAttrStateData);
+            newParallelAttrStateData = new ParallelAttrStateData(lansResId, lastTriggerTime, isActive);
+            dicLanParalleState.Add(lansResId, newParallelAttrStateData);
         }
     }
 
     public override ParallelAttrStateData GetParallelStateData(int lansResId)
     {
-        if (dicLanParalleState.ContainsKey((int)lansResId))
+        if (dicLanParalleState.ContainsKey(lansResId))
         {
-            ParallelAttrStateData tpasd = dicLanParalleState[(int)lansResId];
+            ParallelAttrStateData tpasd = dicLanParalleState[lansResId];
             // Rewrites the stored object in place: a trigger at 5000 ms read at Time.time 8.0
             // gives 3000, and that stored 3000 then breaks the next read.
             tpasd.passedTime = (int)(UnityEngine.Time.time * 1000f) - tpasd.passedTime;
@@ -93,7 +93,7 @@ public class FPVPFestivalMode_SelectLansPK : FPVPFestivalModeBase
         // Only the local player's death opens the unit selection, through a synchronous event.
         if( victim.controller is FPlayerController )
         {
-            FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.SelectLan, null);
+            FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.SelectLan, null);
         }
 	}
 
@@ -109,7 +109,7 @@ public class FPVPFestivalMode_SelectLansPK : FPVPFestivalModeBase
         {
             // Rebirth is announced asynchronously, unlike the synchronous selection event on
             // death.
-            FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)FEventDefine.PawnReborn, null);
+            FGameRoot.rootEventDispatcher.FireAsynchorEvent(FEventDefine.PawnReborn, null);
         }
     }
 

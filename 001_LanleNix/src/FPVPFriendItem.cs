@@ -70,7 +70,7 @@ public class FPVPFriendItem : MonoBehaviour
 
     public void UpdateInfoByGuildMember()
     {
-        FGuildMemberInfo info = FGuildManager.Instance.GetGuildMemberInfo((ulong)playerId);
+        FGuildMemberInfo info = FGuildManager.Instance.GetGuildMemberInfo(playerId);
         if (info == null)
         {
             FDebug.LogError("FGuildMemberInfo is null in FPVPFriendItem");
@@ -96,7 +96,7 @@ public class FPVPFriendItem : MonoBehaviour
     {
         // Nearby players come from the location service list; a missing entry logs and leaves the
         // row as it was.
-        CSLbsRole role = FLbsManager.Instance.GetNearFriendRoleInfo((ulong)playerId);
+        CSLbsRole role = FLbsManager.Instance.GetNearFriendRoleInfo(playerId);
         if (role == null)
         {
             FDebug.LogError("CSLbsRole is null in FPVPFriendItem");

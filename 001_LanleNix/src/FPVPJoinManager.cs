@@ -13,7 +13,7 @@ public class FPVPJoinManager : IEventListener
     {
         switch (key)
         {
-            case (uint)FEventDefine.OnPVPNetConnected:
+            case FEventDefine.OnPVPNetConnected:
                 {
                     if (param2 is FMatchGCPConnection)
                     {
@@ -36,7 +36,7 @@ public class FPVPJoinManager : IEventListener
                 }
                 break;
 
-            case (uint)FEventDefine.OnPVPNetDisconnected:
+            case FEventDefine.OnPVPNetDisconnected:
                 {
                     if (param2 is FMatchGCPConnection)
                     {
@@ -54,7 +54,7 @@ public class FPVPJoinManager : IEventListener
                     }
                 }
                 break;
-            case (uint)FEventDefine.OnBeginConnectPVPServer:
+            case FEventDefine.OnBeginConnectPVPServer:
                 { ConnectPVPServer(); }
                 break; ;
             default:
@@ -89,16 +89,16 @@ public class FPVPJoinManager : IEventListener
 
     public virtual void AttachEvent()
     {
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)FEventDefine.OnPVPNetConnected);
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)FEventDefine.OnPVPNetDisconnected);
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)FEventDefine.OnBeginConnectPVPServer);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, FEventDefine.OnPVPNetConnected);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, FEventDefine.OnPVPNetDisconnected);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, FEventDefine.OnBeginConnectPVPServer);
     }
 
     public virtual void DetachEvent()
     {
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.OnPVPNetConnected);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.OnPVPNetDisconnected);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.OnBeginConnectPVPServer);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.OnPVPNetConnected);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.OnPVPNetDisconnected);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.OnBeginConnectPVPServer);
     }
 
     public int GetListenerPriority(uint eventKey) { return 0; }
@@ -146,7 +146,7 @@ public class FPVPJoinManager : IEventListener
 						}
 						else
 						{
-                            FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.EVENT_MATCH_ENTER_OB, null, null);
+                            FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.EVENT_MATCH_ENTER_OB, null, null);
 						}
 					}
 					else if(FGlobalMiscData.Instance.IsTeamPVEMode())
@@ -177,7 +177,7 @@ public class FPVPJoinManager : IEventListener
         }
         // Every path that does not return true from a successful login ends here. It reports a
         // network error and clears observer mode, so a failed spectate attempt does not linger.
-        FGameRoot.rootEventDispatcher.FireSynchorEvent((UInt32)FEventDefine.OnMatchConnectPvpSvrNetError,0,0);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.OnMatchConnectPvpSvrNetError, 0,0);
 		FPVPManger.Instance.RoomMgr.IsObMode = false;
         return false;
     }
@@ -223,7 +223,7 @@ public class FPVPJoinManager : IEventListener
                     if(FPVPManger.Instance.IsInPVPLobby())
                     {
                         FPVPManger.Instance.JoinMatchFailHandler(string.Empty);
-                        FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)FEventDefine.OnMatchingTimeOut,0,0);
+                        FGameRoot.rootEventDispatcher.FireAsynchorEvent(FEventDefine.OnMatchingTimeOut, 0,0);
                     }
                     hitSolved = true;
                 }
@@ -286,7 +286,7 @@ public class FPVPJoinManager : IEventListener
         if (msg == null)
         {
             //msg为空服务器很信任的告诉了你此时不在对局中，要跟服务器强制解绑
-            FGameRoot.rootEventDispatcher.FireAsynchorEvent((UInt32)FEventDefine.OnMatchEnd, 0, 0);
+            FGameRoot.rootEventDispatcher.FireAsynchorEvent(FEventDefine.OnMatchEnd, 0, 0);
             FPVPManger.Instance.JoinMatchFailHandler(string.Empty);
             return false;
         }
@@ -364,7 +364,7 @@ public class FPVPJoinManager : IEventListener
         if (msg == null)
         {
             //msg为空服务器很信任的告诉了你此时不在对局中，要跟服务器强制解绑
-            FGameRoot.rootEventDispatcher.FireAsynchorEvent((UInt32)FEventDefine.OnMatchEnd, 0, 0);
+            FGameRoot.rootEventDispatcher.FireAsynchorEvent(FEventDefine.OnMatchEnd, 0, 0);
             FPVPManger.Instance.JoinMatchFailHandler(string.Empty);
             return false;
         }
@@ -384,7 +384,7 @@ public class FPVPJoinManager : IEventListener
         if (errorNum != 0)
         {
             FPVPManger.Instance.JoinMatchFailHandler(FTableMgr.Instance.GetPopMsgStr(errorNum));
-            FGameRoot.rootEventDispatcher.FireAsynchorEvent((UInt32)FEventDefine.OnMatchJoinFailed, 0, 0);
+            FGameRoot.rootEventDispatcher.FireAsynchorEvent(FEventDefine.OnMatchJoinFailed, 0, 0);
             return false;
         }
         if (msg == null || msg.iEno != 0)
@@ -398,7 +398,7 @@ public class FPVPJoinManager : IEventListener
                 // A null inner body with no outer error falls back to pop message 634.
                 FPVPManger.Instance.JoinMatchFailHandler(FTableMgr.Instance.GetPopMsgStr(634));
             }
-            FGameRoot.rootEventDispatcher.FireAsynchorEvent((UInt32)FEventDefine.OnMatchJoinFailed, 0, 0);
+            FGameRoot.rootEventDispatcher.FireAsynchorEvent(FEventDefine.OnMatchJoinFailed, 0, 0);
             return false;
         }
         else
@@ -439,7 +439,7 @@ public class FPVPJoinManager : IEventListener
     {
         // OnMatchEnd is fired before the result is checked, so a leave reply always ends the match
         // locally, even on failure.
-        FGameRoot.rootEventDispatcher.FireAsynchorEvent((UInt32)FEventDefine.OnMatchEnd,0,0);
+        FGameRoot.rootEventDispatcher.FireAsynchorEvent(FEventDefine.OnMatchEnd, 0,0);
         if (msg == null || msg.iEno != 0 || errorNum != 0)
         {
             if(errorNum != 0)
@@ -548,7 +548,7 @@ public class FPVPJoinManager : IEventListener
                         }
                         else
                         {
-                            FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.EVENT_MATCH_ENTER_OB, null, null);
+                            FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.EVENT_MATCH_ENTER_OB, null, null);
                         }
                     } 
                     else if (FGlobalMiscData.Instance.IsTeamPVEMode())
@@ -575,7 +575,7 @@ public class FPVPJoinManager : IEventListener
         {
             FDebug.LogError("PvpSvrHandShakeRes failed, invalid msgId=" + msgID);
         }
-        FGameRoot.rootEventDispatcher.FireSynchorEvent((UInt32)FEventDefine.OnMatchConnectPvpSvrNetError, 0, 0);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.OnMatchConnectPvpSvrNetError, 0, 0);
         FPVPManger.Instance.RoomMgr.IsObMode = false;
         // This returns true even on failure, after reporting the network error.
         return true;
@@ -722,7 +722,7 @@ public class FPVPJoinManager : IEventListener
 			}
 			else
 			{
-                FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.OnMatchPvpSvrConnectFailed, null, null);//连接PvpSvr失败
+                FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.OnMatchPvpSvrConnectFailed, null, null);//连接PvpSvr失败
 			}
         }
         else

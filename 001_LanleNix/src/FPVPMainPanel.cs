@@ -43,7 +43,7 @@ public class FPVPMainPanel : MonoBehaviour, IEventListener
     private Dictionary<int, EPickUpDirection> _barrelDirectionDict = new Dictionary<int, EPickUpDirection>();
 
     private uint[] eventKeyArray = new uint[] {
-        (uint)GameLogicEventDefs.PLAYER_SHOW_UI
+        GameLogicEventDefs.PLAYER_SHOW_UI
     };
 
 	/// <summary>
@@ -607,7 +607,7 @@ public class FPVPMainPanel : MonoBehaviour, IEventListener
     {
         switch (key)
         {
-            case (uint)GameLogicEventDefs.PLAYER_SHOW_UI:
+            case GameLogicEventDefs.PLAYER_SHOW_UI:
                 {
                     PlayerShowUIEvent evt = param1 as PlayerShowUIEvent;
                     if(evt!=null)

@@ -206,7 +206,7 @@ public class FPVPMatchManager : IEventListener
         req.stMatchCommon.dwCurTime = 0;
 		req.chOperation = (sbyte)protocol.MatchOpType.MOT_ONLOOK_FRIEND_OP;
         // The request body is built for the spectate operation before its fields are set.
-        req.stMatchDataReq.construct((long)req.chOperation);
+        req.stMatchDataReq.construct(req.chOperation);
         CSMatchOnlookFriOpReq onlookfri = req.stMatchDataReq.stOnlookFriOpReq;
         onlookfri.ullRealPlayerID = roleId;
         onlookfri.ullOnlookerRoleID = FGlobalPlayerData.Instance.PlayerGid;

@@ -48,7 +48,7 @@ public class FPVPMatchingLayer : MonoBehaviour, IEventListener
 
 	bool IEventListener.OnFireEvent(uint key, object param1, object param2)
 	{
-		switch ((uint)key)
+		switch (key)
 		{
 			case FEventDefine.GE_PVP_MATCH_CANCEL:
 			// Every cancel or error result, and a team member cancelling, closes the screen
@@ -307,30 +307,30 @@ public class FPVPMatchingLayer : MonoBehaviour, IEventListener
 
 	public virtual void AttachEvent()
 	{
-		FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)FEventDefine.GE_PVP_MATCH_CANCEL);
-		FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)FEventDefine.GE_PVP_MATCH_ERR_PENALTY);
-		FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)FEventDefine.GE_PVP_MATCH_ERR_CD);
-		FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)FEventDefine.GE_PVP_MATCH_ERR_GLOW);
-		FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)FEventDefine.GE_PVP_MATCH_ERR_GMOBILE);
-		FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)FEventDefine.GE_PVP_MATCH_ERR_UNKNOW);
+		FGameRoot.rootEventDispatcher.AttachListenerNow(this, FEventDefine.GE_PVP_MATCH_CANCEL);
+		FGameRoot.rootEventDispatcher.AttachListenerNow(this, FEventDefine.GE_PVP_MATCH_ERR_PENALTY);
+		FGameRoot.rootEventDispatcher.AttachListenerNow(this, FEventDefine.GE_PVP_MATCH_ERR_CD);
+		FGameRoot.rootEventDispatcher.AttachListenerNow(this, FEventDefine.GE_PVP_MATCH_ERR_GLOW);
+		FGameRoot.rootEventDispatcher.AttachListenerNow(this, FEventDefine.GE_PVP_MATCH_ERR_GMOBILE);
+		FGameRoot.rootEventDispatcher.AttachListenerNow(this, FEventDefine.GE_PVP_MATCH_ERR_UNKNOW);
 
-		FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)FEventDefine.GE_PVP_MATCH_OK);
-        FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)FEventDefine.GE_TEAMPVE_CREAT_INVITE);
-		FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)FEventDefine.GE_TEAMPVE_MEMBER_CANCEL);
+		FGameRoot.rootEventDispatcher.AttachListenerNow(this, FEventDefine.GE_PVP_MATCH_OK);
+        FGameRoot.rootEventDispatcher.AttachListenerNow(this, FEventDefine.GE_TEAMPVE_CREAT_INVITE);
+		FGameRoot.rootEventDispatcher.AttachListenerNow(this, FEventDefine.GE_TEAMPVE_MEMBER_CANCEL);
 	}
 
 	public virtual void DetachEvent()
 	{
-		FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.GE_PVP_MATCH_CANCEL);
-		FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.GE_PVP_MATCH_ERR_PENALTY);
-		FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.GE_PVP_MATCH_ERR_CD);
-		FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.GE_PVP_MATCH_ERR_GLOW);
-		FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.GE_PVP_MATCH_ERR_GMOBILE);
-		FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.GE_PVP_MATCH_ERR_UNKNOW);
+		FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.GE_PVP_MATCH_CANCEL);
+		FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.GE_PVP_MATCH_ERR_PENALTY);
+		FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.GE_PVP_MATCH_ERR_CD);
+		FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.GE_PVP_MATCH_ERR_GLOW);
+		FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.GE_PVP_MATCH_ERR_GMOBILE);
+		FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.GE_PVP_MATCH_ERR_UNKNOW);
 
-		FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.GE_PVP_MATCH_OK);
-		FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.GE_TEAMPVE_CREAT_INVITE);
-		FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.GE_TEAMPVE_MEMBER_CANCEL);
+		FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.GE_PVP_MATCH_OK);
+		FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.GE_TEAMPVE_CREAT_INVITE);
+		FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.GE_TEAMPVE_MEMBER_CANCEL);
 	}
 
 	public int GetListenerPriority(uint eventKey)

@@ -159,13 +159,13 @@ public class FPVPModeMsgDispatcher : MonoBehaviour
     private int ControlPawnNotify(protocol.CSMatchCommon matchCommon, CSPVPModeControlPawnNtf notifyData)
     {
         //这里逻辑比较复杂，SimController并不对应真正的一个玩家,所以无法从战场上找到对应pawnBaseInfo.TargetCharId;
-        var targetPawn = FindPawn((ushort)notifyData.wTargetCharId);
+        var targetPawn = FindPawn(notifyData.wTargetCharId);
         // A target that is not in the mapping yet is built right away from cached match data.
         // Otherwise the switch would have no pawn to move into.
         if (targetPawn == null)
         {
             //加入延迟创建的思路。Mapping表中没有，就进行创建 否则会出现世界地图中的数据没有的情况。
-            var simController = FGameManager.Instance.MatchMsgDispatcher.CreateSimControllerFromCacheData((ushort)notifyData.wTargetCharId);
+            var simController = FGameManager.Instance.MatchMsgDispatcher.CreateSimControllerFromCacheData(notifyData.wTargetCharId);
             if (simController!=null)
             {
              targetPawn = simController.MyPawn;
@@ -173,7 +173,7 @@ public class FPVPModeMsgDispatcher : MonoBehaviour
 
             if (FPVPManger.Instance.IsSelectLansPK())
             {
-                FGameManager.Instance.MatchMsgDispatcher.RemoveFromDelayCreateMatchPlayerData((ushort)notifyData.wTargetCharId);
+                FGameManager.Instance.MatchMsgDispatcher.RemoveFromDelayCreateMatchPlayerData(notifyData.wTargetCharId);
             }
             FDebug.LogForDebug("[KOF] ControlPawnNotify,  CreateSimController, charId=" + notifyData.wTargetCharId);
         }
@@ -275,17 +275,17 @@ public class FPVPModeMsgDispatcher : MonoBehaviour
             if (targetPawn.controller is FPlayerController)
             {
                 var controller = targetPawn.controller as FPlayerController;
-                controller.PlayerReborn(rebornBunker, ((float)notifyData.dwInvincibleTime) / 1000.0f);
+                controller.PlayerReborn(rebornBunker, notifyData.dwInvincibleTime / 1000.0f);
             }
             else if (targetPawn.controller is FOfflinePlayerAIController)
             {
                 var controller = targetPawn.controller as FOfflinePlayerAIController;
-                controller.PlayerReborn(rebornBunker, ((float)notifyData.dwInvincibleTime) / 1000.0f);
+                controller.PlayerReborn(rebornBunker, notifyData.dwInvincibleTime / 1000.0f);
             }
             else if (targetPawn.controller is FSimulateController)
             {
                 var simController = targetPawn.controller as FSimulateController;
-                simController.PlayerReborn(rebornBunker, ((float)notifyData.dwInvincibleTime) / 1000.0f);
+                simController.PlayerReborn(rebornBunker, notifyData.dwInvincibleTime / 1000.0f);
             }
         }
 
@@ -580,10 +580,10 @@ public class FPVPModeMsgDispatcher : MonoBehaviour
             simController = controllerObj.GetComponent<FSimulateController>();
             if (simController != null)
             {
-                simController.CharactorId = (ushort)matchPlayerData.wCharacterId;
+                simController.CharactorId = matchPlayerData.wCharacterId;
                 if (simController.MyPawn != null)
                 {
-                    simController.MyPawn.PawnID = (ushort)matchPlayerData.wCharacterId;
+                    simController.MyPawn.PawnID = matchPlayerData.wCharacterId;
                     simController.MyPawn.pawnTitleID = matchPlayerData.iTitleId;
                 }
                 simController.teamNum = matchPlayerData.iTeamNum;
@@ -592,15 +592,15 @@ public class FPVPModeMsgDispatcher : MonoBehaviour
                     simController.MyPawn.teamNum = matchPlayerData.iTeamNum;
                     simController.MyPawn.pawnName = FTableMgr.BytesToString(ref matchPlayerData.szPlayerName);
                 }
-                FPawn pawn = simController.MyPawn as FPawn;
+                FPawn pawn = simController.MyPawn;
                 if (pawn == null)
                 {
                     FFileLogger.LogError("Create SimController Failed, myPawn is null! pawnId=" + matchPlayerData.wCharacterId);
                     yield break;
                 }
-                msgDispatcher.SaveServerNotifyData((FPawn)pawn, matchPlayerData);
+                msgDispatcher.SaveServerNotifyData(pawn, matchPlayerData);
 
-                FPVPManger.Instance.AddPlayerScoreData((ushort)simController.CharactorId, FTableMgr.BytesToString(ref matchPlayerData.szPlayerName),
+                FPVPManger.Instance.AddPlayerScoreData(simController.CharactorId, FTableMgr.BytesToString(ref matchPlayerData.szPlayerName),
                     matchPlayerData.iTeamNum, matchPlayerData.ullRoleID);
                 FGameManager.Instance.PVPNotifyCenter.AttachSimulateController(simController);
 
@@ -616,13 +616,13 @@ public class FPVPModeMsgDispatcher : MonoBehaviour
 
                 // The pawn is registered in the mapping only after its id, team and name are set,
                 // so a lookup never finds a half-filled pawn.
-                msgDispatcher.AddToPawnMapping((ushort)matchPlayerData.wCharacterId, simController.MyPawn, matchPlayerData.bIsAI == 1);
+                msgDispatcher.AddToPawnMapping(matchPlayerData.wCharacterId, simController.MyPawn, matchPlayerData.bIsAI == 1);
 
                 simController.MyPawn.controller = simController;
 
                 if (FPVPManger.Instance.IsSelectLansPK())
                 {
-                    msgDispatcher.RemoveFromDelayCreateMatchPlayerData((ushort)matchPlayerData.wCharacterId);
+                    msgDispatcher.RemoveFromDelayCreateMatchPlayerData(matchPlayerData.wCharacterId);
                 }
             }
             else
@@ -639,14 +639,14 @@ public class FPVPModeMsgDispatcher : MonoBehaviour
         // null.
         if (FGlobalMiscData.Instance.isFreeMoveMode)
         {
-            FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)FEventDefine.EVENT_FREEMOVE_PLAYER_JOIN_GAME,
+            FGameRoot.rootEventDispatcher.FireAsynchorEvent(FEventDefine.EVENT_FREEMOVE_PLAYER_JOIN_GAME,
                 (simController == null ? null : simController.MyPawn));
         }
 
         if (FMatchMsgDispatcher.IsShouldFirePVPPawnCreateEvent(matchPlayerData))
         {
             if (simController != null && simController.MyPawn != null)
-                FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)FEventDefine.EVENT_PVP_PAWN_CREATED, (FPawn)simController.MyPawn, matchPlayerData);
+                FGameRoot.rootEventDispatcher.FireAsynchorEvent(FEventDefine.EVENT_PVP_PAWN_CREATED, simController.MyPawn, matchPlayerData);
         }
         if (simController != null)
         {
@@ -673,7 +673,7 @@ public class FPVPModeMsgDispatcher : MonoBehaviour
         {
             tempPlayerPawn = tempController.MyPawn as FPlayerPawn;
         }
-        else if (FPlayerController.Instance.CharactorId == (ushort)ntfdata.wCharacterId)
+        else if (FPlayerController.Instance.CharactorId == ntfdata.wCharacterId)
         {
             tempPlayerPawn = FPlayerController.Instance.MyPawn as FPlayerPawn;
             if (!FPlayerController.Instance.IsInBombArea)
@@ -805,7 +805,7 @@ public class FPVPModeMsgDispatcher : MonoBehaviour
             FPVPManger.Instance.IsHasClearburieBomb = false;
 
             //清除炸弹提示也应该瞬间至可见---
-            FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.EVENT_PVP_FREEMODE_TIMP_SETVISIABLE, ntfdata.iWidgetID);
+            FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.EVENT_PVP_FREEMODE_TIMP_SETVISIABLE, ntfdata.iWidgetID);
         }
     }
 
@@ -855,7 +855,7 @@ public class FPVPModeMsgDispatcher : MonoBehaviour
         FPVPManger.Instance.IsHasFreeMoveBomb = false;
 
         //直接设置炸弹可见，因为已经失去了清除炸弹的机会
-        FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.EVENT_PVP_FREEMODE_BOMB_SETVISIABLE, ntfdata.iWidgetID);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.EVENT_PVP_FREEMODE_BOMB_SETVISIABLE, ntfdata.iWidgetID);
 
         //炸弹爆炸，取消清除炸弹的操作;
         if (FPVPManger.Instance.nowClearBombPawn != null)

@@ -79,7 +79,7 @@ public class FPVPMsgCache : MonoBehaviour
     {
         CSMatchReq reqDate = new CSMatchReq();
         reqDate.chOperation = (sbyte)oprType;
-        reqDate.stMatchDataReq.construct((long)reqDate.chOperation);
+        reqDate.stMatchDataReq.construct(reqDate.chOperation);
         
         return reqDate;
     }

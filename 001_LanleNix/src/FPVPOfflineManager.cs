@@ -855,7 +855,7 @@ public class FPVPOfflineManager : MonoBehaviour,IEventListener
             {
                 break;
             }
-            req.astPlayerList[j] = (CSMatchPlayerScore)playerList[j].scoredata;
+            req.astPlayerList[j] = playerList[j].scoredata;
         }
         req.iBlueTeamScore = FGameManager.Instance.OurTeamScore;
         req.iRedTeamScore = FGameManager.Instance.EnemyTeamScore;

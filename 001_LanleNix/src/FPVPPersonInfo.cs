@@ -63,7 +63,7 @@ public class FPVPPersonInfo : MonoBehaviour {
             CSRoomPlayerData roomPlayerData = FPVPManger.Instance.RoomMgr.GetRoomPlayerDataByRoleId(roleId);
             if (roomPlayerData != null)
             {
-                return (int)roomPlayerData.stMainWeapon.iResId;
+                return roomPlayerData.stMainWeapon.iResId;
             }
         }
         else
@@ -214,7 +214,7 @@ public class FPVPPersonInfo : MonoBehaviour {
 			qualityBg.spriteName = "T_icon_pvpnew_0"+quality;
 
 			weaponLv = weapon.nLevel;
-			weaponAvatarResID = (int)weapon.iSkinAvatarId;
+			weaponAvatarResID = weapon.iSkinAvatarId;
 		}
 		else
 		{
@@ -676,7 +676,7 @@ public class FPVPPersonInfo : MonoBehaviour {
         ResWeaponType resWeaponType = null;
         if (weapon != null)
         {
-            resWeaponType = FTableMgr.Instance.weaponTypeTable.FindRecord((int)weapon.iResId);
+            resWeaponType = FTableMgr.Instance.weaponTypeTable.FindRecord(weapon.iResId);
         }
 
         if (resWeaponType != null && WeaponTexture != null)

@@ -201,7 +201,7 @@ public class FPVPPropConsumDetail : MonoBehaviour
                     nameLabel.text = "[-][ " + FTableMgr.BytesToString(ref info.cfg.szName) + " ]";
                     if (info.res != null && desc)
                     {
-                        desc.text = FTableMgr.Instance.GetPopMsgStr((int)(int)DescType.DESC_SHOP_COMM) + "：" + FTableMgr.BytesToString(ref info.res.szDescription);
+                        desc.text = FTableMgr.Instance.GetPopMsgStr((int)DescType.DESC_SHOP_COMM) + "：" + FTableMgr.BytesToString(ref info.res.szDescription);
                     }
 
                     iPrice = info.cfg.iPrice;
@@ -446,7 +446,7 @@ public class FPVPPropConsumDetail : MonoBehaviour
 
         curBuyNum = curNum;
 
-        sliderNum.value = (float)curBuyNum / (float)maxBuyNum;
+        sliderNum.value = curBuyNum / (float)maxBuyNum;
 
         if (price)
         {

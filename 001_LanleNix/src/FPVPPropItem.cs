@@ -450,7 +450,7 @@ public class FPVPPropItem : MonoBehaviour {
         // Remaining seconds until the end. Example: end 10,000, now 9,950 gives curTime 50, which
         // the Update countdown then ticks down each frame.
         now = info.idip.dwTimeEnd -  now;
-        curTime = (float)now;
+        curTime = now;
 
         SetTimeDesc((int)now);
     }

@@ -475,7 +475,7 @@ public class FPVPPropLeaseWeaponDetail : MonoBehaviour {
                 {
                     return;
                 }
-                FGameRoot.Instance.businessMgr.HandleBuyReq((System.SByte)targetItemInfo.idip.chShopType, targetItemInfo.idip.iID, targetItemInfo.idip.iPrice,
+                FGameRoot.Instance.businessMgr.HandleBuyReq(targetItemInfo.idip.chShopType, targetItemInfo.idip.iID, targetItemInfo.idip.iPrice,
                     (System.SByte)priceType, 1);
             }
             else
@@ -483,7 +483,7 @@ public class FPVPPropLeaseWeaponDetail : MonoBehaviour {
                 tdrStruct.ResShopCfg cfg = targetItemInfo.cfg;
                 if (cfg != null)
                 {
-                    FGameRoot.Instance.businessMgr.HandleBuyReq((System.SByte)cfg.chShopType, cfg.iID, cfg.iPrice, (System.SByte)priceType, 1);
+                    FGameRoot.Instance.businessMgr.HandleBuyReq(cfg.chShopType, cfg.iID, cfg.iPrice, (System.SByte)priceType, 1);
                 } 
             }
         }

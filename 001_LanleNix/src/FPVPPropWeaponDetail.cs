@@ -116,7 +116,7 @@ public class FPVPPropWeaponDetail : MonoBehaviour
             if (!FGameRoot.Instance.businessMgr.CheckIsLevelAndVipEnable(info.idip))
                 return;
 
-            FGameRoot.Instance.businessMgr.HandleBuyReq((sbyte)shopType, id, iPrice, (sbyte)priceType, curBuyNum);
+            FGameRoot.Instance.businessMgr.HandleBuyReq(shopType, id, iPrice, (sbyte)priceType, curBuyNum);
         }
     }
 
@@ -244,7 +244,7 @@ public class FPVPPropWeaponDetail : MonoBehaviour
                 iPrice = info.cfg.iPrice;
                 price.text = iPrice.ToString();
                 id = info.cfg.iID;
-                shopType = (sbyte)info.cfg.chShopType;
+                shopType = info.cfg.chShopType;
                 priceType = info.cfg.chPriceType;
                 resID = info.cfg.astItems[0].iResID;
                 revID = info.cfg.astItems[0].iRevID;
@@ -257,7 +257,7 @@ public class FPVPPropWeaponDetail : MonoBehaviour
                 iPrice = info.idip.iDiscountPrice;
                 price.text = iPrice.ToString();
                 id = info.idip.iID;
-                shopType = (sbyte)info.idip.chShopType;
+                shopType = info.idip.chShopType;
                 priceType = info.idip.chPriceType;
                 resID = info.idip.astItems[0].iResID;
                 revID = info.idip.astItems[0].iRevID;
@@ -272,7 +272,7 @@ public class FPVPPropWeaponDetail : MonoBehaviour
                 iPrice = info.dailyCfg.iPrice;
                 price.text = iPrice.ToString();
                 id = info.dailyCfg.iID;
-                shopType = (sbyte)info.dailyCfg.chShopType;
+                shopType = info.dailyCfg.chShopType;
 
                 priceType = info.dailyCfg.chPriceType;
                 resID = info.dailyCfg.iResID1;

@@ -112,18 +112,18 @@ public class FPVPResultManger : IEventListener
         }
         else
         {
-            winNumKd = (float)staticdata.stLastRecordDetail.stPvpKDRecord.nTotalWinCnt / (float)(staticdata.stLastRecordDetail.stPvpKDRecord.nTotalLoseCnt + staticdata.stLastRecordDetail.stPvpKDRecord.nTotalWinCnt);
+            winNumKd = staticdata.stLastRecordDetail.stPvpKDRecord.nTotalWinCnt / (float)(staticdata.stLastRecordDetail.stPvpKDRecord.nTotalLoseCnt + staticdata.stLastRecordDetail.stPvpKDRecord.nTotalWinCnt);
         }
 
         // With zero deaths the kill ratio is the plain kill count; e.g. 9 kills and 3 deaths give
         // 3.
         if (staticdata.stLastRecordDetail.stPvpKDRecord.nTotalKilledCnt <= 0)
         {
-            jishaKd = (float)staticdata.stLastRecordDetail.stPvpKDRecord.nTotalKillCnt;
+            jishaKd = staticdata.stLastRecordDetail.stPvpKDRecord.nTotalKillCnt;
         }
         else
         {
-            jishaKd = (float)staticdata.stLastRecordDetail.stPvpKDRecord.nTotalKillCnt / (float)(staticdata.stLastRecordDetail.stPvpKDRecord.nTotalKilledCnt);
+            jishaKd = staticdata.stLastRecordDetail.stPvpKDRecord.nTotalKillCnt / (float)(staticdata.stLastRecordDetail.stPvpKDRecord.nTotalKilledCnt);
         }
         return true;
     }
@@ -211,16 +211,16 @@ public class FPVPResultManger : IEventListener
         }
         else
         {
-            winNumKd = (float)pvpResult.stKDRatioRecord.nTotalWinCnt / (float)(pvpResult.stKDRatioRecord.nTotalLoseCnt + pvpResult.stKDRatioRecord.nTotalWinCnt);
+            winNumKd = pvpResult.stKDRatioRecord.nTotalWinCnt / (float)(pvpResult.stKDRatioRecord.nTotalLoseCnt + pvpResult.stKDRatioRecord.nTotalWinCnt);
         }
 
         if (pvpResult.stKDRatioRecord.nTotalKilledCnt <= 0)
         {
-            jishaKd = (float)pvpResult.stKDRatioRecord.nTotalKillCnt;
+            jishaKd = pvpResult.stKDRatioRecord.nTotalKillCnt;
         }
         else
         {
-            jishaKd = (float)pvpResult.stKDRatioRecord.nTotalKillCnt / (float)(pvpResult.stKDRatioRecord.nTotalKilledCnt);
+            jishaKd = pvpResult.stKDRatioRecord.nTotalKillCnt / (float)(pvpResult.stKDRatioRecord.nTotalKilledCnt);
         }
 
         baseData.iMilitaryRankExp = pvpResult.iCurMilitaryRankExp;

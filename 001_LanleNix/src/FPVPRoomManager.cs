@@ -104,13 +104,13 @@ public class FPVPRoomManager : IEventListener
 
     public uint[] attachkeylist = new uint[]
     {
-        (uint)FEventDefine.PVP_JoinRoomName , 
-        (uint)FEventDefine.CHAT_SELECTGUILDICONINDEX , 
-        (uint)FEventDefine.PvpRoomBackEvent, 
-        (uint)FEventDefine.PVP_CLOSE_ROOMLIST,
-        (uint)FEventDefine.SERVERLIST_CLOSED, 
-        (uint)FEventDefine.FRIEND_INVITE_JOINROOM, 
-        (uint)FEventDefine.RoomMemberKicked,
+        FEventDefine.PVP_JoinRoomName ,
+        FEventDefine.CHAT_SELECTGUILDICONINDEX ,
+        FEventDefine.PvpRoomBackEvent,
+        FEventDefine.PVP_CLOSE_ROOMLIST,
+        FEventDefine.SERVERLIST_CLOSED,
+        FEventDefine.FRIEND_INVITE_JOINROOM,
+        FEventDefine.RoomMemberKicked,
     };
 
     public void AttachEvent()
@@ -133,14 +133,14 @@ public class FPVPRoomManager : IEventListener
     {
         // Joining is deferred until this event arrives, and only while isShouldJoinRoom is set.
         // The flag is cleared first, so a repeated event does nothing.
-        if (key == (uint)FEventDefine.PVP_JoinRoomName && isShouldJoinRoom)
+        if (key == FEventDefine.PVP_JoinRoomName && isShouldJoinRoom)
         {
             isShouldJoinRoom = false;
             // A room that needs a password resets the password prompt instead of sending the join.
             // The join is sent later with the entered password.
             if (isShouldPassWord)
             {
-                FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.PWET_CREATE_RESET, null, null);
+                FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.PWET_CREATE_RESET, null, null);
                 isShouldPassWord = false;
             }
             else
@@ -149,7 +149,7 @@ public class FPVPRoomManager : IEventListener
             }
             return true;
         }
-        if (key == (uint)FEventDefine.CHAT_SELECTGUILDICONINDEX)
+        if (key == FEventDefine.CHAT_SELECTGUILDICONINDEX)
         {
             if (param1 == null)
             {
@@ -161,12 +161,12 @@ public class FPVPRoomManager : IEventListener
             }
             return false;
         }
-        if (key == (uint)FEventDefine.PvpRoomBackEvent)
+        if (key == FEventDefine.PvpRoomBackEvent)
         {
             LeavePVPServer(false);
             return false;
         }
-        if (key == (uint)FEventDefine.SERVERLIST_CLOSED)
+        if (key == FEventDefine.SERVERLIST_CLOSED)
         {
             if (FFrontEndHUD.Instance.PvpRoomListPanel != null && FFrontEndHUD.Instance.PvpRoomListPanel.gameObject.activeSelf == false)
             {
@@ -175,7 +175,7 @@ public class FPVPRoomManager : IEventListener
             }
             return false;
         }
-        if (key == (uint)FEventDefine.PVP_CLOSE_ROOMLIST)
+        if (key == FEventDefine.PVP_CLOSE_ROOMLIST)
         {
             if (FFrontEndHUD.Instance != null)
             {
@@ -189,12 +189,12 @@ public class FPVPRoomManager : IEventListener
 
             return false;
         }
-        if (key == (uint)FEventDefine.PVP_INVITE_ROOM_FAILED)
+        if (key == FEventDefine.PVP_INVITE_ROOM_FAILED)
         {
             LeavePVPServer();
             return false;
         }
-        if (key == (uint)FEventDefine.RoomMemberKicked)
+        if (key == FEventDefine.RoomMemberKicked)
         {
             // The parameter must be a boxed ulong; any other type throws on unboxing.
             ulong roleId = (ulong)param1;
@@ -218,7 +218,7 @@ public class FPVPRoomManager : IEventListener
             ClearRoomData();
             if (FFEStateManager.Instance != null)
             {
-                FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.CLEAR_INVITE_LIST, null, null);
+                FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.CLEAR_INVITE_LIST, null, null);
                 FFEStateManager.Instance.RollBackPrev(typeof(FPVPUICreateRoomPanelState));            
             }
 
@@ -830,7 +830,7 @@ public class FPVPRoomManager : IEventListener
             if (bluePlayerList[i].ullRoleID == roleID)
             {
                 bluePlayerList[i].bIsReady = readyState;
-                FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.PVP_UPDATE_ONEMEMBERINFO, roleID, null);
+                FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.PVP_UPDATE_ONEMEMBERINFO, roleID, null);
                 return;
             }
         }
@@ -839,7 +839,7 @@ public class FPVPRoomManager : IEventListener
             if (redPlayerList[i].ullRoleID == roleID)
             {
                 redPlayerList[i].bIsReady = readyState;
-                FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.PVP_UPDATE_ONEMEMBERINFO, roleID, null);
+                FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.PVP_UPDATE_ONEMEMBERINFO, roleID, null);
                 return;
 
             }
@@ -1296,7 +1296,7 @@ public class FPVPRoomManager : IEventListener
             if (redPlayerList[i].ullRoleID == roleId)
             {
                 FPVPUtil.CopyWeapon(redPlayerList[i].stMainWeapon, weaponDetail);
-                FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.PVP_UpdatePlayerDetail, roleId, null);
+                FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.PVP_UpdatePlayerDetail, roleId, null);
                 return;
             }
         }
@@ -1306,7 +1306,7 @@ public class FPVPRoomManager : IEventListener
             if (bluePlayerList[i].ullRoleID == roleId)
             {
                 FPVPUtil.CopyWeapon(bluePlayerList[i].stMainWeapon, weaponDetail);
-                FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.PVP_UpdatePlayerDetail, roleId, null);
+                FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.PVP_UpdatePlayerDetail, roleId, null);
                 return;
             }
         }

@@ -29,11 +29,11 @@ public partial class FPVPRoomNetManager
     /// </summary>
     ~FPVPRoomNetManager()
     {
-        FMatchMsgManager.Instance.UnRegisterMsgHandler((ushort)361, new HandlePackage(this.HandleGetRoomDataRsp));
-        FMatchMsgManager.Instance.UnRegisterMsgHandler((ushort)362, new HandlePackage(this.HandleGetRoomDataNotify));
+        FMatchMsgManager.Instance.UnRegisterMsgHandler(361, new HandlePackage(this.HandleGetRoomDataRsp));
+        FMatchMsgManager.Instance.UnRegisterMsgHandler(362, new HandlePackage(this.HandleGetRoomDataNotify));
 
-        FNetMsgManager.Instance.UnRegisterMsgHandler((ushort)361, new HandlePackage(this.HandleGetRoomDataRsp));
-        FNetMsgManager.Instance.UnRegisterMsgHandler((ushort)362, new HandlePackage(this.HandleGetRoomDataNotify));
+        FNetMsgManager.Instance.UnRegisterMsgHandler(361, new HandlePackage(this.HandleGetRoomDataRsp));
+        FNetMsgManager.Instance.UnRegisterMsgHandler(362, new HandlePackage(this.HandleGetRoomDataNotify));
 	}
 
 	private bool HandleGetRoomDataNotify(ushort msgID, ref CSMsgBody pkg)
@@ -271,7 +271,7 @@ public partial class FPVPRoomNetManager
 		CSRoomReq req = new CSRoomReq();
 		this.DealRoomCommonData(req.stRoomCommon);
 		req.chOperation = ((sbyte)(RoomOpType.EnumRoomOpType_GET_SERVER_LIST));
-		req.stRoomDataReq.construct(((long)(req.chOperation)));
+		req.stRoomDataReq.construct(req.chOperation);
 		// The server list is requested on the general network channel, not through the local
 		// SendMsgToServer wrapper, so it shows its own wait popup above.
 		return FNetMsgManager.Instance.SendMsgToServer(360, req);
@@ -298,14 +298,14 @@ public partial class FPVPRoomNetManager
         // before listeners are notified.
         FPopMsgMgr.Instance.Hide(POPMSG_TYPE.NONE);
 		this.roomMgr.pvpServerList.Clear();
-		int num = ((int)(serverdata.iPvpSvrNum));
+		int num = serverdata.iPvpSvrNum;
 		int i = 0;
 		for (; (i < num); i++)
 		{
 			this.roomMgr.pvpServerList.Add(serverdata.astPvpSvrList[i]);
 		}
 		this.roomMgr.InitServerData();	
-		FGameRoot.rootEventDispatcher.FireSynchorEvent(((uint)(FEventDefine.GetServerList)), null, null);
+		FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.GetServerList, null, null);
 	}
 		
 
@@ -315,7 +315,7 @@ public partial class FPVPRoomNetManager
         CSRoomReq req = new CSRoomReq();
         this.DealRoomCommonData(req.stRoomCommon);
         req.chOperation = ((sbyte)(RoomOpType.EnumRoomOpType_GET_RECOMMEND_PVP_SVR_INFO));
-        req.stRoomDataReq.construct((long)(req.chOperation));
+        req.stRoomDataReq.construct(req.chOperation);
         CSRoomGetRecommendPvpSvrInfoReq recinfo = req.stRoomDataReq.stGetRecommendPvpSvrInfoReq;
         if (isfree)
         {
@@ -355,7 +355,7 @@ public partial class FPVPRoomNetManager
             svrinfo.chPvpSvrLoadType = rspdata.stRecommondPvpSvrInfo.chPvpSvrLoadType;
             svrinfo.wPvpSvrLoad = rspdata.stRecommondPvpSvrInfo.wPvpSvrLoad;
         }
-        FGameRoot.rootEventDispatcher.FireSynchorEvent(((uint)(FEventDefine.GetRecommend)), null, null);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.GetRecommend, null, null);
     }
 
 	//更新服务器状态
@@ -364,7 +364,7 @@ public partial class FPVPRoomNetManager
 		CSRoomReq req = new CSRoomReq();
 		this.DealRoomCommonData(req.stRoomCommon);
 		req.chOperation = (sbyte)(RoomOpType.EnumRoomOpType_GET_SIMPLE_PVP_SVR_INFO);
-        req.stRoomDataReq.construct((long)(req.chOperation));
+        req.stRoomDataReq.construct(req.chOperation);
 		FNetMsgManager.Instance.SendMsgToServer(360, req);
 	}
 
@@ -410,7 +410,7 @@ public partial class FPVPRoomNetManager
 		CSRoomReq req = new CSRoomReq();
 		this.DealRoomCommonData(req.stRoomCommon);
 		req.chOperation = (sbyte)(RoomOpType.EnumRoomOpType_GET_ROOM_LIST);
-		req.stRoomDataReq.construct(((long)(req.chOperation)));
+		req.stRoomDataReq.construct(req.chOperation);
 		CSRoomListRoomReq listReq = req.stRoomDataReq.stListRoomReq;
 		listReq.iRoomSearchType = roomtype;
 		listReq.chRoomStatus = ((sbyte)(serverState));
@@ -446,13 +446,13 @@ public partial class FPVPRoomNetManager
 		//新的索引
 		this.roomMgr.nowSelectRoomIndex = roomlistdata.iSvrStartIndex;
 		this.roomMgr.roomList.Clear();
-		int num = ((int)(roomlistdata.iRoomNum));
+		int num = roomlistdata.iRoomNum;
 		int i = 0;
 		for (; (i < num); i++)
 		{
 			this.roomMgr.roomList.Add(roomlistdata.astRoomList[i]);
 		}
-		FGameRoot.rootEventDispatcher.FireSynchorEvent(((uint)(FEventDefine.GetRoomList)), null, null);
+		FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.GetRoomList, null, null);
 	}
 
 	//创建PVP房间
@@ -466,7 +466,7 @@ public partial class FPVPRoomNetManager
         // and quick join do the same.
         if (FMatchGCPConnection.Instance.GetNetState() == NetState.Disconnected)
         {
-            FGameRoot.rootEventDispatcher.FireSynchorEvent(((uint)(FEventDefine.Connect)), null, null);
+            FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.Connect, null, null);
             return -1;
         }
 
@@ -485,7 +485,7 @@ public partial class FPVPRoomNetManager
 			return -1;
 		}
 		req.chOperation = (sbyte)(RoomOpType.EnumRoomOpType_MASTER_CREATE_ROOM);
-		req.stRoomDataReq.construct(((long)(req.chOperation)));
+		req.stRoomDataReq.construct(req.chOperation);
 		CSRoomCreateRoomReq creatreq = req.stRoomDataReq.stCreateRoomReq;
         if (isGuild)
         {
@@ -526,7 +526,7 @@ public partial class FPVPRoomNetManager
 		// remaining time is taken from the reply.
 		FPVPManger.Instance.roomId = rspdata.stRoomInfo.ullRoomId;
 		this.roomMgr.nowRoominfo = rspdata.stRoomInfo;
-        roomMgr.roomLeaveTime = roomMgr.nowRoominfo != null ? (float)roomMgr.nowRoominfo.dwRoomLeftTime : 0f;
+        roomMgr.roomLeaveTime = roomMgr.nowRoominfo != null ? roomMgr.nowRoominfo.dwRoomLeftTime : 0f;
         this.roomMgr.bluePlayerList.Clear();
 		this.roomMgr.redPlayerList.Clear();
 		CSRoomPlayerData localplayerdata = new CSRoomPlayerData();
@@ -534,7 +534,7 @@ public partial class FPVPRoomNetManager
 		this.roomMgr.bluePlayerList.Add(localplayerdata);
         FPVPManger.Instance.CharactorId = rspdata.wCharactorId;
 		FTeamPVEMgr.Instance.IsRoomHost = true;
-		FGameRoot.rootEventDispatcher.FireSynchorEvent(((uint)(FEventDefine.CreateRoom)), null, null);
+		FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.CreateRoom, null, null);
 	}
 
 	//发送准备请求
@@ -551,7 +551,7 @@ public partial class FPVPRoomNetManager
         CSRoomReq req = new CSRoomReq();
         this.DealRoomCommonData(req.stRoomCommon);
         req.chOperation = ((sbyte)(RoomOpType.EnumRoomOpType_READY_START));
-        req.stRoomDataReq.construct(((long)(req.chOperation)));
+        req.stRoomDataReq.construct(req.chOperation);
         CSRoomReadyStartReq readyreq = req.stRoomDataReq.stReadyStartReq;
         readyreq.chReadyStatus = ((sbyte)(isready));
         {
@@ -583,7 +583,7 @@ public partial class FPVPRoomNetManager
         CSRoomReq req = new CSRoomReq();
         DealRoomCommonData(req.stRoomCommon);
         req.chOperation = ((sbyte)(RoomOpType.EnumRoomOpType_MASTER_START_GAME));
-        req.stRoomDataReq.construct(((long)(req.chOperation)));
+        req.stRoomDataReq.construct(req.chOperation);
         CSRoomMasterStartGameReq startreq = req.stRoomDataReq.stMasterStartGameReq;
         startreq.iReserve = 0;
         {
@@ -602,7 +602,7 @@ public partial class FPVPRoomNetManager
     {
         if(FMatchGCPConnection.Instance.GetNetState() == NetState.Disconnected)
         {
-            FGameRoot.rootEventDispatcher.FireSynchorEvent(((uint)(FEventDefine.Connect)), null, null);
+            FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.Connect, null, null);
             return -1;
         }
 
@@ -615,7 +615,7 @@ public partial class FPVPRoomNetManager
 		CSRoomReq req = new CSRoomReq();
 		this.DealRoomCommonData(req.stRoomCommon);
 		req.chOperation = ((sbyte)(RoomOpType.EnumRoomOpType_JOIN_ROOM));
-		req.stRoomDataReq.construct(((long)(req.chOperation)));
+		req.stRoomDataReq.construct(req.chOperation);
 		// The target server and room set by search, invite or spectate replace the current ones
 		// that DealRoomCommonData filled in.
 		req.stRoomCommon.iPvpSvrID = this.roomMgr.nowjoinSvrId;
@@ -658,7 +658,7 @@ public partial class FPVPRoomNetManager
 		FPVPManger.Instance.roomId = joinrsp.stRoomInfo.ullRoomId;
 		this.roomMgr.bluePlayerList.Clear();
 		this.roomMgr.redPlayerList.Clear();
-		int num = ((int)(joinrsp.iPlayerCount));
+		int num = joinrsp.iPlayerCount;
 		int i = 0;
 		for (; (i < num); i++)
 		{
@@ -680,14 +680,14 @@ public partial class FPVPRoomNetManager
         //销毁再创建需要提前清理
         roomMgr.observerList.Clear();
         
-        int observernum = (int)(joinrsp.iOnlookerCount);
+        int observernum = joinrsp.iOnlookerCount;
         for (int index = 0; index < observernum; index++)
         {
             roomMgr.observerList.Add(joinrsp.astOnlookerList[index]);
         }
  
         this.roomMgr.nowRoominfo = joinrsp.stRoomInfo;
-        roomMgr.roomLeaveTime = roomMgr.nowRoominfo != null ?(float)roomMgr.nowRoominfo.dwRoomLeftTime : 0f;
+        roomMgr.roomLeaveTime = roomMgr.nowRoominfo != null ? roomMgr.nowRoominfo.dwRoomLeftTime : 0f;
        
 		FTeamPVEMgr.Instance.IsRoomHost = false;
 
@@ -703,7 +703,7 @@ public partial class FPVPRoomNetManager
         {
             FFEStateManager.Instance.ReplaceState(typeof(FPVPUICreateRoomPanelState), null, null);
         }
-		FGameRoot.rootEventDispatcher.FireSynchorEvent(((uint)(FEventDefine.JoinRoom)), null, null);
+		FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.JoinRoom, null, null);
 	}
 
 	//发送邀请数据包
@@ -715,7 +715,7 @@ public partial class FPVPRoomNetManager
 		CSRoomReq req = new CSRoomReq();
 		this.DealRoomCommonData(req.stRoomCommon);
 		req.chOperation = (sbyte)(RoomOpType.EnumRoomOpType_INVITE_OUT);
-		req.stRoomDataReq.construct((long)(req.chOperation));
+		req.stRoomDataReq.construct(req.chOperation);
 		if ((this.roomMgr.nowRoominfo == null))
 		{
 			FDebug.LogError("nowRoominfo is null in SendInviteFriend");
@@ -752,7 +752,7 @@ public partial class FPVPRoomNetManager
 			return;
 		}
         roomMgr.inviteeList.Add(invitersp.ullInvitee);
-        FGameRoot.rootEventDispatcher.FireSynchorEvent(((uint)(FEventDefine.InviteFriend)), null, null);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.InviteFriend, null, null);
 	}
     
     //邀请离线第三方好友
@@ -768,7 +768,7 @@ public partial class FPVPRoomNetManager
 		CSRoomReq req = new CSRoomReq();
 		this.DealRoomCommonData(req.stRoomCommon);
 		req.chOperation = (sbyte)(RoomOpType.EnumRoomOpType_INVITED);
-		req.stRoomDataReq.construct((long)(req.chOperation));
+		req.stRoomDataReq.construct(req.chOperation);
 		CSRoomInvitedReq invoitereq = req.stRoomDataReq.stInvitedReq;
 		invoitereq.chResult = ((sbyte)(result));
         // The result goes out both as a signed byte and as a full int. Codes such as -87002 need
@@ -823,7 +823,7 @@ public partial class FPVPRoomNetManager
         CSRoomReq req = new CSRoomReq();
         DealRoomCommonData(req.stRoomCommon);
         req.chOperation = ((sbyte)(RoomOpType.EnumRoomOpType_QUIT_ROOM));
-        req.stRoomDataReq.construct(((long)(req.chOperation)));
+        req.stRoomDataReq.construct(req.chOperation);
         CSRoomQuitReq quitreq = req.stRoomDataReq.stQuitRoomReq;
         quitreq.iReserve = 0;
         return SendMsgToServer(360, req);
@@ -834,7 +834,7 @@ public partial class FPVPRoomNetManager
 	/// </summary>
 	public int QuitRoomRsp(CSRoomQuitRep quitRsp, int eno)
 	{
-		FGameRoot.rootEventDispatcher.FireSynchorEvent(((uint)(FEventDefine.ROOM_QUIT_ROOM_EVENT_KEY_ID)), null, null);
+		FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.ROOM_QUIT_ROOM_EVENT_KEY_ID, null, null);
 		return 0;
 	}
 
@@ -844,7 +844,7 @@ public partial class FPVPRoomNetManager
         CSRoomReq req = new CSRoomReq();
         this.DealRoomCommonData(req.stRoomCommon);
         req.chOperation = ((sbyte)(RoomOpType.EnumRoomOpType_KICKOFF));
-        req.stRoomDataReq.construct(((long)(req.chOperation)));
+        req.stRoomDataReq.construct(req.chOperation);
         CSRoomKickoffReq kickreq = req.stRoomDataReq.stKickOffReq;
         kickreq.ullKickedPlayer = playerId;
         return SendMsgToServer(360, req);
@@ -863,7 +863,7 @@ public partial class FPVPRoomNetManager
         CSRoomReq req = new CSRoomReq();
         this.DealRoomCommonData(req.stRoomCommon);
         req.chOperation = ((sbyte)(RoomOpType.EnumRoomOpType_SET_MAP_OPT));
-        req.stRoomDataReq.construct(((long)(req.chOperation)));
+        req.stRoomDataReq.construct(req.chOperation);
         CSRoomSetMapOptReq optreq = req.stRoomDataReq.stSetMapOptReq;
         optreq.iMapID = info.iMapId;
         optreq.iRoomType = info.chRoomType;
@@ -888,7 +888,7 @@ public partial class FPVPRoomNetManager
         }
         this.roomMgr.nowRoominfo.chRoomType = ((sbyte)(rspData.iRoomType));
         this.roomMgr.nowRoominfo.iMapId = rspData.iMapID;
-        FGameRoot.rootEventDispatcher.FireSynchorEvent(((uint)(FEventDefine.ChangeMap)), null, null);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.ChangeMap, null, null);
     }
 	//切换队伍
     public int SendChangeTeam(int teamId)
@@ -902,7 +902,7 @@ public partial class FPVPRoomNetManager
         CSRoomReq req = new CSRoomReq();
         DealRoomCommonData(req.stRoomCommon);
         req.chOperation = ((sbyte)(RoomOpType.EnumRoomOpType_CHANGE_TEAM));
-        req.stRoomDataReq.construct(((long)(req.chOperation)));
+        req.stRoomDataReq.construct(req.chOperation);
         CSRoomChangeTeamReq changereq = req.stRoomDataReq.stChangeTeamReq;
         changereq.iTeamID = teamId;
         this.roomMgr.sendChangeTeamLeaveTiem = 2f;
@@ -947,8 +947,8 @@ public partial class FPVPRoomNetManager
         {
             roomMgr.nowRoominfo.ullRoomMaster = rspdata.ullRoomMasterId;
         }
-		FGameRoot.rootEventDispatcher.FireSynchorEvent(((uint)(FEventDefine.ChangeRoom)), null, null);
-        FGameRoot.rootEventDispatcher.FireSynchorEvent(((uint)(FEventDefine.PlayListChanged)), null, null);
+		FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.ChangeRoom, null, null);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.PlayListChanged, null, null);
 	}
 
 	//添加ai
@@ -962,7 +962,7 @@ public partial class FPVPRoomNetManager
         CSRoomReq req = new CSRoomReq();
         DealRoomCommonData(req.stRoomCommon);
         req.chOperation = ((sbyte)(RoomOpType.EnumRoomOpType_ADD_AI));
-        req.stRoomDataReq.construct(((long)(req.chOperation)));
+        req.stRoomDataReq.construct(req.chOperation);
         CSRoomAddAIReq addaireq = req.stRoomDataReq.stAddAIReq;
         addaireq.iTeamID = teamId;
         addaireq.chDifficultLevel = (sbyte)hardtype;
@@ -1013,8 +1013,8 @@ public partial class FPVPRoomNetManager
             }
         this.roomMgr.nowRoominfo.ullRoomMaster = quitNotify.ullRoomMaster;
 
-        FGameRoot.rootEventDispatcher.FireSynchorEvent(((uint)(FEventDefine.ChangeRoom)), null, null);
-        FGameRoot.rootEventDispatcher.FireSynchorEvent(((uint)(FEventDefine.PlayListChanged)), null, null);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.ChangeRoom, null, null);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.PlayListChanged, null, null);
 		return 0;
 	}
     
@@ -1157,8 +1157,8 @@ public partial class FPVPRoomNetManager
             this.roomMgr.observerList.Add(temp);
         }
         FPVPManger.Instance.matchSubType = (PVPMatchSubType)this.roomMgr.nowRoominfo.chMatchSubType;
-        FGameRoot.rootEventDispatcher.FireSynchorEvent(((uint)(FEventDefine.OtherPlayerJoinRoom)), null, null);
-        FGameRoot.rootEventDispatcher.FireSynchorEvent(((uint)(FEventDefine.PlayListChanged)), null, null);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.OtherPlayerJoinRoom, null, null);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.PlayListChanged, null, null);
 	}
 
 	//聊天消息
@@ -1200,7 +1200,7 @@ public partial class FPVPRoomNetManager
 		}
 
         roomMgr.RemoveRoomPlayerByRoleId(kickOffNotify.ullKickedPlayer);
-		FGameRoot.rootEventDispatcher.FireSynchorEvent(((uint)(FEventDefine.RoomKickPlayerOff)), kickOffNotify.ullKickedPlayer, null);
+		FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.RoomKickPlayerOff, kickOffNotify.ullKickedPlayer, null);
 	}
 	//收到被邀请的消息
 	public void RoomInviterNotify(CSRoomInvitedNotify notifyData)
@@ -1233,7 +1233,7 @@ public partial class FPVPRoomNetManager
 		{
 			FPopMsgMgr.Instance.Show(POPMSG_TYPE.TIPS, FTableMgr.Instance.GetPopMsgStr(notifyData.iResult), 2, 0, 0);
 		}
-        FGameRoot.rootEventDispatcher.FireSynchorEvent(((uint)(FEventDefine.OtherRejectInvite)), null, null);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.OtherRejectInvite, null, null);
 	}
 
     //收到PVP房间下发的邀请消息
@@ -1293,7 +1293,7 @@ public partial class FPVPRoomNetManager
 		}
 		this.roomMgr.nowRoominfo.chRoomType = ((sbyte)(notifydata.iRoomType));
 	    this.roomMgr.nowRoominfo.iMapId = notifydata.iMapID;
-        FGameRoot.rootEventDispatcher.FireSynchorEvent(((uint)(FEventDefine.ChangeMap)), null, null);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.ChangeMap, null, null);
 	}
 
     public void RoomErrorNotify(CSRoomErrorNotify notifydata)
@@ -1311,15 +1311,15 @@ public partial class FPVPRoomNetManager
 
         if (notifydata.iSugguestAction == (Int32)(RoomNotifyActionType.ROOM_NOTIFY_ACTION_EXIT))
         {
-            FGameRoot.rootEventDispatcher.FireSynchorEvent(((uint)(FEventDefine.ROOM_QUIT_ROOM_EVENT_KEY_ID)), null, null);
+            FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.ROOM_QUIT_ROOM_EVENT_KEY_ID, null, null);
         }
         else if (notifydata.iSugguestAction == (Int32)(RoomNotifyActionType.ROOM_NOTIFY_ACTION_RESET))
         {
-            FGameRoot.rootEventDispatcher.FireSynchorEvent(((uint)(FEventDefine.RoomReset)), null, null);
+            FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.RoomReset, null, null);
         }
         else if (notifydata.iSugguestAction == (Int32)(RoomNotifyActionType.ROOM_NOTIFY_ACTION_SYNC))
         {
-            FGameRoot.rootEventDispatcher.FireSynchorEvent(((uint)FEventDefine.ROOM_QUIT_ROOM_EVENT_KEY_ID), null, null);
+            FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.ROOM_QUIT_ROOM_EVENT_KEY_ID, null, null);
         }
     }
 
@@ -1364,7 +1364,7 @@ public partial class FPVPRoomNetManager
                 UpdateRoomList(type, roomMgr.roomList, notifydata.astUpdateDataList[i]);
             }
         }
-        FGameRoot.rootEventDispatcher.FireSynchorEvent(((uint)(FEventDefine.GetRoomList)), null, null);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.GetRoomList, null, null);
     }
 
     private void ResetManualRoom(CSRoomResetRoomNotify notifydata)
@@ -1379,7 +1379,7 @@ public partial class FPVPRoomNetManager
         {
             roomMgr.bluePlayerList.Clear();
             roomMgr.redPlayerList.Clear();
-            int newPlayerCount = ((int)(notifydata.iPlayerCount));
+            int newPlayerCount = notifydata.iPlayerCount;
 
             for (int index = 0; index < newPlayerCount; index++)
             {
@@ -1403,11 +1403,11 @@ public partial class FPVPRoomNetManager
             }
 
 
-            roomMgr.roomLeaveTime = (float)notifydata.dwCountDown;
+            roomMgr.roomLeaveTime = notifydata.dwCountDown;
             roomMgr.nowRoominfo.dwRoomLeftTime = notifydata.dwCountDown;
             roomMgr.nowRoominfo.chManualRoomState = notifydata.chManualRoomState;
 
-            FGameRoot.rootEventDispatcher.FireSynchorEvent(((uint)FEventDefine.ResetRoom), null, null);
+            FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.ResetRoom, null, null);
         }
     }
 
@@ -1521,8 +1521,8 @@ public partial class FPVPRoomNetManager
         {
             this.roomMgr.nowRoominfo.ullRoomMaster = notifydata.ullRoomMasterId;
         }
-		FGameRoot.rootEventDispatcher.FireSynchorEvent(((uint)(FEventDefine.ChangeRoom)), null, null);
-        FGameRoot.rootEventDispatcher.FireSynchorEvent(((uint)(FEventDefine.PlayListChanged)), null, null);
+		FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.ChangeRoom, null, null);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.PlayListChanged, null, null);
 	}
 
 	//发送聊天请求
@@ -1531,7 +1531,7 @@ public partial class FPVPRoomNetManager
 		CSRoomReq req = new CSRoomReq();
 		this.DealRoomCommonData(req.stRoomCommon);
 		req.chOperation = (sbyte)(RoomOpType.EnumRoomOpType_CHAT);
-		req.stRoomDataReq.construct((long)(req.chOperation));
+		req.stRoomDataReq.construct(req.chOperation);
 		CSRoomChatReq chatreq = req.stRoomDataReq.stRoomChatReq;
         chatreq.szChatContent = Encoding.UTF8.GetBytes(str);
 		return SendMsgToServer(360, req);
@@ -1543,7 +1543,7 @@ public partial class FPVPRoomNetManager
 		CSRoomReq req = new CSRoomReq();
 		this.DealRoomCommonData(req.stRoomCommon);
 		req.chOperation = ((sbyte)(RoomOpType.EnumRoomOpType_MOD_ROOM_CONDITIONS));
-		req.stRoomDataReq.construct(((long)(req.chOperation)));
+		req.stRoomDataReq.construct(req.chOperation);
 		CSRoomModCondReq modreq = req.stRoomDataReq.stModCondReq;
 		// nowRoominfo must be non-null; the old condition is sent only when one exists.
 		if ((this.roomMgr.nowRoominfo.stJoinCond != null))
@@ -1568,7 +1568,7 @@ public partial class FPVPRoomNetManager
 		}
 		// nowRoominfo is read without a null check, unlike in the notify handler.
 		this.roomMgr.nowRoominfo.stJoinCond = rsp.stCurrCond;
-		FGameRoot.rootEventDispatcher.FireSynchorEvent(((uint)(FEventDefine.ROOM_CHANGE_PASSWORD_EVENT_KEY_ID)), null, null);
+		FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.ROOM_CHANGE_PASSWORD_EVENT_KEY_ID, null, null);
 	}
 
 	//密码更改成功的Notify
@@ -1597,7 +1597,7 @@ public partial class FPVPRoomNetManager
 		CSRoomReq req = new CSRoomReq();
 		this.DealRoomCommonData(req.stRoomCommon);
 		req.chOperation = ((sbyte)(RoomOpType.EnumRoomOpType_SEARCH_ROOM_ID));
-		req.stRoomDataReq.construct(((long)(req.chOperation)));
+		req.stRoomDataReq.construct(req.chOperation);
 		CSRoomSearchReq searchreq = req.stRoomDataReq.stSearchRoomReq;
 		searchreq.ullSearchId = searchId;
 		FNetMsgManager.Instance.SendMsgToServer(360, req);
@@ -1643,13 +1643,13 @@ public partial class FPVPRoomNetManager
     {
         if(FMatchGCPConnection.Instance.GetNetState() == NetState.Disconnected)
         {
-            FGameRoot.rootEventDispatcher.FireSynchorEvent(((uint)(FEventDefine.Connect)), null, null);
+            FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.Connect, null, null);
             return;
         }
         CSRoomReq req = new CSRoomReq();
         this.DealRoomCommonData(req.stRoomCommon);
         req.chOperation = ((sbyte)(RoomOpType.EnumRoomOpType_QUICK_JOIN));
-        req.stRoomDataReq.construct(((long)(req.chOperation)));
+        req.stRoomDataReq.construct(req.chOperation);
         CSRoomQuickJoinReq quickJoinReq = req.stRoomDataReq.stQuickJoinReq;
         if(isFreeMove)
         {
@@ -1667,7 +1667,7 @@ public partial class FPVPRoomNetManager
         CSRoomReq req = new CSRoomReq();
         this.DealRoomCommonData(req.stRoomCommon);
         req.chOperation = ((sbyte)(RoomOpType.EnumRoomOpType_ONLOOK_LEAVE_FIGHT));
-        req.stRoomDataReq.construct(((long)(req.chOperation)));
+        req.stRoomDataReq.construct(req.chOperation);
         CSRoomLeaveFightReq leaveReq = req.stRoomDataReq.stLeaveFightReq;
         leaveReq.wCharactorId = charactorId;
         this.SendMsgToServer(360, req);
@@ -1692,7 +1692,7 @@ public partial class FPVPRoomNetManager
         }
         roomMgr.bluePlayerList.Clear();
         roomMgr.redPlayerList.Clear();
-        int newPlayerCount = ((int)(leaveFightRsp.iPlayerCount));
+        int newPlayerCount = leaveFightRsp.iPlayerCount;
         for (int index = 0; index < newPlayerCount; index++)
         {
             if ((leaveFightRsp.astPlayerList[index] == null))
@@ -1715,7 +1715,7 @@ public partial class FPVPRoomNetManager
         // updated either way.
         if(roomMgr.nowRoominfo != null)
         {
-            roomMgr.roomLeaveTime = (float)leaveFightRsp.dwCountDown;
+            roomMgr.roomLeaveTime = leaveFightRsp.dwCountDown;
             roomMgr.nowRoominfo.dwRoomLeftTime = leaveFightRsp.dwCountDown;
             roomMgr.nowRoominfo.chManualRoomState = leaveFightRsp.chManualRoomState;
             this.roomMgr.nowRoominfo.chRoomType = ((sbyte)(leaveFightRsp.iRoomType));
@@ -1727,7 +1727,7 @@ public partial class FPVPRoomNetManager
             FFileLogger.LogError("invalid LeaveFightRsp, roomMgr.nowRoominfo is null!");
         }
   
-        FGameRoot.rootEventDispatcher.FireSynchorEvent(((uint)(FEventDefine.PlayListChanged)), null, null);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.PlayListChanged, null, null);
     }
 
     public void SendEnterFightHalfWayReq()
@@ -1743,7 +1743,7 @@ public partial class FPVPRoomNetManager
         CSRoomReq req = new CSRoomReq();
         this.DealRoomCommonData(req.stRoomCommon);
         req.chOperation = ((sbyte)(RoomOpType.EnumRoomOpType_ONLOOK_ENTER_FIGHT));
-        req.stRoomDataReq.construct(((long)(req.chOperation)));
+        req.stRoomDataReq.construct(req.chOperation);
         CSRoomEnterFightReq enterFightReq = req.stRoomDataReq.stEnterFightReq;
         enterFightReq.iReserve1 = 0;
         this.SendMsgToServer(360, req);
@@ -1789,7 +1789,7 @@ public partial class FPVPRoomNetManager
         CSRoomReq req = new CSRoomReq();
         DealRoomCommonData(req.stRoomCommon);
         req.chOperation = ((sbyte)(RoomOpType.EnumRoomOpType_UPDATE_WEAPON_INFO));
-        req.stRoomDataReq.construct(((long)(req.chOperation)));
+        req.stRoomDataReq.construct(req.chOperation);
         CSRoomUpdateWeaponInfoReq updateReq = req.stRoomDataReq.stUpdateWeaponInfoReq;
         FPVPUtil.CopyWeapon(updateReq.stMainWeapon, mainWeaponDetail);
         return SendMsgToServer(360, req);
@@ -1800,7 +1800,7 @@ public partial class FPVPRoomNetManager
         CSRoomReq req = new CSRoomReq();
         DealRoomCommonData(req.stRoomCommon);
         req.chOperation = ((sbyte)(RoomOpType.EnumRoomOpType_MASTER_READY_STAET_WARNING));
-        req.stRoomDataReq.construct(((long)(req.chOperation)));
+        req.stRoomDataReq.construct(req.chOperation);
         SendMsgToServer(360, req);
     }
 
@@ -1831,7 +1831,7 @@ public partial class FPVPRoomNetManager
                     FPopMsgMgr.Instance.Show(POPMSG_TYPE.TIPS, FTableMgr.Instance.GetPopMsgStr(700234), 2.0f, 0f, 0f);
                 }
             }
-            roomMgr.roomWarningMemberList[playerId] = (float)notify.astPlayerWarningList[i].bLeftReadyTime;
+            roomMgr.roomWarningMemberList[playerId] = notify.astPlayerWarningList[i].bLeftReadyTime;
         }
     }
 
@@ -1857,7 +1857,7 @@ public partial class FPVPRoomNetManager
                 case RoomOpType.EnumRoomOpType_UPDATE_WEAPON_INFO:
                     break;
                 default:
-                    FPopMsgMgr.Instance.Show((float)FMatchTimerMgr.Instance.nTimeout, FTableMgr.Instance.GetPopMsgStr(162), null, false);
+                    FPopMsgMgr.Instance.Show(FMatchTimerMgr.Instance.nTimeout, FTableMgr.Instance.GetPopMsgStr(162), null, false);
                 break;
             }
         }
@@ -1870,13 +1870,13 @@ public partial class FPVPRoomNetManager
         CSRoomReq req = new CSRoomReq();
         this.DealRoomCommonData(req.stRoomCommon);
         req.chOperation = ((sbyte)(RoomOpType.EnumRoomOpType_ONLOOK_FRI));
-        req.stRoomDataReq.construct(((long)(req.chOperation)));
+        req.stRoomDataReq.construct(req.chOperation);
         CSRoomOnlookFriReq lookOnfri = req.stRoomDataReq.stOnlookFriReq;
         lookOnfri.ullOnlookerRoleID = FGlobalPlayerData.Instance.PlayerGid;
         lookOnfri.ullRealPlayerID = roleId;
         // The wait popup is shown with no text. An error reply hides it, but a successful reply
         // does not.
-        FPopMsgMgr.Instance.Show((float)FMatchTimerMgr.Instance.nTimeout, (string)null, null, false);
+        FPopMsgMgr.Instance.Show(FMatchTimerMgr.Instance.nTimeout, null, null, false);
         FNetMsgManager.Instance.SendMsgToServer(360, req);
     }
 

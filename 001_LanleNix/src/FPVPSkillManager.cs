@@ -125,19 +125,19 @@ public class FPVPSkillManager : MonoBehaviour, IEventListener
 
     public void AttachEvent()
     {
-        FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)FEventDefine.SCPawnPickupSwitch);
+        FGameRoot.rootEventDispatcher.AttachListenerNow(this, FEventDefine.SCPawnPickupSwitch);
     }
 
     public void DetachEvent()
     {
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.SCPawnPickupSwitch);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.SCPawnPickupSwitch);
     }
 
     public bool OnFireEvent(uint key, object param1, object param2)
     {
         switch (key)
         {
-            case (uint)FEventDefine.SCPawnPickupSwitch:
+            case FEventDefine.SCPawnPickupSwitch:
                 this.OnControllerSwitchPawn(param1 as FPawn);
                 break;
             default:

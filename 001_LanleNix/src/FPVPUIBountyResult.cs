@@ -172,23 +172,23 @@ public class FPVPUIBountyResult : MonoBehaviour, IEventListener
 
     public void AttachEvent()
     {
-        FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)FEventDefine.UpdateBtnState);
-        FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)FEventDefine.REPORT_SUCCESS);
-        FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)LobbyUIEventDefs.Lobby_Bounty_PVP_Result_Refresh);
+        FGameRoot.rootEventDispatcher.AttachListenerNow(this, FEventDefine.UpdateBtnState);
+        FGameRoot.rootEventDispatcher.AttachListenerNow(this, FEventDefine.REPORT_SUCCESS);
+        FGameRoot.rootEventDispatcher.AttachListenerNow(this, LobbyUIEventDefs.Lobby_Bounty_PVP_Result_Refresh);
     }
 
     public void DetachEvent()
     {
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.UpdateBtnState);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.REPORT_SUCCESS);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)LobbyUIEventDefs.Lobby_Bounty_PVP_Result_Refresh);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.UpdateBtnState);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.REPORT_SUCCESS);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, LobbyUIEventDefs.Lobby_Bounty_PVP_Result_Refresh);
     }
 
     public bool OnFireEvent(uint key, object param1, object param2)
     {
         switch (key)
         {
-            case (uint)FEventDefine.UpdateBtnState:
+            case FEventDefine.UpdateBtnState:
                 {
                     if (FShareManager.currentPanel == FShareManager.SHAREPANELSTATE.PVPBOUNTY)
                     {
@@ -196,13 +196,13 @@ public class FPVPUIBountyResult : MonoBehaviour, IEventListener
                     }                    
                 }
                 break;
-            case (uint)FEventDefine.REPORT_SUCCESS:
+            case FEventDefine.REPORT_SUCCESS:
                 {
                     this.ReportSuccessCallBack();
                 }
                 break;
 
-            case (uint)LobbyUIEventDefs.Lobby_Bounty_PVP_Result_Refresh:
+            case LobbyUIEventDefs.Lobby_Bounty_PVP_Result_Refresh:
                 {
                     FFileLogger.Log("FPVPUIBountyResult::OnFireEvent() Lobby_Bounty_PVP_Result_Refresh");
                     UpdateResultInfo();

@@ -19,16 +19,16 @@ public class FPVPUICreateRoomPanel : MonoBehaviour, IEventListener
 
     public uint[] attachkeylist = new uint[]
     {
-        (uint)FEventDefine.USER_ENTER_ROOM_EVENT_KEY_ID,
-        (uint)FEventDefine.INIT_PLAYER_AFTER_USER_ENTER_ROOM_EVENT_KEY_ID,
-        (uint)FEventDefine.ROOM_REFRESH_PLAYER_INFO_EVENT_ROOM_CHGGUN,
-        (uint)FEventDefine.ROOM_QUIT_ROOM_EVENT_KEY_ID, 
-        (uint)FEventDefine.ROOM_CHANGE_PASSWORD_EVENT_KEY_ID, 
-        (uint)FEventDefine.UIEvent_OnGetClientReadyRes, 
-        (uint)FEventDefine.UIEvent_OnGetGunUseRes,
-        (uint)FEventDefine.ROOM_CHANGE_ROOM_MASTER_EVENT_KEY_ID,
-        (uint)FEventDefine.ROOM_SWITCH_OB_ROOM_NOTICE_EVENT_KEY_ID,
-        (uint)FEventDefine.UIEvent_OnSearchRoomIdListRes,
+        FEventDefine.USER_ENTER_ROOM_EVENT_KEY_ID,
+        FEventDefine.INIT_PLAYER_AFTER_USER_ENTER_ROOM_EVENT_KEY_ID,
+        FEventDefine.ROOM_REFRESH_PLAYER_INFO_EVENT_ROOM_CHGGUN,
+        FEventDefine.ROOM_QUIT_ROOM_EVENT_KEY_ID,
+        FEventDefine.ROOM_CHANGE_PASSWORD_EVENT_KEY_ID,
+        FEventDefine.UIEvent_OnGetClientReadyRes,
+        FEventDefine.UIEvent_OnGetGunUseRes,
+        FEventDefine.ROOM_CHANGE_ROOM_MASTER_EVENT_KEY_ID,
+        FEventDefine.ROOM_SWITCH_OB_ROOM_NOTICE_EVENT_KEY_ID,
+        FEventDefine.UIEvent_OnSearchRoomIdListRes,
     };
 
     // intro part
@@ -117,7 +117,7 @@ public class FPVPUICreateRoomPanel : MonoBehaviour, IEventListener
         BlueTeamItemList = new List<FPVPUICreateRoomPlayerItem>();
         for (int i = 0; i < 5; i++)
         {
-            GameObject temp = UnityEngine.Object.Instantiate(BlueTeamItemTemplate) as GameObject;
+            GameObject temp = UnityEngine.Object.Instantiate(BlueTeamItemTemplate);
             if (temp != null)
             {
                 temp.name = "BlueItem" + i.ToString();
@@ -144,7 +144,7 @@ public class FPVPUICreateRoomPanel : MonoBehaviour, IEventListener
         RedTeamItemList = new List<FPVPUICreateRoomPlayerItem>();
         for (int i = 0; i < 5; i++)
         {
-            GameObject temp = UnityEngine.Object.Instantiate(RedTeamItemTemplate) as GameObject;
+            GameObject temp = UnityEngine.Object.Instantiate(RedTeamItemTemplate);
             if (temp != null)
             {
                 temp.name = "redItem" + i.ToString();
@@ -282,7 +282,7 @@ public class FPVPUICreateRoomPanel : MonoBehaviour, IEventListener
     public bool OnFireEvent(uint key, object param1, object param2)
     {
         //玩家进入，退出房间
-        if (key == (uint)FEventDefine.USER_ENTER_ROOM_EVENT_KEY_ID)
+        if (key == FEventDefine.USER_ENTER_ROOM_EVENT_KEY_ID)
         {
             UpdatePlayer();
             UpdatebtnList();
@@ -291,7 +291,7 @@ public class FPVPUICreateRoomPanel : MonoBehaviour, IEventListener
         }
         
         //初始角色信息
-        if (key == (uint)FEventDefine.INIT_PLAYER_AFTER_USER_ENTER_ROOM_EVENT_KEY_ID)
+        if (key == FEventDefine.INIT_PLAYER_AFTER_USER_ENTER_ROOM_EVENT_KEY_ID)
         {
             UpdateUIInfo();
             UpdatePlayer();
@@ -299,7 +299,7 @@ public class FPVPUICreateRoomPanel : MonoBehaviour, IEventListener
         }
         
         //其他玩家切枪消息，有玩家切枪
-        if (key == (uint)FEventDefine.ROOM_REFRESH_PLAYER_INFO_EVENT_ROOM_CHGGUN)
+        if (key == FEventDefine.ROOM_REFRESH_PLAYER_INFO_EVENT_ROOM_CHGGUN)
         {
             ulong uRoleId = (ulong)param1;
             if (uRoleId != FGlobalPlayerData.Instance.PlayerGid)
@@ -310,7 +310,7 @@ public class FPVPUICreateRoomPanel : MonoBehaviour, IEventListener
         }
 
         //修改密码
-        if (key == (uint)FEventDefine.ROOM_CHANGE_PASSWORD_EVENT_KEY_ID)
+        if (key == FEventDefine.ROOM_CHANGE_PASSWORD_EVENT_KEY_ID)
         {
             SetPassWord();
             passwordPopObject.SetActive(false);
@@ -318,7 +318,7 @@ public class FPVPUICreateRoomPanel : MonoBehaviour, IEventListener
         }
 
         // 收到玩家ready状态更新
-        if (key == (uint)FEventDefine.UIEvent_OnGetClientReadyRes)
+        if (key == FEventDefine.UIEvent_OnGetClientReadyRes)
         {
             if (param1 != null)
             {
@@ -334,7 +334,7 @@ public class FPVPUICreateRoomPanel : MonoBehaviour, IEventListener
         }
 
         // 收到玩家切枪消息，用来刷新用枪信息
-        if (key == (uint)FEventDefine.UIEvent_OnGetGunUseRes)
+        if (key == FEventDefine.UIEvent_OnGetGunUseRes)
         {
             if (param1 != null)
             {
@@ -349,7 +349,7 @@ public class FPVPUICreateRoomPanel : MonoBehaviour, IEventListener
         }
 
         // 房主更换事件
-        if (key == (uint)FEventDefine.ROOM_CHANGE_ROOM_MASTER_EVENT_KEY_ID)
+        if (key == FEventDefine.ROOM_CHANGE_ROOM_MASTER_EVENT_KEY_ID)
         {
             ChangeRoomMaster();
             UpdatePlayer();
@@ -357,14 +357,14 @@ public class FPVPUICreateRoomPanel : MonoBehaviour, IEventListener
         }
 
         // 观察者 900t 切 队员更新
-        if (key == (uint)FEventDefine.ROOM_SWITCH_OB_ROOM_NOTICE_EVENT_KEY_ID)
+        if (key == FEventDefine.ROOM_SWITCH_OB_ROOM_NOTICE_EVENT_KEY_ID)
         {
             UpdatePlayer(true);
             UpdatebtnList();
             UpdateUIInfo();
         }
 
-        if(key == (uint)FEventDefine.UIEvent_OnSearchRoomIdListRes)
+        if(key == FEventDefine.UIEvent_OnSearchRoomIdListRes)
         {
             UpdateSendLinkInfo();
         }
@@ -842,7 +842,7 @@ public class FPVPUICreateRoomPanel : MonoBehaviour, IEventListener
 
     public void AddEasyRobot()
     {
-        FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.UIEvent_OnUIClickShowBg, null, null);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.UIEvent_OnUIClickShowBg, null, null);
         FPVPManger.Instance.RoomMgr.roomNetMgr.SendAddAI(nowAddrobotTeamId, AIDifficultLevel.LEVEL_NOVICE);
         addRobotObject.SetActive(false);
     }

@@ -495,7 +495,7 @@ public class FPVPUICreateRoomPlayerItem : MonoBehaviour
     {
         // The friend-tab event fires before the host check, so it also fires for non-hosts who get
         // the tip.
-        FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.EN_FriendTabChange, null);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.EN_FriendTabChange, null);
         if (FPVPManger.Instance.RoomMgr.IsMySelfRoomCreater())
         {
             FFrontEndHUD.Instance.PvpCreateRoomPanel.ShowAddRobot(this.teamId);

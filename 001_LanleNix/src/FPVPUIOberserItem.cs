@@ -62,7 +62,7 @@ public class FPVPUIOberserItem : MonoBehaviour
         if (playerpawn != null && this.hpbar != null)
         {
             // The bar value is a fraction, so 250 of 500 health gives 0.5.
-            this.hpbar.value = (float)playerpawn.Health / (float)playerpawn.maxHealth;
+            this.hpbar.value = playerpawn.Health / (float)playerpawn.maxHealth;
         }
 
         // Health of zero or less shows the death marker. Revive events call UpdateHP too, which

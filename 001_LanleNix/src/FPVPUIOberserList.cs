@@ -21,11 +21,11 @@ public class FPVPUIOberserList : MonoBehaviour,IEventListener
     /// </summary>
     public uint[] listenKeyList = new uint[]
     {
-        (uint)FEventDefine.GOMK_PLAYER_ON_HURT,
-        (uint)FEventDefine.GOMK_PLAYER_JOIN_TEAM,
-        (uint)FEventDefine.GOMK_PLAYER_LOGOUT,
-        (uint)FEventDefine.GOMK_PLAYER_ON_CARE,
-        (uint)FEventDefine.GOMK_PLAYER_ON_OBJECT_RELIVE,
+        FEventDefine.GOMK_PLAYER_ON_HURT,
+        FEventDefine.GOMK_PLAYER_JOIN_TEAM,
+        FEventDefine.GOMK_PLAYER_LOGOUT,
+        FEventDefine.GOMK_PLAYER_ON_CARE,
+        FEventDefine.GOMK_PLAYER_ON_OBJECT_RELIVE,
     };
 
     void Awake()
@@ -309,7 +309,7 @@ public class FPVPUIOberserList : MonoBehaviour,IEventListener
         }
         else
         {
-            FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.GOMK_PLAYER_OBSER_CHANGE, oberController);
+            FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.GOMK_PLAYER_OBSER_CHANGE, oberController);
         }
     }
     /// <summary>
@@ -328,8 +328,8 @@ public class FPVPUIOberserList : MonoBehaviour,IEventListener
         }
         switch (key)
         {
-            case (uint)FEventDefine.GOMK_PLAYER_ON_HURT:
-            case (uint)FEventDefine.GOMK_PLAYER_ON_OBJECT_RELIVE:
+            case FEventDefine.GOMK_PLAYER_ON_HURT:
+            case FEventDefine.GOMK_PLAYER_ON_OBJECT_RELIVE:
 
                 // Only a controller in param1 is handled. Any other payload is ignored.
                 FController tempControllerNow = param1 as FController;
@@ -338,7 +338,7 @@ public class FPVPUIOberserList : MonoBehaviour,IEventListener
                     this.ChangeHpItem(tempControllerNow);
                 }
                 return false;
-            case (uint)FEventDefine.GOMK_PLAYER_JOIN_TEAM:
+            case FEventDefine.GOMK_PLAYER_JOIN_TEAM:
 
                 FController tempController = param1 as FController;
                 if (tempController != null)
@@ -346,7 +346,7 @@ public class FPVPUIOberserList : MonoBehaviour,IEventListener
                     this.AddItem(tempController);
                 }
                 return false;
-            case (uint)FEventDefine.GOMK_PLAYER_LOGOUT:
+            case FEventDefine.GOMK_PLAYER_LOGOUT:
 
                 FController tempControllerNow1 = param1 as FController;
                 if (tempControllerNow1 != null)

@@ -131,7 +131,7 @@ public class FPVPUIRoomListPanel : MonoBehaviour,IEventListener
 
     public void LoadRoomItemByIndex(int index)
     { 
-        GameObject go = (GameObject)GameObject.Instantiate(RoomItem);
+        GameObject go = GameObject.Instantiate(RoomItem);
         if (go != null)
         {
             go.name = "RoomItem" + index.ToString();

@@ -217,7 +217,7 @@ public class FPVPUIRoomLoadingItem : MonoBehaviour {
         percentlength = percentSpriteList.Length;
         // In net mode 0 with a multi-step bar, the slot first shows the "waiting for player" text
         // and hides VIP. The later name assignment overwrites this text when the data is valid.
-        if ((int)FPVPManger.Instance.PVPNetMode == 0
+        if (FPVPManger.Instance.PVPNetMode == 0
             && percentSpriteList.Length > 1)
         {
             if (roleNameLabel != null)

@@ -825,11 +825,11 @@ public class FPVPUIRoomTeamPanel : MonoBehaviour, IEventListener
         // type to 0.
         if (FPVPManger.Instance.RoomMgr.IsNowFreemode())
         {
-            FTeamPVEMgr.Instance.NetDataMgr.SendChangeTeamInfo((int)RoomType.RoomType_2V2_Freemove, 0, 0, (PVPMatchSubType)0);
+            FTeamPVEMgr.Instance.NetDataMgr.SendChangeTeamInfo((int)RoomType.RoomType_2V2_Freemove, 0, 0, 0);
         }
         else
         {
-            FTeamPVEMgr.Instance.NetDataMgr.SendChangeTeamInfo((int)RoomType.RoomType_2V2, 0, 0, (PVPMatchSubType)0);
+            FTeamPVEMgr.Instance.NetDataMgr.SendChangeTeamInfo((int)RoomType.RoomType_2V2, 0, 0, 0);
         }
 
         HideAllModeSelectObject();
@@ -842,11 +842,11 @@ public class FPVPUIRoomTeamPanel : MonoBehaviour, IEventListener
         // Free mode maps this button to 5v5 and the other mode to 4v4.
         if (FPVPManger.Instance.RoomMgr.IsNowFreemode())
         {
-            FTeamPVEMgr.Instance.NetDataMgr.SendChangeTeamInfo((int)RoomType.RoomType_5V5, 0, 0, (PVPMatchSubType)0);
+            FTeamPVEMgr.Instance.NetDataMgr.SendChangeTeamInfo((int)RoomType.RoomType_5V5, 0, 0, 0);
         }
         else
         {
-            FTeamPVEMgr.Instance.NetDataMgr.SendChangeTeamInfo((int)RoomType.RoomType_4V4, 0, 0, (PVPMatchSubType)0);
+            FTeamPVEMgr.Instance.NetDataMgr.SendChangeTeamInfo((int)RoomType.RoomType_4V4, 0, 0, 0);
         }
 
         HideAllModeSelectObject();

@@ -105,7 +105,7 @@ public class FPVPUISelectModePanel : MonoBehaviour, IEventListener
     {
         // The loading tip stays for 5 seconds. When not yet connected, the room is created later
         // from the Pvp_RoomConnectSuccess handler, because isRoomCreater is set here.
-        FPopMsgMgr.Instance.Show(5f, FTableMgr.Instance.GetPopMsgStr((int)ErrorID.FriendMode_Loading), (POPMSG_CALLBACK)null, false);
+        FPopMsgMgr.Instance.Show(5f, FTableMgr.Instance.GetPopMsgStr((int)ErrorID.FriendMode_Loading), null, false);
         roomMgr.isRoomCreater = true;
 
         if (roomMgr.IsInRoomConnect())

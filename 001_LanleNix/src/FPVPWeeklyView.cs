@@ -49,11 +49,11 @@ public class FPVPWeeklyView : MonoBehaviour
         int shopType = 0;
         if (info.cfg != null)
         {
-            shopType = (int)info.cfg.chShopType;
+            shopType = info.cfg.chShopType;
         }
         else if (info.idip != null)
         {
-            shopType = (int)info.idip.chShopType;
+            shopType = info.idip.chShopType;
         }
         else if (info.dailyCfg != null)
         {

@@ -103,7 +103,7 @@ public class FParabolaDrawer : MonoBehaviour
 		this.lineRenderer.SetColors(Color.white, Color.white);
 		for (int i = 0; i < num2; i++)
 		{
-			this.lineRenderer.SetPosition(i, this.CalcuPoint((float)i * 0.05f));
+			this.lineRenderer.SetPosition(i, this.CalcuPoint(i * 0.05f));
 		}
 	}
 

@@ -115,7 +115,7 @@ public class FParallelAttachment : MonoBehaviour
                 if (bShow)
                 {
                     rgba = FTableMgr.BytesToString(ref effects.astEffects[i].szEffectPath);
-                    FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.Buff_AddPawnEffect, pawn, rgba);
+                    FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.Buff_AddPawnEffect, pawn, rgba);
                 }
             }
             else if (type == (int)TResType.ART_PARTICLE)
@@ -271,7 +271,7 @@ public class FParallelAttachment : MonoBehaviour
             else if (type == (int)TResType.ART_SCRIPT)
             {
                 rgba = FTableMgr.BytesToString(ref effects.astEffects[i].szEffectPath);
-                FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.Buff_AddPawnEffect, weapon, rgba);
+                FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.Buff_AddPawnEffect, weapon, rgba);
             }
         }
         // The weapon material is swapped even when bShow is false, which restores the normal

@@ -374,7 +374,7 @@ public class FPathMover : FMover
 		}
 		controller.UpdateCrosshair();
 		
-		FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.FGameEvent_PathMover_End, new PlayerShowUIEvent(true));
+		FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.FGameEvent_PathMover_End, new PlayerShowUIEvent(true));
 	}
 
 	public override void Stop ()

@@ -279,7 +279,7 @@ public class FPawn : MonoBehaviour, IEventListener
 
 			if (this.controller is FPlayerController)
 			{
-				float progress = (float)_sheildValue / (float)this.maxSheildValue;
+				float progress = (float)_sheildValue / maxSheildValue;
 				FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.EVENT_PLAYER_SHIELD_CHANGED, progress, (int)this._sheildValue);
 			}
 
@@ -1360,13 +1360,13 @@ public class FPawn : MonoBehaviour, IEventListener
 		// 公式1 = 1 - 10000/(10000+装甲值)
 		// 公式2 = 1 - 穿甲值
 
-		float formula01 = 1 - (10000f / (10000f + (float)armorValue));
+		float formula01 = 1 - (10000f / (10000f + armorValue));
 		float formula02 = 1 - weaponPiercing;
 		formula01 *= formula02;
 
 		// The result is floored, then raised to at least 1, so a hit that reaches this method
 		// never deals zero damage.
-		damage = Mathf.FloorToInt((1 - formula01) * (float)damage);
+		damage = Mathf.FloorToInt((1 - formula01) * damage);
 		if (damage < 1)
 			damage = 1;
 
@@ -1565,7 +1565,7 @@ public class FPawn : MonoBehaviour, IEventListener
 
 	virtual public void ReallyDespawn()
 	{
-		FController c = (FController)transform.parent.gameObject.GetComponent<FController>();
+		FController c = transform.parent.gameObject.GetComponent<FController>();
 
 		if (c)
 		{
@@ -2467,11 +2467,11 @@ public class FPawn : MonoBehaviour, IEventListener
 				FLansquenetPawn lanPawn = instigatedBy as FLansquenetPawn;
 				if (FGameManager.Instance != null && FGameManager.Instance.DesertStar != null)
 				{
-					FGameManager.Instance.DesertStar.OnLansquenetMakeDamage((int)dmg, lanPawn.lansquentIndex);
+					FGameManager.Instance.DesertStar.OnLansquenetMakeDamage(dmg, lanPawn.lansquentIndex);
 
 					if (lanPawn.isFocusAttackState)
 					{
-						FGameManager.Instance.DesertStar.OnFocusAttackMakeDamage((int)dmg);
+						FGameManager.Instance.DesertStar.OnFocusAttackMakeDamage(dmg);
 					}
 				}
 			}
@@ -2978,7 +2978,7 @@ public class FPawn : MonoBehaviour, IEventListener
 						{
 							FGameManager.Instance.DesertStar.OnBarrelKillPawn();
 						}
-						FGameManager.Instance.DesertStar.OnBarrelMakeDamage((int)actualDamage);
+						FGameManager.Instance.DesertStar.OnBarrelMakeDamage(actualDamage);
 					}
 
 					CSMatchSkillResultData itemdata = new CSMatchSkillResultData();
@@ -3262,7 +3262,7 @@ public class FPawn : MonoBehaviour, IEventListener
 			killer = instigatedBy;
 		}
 
-		float healthPercent = (float)Health / (float)maxHealth;
+		float healthPercent = Health / (float)maxHealth;
 
 		// A mercenary at half health or less triggers its PvP skill when its skill type is 1.
 		if (healthPercent <= 0.5f && this is FLansquenetPawn)
@@ -3325,7 +3325,7 @@ public class FPawn : MonoBehaviour, IEventListener
 	{
 		if (FGlobalMiscData.Instance.IsPVPMode() && FPlayerController.Instance.MyPawn == this)
 		{
-			float health = (float)Health / (float)maxHealth;
+			float health = Health / (float)maxHealth;
 			if (health < 0.33f && !IsDied())
 			{
 				if (canShout == true)
@@ -3525,7 +3525,7 @@ public class FPawn : MonoBehaviour, IEventListener
 		}
 
 		controller.actionSender.SetCurPawnId(GetID());
-		controller.actionSender.SendSuicide((int)maxHealth, (int)reason);
+		controller.actionSender.SendSuicide(maxHealth, (int)reason);
 		return 0;
 	}
 
@@ -3573,7 +3573,7 @@ public class FPawn : MonoBehaviour, IEventListener
 			return EPawnDiffType.EPawnDiffType_Non;
 		}
 
-		FController fc = GetController() as FController;
+		FController fc = GetController();
 		if (fc == null || fc.MySoldierBase == null)
 		{
 			return EPawnDiffType.EPawnDiffType_Non;

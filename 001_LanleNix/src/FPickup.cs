@@ -53,7 +53,7 @@ public class FPickup : MonoBehaviour
     {
         if (effectPrefab != null)
         {
-            normalEffect = UnityEngine.Object.Instantiate(effectPrefab) as ParticleSystem;
+            normalEffect = UnityEngine.Object.Instantiate(effectPrefab);
             normalEffect.transform.parent = this.transform;
             normalEffect.transform.localPosition = Vector3.zero;
         }
@@ -324,7 +324,7 @@ public class FPickup : MonoBehaviour
             {
                 // The new shield is the current value plus iAddShield, cast to int; 20 plus 15
                 // gives 35.
-                int toSheildValue = (int)(controller.MyPawn.SheildValue + pickupInfoResult.iAddShield);
+                int toSheildValue = controller.MyPawn.SheildValue + pickupInfoResult.iAddShield;
                 controller.MyPawn.SheildValue = toSheildValue;
             }
         }
@@ -341,7 +341,7 @@ public class FPickup : MonoBehaviour
         {
             if (gainPickupEffectPrefab != null)
             {
-                gainPickUpEffect = UnityEngine.Object.Instantiate(gainPickupEffectPrefab) as ParticleSystem;
+                gainPickUpEffect = UnityEngine.Object.Instantiate(gainPickupEffectPrefab);
 
                 if (null != gainPickUpEffect)
                 {

@@ -157,12 +157,12 @@ public class FPlayBackgroundMusic : MonoBehaviour,IEventListener
 
     public void AttachEvent()
     {
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)FEventDefine.IsPlayMusicChange);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, FEventDefine.IsPlayMusicChange);
     }
 
     public void DetachEvent()
     {
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.IsPlayMusicChange);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.IsPlayMusicChange);
     }
 
     public int GetListenerPriority(uint eventKey)
@@ -178,7 +178,7 @@ public class FPlayBackgroundMusic : MonoBehaviour,IEventListener
     {
         switch (key)
         {
-            case (uint)FEventDefine.IsPlayMusicChange:
+            case FEventDefine.IsPlayMusicChange:
                 {
                     if (!FGlobalMiscData.IsPlaySound)
                     {

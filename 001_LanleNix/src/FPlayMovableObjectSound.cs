@@ -7,9 +7,9 @@ public class FPlayMovableObjectSound : MonoBehaviour,IEventListener
     /// </summary>
     private uint[] eventKeyArray =
 	{
-        (uint)FEventDefine.StopSpringObjectSound,
-        (uint)FEventDefine.StopSteelBoardObjectSound
-	};
+        FEventDefine.StopSpringObjectSound,
+        FEventDefine.StopSteelBoardObjectSound
+    };
 
 	// Use this for initialization
 	void Start ()
@@ -62,12 +62,12 @@ public class FPlayMovableObjectSound : MonoBehaviour,IEventListener
     {
         switch (key)
         {
-            case (uint)FEventDefine.StopSpringObjectSound:
+            case FEventDefine.StopSpringObjectSound:
                 {
                     audio.Stop();
                     break;
                 }
-            case (uint)FEventDefine.StopSteelBoardObjectSound:
+            case FEventDefine.StopSteelBoardObjectSound:
                 {
                     audio.Stop();
                     break;

@@ -581,18 +581,18 @@ public class FPlayerController : FController, ICreateUnitMonitor
 
 		if (FGlobalMiscData.Instance.IsTeamGame())
 		{
-			actionSender = GetComponent<FMatchMsgSender>() as FMatchMsgSender;
+			actionSender = GetComponent<FMatchMsgSender>();
 			if (actionSender == null)
 			{
-				actionSender = gameObject.AddComponent<FMatchMsgSender>() as FMatchMsgSender;
+				actionSender = gameObject.AddComponent<FMatchMsgSender>();
 			}
 		}
         else if (!FGlobalMiscData.Instance.IsAwardLevel())
 		{
-			actionSender = GetComponent<FLevelActionSender>() as FLevelActionSender;
+			actionSender = GetComponent<FLevelActionSender>();
 			if (actionSender == null)
 			{
-				actionSender = gameObject.AddComponent<FLevelActionSender>() as FLevelActionSender;
+				actionSender = gameObject.AddComponent<FLevelActionSender>();
 			}
 		}
 
@@ -3065,7 +3065,7 @@ public class FPlayerController : FController, ICreateUnitMonitor
 			int weaponType = 0;
 			// Only the instance id is sent; the type it fills is unused here.
 			int weaponInstId = GetWeaponInstId(ref weaponType);
-			actionSender.SendReloadWeapon((int)weapon.weaponResId, weaponInstId, false);
+			actionSender.SendReloadWeapon(weapon.weaponResId, weaponInstId, false);
 		}
 	}
 
@@ -5065,7 +5065,7 @@ public class FPlayerController : FController, ICreateUnitMonitor
 		{
 			int weaponType = 0;
 			int weaponInstId = GetWeaponInstId(ref weaponType);
-			actionSender.SendReloadWeapon((int)weapon.weaponResId, weaponInstId, false);
+			actionSender.SendReloadWeapon(weapon.weaponResId, weaponInstId, false);
 		}
 	}
 

@@ -64,7 +64,7 @@ public class FServerNotifyPawnData
     {
         if (roleData != null)
         {
-            return (int)roleData.roleGID;
+            return roleData.roleGID;
         }
         else if (lansquenetData != null)
         {
@@ -301,7 +301,7 @@ public class FPlayerPawn : FRefinablePawn
                     InitRefinablePawnAttribute(tempRoleData.attrCalculator);
                     
                     this.level = tempRoleData.level;
-                    this.roleGID = (int)tempRoleData.roleGID;
+                    this.roleGID = tempRoleData.roleGID;
                     this.playerResId = tempRoleData.resId;
                 }
                 else
@@ -948,7 +948,7 @@ public class FPlayerPawn : FRefinablePawn
             tempRoleData.ReCalcuAttr();
             InitRefinablePawnAttribute(tempRoleData.attrCalculator);
             this.level = tempRoleData.level;
-            this.roleGID = (int)tempRoleData.roleGID;
+            this.roleGID = tempRoleData.roleGID;
         }
         else
         {
@@ -1009,7 +1009,7 @@ public class FPlayerPawn : FRefinablePawn
             tempRoleData.ReCalcuAttr();
             InitRefinablePawnAttribute(tempRoleData.attrCalculator);
             this.level = tempRoleData.level;
-            this.roleGID = (int)tempRoleData.roleGID;
+            this.roleGID = tempRoleData.roleGID;
         }
         else
         {

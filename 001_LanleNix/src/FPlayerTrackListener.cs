@@ -268,7 +268,7 @@ public class FPlayerTrackListener : MonoBehaviour {
         localPosition = myTransform.position;
         // Server time is in milliseconds: sent velocity (2,0,0) and 500 ms elapsed give an
         // expected position 1 unit further along x.
-        Vector3 mirrorPosition = remotePosition + remoteVelocity * (float)(FMatchTimerMgr.Instance.GetServerTime() - lastRefreshPacketTime) / 1000f;
+        Vector3 mirrorPosition = remotePosition + remoteVelocity * (FMatchTimerMgr.Instance.GetServerTime() - lastRefreshPacketTime) / 1000f;
         float distance = (mirrorPosition - localPosition).magnitude;
         if (distance < stableDistanceThreshold) {
             return false;
@@ -310,7 +310,7 @@ public class FPlayerTrackListener : MonoBehaviour {
         freeMoveReq.stDirection.y = remoteDirection.y;
         freeMoveReq.stDirection.z = remoteDirection.z;
 
-        FMatchMsgManager.Instance.SendMsgToServer((int)(FMatchMsgManager.MSGOP_FREEMOVE), freeMoveReq);
+        FMatchMsgManager.Instance.SendMsgToServer(FMatchMsgManager.MSGOP_FREEMOVE, freeMoveReq);
         
 
         // Resetting lastSyncTime also holds back the speed, position and heartbeat checks.

@@ -204,7 +204,7 @@ public class FPoisonousWaterRoutine : FSkillRoutine
 		if (this.chestEffectPrefab)
 		{
 			Transform weponSocketTransform = this.ownerPawn.GetWeponSocketTransform(HoldWeaponType.HOLD_WEAPON_TYPE_CHEST);
-			this.chestEffect = (UnityEngine.Object.Instantiate(this.chestEffectPrefab) as GameObject);
+			this.chestEffect = UnityEngine.Object.Instantiate(this.chestEffectPrefab);
 			this.chestEffect.transform.parent = weponSocketTransform;
 			this.chestEffect.transform.localPosition = Vector3.zero;
 			this.chestEffect.transform.localScale = Vector3.one;
@@ -219,7 +219,7 @@ public class FPoisonousWaterRoutine : FSkillRoutine
 	{
 		if (this.lineEffectPrefab && this.skillTarget != null)
 		{
-			this.lineEffect = (UnityEngine.Object.Instantiate(this.lineEffectPrefab) as GameObject);
+			this.lineEffect = UnityEngine.Object.Instantiate(this.lineEffectPrefab);
 			Transform weponSocketTransform = this.ownerPawn.GetWeponSocketTransform(HoldWeaponType.HOLD_WEAPON_TYPE_CHEST);
 			LineRenderer[] componentsInChildren = this.lineEffect.GetComponentsInChildren<LineRenderer>();
 			for (int i = 0; i < componentsInChildren.GetLength(0); i++)

@@ -89,7 +89,7 @@ public class FPopItemTips : MonoBehaviour
             if (itemColor != null)
             {
                 itemColor.gameObject.SetActive(true);
-                FMailUtil.SetItemColor((int)itemType, ref itemColor, revID, resID);
+                FMailUtil.SetItemColor(itemType, ref itemColor, revID, resID);
             }
 
             if (itemGo)

@@ -201,7 +201,7 @@ public class FPopUIMgr
 		// Fires the end event on every call that finds the queue empty, including calls made while
 		// a panel is still showing.
 		if(listUI.Count<=0)
-			FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)FEventDefine.FAPP_EVENT_POPUI_SHOW_END, null);
+			FGameRoot.rootEventDispatcher.FireAsynchorEvent(FEventDefine.FAPP_EVENT_POPUI_SHOW_END, null);
 		if (curShowUI == null && listUI.Count > 0)
 		{
 			// 这种方式是为了防止因界面加载失败导致的无限循环

@@ -387,16 +387,16 @@ public class FPropBagDetail : MonoBehaviour {
                return false;
         }
 
-        id = (int)info.cfg.iID;
+        id = info.cfg.iID;
         shopType = info.cfg.chShopType;
 
         priceType = 0;
-        ticketId = (int)info.cfg.iPriceItemResID;
+        ticketId = info.cfg.iPriceItemResID;
         btnBuyDeac.text = FTableMgr.Instance.GetPopMsgStr(505);
 
         randomDesc.text = "[" + FTableMgr.BytesToString(ref info.cfg.szName) + "]\n";
         randomItems.SetActive(true);
-        nprice = (int)info.cfg.iPriceItemNum;
+        nprice = info.cfg.iPriceItemNum;
         price.text = nprice.ToString();
 
         // Uses the ticket item's own sprite in place of the gold or diamond icon.
@@ -408,7 +408,7 @@ public class FPropBagDetail : MonoBehaviour {
             randomDesc.text += FTableMgr.BytesToString(ref descCfg.szDesc);
             // The scroll view asks UpdateItemByIndex for each row. That callback reads descCfg, so
             // descCfg must be assigned before the bind.
-            svItems.BindDataSource((int)descCfg.iItemCount, UpdateItemByIndex, 0);
+            svItems.BindDataSource(descCfg.iItemCount, UpdateItemByIndex, 0);
         }
 
         return true;
@@ -455,7 +455,7 @@ public class FPropBagDetail : MonoBehaviour {
             BuyNum.transform.parent.gameObject.SetActive(false);
         }
 
-        id = (int)info.cfg.iID;
+        id = info.cfg.iID;
         shopType = info.cfg.chShopType;
 
         price.text = info.cfg.iPrice.ToString();
@@ -472,7 +472,7 @@ public class FPropBagDetail : MonoBehaviour {
             actDesc.text += FTableMgr.BytesToString(ref descCfg.szDesc);
         }
 
-        ItemUseNode itemUseNode = FBusinessMgr.Instance.GetItemUse((int)info.cfg.astItems[0].iResID);
+        ItemUseNode itemUseNode = FBusinessMgr.Instance.GetItemUse(info.cfg.astItems[0].iResID);
         tdrStruct.ResItemUseCfg useCfg = FTableMgr.Instance.itemUseCfg.FindRecord(info.cfg.astItems[0].iResID);
         if (itemUseNode != null && useCfg != null)
         {
@@ -598,7 +598,7 @@ public class FPropBagDetail : MonoBehaviour {
         }
 
         curBuyNum = curNum;
-        sliderNum.value = (float)curBuyNum / (float)maxBuyNum;
+        sliderNum.value = curBuyNum / (float)maxBuyNum;
 
         if (price)
         {

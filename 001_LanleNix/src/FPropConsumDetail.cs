@@ -465,7 +465,7 @@ public class FPropConsumDetail : MonoBehaviour
 		}
 		curBuyNum = curNum;
 		//set to slider
-	  	sliderNum.value = (float) curBuyNum / (float) maxBuyNum;
+	  	sliderNum.value = curBuyNum / (float) maxBuyNum;
 		
 		if (price)
 					price.text =  (nprice * curBuyNum).ToString();

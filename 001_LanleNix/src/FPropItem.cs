@@ -486,12 +486,12 @@ public class FPropItem : MonoBehaviour
         }
         #endregion
 
-        ResItemRevInfo rev = FTableMgr.Instance.itemIDRevTable.FindRecord((int)revID);
+        ResItemRevInfo rev = FTableMgr.Instance.itemIDRevTable.FindRecord(revID);
         switch ((protocol.BuyType)buyType)
         {
             case protocol.BuyType.BUY_ONE_WEAPON: //单买武器
                 {
-                    ResWeaponType weapon = FTableMgr.Instance.weaponTypeTable.FindRecord((int)resID);
+                    ResWeaponType weapon = FTableMgr.Instance.weaponTypeTable.FindRecord(resID);
                     if (weapon == null || weapon.stWeaponIconPath == null)
                     {
                         FFileLogger.Log("[FPropItem]::SetCommInfo weapon == null || weapon.stWeaponIconPath == null");
@@ -502,7 +502,7 @@ public class FPropItem : MonoBehaviour
                         quality = rev.iQuality;
                     else
                         quality = weapon.iWeaponQuality;
-                    qualityLimit = (int)weapon.iWeaponQualityLimit;
+                    qualityLimit = weapon.iWeaponQualityLimit;
                     colorIndex = StorageModule.Instance.GetColorIndexByQuality(quality);
 
                     String rateSprite = FTableMgr.BytesToString(ref weapon.szWeaponRatings);
@@ -515,7 +515,7 @@ public class FPropItem : MonoBehaviour
             case protocol.BuyType.BUY_LANSQUENET: //单买角色
                 {
                     #region 策划修改角色颜色取value原则
-                    ResLansquenetBase role = FTableMgr.Instance.lansquenetBaseTable.FindRecord((int)resID);
+                    ResLansquenetBase role = FTableMgr.Instance.lansquenetBaseTable.FindRecord(resID);
                     if (role == null)
                         return;
                     icon = FTableMgr.BytesToString(ref role.szBodyPath);
@@ -523,14 +523,14 @@ public class FPropItem : MonoBehaviour
                         quality = rev.iQuality;
                     else
                         quality = role.iInitQuality;
-                    qualityLimit = (int)role.iMaxQuality;
+                    qualityLimit = role.iMaxQuality;
                     colorIndex = StorageModule.Instance.GetColorIndexByQuality(quality);
                     #endregion
                 }
                 break;
             case protocol.BuyType.BUY_AVATOR: //皮肤
                 {
-                    ResAvatarType skin = FTableMgr.Instance.resAvatarType.FindRecord((int)resID);
+                    ResAvatarType skin = FTableMgr.Instance.resAvatarType.FindRecord(resID);
                     if (skin == null || skin.stAvatorDesc == null)
                         return;
 
@@ -545,7 +545,7 @@ public class FPropItem : MonoBehaviour
                         // the equipped copy never expires (expire time 0). In that case the buy
                         // button and countdown are replaced by the equipped mark, and the gift
                         // button is held back.
-                        if (avatarCmpInfo != null && (int)resID == avatarCmpInfo.iAvatarID)
+                        if (avatarCmpInfo != null && resID == avatarCmpInfo.iAvatarID)
                         {
                             if (isLease || avatarCmpInfo.dwExpireTime == 0)
                             {
@@ -563,7 +563,7 @@ public class FPropItem : MonoBehaviour
                         }
                         else
                         {
-                            SkinOne avatarInfo = StorageModule.Instance.GetAvatarInfoByID((int)resID);
+                            SkinOne avatarInfo = StorageModule.Instance.GetAvatarInfoByID(resID);
                             if (avatarInfo != null)
                             {
                                 if (isLease || avatarInfo.dwExpireTime == 0)
@@ -591,7 +591,7 @@ public class FPropItem : MonoBehaviour
             case protocol.BuyType.BUY_ONE_CONSUME: //消耗品
                 {
                     icon = FTableMgr.BytesToString(ref info.res.szLargeIconPath);
-                    colorIndex = (int)info.res.iColor;
+                    colorIndex = info.res.iColor;
                 }
                 break;
             case BuyType.BUY_WEAPON_AVATOR:

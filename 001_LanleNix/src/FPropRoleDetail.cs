@@ -474,7 +474,7 @@ public class FPropRoleDetail : MonoBehaviour {
             curNum = maxBuyNum;
 
         curBuyNum = curNum;
-        sliderNum.value = ((float)curBuyNum / (float)maxBuyNum);
+        sliderNum.value = (curBuyNum / (float)maxBuyNum);
         if (price)
         {
             price.text = (this.nprice * curBuyNum).ToString();

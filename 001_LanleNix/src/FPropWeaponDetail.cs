@@ -438,7 +438,7 @@ public class FPropWeaponDetail : MonoBehaviour
 		}
 		curBuyNum = curNum;
 		// E.g. 3 of a maximum of 50 puts the slider at 0.06.
-		sliderNum.value = (float)curBuyNum / (float)maxBuyNum;
+		sliderNum.value = curBuyNum / (float)maxBuyNum;
 		if ((bool)price)
 		{
 			price.text = (nprice * curBuyNum).ToString();
@@ -471,7 +471,7 @@ public class FPropWeaponDetail : MonoBehaviour
 		{
 			// The slider value maps to a count by truncation; values under one step are raised to
 			// 1 by OnChangeBuyNum.
-			OnChangeBuyNum((int)(sliderNum.value * (float)maxBuyNum));
+			OnChangeBuyNum((int)(sliderNum.value * maxBuyNum));
 		}
 	}
 }

@@ -509,7 +509,7 @@ public class FPushMsgManager : MonoBehaviour
                 // sign-up end time when the reminder fires.
                 System.DateTime dt_1970 = TimeZone.CurrentTimeZone.ToLocalTime(new DateTime(1970, 1, 1, 0, 0, 0));
                 //得到
-                time = dt_1970.AddSeconds((double)neInfo.iSignupEndTime);
+                time = dt_1970.AddSeconds(neInfo.iSignupEndTime);
 
                 PushMsg(szTitle, szContextTemp, time);
             }

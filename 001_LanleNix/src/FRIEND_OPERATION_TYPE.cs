@@ -3,7 +3,7 @@
 /// </summary>
 public enum FRIEND_OPERATION_TYPE
 {
-    FRIEND_OP_SEND_POWER = (int)protocol.FriendOpType.FriendOpType_GiveFriendVigor,
-    FRIEND_OP_REQ_POWER = (int)protocol.FriendOpType.FriendOpType_SetRefuseVigorStatus,
-    FRIEND_OP_QUE_IND_INFO = (int)protocol.FriendOpType.FriendOpType_FriendDetail,
+    FRIEND_OP_SEND_POWER = protocol.FriendOpType.FriendOpType_GiveFriendVigor,
+    FRIEND_OP_REQ_POWER = protocol.FriendOpType.FriendOpType_SetRefuseVigorStatus,
+    FRIEND_OP_QUE_IND_INFO = protocol.FriendOpType.FriendOpType_FriendDetail,
 }

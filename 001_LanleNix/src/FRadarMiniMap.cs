@@ -267,7 +267,7 @@ public class FRadarMiniMap : MonoBehaviour, IEventListener
     //IEventListener
     public bool OnFireEvent(uint key, object param1, object param2)
     {
-        if (key == (uint)FEventDefine.PVP_EVENT_BOMB_ACTIVE)
+        if (key == FEventDefine.PVP_EVENT_BOMB_ACTIVE)
         {
 
             normalBombIcon.SetActive(false);
@@ -285,7 +285,7 @@ public class FRadarMiniMap : MonoBehaviour, IEventListener
             // Returning false in every branch lets the event keep going to other listeners.
             return false;
         }
-        else if (key == (uint)FEventDefine.PVP_EVENT_BOMB_KILLED)
+        else if (key == FEventDefine.PVP_EVENT_BOMB_KILLED)
         {
             normalBombIcon.SetActive(true);
             enemyIcon.SetActive(false);
@@ -303,13 +303,13 @@ public class FRadarMiniMap : MonoBehaviour, IEventListener
 
     public void AttachEvent()
     {
-        FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)FEventDefine.PVP_EVENT_BOMB_ACTIVE);
-        FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)FEventDefine.PVP_EVENT_BOMB_KILLED);
+        FGameRoot.rootEventDispatcher.AttachListenerNow(this, FEventDefine.PVP_EVENT_BOMB_ACTIVE);
+        FGameRoot.rootEventDispatcher.AttachListenerNow(this, FEventDefine.PVP_EVENT_BOMB_KILLED);
     }
 
     public void DetachEvent()
     {
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.PVP_EVENT_BOMB_ACTIVE);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.PVP_EVENT_BOMB_KILLED);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.PVP_EVENT_BOMB_ACTIVE);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.PVP_EVENT_BOMB_KILLED);
     }
 }

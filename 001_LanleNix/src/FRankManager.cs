@@ -203,33 +203,33 @@ public class FRankManager : MonoBehaviour, IEventListener
 
 	public virtual void AttachEvent()
 	{
-		FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)(FEventDefine.FRIENDSYS_CHANGED));
-		FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)(FEventDefine.FRIENDSYS_SIMPLEINFO_CHANGED));
-		FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)(FEventDefine.RANK_CHANGED_CHALG));
-		FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)(FEventDefine.RANK_CHANGED_MULTPVE));
+		FGameRoot.rootEventDispatcher.AttachListenerNow(this, FEventDefine.FRIENDSYS_CHANGED);
+		FGameRoot.rootEventDispatcher.AttachListenerNow(this, FEventDefine.FRIENDSYS_SIMPLEINFO_CHANGED);
+		FGameRoot.rootEventDispatcher.AttachListenerNow(this, FEventDefine.RANK_CHANGED_CHALG);
+		FGameRoot.rootEventDispatcher.AttachListenerNow(this, FEventDefine.RANK_CHANGED_MULTPVE);
 		FNetMsgManager.Instance.RegisterMsgHandler((ushort)(MsgID.MsgIDCsPlayerRankTopRes), HandleRankListRsp);
 	}
 
 	public virtual void DetachEvent()
 	{
-		FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)(FEventDefine.FRIENDSYS_CHANGED));
-		FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)(FEventDefine.FRIENDSYS_SIMPLEINFO_CHANGED));
-		FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)(FEventDefine.RANK_CHANGED_CHALG));
-		FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)(FEventDefine.RANK_CHANGED_MULTPVE));
+		FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.FRIENDSYS_CHANGED);
+		FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.FRIENDSYS_SIMPLEINFO_CHANGED);
+		FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.RANK_CHANGED_CHALG);
+		FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.RANK_CHANGED_MULTPVE);
 		FNetMsgManager.Instance.UnRegisterMsgHandler((ushort)(MsgID.MsgIDCsPlayerRankTopRes), HandleRankListRsp);
 	}
 
 	public virtual bool OnFireEvent(uint key, object param1, object param2)
 	{
 		switch (key) {
-		case (uint)(FEventDefine.FRIENDSYS_CHANGED):
-		case (uint)(FEventDefine.FRIENDSYS_SIMPLEINFO_CHANGED):
+		case FEventDefine.FRIENDSYS_CHANGED:
+		case FEventDefine.FRIENDSYS_SIMPLEINFO_CHANGED:
 			RefreshFriendRankList ();
 			break;
-		case (uint)(FEventDefine.RANK_CHANGED_CHALG):
+		case FEventDefine.RANK_CHANGED_CHALG:
 			RefreshChgleRankAward (param1 as CSFriendChlgTopAwardResData);
 			break;
-		case (uint)(FEventDefine.RANK_CHANGED_MULTPVE):
+		case FEventDefine.RANK_CHANGED_MULTPVE:
 			RefreshMultPVERankAward (param1 as CSFriendMultPveTopAwardResData);
 			break;
 		}
@@ -867,7 +867,7 @@ public class FRankManager : MonoBehaviour, IEventListener
 		calculateRankResetTime ();
 
 		// Fired synchronously, so UI listeners see the rebuilt lists before this method returns.
-		FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.RANK_CHANGED, null, null);        
+		FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.RANK_CHANGED, null, null);        
     }
 
 	void OnAreaRankListRsp(CSPlayerRankTopRes rsp)
@@ -1254,7 +1254,7 @@ public class FRankManager : MonoBehaviour, IEventListener
 			if (AreaChgleRankList.Count > 0 && AreaChgleRankList[AreaChgleRankList.Count - 1] != null)
 			{
 				//那就比较 自己和最后一个人的分数差别
-				if ((long)AreaChgleRankList[AreaChgleRankList.Count - 1].dwPlayerScore < FGlobalMiscData.Instance.chlgWeeklyHighestScore)
+				if (AreaChgleRankList[AreaChgleRankList.Count - 1].dwPlayerScore < FGlobalMiscData.Instance.chlgWeeklyHighestScore)
 				{
 					//本人插入到最后一个进入的位置 即便排行榜人数已经够多了 也不关系
 					CSSinglePlayerRankData curPlayerRank = new CSSinglePlayerRankData();
@@ -1308,7 +1308,7 @@ public class FRankManager : MonoBehaviour, IEventListener
 			if (AreaFreePVPRankList.Count > 0 && AreaFreePVPRankList[AreaFreePVPRankList.Count - 1] != null)
 			{
 				//那就比较 自己和最后一个人的分数差别
-				if ((long)AreaFreePVPRankList[AreaFreePVPRankList.Count - 1].dwPlayerScore <= FPVPManger.Instance.ResultMgr.BaseData.iFreeMoveLadderExp)
+				if (AreaFreePVPRankList[AreaFreePVPRankList.Count - 1].dwPlayerScore <= FPVPManger.Instance.ResultMgr.BaseData.iFreeMoveLadderExp)
 				{
 					//本人插入到最后一个进入的位置 即便排行榜人数已经够多了 也不关系
 					CSSinglePlayerRankData curPlayerRank = new CSSinglePlayerRankData();
@@ -1357,7 +1357,7 @@ public class FRankManager : MonoBehaviour, IEventListener
 			if (AreaPVPRankList.Count > 0 && AreaPVPRankList[AreaPVPRankList.Count - 1] != null)
 			{
 				//那就比较 自己和最后一个人的分数差别
-				if ((long)AreaPVPRankList[AreaPVPRankList.Count - 1].dwPlayerScore <= FPVPManger.Instance.ResultMgr.BaseData.iPVPLadderExp)
+				if (AreaPVPRankList[AreaPVPRankList.Count - 1].dwPlayerScore <= FPVPManger.Instance.ResultMgr.BaseData.iPVPLadderExp)
 				{
 					//本人插入到最后一个进入的位置 即便排行榜人数已经够多了 也不关系
 					CSSinglePlayerRankData curPlayerRank = new CSSinglePlayerRankData();
@@ -1408,7 +1408,7 @@ public class FRankManager : MonoBehaviour, IEventListener
 			if (AreaMultPVERankList.Count > 0 && AreaMultPVERankList[AreaMultPVERankList.Count - 1] != null)
 			{
 				//那就比较 自己和最后一个人的分数差别
-				if ((long)AreaMultPVERankList[AreaMultPVERankList.Count - 1].dwPlayerScore < FGlobalPlayerData.Instance.MultPVEWeeklyScore)
+				if (AreaMultPVERankList[AreaMultPVERankList.Count - 1].dwPlayerScore < FGlobalPlayerData.Instance.MultPVEWeeklyScore)
 				{
 					//本人插入到最后一个进入的位置 即便排行榜人数已经够多了 也不关系
 					CSSinglePlayerRankData curPlayerRank = new CSSinglePlayerRankData();

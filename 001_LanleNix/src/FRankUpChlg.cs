@@ -85,7 +85,7 @@ public class FRankUpChlg : MonoBehaviour, IEventListener
             rankItems = new FRankUpChlgItem[4];
             for (int i = 0; i < rankItems.Length; ++i)
             {
-                GameObject _obj = (GameObject)UnityEngine.Object.Instantiate(rankItemTemp.gameObject);
+                GameObject _obj = UnityEngine.Object.Instantiate(rankItemTemp.gameObject);
                 rankItems[i] = _obj.GetComponent<FRankUpChlgItem>();
                 if (rankItems[i] != null)
                 {

@@ -87,7 +87,7 @@ public class FRankUpMultPVE : MonoBehaviour, IEventListener
             rankItems = new FRankUpMultPVEItem[4];
             for (int i = 0; i < rankItems.Length; i++)
             {
-                GameObject obj = GameObject.Instantiate(rankItemTemp.gameObject) as GameObject;
+                GameObject obj = GameObject.Instantiate(rankItemTemp.gameObject);
                 rankItems[i] = obj.GetComponent<FRankUpMultPVEItem>();
                 if (rankItems[i] != null)
                 {
@@ -132,19 +132,19 @@ public class FRankUpMultPVE : MonoBehaviour, IEventListener
 
     public void AttachEvent()
     {
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)FEventDefine.SHARING_FINSHALL_EVENT);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, FEventDefine.SHARING_FINSHALL_EVENT);
     }
 
     public void DetachEvent()
     {
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.SHARING_FINSHALL_EVENT);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.SHARING_FINSHALL_EVENT);
     }
 
     public bool OnFireEvent(uint key, object param1, object param2)
     {
         switch (key)
         {
-            case (uint)FEventDefine.SHARING_FINSHALL_EVENT:
+            case FEventDefine.SHARING_FINSHALL_EVENT:
                 if ((FShareManager.SHAREPANELSTATE.PVEUP == FShareManager.currentPanel) && FShareManager.Instance.IsShareAllDone())
                 {
                     DisableShareBtn();
@@ -256,7 +256,7 @@ public class FRankUpMultPVE : MonoBehaviour, IEventListener
                 return false;
             }
             beforeChlgScore = FShareManager.Instance.multPVEBeforeScore;
-            curChlgScore = (int)FGlobalPlayerData.Instance.MultPVEWeeklyScore;
+            curChlgScore = FGlobalPlayerData.Instance.MultPVEWeeklyScore;
             // With no score gain the ranking cannot have improved.
             if (beforeChlgScore >= curChlgScore)
             {

@@ -266,7 +266,7 @@ public class FRankingItem : MonoBehaviour {
     /// </summary>
     public void Timeend()
     {
-        FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.FRIEND_ONEHEALTHTIMEEND_EVENT, null, null);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.FRIEND_ONEHEALTHTIMEEND_EVENT, null, null);
     }
 
     /// <summary>

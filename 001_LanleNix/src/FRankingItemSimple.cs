@@ -35,17 +35,17 @@ public class FRankingItemSimple : MonoBehaviour
 		// the number.
 		if (index <= 3)
 		{
-			((Component)this.txtMingCi).gameObject.SetActive(false);
+            txtMingCi.gameObject.SetActive(false);
 			// Builds the sprite name from the rank, so rank 2 uses "Icon_Crown_02"; the atlas
 			// needs one crown sprite per top rank.
 			this.mingCi.spriteName = "Icon_Crown_0" + index;
-			((Component)this.mingCi).gameObject.SetActive(true);
+            mingCi.gameObject.SetActive(true);
 		}
 		else
 		{
-			((Component)this.txtMingCi).gameObject.SetActive(true);
+            txtMingCi.gameObject.SetActive(true);
 			this.txtMingCi.text = index.ToString();
-			((Component)this.mingCi).gameObject.SetActive(false);
+            mingCi.gameObject.SetActive(false);
 		}
 	}
 
@@ -97,11 +97,11 @@ public class FRankingItemSimple : MonoBehaviour
 				if (FGlobalMiscData.Instance.IsShowPlatVip() && platVipDesc)
 				{
 					this.spPlatVip.spriteName = text;
-					((Component)this.spPlatVip).gameObject.SetActive(true);
+                    spPlatVip.gameObject.SetActive(true);
 				}
 				else
 				{
-					((Component)this.spPlatVip).gameObject.SetActive(false);
+                    spPlatVip.gameObject.SetActive(false);
 				}
 			}
 		}
@@ -141,11 +141,11 @@ public class FRankingItemSimple : MonoBehaviour
 				if (FGlobalMiscData.Instance.IsShowPlatVip() && platVipDesc2)
 				{
 					this.spPlatVip.spriteName = text2;
-					((Component)this.spPlatVip).gameObject.SetActive(true);
+                    spPlatVip.gameObject.SetActive(true);
 				}
 				else
 				{
-					((Component)this.spPlatVip).gameObject.SetActive(false);
+                    spPlatVip.gameObject.SetActive(false);
 				}
 			}
 		}
@@ -177,16 +177,16 @@ public class FRankingItemSimple : MonoBehaviour
 				if (FGlobalMiscData.Instance.IsShowPlatVip() && platVipDesc3)
 				{
 					this.spPlatVip.spriteName = text3;
-					((Component)this.spPlatVip).gameObject.SetActive(true);
+                    spPlatVip.gameObject.SetActive(true);
 				}
 				else
 				{
-					((Component)this.spPlatVip).gameObject.SetActive(false);
+                    spPlatVip.gameObject.SetActive(false);
 				}
 			}
 		}
-		((Component)this.playerIcon).gameObject.SetActive(false);
-		((Component)this.playerIcon).gameObject.SetActive(true);
+        playerIcon.gameObject.SetActive(false);
+        playerIcon.gameObject.SetActive(true);
 	}
 
 	/// <summary>
@@ -220,11 +220,11 @@ public class FRankingItemSimple : MonoBehaviour
 				if (FGlobalMiscData.Instance.IsShowPlatVip() && platVipDesc)
 				{
 					this.spPlatVip.spriteName = text;
-					((Component)this.spPlatVip).gameObject.SetActive(true);
+                    spPlatVip.gameObject.SetActive(true);
 				}
 				else
 				{
-					((Component)this.spPlatVip).gameObject.SetActive(false);
+                    spPlatVip.gameObject.SetActive(false);
 				}
 			}
 		}
@@ -253,15 +253,15 @@ public class FRankingItemSimple : MonoBehaviour
 				if (FGlobalMiscData.Instance.IsShowPlatVip() && platVipDesc2)
 				{
 					this.spPlatVip.spriteName = text2;
-					((Component)this.spPlatVip).gameObject.SetActive(true);
+                    spPlatVip.gameObject.SetActive(true);
 				}
 				else
 				{
-					((Component)this.spPlatVip).gameObject.SetActive(false);
+                    spPlatVip.gameObject.SetActive(false);
 				}
 			}
 		}
-		((Component)this.playerIcon).gameObject.SetActive(false);
-		((Component)this.playerIcon).gameObject.SetActive(true);
+        playerIcon.gameObject.SetActive(false);
+        playerIcon.gameObject.SetActive(true);
 	}
 }

@@ -58,7 +58,7 @@ public class FRechargeItem : MonoBehaviour
         this.info = info;
         labRMB.text = info.rmb.ToString();
         // rmb is stored in hundredths: 600 shows as 6. This replaces the text set just above.
-        float showCny = 1.0f * info.rmb / (float)100;
+        float showCny = 1.0f * info.rmb / 100;
         labRMB.text = showCny.ToString();
 
         week.SetActive(false);

@@ -141,7 +141,7 @@ public class FRechargePanel : MonoBehaviour
             sliVipLvExp.value = 0;
             if (nPro > 0)
             {
-                sliVipLvExp.value = (float)nProed / (float)nPro;
+                sliVipLvExp.value = nProed / (float)nPro;
             }
             else
             {
@@ -199,7 +199,7 @@ public class FRechargePanel : MonoBehaviour
         ShopTipsCfg AD = FGameRoot.Instance.idipTipsMgr.GetRechargeAD();
         if (AD != null)
         {
-            type = (int)AD.iParam;
+            type = AD.iParam;
             if (AD.dwTimeEnd < FGlobalPlayerData.Instance.NowServerTime)   //超过活动结束时间，回复默认配置
             {
                 type = 0;

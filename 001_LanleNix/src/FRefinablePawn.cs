@@ -172,7 +172,7 @@ public abstract class FRefinablePawn : FPawn
                 parallelAttrs.Add(tempParallelAttr);
             }
         }
-        FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)FEventDefine.GameEvent_LansquenetParallelAttrUseSuccess, this);
+        FGameRoot.rootEventDispatcher.FireAsynchorEvent(FEventDefine.GameEvent_LansquenetParallelAttrUseSuccess, this);
     }
 
     protected bool IsValidAvatarParallelPropInGameMode(int gameModeFlag)
@@ -366,7 +366,7 @@ public abstract class FRefinablePawn : FPawn
                                 parallelAttr.iIsActive = 1;
                                 parallelAttr.iLastTriggerTime = Mathf.RoundToInt(Time.time * 1000f);
                                 controller.UseSkillByID(parallelAttr.iTriggerSkillID, this.gameObject);
-                                FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.GameEvent_LansquenetParallelAttrUseSuccess, this);
+                                FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.GameEvent_LansquenetParallelAttrUseSuccess, this);
                             }
                             // INVISBILE with a trigger skill returns after the first matching
                             // attribute whether or not the skill ran. The buff path below is never
@@ -391,7 +391,7 @@ public abstract class FRefinablePawn : FPawn
             }
             else
             {
-                FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.GameEvent_LansquenetParallelAttrUseSuccess, this);
+                FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.GameEvent_LansquenetParallelAttrUseSuccess, this);
             }
         }
     }
@@ -432,7 +432,7 @@ public abstract class FRefinablePawn : FPawn
             {
                 FGlobalPlayerData.Instance.SetArmorSysAddItem(armorSysData.iTakeItemResID, armorSysData.nTakeItemNum);
                 FGlobalPlayerData.Instance.InitLevelItems();
-                FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)FEventDefine.GameEvent_UpdateItemLeft);
+                FGameRoot.rootEventDispatcher.FireAsynchorEvent(FEventDefine.GameEvent_UpdateItemLeft);
             }
             else
             {
@@ -474,7 +474,7 @@ public abstract class FRefinablePawn : FPawn
                 {
                     msgData.targetList.Add(this);
                 }
-                FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)GameLogicEventDefs.BUFF_ADD_EVENT, msgData, new FBuffSrcInfo(BuffSrcType.EN_BUFF_SRC_TYPE_ARMOR, 0, GetID()));
+                FGameRoot.rootEventDispatcher.FireSynchorEvent(GameLogicEventDefs.BUFF_ADD_EVENT, msgData, new FBuffSrcInfo(BuffSrcType.EN_BUFF_SRC_TYPE_ARMOR, 0, GetID()));
             }
         }
     }
@@ -645,7 +645,7 @@ public abstract class FRefinablePawn : FPawn
         // Use is consumed before any buff is sent, so a failed buff lookup still spends the charge
         // and starts every cooldown.
         bParallelCanUse = false;
-        FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.GameEvent_LansquenetParallelAttrUseSuccess, this);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.GameEvent_LansquenetParallelAttrUseSuccess, this);
 
         BuffDataMsg msgData = null;
         ResData.ResBuffCfg buffData = null;
@@ -693,7 +693,7 @@ public abstract class FRefinablePawn : FPawn
                             else
                             {
                                 msgData.targetList.Add(this);
-                                FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)GameLogicEventDefs.BUFF_ADD_EVENT, msgData, new FBuffSrcInfo(BuffSrcType.EN_BUFF_SRC_TYPE_PARALLEL, tempParallelAttr.iID, GetID()));
+                                FGameRoot.rootEventDispatcher.FireSynchorEvent(GameLogicEventDefs.BUFF_ADD_EVENT, msgData, new FBuffSrcInfo(BuffSrcType.EN_BUFF_SRC_TYPE_PARALLEL, tempParallelAttr.iID, GetID()));
                                 // A manual-use request is sent once per sent buff, so an attribute
                                 // with several buffs sends several requests.
                                 if (!IsSimPawn() && controller != null && controller.pvpSkillMananger != null)
@@ -726,7 +726,7 @@ public abstract class FRefinablePawn : FPawn
                                 {
                                     controller.pvpSkillMananger.SendUseManualParallelReq(tempParallelAttr.iID, GetID());
                                 }
-                                FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)GameLogicEventDefs.BUFF_ADD_EVENT, msgData, new FBuffSrcInfo(BuffSrcType.EN_BUFF_SRC_TYPE_PARALLEL, tempParallelAttr.iID, GetID()));
+                                FGameRoot.rootEventDispatcher.FireSynchorEvent(GameLogicEventDefs.BUFF_ADD_EVENT, msgData, new FBuffSrcInfo(BuffSrcType.EN_BUFF_SRC_TYPE_PARALLEL, tempParallelAttr.iID, GetID()));
                             }
                         }
                         break;
@@ -870,7 +870,7 @@ public abstract class FRefinablePawn : FPawn
         if (msgData != null)
         {
             // Halo buffs report a source id of 0 rather than the attribute id.
-            FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)GameLogicEventDefs.BUFF_ADD_EVENT, msgData, new FBuffSrcInfo(BuffSrcType.EN_BUFF_SRC_TYPE_PARALLEL, 0, this.GetID()));
+            FGameRoot.rootEventDispatcher.FireSynchorEvent(GameLogicEventDefs.BUFF_ADD_EVENT, msgData, new FBuffSrcInfo(BuffSrcType.EN_BUFF_SRC_TYPE_PARALLEL, 0, this.GetID()));
         }
     }
 
@@ -917,7 +917,7 @@ public abstract class FRefinablePawn : FPawn
                     // passedTime.
                     FLansquenetManager.Instance.UpdateLanParallelAttrStateInfo(lansquenetGID, CDTimePass, false);
                 }
-                FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.GameEvent_LansquenetParallelAttrUseSuccess, this);
+                FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.GameEvent_LansquenetParallelAttrUseSuccess, this);
             }
             else
             {
@@ -965,7 +965,7 @@ public abstract class FRefinablePawn : FPawn
 
         if (FGlobalMiscData.Instance.IsTeamGame() && controller is FPlayerController)
         {
-            FPlayerController pCtrl = (FPlayerController)(controller as FPlayerController);
+            FPlayerController pCtrl = controller as FPlayerController;
             // remove momentum
             lastMomentum = Vector3.zero;
 			
@@ -1023,13 +1023,13 @@ public abstract class FRefinablePawn : FPawn
             case (int)PARA_ATTR_EVENT.PARA_ATTR_EVENT_LOWHEALTH:
                 {
                     tData = new ParaAttrTriggerData((int)PARA_ATTR_EVENT.PARA_ATTR_EVENT_LOWHEALTH, PawnID);
-                    FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.GameEvent_TriggerPawnParallelAttr, tData, this);
+                    FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.GameEvent_TriggerPawnParallelAttr, tData, this);
                 }
                 break;
             case (int)PARA_ATTR_EVENT.PARA_ATTR_EVENT_LV:
                 {
                     tData = new ParaAttrTriggerData((int)PARA_ATTR_EVENT.PARA_ATTR_EVENT_LV, PawnID);
-                    FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.GameEvent_TriggerPawnParallelAttr, tData, value);
+                    FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.GameEvent_TriggerPawnParallelAttr, tData, value);
                 }
                 break;
             case (int)PARA_ATTR_EVENT.PARA_ATTR_EVENT_ENTERLEVEL:
@@ -1037,13 +1037,13 @@ public abstract class FRefinablePawn : FPawn
                     tData = new ParaAttrTriggerData((int)PARA_ATTR_EVENT.PARA_ATTR_EVENT_ENTERLEVEL, PawnID);
                     // ENTERLEVEL is fired asynchronously with a boxed 0. The other events are
                     // fired synchronously.
-                    FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)FEventDefine.GameEvent_TriggerPawnParallelAttr, tData, 0);
+                    FGameRoot.rootEventDispatcher.FireAsynchorEvent(FEventDefine.GameEvent_TriggerPawnParallelAttr, tData, 0);
                 }
                 break;
             case (int)PARA_ATTR_EVENT.PARA_ATTR_EVENT_INVISBILE:
                 {
                     tData = new ParaAttrTriggerData((int)PARA_ATTR_EVENT.PARA_ATTR_EVENT_INVISBILE, PawnID);
-                    FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.GameEvent_TriggerPawnParallelAttr, tData, value);
+                    FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.GameEvent_TriggerPawnParallelAttr, tData, value);
                 }
                 break;
         }
@@ -1230,7 +1230,7 @@ public abstract class FRefinablePawn : FPawn
 
         switch(key)
         {
-            case (uint)FEventDefine.GameEvent_TriggerPawnParallelAttr:
+            case FEventDefine.GameEvent_TriggerPawnParallelAttr:
                 {
                     OnTriggerPawnParallelEffect(param, param2);
                 }
@@ -1390,7 +1390,7 @@ public abstract class FRefinablePawn : FPawn
         this.EuipAmorSysProp(true);
 				
         // 复活触发pawn连击状态
-        FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.GameEvent_PawnReborn, this.controller, null);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.GameEvent_PawnReborn, this.controller, null);
     }
 
     // 双枪Buff
@@ -1542,7 +1542,7 @@ public abstract class FRefinablePawn : FPawn
         weaponManager.InitAvartarSkill(avatarSkill, skillPower);
 
         // 通知goodsManager 重置一下CD
-        FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.GameEvent_UpdateItemLeft, null, null);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.GameEvent_UpdateItemLeft, null, null);
 
         return true;
     }

@@ -87,7 +87,7 @@ public class FReportMgr : MonoBehaviour
             FPopMsgMgr.Instance.Show(POPMSG_TYPE.TIPS, tipsStr, 2.0f, 0, 0);
 
             //重置可反馈次数
-            FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.KG_REPORT_TIMES_RESET, null, null);
+            FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.KG_REPORT_TIMES_RESET, null, null);
         }
         else
         {
@@ -126,7 +126,7 @@ public class FReportMgr : MonoBehaviour
        
         req.bReportType = (byte)oprType;
         // Must run after bReportType is set, since the construct call reads it back.
-        req.stReportData.construct((long)req.bReportType);
+        req.stReportData.construct(req.bReportType);
         
         return req;
     }

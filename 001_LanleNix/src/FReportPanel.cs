@@ -196,7 +196,7 @@ public class FReportPanel : MonoBehaviour
                 FFileLogger.LogWarning("FReporaPanel::GetReportReasonList() reson key is error,key:" + key);
                 continue;
             }
-            reasonList[key - 1] = (byte)1;
+            reasonList[key - 1] = 1;
         }
 
         return reasonList;

@@ -48,15 +48,15 @@ public class FRoleDetailView : MonoBehaviour, IEventListener
 	}
 	public void AttachEvent()
 	{
-		FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)FEventDefine.AVATAR_CHANGE);
-		FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)FEventDefine.HERO_CHANGE);
-		FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)FEventDefine.LMGRADECHANGED);
+		FGameRoot.rootEventDispatcher.AttachListenerNow(this, FEventDefine.AVATAR_CHANGE);
+		FGameRoot.rootEventDispatcher.AttachListenerNow(this, FEventDefine.HERO_CHANGE);
+		FGameRoot.rootEventDispatcher.AttachListenerNext(this, FEventDefine.LMGRADECHANGED);
 	}
 	public void DetachEvent()
 	{
-		FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.AVATAR_CHANGE);
-		FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.HERO_CHANGE);
-		FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.LMGRADECHANGED);
+		FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.AVATAR_CHANGE);
+		FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.HERO_CHANGE);
+		FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.LMGRADECHANGED);
 	}
 
 	public int GetListenerPriority(uint eventKey)
@@ -691,13 +691,13 @@ public class FRoleDetailView : MonoBehaviour, IEventListener
 	{
 		switch (key)
 		{
-			case (uint)FEventDefine.AVATAR_CHANGE:
+			case FEventDefine.AVATAR_CHANGE:
 				UpdatePlatVipInfo();
 				break;
-			case (uint)FEventDefine.HERO_CHANGE:
+			case FEventDefine.HERO_CHANGE:
 				SetRoleBaseInfo();
 				break;
-			case (uint)FEventDefine.LMGRADECHANGED:
+			case FEventDefine.LMGRADECHANGED:
 				
 				UpdateLMGradeShow(isFriend);
 				break;

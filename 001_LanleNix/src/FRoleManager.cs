@@ -185,7 +185,7 @@ public class FRoleManager : MonoBehaviour, IEventListener
             if (rspData.iEno == (int)ErrorCode.ERR_SUCCESS)
             {
                 StorageModule.Instance.RefrehsPlayerWeaponTaken(rspData.iPlayListCount, rspData.astPlayList);
-                FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)FEventDefine.SomethingChanged, null, null);
+                FGameRoot.rootEventDispatcher.FireAsynchorEvent(FEventDefine.SomethingChanged, null, null);
             }
             else
             {
@@ -219,7 +219,7 @@ public class FRoleManager : MonoBehaviour, IEventListener
                     blessingInfo.iType = rspData.iType;
                     blessingInfo.iValue = rspData.iValue;
                 }
-                FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.SG_Blessing_Change, null, null);
+                FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.SG_Blessing_Change, null, null);
             }
             else
             {
@@ -250,7 +250,7 @@ public class FRoleManager : MonoBehaviour, IEventListener
                 if (rspData.stSkipChlg != null)
                 {
                     StorageModule.Instance.RefreshChlgJumpDate(rspData.stSkipChlg.iSkipChlgResId, rspData.stSkipChlg.iExpireDate);
-                    FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.SG_STORAGE_CHLG_JUMP_INFO_CHANGE,null,null);
+                    FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.SG_STORAGE_CHLG_JUMP_INFO_CHANGE, null,null);
                 }
             }
             else
@@ -283,7 +283,7 @@ public class FRoleManager : MonoBehaviour, IEventListener
                 // The attribute point timer starts from the time this notice arrives on the
                 // client, in whole seconds since epoch milliseconds divided by 1000.
                 gpd.AttrPointStartTime = (int)(ApplicationEX.GetCurrnSystemMillisecond() / 1000L);
-                FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.EGM_ATTR_POINT_CHANGE, null, null);
+                FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.EGM_ATTR_POINT_CHANGE, null, null);
                 return true;
             }
             else
@@ -310,7 +310,7 @@ public class FRoleManager : MonoBehaviour, IEventListener
                 FGlobalPlayerData gpd = FGlobalPlayerData.Instance;
                 gpd.Energy = rspData.iCurrentPoints;
                 gpd.Maxenergy = rspData.iMaxPointCount;
-                FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.EnergyPointChange, null, null);
+                FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.EnergyPointChange, null, null);
                 return true;
             }
             else
@@ -358,7 +358,7 @@ public class FRoleManager : MonoBehaviour, IEventListener
         // 仅头像的时候通知处理
         if (rspData.chUpdateReason == 8)
         {
-            FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.EL_AvatarSuit_Change_Result, null, null);
+            FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.EL_AvatarSuit_Change_Result, null, null);
         }
         // Returns false even after handling the message; the value seems not to matter to the
         // dispatcher.
@@ -508,10 +508,10 @@ public class FRoleManager : MonoBehaviour, IEventListener
 
         curRoleData = this.FindSingleRoleData(roleData.teamMemberDetail.iId);
         int curBattlePower = curRoleData == null ? 0 : curRoleData.attrCalculator.BattlePower;
-        FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.Battle_Process_RSPSTRENGTHROLE, curBattlePower - oldBattlePower, null);
-        FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.RefineSuccess, attrType, targetRefineLevel);
-        FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.AttrPointCtrlPanelUpdateCalAtrr, roleData.teamMemberDetail.iId, FGlobalPlayerData.Instance.AttrPoint);
-        FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.EGM_ATTR_POINT_CHANGE, null, null);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.Battle_Process_RSPSTRENGTHROLE, curBattlePower - oldBattlePower, null);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.RefineSuccess, attrType, targetRefineLevel);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.AttrPointCtrlPanelUpdateCalAtrr, roleData.teamMemberDetail.iId, FGlobalPlayerData.Instance.AttrPoint);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.EGM_ATTR_POINT_CHANGE, null, null);
     }
 
     /// <summary>
@@ -648,7 +648,7 @@ public class FRoleManager : MonoBehaviour, IEventListener
             FRoleLvBaseInfo lastLvInfoCopy = new FRoleLvBaseInfo(lastLvInfo.lv, lastLvInfo.exp, lastLvInfo.hp, lastLvInfo.power);
             FRoleLvBaseInfo curLvInfoCopy = new FRoleLvBaseInfo(curLvInfo.lv, curLvInfo.exp, curLvInfo.hp, curLvInfo.power);
             FGameRoot.Instance.popUIMgr.PushUI(new FPopUILevelUp(lastLvInfoCopy, curLvInfoCopy));
-            FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.EL_UPGRADE_ROLE_LEVEL,
+            FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.EL_UPGRADE_ROLE_LEVEL,
                     curLvInfoCopy.lv, lastLvInfoCopy.lv);
         }
     }

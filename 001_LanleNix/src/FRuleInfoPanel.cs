@@ -167,7 +167,7 @@ public class FRuleInfoPanel : MonoBehaviour
 
         for (int i = infoItemList.Count; i <num ; i++)
         {
-            GameObject go = GameObject.Instantiate(ruleInfoItem) as GameObject;
+            GameObject go = GameObject.Instantiate(ruleInfoItem);
             go.transform.parent = ruleInfoItem.transform.parent;
             go.transform.localPosition = ruleInfoItem.transform.localPosition;
             go.transform.localRotation = ruleInfoItem.transform.localRotation;

@@ -28,8 +28,8 @@ public class FRuleMenuItem : MonoBehaviour
         {
             // Alpha is set to 255, far above the usual 0-1 range; only zero versus non-zero
             // matters here.
-            menuToggle.openGo.GetComponent<UISprite>().alpha = isSelect ? (float)255 : (float)0;
-            menuToggle.offGo.GetComponent<UISprite>().alpha = isSelect ? (float)0 : (float)255;
+            menuToggle.openGo.GetComponent<UISprite>().alpha = isSelect ? 255 : 0;
+            menuToggle.offGo.GetComponent<UISprite>().alpha = isSelect ? 0 : 255;
         }
     }
 }

@@ -926,7 +926,7 @@ public class FScrollView : MonoBehaviour
         Transform item;
         if (prefab != null)
         {
-            item = Instantiate(prefab) as Transform;
+            item = Instantiate(prefab);
             if (item != null)
             {
                 item.parent = scrollView.transform;

@@ -50,7 +50,7 @@ public class FSettingMgr : MonoBehaviour
 
     bool HandleLookSwitchRsp(ushort msgID, ref CSMsgBody pkg)
     {
-        if ((int)msgID != (int)MsgID.MsgIDCsRoleSetOBFlagRsp || null == pkg)
+        if (msgID != (int)MsgID.MsgIDCsRoleSetOBFlagRsp || null == pkg)
         {
             FFileLogger.LogError("invalid msg rsp, msgId=" + (MsgID)msgID);
             return false;
@@ -68,7 +68,7 @@ public class FSettingMgr : MonoBehaviour
         // The local state comes from the flag the server sends back, not from the value that was
         // asked for.
         FGlobalMiscData.Instance.IsAllowLook = (rsp.chCurrOBForBidFlag == (byte)COMMON_OB_FLAG.COMMON_OB_FLAG_NO);
-        FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)FEventDefine.KG_LETME_LOOK_SWITCH_RESP, null, null); 
+        FGameRoot.rootEventDispatcher.FireAsynchorEvent(FEventDefine.KG_LETME_LOOK_SWITCH_RESP, null, null); 
         return true;
     }
 }

@@ -1048,23 +1048,23 @@ public class FSettingsPanel : MonoBehaviour, IEventListener
 
     public void AttachEvent()
     {
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint) FEventDefine.AccpetPowerUpdate);
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint) FEventDefine.AllowPosiUpdate);
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint) FEventDefine.AllowLookUpdate);
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint) FEventDefine.SetSecCodeSuccess);
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint) FEventDefine.CancelSecCodeSuccess);
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint) FEventDefine.CancelSecCodeStop);
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint) FEventDefine.ChangeSecCodeSuccess);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, FEventDefine.AccpetPowerUpdate);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, FEventDefine.AllowPosiUpdate);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, FEventDefine.AllowLookUpdate);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, FEventDefine.SetSecCodeSuccess);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, FEventDefine.CancelSecCodeSuccess);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, FEventDefine.CancelSecCodeStop);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, FEventDefine.ChangeSecCodeSuccess);
     }
     public void DetachEvent()
     {
-        FGameRoot.rootEventDispatcher.DetachListenerNext(this, (uint) FEventDefine.AccpetPowerUpdate);
-        FGameRoot.rootEventDispatcher.DetachListenerNext(this, (uint) FEventDefine.AllowPosiUpdate);
-        FGameRoot.rootEventDispatcher.DetachListenerNext(this, (uint) FEventDefine.AllowLookUpdate);
-        FGameRoot.rootEventDispatcher.DetachListenerNext(this, (uint) FEventDefine.SetSecCodeSuccess);
-        FGameRoot.rootEventDispatcher.DetachListenerNext(this, (uint) FEventDefine.CancelSecCodeSuccess);
-        FGameRoot.rootEventDispatcher.DetachListenerNext(this, (uint) FEventDefine.CancelSecCodeStop);
-        FGameRoot.rootEventDispatcher.DetachListenerNext(this, (uint) FEventDefine.ChangeSecCodeSuccess);
+        FGameRoot.rootEventDispatcher.DetachListenerNext(this, FEventDefine.AccpetPowerUpdate);
+        FGameRoot.rootEventDispatcher.DetachListenerNext(this, FEventDefine.AllowPosiUpdate);
+        FGameRoot.rootEventDispatcher.DetachListenerNext(this, FEventDefine.AllowLookUpdate);
+        FGameRoot.rootEventDispatcher.DetachListenerNext(this, FEventDefine.SetSecCodeSuccess);
+        FGameRoot.rootEventDispatcher.DetachListenerNext(this, FEventDefine.CancelSecCodeSuccess);
+        FGameRoot.rootEventDispatcher.DetachListenerNext(this, FEventDefine.CancelSecCodeStop);
+        FGameRoot.rootEventDispatcher.DetachListenerNext(this, FEventDefine.ChangeSecCodeSuccess);
     }
 
     /// <summary>
@@ -1078,27 +1078,27 @@ public class FSettingsPanel : MonoBehaviour, IEventListener
     {
         switch (key)
         {
-            case (uint) FEventDefine.AccpetPowerUpdate:
+            case FEventDefine.AccpetPowerUpdate:
                 {
                     // Flipped rather than set from data, because the click handler left this
                     // toggle untouched while waiting for the reply.
                     togAccpetPower.Toggle();
                     break;
                 }
-            case (uint) FEventDefine.AllowPosiUpdate:
+            case FEventDefine.AllowPosiUpdate:
                 {
                     togAllowPosi.SetToggle(!FLbsManager.Instance.isDisabledSharePosi);
                     break;
                 }
-            case (uint) FEventDefine.AllowLookUpdate:
+            case FEventDefine.AllowLookUpdate:
                 {
                     togAllowLook.SetToggle(FGlobalMiscData.Instance.IsAllowLook);
                     break;
                 }
-            case (uint) FEventDefine.SetSecCodeSuccess:
-            case (uint) FEventDefine.CancelSecCodeSuccess:
-            case (uint) FEventDefine.CancelSecCodeStop:
-            case (uint) FEventDefine.ChangeSecCodeSuccess:
+            case FEventDefine.SetSecCodeSuccess:
+            case FEventDefine.CancelSecCodeSuccess:
+            case FEventDefine.CancelSecCodeStop:
+            case FEventDefine.ChangeSecCodeSuccess:
                 {
                     RefreshCodeShow();
                     // 关闭code 锁定界面

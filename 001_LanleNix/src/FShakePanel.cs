@@ -123,7 +123,7 @@ public class FShakePanel : MonoBehaviour , IEventListener
 
                 RefreshMask();
 
-                FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.OnShakePanelRefesh, null, null);
+                FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.OnShakePanelRefesh, null, null);
 
                 SetAllowedShake(true);
             }
@@ -526,11 +526,11 @@ public class FShakePanel : MonoBehaviour , IEventListener
 
     public void AttachEvent()
     {
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)FEventDefine.OnFreshShakeNearFriend);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, FEventDefine.OnFreshShakeNearFriend);
     }
     public void DetachEvent()
     {
-        FGameRoot.rootEventDispatcher.DetachListenerNext(this, (uint)FEventDefine.OnFreshShakeNearFriend);
+        FGameRoot.rootEventDispatcher.DetachListenerNext(this, FEventDefine.OnFreshShakeNearFriend);
     }
 
     public bool OnFireEvent(uint key, object param1, object param2)
@@ -544,7 +544,7 @@ public class FShakePanel : MonoBehaviour , IEventListener
 
         switch (key)
         {
-            case (uint)FEventDefine.OnFreshShakeNearFriend:
+            case FEventDefine.OnFreshShakeNearFriend:
                 {
                     RefreshTimes();
                 }

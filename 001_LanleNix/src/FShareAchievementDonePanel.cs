@@ -260,7 +260,7 @@ public class FShareAchievementDonePanel : FSharePanelBase
 		{
 			FAchievementMgr.Instance.SetSharedXunZhangByID(this.resAchieveTaskCfg.iAchievementID,num);
 			// Fires an event so achievement views update the shared state.
-			FGameRoot.rootEventDispatcher.FireSynchorEvent((UInt32)FEventDefine.UpdateAchievement, null, null);
+			FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.UpdateAchievement, null, null);
 		}
 	}
 }

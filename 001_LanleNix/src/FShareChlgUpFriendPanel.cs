@@ -57,7 +57,7 @@ public class FShareChlgUpFriendPanel : FSharePanelBase
                 }
             }
 
-            protocol.FriendNewBaseInfo friendInfo = FFriendSysManager.Instance.GetFriendById((ulong)friendId, false);
+            protocol.FriendNewBaseInfo friendInfo = FFriendSysManager.Instance.GetFriendById(friendId, false);
             if ( friendInfo != null )
             {
                 if ( friNameLabel != null )

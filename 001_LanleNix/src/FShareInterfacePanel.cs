@@ -181,12 +181,12 @@ public class FShareInterfacePanel : MonoBehaviour, IEventListener
 
     public void AttachEvent()
     {
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)FEventDefine.E_OnShareCallBackEvent);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, FEventDefine.E_OnShareCallBackEvent);
     }
 
     public void DetachEvent()
     {
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.E_OnShareCallBackEvent);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.E_OnShareCallBackEvent);
     }
 
     /// <summary>
@@ -202,7 +202,7 @@ public class FShareInterfacePanel : MonoBehaviour, IEventListener
 
         switch (key)
         {
-            case (uint)FEventDefine.E_OnShareCallBackEvent:
+            case FEventDefine.E_OnShareCallBackEvent:
                 // Pulls the manager's disabled flags before RefreshButton, because the button
                 // state is drawn only from the local copies.
                 if (FShareManager.Instance != null)

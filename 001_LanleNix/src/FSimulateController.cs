@@ -515,8 +515,8 @@ public class FSimulateController : FController
             myAnimator.speed = GetAnimatorSpeed(standUpNeedTime, offsetTime, EAdjuestSpeedFactorType.ADJUST_TYPE_CROUCH);
             myAnimator.SetBool("IsStandUp", false);
             // CurBunker must not be null here while an animator exists.
-            myAnimator.SetInteger("BunkerSideType", (int)CurBunker.BunkerSideType);
-            myAnimator.SetInteger("BunkerPoseType", (int)CurBunker.BunkerPoseType);
+            myAnimator.SetInteger("BunkerSideType", CurBunker.BunkerSideType);
+            myAnimator.SetInteger("BunkerPoseType", CurBunker.BunkerPoseType);
         }
 
         simState = ESimPlayerState.SIM_STATE_CROUCH;
@@ -959,8 +959,8 @@ public class FSimulateController : FController
         }
 
         myAnimator.SetBool("bSwitch", false);
-        myAnimator.SetInteger("BunkerSideType", (int)CurBunker.BunkerSideType);
-        myAnimator.SetInteger("BunkerPoseType", (int)CurBunker.BunkerPoseType);
+        myAnimator.SetInteger("BunkerSideType", CurBunker.BunkerSideType);
+        myAnimator.SetInteger("BunkerPoseType", CurBunker.BunkerPoseType);
 
         myAnimator.SetBool("bReload", true);
     }
@@ -1492,8 +1492,8 @@ public class FSimulateController : FController
             return;
         }
 
-        myAnimator.SetInteger("BunkerSideType", (int)Bunker.BunkerSideType);
-        myAnimator.SetInteger("BunkerPoseType", (int)Bunker.BunkerPoseType);
+        myAnimator.SetInteger("BunkerSideType", Bunker.BunkerSideType);
+        myAnimator.SetInteger("BunkerPoseType", Bunker.BunkerPoseType);
 
         CheckWeaponHand();
     }
@@ -1503,8 +1503,8 @@ public class FSimulateController : FController
         if (CurBunker != null)
         {
             SwitchHandByBunker(CurBunker);
-            myAnimator.SetInteger("BunkerSideType", (int)CurBunker.BunkerSideType);
-            myAnimator.SetInteger("BunkerPoseType", (int)CurBunker.BunkerPoseType);
+            myAnimator.SetInteger("BunkerSideType", CurBunker.BunkerSideType);
+            myAnimator.SetInteger("BunkerPoseType", CurBunker.BunkerPoseType);
         }
     }
     private void SwitchHandByBunker(FBunker bunker)
@@ -1668,8 +1668,8 @@ public class FSimulateController : FController
             CurBunker.OwnedController = this;
 
             bunker.InBunkerPawn = myPawn;
-            myAnimator.SetInteger("BunkerSideType", (int)CurBunker.BunkerSideType);
-            myAnimator.SetInteger("BunkerPoseType", (int)CurBunker.BunkerPoseType);
+            myAnimator.SetInteger("BunkerSideType", CurBunker.BunkerSideType);
+            myAnimator.SetInteger("BunkerPoseType", CurBunker.BunkerPoseType);
             myAnimator.SetBool("IsStandUp", FGlobalMiscData.Instance.isFreeMoveMode);
             myAnimator.SetBool("bFireLoop", false);
             myAnimator.SetBool("bFireStat", false);
@@ -2396,7 +2396,7 @@ public class FSimulateController : FController
                 // Server times are in milliseconds; example: a move started at 10000 and an
                 // arrival stamped 10600 gives 0.6 s, capped at moveMinTime, and the arrival waits
                 // until that much local time has passed since the move began.
-                float myMinTime = (float)(buffdata.stMatchCommon.dwCurTime - moveStartServerTime) / 1000.0f;
+                float myMinTime = (buffdata.stMatchCommon.dwCurTime - moveStartServerTime) / 1000.0f;
                 if (myMinTime > FPVPManger.Instance.moveMinTime)
                 {
                     myMinTime = FPVPManger.Instance.moveMinTime;
@@ -2437,7 +2437,7 @@ public class FSimulateController : FController
             }
             // The skill is shown for at least its table minimum, but never longer than the server
             // gap between the skill start and this notice.
-            float myMinTime = (float)(buffdata.stMatchCommon.dwCurTime - skillStartServerTime) / 1000.0f;
+            float myMinTime = (buffdata.stMatchCommon.dwCurTime - skillStartServerTime) / 1000.0f;
             float tempNowSkill = nowSkillMinSowTime;
             if (myMinTime < tempNowSkill)
             {

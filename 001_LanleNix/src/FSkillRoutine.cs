@@ -73,22 +73,22 @@ public abstract class FSkillRoutine : MonoBehaviour
 	public virtual void Init(FPawn owner, FWeaponManager weaponMgr, ResSkillBase skillBase, int skillPower)
 	{
 		this.ownerPawn = owner;
-		this.skillPower = (float)skillPower;
+		this.skillPower = skillPower;
 		if (skillBase != null)
 		{
 			if (this.ownerPawn is FPlayerPawn)
 			{
 				// Damage = base + factor * power, truncated toward zero. Example: base 100, factor
 				// 1.5, power 10 gives 115.
-				this.skillValue = (int)((float)skillBase.iPlayerBaseDamage + skillBase.fPlayerSkillFactor * (float)skillPower);
+				this.skillValue = (int)(skillBase.iPlayerBaseDamage + skillBase.fPlayerSkillFactor * skillPower);
 			}
 			else if (this.ownerPawn is FLansquenetPawn)
 			{
-				this.skillValue = (int)((float)skillBase.iLansquenetBaseDamage + skillBase.fLansquenetSkillFactor * (float)skillPower);
+				this.skillValue = (int)(skillBase.iLansquenetBaseDamage + skillBase.fLansquenetSkillFactor * skillPower);
 			}
 			else if (this.ownerPawn is FBotPawn || this.ownerPawn is FVehicle)
 			{
-				this.skillValue = (int)((float)skillBase.iEnemyBaseDamage + skillBase.fEnemySkillFactor * (float)skillPower);
+				this.skillValue = (int)(skillBase.iEnemyBaseDamage + skillBase.fEnemySkillFactor * skillPower);
 			}
 			this.skillId = skillBase.iSkillId;
 			this.coolDown = skillBase.fCoolDown;
@@ -200,7 +200,7 @@ public abstract class FSkillRoutine : MonoBehaviour
 		Vector3 a;
 		Vector3 vector;
 		// The aim ray starts at the screen centre, pushed 0.1 units forward.
-		Ray ray = main.ScreenPointToRay(new Vector3((float)Screen.width * 0.5f, (float)Screen.height * 0.5f, 0f));
+		Ray ray = main.ScreenPointToRay(new Vector3(Screen.width * 0.5f, Screen.height * 0.5f, 0f));
 		a = ray.origin;
 		vector = ray.direction;
 		a += vector * 0.1f;

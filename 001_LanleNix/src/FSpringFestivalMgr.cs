@@ -120,12 +120,12 @@ public class FSpringFestivalMgr : MonoBehaviour
             }
             // Listeners are told on every reply, error or not, and must read GetActDetail
             // themselves.
-            FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.EVT_FESTIVAL_GET_ACTIVITY_DETAIL_RSP, null, null);
+            FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.EVT_FESTIVAL_GET_ACTIVITY_DETAIL_RSP, null, null);
             return false;
         }
         actDetail = pkg.stNewyearActivityRsp;//设置详情数据
         CheckTodayAllGet();
-        FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.EVT_FESTIVAL_GET_ACTIVITY_DETAIL_RSP, null, null);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.EVT_FESTIVAL_GET_ACTIVITY_DETAIL_RSP, null, null);
         return false;
     }
 
@@ -178,7 +178,7 @@ public class FSpringFestivalMgr : MonoBehaviour
                 {
                     return false;
                 }
-                FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.EVT_FESTIVAL_GET_GIFT_RSP, rsp.stDataRsp.stNewyearGetGift, null);
+                FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.EVT_FESTIVAL_GET_GIFT_RSP, rsp.stDataRsp.stNewyearGetGift, null);
                 if (rsp.stDataRsp.stNewyearGetGift.iID == 1000)
                 {
                     FGameRoot.Instance.popUIMgr.PushUI(new FPopUITaskAward(FTableMgr.Instance.GetPopMsgStr(700640),rsp.stDataRsp.stNewyearGetGift));

@@ -82,24 +82,24 @@ public class FSpringFestivalPanel : MonoBehaviour,IEventListener
 
     public void AttachEvent()
     {
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)FEventDefine.EVT_FESTIVAL_GET_ACTIVITY_DETAIL_RSP);
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)FEventDefine.EVT_FESTIVAL_GET_GIFT_RSP);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, FEventDefine.EVT_FESTIVAL_GET_ACTIVITY_DETAIL_RSP);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, FEventDefine.EVT_FESTIVAL_GET_GIFT_RSP);
     }
 
     public void DetachEvent()
     {
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.EVT_FESTIVAL_GET_ACTIVITY_DETAIL_RSP);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.EVT_FESTIVAL_GET_GIFT_RSP);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.EVT_FESTIVAL_GET_ACTIVITY_DETAIL_RSP);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.EVT_FESTIVAL_GET_GIFT_RSP);
     }
 
     public bool OnFireEvent(uint key, object param1, object param2)
     {
         switch(key)
         {
-            case (uint)FEventDefine.EVT_FESTIVAL_GET_ACTIVITY_DETAIL_RSP:
+            case FEventDefine.EVT_FESTIVAL_GET_ACTIVITY_DETAIL_RSP:
                 updateActivityDetail();
                 break;
-            case (uint)FEventDefine.EVT_FESTIVAL_GET_GIFT_RSP:
+            case FEventDefine.EVT_FESTIVAL_GET_GIFT_RSP:
                 PlayGetGiftAnimation((protocol.NewyearRewardItem)param1);
                 break;
             default:
@@ -253,7 +253,7 @@ public class FSpringFestivalPanel : MonoBehaviour,IEventListener
     #region BUTTON
     public void OnClickReturnBtn(GameObject go)
     {
-        FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.EVT_HIDE_ACTIVITY_PANEL, null, null);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.EVT_HIDE_ACTIVITY_PANEL, null, null);
         Hide();
     }
 

@@ -57,7 +57,7 @@ public class FStageRewardItem: MonoBehaviour
 			protocol.ChlgDropUnit item_unit = stageRewardData.rewardItems;
             // wCnt is trusted as the number of entries in astItem; the loop below does not check
             // the array length.
-            int itemCnt = (int)item_unit.wCnt;
+            int itemCnt = item_unit.wCnt;
             // With no items and no drops, the ceiling tip replaces the item list.
             if (itemCnt> 0 || (stageRewardData.dropItems != null && stageRewardData.dropItems.Count > 0))
             {
@@ -72,7 +72,7 @@ public class FStageRewardItem: MonoBehaviour
                     item = item_unit.astItem[i];
                     // rewardItemsIndex advances only when SetData accepts an item, so rejected
                     // items leave no gap. Items beyond the slot count are dropped.
-                    if ((item!= null) && (rewardItemsIndex < rewardItems.Length) && rewardItems[rewardItemsIndex].SetData((int)item.wResID, 0, (int)item.wNum, 0,-1))
+                    if ((item!= null) && (rewardItemsIndex < rewardItems.Length) && rewardItems[rewardItemsIndex].SetData(item.wResID, 0, item.wNum, 0,-1))
                     {
                         rewardItemsIndex++;
                     }                   
@@ -88,7 +88,7 @@ public class FStageRewardItem: MonoBehaviour
                         {
                             continue;                          
                         }
-                        int itemCnt1 = (int)dropItems[j].wCnt;
+                        int itemCnt1 = dropItems[j].wCnt;
                         for (int k = 0; k < itemCnt1; k++)
                         {
                             // Entries past the end of astItem are skipped even when wCnt claims
@@ -107,13 +107,13 @@ public class FStageRewardItem: MonoBehaviour
                             // total; neither takes an item slot.
                             if (item1.wResID == 1000)
                             {
-                                battleGold = battleGold + (int)item1.wNum;                               
+                                battleGold = battleGold + item1.wNum;                               
                             }
                             else if (item1.wResID == 1001)
                             {
-                                battleDiamond = battleDiamond + (int)item1.wNum;                                                               
+                                battleDiamond = battleDiamond + item1.wNum;                                                               
                             }
-                            else if (rewardItemsIndex < rewardItems.Length && rewardItems[rewardItemsIndex].SetData((int)item1.wResID, 0, (int)item1.wNum, 0,-1))
+                            else if (rewardItemsIndex < rewardItems.Length && rewardItems[rewardItemsIndex].SetData(item1.wResID, 0, item1.wNum, 0,-1))
                             {
                                 rewardItemsIndex++;
                             }     

@@ -130,12 +130,12 @@ public class FStoreDailyItem : MonoBehaviour
 			{
 				// Shows the remaining count over the limit; for example, a limit of 5 with 2
 				// bought shows "3/5".
-				dayTotalLabel.text = ((int)(info.dailyCfg.iBuyCountLimit - info.dailyCfg.iBuyCount)).ToString() + "/" + ((int)info.dailyCfg.iBuyCountLimit).ToString();
+				dayTotalLabel.text = (info.dailyCfg.iBuyCountLimit - info.dailyCfg.iBuyCount).ToString() + "/" + info.dailyCfg.iBuyCountLimit.ToString();
 			}
 			
-			storeType = (int)info.dailyCfg.chStoreType;
-			iPriceType = (int)info.dailyCfg.chPriceType;
-			buyType = (int)info.dailyCfg.chShopType;
+			storeType = info.dailyCfg.chStoreType;
+			iPriceType = info.dailyCfg.chPriceType;
+			buyType = info.dailyCfg.chShopType;
 		}
 		
 		// When there is no daily config, the price type from the tile's last fill is reused.

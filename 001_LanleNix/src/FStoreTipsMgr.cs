@@ -58,7 +58,7 @@ public class FStoreTipsMgr
         {
             // The VIP variant of a shop is looked up 100 above its base type, so shop type 3
             // becomes entry 103. The sum is cast back to sbyte, so a type above 27 wraps negative.
-            storeType = (sbyte)((int)storeType + 100);
+            storeType = (sbyte)(storeType + 100);
         }
 
         // Unknown or uninitialised shop types are dropped silently, including the whole period
@@ -100,7 +100,7 @@ public class FStoreTipsMgr
         if (isVip)
         {
             // The same +100 VIP offset as in SetHewTips, so both paths reach the same shop entry.
-            storeType = (sbyte)((int)storeType + 100);
+            storeType = (sbyte)(storeType + 100);
         }
 
         if (dicStoreTips.ContainsKey(storeType))

@@ -60,7 +60,7 @@ public class FTacticalOrder : System.IComparable<FTacticalOrder>
     /// </summary>
     public int CompareTo(FTacticalOrder obj)
     {
-        FTacticalOrder order = (FTacticalOrder)obj;
+        FTacticalOrder order = obj;
         if (this.orderPriority > order.orderPriority)
         {
             return -1;

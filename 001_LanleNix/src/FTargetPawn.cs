@@ -29,7 +29,7 @@ public class FTargetPawn : FBotPawn
     {
         switch (key)
         {
-            case (uint)FEventDefine.EEvent_PlayerLastAlive:    //最后一个人干掉对方靶子时自杀
+            case FEventDefine.EEvent_PlayerLastAlive:    //最后一个人干掉对方靶子时自杀
                 
                 Suicide( SuicideReason.Suicide_NormalSuicide);    //靶子自杀
                 break;
@@ -113,7 +113,7 @@ public class FTargetPawn : FBotPawn
         {
             FGameManager.Instance.GoldCount += this.rewardGold;
             //是玩家打死的，才播飘分动画
-            FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.EEvent_DisplayDynEffect, this.transform, 3);
+            FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.EEvent_DisplayDynEffect, this.transform, 3);
         }
     }
 
@@ -179,7 +179,7 @@ public class FTargetPawn : FBotPawn
     {
         if(bDisplayHitPawnEffect)
         {
-            FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.EEvent_DisplayDynEffect, this.transform, 1);            
+            FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.EEvent_DisplayDynEffect, this.transform, 1);            
         }
 
         if(this.hurtRewardGold>0)

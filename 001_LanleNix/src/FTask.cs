@@ -157,7 +157,7 @@ public class FTaskMCard : FDailyTask
             if (0 == net.chGetAwardFlag)
             {
                 state = true;
-                FTaskSysMgr.Instance.complete[(int)FTaskSysMgr.TASK_TYPE.DAILY]++;
+                FTaskSysMgr.Instance.complete[FTaskSysMgr.TASK_TYPE.DAILY]++;
                 FTaskSysMgr.Instance.AddToTopInList(this);
             }
             else
@@ -229,7 +229,7 @@ public class FTaskWCard : FTaskMCard
             if (0 == net.chGetAwardFlag)
             {
                 state = true;
-                FTaskSysMgr.Instance.complete[(int)FTaskSysMgr.TASK_TYPE.DAILY]++;
+                FTaskSysMgr.Instance.complete[FTaskSysMgr.TASK_TYPE.DAILY]++;
                 FTaskSysMgr.Instance.AddToTopInList(this);
             }
             else

@@ -74,7 +74,7 @@ public class FTaskAwardBox : MonoBehaviour
         int n = Mathf.Min( items.Length, info.wCnt );
         for (int i = 0; i < n; i++)
         {
-            items[i].SetData((int)info.astItem[i].wResID, 0, info.astItem[i].wNum, 0, info.szQuality[i]);
+            items[i].SetData(info.astItem[i].wResID, 0, info.astItem[i].wNum, 0, info.szQuality[i]);
         }
         SetComm(conteneStr, n);
         for (int i = n; i < items.Length; i++)
@@ -102,7 +102,7 @@ public class FTaskAwardBox : MonoBehaviour
         int n = Mathf.Min(items.Length, info.iAwardCount);
         for (int i = 0; i < n; i++)
         {
-            items[i].SetData((int)info.astAwards[i].iID, info.astAwards[i].iRevID, info.astAwards[i].iNum, 0);
+            items[i].SetData(info.astAwards[i].iID, info.astAwards[i].iRevID, info.astAwards[i].iNum, 0);
         }
         SetComm(conteneStr, n);
         for (int i = n; i < items.Length; i++)
@@ -121,7 +121,7 @@ public class FTaskAwardBox : MonoBehaviour
         int n = Mathf.Min(items.Length, info.iAwardCount);
         for (int i = 0; i < n; i++)
         {
-            items[i].SetData((int)info.astAwards[i].iID, info.astAwards[i].iRevID, info.astAwards[i].iNum, 0);
+            items[i].SetData(info.astAwards[i].iID, info.astAwards[i].iRevID, info.astAwards[i].iNum, 0);
         }
         SetComm(conteneStr, n);
         for (int i = n; i < items.Length; i++)
@@ -135,7 +135,7 @@ public class FTaskAwardBox : MonoBehaviour
         int n = Mathf.Min(items.Length, info.iAwardTypeNum);
         for (int i = 0; i < n; i++)
         {
-            items[i].SetData((int)info.astAwardForTask[i].iAwardItemID, info.astAwardForTask[i].iAwardRevID, info.astAwardForTask[i].iAwardNum, 0);
+            items[i].SetData(info.astAwardForTask[i].iAwardItemID, info.astAwardForTask[i].iAwardRevID, info.astAwardForTask[i].iAwardNum, 0);
         }
         SetComm(conteneStr, n);
         for (int i = n; i < items.Length; i++)
@@ -291,7 +291,7 @@ public class FTaskAwardBox : MonoBehaviour
     {
         gameObject.SetActive(true);
 
-        FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.CONDITION_TASK_AWARD_SURE, null);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.CONDITION_TASK_AWARD_SURE, null);
 
         if (uiBtn != null)
             uiBtn.enabled = false;
@@ -331,7 +331,7 @@ public class FTaskAwardBox : MonoBehaviour
 
     void OnBtnOKClick(GameObject btn)
     {
-        FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.CONDITION_TASK_AWARD,
+        FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.CONDITION_TASK_AWARD,
         FTutorialTaskSystem.Operating.OP_AwardConfirm);
 
         // The box is hidden before the pop-up queue of the current game state advances to its next

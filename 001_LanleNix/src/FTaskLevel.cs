@@ -511,7 +511,7 @@ public class FTaskLevel : FGameLevelBase
 			return;
 		}
 
-		int iCanDropCount = (int)levelDropItemCfg.iDropCount;
+		int iCanDropCount = levelDropItemCfg.iDropCount;
 
 		// Each pass adds up the weights of only the tags that still have soldiers. The running
 		// sums act as upper bounds. Example: with min, excellent and chief weights of 60, 30 and
@@ -526,19 +526,19 @@ public class FTaskLevel : FGameLevelBase
 			int iIdxBoss = -1;
             if (dicStrengTagSoldier.ContainsKey(tdrStruct.SoliderStrengthTag.TAG_MIN))
             {
-                iSumWeight += ((int)levelDropItemCfg.iZaBingWeight);
+                iSumWeight += levelDropItemCfg.iZaBingWeight;
 				iIdxMax = iSumWeight;
             }
 
             if (dicStrengTagSoldier.ContainsKey(tdrStruct.SoliderStrengthTag.TAG_EXCELLENT))
             {
-                iSumWeight += ((int)levelDropItemCfg.iJingYingWeight);
+                iSumWeight += levelDropItemCfg.iJingYingWeight;
 				iIdxMin = iSumWeight;
             }
 
             if (dicStrengTagSoldier.ContainsKey(tdrStruct.SoliderStrengthTag.TAG_CHIEF))
             {
-                iSumWeight += ((int)levelDropItemCfg.iTouMuWeight);
+                iSumWeight += levelDropItemCfg.iTouMuWeight;
 				iIdxBoss = iSumWeight;
             }
 

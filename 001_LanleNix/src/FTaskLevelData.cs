@@ -627,19 +627,19 @@ public class FTaskLevelData
     // 保存一条兵的刷新信息
     private bool save_spawn_wave_item(BinaryWriter writer, ref FTLSpawnWaveItem spawn_wave_item, ref sHeadInfo head, ref long spawnItemSize)
     {
-        writer.Write((Int32)spawn_wave_item.incLevel);
+        writer.Write(spawn_wave_item.incLevel);
         writer.Write(spawn_wave_item.isCheckFinish ? 1 : 0);
         writer.Write((Int32)spawn_wave_item.activeType);
         writer.Write(spawn_wave_item.killAllBeforeCurrentWave ? 1 : 0);
-        writer.Write((Int32)spawn_wave_item.checkMaxAliveBotInScene);
-        writer.Write((Int32)spawn_wave_item.maxRepeatCount);
-        writer.Write((Single)spawn_wave_item.waveDelay);
-        writer.Write((Int32)spawn_wave_item.eventID);
-        writer.Write((Int32)spawn_wave_item.maxReplenishCount);
+        writer.Write(spawn_wave_item.checkMaxAliveBotInScene);
+        writer.Write(spawn_wave_item.maxRepeatCount);
+        writer.Write(spawn_wave_item.waveDelay);
+        writer.Write(spawn_wave_item.eventID);
+        writer.Write(spawn_wave_item.maxReplenishCount);
 
         // A default item fills the unused slots so that every wave keeps the same byte size.
         FTLSpawnItem empty_spawn_item = new FTLSpawnItem();
-        writer.Write((Int32)spawn_wave_item.spawnItems.Length);
+        writer.Write(spawn_wave_item.spawnItems.Length);
         long start = writer.BaseStream.Position;
         // 16 slots of 40 bytes give 640 bytes, and the slot count is independent of
         // spawnItems.Length.
@@ -665,21 +665,21 @@ public class FTaskLevelData
 
         writer.Write((Int32)spawn_wave_item.spawnQueueMode);
 
-        writer.Write((Int32)spawn_wave_item.eventIDOnWaveStart);
+        writer.Write(spawn_wave_item.eventIDOnWaveStart);
         writer.Write(spawn_wave_item.notifyPlayerMoveOnWaveStart ? 1 : 0);
-        writer.Write((Single)spawn_wave_item.notifyPlayerMoveOnWaveStartDeleyTime);
+        writer.Write(spawn_wave_item.notifyPlayerMoveOnWaveStartDeleyTime);
 
-        writer.Write((Int32)spawn_wave_item.eventIDOnWaveFinish);
+        writer.Write(spawn_wave_item.eventIDOnWaveFinish);
         writer.Write(spawn_wave_item.notifyPlayerMoveOnWaveFinish ? 1 : 0);
-        writer.Write((Single)spawn_wave_item.notifyPlayerMoveOnWaveFinishDeleyTime);
+        writer.Write(spawn_wave_item.notifyPlayerMoveOnWaveFinishDeleyTime);
 
-        writer.Write((Int32)spawn_wave_item.eventIDOnWaveAllDied);
+        writer.Write(spawn_wave_item.eventIDOnWaveAllDied);
         writer.Write(spawn_wave_item.notifyShowAwardTimeOnWaveAllDied ? 1 : 0);
-        writer.Write((Single)spawn_wave_item.notifyPlayerMoveOnWaveAllDiedDeleyTime);
+        writer.Write(spawn_wave_item.notifyPlayerMoveOnWaveAllDiedDeleyTime);
 
-        writer.Write((Int32)spawn_wave_item.eventIDOnAllDied);
+        writer.Write(spawn_wave_item.eventIDOnAllDied);
         writer.Write(spawn_wave_item.notifyPlayerMoveOnAllDied ? 1 : 0);
-        writer.Write((Single)spawn_wave_item.notifyPlayerMoveOnAllDiedDeleyTime);
+        writer.Write(spawn_wave_item.notifyPlayerMoveOnAllDiedDeleyTime);
  
         return true;
     }
@@ -730,7 +730,7 @@ public class FTaskLevelData
     // 保存一个出兵描述项
     private bool save_spawn_item(BinaryWriter writer, ref FTLSpawnItem spawn_item, ref sHeadInfo head)
     {
-        writer.Write((Single)spawn_item.delaySpawnInterval);
+        writer.Write(spawn_item.delaySpawnInterval);
         // The spawn position and the group are stored as indices into the header arrays, or -1
         // when not found.
         int idx = head.get_spawn_point_idx(spawn_item.spawnPos);
@@ -772,9 +772,9 @@ public class FTaskLevelData
     /// </summary>
     private void save_vector(BinaryWriter writer, Vector3 v)
     {
-        writer.Write((Single)v.x);
-        writer.Write((Single)v.y);
-        writer.Write((Single)v.z);
+        writer.Write(v.x);
+        writer.Write(v.y);
+        writer.Write(v.z);
     }
 
     private void load_vector(BinaryReader reader, out Vector3 v)
@@ -790,10 +790,10 @@ public class FTaskLevelData
     /// </summary>
     private void save_quaternion(BinaryWriter writer, Quaternion q)
     {
-        writer.Write((Single)q.x);
-        writer.Write((Single)q.y);
-        writer.Write((Single)q.z);
-        writer.Write((Single)q.w);
+        writer.Write(q.x);
+        writer.Write(q.y);
+        writer.Write(q.z);
+        writer.Write(q.w);
     }
 
     private void load_quaternion(BinaryReader reader, out Quaternion q)

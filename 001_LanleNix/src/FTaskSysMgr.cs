@@ -888,7 +888,7 @@ public class FTaskSysMgr : MonoBehaviour, IEventListener
         {
             // astSevenTaskAll entries that are not SevenTaskOne become null and would throw on the
             // next line.
-            taskNet = stAll.astSevenTaskAll[j] as SevenTaskOne;
+            taskNet = stAll.astSevenTaskAll[j];
             if (this.dicNewerTask.ContainsKey(taskNet.iSevenTaskID))
             {
                 this.dicNewerTask[taskNet.iSevenTaskID].SetNetData(taskNet); 

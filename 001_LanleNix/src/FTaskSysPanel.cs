@@ -147,7 +147,7 @@ public class FTaskSysPanel : MonoBehaviour
         FGameRoot.Instance.popUIMgr.Enable();
 
         //引导相关
-        FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.CONDITION_UI_CLICK,
+        FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.CONDITION_UI_CLICK,
             TutorialClick.BUTTON_TASK_RETURN);
 
         FFEStateManager.Instance.ExitState();
@@ -250,7 +250,7 @@ public class FTaskSysPanel : MonoBehaviour
 		
         
         //这个无论如何都要发
-        FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.CONDITION_TASK_AWARD,
+        FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.CONDITION_TASK_AWARD,
             FTutorialTaskSystem.Operating.OP_SelectItem);
 
         // The tutorial event above fires before any checks, so it is sent even for forbidden or

@@ -196,7 +196,7 @@ public class FTeamMark : MonoBehaviour {
 		}
 		
 		GameObject go = request.asset as GameObject;
-		GameObject markGameObject = Instantiate(go) as GameObject;
+		GameObject markGameObject = Instantiate(go);
 		if( null != markGameObject)
 		{
 			markGameObject.transform.parent = markObj.transform;

@@ -153,7 +153,7 @@ public class FTeamPVEBotMgr : MonoBehaviour, IEventListener
             
             CSMatchReq csMatchReq = new CSMatchReq();
             csMatchReq.chOperation = (sbyte)MatchOpType.TRANSLATE_TO_NEXT;
-            csMatchReq.stMatchDataReq.construct((long)csMatchReq.chOperation);
+            csMatchReq.stMatchDataReq.construct(csMatchReq.chOperation);
             csMatchReq.stMatchCommon.dwCurTime = FMatchTimerMgr.Instance.GetCurrentTime();
             csMatchReq.stMatchCommon.wCharacterId = FPlayerController.Instance.CharactorId;
             csMatchReq.dwSequence = curSequence;
@@ -770,7 +770,7 @@ public class FTeamPVEBotMgr : MonoBehaviour, IEventListener
 		}
 
 		buffMsg.buffID = buffId;
-		buffMsg.buffTargetType = (int)buffRecord.iTargetType;
+		buffMsg.buffTargetType = buffRecord.iTargetType;
 		buffMsg.source = pawn;
 		if (buffRecord.iTargetType == 1)
 		{
@@ -818,7 +818,7 @@ public class FTeamPVEBotMgr : MonoBehaviour, IEventListener
 		csMatchReq.stMatchCommon.dwCurTime = 0;
         csMatchReq.stMatchCommon.wCharacterId = FPlayerController.Instance.CharactorId;
         csMatchReq.chOperation = (sbyte)MatchOpType.PVE_RELIVE_REQ;
-        csMatchReq.stMatchDataReq.construct((long)csMatchReq.chOperation);
+        csMatchReq.stMatchDataReq.construct(csMatchReq.chOperation);
 		protocol.CSMultiPveReliveReq relive = csMatchReq.stMatchDataReq.stMultiPveReliveReq;
 		relive.iResType = type;
 		relive.wCharacterId = charactorID;
@@ -847,7 +847,7 @@ public class FTeamPVEBotMgr : MonoBehaviour, IEventListener
 		csMatchReq.stMatchCommon.dwCurTime = 0;
         csMatchReq.stMatchCommon.wCharacterId = FPlayerController.Instance.CharactorId;
         csMatchReq.chOperation = (sbyte)MatchOpType.PVE_NETWORK_REQ;
-        csMatchReq.stMatchDataReq.construct((long)csMatchReq.chOperation);
+        csMatchReq.stMatchDataReq.construct(csMatchReq.chOperation);
 		protocol.CSMultiPveNetworkReq network = csMatchReq.stMatchDataReq.stMultiPveNetworkReq;
 		network.stNetworkInfo.wCharacterId = FPlayerController.Instance.CharactorId;
 		network.stNetworkInfo.chNetworkType = (sbyte)(int)Application.internetReachability;
@@ -1492,7 +1492,7 @@ public class FTeamPVEBotMgr : MonoBehaviour, IEventListener
 		if (GetSpawnPointById(unitSpawn.nSpawnPointID, out spawnPosInfo))
 		{
 			FPawn pawn = UnitSpawn(unitId, unitSpawn.iNPCResID, unitSpawn.iNPCLevel,
-				unitSpawn.nSpawnPointID, spawnPosInfo.position, spawnPosInfo.rotation, (int)unitSpawn.chPawnType);
+				unitSpawn.nSpawnPointID, spawnPosInfo.position, spawnPosInfo.rotation, unitSpawn.chPawnType);
 			
 			if (null != pawn)
             {
@@ -1911,7 +1911,7 @@ public class FTeamPVEBotMgr : MonoBehaviour, IEventListener
             return false;
         }
         FFileLogger.Log("[FTeamPVEBotMgr]:OnRefreshCanuseReliveCoin count=" + notify.nReliveCoinUsedLimit);
-        this.canuseReliveCoin = (TssSdtInt)(int)notify.nReliveCoinUsedLimit;
+        this.canuseReliveCoin = (TssSdtInt)notify.nReliveCoinUsedLimit;
         return true;
     }
 

@@ -144,7 +144,7 @@ public class FTeamPVENetDataMgr : IEventListener
             else
             {
                 // Any other error code doubles as the pop table key for its message.
-                FPopMsgMgr.Instance.Show(POPMSG_TYPE.TIPS, FTableMgr.Instance.GetPopMsgStr((int)rspData.iEno));
+                FPopMsgMgr.Instance.Show(POPMSG_TYPE.TIPS, FTableMgr.Instance.GetPopMsgStr(rspData.iEno));
             }
         }
 
@@ -353,8 +353,8 @@ public class FTeamPVENetDataMgr : IEventListener
             FFileLogger.Log("Change master from" + teamMgr.teamInfo.ullMasterID + " to " + notifydata.ullMasterID);
             teamMgr.teamInfo.ullMasterID = notifydata.ullMasterID;
         }
-        FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.EVENT_TEAMPVE_ALLMEMBERVIEW_UPDATE, null, null);
-        FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.EVENT_TEAMPVE_FRIENDINVITE_UPDATE, null, null);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.EVENT_TEAMPVE_ALLMEMBERVIEW_UPDATE, null, null);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.EVENT_TEAMPVE_FRIENDINVITE_UPDATE, null, null);
     }
 
     public void SendQuitPVETeam()
@@ -377,7 +377,7 @@ public class FTeamPVENetDataMgr : IEventListener
         }
         // The reset runs whenever eno is zero, even if the response body is missing.
         teamMgr.ResetData();
-        FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.EVENT_TEAMPVE_FRONT_PANEL_STATE, null, null);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.EVENT_TEAMPVE_FRONT_PANEL_STATE, null, null);
     }
 
     public void QuitPVETeamNotify(CSTeamQuitNotify notifyData)
@@ -406,9 +406,9 @@ public class FTeamPVENetDataMgr : IEventListener
         // The master is always overwritten from the notify, because the leaver may have been the
         // master.
         teamMgr.teamInfo.ullMasterID = notifyData.ullMasterID;
-        FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.EVENT_TEAMPVE_FRIENDINVITE_UPDATE, null, null);
-        FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.EVENT_TEAMPVE_ALLMEMBERVIEW_UPDATE, null, null);
-        FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.EVENT_TEAMPVE_UPDATESTATEINTRO, null, null);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.EVENT_TEAMPVE_FRIENDINVITE_UPDATE, null, null);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.EVENT_TEAMPVE_ALLMEMBERVIEW_UPDATE, null, null);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.EVENT_TEAMPVE_UPDATESTATEINTRO, null, null);
     }
 
     public void SendPVETeamChat(string content)
@@ -498,7 +498,7 @@ public class FTeamPVENetDataMgr : IEventListener
         // The local ready flag changes only after the server confirms it, using the status the
         // server echoes back.
         myMemberInfo.bIsReady = (byte)rspData.chReadyStatus;
-        FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.EVENT_TEAMPVE_ALLMEMBERVIEW_UPDATE, null, null);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.EVENT_TEAMPVE_ALLMEMBERVIEW_UPDATE, null, null);
     }
 
     public void TeamPVEReadyNotify(CSTeamReadyNotify notifyData)
@@ -515,7 +515,7 @@ public class FTeamPVENetDataMgr : IEventListener
             return;
         }
         memberInfo.bIsReady = (byte)notifyData.chReadyStatus;
-        FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.EVENT_TEAMPVE_ALLMEMBERVIEW_UPDATE, null, null);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.EVENT_TEAMPVE_ALLMEMBERVIEW_UPDATE, null, null);
     }
 
     /// <summary>
@@ -561,8 +561,8 @@ public class FTeamPVENetDataMgr : IEventListener
         }
         teamMgr.AddInvitee(rspData.ullInviteeID);
 
-        FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.EVENT_TEAMPVE_FRIENDINVITE_UPDATE, null, null);
-        FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.EVENT_FRIEND_INVITESTATE_UPDATE, null, null);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.EVENT_TEAMPVE_FRIENDINVITE_UPDATE, null, null);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.EVENT_FRIEND_INVITESTATE_UPDATE, null, null);
     }
 
     public void TeamPVEFriendInviteNotify(CSTeamInviteNotify notifyData)
@@ -599,7 +599,7 @@ public class FTeamPVENetDataMgr : IEventListener
                         notifyData.iTitleId);
             teamMgr.isHasNewInviter = true;
 
-            FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.EVENT_TEAMPVE_BEINVITE_UPDATE, null, null);
+            FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.EVENT_TEAMPVE_BEINVITE_UPDATE, null, null);
         }else {
             FPVPManger.Instance.InviteMgr.AddPVPTeamInviter(notifyData.ullInviterID, notifyData.stTeamInfo, notifyData.chSource, notifyData.szInviterName,
                         notifyData.szHeadImgUrl, notifyData.bGameVip, (int)notifyData.dwCombatPower, (int)notifyData.dwFirePower,
@@ -696,7 +696,7 @@ public class FTeamPVENetDataMgr : IEventListener
 
         // The invitee is removed in every case, so the invite button becomes usable again.
         teamMgr.RemoveInvitee(notifyData.ullInviteeID);
-        FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.EVENT_TEAMPVE_FRIENDINVITE_UPDATE, null, null);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.EVENT_TEAMPVE_FRIENDINVITE_UPDATE, null, null);
     }
 
 
@@ -733,11 +733,11 @@ public class FTeamPVENetDataMgr : IEventListener
 
         if (isImmediate)
         {
-            data.bImmediate = (byte)1;
+            data.bImmediate = 1;
         }
         else
         {
-            data.bImmediate = (byte)0;
+            data.bImmediate = 0;
         }
         FNetMsgManager.Instance.SendMsgToServer((ushort)STYPE.STYPE_TEAM, req, null);
     }
@@ -757,7 +757,7 @@ public class FTeamPVENetDataMgr : IEventListener
             FDebug.LogError("CSTeamStartRsp is null in StartMatchRsp");
             return;
         }
-        FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.EVENT_TEAMPVE_MATCHSTATE_BEGIN, null, null);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.EVENT_TEAMPVE_MATCHSTATE_BEGIN, null, null);
         teamMgr.ShowMatchingLayer();
     }
 
@@ -768,7 +768,7 @@ public class FTeamPVENetDataMgr : IEventListener
             FDebug.LogError("CSTeamStartNotify is null in StartMatchNotify");
             return;
         }
-        FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.EVENT_TEAMPVE_MATCHSTATE_BEGIN, null, null);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.EVENT_TEAMPVE_MATCHSTATE_BEGIN, null, null);
         teamMgr.ShowMatchingLayer();
     }
 
@@ -833,8 +833,8 @@ public class FTeamPVENetDataMgr : IEventListener
             FFileLogger.LogError("SyncDataNotify failed, teamMgr.teamInfo=" + teamMgr.teamInfo);
         }
 
-        FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.EVENT_TEAMPVE_UPDATESTATEINTRO, null, null);
-        FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.EVENT_TEAMPVE_ALLMEMBERVIEW_UPDATE, null, null);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.EVENT_TEAMPVE_UPDATESTATEINTRO, null, null);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.EVENT_TEAMPVE_ALLMEMBERVIEW_UPDATE, null, null);
     }
 
     public void SendSinglematch(int mapID, int hardLevel, RoomType roomtype, PVPMatchSubType subtype = PVPMatchSubType.MatchST_Normal)
@@ -927,7 +927,7 @@ public class FTeamPVENetDataMgr : IEventListener
             FDebug.LogError("CSTeamSingleRsp is null in SingleMatchRsp");
             return;
         }
-        FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.EVENT_TEAMPVE_MATCHSTATE_BEGIN, null, null);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.EVENT_TEAMPVE_MATCHSTATE_BEGIN, null, null);
         teamMgr.ShowMatchingLayer();
     }
 
@@ -948,7 +948,7 @@ public class FTeamPVENetDataMgr : IEventListener
         }
         // The cancel event fires even when eno is nonzero or the body is missing, so the interface
         // always leaves the matching view.
-        FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.EVENT_TEAMPVE_CANCLEMATCH_BACK, null, null);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.EVENT_TEAMPVE_CANCLEMATCH_BACK, null, null);
     }
 
     public void CancleMatchNotify(CSTeamCancelNotify notifyData)
@@ -959,7 +959,7 @@ public class FTeamPVENetDataMgr : IEventListener
             return;
         }
         FPopMsgMgr.Instance.Show(POPMSG_TYPE.TIPS, FTableMgr.Instance.GetPopMsgStr(700114));
-        FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.EVENT_TEAMPVE_CANCLEMATCH_BACK, null, null);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.EVENT_TEAMPVE_CANCLEMATCH_BACK, null, null);
     }
 
     public void SendKickPlayer(ulong roleID)
@@ -1030,7 +1030,7 @@ public class FTeamPVENetDataMgr : IEventListener
             }
             else
             {
-                if (teamMgr.teamMemberList[i].bIsReady == (byte)1)
+                if (teamMgr.teamMemberList[i].bIsReady == 1)
                 {
                     data.ullCheckCode += teamMgr.teamMemberList[i].ullRoleID;
                 }
@@ -1068,7 +1068,7 @@ public class FTeamPVENetDataMgr : IEventListener
                 }
             }
             teamMgr.ResetData();
-            FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.EVENT_TEAMPVE_FRONT_PANEL_STATE, null, null);
+            FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.EVENT_TEAMPVE_FRONT_PANEL_STATE, null, null);
             return;
         }
         // Only the first iMemberCnt entries are read. Entries for roles not in the local list are
@@ -1082,7 +1082,7 @@ public class FTeamPVENetDataMgr : IEventListener
                 member.iNetworkDelay = rspData.astMemberNetworkInfo[i].iNetworkDelay;
             }
         }
-        FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.EVENT_TEAMPVE_MEMBER_NETDELAY, null, null);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.EVENT_TEAMPVE_MEMBER_NETDELAY, null, null);
     }
 
     public void RemoveInviterNotify(CSRemoveInviteNotify notifyData)
@@ -1150,7 +1150,7 @@ public class FTeamPVENetDataMgr : IEventListener
         }
         teamMgr.teamInfo = changeNotify.stTeamInfo;
         FPVPManger.Instance.roomType = (RoomType)teamMgr.teamInfo.iRoomType;
-        FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.EVENT_TEAMPVE_UPDATESTATEINTRO, null, null);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.EVENT_TEAMPVE_UPDATESTATEINTRO, null, null);
     }
 
     public void SendAutoCreateTeam(TmpTeamInfo playAgainTeamInfo)

@@ -83,7 +83,7 @@ public class FTeamPveLevelDrop : MonoBehaviour
             Transform item = null;
             if (i >= mItemObjs.Count)
             {
-				item = Object.Instantiate(itemPrefab) as Transform;
+				item = Object.Instantiate(itemPrefab);
                 if (item != null)
                 {
                     item.parent = base.transform;

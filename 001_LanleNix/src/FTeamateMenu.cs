@@ -60,8 +60,8 @@ public class FTeamateMenu :  MonoBehaviour,IEventListener
     {
         // Listens for item updates and pickups. Both are detached in OnDestroy so the dispatcher
         // holds no dead listener.
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)FEventDefine.PROTO_CS_SC_ITEM_UPDATE);
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)FEventDefine.PROTO_CS_SC_PICKUP_ITEM);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, FEventDefine.PROTO_CS_SC_ITEM_UPDATE);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, FEventDefine.PROTO_CS_SC_PICKUP_ITEM);
     }
 
     /// <summary>
@@ -69,8 +69,8 @@ public class FTeamateMenu :  MonoBehaviour,IEventListener
     /// </summary>
     public void DetachEvent()
     {
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.PROTO_CS_SC_ITEM_UPDATE);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this,(uint)FEventDefine.PROTO_CS_SC_PICKUP_ITEM);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.PROTO_CS_SC_ITEM_UPDATE);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.PROTO_CS_SC_PICKUP_ITEM);
     }
 
   
@@ -92,7 +92,7 @@ public class FTeamateMenu :  MonoBehaviour,IEventListener
     /// <returns>是否在这里处理后跳过下一步到事件回调</returns>
     public bool OnFireEvent(uint key, object param1, object param2)
     {
-        if (key == (uint)FEventDefine.PROTO_CS_SC_ITEM_UPDATE)
+        if (key == FEventDefine.PROTO_CS_SC_ITEM_UPDATE)
         {
             if (this.gameObject.activeSelf == true)
             {
@@ -100,7 +100,7 @@ public class FTeamateMenu :  MonoBehaviour,IEventListener
                 return true;
             }
         }
-        else if (key == (uint)FEventDefine.PROTO_CS_SC_PICKUP_ITEM)
+        else if (key == FEventDefine.PROTO_CS_SC_PICKUP_ITEM)
         {
             if (this.gameObject.activeSelf)
             {

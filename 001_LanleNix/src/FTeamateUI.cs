@@ -132,7 +132,7 @@ public class FTeamateUI : MonoBehaviour {
     public void OnSkillBtnClicked()
     {
         //通知结果处是否是正常点击数量较少的技能item
-        FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.PROTO_CS_SC_ITEM_SKILL_FULL, SkillResID, null);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.PROTO_CS_SC_ITEM_SKILL_FULL, SkillResID, null);
         if (FGlobalPlayerData.Instance.GetCanUseItemCount(itemResID) <= 0)
         {
             return;

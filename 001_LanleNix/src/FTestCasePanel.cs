@@ -515,7 +515,7 @@ public class FTestCasePanel : MonoBehaviour
         if (prefab == null)
             return false;
 
-        GameObject bot = Object.Instantiate(prefab) as GameObject;
+        GameObject bot = Object.Instantiate(prefab);
         if (bot == null)
             return false;
 

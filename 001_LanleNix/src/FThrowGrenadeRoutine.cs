@@ -618,7 +618,7 @@ public class FThrowGrenadeRoutine : FSkillRoutine{
         
 		if(ownerPawn.controller is FPlayerController)
 		{
-			FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.EventType_StartThrowGrenade, 0, 0);
+			FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.EventType_StartThrowGrenade, 0, 0);
 		}
 
         // An extra 0.5 seconds is added when a stance change was needed first.
@@ -654,7 +654,7 @@ public class FThrowGrenadeRoutine : FSkillRoutine{
         //引导录制协议
         if (FGlobalMiscData.TutorialPhase > TutorialPhase.Confirm && FGlobalMiscData.TutorialPhase < TutorialPhase.EnhanceHit)
         {
-            FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.EventType_SessionEndThrowGrenadeSkill, null, null);
+            FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.EventType_SessionEndThrowGrenadeSkill, null, null);
         }
         if (_isPlayerController && !ownerPawn.IsAiPawn() && !ownerPawn.IsSimPawn() && Camera.main != null)
         {
@@ -673,7 +673,7 @@ public class FThrowGrenadeRoutine : FSkillRoutine{
 
 		if(ownerPawn.controller is FPlayerController)
 		{
-			FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.EventType_TakeGrenade, 0, 0);
+			FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.EventType_TakeGrenade, 0, 0);
 		}
     }
 

@@ -71,17 +71,17 @@ public class FTitleGetViewBox : MonoBehaviour, IEventListener
 
     public void AttachEvent()
     {
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)FEventDefine.TITLE_SHARE_SUCCESS);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, FEventDefine.TITLE_SHARE_SUCCESS);
     }
 
     public void DetachEvent()
     {
-        FGameRoot.rootEventDispatcher.DetachListenerNext(this, (uint)FEventDefine.TITLE_SHARE_SUCCESS);
+        FGameRoot.rootEventDispatcher.DetachListenerNext(this, FEventDefine.TITLE_SHARE_SUCCESS);
     }
 
 	public bool OnFireEvent(uint key, object param1, object param2)
 	{
-		switch ((uint)key)
+		switch (key)
 		{
 		case FEventDefine.TITLE_SHARE_SUCCESS:
 			{
@@ -227,7 +227,7 @@ public class FTitleGetViewBox : MonoBehaviour, IEventListener
 					}
 					else if (FFEMainPageState.curProgress == FFEMainPageState.EInitProgress.NewTitle)
 					{
-						FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.MAIN_RESTART_NEWUSER_GUIDE, null);
+						FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.MAIN_RESTART_NEWUSER_GUIDE, null);
 					}
 
 					return;
@@ -239,7 +239,7 @@ public class FTitleGetViewBox : MonoBehaviour, IEventListener
 		// NewTitle step.
 		if (FFEMainPageState.curProgress == FFEMainPageState.EInitProgress.NewTitle)
 		{
-			FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.MAIN_RESTART_NEWUSER_GUIDE, null);
+			FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.MAIN_RESTART_NEWUSER_GUIDE, null);
 		}
 	}
 

@@ -222,15 +222,15 @@ public class FTitleUIItem : MonoBehaviour {
         }
         else if (time > 86400)
         {
-            titleTime.text = string.Format(FTableMgr.Instance.GetPopMsgStr(1003005), (uint)(time / 86400));
+            titleTime.text = string.Format(FTableMgr.Instance.GetPopMsgStr(1003005), time / 86400);
         }
         else if (time > 3600)
         {
-            titleTime.text = string.Format(FTableMgr.Instance.GetPopMsgStr(1003006), (uint)(time / 3600));
+            titleTime.text = string.Format(FTableMgr.Instance.GetPopMsgStr(1003006), time / 3600);
         }
         else if(time > 60)
         {
-            titleTime.text = string.Format(FTableMgr.Instance.GetPopMsgStr(1003007), (uint)(time / 60));
+            titleTime.text = string.Format(FTableMgr.Instance.GetPopMsgStr(1003007), time / 60);
         }
         else
         {

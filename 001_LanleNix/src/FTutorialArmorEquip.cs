@@ -821,7 +821,7 @@ public class FtutorialArmorEquip : FTutorialPhase
         {
             return base.OnFireEvent(key, param1, param2);
         }
-        switch ((uint)key)
+        switch (key)
         {
             case FEventDefine.ArmorEquipBodyArmor://主界面主菜单栏，选中装备中胸甲
                 if (mCurrentPhase == usagePhase.PHASE_ClickChestArmor)

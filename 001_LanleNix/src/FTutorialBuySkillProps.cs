@@ -99,31 +99,31 @@ public class FTutorialBuySkillProps : FTutorialPhase
     {
         base.AttachEvent();
 
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)FEventDefine.E_TUTORIAL_UI_PAGECHANGE);
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)FEventDefine.E_TUTORIAL_ITEM_CHECK_ENTER);
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)FEventDefine.E_REWARD_GET_GOLD);
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)FEventDefine.E_TUTORIAL_ITEM_CHECK);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, FEventDefine.E_TUTORIAL_UI_PAGECHANGE);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, FEventDefine.E_TUTORIAL_ITEM_CHECK_ENTER);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, FEventDefine.E_REWARD_GET_GOLD);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, FEventDefine.E_TUTORIAL_ITEM_CHECK);
     }
 
     public override void DetachEvent()
     {
         base.DetachEvent();
 
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.E_TUTORIAL_UI_PAGECHANGE);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.E_TUTORIAL_ITEM_CHECK_ENTER);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.E_REWARD_GET_GOLD);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.E_TUTORIAL_ITEM_CHECK);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.E_TUTORIAL_UI_PAGECHANGE);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.E_TUTORIAL_ITEM_CHECK_ENTER);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.E_REWARD_GET_GOLD);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.E_TUTORIAL_ITEM_CHECK);
     }
 
     public override bool OnFireEvent(uint key, object param1, object param2)
     {
         switch (key)
         {
-            case (uint)FEventDefine.E_TUTORIAL_UI_PAGECHANGE:
+            case FEventDefine.E_TUTORIAL_UI_PAGECHANGE:
                 HandleUIPageChange(param1);
                 break;
             //Take 技能
-            case (uint)FEventDefine.E_TUTORIAL_ITEM_CHECK_ENTER:
+            case FEventDefine.E_TUTORIAL_ITEM_CHECK_ENTER:
                 // param1 is expected to be a bool. Only a true value, an item being put into a
                 // slot, advances the guide.
                 if((bool)param1) {
@@ -131,11 +131,11 @@ public class FTutorialBuySkillProps : FTutorialPhase
                 }
                 break;
             //购买金币
-            case (uint)FEventDefine.E_REWARD_GET_GOLD:
+            case FEventDefine.E_REWARD_GET_GOLD:
                 // Gold rewards and item checks are received but need no handling here beyond the
                 // base class.
                 break;
-            case (uint)FEventDefine.E_TUTORIAL_ITEM_CHECK:
+            case FEventDefine.E_TUTORIAL_ITEM_CHECK:
                 break;
         }
 

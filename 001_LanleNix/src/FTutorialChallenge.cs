@@ -82,35 +82,35 @@ public class FTutorialChallenge : FTutorialPhase
 	public override void AttachEvent()
 	{
         // 监听UI框打开关闭
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)FEventDefine.SHOW_UIPIECE);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, FEventDefine.SHOW_UIPIECE);
 
         // 临时功能屏蔽消息
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)FEventDefine.TEMPORARY_MODULE_CLOSE);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, FEventDefine.TEMPORARY_MODULE_CLOSE);
 
         // 监听状态切换成功通知
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)FEventDefine.UIMSG_GAMESTATE_SWITCH_OK);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, FEventDefine.UIMSG_GAMESTATE_SWITCH_OK);
 
         // 中途退出
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)FEventDefine.UIMSG_TUTORIAL_END);
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)FEventDefine.UIMSG_TUTORIAL_CHALLENGE_END);
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)FEventDefine.UIMSG_TUTORIAL_CLOSE);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, FEventDefine.UIMSG_TUTORIAL_END);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, FEventDefine.UIMSG_TUTORIAL_CHALLENGE_END);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, FEventDefine.UIMSG_TUTORIAL_CLOSE);
 
         base.AttachEvent();//将事件加到这个列表里
 	}
 	
 	public override void DetachEvent()
 	{
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.SHOW_UIPIECE);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.SHOW_UIPIECE);
 
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.TEMPORARY_MODULE_CLOSE);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.TEMPORARY_MODULE_CLOSE);
 
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.UIMSG_GAMESTATE_SWITCH_OK);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.UIMSG_GAMESTATE_SWITCH_OK);
 
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.UIMSG_TUTORIAL_END);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.UIMSG_TUTORIAL_END);
 
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.UIMSG_TUTORIAL_CHALLENGE_END);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.UIMSG_TUTORIAL_CHALLENGE_END);
 
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.UIMSG_TUTORIAL_CLOSE);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.UIMSG_TUTORIAL_CLOSE);
         base.DetachEvent();
 
     }
@@ -128,7 +128,7 @@ public class FTutorialChallenge : FTutorialPhase
 
         switch (key)
         {
-            case (uint)FEventDefine.LEVEL_CHANGE_STATUS_OK:
+            case FEventDefine.LEVEL_CHANGE_STATUS_OK:
                 if (mCurrentPhase == ChallengeUsagePhase.PHASE_EnterChallenge)
                 {
                     TutorialEnd();
@@ -136,7 +136,7 @@ public class FTutorialChallenge : FTutorialPhase
                     mCurrentPhase = ChallengeUsagePhase.PHASE_WaitLevelRsp;
                 }
                 break;
-            case (uint)FEventDefine.SHOW_UIPIECE:
+            case FEventDefine.SHOW_UIPIECE:
                 // param1 is the form id and param2 is taken as the open flag; a challenge-main
                 // form reaching here in any phase other than PHASE_ClickMainChallenge, or closing,
                 // aborts the tutorial.
@@ -219,7 +219,7 @@ public class FTutorialChallenge : FTutorialPhase
                 break;
             // A temporarily closed module drops every overlay yet parks in PHASE_WaitEnterGame, so
             // entering the fight prepare state afterwards still shows the final step.
-            case (uint)FEventDefine.TEMPORARY_MODULE_CLOSE:
+            case FEventDefine.TEMPORARY_MODULE_CLOSE:
                 RestoreUIWidget();
                 if (mMaskPanel)
                 {
@@ -240,7 +240,7 @@ public class FTutorialChallenge : FTutorialPhase
 
                 mCurrentPhase = ChallengeUsagePhase.PHASE_WaitEnterGame;
                 break;
-            case (uint)FEventDefine.UIMSG_GAMESTATE_SWITCH_OK:
+            case FEventDefine.UIMSG_GAMESTATE_SWITCH_OK:
                 // PHASE_WaitEnterGame and PHASE_ToPreFightWait both resume at the start-game
                 // button; the 0.5 s delay lets the prepare panel activate before its activeSelf
                 // check.
@@ -277,7 +277,7 @@ public class FTutorialChallenge : FTutorialPhase
                     }
                 }
                 break;
-            case (uint)FEventDefine.UIMSG_TUTORIAL_END:
+            case FEventDefine.UIMSG_TUTORIAL_END:
                 // The level step starts only after the tutorial-end message arrives while waiting
                 // for the level response; the 0.6 s delay lets the level panel open first.
                 if (mCurrentPhase == ChallengeUsagePhase.PHASE_WaitLevelRsp)
@@ -285,13 +285,13 @@ public class FTutorialChallenge : FTutorialPhase
                     TimeOutFunction(0.6f, Tutorial_LevelToPrefight, true);
                 }
                 break;
-            case (uint)FEventDefine.UIMSG_TUTORIAL_CHALLENGE_END:
+            case FEventDefine.UIMSG_TUTORIAL_CHALLENGE_END:
                 FPlayerReportMgr.SendPlayerReport((int)PlayerReportID.PR_CHALLENGE_TUTORIAL);
                 mCurrentPhase = ChallengeUsagePhase.PHASE_END;
                 break;
             // Detaching here stops this phase from reacting to further events after an external
             // close.
-            case (uint)FEventDefine.UIMSG_TUTORIAL_CLOSE:
+            case FEventDefine.UIMSG_TUTORIAL_CLOSE:
                 mCurrentPhase = ChallengeUsagePhase.PHASE_END;
                 Tutorial_ErrorClose();
                 DetachEvent();
@@ -498,7 +498,7 @@ public class FTutorialChallenge : FTutorialPhase
         }
         // The effect is attached under the challenge button with an identity local transform so it
         // follows the button, and it destroys itself after 1.7 s.
-        GameObject go = UnityEngine.Object.Instantiate(prf) as GameObject;
+        GameObject go = UnityEngine.Object.Instantiate(prf);
         if (go != null)
         {
             go.transform.parent = mFrontEndHUD.mainPagePanel.ButtonChlg.transform;
@@ -758,28 +758,28 @@ public class FTutorialChallenge : FTutorialPhase
             }
         }
         // 高旋风
-        if (hasSkillId2 && !StorageModule.Instance.IsSkillItemIsCarried((int)skillId2, ELevelType.Pass) && !StorageModule.Instance.IsFullCarriedItem(ELevelType.Pass))
+        if (hasSkillId2 && !StorageModule.Instance.IsSkillItemIsCarried(skillId2, ELevelType.Pass) && !StorageModule.Instance.IsFullCarriedItem(ELevelType.Pass))
         {
-            if (StorageModule.Instance.GetItemCount((int)skillId2) > 0)
+            if (StorageModule.Instance.GetItemCount(skillId2) > 0)
             {
-                StorageModule.Instance.AddToSkillItem((int)skillId2, -1, ELevelType.Pass);
+                StorageModule.Instance.AddToSkillItem(skillId2, -1, ELevelType.Pass);
             }
         }
 
         // 闪现
-        if (hasSkillId1 && !StorageModule.Instance.IsSkillItemIsCarried((int)skillId1, ELevelType.Pass) && !StorageModule.Instance.IsFullCarriedItem(ELevelType.Pass))
+        if (hasSkillId1 && !StorageModule.Instance.IsSkillItemIsCarried(skillId1, ELevelType.Pass) && !StorageModule.Instance.IsFullCarriedItem(ELevelType.Pass))
         {
-            if (StorageModule.Instance.GetItemCount((int)skillId1) > 0)
+            if (StorageModule.Instance.GetItemCount(skillId1) > 0)
             {
-                StorageModule.Instance.AddToSkillItem((int)skillId1, -1, ELevelType.Pass);
+                StorageModule.Instance.AddToSkillItem(skillId1, -1, ELevelType.Pass);
             }
         }
         // 飞尺
-        if (hasSkillId3 && !StorageModule.Instance.IsSkillItemIsCarried((int)skillId3, ELevelType.Pass) && !StorageModule.Instance.IsFullCarriedItem(ELevelType.Pass))
+        if (hasSkillId3 && !StorageModule.Instance.IsSkillItemIsCarried(skillId3, ELevelType.Pass) && !StorageModule.Instance.IsFullCarriedItem(ELevelType.Pass))
         {
-            if (StorageModule.Instance.GetItemCount((int)skillId3) > 0)
+            if (StorageModule.Instance.GetItemCount(skillId3) > 0)
             {
-                StorageModule.Instance.AddToSkillItem((int)skillId3, -1, ELevelType.Pass);
+                StorageModule.Instance.AddToSkillItem(skillId3, -1, ELevelType.Pass);
             }
         }
     }

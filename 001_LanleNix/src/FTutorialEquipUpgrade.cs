@@ -354,7 +354,7 @@ public class FTutorialEquipUpgrade : FTutorialPhase
             ErrorCloseTutorialPanel();
             return;
         }
-        UIWidget tempButtonWidget = tempTransform.GetComponentInChildren<UIWidget>() as UIWidget;
+        UIWidget tempButtonWidget = tempTransform.GetComponentInChildren<UIWidget>();
         if (mMaskPanel && tempButtonWidget)
         {
             Vector3[] corner = tempButtonWidget.GetSides(mMaskPanel.transform);

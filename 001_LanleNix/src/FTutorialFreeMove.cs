@@ -258,7 +258,7 @@ public class FTutorialFreeMove : FTutorialPhase
             return;            
         }
 
-        GameObject unlock = UnityEngine.Object.Instantiate(unlockPrefab) as GameObject;
+        GameObject unlock = UnityEngine.Object.Instantiate(unlockPrefab);
         if (unlock != null)
         {
             // Parented to the PVP button with a reset local transform so the effect sits centred

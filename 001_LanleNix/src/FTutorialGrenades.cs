@@ -174,28 +174,28 @@ public class FTutorialGrenades : FTutorialPhase
         base.AttachEvent();
         // The AttachListenerNext handlers and the two AttachListenerNow resume handlers are
         // subscribed differently. Each one attached here must be detached in DetachEvent.
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)FEventDefine.EGoOnVehicle);
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)FEventDefine.EGoOffVehicle);
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)FEventDefine.SKILL_USED_SUCCESS);
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)FEventDefine.SKILL_ENDED_SUCCESS);
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)FEventDefine.EActorJoinGame);
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)FEventDefine.ON_FIRE_STOP);
-        FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)LogicCoreEventDefs.Game_Resume_Event);
-        FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)FEventDefine.JalvoLiaPauseResume);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, FEventDefine.EGoOnVehicle);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, FEventDefine.EGoOffVehicle);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, FEventDefine.SKILL_USED_SUCCESS);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, FEventDefine.SKILL_ENDED_SUCCESS);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, FEventDefine.EActorJoinGame);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, FEventDefine.ON_FIRE_STOP);
+        FGameRoot.rootEventDispatcher.AttachListenerNow(this, LogicCoreEventDefs.Game_Resume_Event);
+        FGameRoot.rootEventDispatcher.AttachListenerNow(this, FEventDefine.JalvoLiaPauseResume);
     }
 
     //消除事件声明
     public override void DetachEvent()
     {
         base.DetachEvent();
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.EGoOnVehicle);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.EGoOffVehicle);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.SKILL_USED_SUCCESS);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.SKILL_ENDED_SUCCESS);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.EActorJoinGame);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.ON_FIRE_STOP);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)LogicCoreEventDefs.Game_Resume_Event);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.JalvoLiaPauseResume);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.EGoOnVehicle);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.EGoOffVehicle);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.SKILL_USED_SUCCESS);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.SKILL_ENDED_SUCCESS);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.EActorJoinGame);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.ON_FIRE_STOP);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, LogicCoreEventDefs.Game_Resume_Event);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.JalvoLiaPauseResume);
     }
 
     //事件处理
@@ -203,7 +203,7 @@ public class FTutorialGrenades : FTutorialPhase
     {
         switch (key)
         {
-        case (uint)FEventDefine.EGoOnVehicle:     //玩家上车
+        case FEventDefine.EGoOnVehicle:     //玩家上车
             {
                 // The vehicle-enter step is taken only from PHASE_WAITING, so only the first
                 // boarding after setup moves the phase on.
@@ -214,7 +214,7 @@ public class FTutorialGrenades : FTutorialPhase
                 }
             }
             break;
-        case (uint)FEventDefine.EGoOffVehicle:    //玩家下车
+        case FEventDefine.EGoOffVehicle:    //玩家下车
             {
                 // Only leaving the vehicle after the vehicle phase starts the forced grenade step.
                 // Later exits are ignored.
@@ -227,7 +227,7 @@ public class FTutorialGrenades : FTutorialPhase
                 }
             }
             break;
-        case (uint)FEventDefine.SKILL_USED_SUCCESS:  //技能使用成功
+        case FEventDefine.SKILL_USED_SUCCESS:  //技能使用成功
             {
                 int skillID = (int)param1;
                 if (!IsCheckGrenadesSkill(skillID))
@@ -256,7 +256,7 @@ public class FTutorialGrenades : FTutorialPhase
                 }
             }
             break;
-        case (uint)FEventDefine.SKILL_ENDED_SUCCESS:
+        case FEventDefine.SKILL_ENDED_SUCCESS:
             {
                 // Whichever branch runs, a finished skill ends the tutorial.
                 if (GrenadesUsagePhase.PHASE_TIPSUSE == mCurrentPhase)
@@ -269,7 +269,7 @@ public class FTutorialGrenades : FTutorialPhase
                 }
             }
             break;
-        case (uint)FEventDefine.EActorJoinGame:
+        case FEventDefine.EActorJoinGame:
             {
                 // A unit joining the game during the vehicle phase re-applies the scene lock,
                 // which keeps camera and combat buttons frozen until the grenade step takes over.
@@ -279,7 +279,7 @@ public class FTutorialGrenades : FTutorialPhase
                 }
             }
             break;
-        case (uint)FEventDefine.ON_FIRE_STOP:
+        case FEventDefine.ON_FIRE_STOP:
             {
                 if (GrenadesUsagePhase.PHASE_FORCEUSE_FIRE == mCurrentPhase)
                 {
@@ -287,8 +287,8 @@ public class FTutorialGrenades : FTutorialPhase
                 }
             }
             break;
-        case (uint)FEventDefine.JalvoLiaPauseResume:
-        case (uint)LogicCoreEventDefs.Game_Resume_Event:
+        case FEventDefine.JalvoLiaPauseResume:
+        case LogicCoreEventDefs.Game_Resume_Event:
             {
                 // The dispatcher may resume the game while the grenade step still holds it paused,
                 // so it is paused again at once. mIsPauseCurrent is set only between PauseGame in

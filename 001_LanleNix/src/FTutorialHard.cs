@@ -73,29 +73,29 @@ public class FTutorialHard : FTutorialPhase
     {
         base.AttachEvent();
         // The phase only reacts to these four events; DetachEvent must remove the same set.
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)FEventDefine.EVENT_STATE_POST_ENTER);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, FEventDefine.EVENT_STATE_POST_ENTER);
 
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)FEventDefine.EVENT_TUTORIAL_TRY_AGAIN);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, FEventDefine.EVENT_TUTORIAL_TRY_AGAIN);
 
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)FEventDefine.EVENT_TUTORIAL_SELECT_LEVEL);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, FEventDefine.EVENT_TUTORIAL_SELECT_LEVEL);
 
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)FEventDefine.EVENT_TUTORIAL_OPTION);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, FEventDefine.EVENT_TUTORIAL_OPTION);
     }
 
     public override void DetachEvent()
     {
         base.DetachEvent();
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.EVENT_STATE_POST_ENTER);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.EVENT_TUTORIAL_TRY_AGAIN);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.EVENT_TUTORIAL_SELECT_LEVEL);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.EVENT_TUTORIAL_OPTION);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.EVENT_STATE_POST_ENTER);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.EVENT_TUTORIAL_TRY_AGAIN);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.EVENT_TUTORIAL_SELECT_LEVEL);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.EVENT_TUTORIAL_OPTION);
     }
 
     public override bool OnFireEvent(uint key, object param1, object param2)
     {
         switch (key)
         {
-            case (uint)FEventDefine.EVENT_STATE_POST_ENTER:
+            case FEventDefine.EVENT_STATE_POST_ENTER:
                 {
                     var type = param1 as Type;
                     // Any POST_ENTER while still at START retries setup, so reaching level select
@@ -117,7 +117,7 @@ public class FTutorialHard : FTutorialPhase
                 }
                 break;
 
-            case (uint)FEventDefine.EVENT_TUTORIAL_SELECT_LEVEL:
+            case FEventDefine.EVENT_TUTORIAL_SELECT_LEVEL:
                 {
                     if (mCurrentPhase == HardUsagePhase.PHASE_TipsSelectHard)
                     {
@@ -129,7 +129,7 @@ public class FTutorialHard : FTutorialPhase
                 }
 				break;
 
-            case (uint)FEventDefine.EVENT_TUTORIAL_TRY_AGAIN:
+            case FEventDefine.EVENT_TUTORIAL_TRY_AGAIN:
 				{
 					if (mCurrentPhase == HardUsagePhase.PHASE_TipsSelectLevel)
 					{
@@ -139,7 +139,7 @@ public class FTutorialHard : FTutorialPhase
                 }
 				break;
 
-            case (uint)FEventDefine.EVENT_TUTORIAL_OPTION:
+            case FEventDefine.EVENT_TUTORIAL_OPTION:
                 {
                     // Cancelling the challenge at the last step ends the tutorial for good rather
                     // than going back a step.

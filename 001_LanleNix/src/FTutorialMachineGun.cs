@@ -332,16 +332,16 @@ public class FTutorialMachineGun : FTutorialPhase
 
     public override void AttachEvent()
     {
-        FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)FEventDefine.GUIDE_OP_MACHINEGUN_CROUCHDOWN);
-        FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)FEventDefine.GAME_LEVEL_INGAME_DONE);
+        FGameRoot.rootEventDispatcher.AttachListenerNow(this, FEventDefine.GUIDE_OP_MACHINEGUN_CROUCHDOWN);
+        FGameRoot.rootEventDispatcher.AttachListenerNow(this, FEventDefine.GAME_LEVEL_INGAME_DONE);
 
         base.AttachEvent();
     }
 
     public override void DetachEvent()
     {
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.GUIDE_OP_MACHINEGUN_CROUCHDOWN);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.GAME_LEVEL_INGAME_DONE);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.GUIDE_OP_MACHINEGUN_CROUCHDOWN);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.GAME_LEVEL_INGAME_DONE);
 
         base.DetachEvent();
     }
@@ -350,8 +350,8 @@ public class FTutorialMachineGun : FTutorialPhase
     {
         switch (key)
         {
-            case (uint)FEventDefine.GAME_LEVEL_INGAME_DONE:
-            case (uint)FEventDefine.GUIDE_OP_MACHINEGUN_CROUCHDOWN:
+            case FEventDefine.GAME_LEVEL_INGAME_DONE:
+            case FEventDefine.GUIDE_OP_MACHINEGUN_CROUCHDOWN:
                 // While the game is paused for the crouch step, these events resume it, so a pause
                 // cannot outlive the level or the crouch.
                 if (mIsPauseCurrent)
@@ -478,7 +478,7 @@ public class FTutorialMachineGun : FTutorialPhase
         mCurPhaseStatus = UsagePhaseStatus.PROCESSING;
         // push event
         FGameRoot.rootEventDispatcher.FireSynchorEvent(
-            (uint)GameLogicEventDefs.PLAYER_SHOW_UI, new PlayerShowUIEvent(false), null);
+            GameLogicEventDefs.PLAYER_SHOW_UI, new PlayerShowUIEvent(false), null);
 
         if (mGameUICtrl != null)
         {
@@ -583,7 +583,7 @@ public class FTutorialMachineGun : FTutorialPhase
     {
         // push event
         FGameRoot.rootEventDispatcher.FireSynchorEvent(
-            (uint)GameLogicEventDefs.PLAYER_SHOW_UI, new PlayerShowUIEvent(true), null);
+            GameLogicEventDefs.PLAYER_SHOW_UI, new PlayerShowUIEvent(true), null);
 
         LockTutorialScene(false);
 
@@ -1107,7 +1107,7 @@ public class FTutorialMachineGun : FTutorialPhase
 
             // push event
             FGameRoot.rootEventDispatcher.FireSynchorEvent(
-                (uint)GameLogicEventDefs.PLAYER_SHOW_UI, new PlayerShowUIEvent(false), null);
+                GameLogicEventDefs.PLAYER_SHOW_UI, new PlayerShowUIEvent(false), null);
 
             if (mAssisterDialog)
             {

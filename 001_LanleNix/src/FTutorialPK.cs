@@ -293,7 +293,7 @@ public class FTutorialPK : FTutorialPhase
 		{
 			return;
 		}
-		GameObject gameObject2 = UnityEngine.Object.Instantiate(gameObject) as GameObject;
+		GameObject gameObject2 = UnityEngine.Object.Instantiate(gameObject);
 		if (gameObject2 != null)
 		{
 			// The effect is rotated 45 degrees about the view axis and removed after the same 1.7
@@ -309,7 +309,7 @@ public class FTutorialPK : FTutorialPhase
 		{
 			return;
 		}
-		GameObject gameObject4 = UnityEngine.Object.Instantiate(gameObject3) as GameObject;
+		GameObject gameObject4 = UnityEngine.Object.Instantiate(gameObject3);
 		if (gameObject4 != null)
 		{
 			gameObject4.transform.parent = this.mFrontEndHUD.pvpEntrancePanel.PVP2V2BtnNormal.transform;
@@ -354,7 +354,7 @@ public class FTutorialPK : FTutorialPhase
 		{
 			return;
 		}
-		GameObject gameObject2 = UnityEngine.Object.Instantiate(gameObject) as GameObject;
+		GameObject gameObject2 = UnityEngine.Object.Instantiate(gameObject);
 		if (gameObject2 != null)
 		{
 			gameObject2.transform.parent = this.mFrontEndHUD.mainPagePanel.ButtonPK.transform;

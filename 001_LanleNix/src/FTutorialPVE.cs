@@ -260,7 +260,7 @@ public class FTutorialPVE : FTutorialPhase
         {
             return;
         }
-        GameObject go = Object.Instantiate(lockExplosionPrefab) as GameObject;
+        GameObject go = Object.Instantiate(lockExplosionPrefab);
         if (go != null)
         {
             go.transform.parent = mFrontEndHUD.mainPagePanel.ButtonTeamChlg.transform;

@@ -65,14 +65,14 @@ public class FTutorialPlayerUpgrade : FTutorialPhase
         mWaitingListenersAttached = FGlobalMiscData.TutorialPhase == TutorialPhase.TUTORIAL_PLAYERUPGRADEWAIT;
         if (mWaitingListenersAttached)
         {
-            FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)FEventDefine.EPN_OpenBattleOverTurn);
-            FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)FEventDefine.EPN_ClickBattleResultButton);
+            FGameRoot.rootEventDispatcher.AttachListenerNext(this, FEventDefine.EPN_OpenBattleOverTurn);
+            FGameRoot.rootEventDispatcher.AttachListenerNext(this, FEventDefine.EPN_ClickBattleResultButton);
         }
         else
         {
-            FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)FEventDefine.EPN_ClickShowTeamPanel);
-            FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)FEventDefine.EPN_ClickPropertyInfoPanel);
-            FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)FEventDefine.EPN_ClickInGameUIEvent);
+            FGameRoot.rootEventDispatcher.AttachListenerNext(this, FEventDefine.EPN_ClickShowTeamPanel);
+            FGameRoot.rootEventDispatcher.AttachListenerNext(this, FEventDefine.EPN_ClickPropertyInfoPanel);
+            FGameRoot.rootEventDispatcher.AttachListenerNext(this, FEventDefine.EPN_ClickInGameUIEvent);
         }
     }
     public override void DetachEvent()
@@ -80,21 +80,21 @@ public class FTutorialPlayerUpgrade : FTutorialPhase
         base.DetachEvent();
         if (mWaitingListenersAttached)
         {
-            FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.EPN_OpenBattleOverTurn);
-            FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.EPN_ClickBattleResultButton);
+            FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.EPN_OpenBattleOverTurn);
+            FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.EPN_ClickBattleResultButton);
         }
         else
         {
-            FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.EPN_ClickShowTeamPanel);
-            FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.EPN_ClickPropertyInfoPanel);
-            FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.EPN_ClickInGameUIEvent);
+            FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.EPN_ClickShowTeamPanel);
+            FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.EPN_ClickPropertyInfoPanel);
+            FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.EPN_ClickInGameUIEvent);
         }
     }
     public override bool OnFireEvent(UInt32 key, object param1, object param2)
     {
         switch (key)
         {
-            case (uint)FEventDefine.EPN_OpenBattleOverTurn:
+            case FEventDefine.EPN_OpenBattleOverTurn:
                 {
                     int type = (int)param2;
                     // Only battle-over events with this type code react, and only while waiting.
@@ -105,7 +105,7 @@ public class FTutorialPlayerUpgrade : FTutorialPhase
                     }
                 }
                 break;
-            case (uint)FEventDefine.EPN_ClickBattleResultButton:
+            case FEventDefine.EPN_ClickBattleResultButton:
                 {
                     if (FGlobalMiscData.TutorialPhase == TutorialPhase.TUTORIAL_PLAYERUPGRADEWAIT)
                     {
@@ -118,7 +118,7 @@ public class FTutorialPlayerUpgrade : FTutorialPhase
                     }
                 }
                 break;
-            case (uint)FEventDefine.EPN_ClickShowTeamPanel:
+            case FEventDefine.EPN_ClickShowTeamPanel:
                 {
                     if (FGlobalMiscData.TutorialPhase == TutorialPhase.TUTORIAL_PLAYERUPGRADE)
                     {
@@ -133,7 +133,7 @@ public class FTutorialPlayerUpgrade : FTutorialPhase
                     }
                 }
                 break;
-            case (uint)FEventDefine.EPN_ClickPropertyInfoPanel:
+            case FEventDefine.EPN_ClickPropertyInfoPanel:
                 {
                     if (FGlobalMiscData.TutorialPhase == TutorialPhase.TUTORIAL_PLAYERUPGRADE)
                     {
@@ -144,7 +144,7 @@ public class FTutorialPlayerUpgrade : FTutorialPhase
                     }
                 }
                 break;
-            case (uint)FEventDefine.EPN_UIConfirmPanelReset:
+            case FEventDefine.EPN_UIConfirmPanelReset:
                 {
                     if (FGlobalMiscData.TutorialPhase == TutorialPhase.TUTORIAL_PLAYERUPGRADE)
                     {
@@ -153,7 +153,7 @@ public class FTutorialPlayerUpgrade : FTutorialPhase
                     }
                 }
                 break;
-            case (uint)FEventDefine.EPN_ClickInGameUIEvent:
+            case FEventDefine.EPN_ClickInGameUIEvent:
                 {
                     int type = (int)param1;
                     //召唤部队

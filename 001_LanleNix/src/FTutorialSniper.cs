@@ -444,7 +444,7 @@ public class FTutorialSniper : FTutorialPhase
 											// on a 720-pixel-high screen the cut-off is 792
 											// pixels, so the target must be well out of the scope
 											// view before the game pauses.
-											if (UICamera.mainCamera != null && num > (float)UICamera.mainCamera.pixelHeight / 2f * 2.2f)
+											if (UICamera.mainCamera != null && num > UICamera.mainCamera.pixelHeight / 2f * 2.2f)
 											{
 												if (this.mUIFingerClick != null)
 												{
@@ -674,7 +674,7 @@ public class FTutorialSniper : FTutorialPhase
 		{
 			// The screen centre is captured once, when the first target spawns. Later resolution
 			// changes are not picked up.
-			this.mScreenCenterPos = new Vector3((float)UICamera.mainCamera.pixelWidth / 2f, (float)UICamera.mainCamera.pixelHeight / 2f, 0f);
+			this.mScreenCenterPos = new Vector3(UICamera.mainCamera.pixelWidth / 2f, UICamera.mainCamera.pixelHeight / 2f, 0f);
 		}
 		this.mCurSnipperPhase = SnipperUsagePhase.USE_CROSSHAIR_SCOPE;
 	}
@@ -1188,7 +1188,7 @@ public class FTutorialSniper : FTutorialPhase
 			// heights (pixelHeight / 2 * 1.2), which is 432 pixels on a 720-pixel-high screen. The
 			// first crossing only starts a 1-second wait. After that the crouch arrow is re-shown
 			// every 5 seconds while the target stays out of view.
-			if (UICamera.mainCamera != null && num > (float)UICamera.mainCamera.pixelHeight / 2f * 1.2f)
+			if (UICamera.mainCamera != null && num > UICamera.mainCamera.pixelHeight / 2f * 1.2f)
 			{
 				if (this.mIsCrountWait)
 				{

@@ -144,9 +144,9 @@ public class FTutorialWeaponUpgrade : FTutorialPhase
         base.AttachEvent();
 
         // The three events attached here must match the three detached in DetachEvent.
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)FEventDefine.FEP_FEUIOpenPanel);
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)FEventDefine.FEP_WeaponUpgradeUIOp);
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)FEventDefine.FEP_FEUIClosePanel);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, FEventDefine.FEP_FEUIOpenPanel);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, FEventDefine.FEP_WeaponUpgradeUIOp);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, FEventDefine.FEP_FEUIClosePanel);
     }
 
     // 解绑
@@ -154,9 +154,9 @@ public class FTutorialWeaponUpgrade : FTutorialPhase
     {
         base.DetachEvent();
 
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.FEP_FEUIOpenPanel);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.FEP_WeaponUpgradeUIOp);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.FEP_FEUIClosePanel);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.FEP_FEUIOpenPanel);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.FEP_WeaponUpgradeUIOp);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.FEP_FEUIClosePanel);
     }
 
     // 处理绑定的消息
@@ -164,7 +164,7 @@ public class FTutorialWeaponUpgrade : FTutorialPhase
     {
         switch (key)
         {
-            case (uint)FEventDefine.FEP_FEUIOpenPanel:    // 打开一些UI
+            case FEventDefine.FEP_FEUIOpenPanel:    // 打开一些UI
                 // 如果是武器升级指引
                 if (FGlobalMiscData.TutorialPhase == TutorialPhase.TUTORIAL_WEAPONUPGRADE)
                 {
@@ -175,7 +175,7 @@ public class FTutorialWeaponUpgrade : FTutorialPhase
                     TimeOutFunction(0.4f, StepEnterWeaponPanel);
                 }
                 break;
-            case (uint)FEventDefine.FEP_WeaponUpgradeUIOp:           // 武器升级UI操作
+            case FEventDefine.FEP_WeaponUpgradeUIOp:           // 武器升级UI操作
                 // Operations before the tutorial has started or after it has ended are ignored.
                 if (mCurrentPhase > WeaponUpgradeUsagePhase.PHASE_START && mCurrentPhase < WeaponUpgradeUsagePhase.PHASE_END)
                 {
@@ -183,7 +183,7 @@ public class FTutorialWeaponUpgrade : FTutorialPhase
                     HandleWeaponUpgradeOp(wOp);
                 }
                 break;
-            case (uint)FEventDefine.FEP_FEUIClosePanel:   //关闭一些UI
+            case FEventDefine.FEP_FEUIClosePanel:   //关闭一些UI
                 // The tutorial only finishes normally when the upgrade menu closes while waiting
                 // for the last return click.
                 if ((FEUIClosePanelEnumType)param1 == FEUIClosePanelEnumType.FEPET_Weapon_UpgradeMenu
@@ -1497,7 +1497,7 @@ public class FTutorialWeaponUpgrade : FTutorialPhase
             bool result = false;
             if (consumeInfo != null)
             {
-                if ((int)consumeInfo.consumeRes == 0)
+                if (consumeInfo.consumeRes == 0)
                 {
                     result = true;
                 }

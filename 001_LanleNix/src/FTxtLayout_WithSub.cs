@@ -35,7 +35,7 @@ public class FTxtLayout_WithSub : MonoBehaviour
             }
             else
             {
-                GameObject go = Instantiate(SubTextPrefab) as GameObject;
+                GameObject go = Instantiate(SubTextPrefab);
                 // If instantiation fails or the prefab has no FTxt_SubContent, that entry is
                 // skipped and later entries shift up one slot.
                 if (null == go)

@@ -23,7 +23,7 @@ public class FUIActorDeailCard : MonoBehaviour
         // first rows.
         for (int i = 0; i < FUIActorUtil.AttrDescList.Length; i++)
         {
-            GameObject go = UnityEngine.Object.Instantiate(infoItemobject) as GameObject;
+            GameObject go = UnityEngine.Object.Instantiate(infoItemobject);
             go.transform.parent = lansquentinfogrid.transform;
             go.name = "AttrItem" + i;
             go.transform.localPosition = new Vector3(0f, 0f, 0f);

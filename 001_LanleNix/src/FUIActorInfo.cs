@@ -247,7 +247,7 @@ public class FUIActorInfo : MonoBehaviour,IEventListener
 			if (nowlansquenetdata.level > 1)
 			{
 				// Only used above level 1, because there is no level-0 record to look up.
-				showExp = (float)nowlansquenetdata.curExp - (float)FTableMgr.Instance.lansquenetUpgrade.FindRecord((nowlansquenetdata.level - 1)).iTotalExp;
+				showExp = nowlansquenetdata.curExp - (float)FTableMgr.Instance.lansquenetUpgrade.FindRecord((nowlansquenetdata.level - 1)).iTotalExp;
 			}
 			else
 			{
@@ -364,7 +364,7 @@ public class FUIActorInfo : MonoBehaviour,IEventListener
 		{
 			myJobLevelIcon.spriteName = "Icon_DuanWei_0" + manager.BaseData.iPVPLadderLevel;
 		}
-		int nextladderlevel = (int)manager.BaseData.iPVPLadderLevel + 1;
+		int nextladderlevel = manager.BaseData.iPVPLadderLevel + 1;
 		tdrStruct.ResPvpRankCfg nowladderlevelinfo = FTableMgr.Instance.ResPvpRankCfgTable.FindRecord(nextladderlevel);
 
 		myduanweivaluelabel.text = FPVPResultManger.GetLadderString(manager.BaseData.iPVPLadderLevel);

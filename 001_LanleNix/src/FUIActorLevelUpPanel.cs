@@ -291,9 +291,9 @@ public class FUIActorLevelUpPanel : MonoBehaviour, IEventListener
 		// Bar distance counted in levels: levels gained plus the new fraction. For example going
 		// from level 3 at 0.5 to level 5 at 0.25 gives 2.25, and the bar starts at 0.5.
 		totalProgressbarvalue = nowdata.level - preData.level;
-		totalProgressbarvalue += (float)nowdata.curExpToFrontlevel / (float)nowdata.ToNextLevelTotalExp;
+		totalProgressbarvalue += nowdata.curExpToFrontlevel / (float)nowdata.ToNextLevelTotalExp;
 
-		nowProgressBarvalue = (float)preData.curExpToFrontlevel / (float)preData.ToNextLevelTotalExp;
+		nowProgressBarvalue = preData.curExpToFrontlevel / (float)preData.ToNextLevelTotalExp;
 					
 		preLevelUpvalue = 0;
 		preleveluplevel = preData.level;

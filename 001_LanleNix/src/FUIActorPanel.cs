@@ -78,7 +78,7 @@ public class FUIActorPanel : MonoBehaviour, IEventListener
     /// </summary>
     public void ReturnBtnClick()
     {
-        FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.RequestHandExitTutorialPhase, TutorialClick.BUTTON_CLOSE_ACTORPAGE);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.RequestHandExitTutorialPhase, TutorialClick.BUTTON_CLOSE_ACTORPAGE);
         FFEStateManager.Instance.ExitState();
     }
 
@@ -154,23 +154,23 @@ public class FUIActorPanel : MonoBehaviour, IEventListener
 
         // If the shown mercenary no longer exists, for example after a sale, the panel leaves its
         // state.
-        if (key == (uint)FEventDefine.ShowActorPanel && FUIActorUtil.Instance.GetNowLansquenetData()==null)
+        if (key == FEventDefine.ShowActorPanel && FUIActorUtil.Instance.GetNowLansquenetData()==null)
         {
             ReturnBtnClick();
         }
 
-        if (key == (uint)FEventDefine.UpdateActorInfo)
+        if (key == FEventDefine.UpdateActorInfo)
         {
             UpdateInfo();
         }
 
-        if (key == (uint)FEventDefine.ActorPanelRefresh && actorinfo)
+        if (key == FEventDefine.ActorPanelRefresh && actorinfo)
         {
             actorinfo.UpdateInfo();
         }
 
         // A lock change closes the code entry panel and then redraws the lock buttons.
-        if (key == (uint)FEventDefine.UpdateLockInfo)
+        if (key == FEventDefine.UpdateLockInfo)
         {
             if (FFrontEndHUD.Instance != null && 
                 FFrontEndHUD.Instance._lockCodePanel != null)
@@ -186,20 +186,20 @@ public class FUIActorPanel : MonoBehaviour, IEventListener
 
     public void AttachEvent()
     {
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)FEventDefine.ShowActorPanel);
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)FEventDefine.UpdateActorInfo);
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)FEventDefine.ActorPanelRefresh);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, FEventDefine.ShowActorPanel);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, FEventDefine.UpdateActorInfo);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, FEventDefine.ActorPanelRefresh);
         // UpdateLockInfo is attached with AttachListenerNow, while the other events use
         // AttachListenerNext. Detaching uses Now for all four.
-        FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)FEventDefine.UpdateLockInfo);
+        FGameRoot.rootEventDispatcher.AttachListenerNow(this, FEventDefine.UpdateLockInfo);
     }
 
     public void DetachEvent()
     {
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.ShowActorPanel);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint) FEventDefine.UpdateActorInfo);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint) FEventDefine.ActorPanelRefresh);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint) FEventDefine.UpdateLockInfo);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.ShowActorPanel);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.UpdateActorInfo);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.ActorPanelRefresh);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.UpdateLockInfo);
     }
 
     

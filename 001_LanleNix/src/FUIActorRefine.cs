@@ -126,20 +126,20 @@ public class FUIActorRefine : MonoBehaviour , IEventListener
     /// </summary>
     public void AttachEvent()
     {
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)FEventDefine.Event_SynchroPlayerData);
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)FEventDefine.Event_ReceiveProtocol_14001);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, FEventDefine.Event_SynchroPlayerData);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, FEventDefine.Event_ReceiveProtocol_14001);
 
     }
 
     public void DetachEvent()
     {
-        FGameRoot.rootEventDispatcher.DetachListenerNext(this, (uint)FEventDefine.Event_SynchroPlayerData);
-        FGameRoot.rootEventDispatcher.DetachListenerNext(this, (uint)FEventDefine.Event_ReceiveProtocol_14001);
+        FGameRoot.rootEventDispatcher.DetachListenerNext(this, FEventDefine.Event_SynchroPlayerData);
+        FGameRoot.rootEventDispatcher.DetachListenerNext(this, FEventDefine.Event_ReceiveProtocol_14001);
     }
 
     public bool OnFireEvent(uint key, object param1, object param2)
     {
-        switch ((uint)key)
+        switch (key)
         {
             case FEventDefine.Event_SynchroPlayerData:
                 UpdateInfo();

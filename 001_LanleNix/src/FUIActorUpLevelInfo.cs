@@ -131,7 +131,7 @@ public class FUIActorUpLevelInfo : MonoBehaviour
         {
             // The bar fraction is exp into the current level over that level's total. For example
             // 30 / 120 gives 0.25. The exp overlay is hidden when the bar is empty.
-            NowSlide.value = (float)nowData.curExpToFrontlevel / (float)nowData.ToNextLevelTotalExp;
+            NowSlide.value = nowData.curExpToFrontlevel / (float)nowData.ToNextLevelTotalExp;
             if (NowSlideExp)
             {
                 NowSlideExp.SetActive(NowSlide.value > 0f);
@@ -150,7 +150,7 @@ public class FUIActorUpLevelInfo : MonoBehaviour
         if (NexSilde)
         {
             NexSilde.gameObject.SetActive(true);
-            NexSilde.value = (float)nextData.curExpToFrontlevel / (float)nextData.ToNextLevelTotalExp;
+            NexSilde.value = nextData.curExpToFrontlevel / (float)nextData.ToNextLevelTotalExp;
 
             if (NextSlideExp)
             {

@@ -25,7 +25,7 @@ public class FUIActorWeapon : MonoBehaviour
             FPopMsgMgr.Instance.Show(POPMSG_TYPE.TIPS, FTableMgr.Instance.GetPopMsgStr(400021), 2.0f);
             return;
         }
-        FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.EVENT_OPRIGHTPANEL, null, null);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.EVENT_OPRIGHTPANEL, null, null);
         FFrontEndHUD.Instance.actorPanel.ShowEquipPopPanel(equipIndex,0);
     }
 }

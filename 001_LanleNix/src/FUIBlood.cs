@@ -1154,7 +1154,7 @@ public class FUIBlood : MonoBehaviour, IEventListener
         
         // Health is cast to float so the ratio is not cut to 0 by integer division; a pawn with
         // zero max health gives a non-finite ratio.
-        SetHpRatio(((float)_owner.Health) / ((float)_owner.maxHealth));
+        SetHpRatio(_owner.Health / ((float)_owner.maxHealth));
     }
 
     private UISlider InitHPBar(Transform layout)
@@ -1496,19 +1496,19 @@ public class FUIBlood : MonoBehaviour, IEventListener
 
         switch (key)
         {
-            case (uint)GameLogicEventDefs.BUFF_ADD_EVENT:
+            case GameLogicEventDefs.BUFF_ADD_EVENT:
                 {
                     AddBuff(tempMsg.buffID);
                 }
                 break;
-            case (uint)GameLogicEventDefs.BUFF_REMOVE_EVENT:
+            case GameLogicEventDefs.BUFF_REMOVE_EVENT:
                 {
                     RemoveBuff(tempMsg.buffID);
                 }
                 break;
             // BuffClear is handled here, but AttachEvent subscribes only to BuffAdd and
             // BuffRemove, so this case runs only if that key is delivered some other way.
-            case (uint)GameLogicEventDefs.BUFF_CLEAN_EVENT:
+            case GameLogicEventDefs.BUFF_CLEAN_EVENT:
                 {
                     ClearBuff();
                 }
@@ -1527,14 +1527,14 @@ public class FUIBlood : MonoBehaviour, IEventListener
     {
         // Subscribed in Awake and dropped in OnDestroy, so the listener stays attached across
         // despawn; OnFireEvent ignores events while no owner is set.
-        FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)GameLogicEventDefs.BUFF_ADD_EVENT);
-        FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)GameLogicEventDefs.BUFF_REMOVE_EVENT); 
+        FGameRoot.rootEventDispatcher.AttachListenerNow(this, GameLogicEventDefs.BUFF_ADD_EVENT);
+        FGameRoot.rootEventDispatcher.AttachListenerNow(this, GameLogicEventDefs.BUFF_REMOVE_EVENT); 
     }
 
     public void DetachEvent()
     {
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)GameLogicEventDefs.BUFF_ADD_EVENT);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)GameLogicEventDefs.BUFF_REMOVE_EVENT);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, GameLogicEventDefs.BUFF_ADD_EVENT);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, GameLogicEventDefs.BUFF_REMOVE_EVENT);
     }
 
     /// <summary>
@@ -1558,7 +1558,7 @@ public class FUIBlood : MonoBehaviour, IEventListener
         }
         if (null == buffItem)
         {
-            tdrStruct.ResBuffCfg tempBuffCfg = FTableMgr.Instance.buffCfgTable.FindRecord((int)buffID);
+            tdrStruct.ResBuffCfg tempBuffCfg = FTableMgr.Instance.buffCfgTable.FindRecord(buffID);
             if (null == tempBuffCfg)
             {
                 FFileLogger.LogError(string.Format("FUIBlood::AddBuff\tnull == buffItem, buffID:{0}", buffID));

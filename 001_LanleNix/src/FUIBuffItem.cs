@@ -84,7 +84,7 @@ public class FUIBuffItem : MonoBehaviour {
             if (resBuffCfg.iType != (int)BufflOverlyingRule.Negative)
             {
                 // The configured CD time is in milliseconds. For example, 1500 gives 1.5 s.
-                cdTime = (float)resBuffCfg.iCDTime / 1000f;
+                cdTime = resBuffCfg.iCDTime / 1000f;
                 leftTime = cdTime;
                 isStartCD = true;
             }

@@ -35,20 +35,20 @@ public class FUIBuffShow : MonoBehaviour, IEventListener
 
     public void AttachEvent()
     {
-        FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)GameLogicEventDefs.BUFF_ADD_EVENT);
-        FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)GameLogicEventDefs.BUFF_REMOVE_EVENT);
-        FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)FEventDefine.BUFF_Update);
-        FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)FEventDefine.BUFF_RemoveByModificationAttr);
-        FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)GameLogicEventDefs.BUFF_CLEAN_EVENT);
+        FGameRoot.rootEventDispatcher.AttachListenerNow(this, GameLogicEventDefs.BUFF_ADD_EVENT);
+        FGameRoot.rootEventDispatcher.AttachListenerNow(this, GameLogicEventDefs.BUFF_REMOVE_EVENT);
+        FGameRoot.rootEventDispatcher.AttachListenerNow(this, FEventDefine.BUFF_Update);
+        FGameRoot.rootEventDispatcher.AttachListenerNow(this, FEventDefine.BUFF_RemoveByModificationAttr);
+        FGameRoot.rootEventDispatcher.AttachListenerNow(this, GameLogicEventDefs.BUFF_CLEAN_EVENT);
     }
 
     public void DetachEvent()
     {
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)GameLogicEventDefs.BUFF_ADD_EVENT);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)GameLogicEventDefs.BUFF_REMOVE_EVENT);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.BUFF_Update);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.BUFF_RemoveByModificationAttr);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)GameLogicEventDefs.BUFF_CLEAN_EVENT);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, GameLogicEventDefs.BUFF_ADD_EVENT);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, GameLogicEventDefs.BUFF_REMOVE_EVENT);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.BUFF_Update);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.BUFF_RemoveByModificationAttr);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, GameLogicEventDefs.BUFF_CLEAN_EVENT);
     }
 
     public bool OnFireEvent(uint key, object param1, object param2)
@@ -95,17 +95,17 @@ public class FUIBuffShow : MonoBehaviour, IEventListener
 
         switch (key)
         { 
-            case (uint)GameLogicEventDefs.BUFF_ADD_EVENT:
+            case GameLogicEventDefs.BUFF_ADD_EVENT:
                 UpdateShowBuff(msg.buffID);
                 break;
-            case (uint)GameLogicEventDefs.BUFF_REMOVE_EVENT:
+            case GameLogicEventDefs.BUFF_REMOVE_EVENT:
                 RemoveBuff(msg.buffID);
                 break;
-            case (uint)GameLogicEventDefs.BUFF_CLEAN_EVENT:
+            case GameLogicEventDefs.BUFF_CLEAN_EVENT:
                 CleanBuff();
                 break;
-            case (uint)FEventDefine.BUFF_RemoveByModificationAttr:
-            case (uint)FEventDefine.BUFF_Update:
+            case FEventDefine.BUFF_RemoveByModificationAttr:
+            case FEventDefine.BUFF_Update:
             default:
                 break;
         }  

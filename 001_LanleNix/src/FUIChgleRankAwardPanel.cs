@@ -197,7 +197,7 @@ public class FUIChgleRankAwardPanel : MonoBehaviour
             FFrontEndUILoader.Instance.OnUnloadUI(gameObject, true);
         }
         // Fired on every confirm, whether or not the panel was unloaded.
-        FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.EnableMouseEvent, null);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.EnableMouseEvent, null);
     }
     
     public void OnClickShow()

@@ -231,7 +231,7 @@ public class FUICommon : MonoBehaviour {
             for (int i = 0; i < numx; i++)
             {
                 float posx = startx + i * deltax;
-                GameObject caidanright = (GameObject)GameObject.Instantiate(template);
+                GameObject caidanright = GameObject.Instantiate(template);
                 caidanright.name = "Objec" + (j * numx + i).ToString();
                 caidanright.transform.parent = father.transform;
                 // The positions are world coordinates, and the scale is reset after parenting.

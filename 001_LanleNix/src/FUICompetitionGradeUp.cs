@@ -35,18 +35,18 @@ public class FUICompetitionGradeUp : MonoBehaviour, IEventListener
 
     public void AttachEvent()
     {
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)FEventDefine.FES_EXECUTE_SHARE_CB);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, FEventDefine.FES_EXECUTE_SHARE_CB);
     }
     public void DetachEvent()
     {
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.FES_EXECUTE_SHARE_CB);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.FES_EXECUTE_SHARE_CB);
     }
 
     public bool OnFireEvent(uint key, object param1, object param2)
     {
         switch (key)
         {
-            case (uint)FEventDefine.FES_EXECUTE_SHARE_CB:
+            case FEventDefine.FES_EXECUTE_SHARE_CB:
                 // The share callback is global. Buttons are re-laid out only when the share panel
                 // was opened for a competition grade-up.
                 if (FShareManager.currentPanel == FShareManager.SHAREPANELSTATE.COMPETITIONUP)
@@ -83,14 +83,14 @@ public class FUICompetitionGradeUp : MonoBehaviour, IEventListener
 
         // The popup is reused. A grade missing from resLMLevelCfg leaves the previous icon and
         // name on screen.
-        var fromGradeInfo = FTableMgr.Instance.resLMLevelCfg.FindRecord((int)fromGrade);
+        var fromGradeInfo = FTableMgr.Instance.resLMLevelCfg.FindRecord(fromGrade);
         if (fromGradeInfo != null)
         {
             FUICommon.SetItemIconByPath(fromGradeTexture, FCompetitionMgr.Instance.DefaultIconPath(FTableMgr.BytesToString(ref fromGradeInfo.szGradeIcon)));
             fromGradeLabel.text = FTableMgr.BytesToString(ref fromGradeInfo.szName);
         }
 
-        var toGradeInfo = FTableMgr.Instance.resLMLevelCfg.FindRecord((int)toGrade);
+        var toGradeInfo = FTableMgr.Instance.resLMLevelCfg.FindRecord(toGrade);
         if (toGradeInfo != null)
         {
             FUICommon.SetItemIconByPath(toGradeTexture, FCompetitionMgr.Instance.DefaultIconPath(FTableMgr.BytesToString(ref toGradeInfo.szGradeIcon)));
@@ -174,7 +174,7 @@ public class FUICompetitionGradeUp : MonoBehaviour, IEventListener
         // Does nothing when the HUD has no share panel assigned.
         if (FFrontEndHUD.Instance.shareCompetitionUpRank != null)
         {
-            FFrontEndHUD.Instance.shareCompetitionUpRank.Show((int)toGrade);
+            FFrontEndHUD.Instance.shareCompetitionUpRank.Show(toGrade);
         }
     }
 

@@ -416,27 +416,27 @@ public class FUICompetitionMainPanel : MonoBehaviour,IEventListener
 
     public void AttachEvent()
     {
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)FEventDefine.EEVT_COMPETITIONS_CONFIG_INFO);
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)FEventDefine.EEVT_COMPETITIONS_DETAIL_INFO);
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)FEventDefine.EEVT_COMPETITIONS_RETURN_AREA_RANK_INFO);
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)FEventDefine.EEVT_COMPETITIONS_RETURN_MY_RANK_INFO);
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)FEventDefine.EEVT_LM_TESTDATA);
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)FEventDefine.EEVT_WEB_GET_USER_INFO_RESPONSE);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, FEventDefine.EEVT_COMPETITIONS_CONFIG_INFO);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, FEventDefine.EEVT_COMPETITIONS_DETAIL_INFO);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, FEventDefine.EEVT_COMPETITIONS_RETURN_AREA_RANK_INFO);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, FEventDefine.EEVT_COMPETITIONS_RETURN_MY_RANK_INFO);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, FEventDefine.EEVT_LM_TESTDATA);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, FEventDefine.EEVT_WEB_GET_USER_INFO_RESPONSE);
     }
 
     public void DetachEvent()
     {
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.EEVT_COMPETITIONS_CONFIG_INFO);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.EEVT_COMPETITIONS_DETAIL_INFO);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.EEVT_COMPETITIONS_RETURN_AREA_RANK_INFO);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.EEVT_COMPETITIONS_RETURN_MY_RANK_INFO);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.EEVT_LM_TESTDATA);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.EEVT_WEB_GET_USER_INFO_RESPONSE);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.EEVT_COMPETITIONS_CONFIG_INFO);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.EEVT_COMPETITIONS_DETAIL_INFO);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.EEVT_COMPETITIONS_RETURN_AREA_RANK_INFO);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.EEVT_COMPETITIONS_RETURN_MY_RANK_INFO);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.EEVT_LM_TESTDATA);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.EEVT_WEB_GET_USER_INFO_RESPONSE);
     }
 
     public bool OnFireEvent(uint key, object param1, object param2)
     {
-        switch ((uint)key)
+        switch (key)
         {
             case FEventDefine.EEVT_COMPETITIONS_CONFIG_INFO:
                 {

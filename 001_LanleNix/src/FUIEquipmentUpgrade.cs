@@ -140,7 +140,7 @@ public class FUIEquipmentUpgrade : MonoBehaviour
                 {
                     OnEquipmentLevelUpRep(pkg.stStrengthenEquipmentRsp);
                     // Fired after the response is applied, so listeners see the updated levels.
-                    FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)FEventDefine.EQUIPMENT_STRENGTHEN_OVER, 0);
+                    FGameRoot.rootEventDispatcher.FireAsynchorEvent(FEventDefine.EQUIPMENT_STRENGTHEN_OVER, 0);
                     break;
                 }
         }
@@ -271,7 +271,7 @@ public class FUIEquipmentUpgrade : MonoBehaviour
 
     void OnClickBackToLastMenu()
     {
-        FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.EQUIPMENT_MATERIAL_DESTROY, null);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.EQUIPMENT_MATERIAL_DESTROY, null);
         FUIPopMaterial material = materialPopup.transform.GetComponent<FUIPopMaterial>();
 
         OnUpgradeDisable();
@@ -299,7 +299,7 @@ public class FUIEquipmentUpgrade : MonoBehaviour
 		else if (FUIActorUtil.Instance.IsEuqipCanUpLevel(equipmentIndex, -1, -1) == 3)
 		{
 			if (null != consumeLevelData)
-				FGlobalPlayerData.Instance.CheckIsGoldEnough((int)consumeLevelData.iNeedGold, true);
+				FGlobalPlayerData.Instance.CheckIsGoldEnough(consumeLevelData.iNeedGold, true);
 
 			return;
 		}
@@ -316,7 +316,7 @@ public class FUIEquipmentUpgrade : MonoBehaviour
 		else if (FUIActorUtil.Instance.IsEuqipCanUpLevel(equipmentIndex, -1, -1) == 4)
 		{
 			if (null != consumeLevelData)
-                FGlobalPlayerData.Instance.CheckIsDiamondEnough(((int)consumeLevelData.iNeedDiamond), true,400003,null);
+                FGlobalPlayerData.Instance.CheckIsDiamondEnough(consumeLevelData.iNeedDiamond, true,400003,null);
 
 			return;
 		}
@@ -348,7 +348,7 @@ public class FUIEquipmentUpgrade : MonoBehaviour
 			{
 				ShowEorror();
 			}
-			FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.EQUIPMENT_KEY_IMPROVE_LEVEL_END, null);
+			FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.EQUIPMENT_KEY_IMPROVE_LEVEL_END, null);
             
 			return;
 		}
@@ -366,7 +366,7 @@ public class FUIEquipmentUpgrade : MonoBehaviour
 
     public void OneKeyUpgrade()
     {
-		FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.EQUIPMENT_KEY_IMPROVE_LEVEL_START, null);
+		FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.EQUIPMENT_KEY_IMPROVE_LEVEL_START, null);
         OnkeyUpgrade = true;
 		FPopMsgMgr.Instance.Show(0, FTableMgr.Instance.GetPopMsgStr(299), null, false);
 		OnekeyUpgradeFirst = true;
@@ -428,27 +428,27 @@ public class FUIEquipmentUpgrade : MonoBehaviour
         int nIndex = -1;
         if (slot.name == "MatierialSlot0")
         {
-            nIndex = (int)0;
+            nIndex = 0;
         }
         else if (slot.name == "MatierialSlot1")
         {
-            nIndex = (int)1;
+            nIndex = 1;
         }
         else if (slot.name == "MatierialSlot2")
         {
-            nIndex = (int)2;
+            nIndex = 2;
         }
         else if (slot.name == "MatierialSlot3")
         {
-            nIndex = (int)3;
+            nIndex = 3;
         }
         else if (slot.name == "MatierialSlot4")
         {
-            nIndex = (int)4;
+            nIndex = 4;
         }
         else if (slot.name == "MatierialSlot5")
         {
-            nIndex = (int)5;
+            nIndex = 5;
         }
         else
         {
@@ -612,7 +612,7 @@ public class FUIEquipmentUpgrade : MonoBehaviour
     private void OnEquipmentLevelUpReq(int equipmentIndex)
     {
         protocol.CSStrengthenEquipmentReq req = new protocol.CSStrengthenEquipmentReq();
-        req.iTarget = (int)playerGuid;
+        req.iTarget = playerGuid;
         if (FUIActorUtil.Instance.IsMainRole())
         {
             req.iType = (int)RoleType.RoleType_Player;
@@ -637,8 +637,8 @@ public class FUIEquipmentUpgrade : MonoBehaviour
                 OnkeyUpgrade = false;
                 FPopMsgMgr.Instance.ClearAll();
             }
-            FPopMsgMgr.Instance.Show((int)repData.iEno);
-			FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.EQUIPMENT_KEY_IMPROVE_LEVEL_END, repData.iEno);
+            FPopMsgMgr.Instance.Show(repData.iEno);
+			FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.EQUIPMENT_KEY_IMPROVE_LEVEL_END, repData.iEno);
             return;
         }
         // A response for another role or slot, e.g. after the player switched while a request was
@@ -656,7 +656,7 @@ public class FUIEquipmentUpgrade : MonoBehaviour
 
         FDebug.Log("OnEquipmentLevelUpRep, iTarget:" + repData.iTarget + ", iEquipmentType:" + (repData.iEquipmentType - 1) + ", iEquipmentLevel:" + repData.iEquipmentLevel);
 
-        EquipmentUpgrade(repData.iTarget, (RoleType)repData.iType, (int)(repData.iEquipmentType - 1), repData.iEquipmentLevel);
+        EquipmentUpgrade(repData.iTarget, (RoleType)repData.iType, repData.iEquipmentType - 1, repData.iEquipmentLevel);
         UpdateInfo();
         ShowLevelEffect();
 
@@ -689,7 +689,7 @@ public class FUIEquipmentUpgrade : MonoBehaviour
             {
                 OnkeyUpgrade = false;
                 FPopMsgMgr.Instance.ClearAll();
-                FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.EQUIPMENT_KEY_IMPROVE_LEVEL_END, null);
+                FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.EQUIPMENT_KEY_IMPROVE_LEVEL_END, null);
             }
             else
             {
@@ -885,28 +885,28 @@ public class FUIEquipmentUpgrade : MonoBehaviour
                 int tempMaterialResID = 0;
                 if (index == 0) // 白色材料
                 {
-                    tempMaterialNum = (int)localEquipConsume.iWhitePieceNum;
-                    tempMaterialResID = (int)localEquipConsume.iWhitePieceID;
+                    tempMaterialNum = localEquipConsume.iWhitePieceNum;
+                    tempMaterialResID = localEquipConsume.iWhitePieceID;
                 }
                 else if (index == 1) // 绿色材料
                 {
-                    tempMaterialNum = (int)localEquipConsume.iGreenPieceNum;
-                    tempMaterialResID = (int)localEquipConsume.iGreenPieceID;
+                    tempMaterialNum = localEquipConsume.iGreenPieceNum;
+                    tempMaterialResID = localEquipConsume.iGreenPieceID;
                 }
                 else if (index == 2) // 蓝色材料
                 {
-                    tempMaterialNum = (int)localEquipConsume.iBluePieceNum;
-                    tempMaterialResID = (int)localEquipConsume.iBluePieceID;
+                    tempMaterialNum = localEquipConsume.iBluePieceNum;
+                    tempMaterialResID = localEquipConsume.iBluePieceID;
                 }
                 else if (index == 3) // 紫色材料
                 {
-                    tempMaterialNum = (int)localEquipConsume.iPurplePieceNum;
-                    tempMaterialResID = (int)localEquipConsume.iPurplePieceID;
+                    tempMaterialNum = localEquipConsume.iPurplePieceNum;
+                    tempMaterialResID = localEquipConsume.iPurplePieceID;
                 }
                 else if (index == 4) // 橙色材料
                 {
-                    tempMaterialNum = (int)localEquipConsume.iOrangePieceNum;
-                    tempMaterialResID = (int)localEquipConsume.iOrangePieceID;
+                    tempMaterialNum = localEquipConsume.iOrangePieceNum;
+                    tempMaterialResID = localEquipConsume.iOrangePieceID;
                 }
                 if (tempMaterialNum <= 0)
                 {

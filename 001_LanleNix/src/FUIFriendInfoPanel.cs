@@ -346,7 +346,7 @@ public class FUIFriendInfoPanel : MonoBehaviour
                   FUICommon.SetMainRoleIcon(0,this.UIPlayerPoster);
                 } 
             }
-            else if ((int)mCurSelectMemberSlot.SlotType == 0)
+            else if (mCurSelectMemberSlot.SlotType == 0)
             {
                 UIPlayerPoster.gameObject.SetActive(true);
                 FUICommon.SetMainRoleIcon(0,this.UIPlayerPoster);

@@ -123,7 +123,7 @@ public class FUIGetCoinAction : MonoBehaviour, IEventListener
 		for(int i = 0; i< count;i++)
 		{
 			GameObject goIcon = NGUITools.AddChild(gameObject,TemplatePrefab);
-			FUICoinMovePath moveCoin = goIcon.GetComponent<FUICoinMovePath>() as FUICoinMovePath;
+			FUICoinMovePath moveCoin = goIcon.GetComponent<FUICoinMovePath>();
 			if(moveCoin)
 			{
 				// A random delay of 0.8 to 1.2 seconds staggers the coins so they do not move as
@@ -143,7 +143,7 @@ public class FUIGetCoinAction : MonoBehaviour, IEventListener
 		for(int i=0; i<count; i++)
 		{
 			GameObject goIcon = NGUITools.AddChild(gameObject,TemplatePrefab);
-			FUICoinMovePath moveCoin = goIcon.GetComponent<FUICoinMovePath>() as FUICoinMovePath;
+			FUICoinMovePath moveCoin = goIcon.GetComponent<FUICoinMovePath>();
 			if(moveCoin)
 			{
 				moveCoin.delay = Random.Range(0.8f, 1.2f);

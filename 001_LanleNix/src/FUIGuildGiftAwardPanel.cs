@@ -131,7 +131,7 @@ public class FUIGuildGiftAwardPanel : MonoBehaviour {
 
     private void LoadPrefab(GameObject prefab, string name, Transform parent)
     {
-        GameObject child = Instantiate(prefab) as GameObject;
+        GameObject child = Instantiate(prefab);
         if (child != null)
         {
             child.transform.parent = parent;

@@ -177,7 +177,7 @@ public class FUIGuildMemberItem : MonoBehaviour
             default:
                 break;
         }
-        SetWeaponIcon((int)memberInfo.weaponResId, (int)memberInfo.weaponQuality);
+        SetWeaponIcon(memberInfo.weaponResId, memberInfo.weaponQuality);
     }
 
     /// <summary>

@@ -166,7 +166,7 @@ public class FUIGuildRuleInfoPanel : MonoBehaviour
         // SetData activates them.
         for (int i = infoItemList.Count; i < num; i++)
         {
-            GameObject newItem = Instantiate(ruleInfoItem) as GameObject;
+            GameObject newItem = Instantiate(ruleInfoItem);
             newItem.transform.parent = ruleInfoItem.transform.parent;
             newItem.transform.localPosition = ruleInfoItem.transform.localPosition;
             newItem.transform.localRotation = ruleInfoItem.transform.localRotation;

@@ -47,18 +47,18 @@ public class FUIHaulBackSys : MonoBehaviour, IEventListener
 
     public void AttachEvent()
     {
-        FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)FEventDefine.EVT_OLDER_WELFARE_AWARD_REFRESH);
-        FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)FEventDefine.EVT_SUMMON_FRIENDS_LIST_REFRESH);
-        FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)FEventDefine.EVT_TASK_CHANGE);
-        FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)FEventDefine.EVT_TASK_REFRESH_LIST);
+        FGameRoot.rootEventDispatcher.AttachListenerNow(this, FEventDefine.EVT_OLDER_WELFARE_AWARD_REFRESH);
+        FGameRoot.rootEventDispatcher.AttachListenerNow(this, FEventDefine.EVT_SUMMON_FRIENDS_LIST_REFRESH);
+        FGameRoot.rootEventDispatcher.AttachListenerNow(this, FEventDefine.EVT_TASK_CHANGE);
+        FGameRoot.rootEventDispatcher.AttachListenerNow(this, FEventDefine.EVT_TASK_REFRESH_LIST);
     }
 
     public void DetachEvent()
     {
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.EVT_OLDER_WELFARE_AWARD_REFRESH);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.EVT_SUMMON_FRIENDS_LIST_REFRESH);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.EVT_TASK_CHANGE);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.EVT_TASK_REFRESH_LIST);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.EVT_OLDER_WELFARE_AWARD_REFRESH);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.EVT_SUMMON_FRIENDS_LIST_REFRESH);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.EVT_TASK_CHANGE);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.EVT_TASK_REFRESH_LIST);
     }
 
     #region IEventListener Method
@@ -71,7 +71,7 @@ public class FUIHaulBackSys : MonoBehaviour, IEventListener
     {
         switch (key)
         {
-            case (uint)FEventDefine.EVT_SUMMON_FRIENDS_LIST_REFRESH:
+            case FEventDefine.EVT_SUMMON_FRIENDS_LIST_REFRESH:
                 {
                     if (param1 != null && param1 is EHaulBackEvent)
                     {
@@ -93,7 +93,7 @@ public class FUIHaulBackSys : MonoBehaviour, IEventListener
                     }
                 }
                 break;
-            case (uint)FEventDefine.EVT_OLDER_WELFARE_AWARD_REFRESH:
+            case FEventDefine.EVT_OLDER_WELFARE_AWARD_REFRESH:
                 {
                     if (param1 != null && param1 is EHaulBackEvent)
                     {
@@ -111,8 +111,8 @@ public class FUIHaulBackSys : MonoBehaviour, IEventListener
                     }
                 }
                 break;
-            case (uint)FEventDefine.EVT_TASK_CHANGE:
-            case (uint)FEventDefine.EVT_TASK_REFRESH_LIST:
+            case FEventDefine.EVT_TASK_CHANGE:
+            case FEventDefine.EVT_TASK_REFRESH_LIST:
                 {
                     if (FFrontEndHUD.Instance._olderWelfare != null && FFrontEndHUD.Instance._olderWelfare.gameObject.activeSelf)
                     {

@@ -135,7 +135,7 @@ public class FUIHitScreen : MonoBehaviour
 			int horizonOffset = Random.Range(-randomHorizon, randomHorizon);
 			// Only the horizontal offset is random; the local position is otherwise reset to the
 			// origin.
-			sprite.gameObject.transform.localPosition = new Vector3((float)horizonOffset, 0, 0);
+			sprite.gameObject.transform.localPosition = new Vector3(horizonOffset, 0, 0);
 			float angleOffset = Random.Range(-randomAngle, randomAngle);
 			sprite.gameObject.transform.localEulerAngles = new Vector3(0,0, angleOffset + initState.angle);
 			float scaleOffset = Random.Range(1.0f - randomScale, 1.0f + randomScale);

@@ -62,7 +62,7 @@ public class FUIOlderWelfareTask : MonoBehaviour
         for (int i = 0; i < itemNum; ++i)
         {
             protocol.TaskAwardDesc award = info.net.astAwardForTask[i];
-            items[i].SetData((int)award.iAwardItemID, (int)award.iAwardRevID, (int)award.iAwardNum, 0);
+            items[i].SetData(award.iAwardItemID, award.iAwardRevID, award.iAwardNum, 0);
         }
         // Item slots beyond the award count are hidden so items from an earlier task do not
         // remain.

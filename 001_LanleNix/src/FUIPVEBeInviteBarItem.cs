@@ -284,7 +284,7 @@ public class FUIPVEBeInviteBarItem : MonoBehaviour, IEventListener
     /// </summary>
     public bool OnFireEvent(uint key, object param1, object param2)
     {
-        if (key == (uint)FEventDefine.INTERNAL_EVENT_PVE_FRIEND_INFO)
+        if (key == FEventDefine.INTERNAL_EVENT_PVE_FRIEND_INFO)
         {
             // param1 must be a boxed ulong for this event, or the unboxing cast throws.
             ulong realId = (ulong)param1;

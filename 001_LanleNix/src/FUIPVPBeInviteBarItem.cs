@@ -126,7 +126,7 @@ public class FUIPVPBeInviteBarItem : MonoBehaviour {
         else     //不是好友 可能是战队成员
         {
 
-            FGuildMemberInfo guildMember =  FGuildManager.Instance.GetGuildMemberInfo((ulong)friendid);
+            FGuildMemberInfo guildMember =  FGuildManager.Instance.GetGuildMemberInfo(friendid);
 
             if (guildMember == null)
             {

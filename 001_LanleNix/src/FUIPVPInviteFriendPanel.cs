@@ -387,20 +387,20 @@ public class FUIPVPInviteFriendPanel : MonoBehaviour,IEventListener {
 
     public bool OnFireEvent(uint key, object param1, object param2)
     {
-        if (key == (uint)FEventDefine.FES_REFRESH_GUILD_MEMBER)
+        if (key == FEventDefine.FES_REFRESH_GUILD_MEMBER)
         {
             // Passing true makes the nearby tab bind its current list even if it looks stale.
             UpdateList(true);
             return true;
         }
-        else if (key == (uint)FEventDefine.FES_NOTIFY_PVPINVITE_CB)
+        else if (key == FEventDefine.FES_NOTIFY_PVPINVITE_CB)
         {
             RefreshList();
             return true;
         }
-        else if ((key == (uint)FEventDefine.FGE_LOCATION_INFO_CHANGED) ||
-            (key == (uint)FEventDefine.FES_REQUEST_GET_NEAR_PERSON_FAILED) ||
-            (key == (uint)FEventDefine.FGE_INPUT_LOCATION_INFO_CHANGED))
+        else if ((key == FEventDefine.FGE_LOCATION_INFO_CHANGED) ||
+            (key == FEventDefine.FES_REQUEST_GET_NEAR_PERSON_FAILED) ||
+            (key == FEventDefine.FGE_INPUT_LOCATION_INFO_CHANGED))
         {
             // Location events only drive the locating hint, and only while the panel is active.
             // They always return false.
@@ -423,22 +423,22 @@ public class FUIPVPInviteFriendPanel : MonoBehaviour,IEventListener {
     public void AttachEvent()
     {
 
-        FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)FEventDefine.FES_REFRESH_GUILD_MEMBER);
-        FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)FEventDefine.FES_NOTIFY_PVPINVITE_CB);
+        FGameRoot.rootEventDispatcher.AttachListenerNow(this, FEventDefine.FES_REFRESH_GUILD_MEMBER);
+        FGameRoot.rootEventDispatcher.AttachListenerNow(this, FEventDefine.FES_NOTIFY_PVPINVITE_CB);
 
-        FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)FEventDefine.FGE_LOCATION_INFO_CHANGED);
-        FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)FEventDefine.FGE_INPUT_LOCATION_INFO_CHANGED);
-        FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)FEventDefine.FES_REQUEST_GET_NEAR_PERSON_FAILED);
+        FGameRoot.rootEventDispatcher.AttachListenerNow(this, FEventDefine.FGE_LOCATION_INFO_CHANGED);
+        FGameRoot.rootEventDispatcher.AttachListenerNow(this, FEventDefine.FGE_INPUT_LOCATION_INFO_CHANGED);
+        FGameRoot.rootEventDispatcher.AttachListenerNow(this, FEventDefine.FES_REQUEST_GET_NEAR_PERSON_FAILED);
     }
 
     public void DetachEvent()
     {
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.FES_REFRESH_GUILD_MEMBER);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.FES_NOTIFY_PVPINVITE_CB);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.FES_REFRESH_GUILD_MEMBER);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.FES_NOTIFY_PVPINVITE_CB);
 
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.FGE_LOCATION_INFO_CHANGED);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.FGE_INPUT_LOCATION_INFO_CHANGED);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.FES_REQUEST_GET_NEAR_PERSON_FAILED);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.FGE_LOCATION_INFO_CHANGED);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.FGE_INPUT_LOCATION_INFO_CHANGED);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.FES_REQUEST_GET_NEAR_PERSON_FAILED);
     }
 
 

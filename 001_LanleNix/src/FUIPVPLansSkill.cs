@@ -76,7 +76,7 @@ public class FUIPVPLansSkill : MonoBehaviour, IEventListener
             }            remainTime = remainTime < 0 ? 0 : remainTime;
             if (SpriteSkillCD != null)
             {
-                SpriteSkillCD.fillAmount = ((float)remainTime) / ((float)CDMax);
+                SpriteSkillCD.fillAmount = remainTime / ((float)CDMax);
             }
         }
     }
@@ -213,15 +213,15 @@ public class FUIPVPLansSkill : MonoBehaviour, IEventListener
 
     public void AttachEvent()
     {
-        FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)FEventDefine.FGC_WORLD_ENTITY_ENTER);
-        FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)FEventDefine.FGC_WORLD_ENTITY_LEAVE);
-        FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)FEventDefine.FGC_PARALLEL_ATTR_CHANGE);
+        FGameRoot.rootEventDispatcher.AttachListenerNow(this, FEventDefine.FGC_WORLD_ENTITY_ENTER);
+        FGameRoot.rootEventDispatcher.AttachListenerNow(this, FEventDefine.FGC_WORLD_ENTITY_LEAVE);
+        FGameRoot.rootEventDispatcher.AttachListenerNow(this, FEventDefine.FGC_PARALLEL_ATTR_CHANGE);
     }
     public void DetachEvent()
     {
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.FGC_WORLD_ENTITY_ENTER);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.FGC_WORLD_ENTITY_LEAVE);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.FGC_PARALLEL_ATTR_CHANGE);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.FGC_WORLD_ENTITY_ENTER);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.FGC_WORLD_ENTITY_LEAVE);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.FGC_PARALLEL_ATTR_CHANGE);
     }
 
     /// <summary>
@@ -231,13 +231,13 @@ public class FUIPVPLansSkill : MonoBehaviour, IEventListener
     {
         switch (key)
         {
-            case (uint)FEventDefine.FGC_WORLD_ENTITY_ENTER:
+            case FEventDefine.FGC_WORLD_ENTITY_ENTER:
                 Show(param1 as FPawn);
                 break;
-            case (uint)FEventDefine.FGC_WORLD_ENTITY_LEAVE:
+            case FEventDefine.FGC_WORLD_ENTITY_LEAVE:
                 Show(param1 as FPawn);
                 break;
-            case (uint)FEventDefine.FGC_PARALLEL_ATTR_CHANGE:
+            case FEventDefine.FGC_PARALLEL_ATTR_CHANGE:
                 OnParallelAttrStateChange(param1 as FRefinablePawn);
                 break;
             default:

@@ -39,7 +39,7 @@ public class FUIPVPLansquentInfo : MonoBehaviour
             // Comparing against lastHealth avoids rewriting the slider every frame.
             if (HPSlider != null && HPSlider.gameObject.activeSelf && lastHealth != ownerPawn.Health)
             {
-                float percentvalue = (float)ownerPawn.Health / (float)ownerPawn.maxHealth;
+                float percentvalue = ownerPawn.Health / (float)ownerPawn.maxHealth;
                 HPSlider.value = percentvalue;
                 lastHealth = ownerPawn.Health;
             }

@@ -106,7 +106,7 @@ public class FUIPVPRolePanel : MonoBehaviour, IEventListener
 
     public bool OnFireEvent(uint key, object param1, object param2)
     {
-        if(key == (uint)FEventDefine.FGC_PVP_BATTLE_RECORD_UPDATE)
+        if(key == FEventDefine.FGC_PVP_BATTLE_RECORD_UPDATE)
         {
             UpdateRecordScrollView();
             return true;
@@ -122,10 +122,10 @@ public class FUIPVPRolePanel : MonoBehaviour, IEventListener
 
     public void AttachEvent()
     {
-        FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)FEventDefine.FGC_PVP_BATTLE_RECORD_UPDATE);
+        FGameRoot.rootEventDispatcher.AttachListenerNow(this, FEventDefine.FGC_PVP_BATTLE_RECORD_UPDATE);
     }
     public void DetachEvent()
     {
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.FGC_PVP_BATTLE_RECORD_UPDATE);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.FGC_PVP_BATTLE_RECORD_UPDATE);
     }
 }

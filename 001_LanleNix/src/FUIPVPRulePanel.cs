@@ -51,7 +51,7 @@ public class FUIPVPRulePanel : MonoBehaviour , IEventListener{
 
 		switch(key)
 		{
-			case (uint)FEventDefine.LOAD_BATTLERED_SUC:
+			case FEventDefine.LOAD_BATTLERED_SUC:
 			{
 				// Rebinds once records finish loading, so the row count matches the new list.
 				UpdateRecordScrollView();
@@ -68,13 +68,13 @@ public class FUIPVPRulePanel : MonoBehaviour , IEventListener{
 
 	public void AttachEvent()
 	{
-		FGameRoot.rootEventDispatcher.AttachListenerNow(this,(uint)FEventDefine.LOAD_BATTLERED_SUC);
+		FGameRoot.rootEventDispatcher.AttachListenerNow(this, FEventDefine.LOAD_BATTLERED_SUC);
 	}
 
 	public void DetachEvent()
 	{
 		
-		FGameRoot.rootEventDispatcher.DetachListenerNow(this,(uint)FEventDefine.LOAD_BATTLERED_SUC);
+		FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.LOAD_BATTLERED_SUC);
 	}
 
 

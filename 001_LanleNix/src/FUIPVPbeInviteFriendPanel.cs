@@ -211,13 +211,13 @@ public class FUIPVPbeInviteFriendPanel : MonoBehaviour, IEventListener
     }
     public bool OnFireEvent(uint key, object param1, object param2)
     {
-        if (key == (uint)FEventDefine.FGC_ON_DEALWITH_ON_ECHO_INVITE)
+        if (key == FEventDefine.FGC_ON_DEALWITH_ON_ECHO_INVITE)
         {
             UpdatePvpRedPoint();
             // RefreshCurrent reuses the current binding with the new count instead of rebinding.
             pvpscrollView.RefreshCurrent(FPVPManger.Instance.InviteMgr.ReceiveInviteList.Count);
         }
-        if (key == (uint)FEventDefine.FGC_PVE_TEAM_EVENT_TOGGLE_INVITE_ADD)
+        if (key == FEventDefine.FGC_PVE_TEAM_EVENT_TOGGLE_INVITE_ADD)
         {
             UpdatePveRedPoint();
             int count = FTeamPVEMgr.Instance.inviterList.Count;
@@ -234,12 +234,12 @@ public class FUIPVPbeInviteFriendPanel : MonoBehaviour, IEventListener
 
     public void AttachEvent()
     {
-        FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)FEventDefine.FGC_ON_DEALWITH_ON_ECHO_INVITE);
-        FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)FEventDefine.FGC_PVE_TEAM_EVENT_TOGGLE_INVITE_ADD);
+        FGameRoot.rootEventDispatcher.AttachListenerNow(this, FEventDefine.FGC_ON_DEALWITH_ON_ECHO_INVITE);
+        FGameRoot.rootEventDispatcher.AttachListenerNow(this, FEventDefine.FGC_PVE_TEAM_EVENT_TOGGLE_INVITE_ADD);
     }
     public void DetachEvent()
     {
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.FGC_ON_DEALWITH_ON_ECHO_INVITE);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.FGC_PVE_TEAM_EVENT_TOGGLE_INVITE_ADD);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.FGC_ON_DEALWITH_ON_ECHO_INVITE);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.FGC_PVE_TEAM_EVENT_TOGGLE_INVITE_ADD);
     }
 }

@@ -17,7 +17,7 @@ public class FUIPopActorUpPropertyInfo : MonoBehaviour
     {
         for (int i = 0; i < FUIActorUtil.AttrDescList.Length; i++)
         {
-            var item = Instantiate(infoItemobject) as GameObject;
+            var item = Instantiate(infoItemobject);
             item.transform.parent = lansquentinfogrid.transform;
             item.name = "AttrItem"+ i;
 			item.transform.localPosition = new Vector3(0, 0, 0);

@@ -291,7 +291,7 @@ public class FUIPopMaterial : MonoBehaviour
             {
                 // The load request's asset is used when it is already loaded; otherwise
                 // LoadTexture fills the texture.
-                FLoadReq loadreq = FResourceMgr.CreateLoadReq(level.icon, ELoadResType.SubLevel_Icon, (object)(level.chapterId / 1000));
+                FLoadReq loadreq = FResourceMgr.CreateLoadReq(level.icon, ELoadResType.SubLevel_Icon, level.chapterId / 1000);
                 FResourceMgr.Instance.LoadTexture(item.txtLevelIcon, level.icon);
                 if (loadreq != null && loadreq.asset != null)
                 {
@@ -387,7 +387,7 @@ public class FUIPopMaterial : MonoBehaviour
     /// </summary>
     protected int GetExpectionDrop(int num, int power)
     {
-        return Mathf.FloorToInt((float)(num / Mathf.Max(1.0f, (float)power)) * 10000.0f);
+        return Mathf.FloorToInt((float)(num / Mathf.Max(1.0f, power)) * 10000.0f);
     }
 
     /// <summary>

@@ -159,12 +159,12 @@ public class FUIPopPlatformVip : MonoBehaviour, IEventListener
 
     public void AttachEvent()
     {
-        FGameRoot.rootEventDispatcher.AttachListenerNow( this, (UInt32)FEventDefine.FUNC_gamecenter_action );
+        FGameRoot.rootEventDispatcher.AttachListenerNow( this, FEventDefine.FUNC_gamecenter_action);
     }
 
     public void DetachEvent()
     {
-        FGameRoot.rootEventDispatcher.DetachListenerNow( this, (UInt32)FEventDefine.FUNC_gamecenter_action );
+        FGameRoot.rootEventDispatcher.DetachListenerNow( this, FEventDefine.FUNC_gamecenter_action);
     }
 
     public int GetListenerPriority(UInt32 eventKey)
@@ -243,7 +243,7 @@ public class FUIPopPlatformVip : MonoBehaviour, IEventListener
 
         // The caller has already checked loginRetInfo; calling this before login would fail on the
         // null.
-        switch ((PlatformType)MSDK.Instance.loginRetInfo.platform)
+        switch (MSDK.Instance.loginRetInfo.platform)
         {
             case PlatformType.QQ:
                 int platLevel = FGlobalPlayerData.Instance.PlatformLevel;
@@ -302,7 +302,7 @@ public class FUIPopPlatformVip : MonoBehaviour, IEventListener
     public void OnBtnPlatVipClicked() 
     {
         FDebug.Log("[FUIPopPlatformVip]::OnBtnPlatVipClicked");
-        switch ((PlatformType)MSDK.Instance.loginRetInfo.platform)
+        switch (MSDK.Instance.loginRetInfo.platform)
         {
             case PlatformType.QQ:
                 FGameRoot.Instance.rechargeMgr.HandlePayPlatVip(QQVIPPayType.VIP);
@@ -318,7 +318,7 @@ public class FUIPopPlatformVip : MonoBehaviour, IEventListener
     public void OnBtnPlatSuperVipClicked() 
     {
         FDebug.Log("[FUIPopPlatformVip]::OnBtnPlatSuperVipClicked");
-        switch ((PlatformType)MSDK.Instance.loginRetInfo.platform)
+        switch (MSDK.Instance.loginRetInfo.platform)
         {
             case PlatformType.QQ:
                 int platLevel = FGlobalPlayerData.Instance.PlatformLevel;
@@ -625,7 +625,7 @@ public class FUIPopPlatformVip : MonoBehaviour, IEventListener
     {
         switch (key)
         {
-            case (UInt32)FEventDefine.FUNC_gamecenter_action:
+            case FEventDefine.FUNC_gamecenter_action:
                 // Refreshes the panel only while it is open; a closed panel is not reopened by
                 // this event.
                 if ( gameObject.activeSelf )

@@ -148,7 +148,7 @@ public class FUIPvpResultPopInfo : MonoBehaviour {
             nextduanweiExp.text = rankcfg.iScore.ToString();
             // A level row whose iScore is 0 makes this division produce Infinity or NaN on the
             // slider.
-            duanweislider.value = (float)info.iPVPLadderExp / (float)rankcfg.iScore;
+            duanweislider.value = info.iPVPLadderExp / (float)rankcfg.iScore;
             if (resultmgr.ladderExpChanged >= 0)
             {
                 // A gain of exactly zero on a win while today's ladder cap is reached shows the
@@ -205,7 +205,7 @@ public class FUIPvpResultPopInfo : MonoBehaviour {
             duanweilabel.text = FPVPResultManger.GetLadderString(info.iFreeMoveLadderLevel);
             nowduanweiExp.text = info.iFreeMoveLadderExp.ToString();
             nextduanweiExp.text = rankcfg.iScore.ToString();
-            duanweislider.value = (float)info.iFreeMoveLadderExp / (float)rankcfg.iScore;
+            duanweislider.value = info.iFreeMoveLadderExp / (float)rankcfg.iScore;
             if (resultmgr.ladderExpChanged >= 0)
             {
                 if (resultmgr.ladderExpChanged <= 0 && resultmgr.IsTodayFreeMoveLadderMax() && resultmgr.IsNowWin)
@@ -250,7 +250,7 @@ public class FUIPvpResultPopInfo : MonoBehaviour {
         {
             getjunxianexp.text = "+" + resultmgr.militaryRankExpChanged.ToString();
         }
-        junxianslider.value = (float)info.iMilitaryRankExp / (float)rankLevelcfg.iExpValue;
+        junxianslider.value = info.iMilitaryRankExp / (float)rankLevelcfg.iExpValue;
 
         // The military bonus rate is always looked up by the normal PvP ladder level, even in
         // free-move mode.

@@ -173,7 +173,7 @@ public class FUIShowCharacter : MonoBehaviour
 
                 // The old attachment is destroyed only once a new prefab has loaded, so a failed
                 // load keeps the previous weapon visible.
-                mWeaponAttachment = GameObject.Instantiate(resObj) as GameObject;
+                mWeaponAttachment = GameObject.Instantiate(resObj);
             }
         }
         else

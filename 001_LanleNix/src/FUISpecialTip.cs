@@ -21,8 +21,8 @@ public class FUISpecialTip : MonoBehaviour, IEventListener
     Camera uiCamera;
 
     uint[] eventKeyArray = new uint[]
-		{ 
-			(uint)FEventDefine.FMSG_SHOW_UI_SOECIALTIP,
+		{
+            FEventDefine.FMSG_SHOW_UI_SOECIALTIP,
 		};
 
     public virtual int GetListenerPriority(uint eventKey) { return 0; }
@@ -40,7 +40,7 @@ public class FUISpecialTip : MonoBehaviour, IEventListener
     {
         switch (key)
         {
-            case (uint)FEventDefine.FMSG_SHOW_UI_SOECIALTIP:
+            case FEventDefine.FMSG_SHOW_UI_SOECIALTIP:
                 {
                     UISpecialTipEvent tip = param1 as UISpecialTipEvent;
                     if (tip != null)

@@ -528,16 +528,16 @@ public class FUIStorageDialogSell : MonoBehaviour, IEventListener
     #region IEventListener Implement
     public void AttachEvent()
     {
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)FEventDefine.CheckListStart);
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)FEventDefine.CheckListStep);
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)FEventDefine.CheckListEnd);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, FEventDefine.CheckListStart);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, FEventDefine.CheckListStep);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, FEventDefine.CheckListEnd);
     }
 
     public void DetachEvent()
     {
-        FGameRoot.rootEventDispatcher.DetachListenerNext(this, (uint)FEventDefine.CheckListStart);
-        FGameRoot.rootEventDispatcher.DetachListenerNext(this, (uint)FEventDefine.CheckListStep);
-        FGameRoot.rootEventDispatcher.DetachListenerNext(this, (uint)FEventDefine.CheckListEnd);
+        FGameRoot.rootEventDispatcher.DetachListenerNext(this, FEventDefine.CheckListStart);
+        FGameRoot.rootEventDispatcher.DetachListenerNext(this, FEventDefine.CheckListStep);
+        FGameRoot.rootEventDispatcher.DetachListenerNext(this, FEventDefine.CheckListEnd);
     }
 
     /// <summary>
@@ -547,9 +547,9 @@ public class FUIStorageDialogSell : MonoBehaviour, IEventListener
     {
         switch (key)
         {
-            case (uint)FEventDefine.CheckListStart:
-            case (uint)FEventDefine.CheckListStep:
-            case (uint)FEventDefine.CheckListEnd:
+            case FEventDefine.CheckListStart:
+            case FEventDefine.CheckListStep:
+            case FEventDefine.CheckListEnd:
                 mDialogManager.CloseDialog();
                 break;
             default:

@@ -149,7 +149,7 @@ public class FUIStoragePartsSlot : MonoBehaviour
             // The value is not clamped here. With 30 owned and 20 needed the ratio is 1.5, so the
             // bar relies on the widget to cap it. If the needed count is zero, float division
             // gives infinity or NaN rather than an exception.
-            partsProgress.value = (float)baseProp.count / (float)resItemInfo.iNeedCount;
+            partsProgress.value = baseProp.count / (float)resItemInfo.iNeedCount;
         }
 
         if (partsState != null)

@@ -237,7 +237,7 @@ public class FUIStoragePlayerSlot : MonoBehaviour
             else 
             {
                 Health.foregroundWidget.gameObject.SetActive(true);
-                Health.value = (float)roleBattle.health / (float)roleBattle.maxHealth;
+                Health.value = roleBattle.health / (float)roleBattle.maxHealth;
             }
         }
         else

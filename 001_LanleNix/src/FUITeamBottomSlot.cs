@@ -102,7 +102,7 @@ public class FUITeamBottomSlot : MonoBehaviour
             {
                 return;
             }
-            var avatarinfo = StorageModule.Instance.GetLocalAvatarInfo((int)localhero.iAvatarID);
+            var avatarinfo = StorageModule.Instance.GetLocalAvatarInfo(localhero.iAvatarID);
             if (avatarinfo == null)
             {
                 return;
@@ -226,7 +226,7 @@ public class FUITeamBottomSlot : MonoBehaviour
                 {
                     return;
                 }
-                var avatarinfo = StorageModule.Instance.GetLocalAvatarInfo((int)localhero.iAvatarID);
+                var avatarinfo = StorageModule.Instance.GetLocalAvatarInfo(localhero.iAvatarID);
                 if (avatarinfo == null)
                 {
                     return;
@@ -353,7 +353,7 @@ public class FUITeamBottomSlot : MonoBehaviour
             else
             {
                 Health.gameObject.SetActive(true);
-                Health.value = (float)role.health / (float)role.maxHealth;
+                Health.value = role.health / (float)role.maxHealth;
             }
         }
     }
@@ -447,7 +447,7 @@ public class FUITeamBottomSlot : MonoBehaviour
                     return;
                 }
 
-                var avatarinfo = StorageModule.Instance.GetLocalAvatarInfo((int)localhero.stFriendRoleInfo.iResId);
+                var avatarinfo = StorageModule.Instance.GetLocalAvatarInfo(localhero.stFriendRoleInfo.iResId);
                 if (avatarinfo == null)
                 {
                     return;

@@ -87,29 +87,29 @@ public class FUITeamInfoPanel : MonoBehaviour, IEventListener
 	/// </summary>
 	public void AttachEvent()
 	{
-		FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint) FEventDefine.FEK_CLICK_END);
-		FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint) FEventDefine.FEK_SHOW_CHANGE_BODY);
-		FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint) FEventDefine.FEK_CLOSE_LANSQUENET_UPGRADE);
+		FGameRoot.rootEventDispatcher.AttachListenerNext(this, FEventDefine.FEK_CLICK_END);
+		FGameRoot.rootEventDispatcher.AttachListenerNext(this, FEventDefine.FEK_SHOW_CHANGE_BODY);
+		FGameRoot.rootEventDispatcher.AttachListenerNext(this, FEventDefine.FEK_CLOSE_LANSQUENET_UPGRADE);
 
-        FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)FEventDefine.FEK_WEAPON_UPGRADE_START);
-        FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)FEventDefine.FEK_CHANGE_NOW_MEMBER);
+        FGameRoot.rootEventDispatcher.AttachListenerNow(this, FEventDefine.FEK_WEAPON_UPGRADE_START);
+        FGameRoot.rootEventDispatcher.AttachListenerNow(this, FEventDefine.FEK_CHANGE_NOW_MEMBER);
 	}
 
 	public void DetachEvent()
 	{
-		FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint) FEventDefine.FEK_CLICK_END);
-		FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint) FEventDefine.FEK_SHOW_CHANGE_BODY);
-		FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint) FEventDefine.FEK_CLOSE_LANSQUENET_UPGRADE);
+		FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.FEK_CLICK_END);
+		FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.FEK_SHOW_CHANGE_BODY);
+		FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.FEK_CLOSE_LANSQUENET_UPGRADE);
 
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.FEK_WEAPON_UPGRADE_START);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.FEK_CHANGE_NOW_MEMBER);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.FEK_WEAPON_UPGRADE_START);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.FEK_CHANGE_NOW_MEMBER);
 	}
 
 	public bool OnFireEvent(uint key, object param1, object param2)
 	{
 		// A click-end event refreshes the panel only while it is active. Show(false) keeps the
 		// current selection when there is one.
-		if (key == (uint) FEventDefine.FEK_CLICK_END)
+		if (key == FEventDefine.FEK_CLICK_END)
 		{
 			if (!gameObject.activeSelf)
 			{
@@ -118,7 +118,7 @@ public class FUITeamInfoPanel : MonoBehaviour, IEventListener
 
 			Show(false);
 		}
-        else if (key == (uint)FEventDefine.FEK_LOGIN_RESULT_RESPONSE)
+        else if (key == FEventDefine.FEK_LOGIN_RESULT_RESPONSE)
         {
             if (UITeamInfoGroup && UITeamInfoGroup.UIMainPlayerInfo)
             {
@@ -126,7 +126,7 @@ public class FUITeamInfoPanel : MonoBehaviour, IEventListener
                     FGlobalPlayerData.Instance.GameCenterLogin);
             }
         }
-		else if (key == (uint) FEventDefine.FEK_SHOW_CHANGE_BODY)
+		else if (key == FEventDefine.FEK_SHOW_CHANGE_BODY)
 		{
 			if (gameObject.activeSelf)
 			{
@@ -142,11 +142,11 @@ public class FUITeamInfoPanel : MonoBehaviour, IEventListener
                 }
 			}
 		}
-        else if (key == (uint)FEventDefine.FEK_CLOSE_LANSQUENET_UPGRADE)
+        else if (key == FEventDefine.FEK_CLOSE_LANSQUENET_UPGRADE)
         {
             UpdateLMGradeShow();
         }
-		else if (key == (uint) FEventDefine.FEK_CHANGE_NOW_MEMBER)
+		else if (key == FEventDefine.FEK_CHANGE_NOW_MEMBER)
 		{
 			if (UITeamBottomSelect)
 			{
@@ -379,7 +379,7 @@ public class FUITeamInfoPanel : MonoBehaviour, IEventListener
 		{
 			FUIActorUtil.Instance.NowShowGid = mCurSelectMemberSlot.TeammateGID;
 			FFEStateManager.Instance.ReplaceState(typeof(FFEPlayerUpgradeState));
-            FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.FEK_ENTER_UPGRADE_FEATURE, null);
+            FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.FEK_ENTER_UPGRADE_FEATURE, null);
 		}
 		else if (mCurSelectMemberSlot.SlotType == FUITeamBottomSlot.EUITeamSlotType.EUITST_LANSQUENET)
 		{
@@ -461,7 +461,7 @@ public class FUITeamInfoPanel : MonoBehaviour, IEventListener
                     }
                     else
                     {
-                        FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.FEK_MATERIALGUIDE_SELECTED, new FMaterialGuideInfo(tdrStruct.MATERIALGUIDE_TYPE.MATERIALGUIDE_LANSQUENET, 0, 0));
+                        FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.FEK_MATERIALGUIDE_SELECTED, new FMaterialGuideInfo(tdrStruct.MATERIALGUIDE_TYPE.MATERIALGUIDE_LANSQUENET, 0, 0));
                     }
                     return;
                 }
@@ -555,7 +555,7 @@ public class FUITeamInfoPanel : MonoBehaviour, IEventListener
 					}
 				}
 
-                FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.FEK_FTUE_STEP_START, FTutorialWeaponUpgrade.WeaponOp.TWOP_OpenWeaponPanel);
+                FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.FEK_FTUE_STEP_START, FTutorialWeaponUpgrade.WeaponOp.TWOP_OpenWeaponPanel);
 			}
 			else if (mCurSelectMemberSlot.SlotType == FUITeamBottomSlot.EUITeamSlotType.EUITST_LANSQUENET)
 			{
@@ -717,7 +717,7 @@ public class FUITeamInfoPanel : MonoBehaviour, IEventListener
                 FFrontEndHUD.Instance.uiStorageSelectPane.SetSelectModeConfig(StorageSelectMode.Weapon_Replace, StorageModule.Instance.GetMainRoleGID(), SelectMode.SelectModeVice);//teammate is lanuqent gid
                 FFEStateManager.Instance.ReplaceState(typeof(FFEStorageSelectState));
             }
-            FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.FEK_FTUE_WEAPON_SELECT_STEP, FTutorialWeaponSelect.WeaponOp.TWOP_OpenWeaponStorage);
+            FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.FEK_FTUE_WEAPON_SELECT_STEP, FTutorialWeaponSelect.WeaponOp.TWOP_OpenWeaponStorage);
         }
         else
         {
@@ -731,7 +731,7 @@ public class FUITeamInfoPanel : MonoBehaviour, IEventListener
     void OnBackToLastMenu()
     {
         // The team back event fires before the state exits.
-        FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.FEK_TEAM_BACK, TutorialClick.BUTTON_TEAM_RETURN);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.FEK_TEAM_BACK, TutorialClick.BUTTON_TEAM_RETURN);
 
         FFEStateManager.Instance.ExitState();
     }
@@ -770,7 +770,7 @@ public class FUITeamInfoPanel : MonoBehaviour, IEventListener
     {
         if (msgID == (ushort)MsgID.MsgIDCsChangeMainhandAndOffhandRsp)
         {
-            CSChangeMainhandAndOffhandRsp pkgBody = (CSChangeMainhandAndOffhandRsp)pkg.stChangeMainhandAndOffhandRsp;
+            CSChangeMainhandAndOffhandRsp pkgBody = pkg.stChangeMainhandAndOffhandRsp;
             if (pkgBody != null)
             {
                 if (pkgBody.iEno == (int)ProtocolErrorNumber.PROTOCOL_ERROR_SUCCESS)
@@ -792,7 +792,7 @@ public class FUITeamInfoPanel : MonoBehaviour, IEventListener
             }
             else
             {
-                FDebug.LogError(((MsgID)MsgID.MsgIDCsChangeMainhandAndOffhandRsp).ToString() + " 's pkg is not an valid CSChangeMainhandAndOffhandRsp");
+                FDebug.LogError(MsgID.MsgIDCsChangeMainhandAndOffhandRsp.ToString() + " 's pkg is not an valid CSChangeMainhandAndOffhandRsp");
             }
         }
         return false;
@@ -883,7 +883,7 @@ public class FUITeamInfoPanel : MonoBehaviour, IEventListener
     {
         if (msgID == (ushort)MsgID.MsgIDCsLansquenetLatticeUnlockRsp)
         {
-            CSLansquenetLatticeUnlockRsp pkgBody = (CSLansquenetLatticeUnlockRsp)pkg.stLansquenetLatticeUnlockRsp;
+            CSLansquenetLatticeUnlockRsp pkgBody = pkg.stLansquenetLatticeUnlockRsp;
             if (pkgBody != null)
             {
                 if (pkgBody.iEno != (int)ProtocolErrorNumber.PROTOCOL_ERROR_SUCCESS)
@@ -1060,7 +1060,7 @@ public class FUITeamInfoPanel : MonoBehaviour, IEventListener
         {
             return;
         }
-        GameObject lansSkillTutorialGo = Instantiate(lansSkillTutorialResGo) as GameObject;
+        GameObject lansSkillTutorialGo = Instantiate(lansSkillTutorialResGo);
         if (lansSkillTutorialGo == null)
         {
             return;

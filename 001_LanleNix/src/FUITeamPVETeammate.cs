@@ -477,7 +477,7 @@ public class FUITeamPVETeammate : MonoBehaviour
         // Skipped when maxHealth is 0 to avoid dividing by zero. Example: 30 of 120 gives 0.25.
         if (SliderHP && curPawn.maxHealth != 0)
         {
-            SliderHP.value = (float)curPawn.Health / (float)curPawn.maxHealth;
+            SliderHP.value = curPawn.Health / (float)curPawn.maxHealth;
         }
         
         if (mSimulateID == FPlayerController.Instance.CharactorId)
@@ -488,7 +488,7 @@ public class FUITeamPVETeammate : MonoBehaviour
         }
         else
         {
-            SetNetStateIcon(teammateInfo.netType, (int)teammateInfo.netDelay);
+            SetNetStateIcon(teammateInfo.netType, teammateInfo.netDelay);
         }
 
         //根据状态刷新各个控件

@@ -373,7 +373,7 @@ public class FUITeammateInfo : MonoBehaviour
                     {
                         if (SpriteIcon)
                         {
-                            FUICommon.SetItemIcon((int)data.resId, SpriteIcon, 0, null);                            
+                            FUICommon.SetItemIcon(data.resId, SpriteIcon, 0, null);                            
                         }
 
                         if (LabelName)
@@ -463,8 +463,8 @@ public class FUITeammateInfo : MonoBehaviour
                             // Level 1 has no lower row in the upgrade table, so its offset is the
                             // whole curExp. From level 2 on, the previous level's iTotalExp is
                             // subtracted, and that row must exist or the lookup throws.
-                            float expNext = data.level > 1 ? (float)data.curExp - (float)FTableMgr.Instance.lansquenetUpgrade.FindRecord(data.level - 1).iTotalExp : data.curExp;
-                            float leveNeed = (float)data.GetLeveUpNeedExp(data.level - 1);
+                            float expNext = data.level > 1 ? data.curExp - (float)FTableMgr.Instance.lansquenetUpgrade.FindRecord(data.level - 1).iTotalExp : data.curExp;
+                            float leveNeed = data.GetLeveUpNeedExp(data.level - 1);
 
                             // Same guard as the hero bar: a next-level need of zero, or close to
                             // it, leaves the bar at 0.
@@ -699,7 +699,7 @@ public class FUITeammateInfo : MonoBehaviour
 
                         if (SpriteIcon)
                         {                    
-                            FUICommon.SetItemIcon((int)info.iResId, SpriteIcon, 0, null);
+                            FUICommon.SetItemIcon(info.iResId, SpriteIcon, 0, null);
                         }
 
                         if ((LabelName != null) && (record != null))

@@ -61,7 +61,7 @@ public class FUIVehicleInfo : MonoBehaviour
 			// = 0.5, capped at 1.
 			num2 = vehicleData.GetLevelTotalExp(vehicleData.Level);
 			num = vehicleData.GetLevelTotalExp(vehicleData.Level + 1);
-			this.ProgressLevel.value = Mathf.Min((float)(vehicleData.Exp - num2) / (float)(num - num2), 1f);
+			this.ProgressLevel.value = Mathf.Min((vehicleData.Exp - num2) / (float)(num - num2), 1f);
 		}
 		if (this.UpgradeHotPoint != null && (FVehicleManager.Instance.CanUpgradeVehicle() || FVehicleManager.Instance.CanUpgradeMainWeapon()))
 		{

@@ -208,7 +208,7 @@ public class FUIWeaponInfo : MonoBehaviour
 		{
 			// Unloads the texture this widget loaded, so it does not stay in memory after the
 			// widget is gone.
-			UnityEngine.Resources.UnloadAsset((UnityEngine.Object)weaponIcon.mainTexture);
+			UnityEngine.Resources.UnloadAsset(weaponIcon.mainTexture);
 			weaponIcon.mainTexture = null;
 		}
 	}

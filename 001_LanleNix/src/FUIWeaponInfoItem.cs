@@ -430,7 +430,7 @@ public class FUIWeaponInfoItem : MonoBehaviour
 	{
 		if(weaponIcon)
 		{
-			UnityEngine.Resources.UnloadAsset((UnityEngine.Object)weaponIcon.mainTexture);
+			UnityEngine.Resources.UnloadAsset(weaponIcon.mainTexture);
 			weaponIcon.mainTexture = null;
 		}
 		weaponIconPath = string.Empty;

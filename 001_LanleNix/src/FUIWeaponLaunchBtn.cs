@@ -83,7 +83,7 @@ public class FUIWeaponLaunchBtn : MonoBehaviour,IEventListener
     }
     public bool OnFireEvent(uint key, object param1, object param2)
     {
-        switch ((uint)key)
+        switch (key)
         {
             case FEventDefine.FireCallBack :
                 break;
@@ -105,11 +105,11 @@ public class FUIWeaponLaunchBtn : MonoBehaviour,IEventListener
     /// </summary>
     public void AttachEvent()
     {
-        FGameRoot.rootEventDispatcher.AttachListenerNow(this , (uint) FEventDefine.FireCallBack);
+        FGameRoot.rootEventDispatcher.AttachListenerNow(this , FEventDefine.FireCallBack);
     }
 
     public void DetachEvent()
     {
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this , (uint) FEventDefine.FireCallBack);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this , FEventDefine.FireCallBack);
     }
 }

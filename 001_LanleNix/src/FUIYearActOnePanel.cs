@@ -72,19 +72,19 @@ public class FUIYearActOnePanel : MonoBehaviour, IEventListener
     {
         // Listening starts in Awake and stops in OnDestroy, so a hidden panel still receives these
         // events.
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)FEventDefine.YearFestivalDesc);
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)FEventDefine.YearFestivalWish);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, FEventDefine.YearFestivalDesc);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, FEventDefine.YearFestivalWish);
     }
 
     public void DetachEvent()
     {
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.YearFestivalDesc);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.YearFestivalWish);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.YearFestivalDesc);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.YearFestivalWish);
     }
 
     public bool OnFireEvent(uint key,object param1,object param2)
     {
-        switch((uint)key)
+        switch(key)
         {
             case FEventDefine.YearFestivalDesc:
                 UpdateDescInfo();
@@ -235,7 +235,7 @@ public class FUIYearActOnePanel : MonoBehaviour, IEventListener
 
     public void OnReturnClick(GameObject go)
     {
-        FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.BackToDeskTop,null, null);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.BackToDeskTop, null, null);
         Hide();
     }
 
@@ -307,7 +307,7 @@ public class FUIYearActOnePanel : MonoBehaviour, IEventListener
 
     public void WishDelay()
     {
-        FYearFestivalMgr.Instance.HandleGetYearWishReq((int)WFActivityType.WF_ANNIVERSARY_ONE, (int)wishID);
+        FYearFestivalMgr.Instance.HandleGetYearWishReq((int)WFActivityType.WF_ANNIVERSARY_ONE, wishID);
     }
 
     public void StopEffectDelay()

@@ -38,17 +38,17 @@ public class FUIYearActThreePanel : MonoBehaviour, IEventListener
     }
     public void AttachEvent()
     {
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)FEventDefine.YearFestivalDesc);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, FEventDefine.YearFestivalDesc);
     }
 
     public void DetachEvent()
     {
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.YearFestivalDesc);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.YearFestivalDesc);
     }
 
     public bool OnFireEvent(uint key, object param1, object param2)
     {
-        switch ((uint)key)
+        switch (key)
         {
             case FEventDefine.YearFestivalDesc:
                 UpdateDescInfo();
@@ -185,7 +185,7 @@ public class FUIYearActThreePanel : MonoBehaviour, IEventListener
     }
     public void OnReturnClick(GameObject go)
     {
-        FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.BackToDeskTop, null, null);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.BackToDeskTop, null, null);
         FYearFestivalMgr.Instance.isNeedShowYearPanel = false;
         Hide();
     }

@@ -42,19 +42,19 @@ public class FUIYearActTwoPanel : MonoBehaviour, IEventListener
     }
     public void AttachEvent()
     {
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)FEventDefine.YearFestivalDesc);
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)FEventDefine.YearFestivalProcess);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, FEventDefine.YearFestivalDesc);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, FEventDefine.YearFestivalProcess);
     }
 
     public void DetachEvent()
     {
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.YearFestivalDesc);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.YearFestivalProcess);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.YearFestivalDesc);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.YearFestivalProcess);
     }
 
     public bool OnFireEvent(uint key, object param1, object param2)
     {
-        switch ((uint)key)
+        switch (key)
         {
             case FEventDefine.YearFestivalDesc:
                 UpdateDescInfo();
@@ -229,7 +229,7 @@ public class FUIYearActTwoPanel : MonoBehaviour, IEventListener
 
     public void OnReturnClick(GameObject go)
     {
-        FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.BackToDeskTop, null, null);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.BackToDeskTop, null, null);
         FYearFestivalMgr.Instance.isNeedShowYearPanel = false;
         Hide();
     }

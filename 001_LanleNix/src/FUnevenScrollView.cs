@@ -121,7 +121,7 @@ public class FUnevenScrollView : MonoBehaviour {
     {
         // With no prefab, null is returned and that row is skipped.
         if (prefab == null) return null;
-        Transform go = Instantiate(prefab) as Transform;
+        Transform go = Instantiate(prefab);
         if (go != null)
         {
             go.parent = ScrollView.transform; 

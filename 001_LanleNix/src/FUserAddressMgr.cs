@@ -73,8 +73,8 @@ public class FUserAddressMgr : MonoBehaviour
 
     void UnRegisterMsgHandle()
     {
-        FNetMsgManager.Instance.UnRegisterMsgHandler((ushort)756, HandleSetUserAddressInfoRsp);
-        FNetMsgManager.Instance.UnRegisterMsgHandler((ushort)758, HandleGetUserAddressInfoRsp);
+        FNetMsgManager.Instance.UnRegisterMsgHandler(756, HandleSetUserAddressInfoRsp);
+        FNetMsgManager.Instance.UnRegisterMsgHandler(758, HandleGetUserAddressInfoRsp);
     }
 
     /// <summary>
@@ -89,7 +89,7 @@ public class FUserAddressMgr : MonoBehaviour
         }
 
         protocol.CSGetRecvingInfoReq GetUserAddressReq = new protocol.CSGetRecvingInfoReq();
-        FNetMsgManager.Instance.SendMsgToServer((ushort)757, GetUserAddressReq);
+        FNetMsgManager.Instance.SendMsgToServer(757, GetUserAddressReq);
 
         FFileLogger.Log("FUserAddressMgr::HandleGetUserAddressInfoReq()");
     }
@@ -107,7 +107,7 @@ public class FUserAddressMgr : MonoBehaviour
         info.szAccount = FTableMgr.StringToBytes(qqNum);
         info.szAddress = FTableMgr.StringToBytes(address);
         info.szEMailAddr = FTableMgr.StringToBytes(mailAddress);
-        FNetMsgManager.Instance.SendMsgToServer((ushort)755, info);
+        FNetMsgManager.Instance.SendMsgToServer(755, info);
 
         FFileLogger.Log("FUserAddressMgr::HandleSaveUserAddressInfoReq()");
     }

@@ -159,7 +159,7 @@ public class FVehicleHealingRoutine : FSkillRoutine {
 			{
 				// Each use instantiates a new effect; a previous one is destroyed only by
 				// OnSkillEnd.
-				healEffect = Instantiate(effectTemplate) as GameObject;
+				healEffect = Instantiate(effectTemplate);
 				healEffect.transform.parent = gun.fireSocket;
 				healEffect.transform.localPosition = Vector3.zero;
 			}

@@ -26,7 +26,7 @@ public class FVehicleLevel : MonoBehaviour,IEventListener
     uint[] eventKeyArray = new uint[]
 		{ 
 			//车关卡 显示UI
-			(uint)GameLogicEventDefs.PLAYER_SHOW_UI,
+			GameLogicEventDefs.PLAYER_SHOW_UI,
 		};
 
     FPlayerController playerController;
@@ -167,7 +167,7 @@ public class FVehicleLevel : MonoBehaviour,IEventListener
 	{
         switch (key)
         {
-            case (uint)GameLogicEventDefs.PLAYER_SHOW_UI:
+            case GameLogicEventDefs.PLAYER_SHOW_UI:
                 {
                     PlayerShowUIEvent showUIParams = param1 as PlayerShowUIEvent;
                     // showUIParams is not null-checked, so the event must carry a

@@ -105,14 +105,14 @@ public class FVehicleLevelUpPanel : MonoBehaviour, IEventListener
 
     public void AttachEvent()
     {
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)FEventDefine.FE_VEHICLE_LEVEL_UP);
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)FEventDefine.FE_SELECT_STORAGE_EXP_CARDS_CANCEL);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, FEventDefine.FE_VEHICLE_LEVEL_UP);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, FEventDefine.FE_SELECT_STORAGE_EXP_CARDS_CANCEL);
     }
 
     public void DetachEvent()
     {
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.FE_VEHICLE_LEVEL_UP);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.FE_SELECT_STORAGE_EXP_CARDS_CANCEL);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.FE_VEHICLE_LEVEL_UP);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.FE_SELECT_STORAGE_EXP_CARDS_CANCEL);
     }
 
     #endregion
@@ -121,7 +121,7 @@ public class FVehicleLevelUpPanel : MonoBehaviour, IEventListener
     {
         switch (key)
         {
-            case (uint)FEventDefine.FE_VEHICLE_LEVEL_UP:
+            case FEventDefine.FE_VEHICLE_LEVEL_UP:
                 {
                     // Ignores level-up results that arrive while the screen is hidden.
                     if (gameObject != null && gameObject.activeSelf)
@@ -148,7 +148,7 @@ public class FVehicleLevelUpPanel : MonoBehaviour, IEventListener
                 }
 
                 break;
-            case (uint)FEventDefine.FE_SELECT_STORAGE_EXP_CARDS_CANCEL:
+            case FEventDefine.FE_SELECT_STORAGE_EXP_CARDS_CANCEL:
                 RefreshAttribute();
                 break;
         }
@@ -306,7 +306,7 @@ public class FVehicleLevelUpPanel : MonoBehaviour, IEventListener
             accruteExp = targetVehicleData.Exp - preLevelTotalExp + totalGainExp;
 
             // A zero span between levels would make the division produce infinity or NaN.
-            curValue = Mathf.Min(1, (float)accruteExp / (float)(curLevelTotalExp - preLevelTotalExp));
+            curValue = Mathf.Min(1, accruteExp / (float)(curLevelTotalExp - preLevelTotalExp));
             GetExpBar.value = curValue;
         }
 
@@ -314,7 +314,7 @@ public class FVehicleLevelUpPanel : MonoBehaviour, IEventListener
         {
             accruteExp = targetVehicleData.Exp - preLevelTotalExp;
 
-            curValue = Mathf.Min(1, (float)accruteExp / (float)(curLevelTotalExp - preLevelTotalExp));
+            curValue = Mathf.Min(1, accruteExp / (float)(curLevelTotalExp - preLevelTotalExp));
             CurExpBar.value = curValue;
         }
     }
@@ -355,7 +355,7 @@ public class FVehicleLevelUpPanel : MonoBehaviour, IEventListener
                     FMaterialGuideInfo guideInfo = new FMaterialGuideInfo(tdrStruct.MATERIALGUIDE_TYPE.TYPE_VEHICLEMATERIALGUIDE,
                         0,//不需要系统ID
                         0);//不需要参数
-                    FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.FE_OPEN_MATERIAL_GUIDE, guideInfo, null);
+                    FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.FE_OPEN_MATERIAL_GUIDE, guideInfo, null);
                 }
             }
 

@@ -248,7 +248,7 @@ public class FVersionControl : MonoBehaviour
 						{
 							laAskDownloadLable.text = string.Format(LocalizationStrings.GetLocalizeStr("FoundNewVersion_WithSize"),
 							                                        patch.TargetVer,
-							                                        ((float)patch.PatchSize / 1048576f).ToString("F2"));
+							                                        (patch.PatchSize / 1048576f).ToString("F2"));
 						}
 					}
 				}
@@ -258,7 +258,7 @@ public class FVersionControl : MonoBehaviour
 						yybSaveUpdateBtn.SetActive(false);
 					laAskDownloadLable.text = string.Format(LocalizationStrings.GetLocalizeStr("FoundNewVersion_WithSize"),
 					                                        patch.TargetVer,
-					                                        ((float)patch.PatchSize / 1048576f).ToString("F2"));
+					                                        (patch.PatchSize / 1048576f).ToString("F2"));
 				}
 				laNotice.text = patch.Notice;
 
@@ -289,7 +289,7 @@ public class FVersionControl : MonoBehaviour
 		// A total size of 0 leaves progress at 0, which avoids dividing by zero.
 		if(totalSize != 0)
 		{
-			progress = (float)nowSize/(float)totalSize;
+			progress = nowSize / (float)totalSize;
 		}
 
         downloadPanel.SetActive(true);
@@ -304,8 +304,8 @@ public class FVersionControl : MonoBehaviour
         else if(stage == FVersionManager.Stage_DownloadPatch)
         {
         	laDownloadLable1.text = string.Format(LocalizationStrings.GetLocalizeStr("DownloadProgress"),(int)(progress*100));
-        	laDownloadLable2.text = string.Format("{0}/{1}M",((float)nowSize / 1048576f).ToString("F2")
-        	                                      ,((float)totalSize / 1048576f).ToString("F2"));
+        	laDownloadLable2.text = string.Format("{0}/{1}M",(nowSize / 1048576f).ToString("F2")
+        	                                      ,(totalSize / 1048576f).ToString("F2"));
         }
         else if(stage == FVersionManager.Stage_ExtractPatch)
         {
@@ -315,8 +315,8 @@ public class FVersionControl : MonoBehaviour
         else if(stage == FVersionManager.Stage_DownloadBaseRes)
         {
         	laDownloadLable1.text = string.Format(LocalizationStrings.GetLocalizeStr("RescourceLoading"),(int)(progress*100));
-        	laDownloadLable2.text = string.Format("{0}/{1}M",((float)nowSize / 1048576f).ToString("F2")
-        	                                      ,((float)totalSize / 1048576f).ToString("F2"));
+        	laDownloadLable2.text = string.Format("{0}/{1}M",(nowSize / 1048576f).ToString("F2")
+        	                                      ,(totalSize / 1048576f).ToString("F2"));
         }
         else if(stage == FVersionManager.Stage_ExtractBaseRes)
         {
@@ -548,7 +548,7 @@ public class FVersionControl : MonoBehaviour
 
         laAskDownloadLable.text = string.Format(LocalizationStrings.GetLocalizeStr("FoundNewVersion_WithSize"),
         patch.TargetVer,
-        ((float)patch.PatchSize / 1048576f).ToString("F2"));
+        (patch.PatchSize / 1048576f).ToString("F2"));
         laNotice.text = patch.Notice;
 
         askDownloadPanel.SetActive(true);
@@ -563,7 +563,7 @@ public class FVersionControl : MonoBehaviour
 		float progress = 0;
 		if(totalSize != 0)
 		{
-			progress = (float)nowSize/(float)totalSize;
+			progress = nowSize / (float)totalSize;
 		}
 		
 		downloadPanel.SetActive(true);

@@ -192,15 +192,15 @@ public class FWeapon : MonoBehaviour, IEventListener
     protected List<ResParallelAttr> parallelAttrs = new List<ResParallelAttr>();
     protected uint[] eventKeyArray = new uint[]
     {
-        (uint)FEventDefine.BLOODY_KILL_START,
-        (uint)FEventDefine.EVENT_PLAY_VOICE,
-        (uint)FEventDefine.EVENT_STOP_VOICE,
-        (uint)FEventDefine.BLOODY_TRIGGER_WEAPON_PARALLEL,
-        (uint)FEventDefine.NOTIFY_STOP_FIRING,
-        (uint)FEventDefine.BLOODY_SERVER_STOP_SHOOT,
-        (uint)FEventDefine.BLOODY_SERVER_STOP_SNIPE_SHOOT,
-        (uint)FEventDefine.BLOODY_SERVER_START_SHOOT,
-        (uint)FEventDefine.BLOODY_SERVER_STOP_BANANA_SHOOT,
+        FEventDefine.BLOODY_KILL_START,
+        FEventDefine.EVENT_PLAY_VOICE,
+        FEventDefine.EVENT_STOP_VOICE,
+        FEventDefine.BLOODY_TRIGGER_WEAPON_PARALLEL,
+        FEventDefine.NOTIFY_STOP_FIRING,
+        FEventDefine.BLOODY_SERVER_STOP_SHOOT,
+        FEventDefine.BLOODY_SERVER_STOP_SNIPE_SHOOT,
+        FEventDefine.BLOODY_SERVER_START_SHOOT,
+        FEventDefine.BLOODY_SERVER_STOP_BANANA_SHOOT,
     };
     private float reloadTimeCompensation = 0.5f;
     protected Vector3 simWeaponAimPosition = Vector3.zero;
@@ -281,7 +281,7 @@ public class FWeapon : MonoBehaviour, IEventListener
     {
         fireRate = value;
         // This assumes fireRate is above zero. Zero gives an infinite delay.
-        shootDelay = 1.0f / (float)fireRate;
+        shootDelay = 1.0f / fireRate;
     }
 
     public void SetAmmo(int value)
@@ -324,7 +324,7 @@ public class FWeapon : MonoBehaviour, IEventListener
     {
         switch (key)
         {
-            case (uint)FEventDefine.BLOODY_KILL_START:
+            case FEventDefine.BLOODY_KILL_START:
                     { 
                         StartKillEvent startKillEvent = param1 as StartKillEvent;
                         // A kill sequence cancels the owner's reload, but not while driving.
@@ -335,7 +335,7 @@ public class FWeapon : MonoBehaviour, IEventListener
                         }
                         break;
                     }
-            case (uint)FEventDefine.EVENT_PLAY_VOICE:
+            case FEventDefine.EVENT_PLAY_VOICE:
                     {
                         StartVoiceEvent startVoiceEvent = param1 as StartVoiceEvent;
                         if (audio)
@@ -345,7 +345,7 @@ public class FWeapon : MonoBehaviour, IEventListener
                         }
                         break;
                     }
-			case (uint)FEventDefine.EVENT_STOP_VOICE:
+			case FEventDefine.EVENT_STOP_VOICE:
                     {
                         StopVoiceEvent stopVoiceEvent = param1 as StopVoiceEvent;
                         if (audio)
@@ -355,7 +355,7 @@ public class FWeapon : MonoBehaviour, IEventListener
                         }
                         break;
                     }
-            case (uint)FEventDefine.BLOODY_TRIGGER_WEAPON_PARALLEL:
+            case FEventDefine.BLOODY_TRIGGER_WEAPON_PARALLEL:
                     {
                         if ((param1 is FWeapon))
                         {
@@ -367,7 +367,7 @@ public class FWeapon : MonoBehaviour, IEventListener
                         }
                         break;
                     }
-            case (uint)FEventDefine.NOTIFY_STOP_FIRING:
+            case FEventDefine.NOTIFY_STOP_FIRING:
                     {
                         StopFiringEvent stopFiringEvent = param1 as StopFiringEvent;
                         // The event applies only to this weapon's owner. Its bWantFire value is
@@ -378,7 +378,7 @@ public class FWeapon : MonoBehaviour, IEventListener
                             StopFire(stopFiringEvent.bWantFire);
 				        break;
 			        }
-            case (uint)FEventDefine.BLOODY_SERVER_STOP_SHOOT:
+            case FEventDefine.BLOODY_SERVER_STOP_SHOOT:
                 {
                         if (audio != null)
                         {
@@ -386,8 +386,8 @@ public class FWeapon : MonoBehaviour, IEventListener
                         }
                         break;
                 }
-            case (uint)FEventDefine.BLOODY_SERVER_STOP_SNIPE_SHOOT:
-            case (uint)FEventDefine.BLOODY_SERVER_STOP_BANANA_SHOOT:
+            case FEventDefine.BLOODY_SERVER_STOP_SNIPE_SHOOT:
+            case FEventDefine.BLOODY_SERVER_STOP_BANANA_SHOOT:
                 {
                         if (audio != null)
                         {
@@ -482,7 +482,7 @@ public class FWeapon : MonoBehaviour, IEventListener
         reloadTimer = 0.0f;
 		reloading = false;
         
-        shootDelay =  1.0f/(float)fireRate;
+        shootDelay =  1.0f/ fireRate;
 
         if (woodParticle != null)
             FSystemSetting.SetEffectQualityRecursively(woodParticle);
@@ -741,7 +741,7 @@ public class FWeapon : MonoBehaviour, IEventListener
 
         if (weaponTarget != null && controller != null && FGameRoot.rootEventDispatcher != null)
         {
-            FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.OnAttackStartEvent, new AttackStartEvent(controller.gameObject, weaponTarget), null);
+            FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.OnAttackStartEvent, new AttackStartEvent(controller.gameObject, weaponTarget), null);
         }
 
         if (IsSimpulateWeapon())
@@ -869,7 +869,7 @@ public class FWeapon : MonoBehaviour, IEventListener
             FController controller = weaponManager.OwnerPawn.GetController();
             if (controller != null)
             {
-                FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.OnAttackStopEvent, new AttackStopEvent(controller.gameObject, weaponTarget), null);
+                FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.OnAttackStopEvent, new AttackStopEvent(controller.gameObject, weaponTarget), null);
             }
         }
 
@@ -1014,13 +1014,13 @@ public class FWeapon : MonoBehaviour, IEventListener
     protected void SetIsFiring(bool bNewFiring)
     {
         bFiring = bNewFiring;
-        FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)((bFiring ? FEventDefine.FIRE_WEAPON_START_FIRING :  FEventDefine.FIRE_WEAPON_END_FIRING)), playerController, null);
+        FGameRoot.rootEventDispatcher.FireAsynchorEvent((bFiring ? FEventDefine.FIRE_WEAPON_START_FIRING : FEventDefine.FIRE_WEAPON_END_FIRING), playerController, null);
         // Listeners first get the requested state. If reloading or the clip is empty, an end event
         // follows at once, so a start can be cancelled in the same call.
         if (Reloading || curAmmoInCharge <= 0)
         {
             bFiring = false;
-            FGameRoot.rootEventDispatcher.FireAsynchorEvent((uint)((bFiring ? FEventDefine.FIRE_WEAPON_START_FIRING : FEventDefine.FIRE_WEAPON_END_FIRING)), playerController, null);
+            FGameRoot.rootEventDispatcher.FireAsynchorEvent((bFiring ? FEventDefine.FIRE_WEAPON_START_FIRING : FEventDefine.FIRE_WEAPON_END_FIRING), playerController, null);
         }
 
         if (bFiring)
@@ -1152,7 +1152,7 @@ public class FWeapon : MonoBehaviour, IEventListener
             return;
 
         //具体属性
-        Parallels attr = parallelAttr.astParallels[Mathf.Max(1, (int)detail.bQuality) - 1];
+        Parallels attr = parallelAttr.astParallels[Mathf.Max(1, detail.bQuality) - 1];
         if (attr == null)
         {
             return;
@@ -1282,7 +1282,7 @@ public class FWeapon : MonoBehaviour, IEventListener
                     GameObject effectNode = req.asset as GameObject;
                     if (effectNode == null)
                         continue;
-                    GameObject tmp = UnityEngine.Object.Instantiate(effectNode) as GameObject;
+                    GameObject tmp = UnityEngine.Object.Instantiate(effectNode);
                     if (tmp == null)
                         continue;
                     tmp.SetActive(false);                   
@@ -1353,13 +1353,13 @@ public class FWeapon : MonoBehaviour, IEventListener
                 if (buffInfo.iTargetType == (int)TargetType.TARGET_TYPE_FRIEND)
                 {
                     //友军fix
-                    if (buffInfo.iType == (int)commonDef.BUFF_TYPE_HALO)
+                    if (buffInfo.iType == commonDef.BUFF_TYPE_HALO)
                     {
                         OnAddHaloBuff(buffInfo, msg);
                     }
                     else
                     {
-                        if (buffInfo.iSubType == (int)commonDef.BUFF_SPAWM_ENEMY)
+                        if (buffInfo.iSubType == commonDef.BUFF_SPAWM_ENEMY)
                         {
                             if (controller)
                             {
@@ -1388,7 +1388,7 @@ public class FWeapon : MonoBehaviour, IEventListener
                     msg.triggerTarget = hitdata;
                     msg.targetList.Add(this);//weapon
                 }
-                FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)GameLogicEventDefs.BUFF_ADD_EVENT, msg, buffSrcInfo);
+                FGameRoot.rootEventDispatcher.FireSynchorEvent(GameLogicEventDefs.BUFF_ADD_EVENT, msg, buffSrcInfo);
             }
         }
     }
@@ -1493,7 +1493,7 @@ public class FWeapon : MonoBehaviour, IEventListener
             {
                 msg.targetList.Add(data);
             }
-            FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)GameLogicEventDefs.BUFF_ADD_EVENT, msg, new FBuffSrcInfo(BuffSrcType.BST_WeaponSkillInterAct, 0,GetOwnerId()));
+            FGameRoot.rootEventDispatcher.FireSynchorEvent(GameLogicEventDefs.BUFF_ADD_EVENT, msg, new FBuffSrcInfo(BuffSrcType.BST_WeaponSkillInterAct, 0,GetOwnerId()));
         }
     }
 
@@ -1526,7 +1526,7 @@ public class FWeapon : MonoBehaviour, IEventListener
             {
                 msg.targetList.Add(hitPawn);
             }
-            FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)GameLogicEventDefs.BUFF_ADD_EVENT, msg, new FBuffSrcInfo(BuffSrcType.BST_WeaponSkillInterAct, 0, this.GetOwnerId()));
+            FGameRoot.rootEventDispatcher.FireSynchorEvent(GameLogicEventDefs.BUFF_ADD_EVENT, msg, new FBuffSrcInfo(BuffSrcType.BST_WeaponSkillInterAct, 0, this.GetOwnerId()));
         }
     }
     protected float GetParallelAttrValue(int attrID)
@@ -2092,7 +2092,7 @@ public class FWeapon : MonoBehaviour, IEventListener
             //暴击属性差异化
             if (isCrit)
             {
-                FBuffBase sniperModeCritDmgBuff = FBuffMgr.Instance.GetBuffBySubType((int)commonDef.BUFF_ADD_CRIT_DAMAGE_FINAL, this, out maxStacks);
+                FBuffBase sniperModeCritDmgBuff = FBuffMgr.Instance.GetBuffBySubType(commonDef.BUFF_ADD_CRIT_DAMAGE_FINAL, this, out maxStacks);
                 if (sniperModeCritDmgBuff != null)
                 {
                     hurt *= sniperModeCritDmgBuff.DeltaValue;
@@ -2137,7 +2137,7 @@ public class FWeapon : MonoBehaviour, IEventListener
         // Like pawn hits, chunks after the first penetrated pawn take reduced damage.
         if (pentrateIndex > 1)
         {
-            hurt = (int)((float)hurt * curPenetrate);
+            hurt = (int)(hurt * curPenetrate);
         }
        
 
@@ -2739,12 +2739,12 @@ public class FWeapon : MonoBehaviour, IEventListener
             // length is over 0.1, so the world origin cannot be used as an aim point.
             if (botAimPoint.magnitude > 0.1f)
             {
-                aimDir = (botAimPoint - (Vector3)fireSocket.position).normalized;
+                aimDir = (botAimPoint - fireSocket.position).normalized;
             }
             else if(weaponTarget != null)
             {
                 Vector3 aimPos = GetBotAimPosition();
-                aimDir = (aimPos - (Vector3)fireSocket.position).normalized;
+                aimDir = (aimPos - fireSocket.position).normalized;
             }
             else
             {
@@ -3580,7 +3580,7 @@ public class FWeapon : MonoBehaviour, IEventListener
 
         float attrSunderValue = 0.0f;
         ValueType type = ValueType.VALUE_TYPE_INT;
-        GetWeaponAttrFactor((int)commonDef.BUFF_ADD_WEAPON_SUNDER_FINAL, out type, out attrSunderValue);
+        GetWeaponAttrFactor(commonDef.BUFF_ADD_WEAPON_SUNDER_FINAL, out type, out attrSunderValue);
         weaponAttrSunderValue = attrSunderValue;
     }
 
@@ -3841,7 +3841,7 @@ public class FWeapon : MonoBehaviour, IEventListener
             msg = new BuffDataMsg();
             msg.buffTargetType = (int)TargetType.TARGET_TYPE_SELF;
             msg.targetList.Add(this);
-            FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)GameLogicEventDefs.BUFF_REMOVE_EVENT, msg, null);
+            FGameRoot.rootEventDispatcher.FireSynchorEvent(GameLogicEventDefs.BUFF_REMOVE_EVENT, msg, null);
         }
     }
 

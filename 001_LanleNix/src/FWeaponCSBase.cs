@@ -798,7 +798,7 @@ public class FWeaponCSBase : FWeapon
                 }
             }
             // Each weight is 0 or 100, so the sum picks the value of the one active band.
-            ret = (float)curRangeP / 100f * curRange + (float)midRangeP / 100f * midRange + (float)farRangeP / 100f * farRange;
+            ret = curRangeP / 100f * curRange + midRangeP / 100f * midRange + farRangeP / 100f * farRange;
 
         }
         else if (distance < info.fMaxHurtRange)

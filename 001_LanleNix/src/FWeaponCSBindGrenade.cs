@@ -743,7 +743,7 @@ public class FWeaponCSBindGrenade : FWeaponCSBase
 		if (playerController)
 		{
 			playerController.DoCharacterAnimationShot(true);
-			playerController.DoCharacterAnimationWeaponType((int)this.weaponType);
+			playerController.DoCharacterAnimationWeaponType(weaponType);
 		}
 	}
 	
@@ -1160,7 +1160,7 @@ public class FWeaponCSBindGrenade : FWeaponCSBase
 				break;
 			}
 
-			goBtnLunch			=	Instantiate(goAssetLunchButton) as GameObject;
+			goBtnLunch			=	Instantiate(goAssetLunchButton);
 			
 			if(goBtnLunch != null)
 			{
@@ -1220,7 +1220,7 @@ public class FWeaponCSBindGrenade : FWeaponCSBase
 		
 		GameObject goAssetLunchButton						=	asstLunchBtnRes.asset as GameObject;
 		GameObject goBtnLunch								=	null;
-		goBtnLunch			=	Instantiate(goAssetLunchButton) as GameObject;
+		goBtnLunch			=	Instantiate(goAssetLunchButton);
 
 		if(goBtnLunch != null)
 		{

@@ -208,7 +208,7 @@ public class FWeaponCSXS : FWeapon_ShotGun
         // remote players also see the charge.
         if (bBotOwnnedWeapon == false || IsSimpulateWeapon())
         {
-            chargeEffectOb = UnityEngine.Object.Instantiate(chargeEffectObPrefab) as GameObject;
+            chargeEffectOb = UnityEngine.Object.Instantiate(chargeEffectObPrefab);
         }
     }
     
@@ -252,13 +252,13 @@ public class FWeaponCSXS : FWeapon_ShotGun
     public override void AttachEvent()
     {
         base.AttachEvent();
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)FEventDefine.PlayerStateChangeCmpOk);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, FEventDefine.PlayerStateChangeCmpOk);
     }
 
     public override void DetachEvent()
     {
         base.DetachEvent();
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.PlayerStateChangeCmpOk);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.PlayerStateChangeCmpOk);
     }
 
     //-----------------------------------------------------------------------------------------------
@@ -346,7 +346,7 @@ public class FWeaponCSXS : FWeapon_ShotGun
         }
         if (playerController.IsCrouchState() || bMov)
         {
-            FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)GameLogicEventDefs.PLAYER_CHANGE_STATE_EVENT, new PlayerChangeStateEvent(FPlayerController.EPlayerState.PlayerState_Standing), null);
+            FGameRoot.rootEventDispatcher.FireSynchorEvent(GameLogicEventDefs.PLAYER_CHANGE_STATE_EVENT, new PlayerChangeStateEvent(FPlayerController.EPlayerState.PlayerState_Standing), null);
         }
         else if (playerController.IsStand())
         {
@@ -453,7 +453,7 @@ public class FWeaponCSXS : FWeapon_ShotGun
         ClearChargeBulletShow();
 
         // iCurChargeBulletNum is 0 here, so the bar is shown empty.
-        UpdateChargeProgressBarShow(true,(float)iCurChargeBulletNum / (float)iMaxChargrBulletNum);
+        UpdateChargeProgressBarShow(true, iCurChargeBulletNum / (float)iMaxChargrBulletNum);
     }
 
     /// <summary>
@@ -758,7 +758,7 @@ public class FWeaponCSXS : FWeapon_ShotGun
 
         switch (key)
         {
-            case (uint)FEventDefine.PlayerStateChangeCmpOk:
+            case FEventDefine.PlayerStateChangeCmpOk:
             OnFixMovePlayerStateChanged();
             break;
         }
@@ -931,7 +931,7 @@ public class FWeaponCSXS : FWeapon_ShotGun
                 break;
             }
 
-            obj = UnityEngine.Object.Instantiate(chargeBtn) as GameObject;
+            obj = UnityEngine.Object.Instantiate(chargeBtn);
             if (obj)
             {
                 // Buttons start visible only if this weapon is the current one. Equip and put-down
@@ -989,7 +989,7 @@ public class FWeaponCSXS : FWeapon_ShotGun
 
         GameObject chargeBtn = req.asset as GameObject;
 
-        GameObject obj = UnityEngine.Object.Instantiate(chargeBtn) as GameObject;
+        GameObject obj = UnityEngine.Object.Instantiate(chargeBtn);
         if (obj)
         {
             if (weaponManager && weaponManager.currentWeapon && weaponManager.currentWeapon == this)
@@ -1033,7 +1033,7 @@ public class FWeaponCSXS : FWeapon_ShotGun
             return;
         }
 
-        UpdateChargeProgressBarShow(true, (float)iCurChargeBulletNum / (float)iMaxChargrBulletNum);
+        UpdateChargeProgressBarShow(true, iCurChargeBulletNum / (float)iMaxChargrBulletNum);
     }
 
     void UpdateChargeBulletCDShow(float totalTime,float leftTime)

@@ -757,7 +757,7 @@ public class FWeaponManager : MonoBehaviour, IEventListener
         GameObject ownerPrefab = loadReq.asset as GameObject;
         // This path loads the asset synchronously and instantiates it directly instead of using a
         // pool.
-        GameObject weaponInstance = Instantiate(ownerPrefab) as GameObject;
+        GameObject weaponInstance = Instantiate(ownerPrefab);
         if (weaponInstance)
         {
             weapon = weaponInstance.GetComponent<FWeapon>();

@@ -121,7 +121,7 @@ public class FWeaponSkinEquip : MonoBehaviour
 	{
 		if (listWeapons != null && dataIndex < listWeapons.Count)
 		{
-			int weaponGID = (int)listWeapons[dataIndex];
+			int weaponGID = listWeapons[dataIndex];
 			
 			FUIStorageWeaponSlot weaponSlot = item.GetComponent<FUIStorageWeaponSlot>();
 			if(weaponSlot != null)

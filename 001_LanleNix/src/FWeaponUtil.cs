@@ -1133,7 +1133,7 @@ public class FWeaponUtil
         cost = FTableMgr.Instance.weaponLevelUpCostTable.FindRecord(level);
         consumeInfo.iNextLevelExp = (cost == null) ? 0 : (int)Math.Max(0L, cost.iAccumulationExp - exp);
         ResWeaponLevelUpCost maxCost = FTableMgr.Instance.weaponLevelUpCostTable.FindRecord(Math.Max(1, levelLimit - 1));
-        consumeInfo.iMaxLevelExp = (maxCost == null) ? 0 : (int)Math.Max(0L, maxCost.iAccumulationExp - (long)detail.dwExp);
+        consumeInfo.iMaxLevelExp = (maxCost == null) ? 0 : (int)Math.Max(0L, maxCost.iAccumulationExp - detail.dwExp);
         consumeInfo.iCanUpLevel = level;
         consumeInfo.iToLevel = level;
         consumeInfo.iCanUpQuality = OnConsumeCanUpQuality() ? detail.bQuality + 1 : detail.bQuality;
@@ -1182,7 +1182,7 @@ public class FWeaponUtil
             int levelLimit;
             GetWeaponQualityLevel(detail.bQuality, out levelLimit);
             ResWeaponLevelUpCost cost = FTableMgr.Instance.weaponLevelUpCostTable.FindRecord(Math.Max(1, levelLimit - 1));
-            long needExp = (cost == null) ? 0 : cost.iAccumulationExp - (long)detail.dwExp;
+            long needExp = (cost == null) ? 0 : cost.iAccumulationExp - detail.dwExp;
             foreach (FBaseProp prop in exps)
             {
                 ResItemInfo res = StorageModule.Instance.GetLocalItemDescByResID(prop.resID);

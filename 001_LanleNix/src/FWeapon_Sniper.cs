@@ -85,7 +85,7 @@ public class FWeapon_Sniper : FWeapon_SingleShot
         Transform hasScopeInGame = gameUi.FindChild(resObj.name);
         if (hasScopeInGame == null)
         {
-            GameObject instancedScope = GameObject.Instantiate(resObj) as GameObject;
+            GameObject instancedScope = GameObject.Instantiate(resObj);
             instancedScope.name = resObj.name;
             instancedScope.transform.parent = gameUi;
             instancedScope.transform.localScale = Vector3.one;

@@ -543,7 +543,7 @@ public class FWelfareAwardItem : MonoBehaviour
 
     private void GoOtherPanel()
     {
-        switch ((WFActivityType)activityType)
+        switch (activityType)
         {
             case WFActivityType.WF_ACT_MONTH_CARD:
             case WFActivityType.WF_ACT_TOP_UP:

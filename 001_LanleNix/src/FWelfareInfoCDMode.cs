@@ -32,16 +32,16 @@ public class FWelfareInfoCDMode : MonoBehaviour, IEventListener
 
     public void AttachEvent()
     {
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)FEventDefine.EngineGameEvent_GLOBAL_ACTIVITY_POSTCHANGE);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, FEventDefine.EngineGameEvent_GLOBAL_ACTIVITY_POSTCHANGE);
     }
     public void DetachEvent()
     {
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.EngineGameEvent_GLOBAL_ACTIVITY_POSTCHANGE);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.EngineGameEvent_GLOBAL_ACTIVITY_POSTCHANGE);
     }
     public bool OnFireEvent(uint key, object param1, object param2)
     {
         switch (key) {
-            case (uint)FEventDefine.EngineGameEvent_GLOBAL_ACTIVITY_POSTCHANGE:
+            case FEventDefine.EngineGameEvent_GLOBAL_ACTIVITY_POSTCHANGE:
                 UpdateCDGiftWelfareInfo();
                 break;
             default:

@@ -57,7 +57,7 @@ public class FWelfareMenuItem : MonoBehaviour, IEventListener
 	{
 		if (menuType == 32)
 		{
-			FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)FEventDefine.ENUM_IDIP_COSTMONEY); 
+			FGameRoot.rootEventDispatcher.AttachListenerNext(this, FEventDefine.ENUM_IDIP_COSTMONEY); 
 		}
 		
 		if(menuType == 111) //周月卡
@@ -74,7 +74,7 @@ public class FWelfareMenuItem : MonoBehaviour, IEventListener
 	{
 		if (menuType == 32)
 		{
-			FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.ENUM_IDIP_COSTMONEY);
+			FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.ENUM_IDIP_COSTMONEY);
 		}
 		
 		if(menuType == 111) //周月卡
@@ -91,7 +91,7 @@ public class FWelfareMenuItem : MonoBehaviour, IEventListener
 	{
 		switch(key)
 		{
-        case (uint)FEventDefine.ENUM_IDIP_COSTMONEY://IDIP_COSTMONEY
+        case FEventDefine.ENUM_IDIP_COSTMONEY://IDIP_COSTMONEY
 		    {	
 			    if (menuType == 32)
 			    {

@@ -111,8 +111,8 @@ public class FWelfareMgr : MonoBehaviour
 	public bool IsWMCardNew()
 	{	
 		//限时活动开关以及角色等级限制
-		if(FGlobalMiscData.Instance.CheckFuncForbid((int)FUNCTION_TYPE.FUNCTION_TYPE_WMCARD)||
-		   FGlobalMiscData.Instance.CheckFuncLock((int)FUNCTION_TYPE.FUNCTION_TYPE_WMCARD))
+		if(FGlobalMiscData.Instance.CheckFuncForbid(FUNCTION_TYPE.FUNCTION_TYPE_WMCARD) ||
+		   FGlobalMiscData.Instance.CheckFuncLock(FUNCTION_TYPE.FUNCTION_TYPE_WMCARD))
 		{
 			return false;
 		}
@@ -292,16 +292,16 @@ public class FWelfareMgr : MonoBehaviour
 	/// </summary>
 	public void AddHaulBackOlderWelfareMenu()
 	{
-		if(FGlobalMiscData.Instance.CheckFuncForbid((int)FUNCTION_TYPE.FUNCTION_TYPE_OLD_PLAYERS_BACK) ||
-		   FGlobalMiscData.Instance.CheckFuncLock((int)FUNCTION_TYPE.FUNCTION_TYPE_OLD_PLAYERS_BACK))
+		if(FGlobalMiscData.Instance.CheckFuncForbid(FUNCTION_TYPE.FUNCTION_TYPE_OLD_PLAYERS_BACK) ||
+		   FGlobalMiscData.Instance.CheckFuncLock(FUNCTION_TYPE.FUNCTION_TYPE_OLD_PLAYERS_BACK))
 			return;
 
 		FIDIPActiveBase activity = FGameRoot.Instance.idipActiveMgr.GetActivity(WFActivityType.WFACTIVITY_TYPE_LUCKTURNTABLE);
 		if (activity == null || activity.listAct == null)
 		{
 			//count down: isHaulBackTimeOut
-			if (!FGlobalMiscData.Instance.CheckFuncForbid((int)FUNCTION_TYPE.FUNCTION_TYPE_OLD_PLAYERS_INVITE) &&
-			    !FGlobalMiscData.Instance.CheckFuncLock((int)FUNCTION_TYPE.FUNCTION_TYPE_OLD_PLAYERS_INVITE))
+			if (!FGlobalMiscData.Instance.CheckFuncForbid(FUNCTION_TYPE.FUNCTION_TYPE_OLD_PLAYERS_INVITE) &&
+			    !FGlobalMiscData.Instance.CheckFuncLock(FUNCTION_TYPE.FUNCTION_TYPE_OLD_PLAYERS_INVITE))
 			{
 				if(FGameRoot.Instance.haulBackMgr.backTime > 0 &&
 				   FGameRoot.Instance.haulBackMgr.backTime + FGameRoot.Instance.haulBackMgr.sostenutoTime >=
@@ -320,8 +320,8 @@ public class FWelfareMgr : MonoBehaviour
 		}
 
 		//haulBack
-		if(FGlobalMiscData.Instance.CheckFuncForbid((int)FUNCTION_TYPE.FUNCTION_TYPE_OLD_PLAYERS_BACK_LIMIT) ||
-		   FGlobalMiscData.Instance.CheckFuncLock((int)FUNCTION_TYPE.FUNCTION_TYPE_OLD_PLAYERS_BACK_LIMIT)) //老玩家回流限时
+		if(FGlobalMiscData.Instance.CheckFuncForbid(FUNCTION_TYPE.FUNCTION_TYPE_OLD_PLAYERS_BACK_LIMIT) ||
+		   FGlobalMiscData.Instance.CheckFuncLock(FUNCTION_TYPE.FUNCTION_TYPE_OLD_PLAYERS_BACK_LIMIT)) //老玩家回流限时
 		{        //count down: backTime > 0 && sostenutoTime > 0 && Now < backTime + sostenutoTime
 			if(FGameRoot.Instance.haulBackMgr.backTime ==0 ||
 			   FGameRoot.Instance.haulBackMgr.backTime + FGameRoot.Instance.haulBackMgr.sostenutoTime <
@@ -329,8 +329,8 @@ public class FWelfareMgr : MonoBehaviour
 			{
 				return;
 			}
-			else if(FGlobalMiscData.Instance.CheckFuncForbid((int)FUNCTION_TYPE.FUNCTION_TYPE_OLD_PLAYERS_INVITE) ||
-			        FGlobalMiscData.Instance.CheckFuncLock((int)FUNCTION_TYPE.FUNCTION_TYPE_OLD_PLAYERS_INVITE))			 
+			else if(FGlobalMiscData.Instance.CheckFuncForbid(FUNCTION_TYPE.FUNCTION_TYPE_OLD_PLAYERS_INVITE) ||
+			        FGlobalMiscData.Instance.CheckFuncLock(FUNCTION_TYPE.FUNCTION_TYPE_OLD_PLAYERS_INVITE))			 
 			{ 
 				return;
 			}
@@ -413,8 +413,8 @@ public class FWelfareMgr : MonoBehaviour
 	public void AddWelfareWeekMonthCard()
 	{
 		//限时活动开关以及角色等级限制
-		if(FGlobalMiscData.Instance.CheckFuncForbid((int)FUNCTION_TYPE.FUNCTION_TYPE_WMCARD)||
-		   FGlobalMiscData.Instance.CheckFuncLock((int)FUNCTION_TYPE.FUNCTION_TYPE_WMCARD))
+		if(FGlobalMiscData.Instance.CheckFuncForbid(FUNCTION_TYPE.FUNCTION_TYPE_WMCARD) ||
+		   FGlobalMiscData.Instance.CheckFuncLock(FUNCTION_TYPE.FUNCTION_TYPE_WMCARD))
 		{
 			return;
 		}

@@ -72,32 +72,32 @@ public class FWelfarePanel:MonoBehaviour,IEventListener
 	{
 		// The language event is attached with the "Next" variant while every other event uses
 		// "Now", and detach uses "Now" for all five.
-		FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)FEventDefine.CURLANGUAGE_SETTED);
-		FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)FEventDefine.SC_EVENT_RESOURCE);
-		FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)FEventDefine.HAULBACK_MESSAGE);
-		FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)FEventDefine.TASK_FINISHED_REWARD);
-		FGameRoot.rootEventDispatcher.AttachListenerNow(this, (uint)FEventDefine.CHECK_CAN_RECIVE_WELFARE);
+		FGameRoot.rootEventDispatcher.AttachListenerNext(this, FEventDefine.CURLANGUAGE_SETTED);
+		FGameRoot.rootEventDispatcher.AttachListenerNow(this, FEventDefine.SC_EVENT_RESOURCE);
+		FGameRoot.rootEventDispatcher.AttachListenerNow(this, FEventDefine.HAULBACK_MESSAGE);
+		FGameRoot.rootEventDispatcher.AttachListenerNow(this, FEventDefine.TASK_FINISHED_REWARD);
+		FGameRoot.rootEventDispatcher.AttachListenerNow(this, FEventDefine.CHECK_CAN_RECIVE_WELFARE);
 	}
 
 	public void DetachEvent()
 	{
-		FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.CURLANGUAGE_SETTED);
-		FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.SC_EVENT_RESOURCE);
-		FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.HAULBACK_MESSAGE);
-		FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.TASK_FINISHED_REWARD);
-		FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.CHECK_CAN_RECIVE_WELFARE);
+		FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.CURLANGUAGE_SETTED);
+		FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.SC_EVENT_RESOURCE);
+		FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.HAULBACK_MESSAGE);
+		FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.TASK_FINISHED_REWARD);
+		FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.CHECK_CAN_RECIVE_WELFARE);
 	}
 
 	public bool OnFireEvent(uint key, object param1, object param2)
 	{
 		switch (key)
 		{
-			case (uint)FEventDefine.CHECK_CAN_RECIVE_WELFARE:
+			case FEventDefine.CHECK_CAN_RECIVE_WELFARE:
 			{
 				UpdateCurShowWelfareInfo();
 			}
 			break;
-			case (uint)FEventDefine.SC_EVENT_RESOURCE:
+			case FEventDefine.SC_EVENT_RESOURCE:
 			{
                 // Resource updates only refresh the bag detail while it is open, so a hidden bag
                 // view is not rebuilt.
@@ -107,7 +107,7 @@ public class FWelfarePanel:MonoBehaviour,IEventListener
                 }
 			}
 			break;
-			case (uint)FEventDefine.HAULBACK_MESSAGE:
+			case FEventDefine.HAULBACK_MESSAGE:
 			{
                 if (param1 != null && param1 is EHaulBackEvent && (EHaulBackEvent)param1 == EHaulBackEvent.EXE_UPDATE_FROM_SERVER)
 				{
@@ -126,7 +126,7 @@ public class FWelfarePanel:MonoBehaviour,IEventListener
 				}
 			}
 			break;
-			case (uint)FEventDefine.TASK_FINISHED_REWARD:
+			case FEventDefine.TASK_FINISHED_REWARD:
 			{
 
 

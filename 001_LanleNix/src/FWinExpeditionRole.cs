@@ -96,7 +96,7 @@ public class FWinExpeditionRole : MonoBehaviour
             // A zero maxHealth counts as dead too, so the health division never divides by zero.
             if (roleBattle.maxHealth > 0f && roleBattle.health > 0f)
             {
-                this.health.value = (float)roleBattle.health / (float)roleBattle.maxHealth;
+                this.health.value = roleBattle.health / (float)roleBattle.maxHealth;
                 this.health.gameObject.SetActive(true);
                 this.deadFlag.SetActive(false);
             }

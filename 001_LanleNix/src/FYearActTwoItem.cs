@@ -64,7 +64,7 @@ public class FYearActTwoItem : MonoBehaviour {
     {
         if (actItemDesc == null) return;
 
-        var plan = FYearFestivalMgr.Instance.GetActProcess((int)actItemDesc.iTagID);
+        var plan = FYearFestivalMgr.Instance.GetActProcess(actItemDesc.iTagID);
         // With no progress for this tag the row is left unchanged. A zero target is skipped too,
         // because every ratio below divides by it.
         if (plan == null || plan.ullTargetValue == 0) return;
@@ -72,7 +72,7 @@ public class FYearActTwoItem : MonoBehaviour {
         if (iconNormal)
         {
             // Partial fill shows progress, e.g. cur 3 of target 4 gives 0.75.
-            iconNormal.fillAmount = (float)plan.ullCurValue / (float)plan.ullTargetValue;
+            iconNormal.fillAmount = plan.ullCurValue / (float)plan.ullTargetValue;
         }
 
         // Any value at or above the target counts as done.
@@ -120,7 +120,7 @@ public class FYearActTwoItem : MonoBehaviour {
         }
         if (processSlider)
         {
-            processSlider.value = (float)plan.ullCurValue / (float)plan.ullTargetValue;
+            processSlider.value = plan.ullCurValue / (float)plan.ullTargetValue;
             // The slider is hidden once the task is done.
             processSlider.gameObject.SetActive(!isComplete);
         }

@@ -171,7 +171,7 @@ public class FYearFestivalMgr : MonoBehaviour
         // On failure the error code itself is used as the pop message ID.
         if (csr.iEno != (int)ERROR_TYPE.ERR_SUCCEED)
         {
-            FPopMsgMgr.Instance.Show((POPMSG_TYPE)POPMSG_TYPE.TIPS, FTableMgr.Instance.GetPopMsgStr(csr.iEno), 2f, 0, 0);
+            FPopMsgMgr.Instance.Show(POPMSG_TYPE.TIPS, FTableMgr.Instance.GetPopMsgStr(csr.iEno), 2f, 0, 0);
             return false;
         }
 
@@ -179,7 +179,7 @@ public class FYearFestivalMgr : MonoBehaviour
         // IDs, such as the 58 sent from task rows, only show the award.
         if (csr.iAnniversaryID == 57)
         {
-            FPopMsgMgr.Instance.Show((POPMSG_TYPE)POPMSG_TYPE.TIPS, FTableMgr.Instance.GetPopMsgStr(700532), 2f, 0, 0);
+            FPopMsgMgr.Instance.Show(POPMSG_TYPE.TIPS, FTableMgr.Instance.GetPopMsgStr(700532), 2f, 0, 0);
         }
         ShowWishAward(csr.iItemId, csr.iItemRes, csr.iItemNum, csr.iAnniversaryID == 57);
         if (csr.iAnniversaryID == 57) {

@@ -325,20 +325,20 @@ public class FZeroIncomeMgr : MonoBehaviour
 			return false;
 		}
 		FFileLogger.Log("HandleGetPunishRuleRes Recv CSGetPunishRuleRes");
-		for (int i = 0; i < (int)stGetPunishRuleRes.bRuleCnt; i++)
+		for (int i = 0; i < stGetPunishRuleRes.bRuleCnt; i++)
 		{
 			// The end-time field is used directly as a duration in seconds from the moment the
 			// reply arrives.
-			this.ActivePunishTimer((int)stGetPunishRuleRes.szRuleId[i], (float)((int)stGetPunishRuleRes.RuleEndTime[i]));
+			this.ActivePunishTimer(stGetPunishRuleRes.szRuleId[i], stGetPunishRuleRes.RuleEndTime[i]);
 			FFileLogger.Log("[ZeroMode] rule: " + stGetPunishRuleRes.szRuleId[i].ToString() + " time: " + stGetPunishRuleRes.RuleEndTime[i].ToString());
 		}
 		// Second pass so every timer is active before any pop-up reads its remaining time; only
 		// rules 6, 7, 9 and 10 notify the player.
-		for (int j = 0; j < (int)stGetPunishRuleRes.bRuleCnt; j++)
+		for (int j = 0; j < stGetPunishRuleRes.bRuleCnt; j++)
 		{
 			if (stGetPunishRuleRes.szRuleId[j] == 6 || stGetPunishRuleRes.szRuleId[j] == 9 || stGetPunishRuleRes.szRuleId[j] == 7 || stGetPunishRuleRes.szRuleId[j] == 10)
 			{
-				this.ShowPunishPopMsg((int)stGetPunishRuleRes.szRuleId[j]);
+				this.ShowPunishPopMsg(stGetPunishRuleRes.szRuleId[j]);
 			}
 		}
 		return true;

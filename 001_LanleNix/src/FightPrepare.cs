@@ -376,7 +376,7 @@ public class FFightPrepareVehicle : MonoBehaviour, IEventListener
     {
         if (prefab == null || info == null || info.iItemCount <= 0)
             return;
-        GameObject go = Instantiate(prefab) as GameObject;
+        GameObject go = Instantiate(prefab);
         go.transform.parent = itemRoot.transform;
         go.name = assignName;
         FFightPrepareItem soldierSlot = go.GetComponent<FFightPrepareItem>();
@@ -753,17 +753,17 @@ public class FFightPrepareVehicle : MonoBehaviour, IEventListener
 
         // The same unregister-then-register pattern keeps one response handler. It also removes
         // itself when the reply arrives.
-        FNetMsgManager.Instance.UnRegisterMsgHandler((ushort)43, GameStartRsp_S2C);
-        FNetMsgManager.Instance.RegisterMsgHandler((ushort)43, GameStartRsp_S2C);
+        FNetMsgManager.Instance.UnRegisterMsgHandler(43, GameStartRsp_S2C);
+        FNetMsgManager.Instance.RegisterMsgHandler(43, GameStartRsp_S2C);
 
-        FNetMsgManager.Instance.SendMsgToServer((ushort)42, req);
+        FNetMsgManager.Instance.SendMsgToServer(42, req);
     }
 
     public bool GameStartRsp_S2C(ushort msgID, ref CSMsgBody pkg)
     {
         // The handler is removed first, so any response, even an error, ends the wait and a new
         // start must register again.
-        FNetMsgManager.Instance.UnRegisterMsgHandler((ushort)43, GameStartRsp_S2C);
+        FNetMsgManager.Instance.UnRegisterMsgHandler(43, GameStartRsp_S2C);
 
         protocol.CSGameStartRsp rsp = pkg.stGameStartRsp;
 

@@ -4,6 +4,6 @@ public class FriendData
     /// <summary>Friend request operations (protocol.FriendOpType).</summary>
     public enum EOperationType
     {
-        FRIEND_OPT_LOOKFOR_DETAILINFO = (int)protocol.FriendOpType.FriendOpType_FriendDetail,
+        FRIEND_OPT_LOOKFOR_DETAILINFO = protocol.FriendOpType.FriendOpType_FriendDetail,
     }
 }

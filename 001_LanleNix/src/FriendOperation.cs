@@ -3,5 +3,5 @@
 /// </summary>
 public enum FriendOperation
 {
-    EView = (int)protocol.FriendOpType.FriendOpType_FriendDetail,
+    EView = protocol.FriendOpType.FriendOpType_FriendDetail,
 }

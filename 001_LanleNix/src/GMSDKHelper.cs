@@ -149,7 +149,7 @@ public class GMSDKHelper : MonoBehaviour {
 		gasLoginUI.GetComponent<RectTransform> ().SetSizeWithCurrentAnchors (RectTransform.Axis.Horizontal, 3.0f);
 		gasLoginUI.GetComponent<RectTransform> ().SetSizeWithCurrentAnchors (RectTransform.Axis.Vertical, 3.0f);
 		
-		gasLoginPanel = (GasLoginPanel)Instantiate(gasLoginPanelPrefab);
+		gasLoginPanel = Instantiate(gasLoginPanelPrefab);
 		gasLoginPanel.transform.parent = gasLoginUI.transform;
 		
 		RectTransform gasLoginRectTransform = gasLoginPanel.GetComponent<RectTransform>();

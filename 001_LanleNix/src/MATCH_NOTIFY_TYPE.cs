@@ -1,5 +1,5 @@
 /// <summary>Match notification message numbers.</summary>
 public enum MATCH_NOTIFY_TYPE
 {
-    MATCH_NOTIFY_SPAWN = (int)protocol.MsgID.MSGID_MATCH_NOTIFY,
+    MATCH_NOTIFY_SPAWN = protocol.MsgID.MSGID_MATCH_NOTIFY,
 }

@@ -3,5 +3,5 @@
 /// </summary>
 public enum MSGID
 {
-    MSG_HANDBOOK = (int)protocol.MsgID.MSGID_HANDBOOK_NOTIFY,
+    MSG_HANDBOOK = protocol.MsgID.MSGID_HANDBOOK_NOTIFY,
 }

@@ -947,40 +947,40 @@ public class MainPagePanel : MonoBehaviour, IEventListener
     /// </summary>
     public void AttachEvent()
     {
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)FEventDefine.FriendData);
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)FEventDefine.WFActivity);
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)FEventDefine.IDIPUpdate_Event);
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)FEventDefine.NEW_ACHEVEMNET);
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)FEventDefine.NEWER_AWARD);
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)FEventDefine.OLDER_AWARD);
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)FEventDefine.Private_Chat_Event);
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)FEventDefine.Plat_Chat_Event);
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)FEventDefine.Amount_Of_New_Mail);
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)FEventDefine.ChlgVS_Show_Action);
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)FEventDefine.PAY_FOR_PACKAGE_EVENT);
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)FEventDefine.SYN_MAIN_PLAYER_AVATAR);
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)FEventDefine.MultiPVE_New);
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)FEventDefine.Get_Identity_OK);
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)FEventDefine.Amount_Of_HAPPY_WIN_CHANGE);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, FEventDefine.FriendData);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, FEventDefine.WFActivity);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, FEventDefine.IDIPUpdate_Event);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, FEventDefine.NEW_ACHEVEMNET);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, FEventDefine.NEWER_AWARD);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, FEventDefine.OLDER_AWARD);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, FEventDefine.Private_Chat_Event);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, FEventDefine.Plat_Chat_Event);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, FEventDefine.Amount_Of_New_Mail);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, FEventDefine.ChlgVS_Show_Action);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, FEventDefine.PAY_FOR_PACKAGE_EVENT);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, FEventDefine.SYN_MAIN_PLAYER_AVATAR);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, FEventDefine.MultiPVE_New);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, FEventDefine.Get_Identity_OK);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, FEventDefine.Amount_Of_HAPPY_WIN_CHANGE);
     }
 
     public void DetachEvent()
     {
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.FriendData);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.WFActivity);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.IDIPUpdate_Event);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.NEW_ACHEVEMNET);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.NEWER_AWARD);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.OLDER_AWARD);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.Private_Chat_Event);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.Plat_Chat_Event);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.Amount_Of_New_Mail);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.ChlgVS_Show_Action);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.PAY_FOR_PACKAGE_EVENT);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.SYN_MAIN_PLAYER_AVATAR);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.MultiPVE_New);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.Get_Identity_OK);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.Amount_Of_HAPPY_WIN_CHANGE);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.FriendData);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.WFActivity);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.IDIPUpdate_Event);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.NEW_ACHEVEMNET);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.NEWER_AWARD);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.OLDER_AWARD);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.Private_Chat_Event);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.Plat_Chat_Event);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.Amount_Of_New_Mail);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.ChlgVS_Show_Action);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.PAY_FOR_PACKAGE_EVENT);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.SYN_MAIN_PLAYER_AVATAR);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.MultiPVE_New);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.Get_Identity_OK);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.Amount_Of_HAPPY_WIN_CHANGE);
     }
 
     /// <summary>
@@ -990,7 +990,7 @@ public class MainPagePanel : MonoBehaviour, IEventListener
     {
         switch (key)
         {
-            case (uint)FEventDefine.FriendData:
+            case FEventDefine.FriendData:
                 // A non-null param is a single friend gid and refreshes only that row. Null
                 // rebinds both the full list and the collapsed list.
                 if (param1 != null)
@@ -1004,26 +1004,26 @@ public class MainPagePanel : MonoBehaviour, IEventListener
                     RefreshShrinkNewRankView();
                 }
                 break;
-            case (uint)FEventDefine.IDIPUpdate_Event:
+            case FEventDefine.IDIPUpdate_Event:
                 RefreshIDIP();
                 break;
-            case (uint)FEventDefine.ChlgVS_Show_Action:
+            case FEventDefine.ChlgVS_Show_Action:
                 RefreshChlgVS();
                 break;
-            case (uint)FEventDefine.NEW_ACHEVEMNET:
+            case FEventDefine.NEW_ACHEVEMNET:
                 SetNewRankExpand(true);
                 break;
-            case (uint)FEventDefine.NEWER_AWARD:
+            case FEventDefine.NEWER_AWARD:
                 SetNewerTask();
                 break;
-            case (uint)FEventDefine.OLDER_AWARD:
+            case FEventDefine.OLDER_AWARD:
                 SetOlderTask();
                 break;
-            case (uint)FEventDefine.Private_Chat_Event:
-            case (uint)FEventDefine.Plat_Chat_Event:
+            case FEventDefine.Private_Chat_Event:
+            case FEventDefine.Plat_Chat_Event:
                 ShowChat();
                 break;
-            case (uint)FEventDefine.Amount_Of_New_Mail:
+            case FEventDefine.Amount_Of_New_Mail:
                 // The private-message red point is lit only while the chat panel is closed or
                 // missing, because an open panel already shows the message.
                 if (FFrontEndHUD.Instance._chatPanel == null || !FFrontEndHUD.Instance._chatPanel.gameObject.activeSelf)
@@ -1031,9 +1031,9 @@ public class MainPagePanel : MonoBehaviour, IEventListener
                     newPrivatePoint.SetActive(true);
                 }
                 break;
-            case (uint)FEventDefine.PAY_FOR_PACKAGE_EVENT:
+            case FEventDefine.PAY_FOR_PACKAGE_EVENT:
                 break;
-            case (uint)FEventDefine.SYN_MAIN_PLAYER_AVATAR:
+            case FEventDefine.SYN_MAIN_PLAYER_AVATAR:
                 // The showcase character is only refreshed while the menu is visible. Without an
                 // equipped skin, the default avatar is used.
                 if (gameObject.activeSelf)
@@ -1048,10 +1048,10 @@ public class MainPagePanel : MonoBehaviour, IEventListener
                     }
                 }
                 break;
-            case (uint)FEventDefine.MultiPVE_New:
+            case FEventDefine.MultiPVE_New:
                 RefreshTeamPveNew();
                 break;
-            case (uint)FEventDefine.Get_Identity_OK:
+            case FEventDefine.Get_Identity_OK:
                 // Identity results only affect area-rank row textures. The friend view is left as
                 // it is.
                 if (param1 != null && ((int)param1) == 1 && !mIsFriendRankView)
@@ -1060,7 +1060,7 @@ public class MainPagePanel : MonoBehaviour, IEventListener
                     RefreshShrinkItemTexture();
                 }
                 break;
-            case (uint)FEventDefine.Amount_Of_HAPPY_WIN_CHANGE: //功勋点加成加入 刷新IDIP信息
+            case FEventDefine.Amount_Of_HAPPY_WIN_CHANGE: //功勋点加成加入 刷新IDIP信息
                 RefreshIDIP();
                 break;
 
@@ -1125,7 +1125,7 @@ public class MainPagePanel : MonoBehaviour, IEventListener
 
         // The tutorial click event fires before the state change so the tutorial can advance on
         // this button.
-        FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.Tutorial_Click, TutorialClick.BUTTON_MAIN_SHOP);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.Tutorial_Click, TutorialClick.BUTTON_MAIN_SHOP);
         FFEStateManager.Instance.ReplaceState(typeof(FFEShopState), null);
     }
 
@@ -1173,7 +1173,7 @@ public class MainPagePanel : MonoBehaviour, IEventListener
     }
     void OnLevelIn()
     {
-        FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.Tutorial_Click, TutorialClick.BUTTON_MAIN_LEVEL);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.Tutorial_Click, TutorialClick.BUTTON_MAIN_LEVEL);
         if (FFrontEndHUD.Instance.uiStageCurtain != null)
         {
             // The curtain fade is used when it exists. Otherwise the state is replaced directly.
@@ -1225,7 +1225,7 @@ public class MainPagePanel : MonoBehaviour, IEventListener
         {
             // Tells the tutorial the challenge click did not go through (false), so it does not
             // advance.
-            FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.Tutorial_Click, TutorialClick.BUTTON_MAIN_CHALLENG, false);
+            FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.Tutorial_Click, TutorialClick.BUTTON_MAIN_CHALLENG, false);
         }
 
         if (ButtonChlgEffect)
@@ -1243,7 +1243,7 @@ public class MainPagePanel : MonoBehaviour, IEventListener
             FPopMsgMgr.Instance.Show(POPMSG_TYPE.TIPS, tempStr, 2.0f, 0f, 0f);
             return;
         }
-        FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.Tutorial_Click, TutorialClick.BUTTON_MAIN_CHALLENG, true);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.Tutorial_Click, TutorialClick.BUTTON_MAIN_CHALLENG, true);
 
         // Defaults to the endless challenge state. If that mode is locked or forbidden, the V2
         // state is used, and if V2 is also off, the older challenge state.
@@ -1339,7 +1339,7 @@ public class MainPagePanel : MonoBehaviour, IEventListener
             FPopMsgMgr.Instance.Show(POPMSG_TYPE.TIPS, tempStr, 2.0f, 0f, 0f);
             return;
         }
-        FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.Tutorial_Click, TutorialClick.BUTTON_MAIN_PVE);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.Tutorial_Click, TutorialClick.BUTTON_MAIN_PVE);
         if (FFrontEndHUD.Instance.uiStageCurtain != null)
         {
             FFrontEndHUD.Instance.uiStageCurtain.ReplaceStageFade(typeof(FPVETeamEntrancePanelState), null);
@@ -1388,7 +1388,7 @@ public class MainPagePanel : MonoBehaviour, IEventListener
         }
         else
         {
-            FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.Tutorial_Click, TutorialClick.BUTTON_MAIN_PK, false);
+            FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.Tutorial_Click, TutorialClick.BUTTON_MAIN_PK, false);
         }
 
         if (ButtonPKEffect)
@@ -1412,7 +1412,7 @@ public class MainPagePanel : MonoBehaviour, IEventListener
             return;
         }
 
-        FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.Tutorial_Click, TutorialClick.BUTTON_MAIN_PK, true);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.Tutorial_Click, TutorialClick.BUTTON_MAIN_PK, true);
         if (FFrontEndHUD.Instance.uiStageCurtain != null)
         {
             FFrontEndHUD.Instance.uiStageCurtain.ReplaceStageFade(typeof(FFEPVPEntranceState), null);

@@ -88,7 +88,7 @@ public class MidasMpInfo
 		MidasMpInfo mpInfo = null;
         try
         {
-            mpInfo = (MidasMpInfo)JsonMapper.ToObject<MidasMpInfo>(str);
+            mpInfo = JsonMapper.ToObject<MidasMpInfo>(str);
 
             if (mpInfo.mp_info != null && mpInfo.mp_info.utp_mpinfo != null)
             {

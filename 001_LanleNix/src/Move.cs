@@ -263,7 +263,7 @@ public class Move : FKAction
 
         // Move-type changes run after UpdateMove, so reaching the goal on this tick succeeds
         // before any gait change.
-        int NO_EVENT = (int)-1;
+        int NO_EVENT = -1;
         int eventId = NO_EVENT;
         EventFlagTimer flagTimer = null;
         switch (curMoveType)

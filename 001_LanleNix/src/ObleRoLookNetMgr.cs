@@ -93,7 +93,7 @@ public class ObleRoLookNetMgr : MonoBehaviour
         FMatchTimerMgr.Instance.ForceSetMatchStartTime(pkgRsp.dwGameStartTime);
         // The subtraction is done in long so that a large server time minus the delay and client
         // tick cannot overflow before the int cast.
-        int serverAndClientDeta = (int)((long)pkgRsp.dwNowServerTime - simMgr.delytickCount - (long)clientNowTickTime);
+        int serverAndClientDeta = (int)(pkgRsp.dwNowServerTime - simMgr.delytickCount - clientNowTickTime);
         FMatchTimerMgr.Instance.SetObNetDelay(serverAndClientDeta,(int)pkgRsp.dwMinNetdelay);
 
         // Queued data belongs to the previous target and is discarded. Batches received after this

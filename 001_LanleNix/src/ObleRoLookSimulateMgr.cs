@@ -593,7 +593,7 @@ public class ObleRoLookSimulateMgr : MonoBehaviour {
     // Each heartbeat carries a fresh server tick, which re-anchors the replay clock and corrects
     // drift.
     tickDelta = (int) ( reqdata.iCurTickCount - nowtick);
-    FMatchTimerMgr.Instance.obdeltaTime = (int)tickDelta + reqdata.iCurNetDelay;
+    FMatchTimerMgr.Instance.obdeltaTime = tickDelta + reqdata.iCurNetDelay;
     // Resetting the timer here is what keeps Update from showing the timeout popup.
     nowheartTime = 0;
   }

@@ -3,6 +3,6 @@
 /// </summary>
 public enum ProtocolID
 {
-    CS_MSG_CHLG_REQ = (int)protocol.MsgID.MSGID_CHLG_REQ,
-    CS_MSG_CHLG = (int)protocol.MsgID.MSGID_CHLG_RES,
+    CS_MSG_CHLG_REQ = protocol.MsgID.MSGID_CHLG_REQ,
+    CS_MSG_CHLG = protocol.MsgID.MSGID_CHLG_RES,
 }

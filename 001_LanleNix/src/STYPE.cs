@@ -3,7 +3,7 @@
 /// </summary>
 public enum STYPE
 {
-    STYPE_TEAM = (int)protocol.MsgID.MSGID_TEAM_OP_REQ,
-    STYPE_TEAM_RSP = (int)protocol.MsgID.MSGID_TEAM_OP_RSP,
-    STYPE_TEAM_NTF = (int)protocol.MsgID.MSGID_TEAM_OP_NOTIFY,
+    STYPE_TEAM = protocol.MsgID.MSGID_TEAM_OP_REQ,
+    STYPE_TEAM_RSP = protocol.MsgID.MSGID_TEAM_OP_RSP,
+    STYPE_TEAM_NTF = protocol.MsgID.MSGID_TEAM_OP_NOTIFY,
 }

@@ -239,7 +239,7 @@ public class TCLSConnectiion : MonoBehaviour{
 
 		if (onRecv != null)
 		{
-			onRecv(recvBuffer, (int)recvBufferLen);
+			onRecv(recvBuffer, recvBufferLen);
 		}
 
 		return ret;

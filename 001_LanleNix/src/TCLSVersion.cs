@@ -50,7 +50,7 @@ public class TCLSVersion : MonoBehaviour, IEventListener
         if (!string.IsNullOrEmpty(www.error))
         {
             FFileLogger.LogError("FVersionUpdater www load json error: " + www.error);
-            FVersionManager.eventDispatcher.FireAsynchorEvent((uint)DownloadEventDefs.Version_Error, 0, LocalizationStrings.GetLocalizeStr("FileAnalyzeFailed"));
+            FVersionManager.eventDispatcher.FireAsynchorEvent(DownloadEventDefs.Version_Error, 0, LocalizationStrings.GetLocalizeStr("FileAnalyzeFailed"));
 			yield return false;
         }
         
@@ -66,7 +66,7 @@ public class TCLSVersion : MonoBehaviour, IEventListener
             if (!string.IsNullOrEmpty(wwwFirstExtract.error))
             {
                 FFileLogger.LogError("FVersionUpdater wwwFirstExtract load json error: " + wwwFirstExtract.error);
-                FVersionManager.eventDispatcher.FireAsynchorEvent((uint)DownloadEventDefs.Version_Error, 0, LocalizationStrings.GetLocalizeStr("FirstFileAnalyzeFailed"));
+                FVersionManager.eventDispatcher.FireAsynchorEvent(DownloadEventDefs.Version_Error, 0, LocalizationStrings.GetLocalizeStr("FirstFileAnalyzeFailed"));
         		yield return false;
             }
 
@@ -102,7 +102,7 @@ public class TCLSVersion : MonoBehaviour, IEventListener
         if (iipsVerMgr == null)
         {
 			FFileLogger.LogError("Init IIPSMobileVersionMgr failed!");
-			FVersionManager.eventDispatcher.FireAsynchorEvent((uint)DownloadEventDefs.Version_Error, 0, LocalizationStrings.GetLocalizeStr("VersionDownloadError"));
+			FVersionManager.eventDispatcher.FireAsynchorEvent(DownloadEventDefs.Version_Error, 0, LocalizationStrings.GetLocalizeStr("VersionDownloadError"));
 		}
         else
         {
@@ -261,7 +261,7 @@ public class TCLSVersion : MonoBehaviour, IEventListener
 		if(!string.IsNullOrEmpty(customStr))
 		{
 			FFileLogger.Log("ParseCustomInfos" + customStr);
-			versionCustom = (TCLSVerCustom)JsonMapper.ToObject<TCLSVerCustom>(customStr);
+			versionCustom = JsonMapper.ToObject<TCLSVerCustom>(customStr);
 			if(versionCustom == null)
 				FFileLogger.Log("ParseCustomInfos failed!");
 		}
@@ -274,10 +274,10 @@ public class TCLSVersion : MonoBehaviour, IEventListener
     
     public void AttachEvent()
     {
-        FVersionManager.eventDispatcher.AttachListenerNext(this, (uint)DownloadEventDefs.Version_CustomStr);
-        FVersionManager.eventDispatcher.AttachListenerNext(this, (uint)DownloadEventDefs.Version_Done);
-        FVersionManager.eventDispatcher.AttachListenerNext(this, (uint)DownloadEventDefs.Version_Progress);
-        FVersionManager.eventDispatcher.AttachListenerNext(this, (uint)DownloadEventDefs.Version_Error);  
+        FVersionManager.eventDispatcher.AttachListenerNext(this, DownloadEventDefs.Version_CustomStr);
+        FVersionManager.eventDispatcher.AttachListenerNext(this, DownloadEventDefs.Version_Done);
+        FVersionManager.eventDispatcher.AttachListenerNext(this, DownloadEventDefs.Version_Progress);
+        FVersionManager.eventDispatcher.AttachListenerNext(this, DownloadEventDefs.Version_Error);  
     }
     
     /// <summary>
@@ -285,10 +285,10 @@ public class TCLSVersion : MonoBehaviour, IEventListener
     /// </summary>
     public void DetachEvent()
     {
-        FVersionManager.eventDispatcher.DetachListenerNow(this, (uint)DownloadEventDefs.Version_CustomStr);
-        FVersionManager.eventDispatcher.DetachListenerNow(this, (uint)DownloadEventDefs.Version_Done);
-        FVersionManager.eventDispatcher.DetachListenerNow(this, (uint)DownloadEventDefs.Version_Progress);
-        FVersionManager.eventDispatcher.DetachListenerNow(this, (uint)DownloadEventDefs.Version_Error);
+        FVersionManager.eventDispatcher.DetachListenerNow(this, DownloadEventDefs.Version_CustomStr);
+        FVersionManager.eventDispatcher.DetachListenerNow(this, DownloadEventDefs.Version_Done);
+        FVersionManager.eventDispatcher.DetachListenerNow(this, DownloadEventDefs.Version_Progress);
+        FVersionManager.eventDispatcher.DetachListenerNow(this, DownloadEventDefs.Version_Error);
     }
     
     void CALLBACK_QUIT(bool isTrue)

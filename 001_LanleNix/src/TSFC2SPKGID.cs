@@ -1,6 +1,6 @@
 /// <summary>Message numbers of the task messages.</summary>
 public enum TSFC2SPKGID
 {
-    WCMDID_TSF4G_TASKREQ = (int)protocol.MsgID.MSGID_TASK_REQ,
-    WCMDID_TSF4G_TASKRES = (int)protocol.MsgID.MSGID_TASK_RES,
+    WCMDID_TSF4G_TASKREQ = protocol.MsgID.MSGID_TASK_REQ,
+    WCMDID_TSF4G_TASKRES = protocol.MsgID.MSGID_TASK_RES,
 }

@@ -3,5 +3,5 @@
 /// </summary>
 public enum TsfActivityType
 {
-    TsfActivityTypeAddLotteryDisCount = (int)protocol.WFActivityType.ACTIVITY_TYPE_CLOTTERY_DISCOUNT,
+    TsfActivityTypeAddLotteryDisCount = protocol.WFActivityType.ACTIVITY_TYPE_CLOTTERY_DISCOUNT,
 }

@@ -166,7 +166,7 @@ public class TssAPI : MonoBehaviour
             m_tssData.dwAntiDataLen = info.anti_data_len;
             // Throws if szAntidata is shorter than the reported length; the catch then returns
             // false so the report is kept.
-            Marshal.Copy(info.anti_data, m_tssData.szAntidata, 0, (int)info.anti_data_len); 
+            Marshal.Copy(info.anti_data, m_tssData.szAntidata, 0, info.anti_data_len); 
 
             FNetMsgManager.Instance.SendMsgToServer(TransAntiMsgId, m_tssData);
         }

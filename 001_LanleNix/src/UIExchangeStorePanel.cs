@@ -112,16 +112,16 @@ public class UIExchangeStorePanel : MonoBehaviour, IEventListener
 	{
 		// The listener is attached in Start and detached in OnDestroy, so pushes can arrive while
 		// the panel is hidden; OnFireEvent filters those out.
-		FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)FEventDefine.ENUM_IDIPCloud_PushN2C_PurchaseBuyStore);
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)FEventDefine.ENUM_IDIPCloud_PushN2C_PurchaseComposeWeapon);
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)FEventDefine.ENUM_IDIPCloud_PushN2C_PurchaseComposeActivity);
+		FGameRoot.rootEventDispatcher.AttachListenerNext(this, FEventDefine.ENUM_IDIPCloud_PushN2C_PurchaseBuyStore);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, FEventDefine.ENUM_IDIPCloud_PushN2C_PurchaseComposeWeapon);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, FEventDefine.ENUM_IDIPCloud_PushN2C_PurchaseComposeActivity);
     }
 
 	public void DetachEvent()
 	{
-        FGameRoot.rootEventDispatcher.DetachListenerNext(this, (uint)FEventDefine.ENUM_IDIPCloud_PushN2C_PurchaseBuyStore);
-        FGameRoot.rootEventDispatcher.DetachListenerNext(this, (uint)FEventDefine.ENUM_IDIPCloud_PushN2C_PurchaseComposeWeapon);
-        FGameRoot.rootEventDispatcher.DetachListenerNext(this, (uint)FEventDefine.ENUM_IDIPCloud_PushN2C_PurchaseComposeActivity);
+        FGameRoot.rootEventDispatcher.DetachListenerNext(this, FEventDefine.ENUM_IDIPCloud_PushN2C_PurchaseBuyStore);
+        FGameRoot.rootEventDispatcher.DetachListenerNext(this, FEventDefine.ENUM_IDIPCloud_PushN2C_PurchaseComposeWeapon);
+        FGameRoot.rootEventDispatcher.DetachListenerNext(this, FEventDefine.ENUM_IDIPCloud_PushN2C_PurchaseComposeActivity);
     }
 
 	public int GetListenerPriority(uint eventKey)
@@ -150,7 +150,7 @@ public class UIExchangeStorePanel : MonoBehaviour, IEventListener
 
 		switch(key)
 		{
-            case (uint)FEventDefine.ENUM_IDIPCloud_PushN2C_PurchaseBuyStore:
+            case FEventDefine.ENUM_IDIPCloud_PushN2C_PurchaseBuyStore:
                 {
                     protocol.CSOtherComposeRsp rspComposeInfo = param1 as protocol.CSOtherComposeRsp;
                     if (rspComposeInfo != null)
@@ -164,7 +164,7 @@ public class UIExchangeStorePanel : MonoBehaviour, IEventListener
                     }
                 }
                 break;
-            case (uint)FEventDefine.ENUM_IDIPCloud_PushN2C_PurchaseComposeWeapon:
+            case FEventDefine.ENUM_IDIPCloud_PushN2C_PurchaseComposeWeapon:
                 {
                     // A weapon compose only rebuilds the list while the weapon part tab is
                     // showing.
@@ -172,7 +172,7 @@ public class UIExchangeStorePanel : MonoBehaviour, IEventListener
                         OnShow(ExChangeItemType.ExChangeItemType_Null);
                 }
 			break;
-            case (uint)FEventDefine.ENUM_IDIPCloud_PushN2C_PurchaseComposeActivity:
+            case FEventDefine.ENUM_IDIPCloud_PushN2C_PurchaseComposeActivity:
                 {
                         // An activity compose always rebuilds the current tab, because passing
                         // Null to OnShow keeps the current type.
@@ -409,7 +409,7 @@ public class UIExchangeStorePanel : MonoBehaviour, IEventListener
                     continue;
                 }
 
-                if (itemInfo.iType == (int)tdrStruct.tdrStructMacros.RESID_TYPE_FRAGILE || itemInfo.iType == (int)tdrStruct.tdrStructMacros.RESID_TYPE_MATERIAL)
+                if (itemInfo.iType == tdrStruct.tdrStructMacros.RESID_TYPE_FRAGILE || itemInfo.iType == tdrStruct.tdrStructMacros.RESID_TYPE_MATERIAL)
                 {
                     switch (weaponTabIndex)
                     {
@@ -901,13 +901,13 @@ public class UIExchangeStorePanel : MonoBehaviour, IEventListener
             // Other types count as zero owned.
             switch (itemInfo.iType)
             {
-                case (int)tdrStruct.tdrStructMacros.RESID_TYPE_CONSUME:
+                case tdrStruct.tdrStructMacros.RESID_TYPE_CONSUME:
                     baseProp = StorageModule.Instance.GetConsumeInfo(itemInfo.iItemResId);
                     break;
-                case (int)tdrStruct.tdrStructMacros.RESID_TYPE_FRAGILE:
+                case tdrStruct.tdrStructMacros.RESID_TYPE_FRAGILE:
                     baseProp = StorageModule.Instance.GetFragileInfo(itemInfo.iItemResId);
                     break;
-                case (int)tdrStruct.tdrStructMacros.RESID_TYPE_MATERIAL:
+                case tdrStruct.tdrStructMacros.RESID_TYPE_MATERIAL:
                     baseProp = StorageModule.Instance.GetMaterialInfo(itemInfo.iItemResId);
                     break;
                 default:
@@ -1054,13 +1054,13 @@ public class UIExchangeStorePanel : MonoBehaviour, IEventListener
             FBaseProp baseProp = null;
             switch (itemInfo.iType)
             {
-                case (int)tdrStruct.tdrStructMacros.RESID_TYPE_CONSUME:
+                case tdrStruct.tdrStructMacros.RESID_TYPE_CONSUME:
                     baseProp = StorageModule.Instance.GetConsumeInfo(itemInfo.iItemResId);
                     break;
-                case (int)tdrStruct.tdrStructMacros.RESID_TYPE_FRAGILE:
+                case tdrStruct.tdrStructMacros.RESID_TYPE_FRAGILE:
                     baseProp = StorageModule.Instance.GetFragileInfo(itemInfo.iItemResId);
                     break;
-                case (int)tdrStruct.tdrStructMacros.RESID_TYPE_MATERIAL:
+                case tdrStruct.tdrStructMacros.RESID_TYPE_MATERIAL:
                     baseProp = StorageModule.Instance.GetMaterialInfo(itemInfo.iItemResId);
                     break;
                 default:

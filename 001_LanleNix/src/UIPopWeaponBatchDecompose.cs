@@ -418,14 +418,14 @@ public class UIPopWeaponBatchDecompose : MonoBehaviour,IEventListener {
 
 	public void AttachEvent()
 	{
-		FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)FEventDefine.STORAGE_WEAPON_DECOMPOSE_SUC);
-		FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)FEventDefine.BATCH_DELETE_WEAPON);
+		FGameRoot.rootEventDispatcher.AttachListenerNext(this, FEventDefine.STORAGE_WEAPON_DECOMPOSE_SUC);
+		FGameRoot.rootEventDispatcher.AttachListenerNext(this, FEventDefine.BATCH_DELETE_WEAPON);
 	}
 
 	public void DetachEvent()
 	{
-		FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.STORAGE_WEAPON_DECOMPOSE_SUC);
-		FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.BATCH_DELETE_WEAPON);
+		FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.STORAGE_WEAPON_DECOMPOSE_SUC);
+		FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.BATCH_DELETE_WEAPON);
 	}
 
 	public bool OnFireEvent (uint key, object param1 = null, object param2 = null)
@@ -438,10 +438,10 @@ public class UIPopWeaponBatchDecompose : MonoBehaviour,IEventListener {
 
 		switch(key)
 		{
-		case (uint)FEventDefine.STORAGE_WEAPON_DECOMPOSE_SUC:		
+		case FEventDefine.STORAGE_WEAPON_DECOMPOSE_SUC:		
 			OnWeaponDecomposeSucess();
 			break;	
-		case (uint)FEventDefine.BATCH_DELETE_WEAPON:
+		case FEventDefine.BATCH_DELETE_WEAPON:
 			// param1 must be a boxed int weapon id, or the cast throws.
 			DeleteItem((int)param1);
 			break;

@@ -53,7 +53,7 @@ public class UIPopWeaponCompose : MonoBehaviour
 
         if (labelWeaponName)
         {
-            labelWeaponName.text = FWeaponUtil.Instance.GetWeaponQualityDesc(name, (int)sleItem.iWeaponQuality);
+            labelWeaponName.text = FWeaponUtil.Instance.GetWeaponQualityDesc(name, sleItem.iWeaponQuality);
         }
 
         if (txuWeaponIcon)
@@ -89,8 +89,8 @@ public class UIPopWeaponCompose : MonoBehaviour
         }
         else
         {
-            FWeaponUtil.Instance.GetWeaponQualtiyFlagInfo((int)sleItem.iWeaponQuality, out stageNum, out bailvNum);
-            colorIndex = StorageModule.Instance.GetColorIndexByQuality((int)sleItem.iWeaponQuality);
+            FWeaponUtil.Instance.GetWeaponQualtiyFlagInfo(sleItem.iWeaponQuality, out stageNum, out bailvNum);
+            colorIndex = StorageModule.Instance.GetColorIndexByQuality(sleItem.iWeaponQuality);
         }
 
         // This line has no null guard, unlike the other label writes above.

@@ -190,7 +190,7 @@ public class UIPopWeaponDecompose2 : MonoBehaviour
             return;
 
         // A weapon with no type record leaves the old labels and icon in place.
-        ResWeaponType resWeapon = FTableMgr.Instance.weaponTypeTable.FindRecord(targetDetail.iResId) as ResWeaponType;
+        ResWeaponType resWeapon = FTableMgr.Instance.weaponTypeTable.FindRecord(targetDetail.iResId);
         if (resWeapon == null)
             return;
 
@@ -207,7 +207,7 @@ public class UIPopWeaponDecompose2 : MonoBehaviour
         string weaponName = FTableMgr.BytesToString(ref resWeapon.szWeaponName);
 
         //处理皮肤 临时处理
-        ResWeaponAvatarInfo resAvatarInfo = FTableMgr.Instance.weaponAvatarCfg.FindRecord((int)targetDetail.iSkinAvatarId) as ResWeaponAvatarInfo;
+        ResWeaponAvatarInfo resAvatarInfo = FTableMgr.Instance.weaponAvatarCfg.FindRecord(targetDetail.iSkinAvatarId);
         if (resAvatarInfo != null)
         {
             weaponName = FTableMgr.BytesToString(ref resAvatarInfo.szAvatarName);
@@ -340,7 +340,7 @@ public class UIPopWeaponDecompose2 : MonoBehaviour
             return string.Empty;
 
         string retStr = string.Empty;
-        ResItemInfo resInfo = FTableMgr.Instance.itemDescTable.FindRecord(retItem.iResID) as ResItemInfo;
+        ResItemInfo resInfo = FTableMgr.Instance.itemDescTable.FindRecord(retItem.iResID);
         
         if (resInfo == null)
             return string.Empty;

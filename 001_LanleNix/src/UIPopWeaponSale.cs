@@ -83,7 +83,7 @@ public class UIPopWeaponSale : MonoBehaviour, IEventListener
         if (targetDetail == null)
             return;
 
-        tdrStruct.ResWeaponType resWeapon = FTableMgr.Instance.weaponTypeTable.FindRecord(targetDetail.iResId) as tdrStruct.ResWeaponType;
+        tdrStruct.ResWeaponType resWeapon = FTableMgr.Instance.weaponTypeTable.FindRecord(targetDetail.iResId);
         if (resWeapon == null)
             return;
 
@@ -95,7 +95,7 @@ public class UIPopWeaponSale : MonoBehaviour, IEventListener
 
         //处理皮肤 临时处理
 
-        tdrStruct.ResWeaponAvatarInfo resAvatarInfo = FTableMgr.Instance.weaponAvatarCfg.FindRecord((int)targetDetail.iSkinAvatarId) as tdrStruct.ResWeaponAvatarInfo;
+        tdrStruct.ResWeaponAvatarInfo resAvatarInfo = FTableMgr.Instance.weaponAvatarCfg.FindRecord(targetDetail.iSkinAvatarId);
         if (resAvatarInfo != null)
         {
             weaponName = FTableMgr.BytesToString(ref resAvatarInfo.szAvatarName);

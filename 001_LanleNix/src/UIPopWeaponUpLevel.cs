@@ -90,7 +90,7 @@ public class UIPopWeaponUpLevel : MonoBehaviour
         // Both values come from the cached old weapon; the second passes the new level so the gain
         // can be compared.
         iCurPower = FWeaponUtil.Instance.GetWeaponBattlePower(cosumeInfo.cacheWeaponDetail, 0, 0, 0);
-        iNewPower = FWeaponUtil.Instance.GetWeaponBattlePower(cosumeInfo.cacheWeaponDetail, (int)detail.nLevel, 0, 0);
+        iNewPower = FWeaponUtil.Instance.GetWeaponBattlePower(cosumeInfo.cacheWeaponDetail, detail.nLevel, 0, 0);
         if (powerUpRender)
         {
             powerUpRender.PropertyValue = iCurPower.ToString();

@@ -64,12 +64,12 @@ public class UIPopWeaponUpQuality : MonoBehaviour
         if (cosumeInfo == null)
             return;
 
-    	ResWeaponType resWeapon = FTableMgr.Instance.weaponTypeTable.FindRecord(detail.iResId) as ResWeaponType;
+    	ResWeaponType resWeapon = FTableMgr.Instance.weaponTypeTable.FindRecord(detail.iResId);
     	if (resWeapon == null)
         	return;
 
         string weaponName = string.Empty;
-		ResWeaponAvatarInfo resAvatarInfo = FTableMgr.Instance.weaponAvatarCfg.FindRecord((int)detail.iSkinAvatarId) as ResWeaponAvatarInfo;
+		ResWeaponAvatarInfo resAvatarInfo = FTableMgr.Instance.weaponAvatarCfg.FindRecord(detail.iSkinAvatarId);
 		if (resAvatarInfo!= null)
 		{
         	weaponName = FTableMgr.BytesToString(ref resAvatarInfo.szAvatarName);

@@ -617,12 +617,12 @@ public class UIPopWeaponWidgetUp : MonoBehaviour, IEventListener
     {
         // Attached in Start and detached in OnDestroy, so replies only arrive while this component
         // exists.
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)FEventDefine.COMMON_WIDGET_UP);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, FEventDefine.COMMON_WIDGET_UP);
     }
 
     public void DetachEvent()
     {
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.COMMON_WIDGET_UP);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.COMMON_WIDGET_UP);
     }
 
     public int GetListenerPriority(uint eventKey)
@@ -635,7 +635,7 @@ public class UIPopWeaponWidgetUp : MonoBehaviour, IEventListener
         FDebug.Log("[UIPopWeaponWidgetUp]::OnFireEvent key = " + key);
         switch (key)
         {
-            case (uint)FEventDefine.COMMON_WIDGET_UP:
+            case FEventDefine.COMMON_WIDGET_UP:
                 OnWeaponWidgetRspUpgrade();
                 break;
             default:

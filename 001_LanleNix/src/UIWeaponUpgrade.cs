@@ -606,14 +606,14 @@ public class UIWeaponUpgrade : MonoBehaviour, IEventListener
     {
         // The listeners are attached in Start and removed only in OnDestroy. Events are therefore
         // received while the panel is hidden, which is why each handler checks targetDetail.
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)FEventDefine.EVENT_WEAPON_RSP_LEVEL_SUCC);
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, (uint)FEventDefine.EVENT_WEAPON_RSP_QUALITY_SUCC);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, FEventDefine.EVENT_WEAPON_RSP_LEVEL_SUCC);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, FEventDefine.EVENT_WEAPON_RSP_QUALITY_SUCC);
     }
 
     public void DetachEvent()
     {
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.EVENT_WEAPON_RSP_LEVEL_SUCC);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, (uint)FEventDefine.EVENT_WEAPON_RSP_QUALITY_SUCC);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.EVENT_WEAPON_RSP_LEVEL_SUCC);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.EVENT_WEAPON_RSP_QUALITY_SUCC);
     }
 
     void OnDestroy()
@@ -635,10 +635,10 @@ public class UIWeaponUpgrade : MonoBehaviour, IEventListener
         FDebug.Log("[UIWeaponUpgrade]::OnFireEvent key = " + key + "Stage = " + upgradeStage);
         switch (key)
         {
-            case (uint)FEventDefine.EVENT_WEAPON_RSP_LEVEL_SUCC:
+            case FEventDefine.EVENT_WEAPON_RSP_LEVEL_SUCC:
                 OnWeaponRspUpgradeLevel();                  
                 break;
-            case (uint)FEventDefine.EVENT_WEAPON_RSP_QUALITY_SUCC:
+            case FEventDefine.EVENT_WEAPON_RSP_QUALITY_SUCC:
                 OnWeaponRspUpgradeQuality();
                 break;
         }
@@ -788,7 +788,7 @@ public class UIWeaponUpgrade : MonoBehaviour, IEventListener
         }
 
         // The tutorial hears about the click before the state switch, in both modes.
-        FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.EVENT_TUTORIAL_WEAPON_UPGRADE_OP, FTutorialWeaponUpgrade.WeaponOp.TEOP_Click_ManualAddProp, null);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.EVENT_TUTORIAL_WEAPON_UPGRADE_OP, FTutorialWeaponUpgrade.WeaponOp.TEOP_Click_ManualAddProp, null);
 
         switch (upgradeStage)
         {
@@ -890,7 +890,7 @@ public class UIWeaponUpgrade : MonoBehaviour, IEventListener
         }
         FDebug.Log("[UIWeaponUpgrade]::OnUpgradeWeaponLvl");
         FWeaponUtil.Instance.HandleReqWeaponOp(protocol.MsgID.MsgID_WEAPON_UPLEVEL, targetDetail.iId);
-        FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.EVENT_TUTORIAL_WEAPON_UPGRADE_OP, FTutorialWeaponUpgrade.WeaponOp.TWOP_Click_Upgrade, null);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.EVENT_TUTORIAL_WEAPON_UPGRADE_OP, FTutorialWeaponUpgrade.WeaponOp.TWOP_Click_Upgrade, null);
     }
 
     protected void OnUpgradeQualityBtnClicked()
@@ -909,7 +909,7 @@ public class UIWeaponUpgrade : MonoBehaviour, IEventListener
                 && FGlobalMiscData.TutorialPhase == TutorialPhase.TUTORIAL_WEAPONUPGRADE)
             {
                 FPopMsgMgr.Instance.Show(strConfirm, POPMSG_TYPE.OK_NO, string.Empty, this.OnUpWeaponQuality, FTableMgr.Instance.GetPopMsgStr(100), FTableMgr.Instance.GetPopMsgStr(101), 0, true);
-                FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.EVENT_TUTORIAL_WEAPON_UPGRADE_OP, FTutorialWeaponUpgrade.WeaponOp.TWOP_Click_UpBtn, null);
+                FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.EVENT_TUTORIAL_WEAPON_UPGRADE_OP, FTutorialWeaponUpgrade.WeaponOp.TWOP_Click_UpBtn, null);
             }
             else
             {
@@ -925,13 +925,13 @@ public class UIWeaponUpgrade : MonoBehaviour, IEventListener
         // A declined confirmation is reported to the tutorial as a cancel, and no request is sent.
         if (!bConfirm)
         {
-            FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.EVENT_TUTORIAL_WEAPON_UPGRADE_OP, FTutorialWeaponUpgrade.WeaponOp.TWOP_Click_UpQualityCancel, null);
+            FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.EVENT_TUTORIAL_WEAPON_UPGRADE_OP, FTutorialWeaponUpgrade.WeaponOp.TWOP_Click_UpQualityCancel, null);
             return;
         }
         FDebug.Log("[UIWeaponUpgrade]::OnUpgradeQualityBtnClicked");
         FWeaponUtil.Instance.HandleReqWeaponOp(protocol.MsgID.MsgID_WEAPON_UPQUALITY, targetDetail.iId);
 
-        FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.EVENT_TUTORIAL_WEAPON_UPGRADE_OP, FTutorialWeaponUpgrade.WeaponOp.TWOP_Click_UpQuality, null);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.EVENT_TUTORIAL_WEAPON_UPGRADE_OP, FTutorialWeaponUpgrade.WeaponOp.TWOP_Click_UpQuality, null);
     }
 
     public void OnActiveWeaponUp()
@@ -996,7 +996,7 @@ public class UIWeaponUpgrade : MonoBehaviour, IEventListener
             return;
         }
         // The tutorial is notified even when targetDetail is missing.
-        FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.EVENT_TUTORIAL_WEAPON_UPGRADE_OP, FTutorialWeaponUpgrade.WeaponOp.TWOP_Click_AutoAddProp, null);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.EVENT_TUTORIAL_WEAPON_UPGRADE_OP, FTutorialWeaponUpgrade.WeaponOp.TWOP_Click_AutoAddProp, null);
         FDebug.Log("WeaponUI: OnFastAddBtnClicked");
         if (targetDetail == null)
         {
@@ -1031,7 +1031,7 @@ public class UIWeaponUpgrade : MonoBehaviour, IEventListener
                 else
                 {
                     //Material Guide
-                    FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.EVENT_SHOW_MATERIAL_GUIDE, new FMaterialGuideInfo(tdrStruct.MATERIALGUIDE_TYPE.MAT_STAGE, 0, 0), null);
+                    FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.EVENT_SHOW_MATERIAL_GUIDE, new FMaterialGuideInfo(tdrStruct.MATERIALGUIDE_TYPE.MAT_STAGE, 0, 0), null);
                 }
             }
             else if (consumeInfo.consumeRes == ConsumeRes.RES_WEAPON_NO_ENOUGH_MONEY)
@@ -1045,7 +1045,7 @@ public class UIWeaponUpgrade : MonoBehaviour, IEventListener
 
     public void OnUIReturnBtnClicked()
     {
-        FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.EVENT_TUTORIAL_WEAPON_UPGRADE_OP, FTutorialWeaponUpgrade.WeaponOp.TWOP_Click_ReturnBack, null);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.EVENT_TUTORIAL_WEAPON_UPGRADE_OP, FTutorialWeaponUpgrade.WeaponOp.TWOP_Click_ReturnBack, null);
         if (!mHud)
         {
             return;

@@ -84,7 +84,7 @@ public class RecentAverageNum
         {
             sum += mArray[i];
         }
-        return (uint)(sum / mNumCount);
+        return sum / mNumCount;
     }
 }
 

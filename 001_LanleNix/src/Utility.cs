@@ -451,7 +451,7 @@ public class Utility
             return null;
         // The long constructor treats the lowest byte as the first octet, which matches
         // HostNameToIp.
-        return new IPAddress((long)ip);
+        return new IPAddress(ip);
     }
 
     public static string SimplifyUrl(string url)

@@ -554,12 +554,12 @@ public class FVehicleManager
             FPopMsgMgr.Instance.Show(POPMSG_TYPE.TIPS, upStr , 2.0f);
 
             FGameRoot.rootEventDispatcher.FireSynchorEvent(
-                (uint)(FEventDefine.EVENT_SYNC_PLAYERDB_STRENGTH), 
+                FEventDefine.EVENT_SYNC_PLAYERDB_STRENGTH, 
                 increaseLevelCount * tableVehiclePower.iPower);
         }
 
         FGameRoot.rootEventDispatcher.FireSynchorEvent(
-            (uint)(FEventDefine.EVNET_SYNC_VEHICLE_REFINE_LEVEL), attrType, targetRefineLevel);
+            FEventDefine.EVNET_SYNC_VEHICLE_REFINE_LEVEL, attrType, targetRefineLevel);
     }
 
     /// <summary>
@@ -680,7 +680,7 @@ public class FVehicleManager
 
 
         FGameRoot.rootEventDispatcher.FireSynchorEvent(
-            (uint)(FEventDefine.EVNET_SYNC_VEHICLE_EXP), null);
+            FEventDefine.EVNET_SYNC_VEHICLE_EXP, null);
         return true;
     }
 

@@ -28,7 +28,7 @@ public class VersionUpdateCallBack : IIPSMobileVersionCallBackInterface
 	public byte OnGetNewVersionInfo(IIPSMobileVersionCallBack.VERSIONINFO newVersionInfo)
     {
         GlobalVariables.bGetVersion = true;
-		FVersionManager.eventDispatcher.FireAsynchorEvent((uint)DownloadEventDefs.Version_GetNewVersion,newVersionInfo , null);
+		FVersionManager.eventDispatcher.FireAsynchorEvent(DownloadEventDefs.Version_GetNewVersion, newVersionInfo , null);
         return 1;
     }
 
@@ -41,7 +41,7 @@ public class VersionUpdateCallBack : IIPSMobileVersionCallBackInterface
         curInfo.stage = (int)curVersionStage;
 		curInfo.totalSize = (int)totalSize;
 		curInfo.nowSize = (int)nowSize;
-		FVersionManager.eventDispatcher.FireAsynchorEvent((uint)DownloadEventDefs.Version_Progress,curInfo , null);
+		FVersionManager.eventDispatcher.FireAsynchorEvent(DownloadEventDefs.Version_Progress, curInfo , null);
 	}
 
 	public void OnError(IIPSMobileVersionCallBack.VERSIONSTAGE curVersionStage, System.UInt32 errorCode)
@@ -52,9 +52,9 @@ public class VersionUpdateCallBack : IIPSMobileVersionCallBackInterface
 		// Only this code gets the network message; every other code gets the restart message with
 		// the code in hex inside [333333]...[-] markup.
 		if (errorCode == 154140677) {
-			FVersionManager.eventDispatcher.FireAsynchorEvent((uint)DownloadEventDefs.Version_Error, errorCode ,LocalizationStrings.GetLocalizeStr("NetWorkError_Checkit"));        
+			FVersionManager.eventDispatcher.FireAsynchorEvent(DownloadEventDefs.Version_Error, errorCode ,LocalizationStrings.GetLocalizeStr("NetWorkError_Checkit"));        
 		}else{
-			FVersionManager.eventDispatcher.FireAsynchorEvent((uint)DownloadEventDefs.Version_Error, errorCode ,LocalizationStrings.GetLocalizeStr("UpdateErr_RestartGame")+"\n[333333]"+errorCode.ToString("X")+"[-]");        
+			FVersionManager.eventDispatcher.FireAsynchorEvent(DownloadEventDefs.Version_Error, errorCode ,LocalizationStrings.GetLocalizeStr("UpdateErr_RestartGame")+"\n[333333]"+errorCode.ToString("X")+"[-]");        
 		}
 	}
 
@@ -63,7 +63,7 @@ public class VersionUpdateCallBack : IIPSMobileVersionCallBackInterface
 		// Sets progress to 100 whatever the last OnProgress value was.
 		GlobalVariables.bSuccess = true;
 		GlobalVariables.progress = 100;
-		FVersionManager.eventDispatcher.FireAsynchorEvent((uint)DownloadEventDefs.Version_Done, null,null);        
+		FVersionManager.eventDispatcher.FireAsynchorEvent(DownloadEventDefs.Version_Done, null,null);        
 	}
 
 	public byte OnActionMsg(string msg)
@@ -74,7 +74,7 @@ public class VersionUpdateCallBack : IIPSMobileVersionCallBackInterface
         // Only m_custom_str is forwarded; nothing fires when parsing yields null.
         if (action != null)
         {
-            FVersionManager.eventDispatcher.FireAsynchorEvent((uint)DownloadEventDefs.Version_CustomStr, action.m_custom_str, null);
+            FVersionManager.eventDispatcher.FireAsynchorEvent(DownloadEventDefs.Version_CustomStr, action.m_custom_str, null);
         }
         return 0;
 	}

@@ -9,7 +9,7 @@ public class WFX_ParticleMeshBillboard : MonoBehaviour
 	
 	void Awake(){
 		// Get and set a personal copy of the mesh.
-		mesh = (Mesh)Object.Instantiate(GetComponent<ParticleSystemRenderer>().mesh);
+		mesh = Object.Instantiate(GetComponent<ParticleSystemRenderer>().mesh);
 		GetComponent<ParticleSystemRenderer>().mesh = mesh;
 		
 		// Store the local vertices.

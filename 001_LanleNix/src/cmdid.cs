@@ -1,5 +1,5 @@
 /// <summary>Team-mate panel name for the match request message (protocol.MsgID).</summary>
 public enum cmdid
 {
-    CS_CMD_MATCH = (int)protocol.MsgID.MSGID_MATCH_REQ,
+    CS_CMD_MATCH = protocol.MsgID.MSGID_MATCH_REQ,
 }

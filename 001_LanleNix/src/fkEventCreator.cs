@@ -167,7 +167,7 @@ public class fkEventCreator
                                         for (int i = 0; i < FBotPawn.BotList.Count; ++i)
                                         {
                                             FPawn pBuff = FBotPawn.BotList[i];
-                                            float lhpPercentage = (float)pBuff.Health / (float)pBuff.maxHealth;
+                                            float lhpPercentage = pBuff.Health / (float)pBuff.maxHealth;
                                             if (lhpPercentage < 0.9f)
                                             {
                                                 lhasTargetNeedCure = true;
@@ -238,7 +238,7 @@ public class fkEventCreator
                         FPawn lFPawn = aiEventMgr.OwnerAIController.MyPawn;
                         if (null != lFPawn)
                         {
-                            float lHpPercentage = (float)lFPawn.Health / (float)lFPawn.maxHealth;
+                            float lHpPercentage = lFPawn.Health / (float)lFPawn.maxHealth;
                             // Range is [min, max): with the defaults 0 to 1.0, full health never
                             // matches.
                             if (lHpPercentage >= mHpMinPercent && lHpPercentage < mHpMaxPercent)

@@ -458,7 +458,7 @@ public class FPVPUIResultNew : MonoBehaviour, IEventListener
             // Spaces the visible buttons 206 units apart, centred on x = 0. Each button's x is
             // (num-1)*(-103) + (num2-1)*206. With 3 buttons the slots are -206, 0 and 206. The
             // slot order is always OK, Again, GetTaskAward, Show.
-            this.btnOK.transform.localPosition = new Vector3((((float) (num - 1)) * (-num3 / 2f)) + (((float) (num2 - 1)) * num3), this.btnOK.transform.localPosition.y, this.btnOK.transform.localPosition.z);
+            this.btnOK.transform.localPosition = new Vector3(((num - 1) * (-num3 / 2f)) + ((num2 - 1) * num3), this.btnOK.transform.localPosition.y, this.btnOK.transform.localPosition.z);
         }
         if (this.btnAgain)
         {
@@ -466,7 +466,7 @@ public class FPVPUIResultNew : MonoBehaviour, IEventListener
             {
                 this.btnAgain.SetActive(true);
                 num2++;
-                this.btnAgain.transform.localPosition = new Vector3((((float) (num - 1)) * (-num3 / 2f)) + (((float) (num2 - 1)) * num3), this.btnAgain.transform.localPosition.y, this.btnAgain.transform.localPosition.z);
+                this.btnAgain.transform.localPosition = new Vector3(((num - 1) * (-num3 / 2f)) + ((num2 - 1) * num3), this.btnAgain.transform.localPosition.y, this.btnAgain.transform.localPosition.z);
             }
             else
             {
@@ -479,7 +479,7 @@ public class FPVPUIResultNew : MonoBehaviour, IEventListener
             {
                 this.btnGetTaskAward.SetActive(true);
                 num2++;
-                this.btnGetTaskAward.transform.localPosition = new Vector3((((float) (num - 1)) * (-num3 / 2f)) + (((float) (num2 - 1)) * num3), this.btnGetTaskAward.transform.localPosition.y, this.btnGetTaskAward.transform.localPosition.z);
+                this.btnGetTaskAward.transform.localPosition = new Vector3(((num - 1) * (-num3 / 2f)) + ((num2 - 1) * num3), this.btnGetTaskAward.transform.localPosition.y, this.btnGetTaskAward.transform.localPosition.z);
             }
             else
             {
@@ -492,7 +492,7 @@ public class FPVPUIResultNew : MonoBehaviour, IEventListener
             {
                 this.btnShow.SetActive(true);
                 num2++;
-                this.btnShow.transform.localPosition = new Vector3((((float) (num - 1)) * (-num3 / 2f)) + (((float) (num2 - 1)) * num3), this.btnShow.transform.localPosition.y, this.btnShow.transform.localPosition.z);
+                this.btnShow.transform.localPosition = new Vector3(((num - 1) * (-num3 / 2f)) + ((num2 - 1) * num3), this.btnShow.transform.localPosition.y, this.btnShow.transform.localPosition.z);
             }
             else
             {

@@ -3,6 +3,6 @@
 /// </summary>
 public enum tag_cs_Code
 {
-    CS_REQ_GAMECONSUME = (int)protocol.MsgID.MSGID_GAME_CONSUME_REQ,
-    CS_DESTROY_ITEM = (int)protocol.MsgID.MSGID_DESTROY_NOTIFY,
+    CS_REQ_GAMECONSUME = protocol.MsgID.MSGID_GAME_CONSUME_REQ,
+    CS_DESTROY_ITEM = protocol.MsgID.MSGID_DESTROY_NOTIFY,
 }

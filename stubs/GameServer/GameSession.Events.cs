@@ -31,7 +31,7 @@ public partial class GameSession
                 return true;
             case MsgID.MSGID_SHAKE_DAILYTIMES_REQ:
                 CSLbsDailyTimesRes times = new CSLbsDailyTimesRes();
-                times.chTotalTimes = (sbyte)protocolMacros.LBS_SHAKE_USEDTIMES_NUM;
+                times.chTotalTimes = protocolMacros.LBS_SHAKE_USEDTIMES_NUM;
                 lock (account)
                 {
                     times.chUsedTimes = (sbyte)account.ShakesOfToday();

@@ -7,9 +7,9 @@ using tdrStruct;
 
 public partial class GameSession
 {
-    private const sbyte GUILD_MEMBER = (sbyte)protocolMacros.GUILD_POSITION_MEMBERS;
-    private const sbyte GUILD_ADMIN = (sbyte)protocolMacros.GUILD_POSITION_ADMIN;
-    private const sbyte GUILD_CAPTAIN = (sbyte)protocolMacros.GUILD_POSITION_CAPTAIN;
+    private const sbyte GUILD_MEMBER = protocolMacros.GUILD_POSITION_MEMBERS;
+    private const sbyte GUILD_ADMIN = protocolMacros.GUILD_POSITION_ADMIN;
+    private const sbyte GUILD_CAPTAIN = protocolMacros.GUILD_POSITION_CAPTAIN;
 
     private bool HandleGuildRequest(ushort msgID, CSMsgBody body, uint seq)
     {
@@ -221,7 +221,7 @@ public partial class GameSession
         else if (guild.bJoinState == protocolMacros.GUILD_JOIN_STATE_UNLIMITED)
         {
             JoinGuild(guild, account, notify, tell);
-            rsp.bResult = (byte)protocolMacros.GUILD_CONFIRM_APPLY_AGREE;
+            rsp.bResult = protocolMacros.GUILD_CONFIRM_APPLY_AGREE;
         }
         else if (!GameServer.AddID(guild.ApplyMemberList, ref guild.wApplyMemberCount, account.RoleGID))
         {

@@ -40,7 +40,7 @@ public partial class GameSession
         foreach (ResLmCommCfg cfg in GameServer.ShownLeagues())
         {
             CSLmOpRsp rsp = new CSLmOpRsp();
-            rsp.chOp = (sbyte)protocolMacros.LmOpType_Cfg;
+            rsp.chOp = protocolMacros.LmOpType_Cfg;
             rsp.iLmId = cfg.iLmId;
             WriteLeagueConfig((LmCommCfg)rsp.stLmOpRsp.select(rsp.chOp), cfg);
             Send((ushort)MsgID.MSGID_LM_RSP, 0, rsp);

@@ -203,7 +203,7 @@ public partial class GameSession
             }
             else if (account.BountyMatching != 0)
             {
-                rsp.iEno = (int)BOUNTY_RET_MATCHING;
+                rsp.iEno = BOUNTY_RET_MATCHING;
             }
             else if (!Array.Exists(cfg.astStepOpen, x => x.tDayBeginTime <= daySecond && daySecond < x.tDayEndTime))
             {

@@ -224,7 +224,7 @@ public partial class GameSession
             {
                 res.stRespInfo.stCharge = new PayChargeInfo();
                 res.stRespInfo.stCharge.bType = charge;
-                res.stRespInfo.stCharge.bReason = (byte)protocolMacros.PAY_RELATED_CHARGE_REASON_NA;
+                res.stRespInfo.stCharge.bReason = protocolMacros.PAY_RELATED_CHARGE_REASON_NA;
             }
         }
         else if (req.bType == (byte)Pay_Related_Type.PAY_RELATED_TYPE_NOTIFY_GEM_CHANGE)

@@ -105,7 +105,7 @@ public partial class GameSession
             {
                 TitleInfo title = new TitleInfo();
                 title.iID = cfg.iTitleID;
-                title.chState = (sbyte)protocolMacros.TITLE_STATE_HAVE_GOT;
+                title.chState = protocolMacros.TITLE_STATE_HAVE_GOT;
                 title.dwExpireTime = cfg.iInterval > 0 ? now + (uint)cfg.iInterval : uint.MaxValue;
                 account.Titles.Add(title.iID, title);
             }
@@ -146,7 +146,7 @@ public partial class GameSession
                 else
                 {
                     entry.iID = cfg.iTitleID;
-                    entry.chState = (sbyte)protocolMacros.TITLE_STATE_NOT_YET_GOT;
+                    entry.chState = protocolMacros.TITLE_STATE_NOT_YET_GOT;
                 }
             }
         }

@@ -50,7 +50,7 @@ public partial class GuestAccount
     public void SetGuild(ulong guildID)
     {
         GuildID = guildID;
-        GuildPosition = (sbyte)protocolMacros.GUILD_POSITION_MEMBERS;
+        GuildPosition = protocolMacros.GUILD_POSITION_MEMBERS;
         GuildJoinTime = guildID != 0 ? GameServer.Now() : 0;
         GuildLiveness = GuildWeeklyLiveness = GuildDailyLiveness = 0;
         GuildSignDate = 0;

@@ -100,7 +100,7 @@ public partial class MatchSession
             {
                 continue;
             }
-            if (rsp.iRoomNum >= Math.Min((int)req.wRoomNum, rsp.astRoomList.Length))
+            if (rsp.iRoomNum >= Math.Min(req.wRoomNum, rsp.astRoomList.Length))
             {
                 break;
             }

@@ -147,7 +147,7 @@ namespace UnityEngine
             for (int i = 0; i < args.Length; i++)
             {
                 AndroidJavaObject jo = args[i] as AndroidJavaObject;
-                values[i] = jo == null ? args[i] : (jo.m_Target ?? (object)jo.m_Type);
+                values[i] = jo == null ? args[i] : (jo.m_Target ?? jo.m_Type);
             }
             return values;
         }

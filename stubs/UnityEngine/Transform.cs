@@ -37,7 +37,7 @@ namespace UnityEngine
 
         public void SetParent(Transform parent, bool worldPositionStays)
         {
-            if ((object)parent == (object)m_Parent) return;
+            if (parent == (object)m_Parent) return;
             for (Transform p = parent; p != null; p = p.m_Parent)
             {
                 if (p == this)

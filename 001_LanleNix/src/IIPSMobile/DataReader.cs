@@ -32,7 +32,7 @@ public class DataReader : IIPSMobileDataReaderInterface
 			return false;
 		}
 		byte result = Read(mDataReader,fileId, offset, buff, ref readlength);
-		if(result == (byte)0)
+		if(result == 0)
 		{
 			return false;
 		}
@@ -42,7 +42,7 @@ public class DataReader : IIPSMobileDataReaderInterface
 	{
 		if(mDataReader == IntPtr.Zero)
 		{
-			return (UInt32)0;
+			return 0;
 		}
 
 		return GetLastReaderError(mDataReader);

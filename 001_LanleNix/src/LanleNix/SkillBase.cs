@@ -488,7 +488,7 @@ namespace LanleNix{
             
             if (ownerPawn != null)
             {
-                FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.eSHOW_SKILLNAME_DISPLAY, ownerPawn.PawnID, null);
+                FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.eSHOW_SKILLNAME_DISPLAY, ownerPawn.PawnID, null);
             }
             // Instant skills fire every stage's action right away and return 0 as their duration.
             if (IsInstant)
@@ -621,7 +621,7 @@ namespace LanleNix{
             }
             if (ownerPawn != null)
             {
-                FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.eHIDE_SKILLNAME_DISPLAY, ownerPawn.PawnID, null);
+                FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.eHIDE_SKILLNAME_DISPLAY, ownerPawn.PawnID, null);
             }
             ClearSkillRunningEnv();
             
@@ -800,7 +800,7 @@ namespace LanleNix{
             
             if (ownerPawn != null)
             {
-                FGameRoot.rootEventDispatcher.FireSynchorEvent((uint)FEventDefine.eHIDE_SKILLNAME_DISPLAY, ownerPawn.PawnID, null);
+                FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.eHIDE_SKILLNAME_DISPLAY, ownerPawn.PawnID, null);
                 ownerPawn.controller.OnNewSkillEnd(skillId);
                 OwnerPawn.OnNewSkillEnd(skillId);
             }

@@ -167,7 +167,7 @@ namespace LanleNix
 					FWeaponParticles weaponParticles = targetTs.GetComponentInChildren<FWeaponParticles>();
 					if(weaponParticles == null)
 					{
-						GameObject newObj = GameObject.Instantiate(pp.particle) as GameObject;
+						GameObject newObj = GameObject.Instantiate(pp.particle);
 						weaponParticles = newObj.GetComponentInChildren<FWeaponParticles>();
 					}
 					

@@ -87,7 +87,7 @@ namespace LanleNix
             }
             // The heal rounds up, so any positive percent heals at least 1, e.g. 15% of 1001 max
             // health gives 150.15, heals 151.
-            int hp = Mathf.CeilToInt(((float)targetPawn.maxHealth) * (((float)hpPercent) / 100f));
+            int hp = Mathf.CeilToInt(targetPawn.maxHealth * (hpPercent / 100f));
             // Unlike SkillEffectAddHp, dead targets are not skipped here and no skill result is
             // sent.
             if (!isServerNotify)

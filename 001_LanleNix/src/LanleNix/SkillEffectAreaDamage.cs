@@ -110,7 +110,7 @@ namespace LanleNix
                     if (UseSkillEffectDamage)
                         MainPawn.controller.actionSender.SendSkillResult(-999, damageType, victims, MainPawn.transform.position);
                     else
-                        MainPawn.controller.actionSender.SendSkillResult((int)parentSkill.skillId, damageType, victims, MainPawn.transform.position);
+                        MainPawn.controller.actionSender.SendSkillResult(parentSkill.skillId, damageType, victims, MainPawn.transform.position);
                 }
             }
             return isHitMainRole;

@@ -26,7 +26,7 @@ namespace LanleNix
             }
             Vector3 targetPos = Vector3.zero;
             GameObject goAircraft = null;
-            goAircraft = Instantiate(goFortPrefab) as GameObject;
+            goAircraft = Instantiate(goFortPrefab);
             if (null == goAircraft)
             {
                 return false;

@@ -36,7 +36,7 @@ namespace LanleNix
                 return false;
             }
             Vector3 targetPos = Vector3.zero;
-            GameObject goFort = (GameObject)(Instantiate(goFortPrefab));
+            GameObject goFort = Instantiate(goFortPrefab);
             if (null != goFort)
             {
                 goFort.transform.parent = null;
@@ -70,7 +70,7 @@ namespace LanleNix
 
         private void ExecuteInPVP()
         {
-            NewSkillSynType syncType = (NewSkillSynType)NewSkillSynType.NewSkillSynType_SummonPawd;
+            NewSkillSynType syncType = NewSkillSynType.NewSkillSynType_SummonPawd;
             CSNewSkillSyncData syncData = new CSNewSkillSyncData();
             BuillNewSkillSyncData(ref syncType, ref syncData);
             ExecuteBySkillSyncData(parentSkill.OwnerPawn.controller, syncData.stSummonPawnData);
@@ -95,7 +95,7 @@ namespace LanleNix
             summonPawnData.wCharactorId = pawnUnitCharactorID;
             summonPawnData.iMaxHP = 1000;
             summonPawnData.iResId = 209000;
-            summonPawnData.chIsDestroy = (sbyte)0;
+            summonPawnData.chIsDestroy = 0;
             if (null != targetBunker)
             {
                 summonPawnData.iCoverId = targetBunker.GetWidgetID();
@@ -122,7 +122,7 @@ namespace LanleNix
             GameObject goFort = null;
             if (FPVPManger.DISABLE_PVP_SUMMON_UNIT_POOL)
             {
-                goFort = (GameObject)(Instantiate(goFortPrefab));
+                goFort = Instantiate(goFortPrefab);
             }
             else
             {

@@ -11,7 +11,7 @@ namespace LanleNix
         {
             if (null != BombObjectPrefab)
             {
-                GameObject BombObject = (GameObject)(Instantiate(BombObjectPrefab));
+                GameObject BombObject = Instantiate(BombObjectPrefab);
                 if (null == BombObject)
                 {
                     return true;

@@ -197,11 +197,11 @@ namespace LanleNix
                 bigDickBomb.owerpawn = parentSkill.OwnerPawn;
                 bigDickBomb.skillId = parentSkill.skillId;
                 RecordTable<tdrStruct.ResSkillRange> skillRangeTable = FTableMgr.Instance.SkillRangeTable;
-                if (skillRangeTable.ContainsKey((int)parentSkill.skillId))
+                if (skillRangeTable.ContainsKey(parentSkill.skillId))
                 {
                     bool isPVPMode = FGlobalMiscData.Instance.IsPVPMode();
                     bool isFreeMovePVPMode = FGlobalMiscData.Instance.IsFreeMovePVP();
-                    tdrStruct.ResSkillRange skillrange = skillRangeTable.FindRecord((int)parentSkill.skillId);
+                    tdrStruct.ResSkillRange skillrange = skillRangeTable.FindRecord(parentSkill.skillId);
                     // Each value has three variants: free-move PvP, other PvP, and non-PvP. For
                     // example, in free-move PvP the radius is fFreeMovePVPMaxRadius.
                     bigDickBomb.explodeRadius = isPVPMode

@@ -92,7 +92,7 @@ namespace LanleNix
                 {
                     if (attackerPawn.IsPlayerControlledPawn())
                     {
-                        FGameManager.Instance.DesertStar.OnPlayerMakeSkillDmg(clientDamage, (int)pawn.GetID(), false, false);
+                        FGameManager.Instance.DesertStar.OnPlayerMakeSkillDmg(clientDamage, pawn.GetID(), false, false);
                     }
                     else if (attackerPawn.IsBot() || attackerPawn.IsSimController())
                     {
@@ -100,7 +100,7 @@ namespace LanleNix
                     }
                     else if (attackerPawn.IsHireFriendLans())
                     {
-                        FGameManager.Instance.DesertStar.OnFriendMakeSkillDmg(clientDamage, (int)pawn.GetID());
+                        FGameManager.Instance.DesertStar.OnFriendMakeSkillDmg(clientDamage, pawn.GetID());
                     }
                     else if (attackerPawn.IsLansquenet())
                     {

@@ -26,7 +26,7 @@ namespace LanleNix
             {
                 // The bomb is placed at the current bomb-area widget; only when no widget is found
                 // does it fall back to the caster's position plus offsetToPlayer.
-                GameObject go = Instantiate(bombObject) as GameObject;
+                GameObject go = Instantiate(bombObject);
                 int widgetId = FPlayerController.Instance.BombAreaId;
                 FMatchWidget widget = FMatchMapMgr.Instance.GetWidget(widgetId);
 

@@ -24,7 +24,7 @@ namespace LanleNix
 
 			// Health over maxHealth, so 50 of 200 gives 0.25; a zero maxHealth gives NaN or
 			// infinity, which matches no range.
-			float hpPercent = (float)parentSkill.OwnerPawn.Health / (float)parentSkill.OwnerPawn.maxHealth;
+			float hpPercent = parentSkill.OwnerPawn.Health / (float)parentSkill.OwnerPawn.maxHealth;
 
 			// Ranges are half-open [min, max); only the first matching entry fires, so overlapping
 			// entries are decided by array order.

@@ -20,7 +20,7 @@ public static class NGUITools
 	// A copy of the prefab under parent, with the prefab's local placement and the parent's layer.
 	public static GameObject AddChild(GameObject parent, GameObject prefab)
 	{
-		GameObject go = (GameObject)Object.Instantiate(prefab);
+		GameObject go = Object.Instantiate(prefab);
 		if (parent != null) Attach(parent, go, prefab.transform);
 		return go;
 	}

@@ -56,7 +56,7 @@ namespace PathologicalGames
 
         private Transform NewInstance(PrefabPool prefabPool)
         {
-            Transform inst = (Transform)Object.Instantiate(prefabPool.prefab);
+            Transform inst = Object.Instantiate(prefabPool.prefab);
             inst.parent = transform;
             Changed(PoolChangedType.New, inst);
             return inst;
@@ -115,7 +115,7 @@ namespace PathologicalGames
 
         public void Despawn(Transform instance)
         {
-            Despawn(instance, (Transform)null);
+            Despawn(instance, null);
         }
 
         private void Despawn(Transform instance, Transform parent)

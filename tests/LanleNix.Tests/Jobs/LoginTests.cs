@@ -55,7 +55,7 @@ namespace LanleNix.Tests.Jobs
                 {
                     GameObject child = new GameObject(f.Name);
                     child.transform.parent = go.transform;
-                    f.SetValue(panel, f.FieldType == typeof(GameObject) ? (object)child : child.AddComponent(f.FieldType));
+                    f.SetValue(panel, f.FieldType == typeof(GameObject) ? child : child.AddComponent(f.FieldType));
                 }
             }
             return panel;

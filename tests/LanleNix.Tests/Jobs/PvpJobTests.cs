@@ -122,7 +122,7 @@ namespace LanleNix.Tests.Jobs
             Login();
             FGlobalMiscData.Instance.gameMode = JalvoLiaMode.TeamPVE;
             FTeamPVEMgr team = FTeamPVEMgr.Instance;
-            EventCatcher members = Catch((uint)FEventDefine.EVENT_TEAMPVE_ALLMEMBERVIEW_UPDATE);
+            EventCatcher members = Catch(FEventDefine.EVENT_TEAMPVE_ALLMEMBERVIEW_UPDATE);
             team.NetDataMgr.SendCreatePVETeam(60001001, 1, RoomType.ROOM_MULTIPVE, PVPMatchSubType.EMPS_MULTIPVE);
             Assert.True(RunUntil(() => members.count > 0, 300));
             Assert.Equal(60001001, team.teamInfo.iMapID);
@@ -149,7 +149,7 @@ namespace LanleNix.Tests.Jobs
             Login();
             FGlobalMiscData.Instance.gameMode = JalvoLiaMode.TeamPVE;
             FTeamPVEMgr team = FTeamPVEMgr.Instance;
-            EventCatcher members = Catch((uint)FEventDefine.EVENT_TEAMPVE_ALLMEMBERVIEW_UPDATE);
+            EventCatcher members = Catch(FEventDefine.EVENT_TEAMPVE_ALLMEMBERVIEW_UPDATE);
             team.NetDataMgr.SendCreatePVETeam(60001002, 1, RoomType.ROOM_MULTIPVE, PVPMatchSubType.EMPS_MULTIPVE);
             Assert.True(RunUntil(() => members.count > 0, 300));
             team.NetDataMgr.SendStartMatch(true);

@@ -323,7 +323,7 @@ namespace LanleNix.Tests.Jobs
         {
             FGlobalMiscData.Instance.gameMode = JalvoLiaMode.TeamPVE;
             FTeamPVEMgr team = FTeamPVEMgr.Instance;
-            EventCatcher members = Catch((uint)FEventDefine.EVENT_TEAMPVE_ALLMEMBERVIEW_UPDATE);
+            EventCatcher members = Catch(FEventDefine.EVENT_TEAMPVE_ALLMEMBERVIEW_UPDATE);
             team.NetDataMgr.SendCreatePVETeam(60001001, 1, RoomType.ROOM_MULTIPVE, PVPMatchSubType.EMPS_MULTIPVE);
             Assert.True(RunUntil(() => members.count > 0, 300));
 

@@ -52,7 +52,7 @@ namespace LanleNix.Tests.Protocol
 			CSRoomReq req = new CSRoomReq();
 			req.stRoomCommon.dwCurTime = 1700000000;
 			req.chOperation = ((sbyte)(RoomOpType.EnumRoomOpType_JOIN_ROOM));
-			req.stRoomDataReq.construct(((long)(req.chOperation)));
+			req.stRoomDataReq.construct(req.chOperation);
 			req.stRoomCommon.iPvpSvrID = 12;
 			req.stRoomCommon.ullRoomID = 0x1122334455UL;
 			CSRoomJoinReq joinreq = req.stRoomDataReq.stJoinRoomReq;
@@ -147,7 +147,7 @@ namespace LanleNix.Tests.Protocol
 			// A member of another operation left set is not sent.
 			msg.stDataReq.stLeaveGuildReq = new CSLeaveGuildReq();
 			int len;
-			byte[] wire = Send((ushort)CSDefine.CS_MSG_GUILD_HR_REQ, 3, msg, out len);
+			byte[] wire = Send(CSDefine.CS_MSG_GUILD_HR_REQ, 3, msg, out len);
 
 			ushort msgId;
 			CSGuildHRReq got = Receive(wire, len, out msgId).stGuildHRReq;
@@ -161,7 +161,7 @@ namespace LanleNix.Tests.Protocol
 			rsp.stDataRsp.construct(rsp.chOperation);
 			rsp.stDataRsp.stApplyForJoinGuildRsp.ullGuildID = 88001UL;
 			rsp.stDataRsp.stApplyForJoinGuildRsp.iEno = (int)GuildErrCode.GUILD_ERR_JOIN_GUILD_TOTAL_MEMBER_LIMIT;
-			wire = Send((ushort)CSDefine.CS_MSG_GUILD_HR_RSP, 4, rsp, out len);
+			wire = Send(CSDefine.CS_MSG_GUILD_HR_RSP, 4, rsp, out len);
 			CSGuildHRRsp hr = Receive(wire, len, out msgId).stGuildHRRsp;
 			Assert.Equal(CSDefine.CS_MSG_GUILD_HR_RSP, msgId);
 			Assert.Equal(88001UL, hr.stDataRsp.stApplyForJoinGuildRsp.ullGuildID);

@@ -255,7 +255,7 @@ namespace com.tencent.tplay.ui
                     //如果是图片则跳过
                     continue;
                 }
-                GameObject item = (GameObject)GameObject.Instantiate(itemTemp);
+                GameObject item = GameObject.Instantiate(itemTemp);
                 item.name = "item" + oneData.iActId;
                 // Needs sv; if "left_menu_holder/Scroll_menu" was not found in Awake this throws.
                 item.transform.parent = sv.transform;
@@ -398,7 +398,7 @@ namespace com.tencent.tplay.ui
                     if (!isFound)
                     {
                         //创建
-                        GameObject item = (GameObject)GameObject.Instantiate(itemTemp);
+                        GameObject item = GameObject.Instantiate(itemTemp);
                         item.name = "item" + oneData.iActId;
                         item.transform.parent = sv.transform;
                         item.transform.localScale = new Vector3(1, 1, 1);
@@ -433,7 +433,7 @@ namespace com.tencent.tplay.ui
                     {
                         //创建
                         Logger.w("not foud");
-                        GameObject item = (GameObject)GameObject.Instantiate(itemTemp);
+                        GameObject item = GameObject.Instantiate(itemTemp);
                         item.name = "item" + oneData.iActId;
                         item.transform.parent = sv.transform;
                         item.transform.localScale = new Vector3(1, 1, 1);
