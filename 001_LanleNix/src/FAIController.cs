@@ -253,7 +253,7 @@ public class FAIController : FController, ICreateUnitMonitor
 	/// same literal values, so both places must change together.
 	/// </summary>
 	private uint[] eventKeyArray = new uint[]{
-		2633u,
+		GameLogicEventDefs.PLAYER_CUTSCENES_GAME_END_EVENT,
 		5202u,
 		};
 
@@ -283,7 +283,7 @@ public class FAIController : FController, ICreateUnitMonitor
 		switch(key)
 		{
 			// Stops the default behavior tree without touching the event manager.
-			case 2633:
+			case GameLogicEventDefs.PLAYER_CUTSCENES_GAME_END_EVENT:
             {
                 if (null != curBt && curBt.enabled)
                 {
@@ -1839,7 +1839,7 @@ public class FAIController : FController, ICreateUnitMonitor
     {
         base.OnDied (sender);
         UnitDiedEvent ue = new UnitDiedEvent(UnitType.None, gameObject);
-        FGameRoot.rootEventDispatcher.FireSynchorEvent(2669u, ue);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent(GameLogicEventDefs.EVENT_UINT_DIED, ue);
         ResetController(sender);
     }
     private void ResetController(GameObject sender)
@@ -4829,7 +4829,7 @@ public class FAIController : FController, ICreateUnitMonitor
 			if(myPawn.flags[i] == EFlagType.EFlagType_Boss){
 				for(int j = 0;j < this.cutscenes.Length;j++){
 					if(cutscenes [j].levelCutsceneType == ELevelCutsceneType.ELevelCutsceneType_DeadCloseUp){
-						FGameRoot.rootEventDispatcher.FireSynchorEvent(2707u, this.myPawn.PawnID, null);
+						FGameRoot.rootEventDispatcher.FireSynchorEvent(GameLogicEventDefs.EVENT_BOSS_END_CUTSCENE, this.myPawn.PawnID, null);
 						break;
 					}
 				}

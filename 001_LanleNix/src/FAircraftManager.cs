@@ -29,8 +29,8 @@ public class FAircraftManager : MonoBehaviour, IEventListener, ICreateUnitMonito
 
     private uint[] eventKeyArray = new uint[2]
     {
-			2660u,
-			2659u
+			GameLogicEventDefs.PATH_MOVE_EVENT,
+			GameLogicEventDefs.TaskLevel_InLevelEvent
     };
 
     /// <summary>
@@ -231,12 +231,12 @@ public class FAircraftManager : MonoBehaviour, IEventListener, ICreateUnitMonito
     public bool OnFireEvent(uint key, object param1, object param2)
     {
         // 2660 moves to the next stage and removes the previous stage's aircraft.
-        if (key == 2660)
+        if (key == GameLogicEventDefs.PATH_MOVE_EVENT)
         {
             curSchedule++;
             ClearAircraft();
         }
-        else if (key == 2659)
+        else if (key == GameLogicEventDefs.TaskLevel_InLevelEvent)
         {
             InLevelEvent inLevelEvent = param1 as InLevelEvent;
             if (inLevelEvent == null)

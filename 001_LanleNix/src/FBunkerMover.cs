@@ -375,7 +375,7 @@ public class FBunkerMover : FMover
 		this.slideDir = 2;
 		this.controller.MyAnimator.SetInteger("SlideDir", this.slideDir);
 		this.curMoveState = FMover.MoveState.MoveState_UnMoving;
-		FGameRoot.rootEventDispatcher.FireAsynchorEvent(2611u, null, null);
+		FGameRoot.rootEventDispatcher.FireAsynchorEvent(GameLogicEventDefs.PLAYER_STATE_MOVE_End, null, null);
 		// Sets the weapon hand by cover side; other side types keep the hand set at move start.
 		if (this.moveDestBunker.BunkerSideType == (int)FBunker.SideType.SideType_Left)
 		{

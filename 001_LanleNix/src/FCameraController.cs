@@ -158,15 +158,15 @@ public class FCameraController : MonoBehaviour, IEventListener
     {
         FEventDefine.FE_SET_PLAYER_CONTROLLER, //set player controller
         FEventDefine.FE_SET_WEAPON_INFO, //set weapon info
-        2616,
+        GameLogicEventDefs.CAMERA_MOVE_EVENT,
         FEventDefine.FE_BUTTON_UP_CENTRAL_AIM, //reset camera
-        2729,
-        2728,
-        2709,
-        2710,
+        GameLogicEventDefs.EVENT_MAINPLAYER_THROWGRENADE_END,
+        GameLogicEventDefs.EVENT_MAINPLAYER_THROWGRENADE_START,
+        GameLogicEventDefs.FESTIVAL_LEVEL_BULEET_TIME_START,
+        GameLogicEventDefs.FESTIVAL_LEVEL_BULEET_TIME_MOVE_END,
         FEventDefine.FE_SWITCH_WEAPON, // main weapon switch to ...
-        2733,
-        2734,
+        GameLogicEventDefs.EVENT_CUTSCENE_CAMERA_START,
+        GameLogicEventDefs.EVENT_CUTSCENE_CAMERA_END,
     };
 
     private void Awake()
@@ -310,29 +310,29 @@ public class FCameraController : MonoBehaviour, IEventListener
         case FEventDefine.FE_BUTTON_UP_CENTRAL_AIM:
             ResetCamera();
             break;
-        case 2728:
+        case GameLogicEventDefs.EVENT_MAINPLAYER_THROWGRENADE_START:
 			IsInThrowGrenada = true;
             break;
-		case 2729:
+		case GameLogicEventDefs.EVENT_MAINPLAYER_THROWGRENADE_END:
 			IsInThrowGrenada = false;	
 			break;
-		case 2709:
+		case GameLogicEventDefs.FESTIVAL_LEVEL_BULEET_TIME_START:
 			{
 				this.gameObject.SetActive(false);
 				LockCamera();
 			}
 			break;
-        case 2710:
+        case GameLogicEventDefs.FESTIVAL_LEVEL_BULEET_TIME_MOVE_END:
             {
 				this.gameObject.SetActive(true);
                 UnlockCamera();
             }
             break;
-        case 2733:
+        case GameLogicEventDefs.EVENT_CUTSCENE_CAMERA_START:
             HideCamera();
             LockCamera();
             break;
-        case 2734:
+        case GameLogicEventDefs.EVENT_CUTSCENE_CAMERA_END:
             ShowCamera();
             UnlockCamera();
             break;

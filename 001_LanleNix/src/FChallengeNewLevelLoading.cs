@@ -615,7 +615,7 @@ public class FChallengeNewLevelLoading : MonoBehaviour
                 && FChallengeNewManager.Instance.IsTaskLevelLoadFinish
                 && Time.realtimeSinceStartup - showTimeStart > showTime)
             {
-                FGameRoot.rootEventDispatcher.FireSynchorEvent(2776u, null, null);
+                FGameRoot.rootEventDispatcher.FireSynchorEvent(GameLogicEventDefs.Event_Stage_Result_UI_Show_Finish, null, null);
                 // isShow is cleared here so the hand-over runs only once.
                 isShow = false;
                 FChallengeNewManager.Instance.InitGameUI();
@@ -624,8 +624,8 @@ public class FChallengeNewLevelLoading : MonoBehaviour
         }
         else if (isShow && Time.realtimeSinceStartup - showTimeStart > showTime)
         {
-            FGameRoot.rootEventDispatcher.FireSynchorEvent(2776u, null, null);
-            FGameRoot.rootEventDispatcher.FireSynchorEvent(2774u, 1.0f, null);
+            FGameRoot.rootEventDispatcher.FireSynchorEvent(GameLogicEventDefs.Event_Stage_Result_UI_Show_Finish, null, null);
+            FGameRoot.rootEventDispatcher.FireSynchorEvent(GameLogicEventDefs.Event_Stage_Transition_FadeIn, 1.0f, null);
             isShow = false;
             gameObject.SetActive(false);
             FChallengeNewManager.Instance.DoEnterChallengeLevel();

@@ -1299,7 +1299,7 @@ public class FChallengeNewManager : MonoBehaviour, IEventListener
 
     bool OnError(int errNo, protocol.CSChlgRes rspMsg)
     {
-		FGameRoot.rootEventDispatcher.FireAsynchorEvent(2783u, null);
+		FGameRoot.rootEventDispatcher.FireAsynchorEvent(GameLogicEventDefs.Event_Chlg_Server_Error, null);
         if (errNo == -61007)
         {
             return false;

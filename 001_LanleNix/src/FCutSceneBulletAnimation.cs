@@ -184,8 +184,8 @@ public class FCutSceneBulletAnimation : FCutSceneAnimationBase
     /// </summary>
     public void RealEnd()
     {
-        FGameRoot.rootEventDispatcher.FireSynchorEvent(2643u, new PlayerShowUIEvent(true));
-        FGameRoot.rootEventDispatcher.FireSynchorEvent(2710u);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent(GameLogicEventDefs.PLAYER_SHOW_UI, new PlayerShowUIEvent(true));
+        FGameRoot.rootEventDispatcher.FireSynchorEvent(GameLogicEventDefs.FESTIVAL_LEVEL_BULEET_TIME_MOVE_END);
         cameraObject.transform.parent = defaultParent;
         if (trigger != null)
         {

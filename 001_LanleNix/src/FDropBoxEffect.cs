@@ -129,17 +129,17 @@ public class FDropBoxEffect : MonoBehaviour, IEventListener
     {
         if (FGlobalMiscData.Instance.IsChallengeNewMode())
         {
-            FGameRoot.rootEventDispatcher.AttachListenerNext(this, 2767u);
-            FGameRoot.rootEventDispatcher.AttachListenerNext(this, 2771u);
-            FGameRoot.rootEventDispatcher.AttachListenerNext(this, 2772u);
+            FGameRoot.rootEventDispatcher.AttachListenerNext(this, GameLogicEventDefs.Event_DropBox_Effect);
+            FGameRoot.rootEventDispatcher.AttachListenerNext(this, GameLogicEventDefs.Event_New_ChlgLevel_Start);
+            FGameRoot.rootEventDispatcher.AttachListenerNext(this, GameLogicEventDefs.Event_Level_Game_End);
         }
     }
 
     public void DetachEvent()
     {
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, 2767u);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, 2771u);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, 2772u);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, GameLogicEventDefs.Event_DropBox_Effect);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, GameLogicEventDefs.Event_New_ChlgLevel_Start);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, GameLogicEventDefs.Event_Level_Game_End);
     }
 
     /// <summary>
@@ -153,12 +153,12 @@ public class FDropBoxEffect : MonoBehaviour, IEventListener
         }
         switch (key)
         {
-            case 2767u:
+            case GameLogicEventDefs.Event_DropBox_Effect:
                 OnHandleDropBoxEvent(param1, param2);
                 break;
             // Level reset: despawn everything in flight, zero the counter and reload how many
             // normal drops the level still owes.
-            case 2771u:
+            case GameLogicEventDefs.Event_New_ChlgLevel_Start:
                 flashEffct.SetActive(false);
                 effectRoot.gameObject.SetActive(false);
                 boxTween.enabled = false;
@@ -182,7 +182,7 @@ public class FDropBoxEffect : MonoBehaviour, IEventListener
                 break;
             // Any normal drops not yet received are spawned together at screen centre, 8 units in
             // front of the main camera.
-            case 2772u:
+            case GameLogicEventDefs.Event_Level_Game_End:
                 if (normalDropSum > 0)
                 {
                     CreateDropBox(Camera.main.ScreenToWorldPoint(new Vector3(Screen.width / 2, Screen.height / 2, 8f)), Quaternion.identity, normalDropSum);

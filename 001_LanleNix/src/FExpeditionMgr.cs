@@ -105,7 +105,7 @@ public class FExpeditionMgr : IEventListener
         LevelSpawnWaveEvent evt;
         switch (key)
         {
-            case 2762u:
+            case GameLogicEventDefs.Event_Level_Spawn_Waves:
                 evt = param1 as LevelSpawnWaveEvent;
                 if (evt != null )
                 {
@@ -127,7 +127,7 @@ public class FExpeditionMgr : IEventListener
 
     uint[] eventKeyArray = new uint[] 
     {
-        2762u,
+        GameLogicEventDefs.Event_Level_Spawn_Waves,
     };
     
     public void AttachEvent()

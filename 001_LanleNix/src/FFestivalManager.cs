@@ -1113,7 +1113,7 @@ public class FFestivalManager : MonoBehaviour, IEventListener
 	{
 		FFileLogger.Log(string.Format("FestivalRevive DeathTimes", new object[0]));
 		FGameRoot.ResumeGame(2);
-		FGameRoot.rootEventDispatcher.FireAsynchorEvent(2643u, new PlayerShowUIEvent(true), null);
+		FGameRoot.rootEventDispatcher.FireAsynchorEvent(GameLogicEventDefs.PLAYER_SHOW_UI, new PlayerShowUIEvent(true), null);
 		FPlayerController.Instance.PlayerReborn(FPlayerController.Instance.CurBunker, invincibleTime);
 	}
 

@@ -57,12 +57,12 @@ public class FFightChlgVSResult : MonoBehaviour, IEventListener
 
     public void AttachEvent()
     {
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, 2701u);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, GameLogicEventDefs.EVENT_SHARED_SUCCESS);
     }
 
     public void DetachEvent()
     {
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, 2701u);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, GameLogicEventDefs.EVENT_SHARED_SUCCESS);
     }
 
     #endregion
@@ -73,7 +73,7 @@ public class FFightChlgVSResult : MonoBehaviour, IEventListener
         switch (key)
         {
             //分享成功通知
-            case 2701u:
+            case GameLogicEventDefs.EVENT_SHARED_SUCCESS:
                 // A share refreshes the buttons only while this panel is visible and the current
                 // share panel is the challenge-VS one.
                 if (this.gameObject.activeSelf && FShareManager.currentPanel == FShareManager.SHAREPANELSTATE.CHLGVS)

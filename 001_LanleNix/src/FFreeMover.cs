@@ -189,7 +189,7 @@ public class FFreeMover : MonoBehaviour
             {
                 ownerController.MyAnimator.SetBool("isJump", false);
                 this.SetPawnJumpInfo(false, this.startJumpHeight);
-                FGameRoot.rootEventDispatcher.FireAsynchorEvent(2624u, new PlayerChangeStateEvent(FPlayerController.EPlayerState.PlayerState_Standing),null);
+                FGameRoot.rootEventDispatcher.FireAsynchorEvent(GameLogicEventDefs.PLAYER_CHANGE_STATE_EVENT, new PlayerChangeStateEvent(FPlayerController.EPlayerState.PlayerState_Standing),null);
                 if(FGameManager.Instance != null)
                 {
                     FGameManager.Instance.DesertStar.OnPlayerJumpEnd(jumpStartPosition, transform.position);
@@ -260,7 +260,7 @@ public class FFreeMover : MonoBehaviour
                 }
                 isJumping = false;
                 this.SetPawnJumpInfo(false, this.startJumpHeight);
-                FGameRoot.rootEventDispatcher.FireAsynchorEvent(2624u, new PlayerChangeStateEvent(FPlayerController.EPlayerState.PlayerState_Standing),null);
+                FGameRoot.rootEventDispatcher.FireAsynchorEvent(GameLogicEventDefs.PLAYER_CHANGE_STATE_EVENT, new PlayerChangeStateEvent(FPlayerController.EPlayerState.PlayerState_Standing),null);
 
                 float nowTime = FMatchTimerMgr.Instance.GetServerTime();
                 float jumpSpeed = 5.0f;

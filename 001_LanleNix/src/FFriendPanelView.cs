@@ -265,49 +265,49 @@ public class FFriendPanelView : MonoBehaviour,IEventListener
 
 	public void AttachEvent() 
 	{
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, 2689u);
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, 2688u);
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, 2691u);
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, 2722u);
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, 2726u);
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, 2732u);
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, 2731u);
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, 2690u);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, GameLogicEventDefs.EVENT_FRIEND_UPGRADE);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, GameLogicEventDefs.EVENT_ADD_FRIEND_APPLY_UPGRADE);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, GameLogicEventDefs.EVENT_FRIEND_DELETE);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, GameLogicEventDefs.EVENT_LBS_ShAKE_TIMES);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, GameLogicEventDefs.EVENT_USE_SHAKE_CHANGE);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, GameLogicEventDefs.EVENT_USE_NEARPERSON_CHANGE);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, GameLogicEventDefs.EVENT_GET_GLOBAL_SWITCH_SUCCESS);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, GameLogicEventDefs.EVENT_FRIEND_STATE_UPGRADE);
         FGameRoot.rootEventDispatcher.AttachListenerNext(this, 6028u);
     }
 
     public void DetachEvent() 
 	{
-        FGameRoot.rootEventDispatcher.DetachListenerNext(this, 2689u);
-        FGameRoot.rootEventDispatcher.DetachListenerNext(this, 2688u);
-        FGameRoot.rootEventDispatcher.DetachListenerNext(this, 2691u);
-        FGameRoot.rootEventDispatcher.DetachListenerNext(this, 2722u);
-        FGameRoot.rootEventDispatcher.DetachListenerNext(this, 2726u);
-        FGameRoot.rootEventDispatcher.DetachListenerNext(this, 2732u);
-        FGameRoot.rootEventDispatcher.DetachListenerNext(this, 2731u);
-        FGameRoot.rootEventDispatcher.DetachListenerNext(this, 2690u);
+        FGameRoot.rootEventDispatcher.DetachListenerNext(this, GameLogicEventDefs.EVENT_FRIEND_UPGRADE);
+        FGameRoot.rootEventDispatcher.DetachListenerNext(this, GameLogicEventDefs.EVENT_ADD_FRIEND_APPLY_UPGRADE);
+        FGameRoot.rootEventDispatcher.DetachListenerNext(this, GameLogicEventDefs.EVENT_FRIEND_DELETE);
+        FGameRoot.rootEventDispatcher.DetachListenerNext(this, GameLogicEventDefs.EVENT_LBS_ShAKE_TIMES);
+        FGameRoot.rootEventDispatcher.DetachListenerNext(this, GameLogicEventDefs.EVENT_USE_SHAKE_CHANGE);
+        FGameRoot.rootEventDispatcher.DetachListenerNext(this, GameLogicEventDefs.EVENT_USE_NEARPERSON_CHANGE);
+        FGameRoot.rootEventDispatcher.DetachListenerNext(this, GameLogicEventDefs.EVENT_GET_GLOBAL_SWITCH_SUCCESS);
+        FGameRoot.rootEventDispatcher.DetachListenerNext(this, GameLogicEventDefs.EVENT_FRIEND_STATE_UPGRADE);
         FGameRoot.rootEventDispatcher.DetachListenerNext(this, 6028u);
 
     }
 
     public bool OnFireEvent(uint key, object param1, object param2) 
 	{
-        if (key == 2689u)
+        if (key == GameLogicEventDefs.EVENT_FRIEND_UPGRADE)
         {
             UpdateFriendItemList();
             return true;
         }
-        else if (key == 2688u)
+        else if (key == GameLogicEventDefs.EVENT_ADD_FRIEND_APPLY_UPGRADE)
         {
             UpdateFriendItemList();
             return true;
         }
-        else if (key == 2691u)
+        else if (key == GameLogicEventDefs.EVENT_FRIEND_DELETE)
         {
             // This event carries the list index to scroll to as param1, which must be a boxed int.
             UpdateFriendItemList((int)param1);
         }
-        else if (key == 2722u)
+        else if (key == GameLogicEventDefs.EVENT_LBS_ShAKE_TIMES)
         {
             // These events can arrive while the panel object is inactive; refreshing is skipped
             // then.
@@ -316,10 +316,10 @@ public class FFriendPanelView : MonoBehaviour,IEventListener
                 RefreshHotPoint();
             }
         }
-        else if (key == 2726u || key == 2732u)
+        else if (key == GameLogicEventDefs.EVENT_USE_SHAKE_CHANGE || key == GameLogicEventDefs.EVENT_USE_NEARPERSON_CHANGE)
         {
         }
-        else if (key == 2731u)
+        else if (key == GameLogicEventDefs.EVENT_GET_GLOBAL_SWITCH_SUCCESS)
         {
             if (this.gameObject.activeSelf)
             {
@@ -327,7 +327,7 @@ public class FFriendPanelView : MonoBehaviour,IEventListener
                 RefreshHotPoint();
             }
         }
-        else if (key == 2690u)
+        else if (key == GameLogicEventDefs.EVENT_FRIEND_STATE_UPGRADE)
         {
             UpdateFriendItemList();
             return true;

@@ -1865,7 +1865,7 @@ public class FGlobalMiscData
 
     public void OnGameLogicStart()
     {
-        FGameRoot.rootEventDispatcher.FireSynchorEvent(2602, null, null);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent(GameLogicEventDefs.GAME_START, null, null);
         if (FChallengeManager.IsChlging && FChallengeManager.Instance.IsAwardLevel())
             return;
         if (Instance.IsChallengeNewMode() && FChallengeNewManager.Instance.IsCurrentAwardLevel())
@@ -1876,7 +1876,7 @@ public class FGlobalMiscData
 
     public void OnGameLogicEnd()
     {
-        FGameRoot.rootEventDispatcher.FireSynchorEvent(2603, null, null);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent(GameLogicEventDefs.GAME_END, null, null);
         if (FChallengeManager.IsChlging && FChallengeManager.Instance.IsAwardLevel())
             return;
         if (Instance.IsChallengeNewMode() && FChallengeNewManager.Instance.IsCurrentAwardLevel())

@@ -20,7 +20,7 @@ public class FHUDDebug : MonoBehaviour, IEventListener
     /// <summary>
     /// Start and end of a game; must match the case labels in OnFireEvent.
     /// </summary>
-    private uint[] eventKeyArray = { 2602u, 2603u };
+    private uint[] eventKeyArray = { GameLogicEventDefs.GAME_START, GameLogicEventDefs.GAME_END };
     private FGameFPS _gameFPS;
     private float LastInterval;
     private int Frames;
@@ -356,12 +356,12 @@ public class FHUDDebug : MonoBehaviour, IEventListener
     {
         switch (key)
         {
-            case 2602u:
+            case GameLogicEventDefs.GAME_START:
                 _gameEnd = false;
                 _startGameTime = Time.realtimeSinceStartup;
                 _totalFrames = 0;
                 break;
-            case 2603u:
+            case GameLogicEventDefs.GAME_END:
                 // A repeated end event is ignored so the average is logged only once per game.
                 if (_gameEnd)
                 {

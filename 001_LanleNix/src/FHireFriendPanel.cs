@@ -571,8 +571,8 @@ public class FHireFriendPanel : MonoBehaviour, IEventListener
         FGameRoot.rootEventDispatcher.AttachListenerNext(this, 5013u);
         FGameRoot.rootEventDispatcher.AttachListenerNext(this, 5014u);
         FGameRoot.rootEventDispatcher.AttachListenerNext(this, 5015u);
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, 2689u);
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, 2691u);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, GameLogicEventDefs.EVENT_FRIEND_UPGRADE);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, GameLogicEventDefs.EVENT_FRIEND_DELETE);
 
         FGameRoot.rootEventDispatcher.AttachListenerNext(this, 5016u);
         FGameRoot.rootEventDispatcher.AttachListenerNext(this, 5022u);
@@ -583,8 +583,8 @@ public class FHireFriendPanel : MonoBehaviour, IEventListener
         FGameRoot.rootEventDispatcher.DetachListenerNow(this, 5013u);
         FGameRoot.rootEventDispatcher.DetachListenerNow(this, 5014u);
         FGameRoot.rootEventDispatcher.DetachListenerNow(this, 5015u);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, 2689u);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, 2691u);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, GameLogicEventDefs.EVENT_FRIEND_UPGRADE);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, GameLogicEventDefs.EVENT_FRIEND_DELETE);
 
         FGameRoot.rootEventDispatcher.DetachListenerNow(this, 5016u);
         FGameRoot.rootEventDispatcher.DetachListenerNow(this, 5022u);
@@ -636,8 +636,8 @@ public class FHireFriendPanel : MonoBehaviour, IEventListener
                 break;
 
             //请求更新好友列表
-            case 2689:
-            case 2691:
+            case GameLogicEventDefs.EVENT_FRIEND_UPGRADE:
+            case GameLogicEventDefs.EVENT_FRIEND_DELETE:
                 RefreshFriendList();
                 break;
 

@@ -27,10 +27,10 @@ public class FInGameLansquenetManager : MonoBehaviour, IEventListener
 
 	private uint[] listenKeyList = new uint[]
 	{
-        2744u,
-        2765u,
-        2660u,
-        2779u
+        GameLogicEventDefs.EVENT_PAWN_SKILL_END,
+        GameLogicEventDefs.EVENT_PAWN_SKILL_START,
+        GameLogicEventDefs.PATH_MOVE_EVENT,
+        GameLogicEventDefs.Event_Lansquenet_Substitution
 	};
 
 	public ParticleSystem focusEffectTeamplate;
@@ -274,7 +274,7 @@ public class FInGameLansquenetManager : MonoBehaviour, IEventListener
 				buffDataMsg.buffID = 7122;
 				buffDataMsg.buffTargetType = 1;
 				buffDataMsg.targetList.Add(FPlayerController.Instance.MyPawn);
-				FGameRoot.rootEventDispatcher.FireSynchorEvent(2662u, buffDataMsg, null);
+				FGameRoot.rootEventDispatcher.FireSynchorEvent(GameLogicEventDefs.BUFF_REMOVE_EVENT, buffDataMsg, null);
 			}
 		}
 	}
@@ -562,7 +562,7 @@ public class FInGameLansquenetManager : MonoBehaviour, IEventListener
 			buffDataMsg.buffID = 7122;
 			buffDataMsg.buffTargetType = 1;
 			buffDataMsg.targetList.Add(FPlayerController.Instance.MyPawn);
-			FGameRoot.rootEventDispatcher.FireSynchorEvent(2661u, buffDataMsg, null);
+			FGameRoot.rootEventDispatcher.FireSynchorEvent(GameLogicEventDefs.BUFF_ADD_EVENT, buffDataMsg, null);
 		}
 		// This returns true without reporting to the task system when srcPawn is null. The attack
 		// itself is already running.
@@ -691,7 +691,7 @@ public class FInGameLansquenetManager : MonoBehaviour, IEventListener
 	{
 		switch (key)
 		{
-			case 2660u:
+			case GameLogicEventDefs.PATH_MOVE_EVENT:
 				for (int j = 0; j < this.lansquenetList.Count; j++)
 				{
 					if (this.lansquenetList[j] != null)
@@ -700,7 +700,7 @@ public class FInGameLansquenetManager : MonoBehaviour, IEventListener
 					}
 				}
 				break;
-			case 2744u:
+			case GameLogicEventDefs.EVENT_PAWN_SKILL_END:
 				{
 					// param1 must be a boxed ushort. Unboxing a boxed value of another type throws
 					// InvalidCastException.
@@ -718,7 +718,7 @@ public class FInGameLansquenetManager : MonoBehaviour, IEventListener
 					}
 					break;
 				}
-			case 2765u:
+			case GameLogicEventDefs.EVENT_PAWN_SKILL_START:
 				{
 					ushort num2 = (ushort)param1;
 					for (int k = 0; k < this.lansquenetList.Count; k++)
@@ -734,7 +734,7 @@ public class FInGameLansquenetManager : MonoBehaviour, IEventListener
 					}
 					break;
 				}
-			case 2779u:
+			case GameLogicEventDefs.Event_Lansquenet_Substitution:
 				{
 					// Both parameters must be boxed int values. param1 is the old soldier GID,
 					// whose stored assign and seat are reused. param2 is the GID loaded in its

@@ -454,7 +454,7 @@ public class FLansquenetPawn : FRefinablePawn
         {
             FFileLogger.Log("---Health LE to Zero");
             isDead = true;
-            FGameRoot.rootEventDispatcher.FireSynchorEvent(2698u, this, null);
+            FGameRoot.rootEventDispatcher.FireSynchorEvent(GameLogicEventDefs.EVENT_PARALLELATTR_STATECHANGE, this, null);
             Disappear(true);
             if (partnerPawn != null) partnerPawn.controller.gameObject.SetActive(false);
         }

@@ -470,7 +470,7 @@ public class FLaunchRocketRoutine : FSkillRoutine
         StartLaunchLogic();
         if (ownerPawn.controller is FPlayerController)
         {
-            FGameRoot.rootEventDispatcher.FireSynchorEvent(2728u, 0, 0);
+            FGameRoot.rootEventDispatcher.FireSynchorEvent(GameLogicEventDefs.EVENT_MAINPLAYER_THROWGRENADE_START, 0, 0);
         }
         return animLength;
     }
@@ -671,7 +671,7 @@ public class FLaunchRocketRoutine : FSkillRoutine
 
         if (ownerPawn.controller is FPlayerController)
         {
-            FGameRoot.rootEventDispatcher.FireSynchorEvent(2729u, 0, 0);
+            FGameRoot.rootEventDispatcher.FireSynchorEvent(GameLogicEventDefs.EVENT_MAINPLAYER_THROWGRENADE_END, 0, 0);
         }
     }
 

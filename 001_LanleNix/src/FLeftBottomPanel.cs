@@ -262,8 +262,8 @@ public class FLeftBottomPanel : MonoBehaviour,IEventListener
         FGameRoot.rootEventDispatcher.AttachListenerNext(this, 3810u);
         FGameRoot.rootEventDispatcher.AttachListenerNext(this, 5615u);
         FGameRoot.rootEventDispatcher.AttachListenerNext(this, 5616u);
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, 2731u);
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, 2722u);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, GameLogicEventDefs.EVENT_GET_GLOBAL_SWITCH_SUCCESS);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, GameLogicEventDefs.EVENT_LBS_ShAKE_TIMES);
         FGameRoot.rootEventDispatcher.AttachListenerNext(this, 5602u);
     }
 
@@ -276,8 +276,8 @@ public class FLeftBottomPanel : MonoBehaviour,IEventListener
         FGameRoot.rootEventDispatcher.DetachListenerNow(this, 3810u);
         FGameRoot.rootEventDispatcher.DetachListenerNow(this, 5615u);
         FGameRoot.rootEventDispatcher.DetachListenerNow(this, 5616u);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, 2731u);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, 2722u);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, GameLogicEventDefs.EVENT_GET_GLOBAL_SWITCH_SUCCESS);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, GameLogicEventDefs.EVENT_LBS_ShAKE_TIMES);
         FGameRoot.rootEventDispatcher.DetachListenerNow(this, 5602u);
     }
 
@@ -313,10 +313,10 @@ public class FLeftBottomPanel : MonoBehaviour,IEventListener
             case 5602:
                 RefreshGuildPoint();
                 break;
-            case 2731:
+            case GameLogicEventDefs.EVENT_GET_GLOBAL_SWITCH_SUCCESS:
                 RefreshFriendRedPoint();
                 break;
-            case 2722:
+            case GameLogicEventDefs.EVENT_LBS_ShAKE_TIMES:
                 RefreshFriendRedPoint();
                 break;
             default:

@@ -9,7 +9,7 @@ public abstract class FLevelEventTrigger : MonoBehaviour, IEventListener
 	/// Only this one event key is attached; a subclass that overrides OnFireEvent sees nothing else
 	/// unless it overrides AttachEvent too.
 	/// </summary>
-	private uint[] eventKeyArray = { 2648u };
+	private uint[] eventKeyArray = { GameLogicEventDefs.VEHICLE_ENTERSCENE_START };
 
     // Use this for initialization
     protected virtual void Awake()

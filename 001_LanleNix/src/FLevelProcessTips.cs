@@ -70,16 +70,16 @@ public class FLevelProcessTips : MonoBehaviour, IEventListener
 
     public void AttachEvent()
     {
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, 2681u);
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, 2682u);
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, 2643u);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, GameLogicEventDefs.EVENT_UI_PLAY_COINMOVE);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, GameLogicEventDefs.EVENT_UI_PLAY_COINGET);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, GameLogicEventDefs.PLAYER_SHOW_UI);
     }
 
     public void DetachEvent()
     {
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, 2681u);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, 2682u);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, 2643u);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, GameLogicEventDefs.EVENT_UI_PLAY_COINMOVE);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, GameLogicEventDefs.EVENT_UI_PLAY_COINGET);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, GameLogicEventDefs.PLAYER_SHOW_UI);
     }
 
     /// <summary>
@@ -91,7 +91,7 @@ public class FLevelProcessTips : MonoBehaviour, IEventListener
     {
         switch (key)
         {
-            case 2681u:
+            case GameLogicEventDefs.EVENT_UI_PLAY_COINMOVE:
                 if (null != param1)
                 {
                     if (param1 is Transform)
@@ -105,7 +105,7 @@ public class FLevelProcessTips : MonoBehaviour, IEventListener
                 }
                 
                 break;
-            case 2682u:
+            case GameLogicEventDefs.EVENT_UI_PLAY_COINGET:
                 this.PlayGetCoin(1);
                 break;
         }

@@ -80,10 +80,10 @@ public class FLevelTipsMgr : MonoBehaviour, IEventListener
     {
         switch(key)
         {
-            case 2702u:
+            case GameLogicEventDefs.EVENT_TRIGGER_LEVEL_TIPS:
                 this.HandleTriggerTips(param1 as IFLevelTipsTrigger);
                 break;
-            case 2659u:
+            case GameLogicEventDefs.TaskLevel_InLevelEvent:
                 InLevelEvent eventResult = param1 as InLevelEvent;
                 if (eventResult == null)
                 {
@@ -93,7 +93,7 @@ public class FLevelTipsMgr : MonoBehaviour, IEventListener
                 break;
             // Boss ids listed in NotShowDiedBossID get no kill message. Pop message 240 is filled
             // with the killer as {0} and the score as {1}, and shown for 2 s.
-            case 2703u:
+            case GameLogicEventDefs.EVENT_TRIGGER_LEVEL_BOSS_DIED_TIPS:
                 FLevelTipsTriggerBossDied tipInfo = param1 as FLevelTipsTriggerBossDied;
                 if (tipInfo == null)
                 {
@@ -125,16 +125,16 @@ public class FLevelTipsMgr : MonoBehaviour, IEventListener
 
     public void AttachEvent()
     {
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, 2702u);
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, 2703u);
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, 2659u);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, GameLogicEventDefs.EVENT_TRIGGER_LEVEL_TIPS);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, GameLogicEventDefs.EVENT_TRIGGER_LEVEL_BOSS_DIED_TIPS);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, GameLogicEventDefs.TaskLevel_InLevelEvent);
     }
 
     public void DetachEvent()
     {
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, 2702u);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, 2703u);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, 2659u);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, GameLogicEventDefs.EVENT_TRIGGER_LEVEL_TIPS);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, GameLogicEventDefs.EVENT_TRIGGER_LEVEL_BOSS_DIED_TIPS);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, GameLogicEventDefs.TaskLevel_InLevelEvent);
     }
 
     /// <summary>

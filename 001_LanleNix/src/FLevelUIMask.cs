@@ -8,8 +8,8 @@ public class FLevelUIMask : MonoBehaviour, IEventListener
 {
     public TweenAlpha myTweenAlpha;
 
-    private uint[] eventKeyArray = { 2658u,
-                                     2683u};
+    private uint[] eventKeyArray = { GameLogicEventDefs.TASKLEVEL_INITCOMPLETED,
+                                     GameLogicEventDefs.PLAYER_CONTROLLER_READY};
 
     public virtual void AttachEvent()
     {
@@ -38,7 +38,7 @@ public class FLevelUIMask : MonoBehaviour, IEventListener
         {
             // No fade in team PVE, or in the new challenge mode when the scene is the same as the
             // last level's.
-            case 2658u:
+            case GameLogicEventDefs.TASKLEVEL_INITCOMPLETED:
                 if (FGlobalMiscData.Instance.IsTeamPVEMode())
                 {
                     Hide();
@@ -54,7 +54,7 @@ public class FLevelUIMask : MonoBehaviour, IEventListener
                 }
                 break;
 
-            case 2683u:
+            case GameLogicEventDefs.PLAYER_CONTROLLER_READY:
                 if (FGlobalMiscData.Instance.IsPVPMode())
                 {
                     Hide();

@@ -66,7 +66,7 @@ public class FLockedWarningMenu : MonoBehaviour, IEventListener
     {
         switch (key)
         {
-            case 2610:
+            case GameLogicEventDefs.PLAYER_STATE_MOVE_START:
                 {
                     FPlayerController targetController = param1 as FPlayerController;
                     // Hides only when the event names this HUD's own controller.
@@ -78,7 +78,7 @@ public class FLockedWarningMenu : MonoBehaviour, IEventListener
                     break;
                 }
 
-            case 2657:
+            case GameLogicEventDefs.PROJECTILE_EXPLODE:
                 FProjectile theProjectile = param1 as FProjectile;
                 if(theProjectile != null)
                 {
@@ -233,7 +233,7 @@ public class FLockedWarningMenu : MonoBehaviour, IEventListener
 	
 	private FPlayerController playerController;
     private FProjectile warningProjectile;
-    private uint[] eventKeyArray = new uint[] {2610u, 2657u };
+    private uint[] eventKeyArray = new uint[] {GameLogicEventDefs.PLAYER_STATE_MOVE_START, GameLogicEventDefs.PROJECTILE_EXPLODE };
     private const string IncomingGrenadeSpriteName = "IncomingGrenade";
     private const string IncomingMissileSpriteName = "IncomingMissile";
     private const string IncomingHighDamageSpriteName = "icon_baozhalaixi";

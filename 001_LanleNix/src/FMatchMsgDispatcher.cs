@@ -3695,7 +3695,7 @@ public class FMatchMsgDispatcher : MonoBehaviour
     {
         yield return new WaitForSeconds(delayTime);
 
-        FGameRoot.rootEventDispatcher.FireAsynchorEvent(2755u, leftTime, null);
+        FGameRoot.rootEventDispatcher.FireAsynchorEvent(GameLogicEventDefs.Event_Boss_Crazy_Start_Time, leftTime, null);
 
         yield return null;
     }
@@ -4545,7 +4545,7 @@ public class FMatchMsgDispatcher : MonoBehaviour
 
         if (_hasSpeakCache)
         {
-            FGameRoot.rootEventDispatcher.FireAsynchorEvent(2735u, new VoipStateChangeEvent { speakerCharID = _curSpeakerCache, speakTimeSec = _speakTimeSecCache, nextSpeakCD = _nextSpeakCDCache }, null);
+            FGameRoot.rootEventDispatcher.FireAsynchorEvent(GameLogicEventDefs.EVENT_CHANGE_VOIP_STATE_NOTIFY, new VoipStateChangeEvent { speakerCharID = _curSpeakerCache, speakTimeSec = _speakTimeSecCache, nextSpeakCD = _nextSpeakCDCache }, null);
         }
 
         try
@@ -4624,11 +4624,11 @@ public class FMatchMsgDispatcher : MonoBehaviour
                     FFileLogger.LogError(string.Format("FMatchMsgDispatcher::ChangeVoipStateRsp\tError!errType:{0}", errType));
                     break;
             }
-            FGameRoot.rootEventDispatcher.FireAsynchorEvent(2737u, errType, null);
+            FGameRoot.rootEventDispatcher.FireAsynchorEvent(GameLogicEventDefs.EVENT_CHANGE_VOIP_STATE_RSP_FAILED, errType, null);
             return true;
         }
 
-        FGameRoot.rootEventDispatcher.FireAsynchorEvent(2736u,
+        FGameRoot.rootEventDispatcher.FireAsynchorEvent(GameLogicEventDefs.EVENT_CHANGE_VOIP_STATE_RSP_SUCCESS,
             new VoipStateChangeEvent()
             {
                 speakerCharID = changeVoipStateRsp.wCurrSpeaker,
@@ -4646,7 +4646,7 @@ public class FMatchMsgDispatcher : MonoBehaviour
     {
         if (_startJoinMultiTalk)
         {
-            FGameRoot.rootEventDispatcher.FireAsynchorEvent(2735u,
+            FGameRoot.rootEventDispatcher.FireAsynchorEvent(GameLogicEventDefs.EVENT_CHANGE_VOIP_STATE_NOTIFY,
                 new VoipStateChangeEvent()
                 {
                     speakerCharID = changeVoipStateNotify.wCurrSpeaker,
@@ -4701,7 +4701,7 @@ public class FMatchMsgDispatcher : MonoBehaviour
                     }
                 }
             }
-            FGameRoot.rootEventDispatcher.FireAsynchorEvent(2753u, voipInGameActiveNotify.chIsActive != 1, null);
+            FGameRoot.rootEventDispatcher.FireAsynchorEvent(GameLogicEventDefs.EVENT_MULTI_TALK_ACTIVE, voipInGameActiveNotify.chIsActive != 1, null);
         }
             //子角色
         else
@@ -4752,7 +4752,7 @@ public class FMatchMsgDispatcher : MonoBehaviour
     {
         //设置是否打开局内语音的开关
         SetMultiTalkActive(voipInGameActiveRsp.chIsActive == 1);
-        FGameRoot.rootEventDispatcher.FireAsynchorEvent(2753u, voipInGameActiveRsp.chIsActive != 1, null);
+        FGameRoot.rootEventDispatcher.FireAsynchorEvent(GameLogicEventDefs.EVENT_MULTI_TALK_ACTIVE, voipInGameActiveRsp.chIsActive != 1, null);
         return true;
     }
 

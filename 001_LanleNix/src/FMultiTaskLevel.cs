@@ -39,9 +39,9 @@ public class FMultiTaskLevel : MonoBehaviour, IEventListener
     }
 
     uint[] eventKeyArray = new uint[] {
-                2660u, /*进入玩法前的操作*/
-                2685u, /*传送开始*/
-                2686u, /*传送结束*/
+                GameLogicEventDefs.PATH_MOVE_EVENT, /*进入玩法前的操作*/
+                GameLogicEventDefs.EVENT_TRANSLATE_TO_SUBLEVEL_START, /*传送开始*/
+                GameLogicEventDefs.EVENT_TRANSLATE_TO_SUBLEVEL_END, /*传送结束*/
     };
 
     #region 事件处理器实现
@@ -50,10 +50,10 @@ public class FMultiTaskLevel : MonoBehaviour, IEventListener
     {
         switch (key)
         {
-            case 2660u:
+            case GameLogicEventDefs.PATH_MOVE_EVENT:
                 break;
 
-            case 2685u:
+            case GameLogicEventDefs.EVENT_TRANSLATE_TO_SUBLEVEL_START:
                 {
                     FDebug.LogError("传送开始");
                     // Each transport start advances to the next table entry and loads it before
@@ -65,7 +65,7 @@ public class FMultiTaskLevel : MonoBehaviour, IEventListener
                     break;
                 }
 
-            case 2686u:
+            case GameLogicEventDefs.EVENT_TRANSLATE_TO_SUBLEVEL_END:
 
                 FDebug.LogError("传送结束");
                 // Only the task level saved by replaceTaskLevel is destroyed here; a second

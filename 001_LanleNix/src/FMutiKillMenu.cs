@@ -223,9 +223,9 @@ public class FMutiKillMenu : MonoBehaviour, IEventListener
     /// </summary>
     private uint[] eventKeyArray = new uint[]
     {
-        2633u,
-        2668u,
-        2660u
+        GameLogicEventDefs.PLAYER_CUTSCENES_GAME_END_EVENT,
+        GameLogicEventDefs.UNITTEXT_SHOW_EVENT,
+        GameLogicEventDefs.PATH_MOVE_EVENT
     };
 
 
@@ -257,13 +257,13 @@ public class FMutiKillMenu : MonoBehaviour, IEventListener
         switch (key)
         {
             // Cancels pending Invoke calls, which drops any delayed announcer sounds still queued.
-            case 2633:
+            case GameLogicEventDefs.PLAYER_CUTSCENES_GAME_END_EVENT:
                 CancelInvoke();
                 break;
-            case 2668:
+            case GameLogicEventDefs.UNITTEXT_SHOW_EVENT:
                 ShowMutiKillText(param1 as FPawn, param2 as string);
                 break;
-            case 2660:
+            case GameLogicEventDefs.PATH_MOVE_EVENT:
                 ForceHideAllShowText();
                 break;
             default:

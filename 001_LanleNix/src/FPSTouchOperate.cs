@@ -257,7 +257,7 @@ public class FPSTouchOperate : MonoBehaviour,IEventListener
                        
             float px = (delta.x + FGameRoot.Instance.inputSystem.CurfactorMobilX) / FGameRoot.Instance.inputSystem.CurfactorMobil;
             float py = delta.y / FGameRoot.Instance.inputSystem.CurfactorMobil;
-            FGameRoot.rootEventDispatcher.FireSynchorEvent(2616u, new CameraMoveEvent(px, py), null);
+            FGameRoot.rootEventDispatcher.FireSynchorEvent(GameLogicEventDefs.CAMERA_MOVE_EVENT, new CameraMoveEvent(px, py), null);
         }
     }
     /// <summary>

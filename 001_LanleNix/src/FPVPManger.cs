@@ -694,7 +694,7 @@ public class FPVPManger : IEventListener
         gameUIOject.SetActive(true);
         gameUIOject = null;
 
-        FGameRoot.rootEventDispatcher.FireAsynchorEvent(2683u, FPlayerController.Instance.MyPawn, null);//角色在UI创建之后才创建
+        FGameRoot.rootEventDispatcher.FireAsynchorEvent(GameLogicEventDefs.PLAYER_CONTROLLER_READY, FPlayerController.Instance.MyPawn, null);//角色在UI创建之后才创建
     }
 
     public bool IsInPVPGame()
@@ -1074,7 +1074,7 @@ public class FPVPManger : IEventListener
             tokenSoldier[i].iLansID = tokenList[i].iLansID;
             tokenSoldier[i].iLansWeaponID = tokenList[i].iLansWeaponID;
         }
-        FGameRoot.rootEventDispatcher.FireAsynchorEvent(2790u, null);
+        FGameRoot.rootEventDispatcher.FireAsynchorEvent(GameLogicEventDefs.Event_KOF_Cfg_Update, null);
         // Returns false even after the notify is handled.
         return false;
     }

@@ -173,14 +173,14 @@ public class FPVPUIResault : MonoBehaviour,IEventListener
 	{
 		// Listeners are attached in Awake and detached in OnDestroy, so the panel keeps receiving
 		// these events while it is inactive.
-		FGameRoot.rootEventDispatcher.AttachListenerNext( this, 2701u );
+		FGameRoot.rootEventDispatcher.AttachListenerNext( this, GameLogicEventDefs.EVENT_SHARED_SUCCESS );
 		FGameRoot.rootEventDispatcher.AttachListenerNext( this, 5611u );
         FGameRoot.rootEventDispatcher.AttachListenerNext( this, 5083u );
 	}
 	
 	public void DetachEvent()
 	{
-		FGameRoot.rootEventDispatcher.DetachListenerNow( this, 2701u );
+		FGameRoot.rootEventDispatcher.DetachListenerNow( this, GameLogicEventDefs.EVENT_SHARED_SUCCESS );
 		FGameRoot.rootEventDispatcher.DetachListenerNow( this, 5611u );
         FGameRoot.rootEventDispatcher.DetachListenerNow( this, 5083u );
 	}
@@ -189,7 +189,7 @@ public class FPVPUIResault : MonoBehaviour,IEventListener
     {
         switch (key)
         {
-            case 2701:
+            case GameLogicEventDefs.EVENT_SHARED_SUCCESS:
                 {
                     // Buttons are recomputed only when the active share panel is one of the PVP
                     // ones. This lets IsShareAllDone hide the share button after a share.

@@ -160,9 +160,9 @@ public class FPawn : MonoBehaviour, IEventListener
 	private uint[] eventKeyArray = new uint[]
 	{
 		FEventDefine.EVENT_CUTTHROAT_PLAYER_SUICID,
-		2632u,
+		GameLogicEventDefs.PLAYER_GAME_END_EVENT,
 		FEventDefine.EVENT_PLAYER_GAME_END,
-		2667u,
+		GameLogicEventDefs.TRIGGER_PAWN_PARALLELEVENT,
 		FEventDefine.EVENT_EXEC_CUTSCENES_DEAD,
 		FEventDefine.EVENT_PAWN_NAME_CHANGED,
 		FEventDefine.EVENT_PLAY_VOICE,

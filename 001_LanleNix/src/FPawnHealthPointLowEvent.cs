@@ -48,7 +48,7 @@ public class FPawnHealthPointLowEvent : FLevelEventTrigger
             {
                 // The event fires once per FixedUpdate while health stays low, until the count
                 // passes maxTriggerTimes.
-                FGameRoot.rootEventDispatcher.FireSynchorEvent(2651u, new PawnHPLowEvent(myPawn), null);
+                FGameRoot.rootEventDispatcher.FireSynchorEvent(GameLogicEventDefs.PAWN_HP_LOW, new PawnHPLowEvent(myPawn), null);
                 triggerCount++;
                 FDebug.Log("PLAYER_CUTSCENES_NORMAL_EVENT");
             }

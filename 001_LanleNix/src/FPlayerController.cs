@@ -364,7 +364,7 @@ public class FPlayerController : FController, ICreateUnitMonitor
 		InitPVP();
 		InitChlg();
 
-        FGameRoot.rootEventDispatcher.FireAsynchorEvent(2683u, myPawn, null);  //通知低血血量提示组件
+        FGameRoot.rootEventDispatcher.FireAsynchorEvent(GameLogicEventDefs.PLAYER_CONTROLLER_READY, myPawn, null);  //通知低血血量提示组件
 
         //关注跟随PVP对象
         if (FGlobalMiscData.Instance.IsPVPMode() && FPVPManger.Instance.isChangeObPlayer)
@@ -981,7 +981,7 @@ public class FPlayerController : FController, ICreateUnitMonitor
             CameraController.SetCameraProperty(false);
         }
 
-		FGameRoot.rootEventDispatcher.FireSynchorEvent(2773u, null, null);
+		FGameRoot.rootEventDispatcher.FireSynchorEvent(GameLogicEventDefs.PLAYER_STATE_CHANGE_SUCCESE, null, null);
 	}
 
 	public override bool OnFireEvent(uint key, System.Object param1, System.Object param2)
@@ -1098,7 +1098,7 @@ public class FPlayerController : FController, ICreateUnitMonitor
 				}
 				break;
 			}
-			case 2683u:
+			case GameLogicEventDefs.PLAYER_CONTROLLER_READY:
 			{
 				if(MyWeaponManager)
 				{
@@ -2009,7 +2009,7 @@ public class FPlayerController : FController, ICreateUnitMonitor
 	public void StartMove(MoveDir bunkerMoveDir)
 	{
 		moveType = FMoveState.EMoveType.EMoveType_BunkerRouteMove;
-        FGameRoot.rootEventDispatcher.FireSynchorEvent(2610u, this, null);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent(GameLogicEventDefs.PLAYER_STATE_MOVE_START, this, null);
 
         if (myPawn != null)
         {

@@ -399,7 +399,7 @@ public class FProjectile : MonoBehaviour
 
         // Fires synchronous event 2657 before the state changes, while the projectile still reads
         // as not exploded.
-        FGameRoot.rootEventDispatcher.FireSynchorEvent(2657u, this ,null);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent(GameLogicEventDefs.PROJECTILE_EXPLODE, this ,null);
         DisableRigidBody(false);
         transform.forward = Vector3.forward;
 		

@@ -121,19 +121,19 @@ public class FRankUpChlg : MonoBehaviour, IEventListener
 
     public void AttachEvent()
     {
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, 2701u);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, GameLogicEventDefs.EVENT_SHARED_SUCCESS);
     }
 
     public void DetachEvent()
     {
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, 2701u);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, GameLogicEventDefs.EVENT_SHARED_SUCCESS);
     }
 
     public bool OnFireEvent(uint key, object param1, object param2)
     {
         switch (key)
         {
-            case 2701u:
+            case GameLogicEventDefs.EVENT_SHARED_SUCCESS:
                 {
                     // Share completion only matters while the share panel was opened from this
                     // challenge screen.

@@ -8,7 +8,7 @@ public class FSpawnPointGroup : MonoBehaviour, IEventListener
 {
     //---事件监听器------------------------
     uint[] eventKeyArray = new uint[] {
-                2660u
+                GameLogicEventDefs.PATH_MOVE_EVENT
     };
 
     public virtual void AttachEvent()
@@ -36,7 +36,7 @@ public class FSpawnPointGroup : MonoBehaviour, IEventListener
     {
         switch (key)
         {
-            case 2660u:
+            case GameLogicEventDefs.PATH_MOVE_EVENT:
 
                 // 计数加一
                 curPushIdx++;

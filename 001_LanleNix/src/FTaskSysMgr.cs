@@ -275,14 +275,14 @@ public class FTaskSysMgr : MonoBehaviour, IEventListener
             return false;
         }
         // Fired for every task reply, success or error, before any branching.
-        FGameRoot.rootEventDispatcher.FireAsynchorEvent(2778u, null, null);
+        FGameRoot.rootEventDispatcher.FireAsynchorEvent(GameLogicEventDefs.Event_TaskSysRSP_Refresh, null, null);
         if (taskRes.iEno != 0)
         {
             // chOp 0 is treated like OP_GETAWARD here, so event 2760 also fires when a list or
             // claim request fails.
             if (taskRes.chOp == 0 || taskRes.chOp == (int)TaskOpType.OP_GETAWARD)
             {
-                FGameRoot.rootEventDispatcher.FireAsynchorEvent(2760u, null, null);
+                FGameRoot.rootEventDispatcher.FireAsynchorEvent(GameLogicEventDefs.Event_GetTaskAward_Error, null, null);
             }
 
             // This error is handled as "reward already taken": the pending claimed task is removed

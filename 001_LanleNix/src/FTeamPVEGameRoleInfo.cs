@@ -58,7 +58,7 @@ public class FTeamPVEGameRoleInfo
         voipState = state;
         // Event 2752 is fired with the charId and the new state on every change that is accepted,
         // even when the state is unchanged.
-        FGameRoot.rootEventDispatcher.FireAsynchorEvent(2752u, this.charId, voipState);
+        FGameRoot.rootEventDispatcher.FireAsynchorEvent(GameLogicEventDefs.Event_Voip_Switch_State, this.charId, voipState);
     }
 
     public EVoipState GetVoipState()

@@ -267,6 +267,6 @@ public class FThrowBallRoutine : FSkillRoutine
 			this.SetNextPhaseProperty(4);
 			this.curPhase = EThrowBallPhase.PHASE_NONE;
 		}
-		FGameRoot.rootEventDispatcher.FireSynchorEvent(2669u, new UnitDiedEvent(UnitType.Ball, sender, this.ownerPawn), null);
+		FGameRoot.rootEventDispatcher.FireSynchorEvent(GameLogicEventDefs.EVENT_UINT_DIED, new UnitDiedEvent(UnitType.Ball, sender, this.ownerPawn), null);
 	}
 }

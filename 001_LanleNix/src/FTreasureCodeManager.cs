@@ -85,7 +85,7 @@ public class FTreasureCodeManager : MonoBehaviour
 		{
 			// Stopping the cancel clears the countdown, so the state goes back to SettingCode.
 			this.SetPasswdCancelTime(0u);
-			FGameRoot.rootEventDispatcher.FireSynchorEvent(2787, null, null);
+			FGameRoot.rootEventDispatcher.FireSynchorEvent(GameLogicEventDefs.Event_StopCancel_seCode_done, null, null);
 		}
 		else
 		{
@@ -114,7 +114,7 @@ public class FTreasureCodeManager : MonoBehaviour
 			this.SetPasswdCancelTime(stCancelPasswdRsp.dwCancelTime);
 			// Marks the cancel tips panel to open; role-enter data clears it again.
 			this.isOpenTipsCancelPanel = true;
-			FGameRoot.rootEventDispatcher.FireSynchorEvent(2786, null, null);
+			FGameRoot.rootEventDispatcher.FireSynchorEvent(GameLogicEventDefs.Event_Cancel_SeCode_Done, null, null);
 		}
 		else
 		{
@@ -143,7 +143,7 @@ public class FTreasureCodeManager : MonoBehaviour
 		if (iEno == 0)
 		{
 			FPopMsgMgr.Instance.Show(POPMSG_TYPE.TIPS, FTableMgr.Instance.GetPopMsgStr(917), 2f, 0f, 0f);
-			FGameRoot.rootEventDispatcher.FireSynchorEvent(2785, null, null);
+			FGameRoot.rootEventDispatcher.FireSynchorEvent(GameLogicEventDefs.Event_Change_SeCode_Done, null, null);
 		}
 		else
 		{
@@ -176,7 +176,7 @@ public class FTreasureCodeManager : MonoBehaviour
 			// Setting a code makes the player unlock again, so the earlier unlock is cleared.
 			this.isLoginInputCode = false;
 			FPopMsgMgr.Instance.Show(POPMSG_TYPE.TIPS, FTableMgr.Instance.GetPopMsgStr(916), 2f, 0f, 0f);
-			FGameRoot.rootEventDispatcher.FireSynchorEvent(2784, null, null);
+			FGameRoot.rootEventDispatcher.FireSynchorEvent(GameLogicEventDefs.Event_Set_SeCode_Done, null, null);
 		}
 		else
 		{

@@ -929,7 +929,7 @@ public class FTutorialGunCombat : FTutorialPhase
         mGameUICtrl.ButtonNextBunker.gameObject.SetActive(false);
         // Fires event 2643 synchronously with PlayerShowUIEvent(false) before the finish dialog
         // opens.
-        FGameRoot.rootEventDispatcher.FireSynchorEvent(2643u, new PlayerShowUIEvent(false), null);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent(GameLogicEventDefs.PLAYER_SHOW_UI, new PlayerShowUIEvent(false), null);
         if (mTopTips)
         {
             mTopTips.CloseTips();

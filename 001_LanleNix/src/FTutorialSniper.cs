@@ -1003,7 +1003,7 @@ public class FTutorialSniper : FTutorialPhase
 	{
 		if (this.mAssisterDialog)
 		{
-			FGameRoot.rootEventDispatcher.FireSynchorEvent(2643u, new PlayerShowUIEvent(false), null);
+			FGameRoot.rootEventDispatcher.FireSynchorEvent(GameLogicEventDefs.PLAYER_SHOW_UI, new PlayerShowUIEvent(false), null);
 			this.mAssisterDialog.ShowDialog(300059, new FUITutorialDialog.VoidDelegate(this.OnDialogClickContinue), new FUITutorialDialog.VoidDelegate(this.OnDialogClickCancel));
 		}
 		return true;

@@ -39,7 +39,7 @@ public class FTutorialTaskSystem : FTutorialPhase
         FGameRoot.rootEventDispatcher.AttachListenerNext(this, 5505u);
         FGameRoot.rootEventDispatcher.AttachListenerNext(this, 5525u);
         FGameRoot.rootEventDispatcher.AttachListenerNext(this, 5545u);
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, 2760u);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, GameLogicEventDefs.Event_GetTaskAward_Error);
     }
 
     public override void DetachEvent()
@@ -48,7 +48,7 @@ public class FTutorialTaskSystem : FTutorialPhase
         FGameRoot.rootEventDispatcher.DetachListenerNow(this, 5505u);
         FGameRoot.rootEventDispatcher.DetachListenerNow(this, 5525u);
         FGameRoot.rootEventDispatcher.DetachListenerNow(this, 5545u);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, 2760u);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, GameLogicEventDefs.Event_GetTaskAward_Error);
     }
 
     public override bool OnFireEvent(uint key, object param1 = null, object param2 = null)
@@ -128,7 +128,7 @@ public class FTutorialTaskSystem : FTutorialPhase
                     base.TimeOutFunction(0.2f, new FTutorialPhase.VoidDelegate(this.StepClickConfirm), true);
                 }
                 break;
-            case 2760u:
+            case GameLogicEventDefs.Event_GetTaskAward_Error:
                 // Event 2760 aborts the tutorial at any phase except END and tears down all
                 // tutorial UI.
                 if (this.mPhase != FTutorialTaskSystem.Phase.PHASE_END)

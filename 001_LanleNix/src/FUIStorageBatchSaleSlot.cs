@@ -32,6 +32,6 @@ public class FUIStorageBatchSaleSlot : MonoBehaviour
 	public void DeleteItem()
 	{
 		// Event 2754 carries the gid; this slot removes nothing by itself.
-		FGameRoot.rootEventDispatcher.FireSynchorEvent(2754, gid);//从配售界面将该武器删除
+		FGameRoot.rootEventDispatcher.FireSynchorEvent(GameLogicEventDefs.EVENT_Batch_DeleteItem, gid);//从配售界面将该武器删除
 	}
 }

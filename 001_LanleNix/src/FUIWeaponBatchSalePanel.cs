@@ -231,13 +231,13 @@ public class FUIWeaponBatchSalePanel : MonoBehaviour, IEventListener
 	public void AttachEvent()
 	{
 		FGameRoot.rootEventDispatcher.AttachListenerNext(this, 5008u);
-		FGameRoot.rootEventDispatcher.AttachListenerNext(this, 2754u);
+		FGameRoot.rootEventDispatcher.AttachListenerNext(this, GameLogicEventDefs.EVENT_Batch_DeleteItem);
 	}
 
 	public void DetachEvent()
 	{
 		FGameRoot.rootEventDispatcher.DetachListenerNow(this, 5008u);
-		FGameRoot.rootEventDispatcher.DetachListenerNow(this, 2754u);
+		FGameRoot.rootEventDispatcher.DetachListenerNow(this, GameLogicEventDefs.EVENT_Batch_DeleteItem);
 	}
 
 	void OnDestroy()
@@ -269,7 +269,7 @@ public class FUIWeaponBatchSalePanel : MonoBehaviour, IEventListener
 				FFrontEndHUD.Instance._uiStorageSelectPane.ShowPanel();
 			}
 		}
-		else if (key == 2754u)
+		else if (key == GameLogicEventDefs.EVENT_Batch_DeleteItem)
 		{
 			// For this event, param1 must be a boxed int gid. Any other type throws on the cast.
 			DeleteItem((int)param1);

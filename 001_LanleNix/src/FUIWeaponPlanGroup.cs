@@ -50,13 +50,13 @@ public class FUIWeaponPlanGroup : MonoBehaviour, IEventListener
 	/// </summary>
 	public void AttachEvent()
 	{
-		FGameRoot.rootEventDispatcher.AttachListenerNext(this, 2727u);
+		FGameRoot.rootEventDispatcher.AttachListenerNext(this, GameLogicEventDefs.EVENT_SELECT_WEAPON_PLAN_CHANGE);
 		FGameRoot.rootEventDispatcher.AttachListenerNext(this, 5086u);
 	}
 
 	public void DetachEvent()
 	{
-		FGameRoot.rootEventDispatcher.DetachListenerNow(this, 2727u);
+		FGameRoot.rootEventDispatcher.DetachListenerNow(this, GameLogicEventDefs.EVENT_SELECT_WEAPON_PLAN_CHANGE);
 		FGameRoot.rootEventDispatcher.DetachListenerNow(this, 5086u);
 	}
 
@@ -67,7 +67,7 @@ public class FUIWeaponPlanGroup : MonoBehaviour, IEventListener
 	public bool OnFireEvent(uint key, object param1, object param2)
 	{
 		uint num = key;
-		if (num != 2727u)
+		if (num != GameLogicEventDefs.EVENT_SELECT_WEAPON_PLAN_CHANGE)
 		{
 			if (num == 5086u)
 			{

@@ -127,7 +127,7 @@ public class FUnitEventMgr : MonoBehaviour
         buffData.targetList.Clear();
         buffData.targetList.Add(targetPawn);
 
-        FGameRoot.rootEventDispatcher.FireSynchorEvent(2661u, buffData, new FBuffSrcInfo(protocol.BuffSrcType.BUFF_SRDTYPE_TRIGGER, 0, sourcePawn.GetID()));
+        FGameRoot.rootEventDispatcher.FireSynchorEvent(GameLogicEventDefs.BUFF_ADD_EVENT, buffData, new FBuffSrcInfo(protocol.BuffSrcType.BUFF_SRDTYPE_TRIGGER, 0, sourcePawn.GetID()));
     }
 
     private void Suicide(FPawn sourcePawn, FPawn targetPawn, FUnitEventTrigger trigger)

@@ -420,7 +420,7 @@ public class FVehicleController : FController
 				// Sets currentRouteIndex to 1 and plays the segment from waypoint 0 to 1.
 				this.moveTweener.UsePartialPath(this.currentRouteIndex = 1 - 1, this.currentRouteIndex = 1);
 			}
-			FGameRoot.rootEventDispatcher.FireSynchorEvent(2648u, null, null);
+			FGameRoot.rootEventDispatcher.FireSynchorEvent(GameLogicEventDefs.VEHICLE_ENTERSCENE_START, null, null);
 		}
 	}
 

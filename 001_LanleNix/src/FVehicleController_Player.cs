@@ -38,26 +38,26 @@ public class FVehicleController_Player : FVehicleController
 		base.AttachEvent ();
 		// Registered with the Next variant but removed with the Now variant; keep both ids in step
 		// across attach, detach and the switch in OnFireEvent.
-		FGameRoot.rootEventDispatcher.AttachListenerNext(this,2761u);
-		FGameRoot.rootEventDispatcher.AttachListenerNext(this,2659u);
+		FGameRoot.rootEventDispatcher.AttachListenerNext(this,GameLogicEventDefs.Event_Player_Geton_Vehicle);
+		FGameRoot.rootEventDispatcher.AttachListenerNext(this,GameLogicEventDefs.TaskLevel_InLevelEvent);
 	}
 
 	public override void DetachEvent ()
 	{
 		base.DetachEvent ();
-		FGameRoot.rootEventDispatcher.DetachListenerNow(this,2761u);
-		FGameRoot.rootEventDispatcher.DetachListenerNow(this,2659u);
+		FGameRoot.rootEventDispatcher.DetachListenerNow(this,GameLogicEventDefs.Event_Player_Geton_Vehicle);
+		FGameRoot.rootEventDispatcher.DetachListenerNow(this,GameLogicEventDefs.TaskLevel_InLevelEvent);
 	}
 	
 	public override bool OnFireEvent (uint key, object param1, object param2)
 	{
 		switch (key) {
-		case 2761u:
+		case GameLogicEventDefs.Event_Player_Geton_Vehicle:
 			// Casts unbox directly, so the sender must pass a boxed int and a boxed bool or this
 			// throws InvalidCastException.
 			OnPlayerGetonVehicle((int)param1,(bool)param2);
 			break;
-		case 2659u:
+		case GameLogicEventDefs.TaskLevel_InLevelEvent:
 			InLevelEvent ievent = param1 as InLevelEvent;
 			if(ievent != null){
 				OnInLevelEvent(ievent.eventID);
@@ -162,7 +162,7 @@ public class FVehicleController_Player : FVehicleController
             {
                 moveTweener = MoveToPosition(wayPoint.transform.position, wayPoint.transform.eulerAngles);
 				isMoving = true;
-                FGameRoot.rootEventDispatcher.FireSynchorEvent(2648u, null, null);
+                FGameRoot.rootEventDispatcher.FireSynchorEvent(GameLogicEventDefs.VEHICLE_ENTERSCENE_START, null, null);
             }
 		}
 	}
@@ -288,7 +288,7 @@ public class FVehicleController_Player : FVehicleController
             {
                 moveTweener = MoveToPosition(wayPoint.transform.position, wayPoint.transform.eulerAngles);              
                 isMoving = true;
-                FGameRoot.rootEventDispatcher.FireSynchorEvent(2648u, null, null);
+                FGameRoot.rootEventDispatcher.FireSynchorEvent(GameLogicEventDefs.VEHICLE_ENTERSCENE_START, null, null);
             }
 		}else
 		{

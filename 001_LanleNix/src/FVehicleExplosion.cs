@@ -155,7 +155,7 @@ public class FVehicleExplosion : FVehicle
             HurtRewardGold(getGold);
 
             rewardTotalHurt = rewardTotalHurt % rewardMaxHurt;
-            FGameRoot.rootEventDispatcher.FireSynchorEvent(2681u, hitLocation, getGold);
+            FGameRoot.rootEventDispatcher.FireSynchorEvent(GameLogicEventDefs.EVENT_UI_PLAY_COINMOVE, hitLocation, getGold);
         }
 
         return hurt;

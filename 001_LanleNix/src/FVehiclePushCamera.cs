@@ -162,8 +162,8 @@ public class FVehiclePushCamera : MonoBehaviour
                 pushingCameraStage = false;
                 finishedPushing = true;
                 cameraController.IsControlling = true;
-                FGameRoot.rootEventDispatcher.FireSynchorEvent(2642u, null, null);
-                FGameRoot.rootEventDispatcher.FireAsynchorEvent(2643u, new PlayerShowUIEvent(true), null);
+                FGameRoot.rootEventDispatcher.FireSynchorEvent(GameLogicEventDefs.PLAYER_STOP_FINDPATH_EVENT, null, null);
+                FGameRoot.rootEventDispatcher.FireAsynchorEvent(GameLogicEventDefs.PLAYER_SHOW_UI, new PlayerShowUIEvent(true), null);
                 return;
             }
 

@@ -218,7 +218,7 @@ public class FWeaponPlanMgr : MonoBehaviour
                 // The current plan is changed only on the server's reply, never when the request
                 // goes out.
                 curPlanID = responce.stEquipSchemeDataRsp.stEquipSchemeSetRsp.iSchemeId;
-                FGameRoot.rootEventDispatcher.FireSynchorEvent(2727u);
+                FGameRoot.rootEventDispatcher.FireSynchorEvent(GameLogicEventDefs.EVENT_SELECT_WEAPON_PLAN_CHANGE);
                 break;
             case (sbyte)EQUIPSCHEME_OP_TYPE.EQUIPSCHEME_OP_UNLOCK:
                 if (responce.stEquipSchemeDataRsp.stEquipSchemeUnlockRsp == null)

@@ -900,14 +900,14 @@ public class FFightPrepareVehicle : MonoBehaviour, IEventListener
     {
         // Listens for 2655 to refresh carried items and 2671 to show a new blessing. Both are
         // detached in OnDestroy.
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, 2655u);
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, 2671u);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, GameLogicEventDefs.CarriedItem_Change);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, GameLogicEventDefs.WARBLESS_CHANGE);
     }
 
     public void DetachEvent()
     {
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, 2655u);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, 2671u);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, GameLogicEventDefs.CarriedItem_Change);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, GameLogicEventDefs.WARBLESS_CHANGE);
     }
 
 
@@ -915,13 +915,13 @@ public class FFightPrepareVehicle : MonoBehaviour, IEventListener
     {
         // Events are handled only while the screen is active. Otherwise false is returned so the
         // event is not consumed.
-        if (key == 2655u
+        if (key == GameLogicEventDefs.CarriedItem_Change
             && this.gameObject.activeSelf == true)
         {
             UpdateCarriedItem();
             return true;
         }
-        else if (key == 2671u
+        else if (key == GameLogicEventDefs.WARBLESS_CHANGE
             && this.gameObject.activeSelf == true)
         {
             ShowWarBlessing();

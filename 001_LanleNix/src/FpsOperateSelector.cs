@@ -56,7 +56,7 @@ public class FPSOperateSelector : MonoBehaviour
                     FGlobalMiscData.Instance.UploadUserSetting();
                 }
 
-                FGameRoot.rootEventDispatcher.FireSynchorEvent(2789u, null, null);
+                FGameRoot.rootEventDispatcher.FireSynchorEvent(GameLogicEventDefs.Event_FreeMove_OpreationChange, null, null);
             }
             else
             {

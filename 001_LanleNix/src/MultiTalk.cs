@@ -201,7 +201,7 @@ public class MultiTalkMgr : MonoBehaviour
     void unInitEnd(string paramStr)
     {
         FFileLogger.Log("MultiTalkMgr::unInitEnd\tunInitEnd");
-        FGameRoot.rootEventDispatcher.FireSynchorEvent(2740u, null, null);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent(GameLogicEventDefs.EVENT_UNINIT_MULTI_TALK_END, null, null);
     }
 
     void onEnterMultiTalk(string paramStr)
@@ -234,7 +234,7 @@ public class MultiTalkMgr : MonoBehaviour
     {
         FFileLogger.Log("MultiTalkMgr::onMultiTalkReady");
         SetMultiTalkSpeaker(true);
-        FGameRoot.rootEventDispatcher.FireSynchorEvent(2738u, null, null);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent(GameLogicEventDefs.EVENT_ON_MULTI_TALK_READY, null, null);
     }
 
     void CheckOpenVoiceTutorial()
@@ -315,7 +315,7 @@ public class MultiTalkMgr : MonoBehaviour
                 }
                 break;
         }
-        FGameRoot.rootEventDispatcher.FireSynchorEvent(2739u, null, null);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent(GameLogicEventDefs.EVENT_ON_MULTI_ERROR, null, null);
     }
 
     void HandleQQErrorCode(int errCode)

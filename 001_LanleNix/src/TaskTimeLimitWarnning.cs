@@ -24,7 +24,7 @@ public class TaskTimeLimitWarnning: TaskGameTimeReached
             if (hasTriggerEvent == false && (int)remainTime <= conf.iParam2)
             {
                 hasTriggerEvent = true;
-                FGameRoot.rootEventDispatcher.FireSynchorEvent(2680u, new TimeLimitWarnningEvent(remainTime), null);
+                FGameRoot.rootEventDispatcher.FireSynchorEvent(GameLogicEventDefs.EVENT_TIME_LIMIT_WARNNING, new TimeLimitWarnningEvent(remainTime), null);
             }
 
             return false;

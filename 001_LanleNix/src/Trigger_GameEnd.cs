@@ -9,7 +9,7 @@ public class Trigger_GameEnd : TriggerBase
 
     public override bool OnTrigger(GameObject receiver, GameObject sender)
     {
-        FGameRoot.rootEventDispatcher.FireAsynchorEvent(2788u, isWin, null);
+        FGameRoot.rootEventDispatcher.FireAsynchorEvent(GameLogicEventDefs.Event_Trigger_Game_End, isWin, null);
 
         return true;
     }

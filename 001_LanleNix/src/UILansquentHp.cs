@@ -78,7 +78,7 @@ public class UILansquentHp : MonoBehaviour
         //Update Challenge UI
         if (FGlobalMiscData.Instance.IsChallengeNewMode())
         {
-            FGameRoot.rootEventDispatcher.FireAsynchorEvent(2777u, null, null);
+            FGameRoot.rootEventDispatcher.FireAsynchorEvent(GameLogicEventDefs.Event_Challenge_Lans_State_UI_Init_Finish, null, null);
         }
     }
 	
