@@ -162,7 +162,7 @@ public class FActivePanel : MonoBehaviour
 
         FNotieInfoLoader.Instance.CancelListener(_dataListener);
         FFrontEndUILoader.Instance.OnUnloadUI(gameObject, true);
-        FGameRoot.rootEventDispatcher.FireSynchorEvent(5006u, null, null);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent(LobbyUIEventDefs.Lobby_InitProcess_Refresh, null, null);
     }
 
     void OnShowContentChanged(bool isShow, FActiveTab fActiveTab)

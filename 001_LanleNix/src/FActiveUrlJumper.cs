@@ -265,7 +265,7 @@ public static class FActiveUrlJumper
     {
         if (url.StartsWith(InGameJumpDict[ToSendPowerKey]))
         {
-            FGameRoot.rootEventDispatcher.FireAsynchorEvent(5048u);
+            FGameRoot.rootEventDispatcher.FireAsynchorEvent(LobbyUIEventDefs.Lobby_MainPage_RankExpand);
             return true;
         }
         return false;

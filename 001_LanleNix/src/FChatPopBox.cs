@@ -225,18 +225,18 @@ public class FChatPopBox : MonoBehaviour, IEventListener
     }
     public void AttachEvent()
     {
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, 5083u);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, LobbyUIEventDefs.Lobby_Report_Success);
     }
 
     public void DetachEvent()
     {
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, 5083u);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, LobbyUIEventDefs.Lobby_Report_Success);
     }
     public bool OnFireEvent(uint key, object param1, object param2)
     {
         switch (key)
         {
-            case 5083u:
+            case LobbyUIEventDefs.Lobby_Report_Success:
                 {
                     ReportSuccessCallBack();
                 }

@@ -817,7 +817,7 @@ public class FExpeditionMgr : IEventListener
             case CrusadeOp.CRUSADE_OP_GET_STATE :
                 break; 
             case CrusadeOp.CRUSADE_OP_START :
-                FGameRoot.rootEventDispatcher.FireAsynchorEvent(5016u, null, null);
+                FGameRoot.rootEventDispatcher.FireAsynchorEvent(LobbyUIEventDefs.Lobby_GameStart_Fail, null, null);
                 break; 
             case CrusadeOp.CRUSADE_OP_REBORN :
                 break; 
@@ -963,7 +963,7 @@ public class FExpeditionMgr : IEventListener
         }
         else
         {
-            FGameRoot.rootEventDispatcher.FireAsynchorEvent(5122u, null, null);
+            FGameRoot.rootEventDispatcher.FireAsynchorEvent(LobbyUIEventDefs.Lobby_Expedition_State_Refresh, null, null);
         }
     }
 
@@ -1050,7 +1050,7 @@ public class FExpeditionMgr : IEventListener
         // Damage totals are cleared for the new run before entering. The enter sequence runs after
         // the synchronous start event, so its listeners see the new battle id and health.
         dicRoleReport.Clear();
-        FGameRoot.rootEventDispatcher.FireSynchorEvent(5015u, null, null);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent(LobbyUIEventDefs.Lobby_GameStart_Success, null, null);
         InitInEnterGame();
         DoEnterGame();
     }
@@ -1085,7 +1085,7 @@ public class FExpeditionMgr : IEventListener
     private void OnCrusadeGetAwardRsp(CSCrusadeGetAwardRes rsp)
     {
         curAwardIdx = rsp.bAwardLevelIdx;
-        FGameRoot.rootEventDispatcher.FireAsynchorEvent(5122u, null, null);
+        FGameRoot.rootEventDispatcher.FireAsynchorEvent(LobbyUIEventDefs.Lobby_Expedition_State_Refresh, null, null);
 
         // curAwardIdx - 1 picks the drop unit of the stage just claimed, so an index of 1 shows
         // astDropUnit[0]. An index of 0 passes this check and reads astDropUnit[-1].

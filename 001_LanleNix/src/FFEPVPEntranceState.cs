@@ -73,20 +73,20 @@ public class FFEPVPEntranceState : FFEStateBase
 	{
 		// The listener for event 5043 is attached and detached in pairs. OnFireEvent refreshes the
 		// free-move match lock only while this state is listening.
-		FGameRoot.rootEventDispatcher.AttachListenerNow(this, 5043u);
+		FGameRoot.rootEventDispatcher.AttachListenerNow(this, LobbyUIEventDefs.Lobby_IDIPActive_Refresh);
 	}
 
 
 	public override void DetachEvent()
 	{
-		FGameRoot.rootEventDispatcher.DetachListenerNow(this, 5043u);
+		FGameRoot.rootEventDispatcher.DetachListenerNow(this, LobbyUIEventDefs.Lobby_IDIPActive_Refresh);
 	}
 
 	public override bool OnFireEvent(uint key, object param1, object param2)
 	{
 		switch (key)
 		{
-			case 5043u:
+			case LobbyUIEventDefs.Lobby_IDIPActive_Refresh:
 				if (FFrontEndHUD.Instance._pvpEntrancePanel)
 				{
 					FFrontEndHUD.Instance._pvpEntrancePanel.RefreshFreeMoveMatchLock();

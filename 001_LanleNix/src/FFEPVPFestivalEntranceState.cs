@@ -58,13 +58,13 @@ public class FFEPVPFestivalEntranceState : FFEStateBase
 	/// </summary>
 	public override void AttachEvent()
 	{
-		FGameRoot.rootEventDispatcher.AttachListenerNow(this, 5043u);
+		FGameRoot.rootEventDispatcher.AttachListenerNow(this, LobbyUIEventDefs.Lobby_IDIPActive_Refresh);
 	}
 	
 	
 	public override void DetachEvent()
 	{
-		FGameRoot.rootEventDispatcher.DetachListenerNow(this, 5043u);
+		FGameRoot.rootEventDispatcher.DetachListenerNow(this, LobbyUIEventDefs.Lobby_IDIPActive_Refresh);
 	}
 	
 	/// <summary>

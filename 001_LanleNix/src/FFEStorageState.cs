@@ -79,24 +79,24 @@ public class FFEStorageState : FFEStateBase
 
     public override void AttachEvent()
     {
-        FGameRoot.rootEventDispatcher.AttachListenerNow(this, 5007u);
-        FGameRoot.rootEventDispatcher.AttachListenerNow(this, 5008u);
-        FGameRoot.rootEventDispatcher.AttachListenerNow(this, 5009u);
-        FGameRoot.rootEventDispatcher.AttachListenerNow(this, 5010u);
-        FGameRoot.rootEventDispatcher.AttachListenerNow(this, 5011u);
-        FGameRoot.rootEventDispatcher.AttachListenerNow(this, 5012u);
-        FGameRoot.rootEventDispatcher.AttachListenerNow(this, 5077u);
+        FGameRoot.rootEventDispatcher.AttachListenerNow(this, LobbyUIEventDefs.Lobby_PlayTeamInfo_Change);
+        FGameRoot.rootEventDispatcher.AttachListenerNow(this, LobbyUIEventDefs.Lobby_Storage_Weapon_Change);
+        FGameRoot.rootEventDispatcher.AttachListenerNow(this, LobbyUIEventDefs.Lobby_Storage_Lansquenet_Change);
+        FGameRoot.rootEventDispatcher.AttachListenerNow(this, LobbyUIEventDefs.Lobby_Storage_Fragile_Change);
+        FGameRoot.rootEventDispatcher.AttachListenerNow(this, LobbyUIEventDefs.Lobby_Storage_Consume_Change);
+        FGameRoot.rootEventDispatcher.AttachListenerNow(this, LobbyUIEventDefs.Lobby_Storage_Material_Change);
+        FGameRoot.rootEventDispatcher.AttachListenerNow(this, LobbyUIEventDefs.Lobby_Show_Weapon_Flaunt);
     }
 
     public override void DetachEvent()
     {
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, 5007u);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, 5008u);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, 5009u);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, 5010u);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, 5011u);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, 5012u);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, 5077u);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, LobbyUIEventDefs.Lobby_PlayTeamInfo_Change);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, LobbyUIEventDefs.Lobby_Storage_Weapon_Change);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, LobbyUIEventDefs.Lobby_Storage_Lansquenet_Change);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, LobbyUIEventDefs.Lobby_Storage_Fragile_Change);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, LobbyUIEventDefs.Lobby_Storage_Consume_Change);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, LobbyUIEventDefs.Lobby_Storage_Material_Change);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, LobbyUIEventDefs.Lobby_Show_Weapon_Flaunt);
     }
 
     public override bool OnEnter()
@@ -175,12 +175,12 @@ public class FFEStorageState : FFEStateBase
     {
         switch (key)
         {
-            case 5007:
-            case 5008:
-            case 5009:
-            case 5010:
-            case 5011:
-            case 5012:
+            case LobbyUIEventDefs.Lobby_PlayTeamInfo_Change:
+            case LobbyUIEventDefs.Lobby_Storage_Weapon_Change:
+            case LobbyUIEventDefs.Lobby_Storage_Lansquenet_Change:
+            case LobbyUIEventDefs.Lobby_Storage_Fragile_Change:
+            case LobbyUIEventDefs.Lobby_Storage_Consume_Change:
+            case LobbyUIEventDefs.Lobby_Storage_Material_Change:
                 // Refreshes use the saved view state only until the first event, since data is
                 // cleared after every event below.
                 if (data != null && FFrontEndHUD.Instance.uiStorageMainPanel.ListScrollView != null)
@@ -194,7 +194,7 @@ public class FFEStorageState : FFEStateBase
                     FFrontEndHUD.Instance.uiStorageMainPanel.RefreshStorageData();
                 }
                 break;
-            case 5077:
+            case LobbyUIEventDefs.Lobby_Show_Weapon_Flaunt:
                 if (FFrontEndHUD.Instance != null && FFrontEndHUD.Instance.uiStorageDialog != null)
                 {
                     FFrontEndHUD.Instance.uiStorageDialog.CloseDialog();

@@ -30,29 +30,29 @@ public class FFETaskSysState : FFEStateBase
 
     public override void AttachEvent()
     {
-        FGameRoot.rootEventDispatcher.AttachListenerNow(this, 5040u);
-        FGameRoot.rootEventDispatcher.AttachListenerNow(this, 5041u);
-        FGameRoot.rootEventDispatcher.AttachListenerNow(this, 5042u);
+        FGameRoot.rootEventDispatcher.AttachListenerNow(this, LobbyUIEventDefs.Lobby_TaskSysData_Refresh);
+        FGameRoot.rootEventDispatcher.AttachListenerNow(this, LobbyUIEventDefs.Lobby_TaskItem_Update);
+        FGameRoot.rootEventDispatcher.AttachListenerNow(this, LobbyUIEventDefs.Lobby_TaskItem_GetAward);
     }
 
     public override void DetachEvent()
     {
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, 5040u);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, 5041u);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, 5042u);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, LobbyUIEventDefs.Lobby_TaskSysData_Refresh);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, LobbyUIEventDefs.Lobby_TaskItem_Update);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, LobbyUIEventDefs.Lobby_TaskItem_GetAward);
     }
 
     public override bool OnFireEvent(uint key, object param1, object param2)
     {
         switch (key)
         {
-            case 5040:
+            case LobbyUIEventDefs.Lobby_TaskSysData_Refresh:
                 if (FFrontEndHUD.Instance._taskSysPanel)
                 {
                     FFrontEndHUD.Instance.taskSysPanel.RefreshShowData();
                 }
                 break;
-            case 5041:
+            case LobbyUIEventDefs.Lobby_TaskItem_Update:
                 if (FFrontEndHUD.Instance._taskSysPanel && param1 != null)
                 {
                     // param1 arrives boxed as int and is unboxed before the enum cast, so it must
@@ -60,7 +60,7 @@ public class FFETaskSysState : FFEStateBase
                     FFrontEndHUD.Instance.taskSysPanel.UpdateTask((protocol.FKTaskType)(int)param1);
                 }
                 break;
-            case 5042:
+            case LobbyUIEventDefs.Lobby_TaskItem_GetAward:
                 if (FFrontEndHUD.Instance._taskSysPanel && param1 != null && param2 != null)
                 {
                     FFrontEndHUD.Instance.taskSysPanel.UpdateGetAwardIndex((protocol.FKTaskType)(int)param1, (protocol.OneTask)param2);

@@ -173,12 +173,12 @@ public class FFestivalManager : MonoBehaviour, IEventListener
 
 	public void AttachEvent()
 	{
-		FGameRoot.rootEventDispatcher.AttachListenerNext(this, 5015u);
+		FGameRoot.rootEventDispatcher.AttachListenerNext(this, LobbyUIEventDefs.Lobby_GameStart_Success);
 	}
 
 	public void DetachEvent()
 	{
-		FGameRoot.rootEventDispatcher.DetachListenerNow(this, 5015u);
+		FGameRoot.rootEventDispatcher.DetachListenerNow(this, LobbyUIEventDefs.Lobby_GameStart_Success);
 	}
 
 	/// <summary>
@@ -187,7 +187,7 @@ public class FFestivalManager : MonoBehaviour, IEventListener
 	/// </summary>
 	public bool OnFireEvent(uint key, object param1, object param2)
 	{
-		if (key == 5015u)
+		if (key == LobbyUIEventDefs.Lobby_GameStart_Success)
 		{
 		    if (FFestivalManager.IsFestivaling)
 		    {
@@ -381,7 +381,7 @@ public class FFestivalManager : MonoBehaviour, IEventListener
 		{
 		    this._festivalItem = FFestivalManager.SeverToUseFestivalItem(stFActivityCfgRsp.stFActivityCfg);
 		}
-		FGameRoot.rootEventDispatcher.FireSynchorEvent(5079u, null, null);
+		FGameRoot.rootEventDispatcher.FireSynchorEvent(LobbyUIEventDefs.Lobby_Festival_Activity_Refresh, null, null);
 		return false;
 	}
 
@@ -426,10 +426,10 @@ public class FFestivalManager : MonoBehaviour, IEventListener
 		    {
 		        StorageModule.Instance.RefreshChestOrKey(stFActivityChestOnRsp.iKeyResId, stFActivityChestOnRsp.iKeyResCnt);
 		    }
-		    FGameRoot.rootEventDispatcher.FireSynchorEvent(5080u, null, null);
+		    FGameRoot.rootEventDispatcher.FireSynchorEvent(LobbyUIEventDefs.Lobby_Festival_Chest_Refresh, null, null);
 		    LotteryResult lotteryResult = new LotteryResult();
 		    lotteryResult.stLotteryGoods = stFActivityChestOnRsp.stDropList;
-		    FGameRoot.rootEventDispatcher.FireSynchorEvent(5081u, lotteryResult, null);
+		    FGameRoot.rootEventDispatcher.FireSynchorEvent(LobbyUIEventDefs.Lobby_Festival_Chest_Reward, lotteryResult, null);
 		}
 		else
 		{
@@ -600,7 +600,7 @@ public class FFestivalManager : MonoBehaviour, IEventListener
 		            }
 		        }
 		    }
-		    FGameRoot.rootEventDispatcher.FireSynchorEvent(5079u, null, null);
+		    FGameRoot.rootEventDispatcher.FireSynchorEvent(LobbyUIEventDefs.Lobby_Festival_Activity_Refresh, null, null);
 		}
 	}
 
@@ -657,7 +657,7 @@ public class FFestivalManager : MonoBehaviour, IEventListener
 		        }
 		    }
 		}
-		FGameRoot.rootEventDispatcher.FireSynchorEvent(5079u, null, null);
+		FGameRoot.rootEventDispatcher.FireSynchorEvent(LobbyUIEventDefs.Lobby_Festival_Activity_Refresh, null, null);
 	}
 
 	public void HandleGameStartReq(ulong uid = 0uL)
@@ -748,7 +748,7 @@ public class FFestivalManager : MonoBehaviour, IEventListener
 		    {
 		        FPopMsgMgr.Instance.Show(stFActivityChlgRsp.iErrNo, POPMSG_TYPE.OK, null, null, null, null, 0);
 		    }
-		    FGameRoot.rootEventDispatcher.FireAsynchorEvent(5016u, null, null);
+		    FGameRoot.rootEventDispatcher.FireAsynchorEvent(LobbyUIEventDefs.Lobby_GameStart_Fail, null, null);
 		    return false;
 		}
 		FGlobalMiscData.Instance.gameMode = JalvoLiaMode.Festival;

@@ -231,9 +231,9 @@ public class FFightChlgVSResult : MonoBehaviour, IEventListener
         // flag and exits with the configured exit type.
         if (FFrontEndHUD.Instance != null)
         {
-            FGameRoot.rootEventDispatcher.FireSynchorEvent(5021u, null, null);
+            FGameRoot.rootEventDispatcher.FireSynchorEvent(LobbyUIEventDefs.Lobby_ChlgRecord_Refresh, null, null);
 
-            FGameRoot.rootEventDispatcher.FireSynchorEvent(5023u, null, null);
+            FGameRoot.rootEventDispatcher.FireSynchorEvent(LobbyUIEventDefs.Lobby_ChlgVSResult_Refresh, null, null);
         }
         else
         {

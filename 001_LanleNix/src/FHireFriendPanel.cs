@@ -568,26 +568,26 @@ public class FHireFriendPanel : MonoBehaviour, IEventListener
     public void AttachEvent()
     {
         // Each key attached here must also be detached in DetachEvent, which runs in OnDestroy.
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, 5013u);
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, 5014u);
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, 5015u);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, LobbyUIEventDefs.Lobby_Hire_Friend_Change);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, LobbyUIEventDefs.Lobby_Hire_Friend_Success);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, LobbyUIEventDefs.Lobby_GameStart_Success);
         FGameRoot.rootEventDispatcher.AttachListenerNext(this, GameLogicEventDefs.EVENT_FRIEND_UPGRADE);
         FGameRoot.rootEventDispatcher.AttachListenerNext(this, GameLogicEventDefs.EVENT_FRIEND_DELETE);
 
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, 5016u);
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, 5022u);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, LobbyUIEventDefs.Lobby_GameStart_Fail);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, LobbyUIEventDefs.Lobby_ChlgSession_Start);
     }
 
     public void DetachEvent()
     {
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, 5013u);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, 5014u);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, 5015u);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, LobbyUIEventDefs.Lobby_Hire_Friend_Change);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, LobbyUIEventDefs.Lobby_Hire_Friend_Success);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, LobbyUIEventDefs.Lobby_GameStart_Success);
         FGameRoot.rootEventDispatcher.DetachListenerNow(this, GameLogicEventDefs.EVENT_FRIEND_UPGRADE);
         FGameRoot.rootEventDispatcher.DetachListenerNow(this, GameLogicEventDefs.EVENT_FRIEND_DELETE);
 
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, 5016u);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, 5022u);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, LobbyUIEventDefs.Lobby_GameStart_Fail);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, LobbyUIEventDefs.Lobby_ChlgSession_Start);
     }
 
     // 接收事件  
@@ -595,10 +595,10 @@ public class FHireFriendPanel : MonoBehaviour, IEventListener
     {
         switch (key)
         {
-            case 5013:
+            case LobbyUIEventDefs.Lobby_Hire_Friend_Change:
                 break;
             //选择角色
-            case 5014:
+            case LobbyUIEventDefs.Lobby_Hire_Friend_Success:
                 // Event 5014 carries the hired GID as a boxed ulong and routes by mode in a fixed
                 // order: expedition, new challenge, challenge, festival, then normal. The first
                 // match wins.
@@ -631,7 +631,7 @@ public class FHireFriendPanel : MonoBehaviour, IEventListener
                 }
                 break;
             //点击进入按钮
-            case 5015:
+            case LobbyUIEventDefs.Lobby_GameStart_Success:
                 DoEnterGame();
                 break;
 
@@ -641,11 +641,11 @@ public class FHireFriendPanel : MonoBehaviour, IEventListener
                 RefreshFriendList();
                 break;
 
-            case 5016:
+            case LobbyUIEventDefs.Lobby_GameStart_Fail:
                 OnClickCoolTimer();
                 break;
             //挑战模式时，点击“开始战斗”
-            case 5022:
+            case LobbyUIEventDefs.Lobby_ChlgSession_Start:
                 HandleChlgStart();
                 break;
 

@@ -109,8 +109,8 @@ public class FIDIPTipsMgr : MonoBehaviour
         { listTipsAD.Remove(listTmp[i]); }
         listTmp.Clear();
 
-        FGameRoot.rootEventDispatcher.FireSynchorEvent(5032u, null, null);
-        FGameRoot.rootEventDispatcher.FireSynchorEvent(5031u, null, null);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent(LobbyUIEventDefs.Lobby_PropBag_Refresh, null, null);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent(LobbyUIEventDefs.Lobby_Prop_Refresh, null, null);
     }
 
     //刷新IDIP配置
@@ -119,7 +119,7 @@ public class FIDIPTipsMgr : MonoBehaviour
     {
         // Runs once, 620 seconds after a request, to allow the next one.
         isEnableRefreshIDIPTips = true;
-        FGameRoot.rootEventDispatcher.FireSynchorEvent(5064u, null, null);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent(LobbyUIEventDefs.Lobby_IDIPTipsCfg_Refresh, null, null);
     }
 
     bool CheckRefreshIDIPTipsCfg()

@@ -255,10 +255,10 @@ public class FLeftBottomPanel : MonoBehaviour,IEventListener
 
     public void AttachEvent()
     {
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, 5026u);
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, 5033u);
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, 5031u);
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, 5010u);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, LobbyUIEventDefs.Lobby_Lottery_Free);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, LobbyUIEventDefs.Lobby_Task_Complete);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, LobbyUIEventDefs.Lobby_Prop_Refresh);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, LobbyUIEventDefs.Lobby_Storage_Fragile_Change);
         FGameRoot.rootEventDispatcher.AttachListenerNext(this, 3810u);
         FGameRoot.rootEventDispatcher.AttachListenerNext(this, 5615u);
         FGameRoot.rootEventDispatcher.AttachListenerNext(this, 5616u);
@@ -269,10 +269,10 @@ public class FLeftBottomPanel : MonoBehaviour,IEventListener
 
     public void DetachEvent()
     {
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, 5026u);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, 5033u);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, 5031u);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, 5010u);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, LobbyUIEventDefs.Lobby_Lottery_Free);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, LobbyUIEventDefs.Lobby_Task_Complete);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, LobbyUIEventDefs.Lobby_Prop_Refresh);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, LobbyUIEventDefs.Lobby_Storage_Fragile_Change);
         FGameRoot.rootEventDispatcher.DetachListenerNow(this, 3810u);
         FGameRoot.rootEventDispatcher.DetachListenerNow(this, 5615u);
         FGameRoot.rootEventDispatcher.DetachListenerNow(this, 5616u);
@@ -288,14 +288,14 @@ public class FLeftBottomPanel : MonoBehaviour,IEventListener
     {
         switch (key)
         {
-            case 5031:
-            case 5026:
+            case LobbyUIEventDefs.Lobby_Prop_Refresh:
+            case LobbyUIEventDefs.Lobby_Lottery_Free:
                 SetNewPointMask();
                 break;
-            case 5033:
+            case LobbyUIEventDefs.Lobby_Task_Complete:
                 SetTaskPointTips();
                 break;
-            case 5010:
+            case LobbyUIEventDefs.Lobby_Storage_Fragile_Change:
                 SetStoragePointTips();     
                 break;
             case 3810:

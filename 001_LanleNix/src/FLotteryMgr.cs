@@ -99,7 +99,7 @@ public class FLotteryMgr : MonoBehaviour
 			lotTimer[0]--;
 			if (lotTimer[0] <= 0)
 			{
-				FGameRoot.rootEventDispatcher.FireAsynchorEvent(5024u);
+				FGameRoot.rootEventDispatcher.FireAsynchorEvent(LobbyUIEventDefs.Lobby_Lottery_Refresh);
 			}
 		}
 		if (lotTimer[2] > 0)
@@ -107,7 +107,7 @@ public class FLotteryMgr : MonoBehaviour
 			lotTimer[2]--;
 			if (lotTimer[2] <= 0)
 			{
-				FGameRoot.rootEventDispatcher.FireAsynchorEvent(5024u);
+				FGameRoot.rootEventDispatcher.FireAsynchorEvent(LobbyUIEventDefs.Lobby_Lottery_Refresh);
 			}
 		}
 		if (lotTimer[0] <= 0 && lotTimer[2] <= 0)
@@ -286,11 +286,11 @@ public class FLotteryMgr : MonoBehaviour
 		{
 		case 0:
 			lotteryInfo.result = stLotteryRsp.stResultInfo;
-			FGameRoot.rootEventDispatcher.FireAsynchorEvent(5025u);
+			FGameRoot.rootEventDispatcher.FireAsynchorEvent(LobbyUIEventDefs.Lobby_Lottery_Award);
 			HandleLotteryRoleInfoReq();
 			break;
 		case 1:
-			FGameRoot.rootEventDispatcher.FireAsynchorEvent(5055u, stLotteryRsp.stResultInfo);
+			FGameRoot.rootEventDispatcher.FireAsynchorEvent(LobbyUIEventDefs.Lobby_RandomBag_Award, stLotteryRsp.stResultInfo);
 			break;
 		}
 		return false;
@@ -363,8 +363,8 @@ public class FLotteryMgr : MonoBehaviour
 				}
 			}
 		}
-		FGameRoot.rootEventDispatcher.FireAsynchorEvent(5026u);
-		FGameRoot.rootEventDispatcher.FireAsynchorEvent(5024u);
+		FGameRoot.rootEventDispatcher.FireAsynchorEvent(LobbyUIEventDefs.Lobby_Lottery_Free);
+		FGameRoot.rootEventDispatcher.FireAsynchorEvent(LobbyUIEventDefs.Lobby_Lottery_Refresh);
 	}
 
 	public void BeaconUploadFireArms(int type, int eno, bool isEnough = true)

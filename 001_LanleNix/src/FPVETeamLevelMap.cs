@@ -63,19 +63,19 @@ public class FPVETeamLevelMap : MonoBehaviour, IEventListener
 	
 	public void AttachEvent()
 	{
-		FGameRoot.rootEventDispatcher.AttachListenerNow(this, 5078u);
+		FGameRoot.rootEventDispatcher.AttachListenerNow(this, LobbyUIEventDefs.Lobby_TeamPve_DropsRefresh);
 	}
 	
 	public void DetachEvent()
 	{
-		FGameRoot.rootEventDispatcher.DetachListenerNow(this, 5078u);
+		FGameRoot.rootEventDispatcher.DetachListenerNow(this, LobbyUIEventDefs.Lobby_TeamPve_DropsRefresh);
 	}
 	
 	public bool OnFireEvent(uint key, object param1, object param2)
 	{
 		switch(key)
 		{
-		case 5078u:
+		case LobbyUIEventDefs.Lobby_TeamPve_DropsRefresh:
 			RefreshAwardBoxState();
 			break;
 		}

@@ -286,7 +286,7 @@ public class FPVETeamMemberPanel : MonoBehaviour,IEventListener
                      break;
                  }
 
-            case 5061u:
+            case LobbyUIEventDefs.Lobby_Chat_Send:
                 {
                     UpdateSendLinkInfo();
                     break;
@@ -308,7 +308,7 @@ public class FPVETeamMemberPanel : MonoBehaviour,IEventListener
         FGameRoot.rootEventDispatcher.AttachListenerNow(this, 7002u);
         FGameRoot.rootEventDispatcher.AttachListenerNow(this, 7016u);
         FGameRoot.rootEventDispatcher.AttachListenerNow(this, 7022u);
-        FGameRoot.rootEventDispatcher.AttachListenerNow(this, 5061u);
+        FGameRoot.rootEventDispatcher.AttachListenerNow(this, LobbyUIEventDefs.Lobby_Chat_Send);
         
     }
 
@@ -320,7 +320,7 @@ public class FPVETeamMemberPanel : MonoBehaviour,IEventListener
         FGameRoot.rootEventDispatcher.DetachListenerNow(this, 7002u);
         FGameRoot.rootEventDispatcher.DetachListenerNow(this, 7016u);
         FGameRoot.rootEventDispatcher.DetachListenerNow(this, 7022u);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, 5061u);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, LobbyUIEventDefs.Lobby_Chat_Send);
     }
 
     public void OnClickStartMatch()

@@ -212,13 +212,13 @@ public class FPVPEntrancePanel : MonoBehaviour, IEventListener
 
     public void AttachEvent()
     {
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, 5043u);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, LobbyUIEventDefs.Lobby_IDIPActive_Refresh);
         FGameRoot.rootEventDispatcher.AttachListenerNext(this, 6050u);
     }
 
     public void DetachEvent()
     {
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, 5043u);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, LobbyUIEventDefs.Lobby_IDIPActive_Refresh);
         FGameRoot.rootEventDispatcher.DetachListenerNow(this, 6050u);
     }
 
@@ -226,7 +226,7 @@ public class FPVPEntrancePanel : MonoBehaviour, IEventListener
     {
         switch (key)
         {
-            case 5043u:
+            case LobbyUIEventDefs.Lobby_IDIPActive_Refresh:
                 RefreshIDIP();
                 break;
             case 6050u:

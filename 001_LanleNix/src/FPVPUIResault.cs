@@ -175,14 +175,14 @@ public class FPVPUIResault : MonoBehaviour,IEventListener
 		// these events while it is inactive.
 		FGameRoot.rootEventDispatcher.AttachListenerNext( this, GameLogicEventDefs.EVENT_SHARED_SUCCESS );
 		FGameRoot.rootEventDispatcher.AttachListenerNext( this, 5611u );
-        FGameRoot.rootEventDispatcher.AttachListenerNext( this, 5083u );
+        FGameRoot.rootEventDispatcher.AttachListenerNext( this, LobbyUIEventDefs.Lobby_Report_Success );
 	}
 	
 	public void DetachEvent()
 	{
 		FGameRoot.rootEventDispatcher.DetachListenerNow( this, GameLogicEventDefs.EVENT_SHARED_SUCCESS );
 		FGameRoot.rootEventDispatcher.DetachListenerNow( this, 5611u );
-        FGameRoot.rootEventDispatcher.DetachListenerNow( this, 5083u );
+        FGameRoot.rootEventDispatcher.DetachListenerNow( this, LobbyUIEventDefs.Lobby_Report_Success );
 	}
 
 	public bool OnFireEvent(uint key, object param1, object param2)
@@ -212,7 +212,7 @@ public class FPVPUIResault : MonoBehaviour,IEventListener
                         activationObject.SetActive(false);
                 }
                 break;
-            case 5083:
+            case LobbyUIEventDefs.Lobby_Report_Success:
                 {
                     ReportSuccessCallBack();
                 }

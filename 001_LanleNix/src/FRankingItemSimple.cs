@@ -26,7 +26,7 @@ public class FRankingItemSimple : MonoBehaviour
 
 	private void OnItemClick()
 	{
-		FGameRoot.rootEventDispatcher.FireAsynchorEvent(5048u, null, null);
+		FGameRoot.rootEventDispatcher.FireAsynchorEvent(LobbyUIEventDefs.Lobby_MainPage_RankExpand, null, null);
 	}
 
 	public void setItemInfo(int index)

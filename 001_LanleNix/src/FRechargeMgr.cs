@@ -474,7 +474,7 @@ public class FRechargeMgr : MonoBehaviour
 
         FFileLogger.Log("[FRechargeMgr]::HandlePayChargeResult opaType" + opaType.ToString() + " leftDay:" + leftDay.ToString());
 
-        FGameRoot.rootEventDispatcher.FireAsynchorEvent(5054, null);
+        FGameRoot.rootEventDispatcher.FireAsynchorEvent(LobbyUIEventDefs.Lobby_ChargeCard_Refresh, null);
     }
 
     /// <summary>
@@ -660,7 +660,7 @@ public class FRechargeMgr : MonoBehaviour
                 break;
         }
 
-        FGameRoot.rootEventDispatcher.FireAsynchorEvent(5054, null);
+        FGameRoot.rootEventDispatcher.FireAsynchorEvent(LobbyUIEventDefs.Lobby_ChargeCard_Refresh, null);
 
         curRechargeType = 0;
         curPayGemNum = 0;
@@ -732,7 +732,7 @@ public class FRechargeMgr : MonoBehaviour
             FGlobalPlayerData.Instance.VipLevel = body.iLevel;
             FGlobalPlayerData.Instance.Totalrecharge = body.iSaveGem;
 
-            FGameRoot.rootEventDispatcher.FireSynchorEvent(5028, null);
+            FGameRoot.rootEventDispatcher.FireSynchorEvent(LobbyUIEventDefs.Lobby_VIPInfo_Refresh, null);
         }
         else
         {
@@ -792,7 +792,7 @@ public class FRechargeMgr : MonoBehaviour
             vipFlag[j] = 0;
         }
 
-        FGameRoot.rootEventDispatcher.FireSynchorEvent(5029, null);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent(LobbyUIEventDefs.Lobby_VIPGift_Refresh, null);
 
         return false;
     }
@@ -840,7 +840,7 @@ public class FRechargeMgr : MonoBehaviour
             }
         }
         FPopMsgMgr.Instance.Show(POPMSG_TYPE.TIPS, FTableMgr.Instance.GetPopMsgStr(171), 2f, 0f, 0f);
-        FGameRoot.rootEventDispatcher.FireSynchorEvent(5030, null);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent(LobbyUIEventDefs.Lobby_VIPGift_GetSuc, null);
         return false;
     }
     #region 线上内购

@@ -157,14 +157,14 @@ public class FTaskSysMgr : MonoBehaviour, IEventListener
     #region interface
     public virtual void AttachEvent()
     {
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, 5000u);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, LobbyUIEventDefs.Lobby_TaskSys_Notify);
         FNetMsgManager.Instance.RegisterMsgHandler((ushort)TSFC2SPKGID.WCMDID_TSF4G_TASKRES, HandleTaskRes);
         FNetMsgManager.Instance.RegisterMsgHandler((ushort)CS_PKG_ID.CS_PKG_ID_SEVENTASKRES, HandleNewerGoalRes);
         FNetMsgManager.Instance.RegisterMsgHandler((ushort)CS_PKG_ID.CS_PKG_ID_OLDERTASKRES, HandleOlderGoalRes);
     }
     public virtual void DetachEvent()
     {
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, 5000u);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, LobbyUIEventDefs.Lobby_TaskSys_Notify);
         FNetMsgManager.Instance.UnRegisterMsgHandler((ushort)TSFC2SPKGID.WCMDID_TSF4G_TASKRES, HandleTaskRes);
         FNetMsgManager.Instance.UnRegisterMsgHandler((ushort)CS_PKG_ID.CS_PKG_ID_SEVENTASKRES, HandleNewerGoalRes);
         FNetMsgManager.Instance.UnRegisterMsgHandler((ushort)CS_PKG_ID.CS_PKG_ID_OLDERTASKRES, HandleOlderGoalRes);
@@ -177,7 +177,7 @@ public class FTaskSysMgr : MonoBehaviour, IEventListener
     {
         switch(key)
         {
-            case 5000u:
+            case LobbyUIEventDefs.Lobby_TaskSys_Notify:
                 {
                     NotifyTaskEvent(param1 as FTaskSysEvent);
                     break;
@@ -324,7 +324,7 @@ public class FTaskSysMgr : MonoBehaviour, IEventListener
             case TaskOpType.OP_GETLIST:
                 {
                     RefreshTaskList(taskRes.stDataRes.stGetListRes);
-                    FGameRoot.rootEventDispatcher.FireAsynchorEvent(5040u, null, null);
+                    FGameRoot.rootEventDispatcher.FireAsynchorEvent(LobbyUIEventDefs.Lobby_TaskSysData_Refresh, null, null);
                     break;
                 }
             case TaskOpType.OP_UPDATE:
@@ -335,7 +335,7 @@ public class FTaskSysMgr : MonoBehaviour, IEventListener
             case TaskOpType.OP_GETAWARD:
                 {
                     HandleTaskAward(taskRes.stDataRes.stGetAwardOneRes);
-                    FGameRoot.rootEventDispatcher.FireAsynchorEvent(5040u, null, null);
+                    FGameRoot.rootEventDispatcher.FireAsynchorEvent(LobbyUIEventDefs.Lobby_TaskSysData_Refresh, null, null);
                     break;
                 }
         }
@@ -366,7 +366,7 @@ public class FTaskSysMgr : MonoBehaviour, IEventListener
         }
         // The payload is the pending claim type, not data.bNotifyType. It is 0 when no claim is in
         // flight.
-        FGameRoot.rootEventDispatcher.FireAsynchorEvent(5041u, this.curAwardTaskType, null);
+        FGameRoot.rootEventDispatcher.FireAsynchorEvent(LobbyUIEventDefs.Lobby_TaskItem_Update, this.curAwardTaskType, null);
     }
 
     void HandleTaskAward(OneTaskNotiy data)
@@ -386,7 +386,7 @@ public class FTaskSysMgr : MonoBehaviour, IEventListener
         // Otherwise the pending claim stays set.
         if (this.curAwardTaskType == data.bNotifyType && this.curAwardTaskId != 0)
         {
-            FGameRoot.rootEventDispatcher.FireAsynchorEvent(5042u, this.curAwardTaskType, data.stTaskToNotify);
+            FGameRoot.rootEventDispatcher.FireAsynchorEvent(LobbyUIEventDefs.Lobby_TaskItem_GetAward, this.curAwardTaskType, data.stTaskToNotify);
             this.curAwardTaskType = 0;
             this.curAwardTaskId = 0;
         }
@@ -457,7 +457,7 @@ public class FTaskSysMgr : MonoBehaviour, IEventListener
                     this.dicNewerGoal[i].CheckIsFinish();
                 }
             }
-            FGameRoot.rootEventDispatcher.FireSynchorEvent(5065u, null, null);
+            FGameRoot.rootEventDispatcher.FireSynchorEvent(LobbyUIEventDefs.Lobby_NewerTask_Refresh, null, null);
         }
     }
 
@@ -467,8 +467,8 @@ public class FTaskSysMgr : MonoBehaviour, IEventListener
         {
             this.dicNewerGoal[day].SetHaveGet(true);
         }
-        FGameRoot.rootEventDispatcher.FireSynchorEvent(5065u, null, null);
-        FGameRoot.rootEventDispatcher.FireSynchorEvent(5067u, day, null);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent(LobbyUIEventDefs.Lobby_NewerTask_Refresh, null, null);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent(LobbyUIEventDefs.Lobby_NewerTask_Award, day, null);
     }
 
     bool HandleOlderGoalRes(ushort msgID, ref CSMsgBody pkg)
@@ -579,7 +579,7 @@ public class FTaskSysMgr : MonoBehaviour, IEventListener
             }
         }
 
-        FGameRoot.rootEventDispatcher.FireSynchorEvent(5092u, null, null);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent(LobbyUIEventDefs.Lobby_OlderTask_Refresh, null, null);
     }
 
     private void UpdateOlderTask(OlderTaskOne task)
@@ -600,7 +600,7 @@ public class FTaskSysMgr : MonoBehaviour, IEventListener
                     this.dicOlderGoal[i].CheckIsFinish();
                 }
             }
-            FGameRoot.rootEventDispatcher.FireSynchorEvent(5092u, null, null);
+            FGameRoot.rootEventDispatcher.FireSynchorEvent(LobbyUIEventDefs.Lobby_OlderTask_Refresh, null, null);
         }
     }
 
@@ -610,8 +610,8 @@ public class FTaskSysMgr : MonoBehaviour, IEventListener
         {
             this.dicOlderGoal[section].SetHaveGet(true);
         }
-        FGameRoot.rootEventDispatcher.FireSynchorEvent(5092u, null, null);
-        FGameRoot.rootEventDispatcher.FireSynchorEvent(5093u, section, null);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent(LobbyUIEventDefs.Lobby_OlderTask_Refresh, null, null);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent(LobbyUIEventDefs.Lobby_OlderTask_Award, section, null);
     }
 
     public bool CheckIsNewStartOlderGoal()
@@ -742,7 +742,7 @@ public class FTaskSysMgr : MonoBehaviour, IEventListener
                 }
             }
         }
-        FGameRoot.rootEventDispatcher.FireAsynchorEvent(5040u, mode, null);
+        FGameRoot.rootEventDispatcher.FireAsynchorEvent(LobbyUIEventDefs.Lobby_TaskSysData_Refresh, mode, null);
     }
 
     public void AddToTopInList(FDailyTask dailyTask, FMainTask mainTask = null)
@@ -760,7 +760,7 @@ public class FTaskSysMgr : MonoBehaviour, IEventListener
         }
 
         if (this.listIsRefreshed)
-            FGameRoot.rootEventDispatcher.FireAsynchorEvent(5033u, null, null);
+            FGameRoot.rootEventDispatcher.FireAsynchorEvent(LobbyUIEventDefs.Lobby_Task_Complete, null, null);
     }
 
     /// 根据 一局游戏结束后的 关卡结算数据 和 挑战模式结算数据 内容来更新任务条件
@@ -903,8 +903,8 @@ public class FTaskSysMgr : MonoBehaviour, IEventListener
             }
         }
 
-        FGameRoot.rootEventDispatcher.FireSynchorEvent(5066u, null, null);
-        FGameRoot.rootEventDispatcher.FireSynchorEvent(5065u, null, null);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent(LobbyUIEventDefs.Lobby_NewerTaskBtm_Show, null, null);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent(LobbyUIEventDefs.Lobby_NewerTask_Refresh, null, null);
     }
 
    public bool CheckNewerAwardTask()
@@ -1005,7 +1005,7 @@ public class FTaskSysMgr : MonoBehaviour, IEventListener
         {
             this.InvokeRepeating("OnUpdateTask", 0, 60f);
         }
-        FGameRoot.rootEventDispatcher.FireSynchorEvent(5033u, null, null);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent(LobbyUIEventDefs.Lobby_Task_Complete, null, null);
         listIsRefreshed = true;
     }
 
@@ -1729,7 +1729,7 @@ public class FTaskSysMgr : MonoBehaviour, IEventListener
     }
     void DelayRankExpand()
     {
-        FGameRoot.rootEventDispatcher.FireAsynchorEvent(5048u, null, null);
+        FGameRoot.rootEventDispatcher.FireAsynchorEvent(LobbyUIEventDefs.Lobby_MainPage_RankExpand, null, null);
     }
     #endregion
     #endregion

@@ -104,7 +104,7 @@ public class FTeamPVEMgr : IEventListener
 		/// </summary>
 		public bool OnFireEvent (uint key, object param1, object param2)
 		{
-				if (key == 5061u) {
+				if (key == LobbyUIEventDefs.Lobby_Chat_Send) {
 						if (param1 != null && (int)param1 == 5) {
 								if (param2 != null) {
 										NetDataMgr.SendPVETeamChat ((string)param2);
@@ -123,12 +123,12 @@ public class FTeamPVEMgr : IEventListener
 		
 		public void AttachEvent ()
 		{
-				FGameRoot.rootEventDispatcher.AttachListenerNow (this, 5061u);
+				FGameRoot.rootEventDispatcher.AttachListenerNow (this, LobbyUIEventDefs.Lobby_Chat_Send);
 		}
 		
 		public void DetachEvent ()
 		{
-				FGameRoot.rootEventDispatcher.DetachListenerNow (this, 5061u);
+				FGameRoot.rootEventDispatcher.DetachListenerNow (this, LobbyUIEventDefs.Lobby_Chat_Send);
 		}
 		
 		/// <summary>

@@ -474,7 +474,7 @@ public class FTitleManager : MonoBehaviour
         // last so listeners see the final state.
         CheckEquipTitleInfo();
         RefreshAllTitleNewState();
-        FGameRoot.rootEventDispatcher.FireSynchorEvent(5116, null, null);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent(LobbyUIEventDefs.Lobby_Title_RefreshList, null, null);
         // Handlers return false in every path.
         return false;
     }
@@ -549,7 +549,7 @@ public class FTitleManager : MonoBehaviour
         {
             RefreshAllTitleNewState();
         }
-        FGameRoot.rootEventDispatcher.FireSynchorEvent(5116, null, null);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent(LobbyUIEventDefs.Lobby_Title_RefreshList, null, null);
         return false;
    }
    

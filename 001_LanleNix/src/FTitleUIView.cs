@@ -445,14 +445,14 @@ public class FTitleUIView : MonoBehaviour, IEventListener
     /* IEventListener implementation */
     public void AttachEvent()
     {
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, 5116);
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, 5117);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, LobbyUIEventDefs.Lobby_Title_RefreshList);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, LobbyUIEventDefs.Lobby_Title_Share_Changed);
     }
 
     public void DetachEvent()
     {
-        FGameRoot.rootEventDispatcher.DetachListenerNext(this, 5116);
-        FGameRoot.rootEventDispatcher.DetachListenerNext(this, 5117);
+        FGameRoot.rootEventDispatcher.DetachListenerNext(this, LobbyUIEventDefs.Lobby_Title_RefreshList);
+        FGameRoot.rootEventDispatcher.DetachListenerNext(this, LobbyUIEventDefs.Lobby_Title_Share_Changed);
     }
 
     /// <summary>
@@ -470,7 +470,7 @@ public class FTitleUIView : MonoBehaviour, IEventListener
 
         switch (key)
         {
-            case 5116:
+            case LobbyUIEventDefs.Lobby_Title_RefreshList:
                 this.UpdateTitleList();
 
                 // Reopening the tip refreshes its buttons after equip state changes; 0 means no
@@ -486,7 +486,7 @@ public class FTitleUIView : MonoBehaviour, IEventListener
                 }
 
                 break;
-            case 5117:
+            case LobbyUIEventDefs.Lobby_Title_Share_Changed:
                 this.RefreshShowTitleShareBtn();
                 break;
             default:

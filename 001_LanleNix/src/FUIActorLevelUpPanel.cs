@@ -119,7 +119,7 @@ public class FUIActorLevelUpPanel : MonoBehaviour, IEventListener
 
 	public bool OnFireEvent(uint key, object param1, object param2)
 	{
-		if (key == 5027u)
+		if (key == LobbyUIEventDefs.Lobby_LansquenetLevelupProp_Change)
 		{
 			UpdateInfo();
 			return true;
@@ -157,14 +157,14 @@ public class FUIActorLevelUpPanel : MonoBehaviour, IEventListener
 
 	public void AttachEvent()
 	{
-		FGameRoot.rootEventDispatcher.AttachListenerNext(this, 5027u);
+		FGameRoot.rootEventDispatcher.AttachListenerNext(this, LobbyUIEventDefs.Lobby_LansquenetLevelupProp_Change);
 		FGameRoot.rootEventDispatcher.AttachListenerNext(this, 3812u);
 		FGameRoot.rootEventDispatcher.AttachListenerNext(this, 3816u);
 	}
 
 	public void DetachEvent()
 	{
-		FGameRoot.rootEventDispatcher.DetachListenerNow(this, 5027u);
+		FGameRoot.rootEventDispatcher.DetachListenerNow(this, LobbyUIEventDefs.Lobby_LansquenetLevelupProp_Change);
 		FGameRoot.rootEventDispatcher.DetachListenerNow(this, 3812u);
 		FGameRoot.rootEventDispatcher.DetachListenerNow(this, 3816u);
 	}

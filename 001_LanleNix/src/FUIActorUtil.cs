@@ -410,7 +410,7 @@ public class FUIActorUtil
             ToEatItemList.Add(eatInfo);
         }
         //发一个消息
-        FGameRoot.rootEventDispatcher.FireSynchorEvent(5027u, null, null);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent(LobbyUIEventDefs.Lobby_LansquenetLevelupProp_Change, null, null);
     }
 	//修改增加的物品
     public void AddItemToList(int resid, int addCount = 0)
@@ -446,7 +446,7 @@ public class FUIActorUtil
         }
 
         //发一个消息
-        FGameRoot.rootEventDispatcher.FireSynchorEvent(5027u, null, null);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent(LobbyUIEventDefs.Lobby_LansquenetLevelupProp_Change, null, null);
     }
     //减少物品
     public void MinusItemToList(int resId, int minusCount)
@@ -461,7 +461,7 @@ public class FUIActorUtil
                     ToEatItemList.RemoveAt(i);
                 }
                 //发一个消息
-                FGameRoot.rootEventDispatcher.FireSynchorEvent(5027u, null, null);
+                FGameRoot.rootEventDispatcher.FireSynchorEvent(LobbyUIEventDefs.Lobby_LansquenetLevelupProp_Change, null, null);
                 break;
             }
             
@@ -505,7 +505,7 @@ public class FUIActorUtil
 
         }
         //发一个消息
-        FGameRoot.rootEventDispatcher.FireSynchorEvent(5027u, null, null);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent(LobbyUIEventDefs.Lobby_LansquenetLevelupProp_Change, null, null);
     }
     //获取主角或雇佣兵等级限制
     /// <summary>

@@ -417,12 +417,12 @@ public class FUIStorageConfigPanel : MonoBehaviour, IEventListener
 
 	public void AttachEvent()
 	{
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, 5007u);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, LobbyUIEventDefs.Lobby_PlayTeamInfo_Change);
 	}
 
 	public void DetachEvent()
 	{
-        FGameRoot.rootEventDispatcher.DetachListenerNext(this, 5007u);
+        FGameRoot.rootEventDispatcher.DetachListenerNext(this, LobbyUIEventDefs.Lobby_PlayTeamInfo_Change);
 	}
 
 	public bool OnFireEvent(uint key, System.Object param1, System.Object param2)
@@ -431,7 +431,7 @@ public class FUIStorageConfigPanel : MonoBehaviour, IEventListener
 		{
         // Event 5007 is taken as success for whichever mode is open. It shows the matching tip and
         // then closes the dialog.
-        case 5007u: 
+        case LobbyUIEventDefs.Lobby_PlayTeamInfo_Change: 
             {
                 if (mCurConfigState == FUIStorageDialogMgr.DialogType.Weapon_Config)
 				{

@@ -196,12 +196,12 @@ public class FUIStorageDialogParts : MonoBehaviour, IEventListener
 
     public void AttachEvent()
     {
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, 5010u);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, LobbyUIEventDefs.Lobby_Storage_Fragile_Change);
     }
 
     public void DetachEvent()
     {
-        FGameRoot.rootEventDispatcher.DetachListenerNext(this, 5010u);
+        FGameRoot.rootEventDispatcher.DetachListenerNext(this, LobbyUIEventDefs.Lobby_Storage_Fragile_Change);
     }
 
     /// <summary>
@@ -211,7 +211,7 @@ public class FUIStorageDialogParts : MonoBehaviour, IEventListener
     public bool OnFireEvent(uint key, object param1, object param2)
     {
         uint num = key;
-        if (num != 5010u)
+        if (num != LobbyUIEventDefs.Lobby_Storage_Fragile_Change)
         {
         }
         else

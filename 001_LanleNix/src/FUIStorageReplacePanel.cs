@@ -574,12 +574,12 @@ public class FUIStorageReplacePanel : MonoBehaviour, IEventListener
     #region IEventListener
     public void AttachEvent()
     {
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, 5007u);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, LobbyUIEventDefs.Lobby_PlayTeamInfo_Change);
     }
 
     public void DetachEvent()
     {
-        FGameRoot.rootEventDispatcher.DetachListenerNext(this, 5007u);
+        FGameRoot.rootEventDispatcher.DetachListenerNext(this, LobbyUIEventDefs.Lobby_PlayTeamInfo_Change);
     }
 
     /// <summary>
@@ -590,7 +590,7 @@ public class FUIStorageReplacePanel : MonoBehaviour, IEventListener
     {
         switch (key)
         {
-            case 5007u:
+            case LobbyUIEventDefs.Lobby_PlayTeamInfo_Change:
                 if (mIsReplaceWeapon)
                 {
                     FPopMsgMgr.Instance.Show(POPMSG_TYPE.TIPS, FTableMgr.Instance.GetPopMsgStr(206), 2f, 0, 0);

@@ -230,13 +230,13 @@ public class FUIWeaponBatchSalePanel : MonoBehaviour, IEventListener
 	#region Event
 	public void AttachEvent()
 	{
-		FGameRoot.rootEventDispatcher.AttachListenerNext(this, 5008u);
+		FGameRoot.rootEventDispatcher.AttachListenerNext(this, LobbyUIEventDefs.Lobby_Storage_Weapon_Change);
 		FGameRoot.rootEventDispatcher.AttachListenerNext(this, GameLogicEventDefs.EVENT_Batch_DeleteItem);
 	}
 
 	public void DetachEvent()
 	{
-		FGameRoot.rootEventDispatcher.DetachListenerNow(this, 5008u);
+		FGameRoot.rootEventDispatcher.DetachListenerNow(this, LobbyUIEventDefs.Lobby_Storage_Weapon_Change);
 		FGameRoot.rootEventDispatcher.DetachListenerNow(this, GameLogicEventDefs.EVENT_Batch_DeleteItem);
 	}
 
@@ -256,7 +256,7 @@ public class FUIWeaponBatchSalePanel : MonoBehaviour, IEventListener
 		if (!gameObject.activeSelf)
 			return false;
 
-		if (key == 5008u)
+		if (key == LobbyUIEventDefs.Lobby_Storage_Weapon_Change)
 		{
 			//切换到批量出售选择个界面
 			gameObject.SetActive(false);

@@ -51,13 +51,13 @@ public class FUIWeaponPlanGroup : MonoBehaviour, IEventListener
 	public void AttachEvent()
 	{
 		FGameRoot.rootEventDispatcher.AttachListenerNext(this, GameLogicEventDefs.EVENT_SELECT_WEAPON_PLAN_CHANGE);
-		FGameRoot.rootEventDispatcher.AttachListenerNext(this, 5086u);
+		FGameRoot.rootEventDispatcher.AttachListenerNext(this, LobbyUIEventDefs.Lobby_UnLock_WeaponPlan_Success);
 	}
 
 	public void DetachEvent()
 	{
 		FGameRoot.rootEventDispatcher.DetachListenerNow(this, GameLogicEventDefs.EVENT_SELECT_WEAPON_PLAN_CHANGE);
-		FGameRoot.rootEventDispatcher.DetachListenerNow(this, 5086u);
+		FGameRoot.rootEventDispatcher.DetachListenerNow(this, LobbyUIEventDefs.Lobby_UnLock_WeaponPlan_Success);
 	}
 
 	/// <summary>
@@ -69,7 +69,7 @@ public class FUIWeaponPlanGroup : MonoBehaviour, IEventListener
 		uint num = key;
 		if (num != GameLogicEventDefs.EVENT_SELECT_WEAPON_PLAN_CHANGE)
 		{
-			if (num == 5086u)
+			if (num == LobbyUIEventDefs.Lobby_UnLock_WeaponPlan_Success)
 			{
 				this.UpdateWeaponPlanState();
 			}

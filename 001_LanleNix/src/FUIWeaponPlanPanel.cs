@@ -40,18 +40,18 @@ public class FUIWeaponPlanPanel : MonoBehaviour, IEventListener
 
 	public void AttachEvent()
 	{
-		FGameRoot.rootEventDispatcher.AttachListenerNext(this, 5007u);
+		FGameRoot.rootEventDispatcher.AttachListenerNext(this, LobbyUIEventDefs.Lobby_PlayTeamInfo_Change);
 	}
 
 	public void DetachEvent()
 	{
-		FGameRoot.rootEventDispatcher.DetachListenerNow(this, 5007u);
+		FGameRoot.rootEventDispatcher.DetachListenerNow(this, LobbyUIEventDefs.Lobby_PlayTeamInfo_Change);
 	}
 
 	public bool OnFireEvent(uint key, object param1, object param2)
 	{
 		// Event 5007 leaves the panel and shows a tip.
-		if (key == 5007u)
+		if (key == LobbyUIEventDefs.Lobby_PlayTeamInfo_Change)
 		{
 			FFEStateManager.Instance.ExitState(null, null);
 			FPopMsgMgr.Instance.Show(POPMSG_TYPE.TIPS, FTableMgr.Instance.GetPopMsgStr(206), 2f, 0f, 0f);

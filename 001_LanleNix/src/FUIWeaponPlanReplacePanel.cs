@@ -226,12 +226,12 @@ public class FUIWeaponPlanReplacePanel : MonoBehaviour, IEventListener
 
     public void AttachEvent()
     {
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, 5085);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, LobbyUIEventDefs.Lobby_Replace_WeaponPlan_Success);
     }
 
     public void DetachEvent()
     {
-        FGameRoot.rootEventDispatcher.DetachListenerNext(this, 5085);
+        FGameRoot.rootEventDispatcher.DetachListenerNext(this, LobbyUIEventDefs.Lobby_Replace_WeaponPlan_Success);
     }
 
     /// <summary>
@@ -242,7 +242,7 @@ public class FUIWeaponPlanReplacePanel : MonoBehaviour, IEventListener
     {
         switch (key)
         {
-            case 5085:
+            case LobbyUIEventDefs.Lobby_Replace_WeaponPlan_Success:
                 FPopMsgMgr.Instance.Show(POPMSG_TYPE.TIPS, FTableMgr.Instance.GetPopMsgStr(FWeaponPlanMgr.Replace_Weapon_Plan_Success_TipsId), 2f);
                 FFEStateManager.Instance.ExitState();
                 break;

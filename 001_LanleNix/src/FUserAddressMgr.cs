@@ -136,7 +136,7 @@ public class FUserAddressMgr : MonoBehaviour
         }
 
         isGetUserAddress = false;
-        FGameRoot.rootEventDispatcher.FireSynchorEvent(5107u, null, null);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent(LobbyUIEventDefs.Lobby_User_Address_Save_Success, null, null);
 
         return false;
     }
@@ -163,7 +163,7 @@ public class FUserAddressMgr : MonoBehaviour
 
         // Panels read the fields again on this event, because Show already filled the inputs from
         // whatever was cached.
-        FGameRoot.rootEventDispatcher.FireSynchorEvent(5106u, null, null);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent(LobbyUIEventDefs.Lobby_User_Address_Update, null, null);
 
         return false;
     }

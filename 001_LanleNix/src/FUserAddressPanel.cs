@@ -50,14 +50,14 @@ public class FUserAddressPanel : MonoBehaviour , IEventListener
 
     public void AttachEvent()
     {
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, 5106u);
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, 5107u);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, LobbyUIEventDefs.Lobby_User_Address_Update);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, LobbyUIEventDefs.Lobby_User_Address_Save_Success);
     }
 
     public void DetachEvent()
     {
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, 5106u);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, 5107u);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, LobbyUIEventDefs.Lobby_User_Address_Update);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, LobbyUIEventDefs.Lobby_User_Address_Save_Success);
     }
 
 
@@ -65,12 +65,12 @@ public class FUserAddressPanel : MonoBehaviour , IEventListener
     {
         switch (key) 
         {
-        case 5106u:
+        case LobbyUIEventDefs.Lobby_User_Address_Update:
             {
                 UpdateUserAddressInfo();
             }
             break;
-        case 5107u:
+        case LobbyUIEventDefs.Lobby_User_Address_Save_Success:
             {
                 FPopMsgMgr.Instance.Show(POPMSG_TYPE.TIPS, FTableMgr.Instance.GetPopMsgStr(700293));
 

@@ -279,7 +279,7 @@ public class FWeaponPlanMgr : MonoBehaviour
             FFileLogger.LogError("FWeaponPlanMgr::HandleWeaponUpdateRsp() iSchemeId is invaild,iSchemeId:" + rsp.iSchemeId);
             return;
         }
-        FGameRoot.rootEventDispatcher.FireSynchorEvent(5085u);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent(LobbyUIEventDefs.Lobby_Replace_WeaponPlan_Success);
     }
 
     private void HandleWeaponPlanUnLock(int planID)
@@ -297,7 +297,7 @@ public class FWeaponPlanMgr : MonoBehaviour
         }
         // A newly unlocked plan starts with both hands empty.
         weaponPlanDic.Add(planID, new WeaponPlan(0, 0));
-        FGameRoot.rootEventDispatcher.FireSynchorEvent(5086u);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent(LobbyUIEventDefs.Lobby_UnLock_WeaponPlan_Success);
     }
 
     public void ClearAllData()

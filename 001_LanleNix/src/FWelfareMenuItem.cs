@@ -62,7 +62,7 @@ public class FWelfareMenuItem : MonoBehaviour, IEventListener
 		
 		if(menuType == 111) //周月卡
 		{
-			FGameRoot.rootEventDispatcher.AttachListenerNext(this,5041);
+			FGameRoot.rootEventDispatcher.AttachListenerNext(this,LobbyUIEventDefs.Lobby_TaskItem_Update);
 		}
 	}
 	
@@ -79,7 +79,7 @@ public class FWelfareMenuItem : MonoBehaviour, IEventListener
 		
 		if(menuType == 111) //周月卡
 		{
-			FGameRoot.rootEventDispatcher.DetachListenerNow(this, 5041);
+			FGameRoot.rootEventDispatcher.DetachListenerNow(this, LobbyUIEventDefs.Lobby_TaskItem_Update);
 		}
 	}
 	
@@ -98,7 +98,7 @@ public class FWelfareMenuItem : MonoBehaviour, IEventListener
 				    RefreshRedPointGo();
 			    }
 		    }break;
-		 case 5041:
+		 case LobbyUIEventDefs.Lobby_TaskItem_Update:
             {
 			    if (menuType == 111) //周月卡
 			    {

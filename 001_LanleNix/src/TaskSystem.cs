@@ -541,7 +541,7 @@ public class FTaskOlderPurcaseMoney : FOlderTask
     {
         // This fires event 5035 on the root dispatcher instead of calling a manager method
         // directly.
-        FGameRoot.rootEventDispatcher.FireSynchorEvent(5035, null, null);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent(LobbyUIEventDefs.Lobby_Buy_Gold, null, null);
     }
 }
 //===============================================================================

@@ -171,12 +171,12 @@ public class UIPopWeaponSale : MonoBehaviour, IEventListener
 
     public void AttachEvent()
     {
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, 5008u);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, LobbyUIEventDefs.Lobby_Storage_Weapon_Change);
     }
 
     public void DetachEvent()
     {
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, 5008u);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, LobbyUIEventDefs.Lobby_Storage_Weapon_Change);
     }
 
     void OnDestroy()
@@ -202,7 +202,7 @@ public class UIPopWeaponSale : MonoBehaviour, IEventListener
             return false;
 
         FDebug.Log("[UIPopWeaponSale]::OnFireEvent GID = " + targetDetail.iId);
-        if (key == 5008u)
+        if (key == LobbyUIEventDefs.Lobby_Storage_Weapon_Change)
         {
             // The tip shows when 70% of the weapon's exp reaches 1000, e.g. 1500 exp gives 1050,
             // so it shows.
