@@ -404,7 +404,7 @@ public static class FActiveUrlJumper
             }
 
             // Fires the tutorial main-task click event before the task stage is shown.
-            FGameRoot.rootEventDispatcher.FireSynchorEvent(5505u, TutorialClick.BUTTON_MAIN_TASK);
+            FGameRoot.rootEventDispatcher.FireSynchorEvent(TutorialEventDefs.Tutorial_UILOBBY_CLICK, TutorialClick.BUTTON_MAIN_TASK);
 
             FFrontEndHUD.Instance.uiStageCurtain.ReplaceStageFade(typeof(FFETaskSysState));
 

@@ -320,7 +320,7 @@ public class FArmorPanel : MonoBehaviour, IEventListener
     /// </summary>
     public void OnToggleAttackArmorTabBtn()
     {
-        FGameRoot.rootEventDispatcher.FireSynchorEvent(5551u, null, null);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent(TutorialEventDefs.Tutorial_Choose_ArmorAttack, null, null);
 
         // NGUI fires the callback for the toggle turning off as well; only the toggle being
         // switched on goes on, though the tutorial event above is sent in both cases.
@@ -341,7 +341,7 @@ public class FArmorPanel : MonoBehaviour, IEventListener
     /// </summary>
     public void OnToggleDefenseArmorTabBtn()
     {
-        FGameRoot.rootEventDispatcher.FireSynchorEvent(5548u, null, null);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent(TutorialEventDefs.Tutorial_Choose_ArmorDenfense, null, null);
 
         if (UIToggle.current != null && !UIToggle.current.value)
         {
@@ -357,7 +357,7 @@ public class FArmorPanel : MonoBehaviour, IEventListener
 
     public void OnToggleTouKuiTabBtn()
     {
-        FGameRoot.rootEventDispatcher.FireSynchorEvent(5547u, null, null);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent(TutorialEventDefs.Tutorial_Choose_HeadArmor, null, null);
 
         if (UIToggle.current != null && !UIToggle.current.value)
         {
@@ -377,7 +377,7 @@ public class FArmorPanel : MonoBehaviour, IEventListener
     /// </summary>
     public void OnToggleZhuangJiaTabBtn()
     {
-        FGameRoot.rootEventDispatcher.FireSynchorEvent(5550u, null, null);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent(TutorialEventDefs.Tutorial_Choose_ChestArmor, null, null);
 
         if (UIToggle.current != null && !UIToggle.current.value)
         {

@@ -738,7 +738,7 @@ public class FChallengLevelPanel : MonoBehaviour
         FDebug.Log("---FFEChallengeState.DoChlgStartBattle");
         FFileLogger.Log("CHALLENGE: DoChlgStartBattle");
 
-        FGameRoot.rootEventDispatcher.FireSynchorEvent(5505u, TutorialClick.BUTTON_Chalg_Level_Start, null);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent(TutorialEventDefs.Tutorial_UILOBBY_CLICK, TutorialClick.BUTTON_Chalg_Level_Start, null);
 
         //判断体力是否足够
         ResGlobalCfg powerInfo = FTableMgr.Instance.globalCfg.FindRecord(50012);

@@ -106,7 +106,7 @@ public class FFEStateManager : MonoBehaviour
 
         // 5520 is fired even when AddComponent does not yield an FFEStateBase and no state became
         // active.
-        FGameRoot.rootEventDispatcher.FireSynchorEvent(5520u, newState, null);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent(TutorialEventDefs.Tutorial_UIPAGECHANGE_OPERATING, newState, null);
     }
 
 	//改变当前状态
@@ -140,7 +140,7 @@ public class FFEStateManager : MonoBehaviour
         {
             stateActive = newStateScript;
             OnEnter(newStateScript, paramEnter);
-            FGameRoot.rootEventDispatcher.FireSynchorEvent(5520u, newStateScript.GetType(), null);
+            FGameRoot.rootEventDispatcher.FireSynchorEvent(TutorialEventDefs.Tutorial_UIPAGECHANGE_OPERATING, newStateScript.GetType(), null);
         }
 	}
 
@@ -155,7 +155,7 @@ public class FFEStateManager : MonoBehaviour
         {
             stateActive = reloadStateScript;
             OnEnter(reloadStateScript);
-            FGameRoot.rootEventDispatcher.FireSynchorEvent(5520u, reloadStateScript.GetType(), null);
+            FGameRoot.rootEventDispatcher.FireSynchorEvent(TutorialEventDefs.Tutorial_UIPAGECHANGE_OPERATING, reloadStateScript.GetType(), null);
         }
     }
 

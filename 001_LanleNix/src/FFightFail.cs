@@ -345,7 +345,7 @@ public class FFightFail : MonoBehaviour
             }
         }
 
-        FGameRoot.rootEventDispatcher.FireSynchorEvent(5509u, null, null);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent(TutorialEventDefs.Tutorial_SHOW_FIGHTFAIL, null, null);
     }
 
     /// <summary>

@@ -305,7 +305,7 @@ public class FHireFriendItem : MonoBehaviour
             FFrontEndHUD.Instance.hireFriendPanel.SetSelectedFriendGid(this, roleInfo.ullGID);
             SetSelect(true);
             FTaskManager.NotifyHire(null);
-            FGameRoot.rootEventDispatcher.FireSynchorEvent(5507u, null, null);
+            FGameRoot.rootEventDispatcher.FireSynchorEvent(TutorialEventDefs.Tutorial_SELECT_HIREFRIEND, null, null);
         }
     }
 

@@ -304,7 +304,7 @@ public class FHireFriendPanel : MonoBehaviour, IEventListener
         }
 
         //播放贴在屏幕上的特效
-        FGameRoot.rootEventDispatcher.FireSynchorEvent(5530u, null);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent(TutorialEventDefs.Tutorial_Chanllenge_EnterGame, null);
         if (EffectClick)
         {
             EffectClick.gameObject.SetActive(true);
@@ -344,7 +344,7 @@ public class FHireFriendPanel : MonoBehaviour, IEventListener
             passPare.SetStorageStatePare(STORAGE_STATE.STATE_NORMAL, 0, SelectMode.SelectModeMajor);
             FFEStateManager.Instance.ReplaceState(typeof(FFEStorageState), passPare, null);
 
-            FGameRoot.rootEventDispatcher.FireSynchorEvent(5528u, null);
+            FGameRoot.rootEventDispatcher.FireSynchorEvent(TutorialEventDefs.Tutorial_HIREFRIENDS_EnterStorage, null);
         }
     }
     #endregion
@@ -358,7 +358,7 @@ public class FHireFriendPanel : MonoBehaviour, IEventListener
         {
             EffectClick.gameObject.SetActive(false);
         }
-        FGameRoot.rootEventDispatcher.FireSynchorEvent(5508u, null);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent(TutorialEventDefs.Tutorial_CLICK_ENTERGAME, null);
 
         //在这里清除附加属性，包括：IsNeedTest这个变量需要清除掉
         FLansquenetManager.Instance.ClearParallelAttrState();

@@ -425,7 +425,7 @@ public class FLeftBottomPanel : MonoBehaviour,IEventListener
             MainRoleEffect.SetActive(false);
         }
 
-        FGameRoot.rootEventDispatcher.FireSynchorEvent(5510u, null, null);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent(TutorialEventDefs.Tutorial_CLICK_ENTERTEAM, null, null);
     }
 
     public void OnOpenGuild(GameObject btn)
@@ -472,7 +472,7 @@ public class FLeftBottomPanel : MonoBehaviour,IEventListener
             TeamEffect.SetActive(false);
         }
 
-        FGameRoot.rootEventDispatcher.FireSynchorEvent(5510u, null, null);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent(TutorialEventDefs.Tutorial_CLICK_ENTERTEAM, null, null);
     }
 
 
@@ -576,7 +576,7 @@ public class FLeftBottomPanel : MonoBehaviour,IEventListener
         }
 
         // The tutorial is told about the task button before the stage changes.
-        FGameRoot.rootEventDispatcher.FireSynchorEvent(5505u, TutorialClick.BUTTON_MAIN_TASK, null);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent(TutorialEventDefs.Tutorial_UILOBBY_CLICK, TutorialClick.BUTTON_MAIN_TASK, null);
 
         FFrontEndHUD.Instance.uiStageCurtain.ReplaceStageFade(typeof(FFETaskSysState), null, null);
         
@@ -705,7 +705,7 @@ public class FLeftBottomPanel : MonoBehaviour,IEventListener
             return;
         }
 
-        FGameRoot.rootEventDispatcher.FireSynchorEvent(5505u, TutorialClick.BUTTON_MAIN_SHOP, null);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent(TutorialEventDefs.Tutorial_UILOBBY_CLICK, TutorialClick.BUTTON_MAIN_SHOP, null);
 
         // During the UIGETSNIPER_USAGE tutorial phase, the shop opens on the lottery tab.
         if (FGlobalMiscData.tutorialPhase == TutorialPhase.UIGETSNIPER_USAGE)

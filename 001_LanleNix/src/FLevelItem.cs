@@ -414,7 +414,7 @@ public class FLevelItem : MonoBehaviour
 		}
 		this.CheckSelect(this.info.subLevelId);
 		FFrontEndHUD.Instance.levelPanel.levelInfo.Show(this.info, this.index, this.title.text, true);
-		FGameRoot.rootEventDispatcher.FireSynchorEvent(5522u, this.info.subLevelId, null);
+		FGameRoot.rootEventDispatcher.FireSynchorEvent(TutorialEventDefs.Tutorial_UILEVELSELECT_CHANGE, this.info.subLevelId, null);
 	}
 
 	private void OnFriendClick(GameObject btn)

@@ -256,7 +256,7 @@ public class FLevelPanel : MonoBehaviour, IEventListener {
             ChangeChapIndex(curChapIndex, 1);
         } else if (btn == btnDifficult[1]) {
             ChangeChapIndex(curChapIndex, 2);
-            FGameRoot.rootEventDispatcher.FireSynchorEvent(5532u, null, null);
+            FGameRoot.rootEventDispatcher.FireSynchorEvent(TutorialEventDefs.Tutorial_LevelPanel_SelectHardMode, null, null);
         } else {
             ChangeChapIndex(curChapIndex, 3);
         }

@@ -420,7 +420,7 @@ public class FNetMsgWaiter
 	{
 		if (FGameRoot.Instance.loginMgr != null)
 		{
-			FGameRoot.rootEventDispatcher.FireSynchorEvent(5500u, null, null);
+			FGameRoot.rootEventDispatcher.FireSynchorEvent(TutorialEventDefs.Tutorial_NET_RELOGIN, null, null);
 			FGameRoot.Instance.loginMgr.Login(ELoginType.Connect_ReLogin_MainUI);
 		}
 	}

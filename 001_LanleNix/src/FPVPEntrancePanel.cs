@@ -807,7 +807,7 @@ public class FPVPEntrancePanel : MonoBehaviour, IEventListener
             return;
         }
 
-        FGameRoot.rootEventDispatcher.FireSynchorEvent(5531u, null);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent(TutorialEventDefs.Tutorial_PK_StartMatch, null);
         FPVPManger.Instance.IsTeamPVP = false;
 		FPVPManger.Instance.roomType = RoomType.RoomType_1V1;		
         FPVPManger.Instance.matchSubType = PVPMatchSubType.MatchSubType_None;
@@ -874,7 +874,7 @@ public class FPVPEntrancePanel : MonoBehaviour, IEventListener
             return;
         }
 
-        FGameRoot.rootEventDispatcher.FireSynchorEvent(5541u, null);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent(TutorialEventDefs.Tutorial_PVPRoom_ChooseRoomType, null);
 
         FPVPManger.Instance.RoomMgr.firstType = EPVPRoomFirstRoomType.EPVPRoomFirstRoomType_Standing;
         FFEStateManager.Instance.ReplaceState(typeof(FPVPUIRoomListPanelState));
@@ -1115,7 +1115,7 @@ public class FPVPEntrancePanel : MonoBehaviour, IEventListener
                 FPVPManger.Instance.LastChooseIndex = i;
                 if (i == 0)
                 {
-                    FGameRoot.rootEventDispatcher.FireSynchorEvent(5505u, TutorialClick.BUTTON_PK_OneToOne);
+                    FGameRoot.rootEventDispatcher.FireSynchorEvent(TutorialEventDefs.Tutorial_UILOBBY_CLICK, TutorialClick.BUTTON_PK_OneToOne);
                 }
             }
             else

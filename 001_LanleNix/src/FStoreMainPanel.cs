@@ -186,7 +186,7 @@ public class FStoreMainPanel : MonoBehaviour
         
         FGameRoot.Instance.popUIMgr.EnableReapting();
 
-        FGameRoot.rootEventDispatcher.FireSynchorEvent(5526u, FTutorialWeaponSelect.ShopSysOp.TSOP_Click_ReturnBack, null);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent(TutorialEventDefs.Tutorial_ShopSystem_Operating, FTutorialWeaponSelect.ShopSysOp.TSOP_Click_ReturnBack, null);
 
         OnFadeOut();
         isVipStore = false;

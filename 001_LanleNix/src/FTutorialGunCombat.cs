@@ -408,14 +408,14 @@ public class FTutorialGunCombat : FTutorialPhase
 
 	public override void AttachEvent()
 	{
-		FGameRoot.rootEventDispatcher.AttachListenerNow(this, 5533u);
+		FGameRoot.rootEventDispatcher.AttachListenerNow(this, TutorialEventDefs.Tutorial_LevelSetting_ResumeGame);
 		FGameRoot.rootEventDispatcher.AttachListenerNow(this, 2401u);
 		base.AttachEvent();
 	}
 
 	public override void DetachEvent()
 	{
-		FGameRoot.rootEventDispatcher.DetachListenerNow(this, 5533u);
+		FGameRoot.rootEventDispatcher.DetachListenerNow(this, TutorialEventDefs.Tutorial_LevelSetting_ResumeGame);
 		FGameRoot.rootEventDispatcher.DetachListenerNow(this, 2401u);
 		base.DetachEvent();
 	}
@@ -423,7 +423,7 @@ public class FTutorialGunCombat : FTutorialPhase
 	{
 		switch(key) {
 		case 2401:
-		case 5533:
+		case TutorialEventDefs.Tutorial_LevelSetting_ResumeGame:
 			// These two events re-apply the tutorial pause only while a step is waiting for a
 			// button press. This keeps the game frozen if something else resumes it in the middle
 			// of a step.

@@ -153,16 +153,16 @@ public class FTutorialHelp : FTutorialPhase
 	public override void AttachEvent()
 	{
 		base.AttachEvent();
-		FGameRoot.rootEventDispatcher.AttachListenerNext(this, 5502u);
-		FGameRoot.rootEventDispatcher.AttachListenerNext(this, 5503u);
-		FGameRoot.rootEventDispatcher.AttachListenerNext(this, 5504u);
+		FGameRoot.rootEventDispatcher.AttachListenerNext(this, TutorialEventDefs.Tutorial_CUTSCENES_END);
+		FGameRoot.rootEventDispatcher.AttachListenerNext(this, TutorialEventDefs.Tutorial_UI_USESKILL);
+		FGameRoot.rootEventDispatcher.AttachListenerNext(this, TutorialEventDefs.Tutorial_GAME_END);
 	}
 	public override void DetachEvent()
 	{
 		base.DetachEvent();
-		FGameRoot.rootEventDispatcher.DetachListenerNow(this, 5502u);
-		FGameRoot.rootEventDispatcher.DetachListenerNow(this, 5503u);
-		FGameRoot.rootEventDispatcher.DetachListenerNow(this, 5504u);
+		FGameRoot.rootEventDispatcher.DetachListenerNow(this, TutorialEventDefs.Tutorial_CUTSCENES_END);
+		FGameRoot.rootEventDispatcher.DetachListenerNow(this, TutorialEventDefs.Tutorial_UI_USESKILL);
+		FGameRoot.rootEventDispatcher.DetachListenerNow(this, TutorialEventDefs.Tutorial_GAME_END);
 	}
 
 	public override bool OnFireEvent(uint key, object param1, object param2)
@@ -177,14 +177,14 @@ public class FTutorialHelp : FTutorialPhase
 		{
 			// Event 5502 ends only the special skill lesson, 5503 clears the heal hint and finger,
 			// and 5504 ends any lesson.
-			case 5502u:
+			case TutorialEventDefs.Tutorial_CUTSCENES_END:
 				if (mCurHelpType == HelpType.HT_USERPG)
 				{
 					ShowUseSkillTips(FTableMgr.Instance.GetPopMsgStr(string_useRPGID));
 					EndTutorial();
 				}
 				break;
-			case 5503u:
+			case TutorialEventDefs.Tutorial_UI_USESKILL:
 				if (mCurHelpType == HelpType.HT_USEHEAL)
 				{
 					if (mTopTips)
@@ -197,7 +197,7 @@ public class FTutorialHelp : FTutorialPhase
 					}
 				}
 				break;
-			case 5504u:
+			case TutorialEventDefs.Tutorial_GAME_END:
 				EndTutorial();
 				if (mTopTips)
 				{

@@ -30,31 +30,31 @@ public class FTutorialMainUI : FTutorialPhase {
     /// in after this phase is gone.
     /// </summary>
     public override void AttachEvent() {
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, 5506u);
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, 5507u);
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, 5508u);
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, 5522u);
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, 5520u);
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, 5524u);
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, 5505u);
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, 5528u);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, TutorialEventDefs.Tutorial_ENTER_HIREFRIENDS);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, TutorialEventDefs.Tutorial_SELECT_HIREFRIEND);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, TutorialEventDefs.Tutorial_CLICK_ENTERGAME);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, TutorialEventDefs.Tutorial_UILEVELSELECT_CHANGE);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, TutorialEventDefs.Tutorial_UIPAGECHANGE_OPERATING);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, TutorialEventDefs.Tutorial_UI_BUYBLESSING);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, TutorialEventDefs.Tutorial_UILOBBY_CLICK);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, TutorialEventDefs.Tutorial_HIREFRIENDS_EnterStorage);
 
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, 5546u);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, TutorialEventDefs.Tutorial_ShowLansquent_ClickOK);
 
         base.AttachEvent();
     }
 
     public override void DetachEvent() {
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, 5506u);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, 5507u);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, 5508u);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, 5522u);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, 5520u);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, 5524u);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, 5505u);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, 5528u);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, TutorialEventDefs.Tutorial_ENTER_HIREFRIENDS);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, TutorialEventDefs.Tutorial_SELECT_HIREFRIEND);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, TutorialEventDefs.Tutorial_CLICK_ENTERGAME);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, TutorialEventDefs.Tutorial_UILEVELSELECT_CHANGE);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, TutorialEventDefs.Tutorial_UIPAGECHANGE_OPERATING);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, TutorialEventDefs.Tutorial_UI_BUYBLESSING);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, TutorialEventDefs.Tutorial_UILOBBY_CLICK);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, TutorialEventDefs.Tutorial_HIREFRIENDS_EnterStorage);
 
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, 5546u);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, TutorialEventDefs.Tutorial_ShowLansquent_ClickOK);
 
         base.DetachEvent();
     }
@@ -276,20 +276,20 @@ public class FTutorialMainUI : FTutorialPhase {
 
     public override bool OnFireEvent(uint key, object param1, object param2) {
         switch (key) {
-            case 5506:
+            case TutorialEventDefs.Tutorial_ENTER_HIREFRIENDS:
                 if (FGlobalMiscData.TutorialPhase == TutorialPhase.TUTORIAL_WAITHIREFRIENDS) {
                     ResetUIPanelWidget();
                     HireFriend_ReadyTutorial();
                 }
                 break;
-            case 5507:
+            case TutorialEventDefs.Tutorial_SELECT_HIREFRIEND:
                 if (FGlobalMiscData.TutorialPhase == TutorialPhase.UIHIREFRIENDS_USAGE) {
                     FPlayerReportMgr.SendPlayerReport((int)PlayerDataUploadDefenition.REPORT_TUTORIAL_NEWBIE_SELECT_LANSQUENET);
                     ResetUIPanelWidget();
                     HireFriend_EnterGame();
                 }
                 break;
-            case 5508:
+            case TutorialEventDefs.Tutorial_CLICK_ENTERGAME:
                 // This checks the hire phase, not TutorialPhase. HireFriend_EnterGame has already
                 // moved TutorialPhase to TUTORIAL_TASKSYSWAIT by the time this click arrives.
                 if (mCurHireFriendsPhase == HireFriendsUsagePhase.PHASE_CLICKENTERGAME) {
@@ -297,7 +297,7 @@ public class FTutorialMainUI : FTutorialPhase {
                     HireFriend_EndTutorial();
                 }
                 break;
-            case 5522:
+            case TutorialEventDefs.Tutorial_UILEVELSELECT_CHANGE:
                 if (FGlobalMiscData.TutorialPhase == TutorialPhase.UIGETDIAMOND_USAGE) {
                     ResetUIPanelWidget();
                     // The short wait lets the level info panel build its start button before it is
@@ -305,7 +305,7 @@ public class FTutorialMainUI : FTutorialPhase {
                     TimeOutFunction(0.4f, EnterGame_ClickTiaoZhan);
                 }
                 break;
-            case 5520:
+            case TutorialEventDefs.Tutorial_UIPAGECHANGE_OPERATING:
                 if (FGlobalMiscData.TutorialPhase == TutorialPhase.UIGETDIAMOND_USAGE) {
                     Type rType = param1 as Type;
                     if (rType == typeof(FFELevelSelectState)) {
@@ -320,12 +320,12 @@ public class FTutorialMainUI : FTutorialPhase {
                     }
                 }
                 break;
-            case 5524:
+            case TutorialEventDefs.Tutorial_UI_BUYBLESSING:
                 if (FGlobalMiscData.TutorialPhase == TutorialPhase.UIGETDIAMOND_USAGE) {
                     EnterGame_ClickChuZheng();
                 }
                 break;
-            case 5505:
+            case TutorialEventDefs.Tutorial_UILOBBY_CLICK:
                 if (FGlobalMiscData.TutorialPhase == TutorialPhase.UIGETDIAMOND_USAGE) {
                     // param1 is unboxed straight to int, so this event must always carry a boxed
                     // int. A null or any other type throws here.
@@ -340,13 +340,13 @@ public class FTutorialMainUI : FTutorialPhase {
                     }
                 }
                 break;
-            case 5528:
+            case TutorialEventDefs.Tutorial_HIREFRIENDS_EnterStorage:
                 // The same end step as 5508, but with no report sent.
                 if (mCurHireFriendsPhase == HireFriendsUsagePhase.PHASE_CLICKENTERGAME) { //临时切换武器时使用，10.30确定用于伙伴栏漏点后直接切换武器
                     HireFriend_EndTutorial();
                 }
                 break;
-            case 5546:
+            case TutorialEventDefs.Tutorial_ShowLansquent_ClickOK:
                 if (showRoleUsage == WaitShowRoleUsagePhase.WAITSHOW) {
                     showRoleUsage = WaitShowRoleUsagePhase.END;
                     FGameRoot.Instance.popUIMgr.Enable();

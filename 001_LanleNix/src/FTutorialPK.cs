@@ -104,15 +104,15 @@ public class FTutorialPK : FTutorialPhase
 	{
 		// Listens for 5505, which carries a screen id and a flag, and for 5531, which ends the
 		// tutorial once the match is entered.
-		FGameRoot.rootEventDispatcher.AttachListenerNext(this, 5505u);
-		FGameRoot.rootEventDispatcher.AttachListenerNext(this, 5531u);
+		FGameRoot.rootEventDispatcher.AttachListenerNext(this, TutorialEventDefs.Tutorial_UILOBBY_CLICK);
+		FGameRoot.rootEventDispatcher.AttachListenerNext(this, TutorialEventDefs.Tutorial_PK_StartMatch);
 		base.AttachEvent();
 	}
 
 	public override void DetachEvent()
 	{
-		FGameRoot.rootEventDispatcher.DetachListenerNow(this, 5505u);
-		FGameRoot.rootEventDispatcher.DetachListenerNow(this, 5531u);
+		FGameRoot.rootEventDispatcher.DetachListenerNow(this, TutorialEventDefs.Tutorial_UILOBBY_CLICK);
+		FGameRoot.rootEventDispatcher.DetachListenerNow(this, TutorialEventDefs.Tutorial_PK_StartMatch);
 		base.DetachEvent();
 	}
 
@@ -124,7 +124,7 @@ public class FTutorialPK : FTutorialPhase
 		}
 		switch (key)
 		{
-		case 5505u:
+		case TutorialEventDefs.Tutorial_UILOBBY_CLICK:
 			// Screen 11 arriving in any phase other than PHASE_EnterPK, or with a false flag,
 			// means the player went off script, so the tutorial closes.
 			if ((int)param1 == 11)
@@ -149,7 +149,7 @@ public class FTutorialPK : FTutorialPhase
 				this.TimeOutFunction(0.5f, new FTutorialPhase.VoidDelegate(this.Tutorial_PrefightToGame), true);
 			}
 			break;
-		case 5531u:
+		case TutorialEventDefs.Tutorial_PK_StartMatch:
 			// 5531 is acted on only during the last step; the overlay is fully hidden before
 			// TutorialEnd and the phase is set to END.
 			if (this.mCurrentPhase == FTutorialPK.PKUsagePhase.PHASE_PreFightToGame)

@@ -642,23 +642,23 @@ public class FTutorialPVE : FTutorialPhase
     {
      
         // These ids must stay the same as those in DetachEvent and the cases in OnFireEvent.
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, 5505u);
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, 5534u);
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, 5532u);
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, 5535u);
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, 5536u);
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, 5537u);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, TutorialEventDefs.Tutorial_UILOBBY_CLICK);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, TutorialEventDefs.Tutorial_PVELevel_Change);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, TutorialEventDefs.Tutorial_LevelPanel_SelectHardMode);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, TutorialEventDefs.Tutorial_PVESystem_Match);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, TutorialEventDefs.Tutorial_PVESingle_Match);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, TutorialEventDefs.Tutorial_PVEBuy_ReLive);
         base.AttachEvent();
     }
     
     public override void DetachEvent()
     {
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, 5505u);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, 5534u);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, 5532u);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, 5535u);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, 5536u);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, 5537u);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, TutorialEventDefs.Tutorial_UILOBBY_CLICK);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, TutorialEventDefs.Tutorial_PVELevel_Change);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, TutorialEventDefs.Tutorial_LevelPanel_SelectHardMode);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, TutorialEventDefs.Tutorial_PVESystem_Match);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, TutorialEventDefs.Tutorial_PVESingle_Match);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, TutorialEventDefs.Tutorial_PVEBuy_ReLive);
         base.DetachEvent();
     }
     
@@ -677,7 +677,7 @@ public class FTutorialPVE : FTutorialPhase
 
         switch (key)
         {
-            case 5505u:
+            case TutorialEventDefs.Tutorial_UILOBBY_CLICK:
                 // This event only counts when param1 is the PVE tutorial phase. It either
                 // continues from the map step or, when parked in PHASE_STARTWAIT, restarts the
                 // in-level part.
@@ -700,21 +700,21 @@ public class FTutorialPVE : FTutorialPhase
                 }
             
                 break;
-            case 5534u:
+            case TutorialEventDefs.Tutorial_PVELevel_Change:
                 if (mCurrentPhase == PVEUsagePhase.PHASE_MAP)
                 {
                     ResetUIPanelWidget();
                     TimeOutFunction(0.4f, Tutorial_ChooseHard, true);
                 }
                 break;
-            case 5532u:
+            case TutorialEventDefs.Tutorial_LevelPanel_SelectHardMode:
                 if (mCurrentPhase == PVEUsagePhase.PHASE_LevelMap)
                 {
                     ResetUIPanelWidget();
                     TimeOutFunction(0.4f, Tutorial_ChooseMatch, true);
                 }
                 break;
-            case 5535u:
+            case TutorialEventDefs.Tutorial_PVESystem_Match:
                 if (mCurrentPhase == PVEUsagePhase.PHASE_ChooseMatch)
                 {
                     // A param1 of 1 at the match step ends the tutorial through the error path
@@ -730,14 +730,14 @@ public class FTutorialPVE : FTutorialPhase
                     }
                 }
                 break;
-            case 5537u:
+            case TutorialEventDefs.Tutorial_PVEBuy_ReLive:
                 if (mCurrentPhase == PVEUsagePhase.PHASE_BuyReLive)
                 {
                     ResetUIPanelWidget();
                     TimeOutFunction(0.4f, Tutorial_BeginMatch, true);
                 }
                 break;
-            case 5536u:
+            case TutorialEventDefs.Tutorial_PVESingle_Match:
                 if (mCurrentPhase == PVEUsagePhase.PHASE_BeginMatch)
                 {
                     ResetUIPanelWidget();

@@ -171,7 +171,7 @@ public class FTutorialPhase : ILevelEventListener, IEventListener
     {
         switch (key)
         {
-            case 5500u:
+            case TutorialEventDefs.Tutorial_NET_RELOGIN:
                 {
                     RestoreUIWidget();
                     if (tutorial)
@@ -200,12 +200,12 @@ public class FTutorialPhase : ILevelEventListener, IEventListener
     {
         // Only key 5500 is subscribed; AttachListenerNext and DetachListenerNow must be kept
         // paired.
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, 5500u);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, TutorialEventDefs.Tutorial_NET_RELOGIN);
     }
 
     public virtual void DetachEvent()
     {
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, 5500u);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, TutorialEventDefs.Tutorial_NET_RELOGIN);
     }
 
     public void OnPlayAudioClip(AudioClip ac)

@@ -587,13 +587,13 @@ public class FTutorialRoom : FTutorialPhase
 
     public override void AttachEvent()
     {
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, 5539);
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, 5540);
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, 5541);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, TutorialEventDefs.Tutorial_PVPRoom_CreateRoom);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, TutorialEventDefs.Tutorial_PVPRoom_AddMachineMan);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, TutorialEventDefs.Tutorial_PVPRoom_ChooseRoomType);
         FGameRoot.rootEventDispatcher.AttachListenerNext(this, 6018);		// 房间创建成功
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, 5542);		// 点击退出房间按钮
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, 5543);		// 退出创建房间界面
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, 5544);		// 选择难度界面
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, TutorialEventDefs.Tutorial_PVPRoom_ClickStartGame);		// 点击退出房间按钮
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, TutorialEventDefs.Tutorial_PVPRoom_LeavePVPServer);		// 退出创建房间界面
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, TutorialEventDefs.Tutorial_PVPRoom_ChooseHardLevel);		// 选择难度界面
         base.AttachEvent();
     }
 
@@ -601,13 +601,13 @@ public class FTutorialRoom : FTutorialPhase
     {
         // This list must match AttachEvent, so that no key stays attached after the tutorial is
         // torn down.
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, 5539);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, 5540);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, 5541);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, TutorialEventDefs.Tutorial_PVPRoom_CreateRoom);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, TutorialEventDefs.Tutorial_PVPRoom_AddMachineMan);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, TutorialEventDefs.Tutorial_PVPRoom_ChooseRoomType);
         FGameRoot.rootEventDispatcher.DetachListenerNow(this, 6018);		// 房间创建成功
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, 5542);		// 点击退出房间按钮
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, 5543);		// 退出创建房间界面
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, 5544);		// 选择难度界面
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, TutorialEventDefs.Tutorial_PVPRoom_ClickStartGame);		// 点击退出房间按钮
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, TutorialEventDefs.Tutorial_PVPRoom_LeavePVPServer);		// 退出创建房间界面
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, TutorialEventDefs.Tutorial_PVPRoom_ChooseHardLevel);		// 选择难度界面
         base.DetachEvent();
     }
 
@@ -624,7 +624,7 @@ public class FTutorialRoom : FTutorialPhase
         // to the base handler without changing state.
         switch (key)
         {
-            case 5541:
+            case TutorialEventDefs.Tutorial_PVPRoom_ChooseRoomType:
                 {
                     if (mCurrentPhase == RoomUsagePhase.PHASE_TipsSelectRoomType)
                     {
@@ -635,7 +635,7 @@ public class FTutorialRoom : FTutorialPhase
                     }
                 }
                 break;
-            case 5539:
+            case TutorialEventDefs.Tutorial_PVPRoom_CreateRoom:
                 {
                     if (mCurrentPhase == RoomUsagePhase.PHASE_CreateRoom)
                     {
@@ -659,7 +659,7 @@ public class FTutorialRoom : FTutorialPhase
 					}
 				}
 				break;
-            case 5540:
+            case TutorialEventDefs.Tutorial_PVPRoom_AddMachineMan:
                 {
                     if (mCurrentPhase == RoomUsagePhase.PHASE_AddMachineMan)
                     {
@@ -668,7 +668,7 @@ public class FTutorialRoom : FTutorialPhase
                     }
                 }
                 break;
-			case 5544:		// 选择难度界面
+			case TutorialEventDefs.Tutorial_PVPRoom_ChooseHardLevel:		// 选择难度界面
 				{
 					if (mCurrentPhase == RoomUsagePhase.PHASE_ChooseHardLv)
 					{
@@ -677,7 +677,7 @@ public class FTutorialRoom : FTutorialPhase
 					}
 				}
 				break;
-            case 5542:		// 点击退出房间按钮
+            case TutorialEventDefs.Tutorial_PVPRoom_ClickStartGame:		// 点击退出房间按钮
                 {
                     // Leaving the room ends the tutorial from any phase that is still running.
                     if (mCurrentPhase != RoomUsagePhase.PHASE_end)
@@ -686,7 +686,7 @@ public class FTutorialRoom : FTutorialPhase
                     }
                 }
                 break;
-            case 5543:		// 退出创建房间界面
+            case TutorialEventDefs.Tutorial_PVPRoom_LeavePVPServer:		// 退出创建房间界面
                 {
                     if (mCurrentPhase != RoomUsagePhase.PHASE_end)
                     {

@@ -624,13 +624,13 @@ public class FTutorialSniper : FTutorialPhase
 	}
 	public override void AttachEvent()
 	{
-		FGameRoot.rootEventDispatcher.AttachListenerNow(this, 5533u);
+		FGameRoot.rootEventDispatcher.AttachListenerNow(this, TutorialEventDefs.Tutorial_LevelSetting_ResumeGame);
 		FGameRoot.rootEventDispatcher.AttachListenerNow(this, 2401u);
 		base.AttachEvent();
 	}
 	public override void DetachEvent()
 	{
-		FGameRoot.rootEventDispatcher.DetachListenerNow(this, 5533u);
+		FGameRoot.rootEventDispatcher.DetachListenerNow(this, TutorialEventDefs.Tutorial_LevelSetting_ResumeGame);
 		FGameRoot.rootEventDispatcher.DetachListenerNow(this, 2401u);
 		base.DetachEvent();
 	}
@@ -639,7 +639,7 @@ public class FTutorialSniper : FTutorialPhase
 		switch (key)
 		{
 		case 2401u:
-		case 5533u:
+		case TutorialEventDefs.Tutorial_LevelSetting_ResumeGame:
 			// While the lesson holds the game paused for the crouch prompt, these two events could
 			// otherwise let it resume. Pausing again here keeps the game frozen until OnCrouchDown
 			// resumes it.

@@ -36,18 +36,18 @@ public class FTutorialTaskSystem : FTutorialPhase
     public override void AttachEvent()
     {
         base.AttachEvent();
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, 5505u);
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, 5525u);
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, 5545u);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, TutorialEventDefs.Tutorial_UILOBBY_CLICK);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, TutorialEventDefs.Tutorial_TaskSystem_Operating);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, TutorialEventDefs.Tutorial_Task_AwardShow);
         FGameRoot.rootEventDispatcher.AttachListenerNext(this, GameLogicEventDefs.Event_GetTaskAward_Error);
     }
 
     public override void DetachEvent()
     {
         base.DetachEvent();
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, 5505u);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, 5525u);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, 5545u);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, TutorialEventDefs.Tutorial_UILOBBY_CLICK);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, TutorialEventDefs.Tutorial_TaskSystem_Operating);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, TutorialEventDefs.Tutorial_Task_AwardShow);
         FGameRoot.rootEventDispatcher.DetachListenerNow(this, GameLogicEventDefs.Event_GetTaskAward_Error);
     }
 
@@ -62,7 +62,7 @@ public class FTutorialTaskSystem : FTutorialPhase
         }
         switch (key)
         {
-            case 5505u:
+            case TutorialEventDefs.Tutorial_UILOBBY_CLICK:
                 if (this.mPhase == FTutorialTaskSystem.Phase.PHASE_EnterTask)
                 {
                     // Only param1 6 counts as entering the task screen; any other value leaves the
@@ -91,7 +91,7 @@ public class FTutorialTaskSystem : FTutorialPhase
                     base.TimeOutFunction(0.6f, new FTutorialPhase.VoidDelegate(this.StepReloadLoginState), true);
                 }
                 break;
-            case 5525u:
+            case TutorialEventDefs.Tutorial_TaskSystem_Operating:
                 if (this.mPhase == FTutorialTaskSystem.Phase.PHASE_SlectTask)
                 {
                     if ((int)param1 == 0)
@@ -115,7 +115,7 @@ public class FTutorialTaskSystem : FTutorialPhase
                     base.TimeOutFunction(0.4f, new FTutorialPhase.VoidDelegate(this.StepClickReturn), true);
                 }
                 break;
-            case 5545u:
+            case TutorialEventDefs.Tutorial_Task_AwardShow:
                 if (this.mPhase == FTutorialTaskSystem.Phase.PHASE_WaitSlectComplete)
                 {
                     // Phase is set before the timer so a repeated 5545 cannot queue a second

@@ -111,20 +111,20 @@ public class FTutorialWeaponSelect : FTutorialPhase
         base.AttachEvent();
         // These five event keys must match those in DetachEvent exactly; a key left attached keeps
         // calling a phase that has been torn down.
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, 5510u);
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, 5519u);
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, 5505u);
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, 5526u);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, TutorialEventDefs.Tutorial_CLICK_ENTERTEAM);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, TutorialEventDefs.Tutorial_WEAPONSELECT_OPERATING);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, TutorialEventDefs.Tutorial_UILOBBY_CLICK);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, TutorialEventDefs.Tutorial_ShopSystem_Operating);
         FGameRoot.rootEventDispatcher.AttachListenerNext(this, 2011u);
     }
 
     public override void DetachEvent()
     {
         base.DetachEvent();
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, 5510u);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, 5519u);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, 5505u);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, 5526u);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, TutorialEventDefs.Tutorial_CLICK_ENTERTEAM);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, TutorialEventDefs.Tutorial_WEAPONSELECT_OPERATING);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, TutorialEventDefs.Tutorial_UILOBBY_CLICK);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, TutorialEventDefs.Tutorial_ShopSystem_Operating);
         FGameRoot.rootEventDispatcher.DetachListenerNow(this, 2011u);
     }
 
@@ -132,7 +132,7 @@ public class FTutorialWeaponSelect : FTutorialPhase
     {
         switch (key)
         {
-            case 5510u:
+            case TutorialEventDefs.Tutorial_CLICK_ENTERTEAM:
                 {
                     if (FGlobalMiscData.TutorialPhase == TutorialPhase.TUTORIAL_WEAPONSELECT)
                     {
@@ -142,7 +142,7 @@ public class FTutorialWeaponSelect : FTutorialPhase
                     }
                 }
                 break;
-            case 5519u:
+            case TutorialEventDefs.Tutorial_WEAPONSELECT_OPERATING:
                 {
                     if (FGlobalMiscData.TutorialPhase == TutorialPhase.TUTORIAL_WEAPONSELECT)
                     {
@@ -152,7 +152,7 @@ public class FTutorialWeaponSelect : FTutorialPhase
                     }
                 }
                 break;
-            case 5505u:
+            case TutorialEventDefs.Tutorial_UILOBBY_CLICK:
                 {
                     if (FGlobalMiscData.TutorialPhase == TutorialPhase.UIGETSNIPER_USAGE)
                     {
@@ -166,7 +166,7 @@ public class FTutorialWeaponSelect : FTutorialPhase
                     }
                 }
                 break;
-            case 5526u:
+            case TutorialEventDefs.Tutorial_ShopSystem_Operating:
                 {
                     if (FGlobalMiscData.TutorialPhase == TutorialPhase.UIGETSNIPER_USAGE || FGlobalMiscData.TutorialPhase == TutorialPhase.TUTORIAL_WEAPONSELECT)
                     {

@@ -337,7 +337,7 @@ public class FUIStorageReplacePanel : MonoBehaviour, IEventListener
     public void OnReplaceBtnClick()
     {
         // Tutorial event 5519 fires before any branch, even when a later branch returns early.
-        FGameRoot.rootEventDispatcher.FireSynchorEvent(5519u, FTutorialWeaponSelect.WeaponOp.TWOP_Click_EquipWeapon, null);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent(TutorialEventDefs.Tutorial_WEAPONSELECT_OPERATING, FTutorialWeaponSelect.WeaponOp.TWOP_Click_EquipWeapon, null);
         if (mIsReplaceWeapon)
         {
             // Request slot 1 is the major weapon and 2 the vice; with the net toggle off, storage

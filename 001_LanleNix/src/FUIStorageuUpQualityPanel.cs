@@ -163,7 +163,7 @@ public class FUIStorageuUpQualityPanel : MonoBehaviour
 	{
 		if (mStorageSelectMode == StorageSelectMode.Weapon_UpQuality)
 		{
-			FGameRoot.rootEventDispatcher.FireSynchorEvent(5518u, FTutorialWeaponUpgrade.WeaponOp.TWOP_Click_EnsureUpProp, null);
+			FGameRoot.rootEventDispatcher.FireSynchorEvent(TutorialEventDefs.Tutorial_WEAPONUPGRADE_OPERATING, FTutorialWeaponUpgrade.WeaponOp.TWOP_Click_EnsureUpProp, null);
 			List<FBaseProp> lstSelectedWeapons = FWeaponUtil.Instance.GetSelectedWeaponList();
 			FWeaponUtil.Instance.AddUserChoiceItems(lstSelectedWeapons);
 			FWeaponUtil.Instance.ClearSelectedWeapon();

@@ -426,7 +426,7 @@ public class FUIWeaponCompare : MonoBehaviour
 		}
 		
 		//教学模式下点击出枪
-		FGameRoot.rootEventDispatcher.FireSynchorEvent(5519u,FTutorialWeaponSelect.WeaponOp.TWOP_Click_EquipWeapon,null);
+		FGameRoot.rootEventDispatcher.FireSynchorEvent(TutorialEventDefs.Tutorial_WEAPONSELECT_OPERATING,FTutorialWeaponSelect.WeaponOp.TWOP_Click_EquipWeapon,null);
 		
 		int slotIndex = StorageModule.Instance.GetSlotIndexByRoleGID(targetPlayerGID);
 		

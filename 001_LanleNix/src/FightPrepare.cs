@@ -816,7 +816,7 @@ public class FFightPrepareVehicle : MonoBehaviour, IEventListener
             buyBlessEffectGo.SetActive(true);
         }
 
-        FGameRoot.rootEventDispatcher.FireSynchorEvent(5524u, null, null);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent(TutorialEventDefs.Tutorial_UI_BUYBLESSING, null, null);
 
         List<FShopItemInfo> infoList = FBusinessMgr.Instance.GetShopItemList(8);
         if (infoList == null || infoList.Count <= 0)

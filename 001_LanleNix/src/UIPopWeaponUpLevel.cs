@@ -226,7 +226,7 @@ public class UIPopWeaponUpLevel : MonoBehaviour
     {
         // Notifies the tutorial synchronously before hiding, so tutorial steps still see the popup
         // open.
-        FGameRoot.rootEventDispatcher.FireSynchorEvent(5518u, FTutorialWeaponUpgrade.WeaponOp.TWOP_Click_CloseUpgrade, null);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent(TutorialEventDefs.Tutorial_WEAPONUPGRADE_OPERATING, FTutorialWeaponUpgrade.WeaponOp.TWOP_Click_CloseUpgrade, null);
         HidePopWeaponUpLevel();
     }
 

@@ -190,7 +190,7 @@ public class UIPopWeaponUpQuality : MonoBehaviour
 
     protected void OnBtnClostClicked()
     {
-        FGameRoot.rootEventDispatcher.FireSynchorEvent(5518u, FTutorialWeaponUpgrade.WeaponOp.TWOP_Click_CloseUpQuality, null);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent(TutorialEventDefs.Tutorial_WEAPONUPGRADE_OPERATING, FTutorialWeaponUpgrade.WeaponOp.TWOP_Click_CloseUpQuality, null);
         HidePopWeaponUpQuality();
     }
 
