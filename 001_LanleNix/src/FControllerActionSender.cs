@@ -453,7 +453,7 @@ public class FControllerActionSender : MonoBehaviour
 					{
 						num2 = 1f;
 					}
-					FGameRoot.rootEventDispatcher.FireAsynchorEvent(7020u, (int)num2, fPawn.GetHeadPostion());
+					FGameRoot.rootEventDispatcher.FireAsynchorEvent(TeamPVEDefs.TeamPVE_GameUI_ShowShootBossObj, (int)num2, fPawn.GetHeadPostion());
 				}
 			}
 		}

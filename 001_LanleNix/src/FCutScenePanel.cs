@@ -9,8 +9,8 @@ public class FCutScenePanel : MonoBehaviour, IEventListener
 
     public uint[] listenKeyList = new uint[2]
     {
-			7026u,
-			7027u
+			TeamPVEDefs.TeamPVE_CutScene_ShowBossName,
+			TeamPVEDefs.TeamPVE_CutScene_HideBossName
     };
 
     private void Awake()
@@ -36,7 +36,7 @@ public class FCutScenePanel : MonoBehaviour, IEventListener
 
     public bool OnFireEvent(uint key, object param1, object param2)
     {
-        if (key == 7026)
+        if (key == TeamPVEDefs.TeamPVE_CutScene_ShowBossName)
         {
             FCutSceneShowNameEvent fCutSceneShowNameEvent = (FCutSceneShowNameEvent)param1;
             if (fCutSceneShowNameEvent != null)
@@ -44,7 +44,7 @@ public class FCutScenePanel : MonoBehaviour, IEventListener
                 ShowBossName(fCutSceneShowNameEvent.effcetIndex, fCutSceneShowNameEvent.nametexPath, fCutSceneShowNameEvent.namebgPath);
             }
         }
-        if (key == 7027)
+        if (key == TeamPVEDefs.TeamPVE_CutScene_HideBossName)
         {
             HideBossName();
         }

@@ -273,7 +273,7 @@ public class FFriendPanelView : MonoBehaviour,IEventListener
         FGameRoot.rootEventDispatcher.AttachListenerNext(this, GameLogicEventDefs.EVENT_USE_NEARPERSON_CHANGE);
         FGameRoot.rootEventDispatcher.AttachListenerNext(this, GameLogicEventDefs.EVENT_GET_GLOBAL_SWITCH_SUCCESS);
         FGameRoot.rootEventDispatcher.AttachListenerNext(this, GameLogicEventDefs.EVENT_FRIEND_STATE_UPGRADE);
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, 6028u);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, PvpEventDefs.PVPROOM_SHOWROOMLIST_PASSWORDPOP);
     }
 
     public void DetachEvent() 
@@ -286,7 +286,7 @@ public class FFriendPanelView : MonoBehaviour,IEventListener
         FGameRoot.rootEventDispatcher.DetachListenerNext(this, GameLogicEventDefs.EVENT_USE_NEARPERSON_CHANGE);
         FGameRoot.rootEventDispatcher.DetachListenerNext(this, GameLogicEventDefs.EVENT_GET_GLOBAL_SWITCH_SUCCESS);
         FGameRoot.rootEventDispatcher.DetachListenerNext(this, GameLogicEventDefs.EVENT_FRIEND_STATE_UPGRADE);
-        FGameRoot.rootEventDispatcher.DetachListenerNext(this, 6028u);
+        FGameRoot.rootEventDispatcher.DetachListenerNext(this, PvpEventDefs.PVPROOM_SHOWROOMLIST_PASSWORDPOP);
 
     }
 
@@ -332,7 +332,7 @@ public class FFriendPanelView : MonoBehaviour,IEventListener
             UpdateFriendItemList();
             return true;
         }
-        else if(key == 6028u)
+        else if(key == PvpEventDefs.PVPROOM_SHOWROOMLIST_PASSWORDPOP)
         {
             ShowPassWordPopObject();
             // Returning false for this key, as for every key not listed earlier, unlike the

@@ -260,11 +260,11 @@ public class FLeftBottomPanel : MonoBehaviour,IEventListener
         FGameRoot.rootEventDispatcher.AttachListenerNext(this, LobbyUIEventDefs.Lobby_Prop_Refresh);
         FGameRoot.rootEventDispatcher.AttachListenerNext(this, LobbyUIEventDefs.Lobby_Storage_Fragile_Change);
         FGameRoot.rootEventDispatcher.AttachListenerNext(this, 3810u);
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, 5615u);
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, 5616u);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, GuildEventDefs.Event_Guild_GetCfg_Done);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, GuildEventDefs.Event_Guild_GetID_Done);
         FGameRoot.rootEventDispatcher.AttachListenerNext(this, GameLogicEventDefs.EVENT_GET_GLOBAL_SWITCH_SUCCESS);
         FGameRoot.rootEventDispatcher.AttachListenerNext(this, GameLogicEventDefs.EVENT_LBS_ShAKE_TIMES);
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, 5602u);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, GuildEventDefs.Event_Guild_RefreshDetailInfo);
     }
 
     public void DetachEvent()
@@ -274,11 +274,11 @@ public class FLeftBottomPanel : MonoBehaviour,IEventListener
         FGameRoot.rootEventDispatcher.DetachListenerNow(this, LobbyUIEventDefs.Lobby_Prop_Refresh);
         FGameRoot.rootEventDispatcher.DetachListenerNow(this, LobbyUIEventDefs.Lobby_Storage_Fragile_Change);
         FGameRoot.rootEventDispatcher.DetachListenerNow(this, 3810u);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, 5615u);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, 5616u);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, GuildEventDefs.Event_Guild_GetCfg_Done);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, GuildEventDefs.Event_Guild_GetID_Done);
         FGameRoot.rootEventDispatcher.DetachListenerNow(this, GameLogicEventDefs.EVENT_GET_GLOBAL_SWITCH_SUCCESS);
         FGameRoot.rootEventDispatcher.DetachListenerNow(this, GameLogicEventDefs.EVENT_LBS_ShAKE_TIMES);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, 5602u);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, GuildEventDefs.Event_Guild_RefreshDetailInfo);
     }
 
     /// <summary>
@@ -303,14 +303,14 @@ public class FLeftBottomPanel : MonoBehaviour,IEventListener
                 int curLevel = (int)param1;
                 RefreshGuildLockByLv(curLevel);
                 break;
-            case 5615:
-            case 5616:
+            case GuildEventDefs.Event_Guild_GetCfg_Done:
+            case GuildEventDefs.Event_Guild_GetID_Done:
                 // The 5615 and 5616 events carry no level, so the current level is read from the
                 // role manager.
                 int lv = FRoleManager.Instance.curLvInfo.lv;
                 RefreshGuildLockByLv(lv);
                 break;
-            case 5602:
+            case GuildEventDefs.Event_Guild_RefreshDetailInfo:
                 RefreshGuildPoint();
                 break;
             case GameLogicEventDefs.EVENT_GET_GLOBAL_SWITCH_SUCCESS:

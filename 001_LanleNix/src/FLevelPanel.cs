@@ -887,17 +887,17 @@ public class FLevelPanel : MonoBehaviour, IEventListener {
     }
 
     public void AttachEvent() {
-        FGameRoot.rootEventDispatcher.AttachListenerNow(this, 6016u);
-        FGameRoot.rootEventDispatcher.AttachListenerNow(this, 6017u);
-        FGameRoot.rootEventDispatcher.AttachListenerNow(this, 6018u);
-        FGameRoot.rootEventDispatcher.AttachListenerNow(this, 6020u);
+        FGameRoot.rootEventDispatcher.AttachListenerNow(this, PvpEventDefs.REFRESH_ROOMSEVERLIST);
+        FGameRoot.rootEventDispatcher.AttachListenerNow(this, PvpEventDefs.REFRESH_ROOMLIST);
+        FGameRoot.rootEventDispatcher.AttachListenerNow(this, PvpEventDefs.CREATE_PVPROOM_SUCCESS);
+        FGameRoot.rootEventDispatcher.AttachListenerNow(this, PvpEventDefs.PVPSERVER_LOGIN_SUCCESS);
     }
 
     public void DetachEvent() {
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, 6016u);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, 6017u);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, 6018u);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, 6020u);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, PvpEventDefs.REFRESH_ROOMSEVERLIST);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, PvpEventDefs.REFRESH_ROOMLIST);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, PvpEventDefs.CREATE_PVPROOM_SUCCESS);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, PvpEventDefs.PVPSERVER_LOGIN_SUCCESS);
     }
 
     #endregion

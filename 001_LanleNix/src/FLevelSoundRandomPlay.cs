@@ -26,7 +26,7 @@ public class FLevelSoundRandomPlay : MonoBehaviour, IEventListener
     /// 7007 turns playback on, 7018 turns it off, and 7017 pauses it for the number of seconds
     /// carried in param1.
     /// </summary>
-    private uint[] eventKeyArray = { 7007u, 7017u, 7018u };
+    private uint[] eventKeyArray = { TeamPVEDefs.Online_GameUI_StartGame, TeamPVEDefs.TeamPVE_GameLevel_PauseLevelEventSound, TeamPVEDefs.TeamPVE_GameUI_EndGame };
 
     void Awake()
     {
@@ -99,15 +99,15 @@ public class FLevelSoundRandomPlay : MonoBehaviour, IEventListener
     {
         switch (key)
         {
-            case 7017u:
+            case TeamPVEDefs.TeamPVE_GameLevel_PauseLevelEventSound:
                 _currentPlaying = false;
                 // param1 must be a boxed float, or the unboxing throws.
                 _playWaitingTime = (float)param1;
                 break;
-            case 7007u:
+            case TeamPVEDefs.Online_GameUI_StartGame:
                 _currentEnable = true;
                 break;
-            case 7018u:
+            case TeamPVEDefs.TeamPVE_GameUI_EndGame:
                 _currentEnable = false;
                 break;
             default:

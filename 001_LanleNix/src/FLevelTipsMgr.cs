@@ -196,7 +196,7 @@ public class FLevelTipsMgr : MonoBehaviour, IEventListener
         bool isPlayAudio = null != this.audio && null != tipsInfo.Audio;
         if (isPlayAudio)
         {
-            FGameRoot.rootEventDispatcher.FireSynchorEvent(7017u, tipsInfo.Delay + tipsInfo.ShowTime, null);
+            FGameRoot.rootEventDispatcher.FireSynchorEvent(TeamPVEDefs.TeamPVE_GameLevel_PauseLevelEventSound, tipsInfo.Delay + tipsInfo.ShowTime, null);
         }
 
         if (tipsInfo.Delay > 0.01)

@@ -82,7 +82,7 @@ public class FPSTouchOperate : MonoBehaviour,IEventListener
     }
 
     private uint[] eventKeyArray = { 
-		6015u
+		PvpEventDefs.HIDE_GUI_JOYSTICK
 	};
     public virtual void AttachEvent()
     {
@@ -103,7 +103,7 @@ public class FPSTouchOperate : MonoBehaviour,IEventListener
         switch (key)
         {
             //摇杆激活消除
-            case 6015u:
+            case PvpEventDefs.HIDE_GUI_JOYSTICK:
                 SetJoystickActive((bool)param1);
                 break;
         }

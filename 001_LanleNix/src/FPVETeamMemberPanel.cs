@@ -249,19 +249,19 @@ public class FPVETeamMemberPanel : MonoBehaviour,IEventListener
     {
         switch(key)
         {
-            case 7001u:
+            case TeamPVEDefs.TEAMPVE_MEMBERLIST_UPDATE:
                 {
                     UpdateShowInfo();
                     UpdatePlayerList();
                     break;
                 }
-            case 7005u:
+            case TeamPVEDefs.TeamPVE_TeamInfo_Update:
                 {
                     UpdateShowInfo();
                     UpdatePlayerList();
                     break;
                 }
-            case 7004u:
+            case TeamPVEDefs.TeamPVE_StartMatch:
                 {
                     if (FFrontEndHUD.Instance != null && FFrontEndHUD.Instance.PVETeamInvitePanel != null)
                     {
@@ -270,17 +270,17 @@ public class FPVETeamMemberPanel : MonoBehaviour,IEventListener
                     break;
                 }
 
-            case 7002u:
+            case TeamPVEDefs.TeamPVE_LeaveTeam:
                 {
                     FFEStateManager.Instance.ExitState();
                     break;
                 }
-            case 7016u:
+            case TeamPVEDefs.TeamPVE_BeKick:
                 {
                     break;
                 }
 
-                case 7022u:
+                case TeamPVEDefs.TeamPVE_NetDelayUpdate:
                  {
                      UpdateNetDeley();
                      break;
@@ -302,24 +302,24 @@ public class FPVETeamMemberPanel : MonoBehaviour,IEventListener
 
     public void AttachEvent()
     {
-        FGameRoot.rootEventDispatcher.AttachListenerNow(this, 7001u);
-        FGameRoot.rootEventDispatcher.AttachListenerNow(this, 7005u);
-        FGameRoot.rootEventDispatcher.AttachListenerNow(this, 7004u);
-        FGameRoot.rootEventDispatcher.AttachListenerNow(this, 7002u);
-        FGameRoot.rootEventDispatcher.AttachListenerNow(this, 7016u);
-        FGameRoot.rootEventDispatcher.AttachListenerNow(this, 7022u);
+        FGameRoot.rootEventDispatcher.AttachListenerNow(this, TeamPVEDefs.TEAMPVE_MEMBERLIST_UPDATE);
+        FGameRoot.rootEventDispatcher.AttachListenerNow(this, TeamPVEDefs.TeamPVE_TeamInfo_Update);
+        FGameRoot.rootEventDispatcher.AttachListenerNow(this, TeamPVEDefs.TeamPVE_StartMatch);
+        FGameRoot.rootEventDispatcher.AttachListenerNow(this, TeamPVEDefs.TeamPVE_LeaveTeam);
+        FGameRoot.rootEventDispatcher.AttachListenerNow(this, TeamPVEDefs.TeamPVE_BeKick);
+        FGameRoot.rootEventDispatcher.AttachListenerNow(this, TeamPVEDefs.TeamPVE_NetDelayUpdate);
         FGameRoot.rootEventDispatcher.AttachListenerNow(this, LobbyUIEventDefs.Lobby_Chat_Send);
         
     }
 
     public void DetachEvent()
     {
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, 7001u);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, 7005u);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, 7004u);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, 7002u);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, 7016u);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, 7022u);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, TeamPVEDefs.TEAMPVE_MEMBERLIST_UPDATE);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, TeamPVEDefs.TeamPVE_TeamInfo_Update);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, TeamPVEDefs.TeamPVE_StartMatch);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, TeamPVEDefs.TeamPVE_LeaveTeam);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, TeamPVEDefs.TeamPVE_BeKick);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, TeamPVEDefs.TeamPVE_NetDelayUpdate);
         FGameRoot.rootEventDispatcher.DetachListenerNow(this, LobbyUIEventDefs.Lobby_Chat_Send);
     }
 

@@ -213,13 +213,13 @@ public class FPVPEntrancePanel : MonoBehaviour, IEventListener
     public void AttachEvent()
     {
         FGameRoot.rootEventDispatcher.AttachListenerNext(this, LobbyUIEventDefs.Lobby_IDIPActive_Refresh);
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, 6050u);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, PvpEventDefs.PVP_RESULT_NOTIFY);
     }
 
     public void DetachEvent()
     {
         FGameRoot.rootEventDispatcher.DetachListenerNow(this, LobbyUIEventDefs.Lobby_IDIPActive_Refresh);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, 6050u);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, PvpEventDefs.PVP_RESULT_NOTIFY);
     }
 
     public bool OnFireEvent(uint key, object param1, object param2)
@@ -229,7 +229,7 @@ public class FPVPEntrancePanel : MonoBehaviour, IEventListener
             case LobbyUIEventDefs.Lobby_IDIPActive_Refresh:
                 RefreshIDIP();
                 break;
-            case 6050u:
+            case PvpEventDefs.PVP_RESULT_NOTIFY:
                 OnPVPResultChanged();
                 break;
         }

@@ -891,7 +891,7 @@ public class FPVPManger : IEventListener
     {
         switch (key)
         {
-            case 7006u:
+            case TeamPVEDefs.TeamPVE_Cancle_Match:
                 {
                     break;
                 }
@@ -908,14 +908,14 @@ public class FPVPManger : IEventListener
     {
         FNetMsgManager.Instance.RegisterMsgHandler(57, HandlePVPMsg);
         FNetMsgManager.Instance.RegisterMsgHandler(814, HandleChangeLansOptNotify);
-        FGameRoot.rootEventDispatcher.AttachListenerNow(this, 7006u);
+        FGameRoot.rootEventDispatcher.AttachListenerNow(this, TeamPVEDefs.TeamPVE_Cancle_Match);
     }
 
     public void DetachEvent()
     {
         FNetMsgManager.Instance.UnRegisterMsgHandler(57, HandlePVPMsg);
         FNetMsgManager.Instance.UnRegisterMsgHandler(814, HandleChangeLansOptNotify);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, 7006u);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, TeamPVEDefs.TeamPVE_Cancle_Match);
     }
 
     public string GetBattleTypeNameByMode(int mode)

@@ -174,14 +174,14 @@ public class FPVPUIResault : MonoBehaviour,IEventListener
 		// Listeners are attached in Awake and detached in OnDestroy, so the panel keeps receiving
 		// these events while it is inactive.
 		FGameRoot.rootEventDispatcher.AttachListenerNext( this, GameLogicEventDefs.EVENT_SHARED_SUCCESS );
-		FGameRoot.rootEventDispatcher.AttachListenerNext( this, 5611u );
+		FGameRoot.rootEventDispatcher.AttachListenerNext( this, GuildEventDefs.Event_Guild_RefreshMemberInfo );
         FGameRoot.rootEventDispatcher.AttachListenerNext( this, LobbyUIEventDefs.Lobby_Report_Success );
 	}
 	
 	public void DetachEvent()
 	{
 		FGameRoot.rootEventDispatcher.DetachListenerNow( this, GameLogicEventDefs.EVENT_SHARED_SUCCESS );
-		FGameRoot.rootEventDispatcher.DetachListenerNow( this, 5611u );
+		FGameRoot.rootEventDispatcher.DetachListenerNow( this, GuildEventDefs.Event_Guild_RefreshMemberInfo );
         FGameRoot.rootEventDispatcher.DetachListenerNow( this, LobbyUIEventDefs.Lobby_Report_Success );
 	}
 
@@ -199,7 +199,7 @@ public class FPVPUIResault : MonoBehaviour,IEventListener
                     }
                 }
                 break;
-            case 5611:
+            case GuildEventDefs.Event_Guild_RefreshMemberInfo:
                 {
                     // The guild activity change is shown only to a guild member, and only when the
                     // event's player id matches the local player. Any other id hides the row.
@@ -397,7 +397,7 @@ public class FPVPUIResault : MonoBehaviour,IEventListener
     public void Show(bool win)
     {
         // Event 6015 is fired synchronously with false before the panel is activated.
-        FGameRoot.rootEventDispatcher.FireSynchorEvent(6015u, false, null);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent(PvpEventDefs.HIDE_GUI_JOYSTICK, false, null);
         gameObject.SetActive(true);
         infopopPanel.SetActive(false);
         if (FShareManager.Instance != null)

@@ -324,7 +324,7 @@ public class FTeamPVEMgr : IEventListener
 				}
 				
 				// Event 7015 fires even when no inviter matched.
-				FGameRoot.rootEventDispatcher.FireSynchorEvent (7015u, null, null);
+				FGameRoot.rootEventDispatcher.FireSynchorEvent (TeamPVEDefs.TeamPVE_Inviter_Update, null, null);
 		}
 		
 		//判断角色是否已经邀请，防止重复邀请
@@ -479,7 +479,7 @@ public class FTeamPVEMgr : IEventListener
 						ResetData ();
 						FPopMsgMgr.Instance.Show (POPMSG_TYPE.TIPS, FTableMgr.Instance.GetPopMsgStr (700134), 2f, 0f, 0f);
 				} else {
-						FGameRoot.rootEventDispatcher.FireSynchorEvent (7001u, null, null);
+						FGameRoot.rootEventDispatcher.FireSynchorEvent (TeamPVEDefs.TEAMPVE_MEMBERLIST_UPDATE, null, null);
 				}
 		
 				
@@ -688,7 +688,7 @@ public class FTeamPVEMgr : IEventListener
 						if (inviterList [i].roleID == ullInviterID) {
 					
 								inviterList.RemoveAt (i); 
-								FGameRoot.rootEventDispatcher.FireSynchorEvent (7015u, null, null);
+								FGameRoot.rootEventDispatcher.FireSynchorEvent (TeamPVEDefs.TeamPVE_Inviter_Update, null, null);
 								break;
 						}
 				}
@@ -713,7 +713,7 @@ public class FTeamPVEMgr : IEventListener
 				for (int i=0; i<teamMemberList.Count; ++i) {
 						if (teamMemberList [i].ullRoleID == memberinfo.ullRoleID) {
 								teamMemberList [i] = memberinfo;
-								FGameRoot.rootEventDispatcher.FireAsynchorEvent (7001u, null, null);
+								FGameRoot.rootEventDispatcher.FireAsynchorEvent (TeamPVEDefs.TEAMPVE_MEMBERLIST_UPDATE, null, null);
 								return;
 						}
 				}

@@ -590,7 +590,7 @@ public class FTutorialRoom : FTutorialPhase
         FGameRoot.rootEventDispatcher.AttachListenerNext(this, TutorialEventDefs.Tutorial_PVPRoom_CreateRoom);
         FGameRoot.rootEventDispatcher.AttachListenerNext(this, TutorialEventDefs.Tutorial_PVPRoom_AddMachineMan);
         FGameRoot.rootEventDispatcher.AttachListenerNext(this, TutorialEventDefs.Tutorial_PVPRoom_ChooseRoomType);
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, 6018);		// 房间创建成功
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, PvpEventDefs.CREATE_PVPROOM_SUCCESS);		// 房间创建成功
         FGameRoot.rootEventDispatcher.AttachListenerNext(this, TutorialEventDefs.Tutorial_PVPRoom_ClickStartGame);		// 点击退出房间按钮
         FGameRoot.rootEventDispatcher.AttachListenerNext(this, TutorialEventDefs.Tutorial_PVPRoom_LeavePVPServer);		// 退出创建房间界面
         FGameRoot.rootEventDispatcher.AttachListenerNext(this, TutorialEventDefs.Tutorial_PVPRoom_ChooseHardLevel);		// 选择难度界面
@@ -604,7 +604,7 @@ public class FTutorialRoom : FTutorialPhase
         FGameRoot.rootEventDispatcher.DetachListenerNow(this, TutorialEventDefs.Tutorial_PVPRoom_CreateRoom);
         FGameRoot.rootEventDispatcher.DetachListenerNow(this, TutorialEventDefs.Tutorial_PVPRoom_AddMachineMan);
         FGameRoot.rootEventDispatcher.DetachListenerNow(this, TutorialEventDefs.Tutorial_PVPRoom_ChooseRoomType);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, 6018);		// 房间创建成功
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, PvpEventDefs.CREATE_PVPROOM_SUCCESS);		// 房间创建成功
         FGameRoot.rootEventDispatcher.DetachListenerNow(this, TutorialEventDefs.Tutorial_PVPRoom_ClickStartGame);		// 点击退出房间按钮
         FGameRoot.rootEventDispatcher.DetachListenerNow(this, TutorialEventDefs.Tutorial_PVPRoom_LeavePVPServer);		// 退出创建房间界面
         FGameRoot.rootEventDispatcher.DetachListenerNow(this, TutorialEventDefs.Tutorial_PVPRoom_ChooseHardLevel);		// 选择难度界面
@@ -648,7 +648,7 @@ public class FTutorialRoom : FTutorialPhase
                     }
                 }
                 break;
-			case 6018:		// 房间创建成功
+			case PvpEventDefs.CREATE_PVPROOM_SUCCESS:		// 房间创建成功
 				{
 					if (mCurrentPhase == RoomUsagePhase.PHASE_WaitCreateRoomEnd)
 					{

@@ -224,7 +224,7 @@ public class FUIGuildDialogSetting : MonoBehaviour
     {
         // The icon picker opens through an async event. The chosen index is expected back through
         // SetGuildIconIndex.
-        FGameRoot.rootEventDispatcher.FireAsynchorEvent(5609u, null, null);
+        FGameRoot.rootEventDispatcher.FireAsynchorEvent(GuildEventDefs.Event_Guild_OpenIconView, null, null);
     }
 
     private void UpdateIconType()

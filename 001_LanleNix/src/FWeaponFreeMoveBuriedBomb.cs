@@ -113,23 +113,23 @@ public class FWeaponFreeMoveBuriedBomb : MonoBehaviour, IEventListener
         }
      
       
-        FGameRoot.rootEventDispatcher.FireSynchorEvent(6045u, null, null);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent(PvpEventDefs.PVP_PLAYER_LEAVEBOMBAREA, null, null);
 
         // 测试，是否堵门成功判断
         FPVPManger.Instance.BombTeamNum = teamNum;
         if (FPlayerController.Instance.teamNum != FPVPManger.Instance.BombTeamNum)
         {
-            FGameRoot.rootEventDispatcher.FireSynchorEvent(6046u, null, null);
+            FGameRoot.rootEventDispatcher.FireSynchorEvent(PvpEventDefs.PVP_PLAYER_ENTERCLEARBOMBAREA, null, null);
         }
 
-        FGameRoot.rootEventDispatcher.FireAsynchorEvent(6052u, null, null);
+        FGameRoot.rootEventDispatcher.FireAsynchorEvent(PvpEventDefs.PVP_PLAYER_BOMBCREATED, null, null);
     }
 
     void OnDestroy()
     {
-        FGameRoot.rootEventDispatcher.FireSynchorEvent(6044u, null, null);
-        FGameRoot.rootEventDispatcher.FireSynchorEvent(6047u, null, null);
-        FGameRoot.rootEventDispatcher.FireAsynchorEvent(6053u, null, null);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent(PvpEventDefs.PVP_PLAYER_ENTERBOMBAREA, null, null);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent(PvpEventDefs.PVP_PLAYER_LEAVECLEARBOMBAREA, null, null);
+        FGameRoot.rootEventDispatcher.FireAsynchorEvent(PvpEventDefs.PVP_PLAYER_BOMBDISAPPEAR, null, null);
         DetachEvent();
 
         FPVPManger.Instance.IsHasClearburieBomb = false;
@@ -148,7 +148,7 @@ public class FWeaponFreeMoveBuriedBomb : MonoBehaviour, IEventListener
     {
         GameObject.Destroy(bombIndicator.gameObject);
         GameObject.Destroy(this.gameObject);
-        FGameRoot.rootEventDispatcher.FireSynchorEvent(6047u, null, null);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent(PvpEventDefs.PVP_PLAYER_LEAVECLEARBOMBAREA, null, null);
     }
 
     public void Explode()
@@ -167,15 +167,15 @@ public class FWeaponFreeMoveBuriedBomb : MonoBehaviour, IEventListener
         audioPlayer.loop = false;
         audioPlayer.Stop();
         audioPlayer.Play();
-        FGameRoot.rootEventDispatcher.FireSynchorEvent(6047u, null, null);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent(PvpEventDefs.PVP_PLAYER_LEAVECLEARBOMBAREA, null, null);
 
         if (teamNum == FPlayerController.Instance.teamNum)
         {
-            FGameRoot.rootEventDispatcher.FireSynchorEvent(6054u, null, null);
+            FGameRoot.rootEventDispatcher.FireSynchorEvent(PvpEventDefs.PVP_MYTEAMBOMB_EXPLODE, null, null);
         }
         else
         {
-            FGameRoot.rootEventDispatcher.FireSynchorEvent(6054u, null, null);
+            FGameRoot.rootEventDispatcher.FireSynchorEvent(PvpEventDefs.PVP_MYTEAMBOMB_EXPLODE, null, null);
         }
 
         Invoke("HideMySelf", hideTime);
@@ -238,7 +238,7 @@ public class FWeaponFreeMoveBuriedBomb : MonoBehaviour, IEventListener
     public bool OnFireEvent(uint key, object param1, object param2)
     {
         // 呼叫拆分武器
-        if (key == 6048u)
+        if (key == PvpEventDefs.PVP_PLAYER_CLEARBOMBSUCCESS)
         {
             // param1 must be a boxed int, or the cast throws.
             int id = (int)param1;
@@ -253,7 +253,7 @@ public class FWeaponFreeMoveBuriedBomb : MonoBehaviour, IEventListener
         }
 
         // 呼叫引爆武器
-        if (key == 6051u)
+        if (key == PvpEventDefs.PVP_PLAYER_BOMBEXPLODE)
         {
             int id = (int)param1;
             if (id == widgetId)
@@ -284,14 +284,14 @@ public class FWeaponFreeMoveBuriedBomb : MonoBehaviour, IEventListener
     public void AttachEvent()
     {
         // 呼叫拆分武器
-        FGameRoot.rootEventDispatcher.AttachListenerNow(this, 6048u);
+        FGameRoot.rootEventDispatcher.AttachListenerNow(this, PvpEventDefs.PVP_PLAYER_CLEARBOMBSUCCESS);
         // 呼叫引爆武器
-        FGameRoot.rootEventDispatcher.AttachListenerNow(this, 6051u);
+        FGameRoot.rootEventDispatcher.AttachListenerNow(this, PvpEventDefs.PVP_PLAYER_BOMBEXPLODE);
     }
 
     public void DetachEvent()
     {
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, 6048u);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, 6051u);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, PvpEventDefs.PVP_PLAYER_CLEARBOMBSUCCESS);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, PvpEventDefs.PVP_PLAYER_BOMBEXPLODE);
     }
 }

@@ -19,7 +19,7 @@ public class FPSJoystickPosition : MonoBehaviour,IEventListener
     private static FPSJoystickPosition m_Instance = null;
     private FPSPlayerControl m_fpsPlayerControl;
 
-	private uint[] eventKeyArray = new uint[]{6015u};
+	private uint[] eventKeyArray = new uint[]{PvpEventDefs.HIDE_GUI_JOYSTICK};
 
 	private float m_x;
 	private float m_y;
@@ -101,7 +101,7 @@ public class FPSJoystickPosition : MonoBehaviour,IEventListener
 		switch (key)
 		{
 			// param1 must be a boxed bool; the cast throws on anything else.
-			case 6015u:
+			case PvpEventDefs.HIDE_GUI_JOYSTICK:
 			{
                 JoystickEnable((bool)param1);
 			}
