@@ -100,7 +100,7 @@ public class ConnectionBase : MonoBehaviour
     {
         FFileLogger.Log(this + " Connected!-------------------------");
         CancelTimeOut();
-        FGameRoot.rootEventDispatcher.FireSynchorEvent(5400u, null, this);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent(NetEventDefs.Connect_Success, null, this);
 
         if (_resultCallBack != null)
         {
@@ -154,7 +154,7 @@ public class ConnectionBase : MonoBehaviour
 
         if (FGameRoot.Instance != null)
         {
-            FGameRoot.rootEventDispatcher.FireSynchorEvent(5401u, retError, this);
+            FGameRoot.rootEventDispatcher.FireSynchorEvent(NetEventDefs.Connect_Failed, retError, this);
         }
 
         if (_resultCallBack != null)

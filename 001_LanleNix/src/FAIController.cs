@@ -254,7 +254,7 @@ public class FAIController : FController, ICreateUnitMonitor
 	/// </summary>
 	private uint[] eventKeyArray = new uint[]{
 		GameLogicEventDefs.PLAYER_CUTSCENES_GAME_END_EVENT,
-		5202u,
+		SoundEventDefs.GameSound_BotVolume_Change,
 		};
 
 	public override void AttachEvent ()
@@ -294,7 +294,7 @@ public class FAIController : FController, ICreateUnitMonitor
             }
 			// param1 is cast straight to float, so the sender must box a float. Casting a boxed
 			// int or double would throw.
-			case 5202:
+			case SoundEventDefs.GameSound_BotVolume_Change:
             {
                 // audio不一定能被获取到,会有某些AI的音效无法被静音,现在改用遍历所有音效方法
                 if (null != MyPawn

@@ -1152,7 +1152,7 @@ public class FLansquenetManager : MonoBehaviour, IEventListener
 
             // The event is raised by its raw number here, not through EventID, with the power
             // change as its argument.
-            FGameRoot.rootEventDispatcher.FireSynchorEvent(3815, current - old);
+            FGameRoot.rootEventDispatcher.FireSynchorEvent(GameInfoDataEventDefs.BATTLE_POWER_CHANGE, current - old);
             ClientDoUpgradeLansquenetQuality(roleData);
         }
     }

@@ -259,7 +259,7 @@ public class FLeftBottomPanel : MonoBehaviour,IEventListener
         FGameRoot.rootEventDispatcher.AttachListenerNext(this, LobbyUIEventDefs.Lobby_Task_Complete);
         FGameRoot.rootEventDispatcher.AttachListenerNext(this, LobbyUIEventDefs.Lobby_Prop_Refresh);
         FGameRoot.rootEventDispatcher.AttachListenerNext(this, LobbyUIEventDefs.Lobby_Storage_Fragile_Change);
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, 3810u);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, GameInfoDataEventDefs.PLAYER_LEVEL_CHANED);
         FGameRoot.rootEventDispatcher.AttachListenerNext(this, GuildEventDefs.Event_Guild_GetCfg_Done);
         FGameRoot.rootEventDispatcher.AttachListenerNext(this, GuildEventDefs.Event_Guild_GetID_Done);
         FGameRoot.rootEventDispatcher.AttachListenerNext(this, GameLogicEventDefs.EVENT_GET_GLOBAL_SWITCH_SUCCESS);
@@ -273,7 +273,7 @@ public class FLeftBottomPanel : MonoBehaviour,IEventListener
         FGameRoot.rootEventDispatcher.DetachListenerNow(this, LobbyUIEventDefs.Lobby_Task_Complete);
         FGameRoot.rootEventDispatcher.DetachListenerNow(this, LobbyUIEventDefs.Lobby_Prop_Refresh);
         FGameRoot.rootEventDispatcher.DetachListenerNow(this, LobbyUIEventDefs.Lobby_Storage_Fragile_Change);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, 3810u);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, GameInfoDataEventDefs.PLAYER_LEVEL_CHANED);
         FGameRoot.rootEventDispatcher.DetachListenerNow(this, GuildEventDefs.Event_Guild_GetCfg_Done);
         FGameRoot.rootEventDispatcher.DetachListenerNow(this, GuildEventDefs.Event_Guild_GetID_Done);
         FGameRoot.rootEventDispatcher.DetachListenerNow(this, GameLogicEventDefs.EVENT_GET_GLOBAL_SWITCH_SUCCESS);
@@ -298,7 +298,7 @@ public class FLeftBottomPanel : MonoBehaviour,IEventListener
             case LobbyUIEventDefs.Lobby_Storage_Fragile_Change:
                 SetStoragePointTips();     
                 break;
-            case 3810:
+            case GameInfoDataEventDefs.PLAYER_LEVEL_CHANED:
                 // The 3810 event must carry a boxed int in param1, or the unboxing cast throws.
                 int curLevel = (int)param1;
                 RefreshGuildLockByLv(curLevel);

@@ -163,8 +163,8 @@ public class FLevelSoundRandomPlay : MonoBehaviour, IEventListener
             }
             this._soundPlayer.PlayOneShot(Sounds[index], this.PlayVolume);
             // 调节其他声音音量
-            FGameRoot.rootEventDispatcher.FireSynchorEvent(5203u, this.OtherPlayVolume, null);
-            FGameRoot.rootEventDispatcher.FireSynchorEvent(5202u, this.OtherPlayVolume, null);
+            FGameRoot.rootEventDispatcher.FireSynchorEvent(SoundEventDefs.GameSound_WeaponVolume_Change, this.OtherPlayVolume, null);
+            FGameRoot.rootEventDispatcher.FireSynchorEvent(SoundEventDefs.GameSound_BotVolume_Change, this.OtherPlayVolume, null);
             // Cancels an earlier restore so volume goes back only when this clip ends. A clip of
             // zero length schedules no restore, so other sounds stay lowered.
             this.CancelInvoke("StopAllSoundControll");
@@ -183,7 +183,7 @@ public class FLevelSoundRandomPlay : MonoBehaviour, IEventListener
     private void StopAllSoundControll()
     {
         // 恢复其他声音音量
-        FGameRoot.rootEventDispatcher.FireSynchorEvent(5203u, 1.0f, null);
-        FGameRoot.rootEventDispatcher.FireSynchorEvent(5202u, 1.0f, null);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent(SoundEventDefs.GameSound_WeaponVolume_Change, 1.0f, null);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent(SoundEventDefs.GameSound_BotVolume_Change, 1.0f, null);
     }
 }

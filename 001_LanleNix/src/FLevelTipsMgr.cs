@@ -239,7 +239,7 @@ public class FLevelTipsMgr : MonoBehaviour, IEventListener
         if (isPlayAudio)
         {
 
-            FGameRoot.rootEventDispatcher.FireSynchorEvent(5203u, 0.1f, null);
+            FGameRoot.rootEventDispatcher.FireSynchorEvent(SoundEventDefs.GameSound_WeaponVolume_Change, 0.1f, null);
             this.Invoke("RecoveryVolume", tipsInfo.ShowTime);
         }
         else
@@ -250,7 +250,7 @@ public class FLevelTipsMgr : MonoBehaviour, IEventListener
 
     void RecoveryVolume()
     {
-      FGameRoot.rootEventDispatcher.FireSynchorEvent(5203u, 1.0f, null);
+      FGameRoot.rootEventDispatcher.FireSynchorEvent(SoundEventDefs.GameSound_WeaponVolume_Change, 1.0f, null);
     }
 
     /// <summary>

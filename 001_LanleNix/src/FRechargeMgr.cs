@@ -116,12 +116,12 @@ public class FRechargeMgr : MonoBehaviour
                 {
                     case YSResType.YS_RES_TYPE_GOLD:
                         FGlobalPlayerData.Instance.Gold = one.iResNum;
-                        FGameRoot.rootEventDispatcher.FireAsynchorEvent(3804, one.iResNum);
+                        FGameRoot.rootEventDispatcher.FireAsynchorEvent(GameInfoDataEventDefs.GOLD_NUM_CHANED, one.iResNum);
                         break;
                     case YSResType.YS_RES_TYPE_DIAMOND:
                         FGlobalPlayerData.Instance.Diamond = one.iResNum;
 
-                        FGameRoot.rootEventDispatcher.FireAsynchorEvent(3805, one.iResNum);
+                        FGameRoot.rootEventDispatcher.FireAsynchorEvent(GameInfoDataEventDefs.DIAMOND_NUM_CHANED, one.iResNum);
 
                         // A positive value means this diamond notice answers the refresh sent
                         // after a successful buy. The delay is reported once, and the marker then
@@ -135,15 +135,15 @@ public class FRechargeMgr : MonoBehaviour
                         break;
                     case YSResType.YS_RES_TYPE_PVP_FORCE:
                         FGlobalPlayerData.Instance.PVPMoney = one.iResNum;
-                        FGameRoot.rootEventDispatcher.FireAsynchorEvent(3825, one.iResNum);
+                        FGameRoot.rootEventDispatcher.FireAsynchorEvent(GameInfoDataEventDefs.PVPMONEY_NUM_CHANGED, one.iResNum);
                         break;
                     case YSResType.YS_RES_TYPE_CHLG_FORCE:
                         FGlobalPlayerData.Instance.ChlgMoney = one.iResNum;
-                        FGameRoot.rootEventDispatcher.FireAsynchorEvent(3826, one.iResNum);
+                        FGameRoot.rootEventDispatcher.FireAsynchorEvent(GameInfoDataEventDefs.CHLGMONEY_NUM_CHANGED, one.iResNum);
                         break;
                     case YSResType.YS_RES_TYPE_GUILD_FORCE:
                         FGlobalPlayerData.Instance.GuildMoney = one.iResNum;
-                        FGameRoot.rootEventDispatcher.FireAsynchorEvent(3831, one.iResNum);
+                        FGameRoot.rootEventDispatcher.FireAsynchorEvent(GameInfoDataEventDefs.GUILDMONEY_NUM_CHANGED, one.iResNum);
                         break;
                     default:
                         break;

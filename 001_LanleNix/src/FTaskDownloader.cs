@@ -126,13 +126,13 @@ public class FTaskDownloader : IEventListener
     FDownloaderBase downloader = new FIIPSDownloader();
     int taskSeq = 1000;
     /// <summary>
-    /// Keys 5156 and 5157 carry single results and 5155 carries progress; the handler switches on
-    /// the same literals.
+    /// Keys Local_Error and Local_Success carry single results and Local_Progress carries progress;
+    /// the handler switches on the same keys.
     /// </summary>
     uint[] eventKeyArray = new uint[]{
-        5156u,
-        5157u,
-        5155u,
+        DownloadEventDefs.Local_Error,
+        DownloadEventDefs.Local_Success,
+        DownloadEventDefs.Local_Progress,
     };
     int IEventListener.GetListenerPriority(uint eventKey)
     {
@@ -143,8 +143,8 @@ public class FTaskDownloader : IEventListener
         int taskID = 0;
         switch (key)
         {
-            case 5156:
-            case 5157:
+            case DownloadEventDefs.Local_Error:
+            case DownloadEventDefs.Local_Success:
                 {
                     // 单个下载结果
                     taskID = (int)param1;
@@ -152,7 +152,7 @@ public class FTaskDownloader : IEventListener
                     OnLocalTaskResult(taskID, err);
                     break;
                 }
-            case 5155:
+            case DownloadEventDefs.Local_Progress:
                 {
                     // 单个下载进度
                     taskID = (int)param1;
@@ -203,7 +203,7 @@ public class FTaskDownloader : IEventListener
     void OnDownloadProcess()
     {
         curTask.doneSize = curTask.GetItemsSize(FDownloadTask.State.Done);
-        FGameRoot.rootEventDispatcher.FireSynchorEvent(5160u, curTask, null);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent(DownloadEventDefs.AllTask_Progress, curTask, null);
     }
 
     void OnLocalTaskResult(int taskID, uint errorID = 0)
@@ -239,7 +239,7 @@ public class FTaskDownloader : IEventListener
         // Completion (5159) fires once no item is InQueue, whether the items ended Done or Failed.
         if (curTask.GetItemsCount(FDownloadTask.State.InQueue) == 0)
         {
-            FGameRoot.rootEventDispatcher.FireSynchorEvent(5159u, curTask, null);
+            FGameRoot.rootEventDispatcher.FireSynchorEvent(DownloadEventDefs.AllTask_Done, curTask, null);
         }
     }
 

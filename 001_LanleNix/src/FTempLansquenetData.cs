@@ -136,10 +136,10 @@ public class FTempLansquenetData
         {
             attrCalculator.CalcuLansquenet(this);
             // 3811 fires only when the level changed. 3812 fires on every call.
-            FGameRoot.rootEventDispatcher.FireSynchorEvent(3811u, lansquenetGID, level);
+            FGameRoot.rootEventDispatcher.FireSynchorEvent(GameInfoDataEventDefs.LANSQUENET_LEVEL_CHANED, lansquenetGID, level);
         }
 
-        FGameRoot.rootEventDispatcher.FireSynchorEvent(3812u, lansquenetGID, curExp);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent(GameInfoDataEventDefs.LANSQUENET_EXP_CHANED, lansquenetGID, curExp);
     }
 
 

@@ -409,20 +409,20 @@ public class FTutorialGunCombat : FTutorialPhase
 	public override void AttachEvent()
 	{
 		FGameRoot.rootEventDispatcher.AttachListenerNow(this, TutorialEventDefs.Tutorial_LevelSetting_ResumeGame);
-		FGameRoot.rootEventDispatcher.AttachListenerNow(this, 2401u);
+		FGameRoot.rootEventDispatcher.AttachListenerNow(this, LogicCoreEventDefs.APPLICATION_RESUME);
 		base.AttachEvent();
 	}
 
 	public override void DetachEvent()
 	{
 		FGameRoot.rootEventDispatcher.DetachListenerNow(this, TutorialEventDefs.Tutorial_LevelSetting_ResumeGame);
-		FGameRoot.rootEventDispatcher.DetachListenerNow(this, 2401u);
+		FGameRoot.rootEventDispatcher.DetachListenerNow(this, LogicCoreEventDefs.APPLICATION_RESUME);
 		base.DetachEvent();
 	}
 	public override bool OnFireEvent (uint key, object param1, object param2)
 	{
 		switch(key) {
-		case 2401:
+		case LogicCoreEventDefs.APPLICATION_RESUME:
 		case TutorialEventDefs.Tutorial_LevelSetting_ResumeGame:
 			// These two events re-apply the tutorial pause only while a step is waiting for a
 			// button press. This keeps the game frozen if something else resumes it in the middle

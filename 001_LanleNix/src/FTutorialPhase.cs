@@ -80,7 +80,7 @@ public class FTutorialPhase : ILevelEventListener, IEventListener
             {
                 mPlayACDelayTime = 0;
                 mIsACPlaying = false;
-                FGameRoot.rootEventDispatcher.FireSynchorEvent(5201u, mACStopEventParam, null);
+                FGameRoot.rootEventDispatcher.FireSynchorEvent(SoundEventDefs.Voice_End, mACStopEventParam, null);
                 if (mBackgroundAC)
                 {
                     // The background track is restored to 0.7 after being dropped to 0.1 during
@@ -219,7 +219,7 @@ public class FTutorialPhase : ILevelEventListener, IEventListener
             return;
         }
 
-        FGameRoot.rootEventDispatcher.FireSynchorEvent(5200u, mACStartEventParam, null);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent(SoundEventDefs.Voice_Begin, mACStartEventParam, null);
 
         if (mBackgroundAC == null)
         {

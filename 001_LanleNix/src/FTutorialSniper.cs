@@ -625,20 +625,20 @@ public class FTutorialSniper : FTutorialPhase
 	public override void AttachEvent()
 	{
 		FGameRoot.rootEventDispatcher.AttachListenerNow(this, TutorialEventDefs.Tutorial_LevelSetting_ResumeGame);
-		FGameRoot.rootEventDispatcher.AttachListenerNow(this, 2401u);
+		FGameRoot.rootEventDispatcher.AttachListenerNow(this, LogicCoreEventDefs.APPLICATION_RESUME);
 		base.AttachEvent();
 	}
 	public override void DetachEvent()
 	{
 		FGameRoot.rootEventDispatcher.DetachListenerNow(this, TutorialEventDefs.Tutorial_LevelSetting_ResumeGame);
-		FGameRoot.rootEventDispatcher.DetachListenerNow(this, 2401u);
+		FGameRoot.rootEventDispatcher.DetachListenerNow(this, LogicCoreEventDefs.APPLICATION_RESUME);
 		base.DetachEvent();
 	}
 	public override bool OnFireEvent(uint key, object param1, object param2)
 	{
 		switch (key)
 		{
-		case 2401u:
+		case LogicCoreEventDefs.APPLICATION_RESUME:
 		case TutorialEventDefs.Tutorial_LevelSetting_ResumeGame:
 			// While the lesson holds the game paused for the crouch prompt, these two events could
 			// otherwise let it resume. Pausing again here keeps the game frozen until OnCrouchDown

@@ -115,7 +115,7 @@ public class FTutorialWeaponSelect : FTutorialPhase
         FGameRoot.rootEventDispatcher.AttachListenerNext(this, TutorialEventDefs.Tutorial_WEAPONSELECT_OPERATING);
         FGameRoot.rootEventDispatcher.AttachListenerNext(this, TutorialEventDefs.Tutorial_UILOBBY_CLICK);
         FGameRoot.rootEventDispatcher.AttachListenerNext(this, TutorialEventDefs.Tutorial_ShopSystem_Operating);
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, 2011u);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, NetMgrEventDefs.RECON_END);
     }
 
     public override void DetachEvent()
@@ -125,7 +125,7 @@ public class FTutorialWeaponSelect : FTutorialPhase
         FGameRoot.rootEventDispatcher.DetachListenerNow(this, TutorialEventDefs.Tutorial_WEAPONSELECT_OPERATING);
         FGameRoot.rootEventDispatcher.DetachListenerNow(this, TutorialEventDefs.Tutorial_UILOBBY_CLICK);
         FGameRoot.rootEventDispatcher.DetachListenerNow(this, TutorialEventDefs.Tutorial_ShopSystem_Operating);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, 2011u);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, NetMgrEventDefs.RECON_END);
     }
 
     public override bool OnFireEvent(uint key, object param1, object param2)
@@ -174,7 +174,7 @@ public class FTutorialWeaponSelect : FTutorialPhase
                     }
                 }
                 break;
-            case 2011u:
+            case NetMgrEventDefs.RECON_END:
                 {
                     if (FGlobalMiscData.TutorialPhase == TutorialPhase.UIGETSNIPER_USAGE || FGlobalMiscData.TutorialPhase == TutorialPhase.TUTORIAL_WEAPONSELECT)
                     {

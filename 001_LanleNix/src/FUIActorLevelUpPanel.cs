@@ -124,7 +124,7 @@ public class FUIActorLevelUpPanel : MonoBehaviour, IEventListener
 			UpdateInfo();
 			return true;
 		}
-		else if (key == 3812u || key == 3816u)
+		else if (key == GameInfoDataEventDefs.LANSQUENET_EXP_CHANED || key == GameInfoDataEventDefs.LANSQUENET_QUALITY_CHANED)
 		{
 			FUIActorUtil.Instance.ClearEatList();
 
@@ -158,15 +158,15 @@ public class FUIActorLevelUpPanel : MonoBehaviour, IEventListener
 	public void AttachEvent()
 	{
 		FGameRoot.rootEventDispatcher.AttachListenerNext(this, LobbyUIEventDefs.Lobby_LansquenetLevelupProp_Change);
-		FGameRoot.rootEventDispatcher.AttachListenerNext(this, 3812u);
-		FGameRoot.rootEventDispatcher.AttachListenerNext(this, 3816u);
+		FGameRoot.rootEventDispatcher.AttachListenerNext(this, GameInfoDataEventDefs.LANSQUENET_EXP_CHANED);
+		FGameRoot.rootEventDispatcher.AttachListenerNext(this, GameInfoDataEventDefs.LANSQUENET_QUALITY_CHANED);
 	}
 
 	public void DetachEvent()
 	{
 		FGameRoot.rootEventDispatcher.DetachListenerNow(this, LobbyUIEventDefs.Lobby_LansquenetLevelupProp_Change);
-		FGameRoot.rootEventDispatcher.DetachListenerNow(this, 3812u);
-		FGameRoot.rootEventDispatcher.DetachListenerNow(this, 3816u);
+		FGameRoot.rootEventDispatcher.DetachListenerNow(this, GameInfoDataEventDefs.LANSQUENET_EXP_CHANED);
+		FGameRoot.rootEventDispatcher.DetachListenerNow(this, GameInfoDataEventDefs.LANSQUENET_QUALITY_CHANED);
 	}
 
 	public void HideAllPopPanel()

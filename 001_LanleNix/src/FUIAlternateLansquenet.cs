@@ -120,7 +120,7 @@ public class FUIAlternateLansquenet : MonoBehaviour, IEventListener
     /// </summary>
     public void AttachEvent()
     {
-        FGameRoot.rootEventDispatcher.AttachListenerNow(this, 3836u);
+        FGameRoot.rootEventDispatcher.AttachListenerNow(this, GameInfoDataEventDefs.LAN_SUBSCHEME_CHANGE);
     }
 
     /// <summary>
@@ -128,14 +128,14 @@ public class FUIAlternateLansquenet : MonoBehaviour, IEventListener
     /// </summary>    
     public void DetachEvent()
     {
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, 3836u);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, GameInfoDataEventDefs.LAN_SUBSCHEME_CHANGE);
     }
 
     public bool OnFireEvent(uint key, System.Object param1, System.Object param2)
     {
         switch (key)
         {
-            case 3836u:
+            case GameInfoDataEventDefs.LAN_SUBSCHEME_CHANGE:
                 {
                     UpdateInfo();
                     break;

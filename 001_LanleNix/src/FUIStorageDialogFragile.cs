@@ -39,19 +39,19 @@ public class FUIStorageDialogFragile : MonoBehaviour, IEventListener
 
 	public void AttachEvent()
 	{
-	    FGameRoot.rootEventDispatcher.AttachListenerNext(this, 3829u);
+	    FGameRoot.rootEventDispatcher.AttachListenerNext(this, GameInfoDataEventDefs.WEAPON_COMPOSE_CHANGE);
 	}
 
 	public void DetachEvent()
 	{
-		FGameRoot.rootEventDispatcher.DetachListenerNext(this, 3829u);
+		FGameRoot.rootEventDispatcher.DetachListenerNext(this, GameInfoDataEventDefs.WEAPON_COMPOSE_CHANGE);
 	}
 
 	public bool OnFireEvent(uint key, System.Object param1, System.Object param2)
 	{
 		switch (key)
 		{
-        case 3829u:
+        case GameInfoDataEventDefs.WEAPON_COMPOSE_CHANGE:
             OnWeaponComposeSucess((int)param1, (int)param2);
             break;
         default:

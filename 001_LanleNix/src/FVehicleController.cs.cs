@@ -207,15 +207,15 @@ public class FVehicleController : FController
 	public override void AttachEvent()
 	{
 		base.AttachEvent();
-		FGameRoot.rootEventDispatcher.AttachListenerNext(this, 2404u);
-		FGameRoot.rootEventDispatcher.AttachListenerNext(this, 2405u);
+		FGameRoot.rootEventDispatcher.AttachListenerNext(this, LogicCoreEventDefs.Game_Pause_Event);
+		FGameRoot.rootEventDispatcher.AttachListenerNext(this, LogicCoreEventDefs.Game_Resume_Event);
 	}
 
 	public override void DetachEvent()
 	{
 		base.DetachEvent();
-		FGameRoot.rootEventDispatcher.DetachListenerNow(this, 2404u);
-		FGameRoot.rootEventDispatcher.DetachListenerNow(this, 2405u);
+		FGameRoot.rootEventDispatcher.DetachListenerNow(this, LogicCoreEventDefs.Game_Pause_Event);
+		FGameRoot.rootEventDispatcher.DetachListenerNow(this, LogicCoreEventDefs.Game_Resume_Event);
 	}
 
 	/// <summary>
@@ -224,9 +224,9 @@ public class FVehicleController : FController
 	/// </summary>
 	public override bool OnFireEvent(uint key, object param1, object param2)
 	{
-		if (key != 2404u)
+		if (key != LogicCoreEventDefs.Game_Pause_Event)
 		{
-			if (key == 2405u)
+			if (key == LogicCoreEventDefs.Game_Resume_Event)
 			{
 				if (this.myVehicle != null)
 				{

@@ -391,7 +391,7 @@ public class MSDKUserMgr:MonoBehaviour{
 		// Event 5301 is also fired when the request could not be sent, so listeners are not left
 		// waiting.
 		if(!flag){
-			FGameRoot.rootEventDispatcher.FireSynchorEvent(5301u, null, null);
+			FGameRoot.rootEventDispatcher.FireSynchorEvent(LoginEventDefs.MSDK_Over, null, null);
 		}
 	}
 	//获取账号信息回调接口
@@ -403,7 +403,7 @@ public class MSDKUserMgr:MonoBehaviour{
 			// when the text matches pop message 868.
 			userSelf = AddInfo_Client(msdkLoginRet.openid, self.gender == FTableMgr.Instance.GetPopMsgStr(868), self.nickName, self.pictureSmall, self.pictureLarge);
 		}
-		FGameRoot.rootEventDispatcher.FireSynchorEvent(5301u, null, null);
+		FGameRoot.rootEventDispatcher.FireSynchorEvent(LoginEventDefs.MSDK_Over, null, null);
 	}
 	//获取账户好友列表
 	private void GetFriendsInfo(){
@@ -438,7 +438,7 @@ public class MSDKUserMgr:MonoBehaviour{
 	}
 	//下载好友头像完成以后通知
 	void FirendsPicsDownloadCallBack(){
-		FGameRoot.rootEventDispatcher.FireSynchorEvent(5301u, null, null);
+		FGameRoot.rootEventDispatcher.FireSynchorEvent(LoginEventDefs.MSDK_Over, null, null);
 	}
 	
 	

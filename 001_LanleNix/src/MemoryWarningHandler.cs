@@ -30,7 +30,7 @@ public class MemoryWarningHandler : MonoBehaviour, IEventListener {
     {
         switch(key)
         {
-            case 2301u:
+            case DataPoolEventDefs.RELEASE_UNIT_POOL:
                 // param1 carries the deepRelease choice and must be a bool, or the unbox throws.
                 ReleaseUnitPool((bool)param1);
                 break;
@@ -46,12 +46,12 @@ public class MemoryWarningHandler : MonoBehaviour, IEventListener {
 
     public void AttachEvent()
     {
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, 2301u);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this, DataPoolEventDefs.RELEASE_UNIT_POOL);
     }
 
     public void DetachEvent()
     {
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, 2301u);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, DataPoolEventDefs.RELEASE_UNIT_POOL);
     }
 
     #endregion
