@@ -250,7 +250,7 @@ public class FAIController : FController, ICreateUnitMonitor
 	}
 	/// <summary>
 	/// Event keys this controller listens to on the root dispatcher. OnFireEvent switches on the
-	/// same literal values, so both places must change together.
+	/// same keys, so both places must change together.
 	/// </summary>
 	private uint[] eventKeyArray = new uint[]{
 		GameLogicEventDefs.PLAYER_CUTSCENES_GAME_END_EVENT,

@@ -59,7 +59,7 @@ public class FEventDefine
     public const uint FED_Reconnect = 30049u;
     public const uint FED_RspBuyGold = 30050u;
     public const uint FED_WhenPopMsgJump = 30051u;
-    // The change FLansquenetManager fires by its number, with the power change (3815).
+    // The change FLansquenetManager fires as GameInfoDataEventDefs.BATTLE_POWER_CHANGE, with the power change (3815).
     public const uint FE_BATTLE_POWER_CHANGED = GameInfoDataEventDefs.BATTLE_POWER_CHANGE;
     public const uint FE_OPEN_MATERIAL_GUIDE = 30053u;
     public const uint FE_SELECT_STORAGE_EXP_CARDS_CANCEL = 30054u;
@@ -72,7 +72,7 @@ public class FEventDefine
     public const uint MAIN_RESTART_NEWUSER_GUIDE = 30061u;
     public const uint RestartInstanceUIEvent = 30062u;
     public const uint SHOW_LEVELUP = 30063u;
-    // The share success FShareManager fires and the result panels take by its number (2701).
+    // The share success FShareManager fires and the result panels take as GameLogicEventDefs.EVENT_SHARED_SUCCESS (2701).
     public const uint ShareResultEvent = GameLogicEventDefs.EVENT_SHARED_SUCCESS;
     public const uint ShowOffAct = 30065u;
     public const uint TITLE_SHARE_SUCCESS = 30066u;
@@ -928,7 +928,7 @@ public class FEventDefine
     // once named EventIds, FEVENTID
     public const uint LMREWARD_SHOW = 30784u;
     public const uint PVP_LM_WIN = 30785u;
-    // The report success the other result panels take by its number (5083).
+    // The report success the other result panels take as LobbyUIEventDefs.Lobby_Report_Success (5083).
     public const uint REPORT_SUCCESS = LobbyUIEventDefs.Lobby_Report_Success;
 
     // once named EventType

@@ -1150,7 +1150,7 @@ public class FLansquenetManager : MonoBehaviour, IEventListener
             roleTauntData = FindLansquenetData(roleData.lansquenetDetail.iId, 0);
             int current = roleTauntData == null ? 0 : roleTauntData.attrCalculator.BattlePower; ;
 
-            // The event is raised by its raw number here, not through EventID, with the power
+            // The event is raised by its GameInfoDataEventDefs name here, not as FEventDefine.FE_BATTLE_POWER_CHANGED, with the power
             // change as its argument.
             FGameRoot.rootEventDispatcher.FireSynchorEvent(GameInfoDataEventDefs.BATTLE_POWER_CHANGE, current - old);
             ClientDoUpgradeLansquenetQuality(roleData);
