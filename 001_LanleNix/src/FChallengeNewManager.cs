@@ -315,13 +315,13 @@ public class FChallengeNewManager : MonoBehaviour, IEventListener
 
     private void AttachNetEvent()
     {
-        FNetMsgManager.Instance.RegisterMsgHandler(139, HandleChallengeMessage);
+        FNetMsgManager.Instance.RegisterMsgHandler((ushort)MsgID.MSGID_NEW_CHLG_RES, HandleChallengeMessage);
         FFileLogger.Log("FChallengeNewManager::AttachNetEvent");
     }
 
     private void DetachNetEvent()
     {
-        FNetMsgManager.Instance.UnRegisterMsgHandler(139, HandleChallengeMessage);
+        FNetMsgManager.Instance.UnRegisterMsgHandler((ushort)MsgID.MSGID_NEW_CHLG_RES, HandleChallengeMessage);
         FFileLogger.Log("FChallengeNewManager::DetachNetEvent");
     }
 

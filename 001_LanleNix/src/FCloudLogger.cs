@@ -63,7 +63,7 @@ public class FCloudLogger
             msg.iLogLevel = (int)level;
             msg.szModule = Encoding.UTF8.GetBytes(module.ToString());
             msg.szContent = Encoding.UTF8.GetBytes(content);
-            FNetMsgManager.Instance.SendMsgToServer(132, msg);
+            FNetMsgManager.Instance.SendMsgToServer((ushort)protocol.MsgID.MSGID_CLOUD_LOG_REQ, msg);
         }
     }
 }

@@ -148,12 +148,12 @@ public class FExpeditionMgr : IEventListener
 
     private void AttachNetEvent()
     {
-        FNetMsgManager.Instance.RegisterMsgHandler(674, HandleCrusadeRsp);
+        FNetMsgManager.Instance.RegisterMsgHandler((ushort)MsgID.MSGID_CRUSADE_RES, HandleCrusadeRsp);
     }
 
     private void DetachNetEvent()
     {
-        FNetMsgManager.Instance.UnRegisterMsgHandler(674, HandleCrusadeRsp);
+        FNetMsgManager.Instance.UnRegisterMsgHandler((ushort)MsgID.MSGID_CRUSADE_RES, HandleCrusadeRsp);
     }
     #endregion //interface for IEventListener
 
@@ -465,7 +465,7 @@ public class FExpeditionMgr : IEventListener
     {
         CSCrusadeReq req = new CSCrusadeReq();
         req.chOp = (sbyte)CrusadeOp.CRUSADE_OP_GET_STATE;
-        FNetMsgManager.Instance.SendMsgToServer(673, req, null, false);
+        FNetMsgManager.Instance.SendMsgToServer((ushort)MsgID.MSGID_CRUSADE_REQ, req, null, false);
     }
 
     public void HandleCrusadeStartReq(ulong hireFriendGid = 0)
@@ -539,14 +539,14 @@ public class FExpeditionMgr : IEventListener
         storage.onWeaponAdded -= FTaskManager.GiveTaskWeapon;
         storage.onWeaponAdded += FTaskManager.GiveTaskWeapon;
 
-        FNetMsgManager.Instance.SendMsgToServer(673, req, null, false);
+        FNetMsgManager.Instance.SendMsgToServer((ushort)MsgID.MSGID_CRUSADE_REQ, req, null, false);
     }
 
     public void HandleCrusadeRebornReq()
     {
         CSCrusadeReq req= new CSCrusadeReq();
         req.chOp = (sbyte)CrusadeOp.CRUSADE_OP_REBORN;
-        FNetMsgManager.Instance.SendMsgToServer(673, req, null, false);
+        FNetMsgManager.Instance.SendMsgToServer((ushort)MsgID.MSGID_CRUSADE_REQ, req, null, false);
     }
 
     public void HandleCrusadeReportReq(bool isWin, bool isReplay)
@@ -717,14 +717,14 @@ public class FExpeditionMgr : IEventListener
             dataReq.chResultType = 2;
         }
 
-        FNetMsgManager.Instance.SendMsgToServer(673, req, null, false);
+        FNetMsgManager.Instance.SendMsgToServer((ushort)MsgID.MSGID_CRUSADE_REQ, req, null, false);
     }
 
     public void HandleCrusadeResetReq()
     {
         CSCrusadeReq req = new CSCrusadeReq();
         req.chOp = (sbyte)CrusadeOp.CRUSADE_OP_RESET;
-        FNetMsgManager.Instance.SendMsgToServer(673, req, null, false);
+        FNetMsgManager.Instance.SendMsgToServer((ushort)MsgID.MSGID_CRUSADE_REQ, req, null, false);
     }
 
     public void HandleCrusadeGetAwardReq(int levelIndex)
@@ -733,7 +733,7 @@ public class FExpeditionMgr : IEventListener
         req.chOp = (sbyte)CrusadeOp.CRUSADE_OP_GET_AWARD;
         req.stDataReq.stCrusadeGetAwardReq = new CSCrusadeGetAwardReq();
         req.stDataReq.stCrusadeGetAwardReq.bAwardLevelIdx = (byte)(levelIndex);
-        FNetMsgManager.Instance.SendMsgToServer(673, req, null, false);
+        FNetMsgManager.Instance.SendMsgToServer((ushort)MsgID.MSGID_CRUSADE_REQ, req, null, false);
     }
 
     public void HandleCursadeFriendBattle(bool isBattle)
@@ -750,7 +750,7 @@ public class FExpeditionMgr : IEventListener
         {
             req.stDataReq.stCrusadeFriendPlayReq.bPlayOption = 0;
         }
-        FNetMsgManager.Instance.SendMsgToServer(673, req, null, false);
+        FNetMsgManager.Instance.SendMsgToServer((ushort)MsgID.MSGID_CRUSADE_REQ, req, null, false);
     }
 
     //具体的协议发送/回包

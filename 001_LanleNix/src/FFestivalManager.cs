@@ -301,12 +301,12 @@ public class FFestivalManager : MonoBehaviour, IEventListener
 
 	private void AttachNetEvent()
 	{
-		FNetMsgManager.Instance.RegisterMsgHandler(622, new HandlePackage(this.HandleFestivalCfgRsp));
+		FNetMsgManager.Instance.RegisterMsgHandler((ushort)MsgID.MSGID_FESTIVAL_ACTIVITY_CFG_RSP, new HandlePackage(this.HandleFestivalCfgRsp));
 	}
 
 	private void DetachNetEvent()
 	{
-		FNetMsgManager.Instance.UnRegisterMsgHandler(622, new HandlePackage(this.HandleFestivalCfgRsp));
+		FNetMsgManager.Instance.UnRegisterMsgHandler((ushort)MsgID.MSGID_FESTIVAL_ACTIVITY_CFG_RSP, new HandlePackage(this.HandleFestivalCfgRsp));
 	}
 
 	/// <summary>
@@ -340,7 +340,7 @@ public class FFestivalManager : MonoBehaviour, IEventListener
 	{
 		CSFestivalActivityCfgReq cSFestivalActivityCfgReq = new CSFestivalActivityCfgReq();
 		cSFestivalActivityCfgReq.iGID = (int)FGlobalPlayerData.Instance.PlayerGid;
-		FNetMsgManager.Instance.SendMsgToServer(621, cSFestivalActivityCfgReq, null, false, false, false);
+		FNetMsgManager.Instance.SendMsgToServer((ushort)MsgID.MSGID_FESTIVAL_ACTIVITY_CFG_REQ, cSFestivalActivityCfgReq, null, false, false, false);
 	}
 
 	/// <summary>
@@ -397,9 +397,9 @@ public class FFestivalManager : MonoBehaviour, IEventListener
 		cSFestivalChestOnReq.iResCount = resCount;
 		// The handler is removed before it is added, so repeated requests never leave two copies
 		// registered. The response handler removes it again after one reply.
-		FNetMsgManager.Instance.UnRegisterMsgHandler(628, new HandlePackage(this.HandleFestivalChestOnRsp));
-		FNetMsgManager.Instance.RegisterMsgHandler(628, new HandlePackage(this.HandleFestivalChestOnRsp));
-		FNetMsgManager.Instance.SendMsgToServer(627, cSFestivalChestOnReq, null, false, false, false);
+		FNetMsgManager.Instance.UnRegisterMsgHandler((ushort)MsgID.MSGID_FESTIVAL_ACTIVITY_CHESTON_RSP, new HandlePackage(this.HandleFestivalChestOnRsp));
+		FNetMsgManager.Instance.RegisterMsgHandler((ushort)MsgID.MSGID_FESTIVAL_ACTIVITY_CHESTON_RSP, new HandlePackage(this.HandleFestivalChestOnRsp));
+		FNetMsgManager.Instance.SendMsgToServer((ushort)MsgID.MSGID_FESTIVAL_ACTIVITY_CHESTON_REQ, cSFestivalChestOnReq, null, false, false, false);
 		// This blocks further open requests until the response clears it or two seconds pass in
 		// Update. It stops double sends from quick taps.
 		this.isOpenChestCD = true;
@@ -408,7 +408,7 @@ public class FFestivalManager : MonoBehaviour, IEventListener
 
 	private bool HandleFestivalChestOnRsp(ushort msgID, ref CSMsgBody pkg)
 	{
-		FNetMsgManager.Instance.UnRegisterMsgHandler(628, new HandlePackage(this.HandleFestivalChestOnRsp));
+		FNetMsgManager.Instance.UnRegisterMsgHandler((ushort)MsgID.MSGID_FESTIVAL_ACTIVITY_CHESTON_RSP, new HandlePackage(this.HandleFestivalChestOnRsp));
 		this.isOpenChestCD = false;
 		this.interChestTime = 0f;
 		CSFestivalChestOnRsp stFActivityChestOnRsp = pkg.stFActivityChestOnRsp;
@@ -714,15 +714,15 @@ public class FFestivalManager : MonoBehaviour, IEventListener
 		}
 		// Each start request registers a single-use handler for message 624. HandleGameStartRes
 		// removes it on its first reply.
-		FNetMsgManager.Instance.UnRegisterMsgHandler(624, new HandlePackage(this.HandleGameStartRes));
-		FNetMsgManager.Instance.RegisterMsgHandler(624, new HandlePackage(this.HandleGameStartRes));
-		FNetMsgManager.Instance.SendMsgToServer(623, cSFestivalStartChlgReq, null, false, false, false);
+		FNetMsgManager.Instance.UnRegisterMsgHandler((ushort)MsgID.MSGID_FESTIVAL_ACTIVITY_CHLG_RSP, new HandlePackage(this.HandleGameStartRes));
+		FNetMsgManager.Instance.RegisterMsgHandler((ushort)MsgID.MSGID_FESTIVAL_ACTIVITY_CHLG_RSP, new HandlePackage(this.HandleGameStartRes));
+		FNetMsgManager.Instance.SendMsgToServer((ushort)MsgID.MSGID_FESTIVAL_ACTIVITY_CHLG_REQ, cSFestivalStartChlgReq, null, false, false, false);
 	}
 
 	public bool HandleGameStartRes(ushort msgID, ref CSMsgBody pkg)
 	{
 		FDebug.Log("HandleGameStartRes");
-		FNetMsgManager.Instance.UnRegisterMsgHandler(624, new HandlePackage(this.HandleGameStartRes));
+		FNetMsgManager.Instance.UnRegisterMsgHandler((ushort)MsgID.MSGID_FESTIVAL_ACTIVITY_CHLG_RSP, new HandlePackage(this.HandleGameStartRes));
 		CSFestivalStartChlgRsp stFActivityChlgRsp = pkg.stFActivityChlgRsp;
 		if (stFActivityChlgRsp == null)
 		{
@@ -1060,10 +1060,10 @@ public class FFestivalManager : MonoBehaviour, IEventListener
 		FDebug.Log("---FestivalReviveReq_C2S");
 		CSFActivityReliveReq cSFActivityReliveReq = new CSFActivityReliveReq();
 		cSFActivityReliveReq.ullRoleId = FGlobalPlayerData.Instance.PlayerGid;
-		FNetMsgManager.Instance.UnRegisterMsgHandler(630, new HandlePackage(this.FestivalReviveRes_S2C));
-		FNetMsgManager.Instance.RegisterMsgHandler(630, new HandlePackage(this.FestivalReviveRes_S2C));
+		FNetMsgManager.Instance.UnRegisterMsgHandler((ushort)MsgID.MSGID_FESTIVAL_ACTIVITY_RELIVE_RSP, new HandlePackage(this.FestivalReviveRes_S2C));
+		FNetMsgManager.Instance.RegisterMsgHandler((ushort)MsgID.MSGID_FESTIVAL_ACTIVITY_RELIVE_RSP, new HandlePackage(this.FestivalReviveRes_S2C));
 		FDebug.Log("---FestivalReviveReq_C2S end");
-		FNetMsgManager.Instance.SendMsgToServer(629, cSFActivityReliveReq, new HandleTimeOut(this.HandleFestivalReviveTimeOut), false, false, false);
+		FNetMsgManager.Instance.SendMsgToServer((ushort)MsgID.MSGID_FESTIVAL_ACTIVITY_RELIVE_REQ, cSFActivityReliveReq, new HandleTimeOut(this.HandleFestivalReviveTimeOut), false, false, false);
 		this.lastReviveReq = cSFActivityReliveReq;
 		FFileLogger.Log("FestivalReviveReq_C2S Sent");
 	}
@@ -1072,7 +1072,7 @@ public class FFestivalManager : MonoBehaviour, IEventListener
 	{
 		FDebug.Log("---FestivalReviveRes_S2C");
 		FFileLogger.Log("FestivalReviveRes_S2C Received");
-		FNetMsgManager.Instance.UnRegisterMsgHandler(630, new HandlePackage(this.FestivalReviveRes_S2C));
+		FNetMsgManager.Instance.UnRegisterMsgHandler((ushort)MsgID.MSGID_FESTIVAL_ACTIVITY_RELIVE_RSP, new HandlePackage(this.FestivalReviveRes_S2C));
 		CSFActivityReliveRsp stFActivityReliveRsp = pkg.stFActivityReliveRsp;
 		if (stFActivityReliveRsp == null)
 		{
@@ -1161,7 +1161,7 @@ public class FFestivalManager : MonoBehaviour, IEventListener
 	{
 		if (confirmed)
 		{
-		    FNetMsgManager.Instance.SendMsgToServer(629, this.lastReviveReq, new HandleTimeOut(this.HandleFestivalReviveTimeOut), false, false, false);
+		    FNetMsgManager.Instance.SendMsgToServer((ushort)MsgID.MSGID_FESTIVAL_ACTIVITY_RELIVE_REQ, this.lastReviveReq, new HandleTimeOut(this.HandleFestivalReviveTimeOut), false, false, false);
 		}
 		else
 		{

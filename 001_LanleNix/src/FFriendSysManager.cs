@@ -279,11 +279,11 @@ public class FFriendSysManager : MonoBehaviour
     {
         // The same method groups are passed to UnRegisterMsgHandle in OnDestroy. Delegates compare
         // equal by target and method, so each registration is matched.
-        FNetMsgManager.Instance.RegisterMsgHandler(12, HandleFriendSysResRsp);
-        FNetMsgManager.Instance.RegisterMsgHandler(608, HandleFriendApplyResRsp);
-        FNetMsgManager.Instance.RegisterMsgHandler(211, HandleHireFriendRsp);
-        FNetMsgManager.Instance.RegisterMsgHandler(692, HandleInvitePlayerRsp);
-        FNetMsgManager.Instance.RegisterMsgHandler(698, HandleInvitePlayerNotify);
+        FNetMsgManager.Instance.RegisterMsgHandler((ushort)MsgID.MSGID_FRIEND_RES, HandleFriendSysResRsp);
+        FNetMsgManager.Instance.RegisterMsgHandler((ushort)MsgID.MSGID_OFFLINEEVENT_RES, HandleFriendApplyResRsp);
+        FNetMsgManager.Instance.RegisterMsgHandler((ushort)MsgID.MSGID_EMPLOY_ROLE_RSP, HandleHireFriendRsp);
+        FNetMsgManager.Instance.RegisterMsgHandler((ushort)MsgID.MSGID_GIFT_INVITATION_RSP, HandleInvitePlayerRsp);
+        FNetMsgManager.Instance.RegisterMsgHandler((ushort)MsgID.MSGID_GIFT_INVITATION_NOTIFY, HandleInvitePlayerNotify);
     }
 
     /// <summary>
@@ -291,11 +291,11 @@ public class FFriendSysManager : MonoBehaviour
     /// </summary>
     private void UnRegisterMsgHandle()
     {
-        FNetMsgManager.Instance.UnRegisterMsgHandler(12, HandleFriendSysResRsp);
-        FNetMsgManager.Instance.UnRegisterMsgHandler(608, HandleFriendApplyResRsp);
-        FNetMsgManager.Instance.UnRegisterMsgHandler(211, HandleHireFriendRsp);
-        FNetMsgManager.Instance.UnRegisterMsgHandler(692, HandleInvitePlayerRsp);
-        FNetMsgManager.Instance.UnRegisterMsgHandler(698, HandleInvitePlayerNotify);
+        FNetMsgManager.Instance.UnRegisterMsgHandler((ushort)MsgID.MSGID_FRIEND_RES, HandleFriendSysResRsp);
+        FNetMsgManager.Instance.UnRegisterMsgHandler((ushort)MsgID.MSGID_OFFLINEEVENT_RES, HandleFriendApplyResRsp);
+        FNetMsgManager.Instance.UnRegisterMsgHandler((ushort)MsgID.MSGID_EMPLOY_ROLE_RSP, HandleHireFriendRsp);
+        FNetMsgManager.Instance.UnRegisterMsgHandler((ushort)MsgID.MSGID_GIFT_INVITATION_RSP, HandleInvitePlayerRsp);
+        FNetMsgManager.Instance.UnRegisterMsgHandler((ushort)MsgID.MSGID_GIFT_INVITATION_NOTIFY, HandleInvitePlayerNotify);
     }
 
     /// <summary>
@@ -323,7 +323,7 @@ public class FFriendSysManager : MonoBehaviour
         CSOflnEvtReq req = new CSOflnEvtReq();
         req.chOp = 1;
 
-        FNetMsgManager.Instance.SendMsgToServer(607, req, null);
+        FNetMsgManager.Instance.SendMsgToServer((ushort)MsgID.MSGID_OFFLINEEVENT_REQ, req, null);
     }
 
     /// <summary>
@@ -365,7 +365,7 @@ public class FFriendSysManager : MonoBehaviour
         resetCode = 0;
         resetCnt = 0;
         
-        FNetMsgManager.Instance.SendMsgToServer(11, req, null);
+        FNetMsgManager.Instance.SendMsgToServer((ushort)MsgID.MSGID_FRIEND_REQ, req, null);
     }
 
     /// <summary>
@@ -391,7 +391,7 @@ public class FFriendSysManager : MonoBehaviour
         req.stFriendDataReq.stFriendGetInfoByIdReqData.FriendIdList = friendIdList.ToArray();
 
         FFileLogger.Log("FFriendSysManager::HandleGetFriendInfoByIdListReq() isGameFriend:" + isGameFriend);
-        FNetMsgManager.Instance.SendMsgToServer(11, req, GetFriendInfoByIdListTimeoutHandle, false, false, true);
+        FNetMsgManager.Instance.SendMsgToServer((ushort)MsgID.MSGID_FRIEND_REQ, req, GetFriendInfoByIdListTimeoutHandle, false, false, true);
     }
 
     /// <summary>
@@ -451,7 +451,7 @@ public class FFriendSysManager : MonoBehaviour
         addReq.ullRoldID = friendId;
         dataReq.stFriendAddReq = addReq;
         req.stFriendDataReq = dataReq;
-        FNetMsgManager.Instance.SendMsgToServer(11, req, null);
+        FNetMsgManager.Instance.SendMsgToServer((ushort)MsgID.MSGID_FRIEND_REQ, req, null);
         return true;
     }
 
@@ -468,7 +468,7 @@ public class FFriendSysManager : MonoBehaviour
         delReq.ullRoldID = friendId;
         dataReq.stFriendDelReq = delReq;
         req.stFriendDataReq = dataReq;
-        FNetMsgManager.Instance.SendMsgToServer(11, req, null);
+        FNetMsgManager.Instance.SendMsgToServer((ushort)MsgID.MSGID_FRIEND_REQ, req, null);
     }
 
     /// <summary>
@@ -493,7 +493,7 @@ public class FFriendSysManager : MonoBehaviour
 
         reqData.stOflnEvtHandleReqData = handleData;
         req.stDataReq = reqData;
-        FNetMsgManager.Instance.SendMsgToServer(607, req, null);
+        FNetMsgManager.Instance.SendMsgToServer((ushort)MsgID.MSGID_OFFLINEEVENT_REQ, req, null);
     }
 
     /// <summary>
@@ -504,7 +504,7 @@ public class FFriendSysManager : MonoBehaviour
         CSOflnEvtReq req = new CSOflnEvtReq();
         req.chOp = 4;   //接受请求后需要把所有已经读取过的消息都改成已读
 
-        FNetMsgManager.Instance.SendMsgToServer(607, req, null);
+        FNetMsgManager.Instance.SendMsgToServer((ushort)MsgID.MSGID_OFFLINEEVENT_REQ, req, null);
     }
 
     /// <summary>
@@ -519,7 +519,7 @@ public class FFriendSysManager : MonoBehaviour
         req.stDataReq.stOflnEvtDelTypeReq = new CSOflnEvtDelTypeReq();
         req.stDataReq.stOflnEvtDelTypeReq.bEventType = 1;    //事件类型 （1，好友申请）
 
-        FNetMsgManager.Instance.SendMsgToServer(607, req, null);
+        FNetMsgManager.Instance.SendMsgToServer((ushort)MsgID.MSGID_OFFLINEEVENT_REQ, req, null);
     }
 
     /// <summary>
@@ -552,7 +552,7 @@ public class FFriendSysManager : MonoBehaviour
             reqData.ullFriendGid = gid;
             req.stFriendDataReq.stFriendDetailReq = reqData;
         }
-        FNetMsgManager.Instance.SendMsgToServer(11, req, null);
+        FNetMsgManager.Instance.SendMsgToServer((ushort)MsgID.MSGID_FRIEND_REQ, req, null);
     }
 
     /// <summary>
@@ -602,7 +602,7 @@ public class FFriendSysManager : MonoBehaviour
             req.bSrcType = 0;
         }
 
-        FNetMsgManager.Instance.SendMsgToServer(210, req, null);
+        FNetMsgManager.Instance.SendMsgToServer((ushort)MsgID.MSGID_EMPLOY_ROLE_REQ, req, null);
     }
 
     public void ReReqHireFriend()
@@ -613,7 +613,7 @@ public class FFriendSysManager : MonoBehaviour
             req.bSrcType = 1;
         else
             req.bSrcType = 0;
-        FNetMsgManager.Instance.SendMsgToServer(210, req, null);
+        FNetMsgManager.Instance.SendMsgToServer((ushort)MsgID.MSGID_EMPLOY_ROLE_REQ, req, null);
     }
 
     /// <summary>
@@ -653,7 +653,7 @@ public class FFriendSysManager : MonoBehaviour
         req.stFriendDataReq.stRefreshFriLstStatusReq.stRefreshFriList.iFriCount = friendCount;
         req.stFriendDataReq.stRefreshFriLstStatusReq.stRefreshFriList.FriListDetail = friendGidArray;
 
-        FNetMsgManager.Instance.SendMsgToServer(11, req, null);
+        FNetMsgManager.Instance.SendMsgToServer((ushort)MsgID.MSGID_FRIEND_REQ, req, null);
 
         FFileLogger.Log("FFriendSysManager::ReqRefreshFriendState isGameFriend:" + isGameFriend);
     }
@@ -679,7 +679,7 @@ public class FFriendSysManager : MonoBehaviour
         req.stFriendDataReq.stRefreshFriLstStatusReq.stRefreshFriList.iFriCount = friendCount;
         req.stFriendDataReq.stRefreshFriLstStatusReq.stRefreshFriList.FriListDetail = friendGidArray;
 
-        FNetMsgManager.Instance.SendMsgToServer(11, req, null);
+        FNetMsgManager.Instance.SendMsgToServer((ushort)MsgID.MSGID_FRIEND_REQ, req, null);
 
         FFileLogger.Log("FFriendSysManager::ReqRefreshFriendState friendID:" + friendID);
     }
@@ -693,7 +693,7 @@ public class FFriendSysManager : MonoBehaviour
     /// <returns></returns>
     private bool HandleFriendApplyResRsp(ushort msgId, ref CSMsgBody pkg)
     {
-        if (msgId == 608)
+        if (msgId == (ushort)MsgID.MSGID_OFFLINEEVENT_RES)
         {
             CSOflnEvtRes rsp = pkg.stOflnEvtRes;
             if (rsp != null)
@@ -770,7 +770,7 @@ public class FFriendSysManager : MonoBehaviour
     /// <returns></returns>
     private bool HandleFriendSysResRsp(ushort msgId,ref CSMsgBody pkg)
     {
-        if (msgId != 12)
+        if (msgId != (ushort)MsgID.MSGID_FRIEND_RES)
             return false;
 
         CSFriendRes rsp = pkg.stFriendRes;
@@ -1909,7 +1909,7 @@ public class FFriendSysManager : MonoBehaviour
         req.stFriendDataReq.stOffFriReportReq.ullRoleID = friendId;
         req.stFriendDataReq.stOffFriReportReq.ullTeamId = teamId;
         req.stFriendDataReq.stOffFriReportReq.iRoomType = roomType;
-        FNetMsgManager.Instance.SendMsgToServer(11, req, null);
+        FNetMsgManager.Instance.SendMsgToServer((ushort)MsgID.MSGID_FRIEND_REQ, req, null);
 
         if (MSDK.Instance.loginRetInfo == null)
             return;
@@ -2739,7 +2739,7 @@ public class FFriendSysManager : MonoBehaviour
         CSGiftInvitationGameReq req = new CSGiftInvitationGameReq();
         req.chOperation = (sbyte)GiftInvitationOpType.InvitationOpType_GetInvitationInfo;
         req.stDataReq.stGetInvitationInfoReq = new CSGiftInvitationGetInvitationInfoReq();
-        FNetMsgManager.Instance.SendMsgToServer(691, req, null, false, false, false);
+        FNetMsgManager.Instance.SendMsgToServer((ushort)MsgID.MSGID_GIFT_INVITATION_REQ, req, null, false, false, false);
     }
     
     /// <summary>
@@ -2772,7 +2772,7 @@ public class FFriendSysManager : MonoBehaviour
         req.chOperation = (sbyte)GiftInvitationOpType.InvitationOpType_AcceptInvitation;
         req.stDataReq.stAcceptInvitationReq = new CSGiftInvitationAcceptInvitationReq();
         req.stDataReq.stAcceptInvitationReq.ullInvitationCode = code;
-        FNetMsgManager.Instance.SendMsgToServer(691, req, null, false, false, false);
+        FNetMsgManager.Instance.SendMsgToServer((ushort)MsgID.MSGID_GIFT_INVITATION_REQ, req, null, false, false, false);
     }
 
     /// <summary>
@@ -2787,7 +2787,7 @@ public class FFriendSysManager : MonoBehaviour
         req.stDataReq.stReceiveGiftReq = new CSGiftInvitationReceiveGiftReq();
         req.stDataReq.stReceiveGiftReq.iLevel = levelId;
         req.stDataReq.stReceiveGiftReq.ullInviteeId = inviteeId;
-        FNetMsgManager.Instance.SendMsgToServer(691, req, null, false, false, false);
+        FNetMsgManager.Instance.SendMsgToServer((ushort)MsgID.MSGID_GIFT_INVITATION_REQ, req, null, false, false, false);
     }
 
     /// <summary>
@@ -2913,7 +2913,7 @@ public class FFriendSysManager : MonoBehaviour
         req.chOperation = (sbyte)GiftInvitationOpType.InvitationOpType_Set_Invitation_Time;
         req.stDataReq.stSetInvitationTimeReq = new CSGiftInvitationSetInvitationTimeReq();
         req.stDataReq.stSetInvitationTimeReq.ullRoleID = roleId;
-        FNetMsgManager.Instance.SendMsgToServer(691, req, null);
+        FNetMsgManager.Instance.SendMsgToServer((ushort)MsgID.MSGID_GIFT_INVITATION_REQ, req, null);
     }
 
     void HandleSetSendMsgFriendTimeRsp(CSGiftInvitationSetInvitationTimeRsp rsp)
@@ -2992,7 +2992,7 @@ public class FFriendSysManager : MonoBehaviour
         req.stFriendDataReq.stAddBlackListRoleInfo = new CSBlackListItem();
         req.stFriendDataReq.stAddBlackListRoleInfo.ullRoleId = gid;
         req.stFriendDataReq.stAddBlackListRoleInfo.szName = name;
-        FNetMsgManager.Instance.SendMsgToServer(11, req, null);
+        FNetMsgManager.Instance.SendMsgToServer((ushort)MsgID.MSGID_FRIEND_REQ, req, null);
     }
 
     private void HandleAddToBlacklistRes(CSBlackListItem res)
@@ -3026,7 +3026,7 @@ public class FFriendSysManager : MonoBehaviour
         CSFriendReq req = new CSFriendReq();
         req.chOperation = (sbyte)FriendOpType.FriendOpType_RemoveFromBlackList;
         req.stFriendDataReq.ullRemoveBlacklistRoleId = gid;
-        FNetMsgManager.Instance.SendMsgToServer(11, req, null);
+        FNetMsgManager.Instance.SendMsgToServer((ushort)MsgID.MSGID_FRIEND_REQ, req, null);
     }
 
     private void HandleRemoveFromBlacklistRes(ulong gid)

@@ -72,7 +72,7 @@ public class FGMManager : IEventListener
     {
         // Message 7 is the GM reply. HandleUpdateRoleDataRsp is not registered here, so it only
         // runs if something else hooks it up.
-        FNetMsgManager.Instance.RegisterMsgHandler(7, HandleGMRsp);
+        FNetMsgManager.Instance.RegisterMsgHandler((ushort)MsgID.MSGID_GM_RES, HandleGMRsp);
     }
 
     /// <summary>
@@ -171,11 +171,11 @@ public class FGMManager : IEventListener
         // command.
         if (cmd.StartsWith(PvpSrvGMHead) || cmd.StartsWith(PveSrvGMHead))
         {
-            FMatchMsgManager.Instance.SendMsgToServer(6, req);
+            FMatchMsgManager.Instance.SendMsgToServer((ushort)MsgID.MSGID_GM_REQ, req);
         }
         else
         {
-            FNetMsgManager.Instance.SendMsgToServer(6, req);
+            FNetMsgManager.Instance.SendMsgToServer((ushort)MsgID.MSGID_GM_REQ, req);
         }
     }
 
@@ -193,7 +193,7 @@ public class FGMManager : IEventListener
     {
         // Only message 60 carries stUpdateRoleData. Returning false for other IDs leaves the reply
         // for other handlers.
-        if (msgID != 60)
+        if (msgID != (ushort)MsgID.MSGID_UPDATE_ROLE_DATA)
         {
             return false;
         }

@@ -75,17 +75,17 @@ public class FGambleMgr
 	void AttachNetEvent()
 	{
 		// rsp
-		FNetMsgManager.Instance.RegisterMsgHandler(381, new HandlePackage(HandleMttOpRsp));
+		FNetMsgManager.Instance.RegisterMsgHandler((ushort)MsgID.MSGID_MTT_OP_RSP, new HandlePackage(HandleMttOpRsp));
 		// notify
-		FNetMsgManager.Instance.RegisterMsgHandler(382, new HandlePackage(HandleMttOpNotify));
+		FNetMsgManager.Instance.RegisterMsgHandler((ushort)MsgID.MSGID_MTT_OP_NOTIFY, new HandlePackage(HandleMttOpNotify));
 	}
 
 	void DetachNetEvent()
 	{
 		// rsp
-		FNetMsgManager.Instance.UnRegisterMsgHandler(381, new HandlePackage(HandleMttOpRsp));
+		FNetMsgManager.Instance.UnRegisterMsgHandler((ushort)MsgID.MSGID_MTT_OP_RSP, new HandlePackage(HandleMttOpRsp));
 		// notify
-		FNetMsgManager.Instance.UnRegisterMsgHandler(382, new HandlePackage(HandleMttOpNotify));
+		FNetMsgManager.Instance.UnRegisterMsgHandler((ushort)MsgID.MSGID_MTT_OP_NOTIFY, new HandlePackage(HandleMttOpNotify));
 	}
 
 	#region public
@@ -159,7 +159,7 @@ public class FGambleMgr
 		req.chOperation = (sbyte)MttOpType.STAGE_GET_LIST;
 		req.stMttDataReq.stMttGetListReq = new CSMttGetListReq();
 		req.stMttDataReq.stMttGetListReq.ullRoundID = sessionId;
-		FNetMsgManager.Instance.SendMsgToServer(380, req);
+		FNetMsgManager.Instance.SendMsgToServer((ushort)MsgID.MSGID_MTT_OP_REQ, req);
 	}
 
 	public void HandleSignupReq(ulong sessionId)
@@ -168,7 +168,7 @@ public class FGambleMgr
 		req.chOperation = (sbyte)MttOpType.STAGE_SIGNUP;
 		req.stMttDataReq.stMttSignupReq = new CSMttSignupReq();
 		req.stMttDataReq.stMttSignupReq.ullRoundID = sessionId;
-		FNetMsgManager.Instance.SendMsgToServer(380, req);
+		FNetMsgManager.Instance.SendMsgToServer((ushort)MsgID.MSGID_MTT_OP_REQ, req);
 	}
 
 	public void HandleSignoutReq(ulong sessionId)
@@ -177,7 +177,7 @@ public class FGambleMgr
 		req.chOperation = (sbyte)MttOpType.STAGE_SIGNOUT;
 		req.stMttDataReq.stMttSignoutReq = new CSMttSignoutReq();
 		req.stMttDataReq.stMttSignoutReq.ullRoundID = sessionId;
-		FNetMsgManager.Instance.SendMsgToServer(380, req);
+		FNetMsgManager.Instance.SendMsgToServer((ushort)MsgID.MSGID_MTT_OP_REQ, req);
 	}
 
 	//点击进入界面调用
@@ -263,7 +263,7 @@ public class FGambleMgr
 		}
 		req.stMttDataReq.stMttStartReq.iPlayListCount = slotIdx;//玩家 1 + 侍从数量
 
-		FNetMsgManager.Instance.SendMsgToServer(380, req);
+		FNetMsgManager.Instance.SendMsgToServer((ushort)MsgID.MSGID_MTT_OP_REQ, req);
 	}
 
 	public void SetGetChlgResultId()
@@ -286,7 +286,7 @@ public class FGambleMgr
 		{
 			req.stMttDataReq.stMttResultReq.ullRoundID = sessionId;
 		}
-		FNetMsgManager.Instance.SendMsgToServer(380, req);
+		FNetMsgManager.Instance.SendMsgToServer((ushort)MsgID.MSGID_MTT_OP_REQ, req);
 
 		ulong roundId = req.stMttDataReq.stMttResultReq.ullRoundID;
 		// Only a result fetched at game end marks the round as read. The dictionary entry and the
@@ -304,7 +304,7 @@ public class FGambleMgr
 		CSMttGameReq req = new CSMttGameReq();
 		req.chOperation = (sbyte)MttOpType.STAGE_GET_HISTORY;
 		req.stMttDataReq.stMttGetHistoryReq = new CSMttGetHistoryReq();
-		FNetMsgManager.Instance.SendMsgToServer(380, req);
+		FNetMsgManager.Instance.SendMsgToServer((ushort)MsgID.MSGID_MTT_OP_REQ, req);
 	}
 
 	public bool CheckHasUnReadResult()

@@ -441,7 +441,7 @@ public class FGlobalMiscData
                 req.stMatchDataReq.construct(req.chOperation);
                 req.stMatchDataReq.stVoipOneGameActiveReq.wCharacterId = FPVPManger.Instance.CharactorId;
                 req.stMatchDataReq.stVoipOneGameActiveReq.chIsActive = (sbyte)(IsUserAllowMultiTalk_SingleMatch() ? 1 : 0);
-                FMatchMsgManager.Instance.SendMsgToServer(501, req);
+                FMatchMsgManager.Instance.SendMsgToServer((ushort)MsgID.MSGID_MATCH_REQ, req);
                 FFileLogger.Log("FGlobalMiscData::EnterGameInner send CSMatchVoipOneGameActiveReq chIsActive:" + req.stMatchDataReq.stVoipOneGameActiveReq.chIsActive);
             }
         }
@@ -1209,7 +1209,7 @@ public class FGlobalMiscData
                 }
                 req.stUsrUploadSetting.iBuffLen = req.stUsrUploadSetting.szBuffData.Length;
                 req.stUsrUploadSetting.ullBossShowBit = BossIntroFlags;
-                FNetMsgManager.Instance.SendMsgToServer(653, req);
+                FNetMsgManager.Instance.SendMsgToServer((ushort)MsgID.MSGID_USER_SETTING_UPLOAD_REQ, req);
 
                 string key = ((int)ServerSetUsrConfig.IsOpenAutoAnim).ToString();
                 if (svrDataDic.ContainsKey(key))
@@ -2991,7 +2991,7 @@ public class FGlobalMiscData
     public void HandleGlobaFuncSwitchReq()
     {
         CSGlobalFuncSwitchReq req = new CSGlobalFuncSwitchReq();
-        FNetMsgManager.Instance.SendMsgToServer(695, req);
+        FNetMsgManager.Instance.SendMsgToServer((ushort)MsgID.MSGID_GLOBALFUNC_SWITCH_REQ, req);
     }
 
     public bool CheckFuncLock(int funcId)

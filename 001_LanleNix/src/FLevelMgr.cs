@@ -959,10 +959,10 @@ public class FLevelMgr
         FGameRoot.Instance.popUIMgr.Disable();
         // Message 147 is the challenge start response for request 146. The handler unregisters
         // itself when it runs.
-        FNetMsgManager.Instance.UnRegisterMsgHandler(147, HandleGameStartResChlg);
-        FNetMsgManager.Instance.RegisterMsgHandler(147, HandleGameStartResChlg);
+        FNetMsgManager.Instance.UnRegisterMsgHandler((ushort)MsgID.MSGID_CHLG_RES, HandleGameStartResChlg);
+        FNetMsgManager.Instance.RegisterMsgHandler((ushort)MsgID.MSGID_CHLG_RES, HandleGameStartResChlg);
 
-        FNetMsgManager.Instance.SendMsgToServer(146, chlgReq, null);
+        FNetMsgManager.Instance.SendMsgToServer((ushort)MsgID.MSGID_CHLG_REQ, chlgReq, null);
         FFileLogger.Log("CHALLENGE: ChlgGameStartReq Sent");
     }
     /// <summary>
@@ -1039,15 +1039,15 @@ public class FLevelMgr
 
         storage.onWeaponAdded -= FTaskManager.GiveTaskWeapon;
         storage.onWeaponAdded += FTaskManager.GiveTaskWeapon;
-        FNetMsgManager.Instance.UnRegisterMsgHandler(43, HandleGameStartRes);
-        FNetMsgManager.Instance.RegisterMsgHandler(43, HandleGameStartRes);
-        FNetMsgManager.Instance.SendMsgToServer(42, startReq);
+        FNetMsgManager.Instance.UnRegisterMsgHandler((ushort)MsgID.MSGID_GAME_START_RSP, HandleGameStartRes);
+        FNetMsgManager.Instance.RegisterMsgHandler((ushort)MsgID.MSGID_GAME_START_RSP, HandleGameStartRes);
+        FNetMsgManager.Instance.SendMsgToServer((ushort)MsgID.MSGID_GAME_START_REQ, startReq);
     }
 
     public bool HandleGameStartResChlg(ushort msgID, ref protocol.CSMsgBody pkg)
     {
         FFileLogger.Log("CHALLENGE: ChlgGameStartRes Received");
-        FNetMsgManager.Instance.UnRegisterMsgHandler(147, HandleGameStartResChlg);
+        FNetMsgManager.Instance.UnRegisterMsgHandler((ushort)MsgID.MSGID_CHLG_RES, HandleGameStartResChlg);
         CSChlgRes msg = pkg.stChlgRes;
         if (msg == null)
         {
@@ -1293,7 +1293,7 @@ public class FLevelMgr
     public bool HandleGameStartRes(ushort msgID, ref protocol.CSMsgBody pkg)
     {
         FDebug.Log("HandleGameStartRes");
-        FNetMsgManager.Instance.UnRegisterMsgHandler(43, HandleGameStartRes);
+        FNetMsgManager.Instance.UnRegisterMsgHandler((ushort)MsgID.MSGID_GAME_START_RSP, HandleGameStartRes);
         CSGameStartRsp msg = pkg.stGameStartRsp;
         if (msg == null)
         {

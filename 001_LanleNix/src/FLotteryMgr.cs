@@ -35,16 +35,16 @@ public class FLotteryMgr : MonoBehaviour
 
 	private void AttachNetEvent()
 	{
-		FNetMsgManager.Instance.RegisterMsgHandler(201, HandleLotteryRoleInfoRes);
-		FNetMsgManager.Instance.RegisterMsgHandler(203, HandleLorrteyCfgInfoRes);
-		FNetMsgManager.Instance.RegisterMsgHandler(205, HandleLotteryRes);
+		FNetMsgManager.Instance.RegisterMsgHandler((ushort)protocol.MsgID.MSGID_LOTTERY_ROLE_INFO_RSP, HandleLotteryRoleInfoRes);
+		FNetMsgManager.Instance.RegisterMsgHandler((ushort)protocol.MsgID.MSGID_LOTTERY_CFG_INFO_RSP, HandleLorrteyCfgInfoRes);
+		FNetMsgManager.Instance.RegisterMsgHandler((ushort)protocol.MsgID.MSGID_LOTTERY_RSP, HandleLotteryRes);
 	}
 
 	private void DetachNetEvent()
 	{
-		FNetMsgManager.Instance.UnRegisterMsgHandler(201, HandleLotteryRoleInfoRes);
-		FNetMsgManager.Instance.UnRegisterMsgHandler(203, HandleLorrteyCfgInfoRes);
-		FNetMsgManager.Instance.UnRegisterMsgHandler(205, HandleLotteryRes);
+		FNetMsgManager.Instance.UnRegisterMsgHandler((ushort)protocol.MsgID.MSGID_LOTTERY_ROLE_INFO_RSP, HandleLotteryRoleInfoRes);
+		FNetMsgManager.Instance.UnRegisterMsgHandler((ushort)protocol.MsgID.MSGID_LOTTERY_CFG_INFO_RSP, HandleLorrteyCfgInfoRes);
+		FNetMsgManager.Instance.UnRegisterMsgHandler((ushort)protocol.MsgID.MSGID_LOTTERY_RSP, HandleLotteryRes);
 	}
 
 	public void StartFreeLotteryCD()
@@ -180,7 +180,7 @@ public class FLotteryMgr : MonoBehaviour
 	public void HandleLotteryRoleInfoReq()
 	{
 		protocol.CSLotteryRoleInfoReq cSLotteryRoleInfoReq = new protocol.CSLotteryRoleInfoReq();
-		FNetMsgManager.Instance.SendMsgToServer(200, cSLotteryRoleInfoReq);
+		FNetMsgManager.Instance.SendMsgToServer((ushort)protocol.MsgID.MSGID_LOTTERY_ROLE_INFO_REQ, cSLotteryRoleInfoReq);
 	}
 
 	/// <summary>
@@ -220,7 +220,7 @@ public class FLotteryMgr : MonoBehaviour
 	public void HandleLorrteyCfgInfoReq()
 	{
 		protocol.CSLotteryCfgInfoReq cSLotteryCfgInfoReq = new protocol.CSLotteryCfgInfoReq();
-		FNetMsgManager.Instance.SendMsgToServer(202, cSLotteryCfgInfoReq);
+		FNetMsgManager.Instance.SendMsgToServer((ushort)protocol.MsgID.MSGID_LOTTERY_CFG_INFO_REQ, cSLotteryCfgInfoReq);
 	}
 
 	private bool HandleLorrteyCfgInfoRes(ushort msgID, ref protocol.CSMsgBody pkg)
@@ -258,7 +258,7 @@ public class FLotteryMgr : MonoBehaviour
 		cSLotteryReq.iLotteryType = (int)payType;
 		cSLotteryReq.iLotteryClass = (int)getNum;
 		cSLotteryReq.iLotteryContinue = (int)getContinue;
-		FNetMsgManager.Instance.SendMsgToServer(204, cSLotteryReq);
+		FNetMsgManager.Instance.SendMsgToServer((ushort)protocol.MsgID.MSGID_LOTTERY_REQ, cSLotteryReq);
 	}
 
 	private bool HandleLotteryRes(ushort msgID, ref protocol.CSMsgBody pkg)

@@ -906,15 +906,15 @@ public class FPVPManger : IEventListener
 
     public void AttachEvent()
     {
-        FNetMsgManager.Instance.RegisterMsgHandler(57, HandlePVPMsg);
-        FNetMsgManager.Instance.RegisterMsgHandler(814, HandleChangeLansOptNotify);
+        FNetMsgManager.Instance.RegisterMsgHandler((ushort)MsgID.MSGID_PING_ADDR_RES, HandlePVPMsg);
+        FNetMsgManager.Instance.RegisterMsgHandler((ushort)MsgID.MSGID_CHANGE_PVPLANS_OPT_NTF, HandleChangeLansOptNotify);
         FGameRoot.rootEventDispatcher.AttachListenerNow(this, TeamPVEDefs.TeamPVE_Cancle_Match);
     }
 
     public void DetachEvent()
     {
-        FNetMsgManager.Instance.UnRegisterMsgHandler(57, HandlePVPMsg);
-        FNetMsgManager.Instance.UnRegisterMsgHandler(814, HandleChangeLansOptNotify);
+        FNetMsgManager.Instance.UnRegisterMsgHandler((ushort)MsgID.MSGID_PING_ADDR_RES, HandlePVPMsg);
+        FNetMsgManager.Instance.UnRegisterMsgHandler((ushort)MsgID.MSGID_CHANGE_PVPLANS_OPT_NTF, HandleChangeLansOptNotify);
         FGameRoot.rootEventDispatcher.DetachListenerNow(this, TeamPVEDefs.TeamPVE_Cancle_Match);
     }
 
@@ -952,7 +952,7 @@ public class FPVPManger : IEventListener
     public void GetPVPPingAddress()
     {
         CSPingAddrReq msg = new CSPingAddrReq();
-        FNetMsgManager.Instance.SendMsgToServer(56, msg);
+        FNetMsgManager.Instance.SendMsgToServer((ushort)MsgID.MSGID_PING_ADDR_REQ, msg);
     }
 
     /// <summary>
@@ -960,7 +960,7 @@ public class FPVPManger : IEventListener
     /// </summary>
     public bool HandlePVPMsg(UInt16 msgID, ref CSMsgBody pkg)
     {
-        if (msgID == 57)
+        if (msgID == (ushort)MsgID.MSGID_PING_ADDR_RES)
         {
             CSPingAddrRes tdrRes = pkg.stPingAddrRes;
             string strAddr = FTableMgr.BytesToString(ref tdrRes.szAddr);

@@ -213,7 +213,7 @@ public class FPVPMatchManager : IEventListener
 
 		FPopMsgMgr.Instance.Show(3.0f, null, null, false);
 
-		FNetMsgManager.Instance.SendMsgToServer(501, req);
+		FNetMsgManager.Instance.SendMsgToServer((ushort)MsgID.MSGID_MATCH_REQ, req);
     }
 
 	/// <summary>

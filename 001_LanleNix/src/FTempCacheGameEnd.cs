@@ -26,7 +26,7 @@ public class FTempCacheGameEnd : FTempItem
         FFileLogger.Log("CHALLENGE: ChlgReportRes or ChlgGameEndRes Received");
         // The handler removes itself first, so each request gets one reply handled; a later reply
         // with this ID is ignored unless the handler is registered again.
-        FNetMsgManager.Instance.UnRegisterMsgHandler(147, new HandlePackage(this.ChlgRsp_S2C));
+        FNetMsgManager.Instance.UnRegisterMsgHandler((ushort)MsgID.MSGID_CHLG_RES, new HandlePackage(this.ChlgRsp_S2C));
         this.chlgRspData = pkg.stChlgRes;
         CSChlgRes cSChlgRe = pkg.stChlgRes;
         // A missing challenge body counts as a failure: nothing is shown and the result is false.
@@ -178,7 +178,7 @@ public class FTempCacheGameEnd : FTempItem
     public bool FestivalRsp_S2C(ushort msgID, ref CSMsgBody pkg)
     {
         FFileLogger.Log("FTempCacheGameEnd FestivalRsp_S2C");
-        FNetMsgManager.Instance.UnRegisterMsgHandler(626, new HandlePackage(this.FestivalRsp_S2C));
+        FNetMsgManager.Instance.UnRegisterMsgHandler((ushort)MsgID.MSGID_FESTIVAL_ACTIVITY_CHLG_END_RSP, new HandlePackage(this.FestivalRsp_S2C));
         this.festivalRspData = pkg.stFActivityChlgEndRsp;
         CSFestivalEndChlgRsp cSFestivalEndChlgRsp = pkg.stFActivityChlgEndRsp;
         if (cSFestivalEndChlgRsp.iEno != 0 && cSFestivalEndChlgRsp.iEno != -61157)
@@ -235,7 +235,7 @@ public class FTempCacheGameEnd : FTempItem
     public bool Rsp_S2C(ushort msgID, ref CSMsgBody pkg)
     {
         FFileLogger.Log("FTempCacheGameEnd Rsp_S2C");
-        FNetMsgManager.Instance.UnRegisterMsgHandler(41, new HandlePackage(this.Rsp_S2C));
+        FNetMsgManager.Instance.UnRegisterMsgHandler((ushort)MsgID.MSGID_GAME_END_RSP, new HandlePackage(this.Rsp_S2C));
         this.rspData = pkg.stGameEndRsp;
         if (this.rspData.iEno != 0)
         {

@@ -23,7 +23,7 @@ public class FTempCacheGameRand : FTempItem
 
     public bool Rsp_S2C(ushort msgID, ref CSMsgBody pkg)
     {
-        FNetMsgManager.Instance.UnRegisterMsgHandler(45, new HandlePackage(this.Rsp_S2C));
+        FNetMsgManager.Instance.UnRegisterMsgHandler((ushort)MsgID.MSGID_GAME_RAND_RSP, new HandlePackage(this.Rsp_S2C));
         this.rspData = pkg.stGameEndRandRsp;
         CSGameEndRandRsp cSGameEndRandRsp = this.rspData;
         // Listeners run only when the reply holds data; either way the entry takes itself out of

@@ -77,16 +77,16 @@ public class FTitleManager : MonoBehaviour
     /// </summary>
     void Start()
     {
-        FNetMsgManager.Instance.RegisterMsgHandler(796, HandleGetTitleListRes);
-        FNetMsgManager.Instance.RegisterMsgHandler(798, HandleTitleEquipRes);
-        FNetMsgManager.Instance.RegisterMsgHandler(799, HandleOneTitleNotifyRes);
+        FNetMsgManager.Instance.RegisterMsgHandler((ushort)MsgID.MSGID_TITLE_GET_LIST_RSP, HandleGetTitleListRes);
+        FNetMsgManager.Instance.RegisterMsgHandler((ushort)MsgID.MSGID_TITLE_EQUIP_RSP, HandleTitleEquipRes);
+        FNetMsgManager.Instance.RegisterMsgHandler((ushort)MsgID.MSGID_TITLE_NOTIFY, HandleOneTitleNotifyRes);
     }
 
     void OnDestroy()
     {
-        FNetMsgManager.Instance.UnRegisterMsgHandler(796, HandleGetTitleListRes);
-        FNetMsgManager.Instance.UnRegisterMsgHandler(798, HandleTitleEquipRes);
-        FNetMsgManager.Instance.UnRegisterMsgHandler(799, HandleOneTitleNotifyRes);
+        FNetMsgManager.Instance.UnRegisterMsgHandler((ushort)MsgID.MSGID_TITLE_GET_LIST_RSP, HandleGetTitleListRes);
+        FNetMsgManager.Instance.UnRegisterMsgHandler((ushort)MsgID.MSGID_TITLE_EQUIP_RSP, HandleTitleEquipRes);
+        FNetMsgManager.Instance.UnRegisterMsgHandler((ushort)MsgID.MSGID_TITLE_NOTIFY, HandleOneTitleNotifyRes);
         mInstance = null;
     }
 
@@ -142,7 +142,7 @@ public class FTitleManager : MonoBehaviour
     public void ReqGetHaveTitleList()
     {
         CSTitleGetListReq req = new CSTitleGetListReq();
-        FNetMsgManager.Instance.SendMsgToServer(795, req);
+        FNetMsgManager.Instance.SendMsgToServer((ushort)MsgID.MSGID_TITLE_GET_LIST_REQ, req);
     }
 
 	//装备称号
@@ -150,7 +150,7 @@ public class FTitleManager : MonoBehaviour
     {
         CSTitleEquipReq req = new CSTitleEquipReq();
         req.iID = titleGID;
-        FNetMsgManager.Instance.SendMsgToServer(797, req);
+        FNetMsgManager.Instance.SendMsgToServer((ushort)MsgID.MSGID_TITLE_EQUIP_REQ, req);
     }
 	
 	//通知称号已经查看过
@@ -159,7 +159,7 @@ public class FTitleManager : MonoBehaviour
         CSTitleSetShowFlagReq req = new CSTitleSetShowFlagReq();
         req.iTitleId = titleId;
         req.chShowFlag = 1;
-        FNetMsgManager.Instance.SendMsgToServer(833, req);
+        FNetMsgManager.Instance.SendMsgToServer((ushort)MsgID.MSGID_TITLE_SET_SHOW_FLAG_REQ, req);
     }
     /// <summary>
     /// Returns the live list, so callers that change it change the manager's state.

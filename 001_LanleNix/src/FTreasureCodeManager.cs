@@ -50,26 +50,26 @@ public class FTreasureCodeManager : MonoBehaviour
 	private void AttachNetEvent()
 	{
 		// Each reply id is one higher than its request id, for example 820 replies to 819.
-		FNetMsgManager.Instance.RegisterMsgHandler(820, new HandlePackage(this.HandleSetCodeRsp));
-		FNetMsgManager.Instance.RegisterMsgHandler(822, new HandlePackage(this.HandleChangeCodeRsp));
-		FNetMsgManager.Instance.RegisterMsgHandler(824, new HandlePackage(this.HandleCancelCodeRsp));
-		FNetMsgManager.Instance.RegisterMsgHandler(826, new HandlePackage(this.HandleStopCancelCodeRsp));
+		FNetMsgManager.Instance.RegisterMsgHandler((ushort)MsgID.MSGID_SET_PASSWD_RSP, new HandlePackage(this.HandleSetCodeRsp));
+		FNetMsgManager.Instance.RegisterMsgHandler((ushort)MsgID.MSGID_MODIFY_PASSWD_RSP, new HandlePackage(this.HandleChangeCodeRsp));
+		FNetMsgManager.Instance.RegisterMsgHandler((ushort)MsgID.MSGID_CANCEL_PASSWD_RSP, new HandlePackage(this.HandleCancelCodeRsp));
+		FNetMsgManager.Instance.RegisterMsgHandler((ushort)MsgID.MSGID_STOP_CANCEL_PASSWD_RSP, new HandlePackage(this.HandleStopCancelCodeRsp));
 	}
 
 	private void DetachNetEvent()
 	{
 		// New delegates for the same instance method compare equal, so these remove the handlers
 		// added in AttachNetEvent.
-		FNetMsgManager.Instance.UnRegisterMsgHandler(820, new HandlePackage(this.HandleSetCodeRsp));
-		FNetMsgManager.Instance.UnRegisterMsgHandler(822, new HandlePackage(this.HandleChangeCodeRsp));
-		FNetMsgManager.Instance.UnRegisterMsgHandler(824, new HandlePackage(this.HandleCancelCodeRsp));
-		FNetMsgManager.Instance.UnRegisterMsgHandler(826, new HandlePackage(this.HandleStopCancelCodeRsp));
+		FNetMsgManager.Instance.UnRegisterMsgHandler((ushort)MsgID.MSGID_SET_PASSWD_RSP, new HandlePackage(this.HandleSetCodeRsp));
+		FNetMsgManager.Instance.UnRegisterMsgHandler((ushort)MsgID.MSGID_MODIFY_PASSWD_RSP, new HandlePackage(this.HandleChangeCodeRsp));
+		FNetMsgManager.Instance.UnRegisterMsgHandler((ushort)MsgID.MSGID_CANCEL_PASSWD_RSP, new HandlePackage(this.HandleCancelCodeRsp));
+		FNetMsgManager.Instance.UnRegisterMsgHandler((ushort)MsgID.MSGID_STOP_CANCEL_PASSWD_RSP, new HandlePackage(this.HandleStopCancelCodeRsp));
 	}
 
 	public void HandleStopCancelCodeReq()
 	{
 		CSStopCancelPasswdReq cSStopCancelPasswdReq = new CSStopCancelPasswdReq();
-		FNetMsgManager.Instance.SendMsgToServer(825, cSStopCancelPasswdReq, null, false, false, false);
+		FNetMsgManager.Instance.SendMsgToServer((ushort)MsgID.MSGID_STOP_CANCEL_PASSWD_REQ, cSStopCancelPasswdReq, null, false, false, false);
 	}
 
 	private bool HandleStopCancelCodeRsp(ushort msgID, ref CSMsgBody pkg)
@@ -97,7 +97,7 @@ public class FTreasureCodeManager : MonoBehaviour
 	public void HandleCancelCodeReq()
 	{
 		CSCancelPasswdReq cSCancelPasswdReq = new CSCancelPasswdReq();
-		FNetMsgManager.Instance.SendMsgToServer(823, cSCancelPasswdReq, null, false, false, false);
+		FNetMsgManager.Instance.SendMsgToServer((ushort)MsgID.MSGID_CANCEL_PASSWD_REQ, cSCancelPasswdReq, null, false, false, false);
 	}
 
 	private bool HandleCancelCodeRsp(ushort msgID, ref CSMsgBody pkg)
@@ -128,7 +128,7 @@ public class FTreasureCodeManager : MonoBehaviour
 		CSModifyPasswdReq cSModifyPasswdReq = new CSModifyPasswdReq();
 		cSModifyPasswdReq.szOldPasswd = FTableMgr.StringToBytes(oldCode);
 		cSModifyPasswdReq.szNewPasswd = FTableMgr.StringToBytes(newCode);
-		FNetMsgManager.Instance.SendMsgToServer(821, cSModifyPasswdReq, null, false, false, false);
+		FNetMsgManager.Instance.SendMsgToServer((ushort)MsgID.MSGID_MODIFY_PASSWD_REQ, cSModifyPasswdReq, null, false, false, false);
 	}
 
 	private bool HandleChangeCodeRsp(ushort msgID, ref CSMsgBody pkg)
@@ -156,7 +156,7 @@ public class FTreasureCodeManager : MonoBehaviour
 	{
 		CSSetPasswdReq cSSetPasswdReq = new CSSetPasswdReq();
 		cSSetPasswdReq.szPasswd = FTableMgr.StringToBytes(code);
-		FNetMsgManager.Instance.SendMsgToServer(819, cSSetPasswdReq, null, false, false, false);
+		FNetMsgManager.Instance.SendMsgToServer((ushort)MsgID.MSGID_SET_PASSWD_REQ, cSSetPasswdReq, null, false, false, false);
 	}
 
 	private bool HandleSetCodeRsp(ushort msgID, ref CSMsgBody pkg)

@@ -165,7 +165,7 @@ public class FUIStorageDialogParts : MonoBehaviour, IEventListener
 
             // The request carries only the part resource ID. The result comes back as event 5010,
             // which opens the compose popup.
-            FNetMsgManager.Instance.SendMsgToServer(123, msgBody, null, false, false, false);
+            FNetMsgManager.Instance.SendMsgToServer((ushort)MsgID.MSGID_COMPOSE_WEAPON_REQ, msgBody, null, false, false, false);
         }
     }
 

@@ -67,14 +67,14 @@ public class FUserAddressMgr : MonoBehaviour
     {
         // Replies come on 756 for a save and 758 for a get, matching the requests sent on 755 and
         // 757.
-        FNetMsgManager.Instance.RegisterMsgHandler(756, HandleSetUserAddressInfoRsp);
-        FNetMsgManager.Instance.RegisterMsgHandler(758, HandleGetUserAddressInfoRsp);
+        FNetMsgManager.Instance.RegisterMsgHandler((ushort)protocol.MsgID.MSGID_RECVING_INFO_SET_RES, HandleSetUserAddressInfoRsp);
+        FNetMsgManager.Instance.RegisterMsgHandler((ushort)protocol.MsgID.MSGID_RECVING_INFO_GET_RES, HandleGetUserAddressInfoRsp);
     }
 
     void UnRegisterMsgHandle()
     {
-        FNetMsgManager.Instance.UnRegisterMsgHandler(756, HandleSetUserAddressInfoRsp);
-        FNetMsgManager.Instance.UnRegisterMsgHandler(758, HandleGetUserAddressInfoRsp);
+        FNetMsgManager.Instance.UnRegisterMsgHandler((ushort)protocol.MsgID.MSGID_RECVING_INFO_SET_RES, HandleSetUserAddressInfoRsp);
+        FNetMsgManager.Instance.UnRegisterMsgHandler((ushort)protocol.MsgID.MSGID_RECVING_INFO_GET_RES, HandleGetUserAddressInfoRsp);
     }
 
     /// <summary>
@@ -89,7 +89,7 @@ public class FUserAddressMgr : MonoBehaviour
         }
 
         protocol.CSGetRecvingInfoReq GetUserAddressReq = new protocol.CSGetRecvingInfoReq();
-        FNetMsgManager.Instance.SendMsgToServer(757, GetUserAddressReq);
+        FNetMsgManager.Instance.SendMsgToServer((ushort)protocol.MsgID.MSGID_RECVING_INFO_GET_REQ, GetUserAddressReq);
 
         FFileLogger.Log("FUserAddressMgr::HandleGetUserAddressInfoReq()");
     }
@@ -107,7 +107,7 @@ public class FUserAddressMgr : MonoBehaviour
         info.szAccount = FTableMgr.StringToBytes(qqNum);
         info.szAddress = FTableMgr.StringToBytes(address);
         info.szEMailAddr = FTableMgr.StringToBytes(mailAddress);
-        FNetMsgManager.Instance.SendMsgToServer(755, info);
+        FNetMsgManager.Instance.SendMsgToServer((ushort)protocol.MsgID.MSGID_RECVING_INFO_SET_REQ, info);
 
         FFileLogger.Log("FUserAddressMgr::HandleSaveUserAddressInfoReq()");
     }
@@ -118,7 +118,7 @@ public class FUserAddressMgr : MonoBehaviour
     /// </summary>
     bool HandleSetUserAddressInfoRsp(ushort msgId, ref protocol.CSMsgBody pkg)
     {
-        if (msgId != 756)
+        if (msgId != (ushort)protocol.MsgID.MSGID_RECVING_INFO_SET_RES)
             return false;
 
         if (pkg == null || pkg.stSetRecvingInfoRet == null)
@@ -143,7 +143,7 @@ public class FUserAddressMgr : MonoBehaviour
 
     bool HandleGetUserAddressInfoRsp(ushort msgId, ref protocol.CSMsgBody pkg)
     {
-        if (msgId != 758)
+        if (msgId != (ushort)protocol.MsgID.MSGID_RECVING_INFO_GET_RES)
             return false;
 
         if (pkg == null || pkg.stGetRecvingInfoRes == null)

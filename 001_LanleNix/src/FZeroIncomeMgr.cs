@@ -127,13 +127,13 @@ public class FZeroIncomeMgr : MonoBehaviour
 	private void AttachNetEvent()
 	{
 		// Message 55 carries the reply to the request sent as 54 in SendGetPunishRuleReq.
-		FNetMsgManager.Instance.RegisterMsgHandler(55, new HandlePackage(this.RecvGetPunishRuleRes));
+		FNetMsgManager.Instance.RegisterMsgHandler((ushort)MsgID.MSGID_GET_PUNISH_RULE_RES, new HandlePackage(this.RecvGetPunishRuleRes));
 	}
 
 	private void DetachNetEvent()
 	{
 		// Unregisters the same handler so a destroyed manager stops receiving punish-rule replies.
-		FNetMsgManager.Instance.UnRegisterMsgHandler(55, new HandlePackage(this.RecvGetPunishRuleRes));
+		FNetMsgManager.Instance.UnRegisterMsgHandler((ushort)MsgID.MSGID_GET_PUNISH_RULE_RES, new HandlePackage(this.RecvGetPunishRuleRes));
 	}
 
 	public bool InitPunishTimers()
@@ -313,7 +313,7 @@ public class FZeroIncomeMgr : MonoBehaviour
 	{
 		FFileLogger.Log("SendGetPunishRuleReq");
 		CSGetPunishRuleReq obj = new CSGetPunishRuleReq();
-		FNetMsgManager.Instance.SendMsgToServer(54, obj, null, false, false, false);
+		FNetMsgManager.Instance.SendMsgToServer((ushort)MsgID.MSGID_GET_PUNISH_RULE_REQ, obj, null, false, false, false);
 	}
 
 	private bool RecvGetPunishRuleRes(ushort msgID, ref CSMsgBody pkg)

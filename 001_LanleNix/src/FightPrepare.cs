@@ -753,17 +753,17 @@ public class FFightPrepareVehicle : MonoBehaviour, IEventListener
 
         // The same unregister-then-register pattern keeps one response handler. It also removes
         // itself when the reply arrives.
-        FNetMsgManager.Instance.UnRegisterMsgHandler(43, GameStartRsp_S2C);
-        FNetMsgManager.Instance.RegisterMsgHandler(43, GameStartRsp_S2C);
+        FNetMsgManager.Instance.UnRegisterMsgHandler((ushort)protocol.MsgID.MSGID_GAME_START_RSP, GameStartRsp_S2C);
+        FNetMsgManager.Instance.RegisterMsgHandler((ushort)protocol.MsgID.MSGID_GAME_START_RSP, GameStartRsp_S2C);
 
-        FNetMsgManager.Instance.SendMsgToServer(42, req);
+        FNetMsgManager.Instance.SendMsgToServer((ushort)protocol.MsgID.MSGID_GAME_START_REQ, req);
     }
 
     public bool GameStartRsp_S2C(ushort msgID, ref CSMsgBody pkg)
     {
         // The handler is removed first, so any response, even an error, ends the wait and a new
         // start must register again.
-        FNetMsgManager.Instance.UnRegisterMsgHandler(43, GameStartRsp_S2C);
+        FNetMsgManager.Instance.UnRegisterMsgHandler((ushort)protocol.MsgID.MSGID_GAME_START_RSP, GameStartRsp_S2C);
 
         protocol.CSGameStartRsp rsp = pkg.stGameStartRsp;
 

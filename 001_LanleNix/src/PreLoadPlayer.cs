@@ -496,7 +496,7 @@ public class FPlayerReportMgr
         // This relies on astReportList already holding at least one slot after construction. The
         // report always counts one occurrence.
         stCs.astReportList[0] = stReport;
-        FNetMsgManager.Instance.SendMsgToServer(148, stCs);
+        FNetMsgManager.Instance.SendMsgToServer((ushort)protocol.MsgID.MSGID_PLAYER_RECORD_REPORT, stCs);
     }
 }
 

@@ -337,13 +337,13 @@ public class FVehicleManager
 
     void RegisterMsgHandlers()
     {
-        FNetMsgManager.Instance.RegisterMsgHandler(0x67, HandleStrengthRsp);
-        FNetMsgManager.Instance.RegisterMsgHandler(0x69, HandleAddExpRsp);
+        FNetMsgManager.Instance.RegisterMsgHandler((ushort)MsgID.MSG_CS_STRENGHTEN_VEHICLE_RSP, HandleStrengthRsp);
+        FNetMsgManager.Instance.RegisterMsgHandler((ushort)MsgID.MSG_CS_ADD_VEHICLE_EXPIRENCE_RSP, HandleAddExpRsp);
     }
     void UnRegisterMsgHandlers()
     {
-        FNetMsgManager.Instance.UnRegisterMsgHandler(0x67, HandleStrengthRsp);
-        FNetMsgManager.Instance.UnRegisterMsgHandler(0x69, HandleAddExpRsp);
+        FNetMsgManager.Instance.UnRegisterMsgHandler((ushort)MsgID.MSG_CS_STRENGHTEN_VEHICLE_RSP, HandleStrengthRsp);
+        FNetMsgManager.Instance.UnRegisterMsgHandler((ushort)MsgID.MSG_CS_ADD_VEHICLE_EXPIRENCE_RSP, HandleAddExpRsp);
     }
     /// <summary>
     /// 请求改造载具
@@ -403,7 +403,7 @@ public class FVehicleManager
             req.iTarget = vehicleData.Id;
             req.iAttrType = (int)attrType;
             FNetMsgManager manager = FNetMsgManager.Instance;
-            manager.SendMsgToServer(102, req, null);
+            manager.SendMsgToServer((ushort)MsgID.MSGID_STRENGTHEN_VEHICLE_REQ, req, null);
         }
         else
         {
@@ -421,7 +421,7 @@ public class FVehicleManager
     //改造载具应答包
     bool HandleStrengthRsp(ushort msgID, ref protocol.CSMsgBody pkg)
     {
-        if (msgID != 103)
+        if (msgID != (ushort)MsgID.MSG_CS_STRENGHTEN_VEHICLE_RSP)
         {
             FDebug.LogError("invalid Msg=" + msgID);
             return false;
@@ -591,7 +591,7 @@ public class FVehicleManager
                 req.astItemList[i].nCnt = (short)expCards[i].count;
             }
             FNetMsgManager manager = FNetMsgManager.Instance;
-            manager.SendMsgToServer(104, req, null);
+            manager.SendMsgToServer((ushort)MsgID.MSGID_ADD_VEHICLE_EXP_REQ, req, null);
         }
         else
         {
@@ -630,7 +630,7 @@ public class FVehicleManager
     /// <param name="pkg"></param>
     bool HandleAddExpRsp(ushort msgID, ref protocol.CSMsgBody pkg)
     {
-        if (msgID != 105)
+        if (msgID != (ushort)MsgID.MSG_CS_ADD_VEHICLE_EXPIRENCE_RSP)
         {
             FDebug.LogError("invalid Msg=" + msgID);
             return false;
