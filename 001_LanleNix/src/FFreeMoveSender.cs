@@ -133,7 +133,7 @@ public class FFreeMoveSender : MonoBehaviour
             freeMoveReqCache.stDirection.z = faceDir.z;
             // Keeps the action sender's last rotation the same as the facing just reported.
             if (controller.actionSender) controller.actionSender.SetLastSendRotation(rot);
-            FMatchMsgManager.Instance.SendMsgToServer(609, freeMoveReqCache);
+            FMatchMsgManager.Instance.SendMsgToServer((ushort)protocol.MsgID.MSGID_FREEMOVE_REQ, freeMoveReqCache);
         }
         else
         {
@@ -147,7 +147,7 @@ public class FFreeMoveSender : MonoBehaviour
             freeMoveSimpleReqCache.stDirection = Utility.ToProtoDir(faceDir);
 
             if (controller.actionSender) controller.actionSender.SetLastSendRotation(rot);
-            FMatchMsgManager.Instance.SendMsgToServer(618, freeMoveSimpleReqCache);
+            FMatchMsgManager.Instance.SendMsgToServer((ushort)protocol.MsgID.MSGID_SIMPLE_FREEMOVE_REQ, freeMoveSimpleReqCache);
         }
 
         if (FPVPManger.PVP_DEBUG_MODE)
@@ -181,6 +181,6 @@ public class FFreeMoveSender : MonoBehaviour
             jumpReqCache.wCharacterId = controller.CharactorId;
         }
 
-        FMatchMsgManager.Instance.SendMsgToServer(616, jumpReqCache);
+        FMatchMsgManager.Instance.SendMsgToServer((ushort)protocol.MsgID.MSGID_JUMP_REQ, jumpReqCache);
     }
 }

@@ -2264,7 +2264,7 @@ public class FGameManager : MonoBehaviour
         }
 
         // 312 is the message id this report goes out under.
-        FMatchMsgManager.Instance.SendMsgToServer(312, report);
+        FMatchMsgManager.Instance.SendMsgToServer((ushort)MsgID.MSGID_PVP_NET_CONDITION_REPORT, report);
     }
 
     // 副本段GameEnd消息超时处理

@@ -411,7 +411,7 @@ public class FMatchGCPConnection : GCPConnection
 
             // Ids above 120, and 23 and 24, are printed as message ids. All other keys are printed
             // as match operation types.
-            if (data.msgId > 120 || data.msgId == 23 || data.msgId == 24)
+            if (data.msgId > 120 || data.msgId == (ushort)MsgID.MSGID_HEART_BEAT_REQ || data.msgId == (ushort)MsgID.MSGID_HEART_BEAT_RES)
             {
                 msgTypeName = "MsgId=" + (MsgID)data.msgId;
             }
@@ -440,21 +440,21 @@ public class FMatchGCPConnection : GCPConnection
         }
 
         // CS_MATCH_REQ == msgID
-        if (msgId == 501)
+        if (msgId == (ushort)MsgID.MSGID_CS_MATCH_REQ)
         {
             protocol.CSMatchReq matchReq = msgBody as protocol.CSMatchReq;
             return (ushort)matchReq.chOperation;
         }
 
         // CS_MATCH_RES == msgID
-        if (msgId == 502)
+        if (msgId == (ushort)MsgID.MSGID_CS_MATCH_RES)
         {
             protocol.CSMatchRes matchRes = msgBody as protocol.CSMatchRes;
             return (ushort)matchRes.chOperation;
         }
 
         // CS_MATCH_NOTIFY
-        if (msgId == 503)
+        if (msgId == (ushort)MsgID.MSGID_CS_MATCH_NOTIFY)
         {
             protocol.CSMatchNotify matchNtf = msgBody as protocol.CSMatchNotify;
             return (ushort)matchNtf.chOperation;
@@ -475,21 +475,21 @@ public class FMatchGCPConnection : GCPConnection
         }
 
         // CS_MATCH_REQ == msgID
-        if (msgId == 501)
+        if (msgId == (ushort)MsgID.MSGID_CS_MATCH_REQ)
         {
             protocol.CSMatchReq matchReq = pkg.stMatchReq;
             return (ushort)matchReq.chOperation;
         }
 
         // CS_MATCH_RES == msgID
-        if (msgId == 502)
+        if (msgId == (ushort)MsgID.MSGID_CS_MATCH_RES)
         {
             protocol.CSMatchRes matchRes = pkg.stMatchRes;
             return (ushort)matchRes.chOperation;
         }
 
         // CS_MATCH_NOTIFY
-        if (msgId == 503)
+        if (msgId == (ushort)MsgID.MSGID_CS_MATCH_NOTIFY)
         {
             protocol.CSMatchNotify matchNtf = pkg.stMatchNotify;
             return (ushort)matchNtf.chOperation;

@@ -16,11 +16,11 @@ public partial class FPVPRoomNetManager
 	{
 		 // The same two handlers are registered on both the match channel and the general network
 		 // channel, so a room reply is handled whichever channel delivers it.
-		 FMatchMsgManager.Instance.RegisterMsgHandler(361, new HandlePackage(this.HandleGetRoomDataRsp));
-		 FMatchMsgManager.Instance.RegisterMsgHandler(362, new HandlePackage(this.HandleGetRoomDataNotify));
+		 FMatchMsgManager.Instance.RegisterMsgHandler((ushort)MsgID.MSGID_ROOM_OP_RSP, new HandlePackage(this.HandleGetRoomDataRsp));
+		 FMatchMsgManager.Instance.RegisterMsgHandler((ushort)MsgID.MSGID_ROOM_OP_NOTIFY, new HandlePackage(this.HandleGetRoomDataNotify));
 
-        FNetMsgManager.Instance.RegisterMsgHandler(361, new HandlePackage(this.HandleGetRoomDataRsp));
-        FNetMsgManager.Instance.RegisterMsgHandler(362, new HandlePackage(this.HandleGetRoomDataNotify));
+        FNetMsgManager.Instance.RegisterMsgHandler((ushort)MsgID.MSGID_ROOM_OP_RSP, new HandlePackage(this.HandleGetRoomDataRsp));
+        FNetMsgManager.Instance.RegisterMsgHandler((ushort)MsgID.MSGID_ROOM_OP_NOTIFY, new HandlePackage(this.HandleGetRoomDataNotify));
 	}
 
     /// <summary>
@@ -29,16 +29,16 @@ public partial class FPVPRoomNetManager
     /// </summary>
     ~FPVPRoomNetManager()
     {
-        FMatchMsgManager.Instance.UnRegisterMsgHandler(361, new HandlePackage(this.HandleGetRoomDataRsp));
-        FMatchMsgManager.Instance.UnRegisterMsgHandler(362, new HandlePackage(this.HandleGetRoomDataNotify));
+        FMatchMsgManager.Instance.UnRegisterMsgHandler((ushort)MsgID.MSGID_ROOM_OP_RSP, new HandlePackage(this.HandleGetRoomDataRsp));
+        FMatchMsgManager.Instance.UnRegisterMsgHandler((ushort)MsgID.MSGID_ROOM_OP_NOTIFY, new HandlePackage(this.HandleGetRoomDataNotify));
 
-        FNetMsgManager.Instance.UnRegisterMsgHandler(361, new HandlePackage(this.HandleGetRoomDataRsp));
-        FNetMsgManager.Instance.UnRegisterMsgHandler(362, new HandlePackage(this.HandleGetRoomDataNotify));
+        FNetMsgManager.Instance.UnRegisterMsgHandler((ushort)MsgID.MSGID_ROOM_OP_RSP, new HandlePackage(this.HandleGetRoomDataRsp));
+        FNetMsgManager.Instance.UnRegisterMsgHandler((ushort)MsgID.MSGID_ROOM_OP_NOTIFY, new HandlePackage(this.HandleGetRoomDataNotify));
 	}
 
 	private bool HandleGetRoomDataNotify(ushort msgID, ref CSMsgBody pkg)
 	{
-		if ((msgID != 362))
+		if ((msgID != (ushort)MsgID.MSGID_ROOM_OP_NOTIFY))
 		{
 			return false;
 		}
@@ -122,7 +122,7 @@ public partial class FPVPRoomNetManager
 
 	private bool HandleGetRoomDataRsp(ushort msgID, ref CSMsgBody pkg)
 	{
-		if ((msgID != 361))
+		if ((msgID != (ushort)MsgID.MSGID_ROOM_OP_RSP))
 		{
 			return false;
 		}
@@ -274,7 +274,7 @@ public partial class FPVPRoomNetManager
 		req.stRoomDataReq.construct(req.chOperation);
 		// The server list is requested on the general network channel, not through the local
 		// SendMsgToServer wrapper, so it shows its own wait popup above.
-		return FNetMsgManager.Instance.SendMsgToServer(360, req);
+		return FNetMsgManager.Instance.SendMsgToServer((ushort)MsgID.MSGID_ROOM_OP_REQ, req);
 	}
 
 	public void GetServerList(CSRoomListPvpSvrRsp serverdata, int eno)
@@ -325,7 +325,7 @@ public partial class FPVPRoomNetManager
         {
             recinfo.chRoomType = (Byte)RoomType.ROOM_TYPE_MANUAL;
         }
-        FNetMsgManager.Instance.SendMsgToServer(360, req);
+        FNetMsgManager.Instance.SendMsgToServer((ushort)MsgID.MSGID_ROOM_OP_REQ, req);
     }
 
     /// <summary>
@@ -365,7 +365,7 @@ public partial class FPVPRoomNetManager
 		this.DealRoomCommonData(req.stRoomCommon);
 		req.chOperation = (sbyte)(RoomOpType.EnumRoomOpType_GET_SIMPLE_PVP_SVR_INFO);
         req.stRoomDataReq.construct(req.chOperation);
-		FNetMsgManager.Instance.SendMsgToServer(360, req);
+		FNetMsgManager.Instance.SendMsgToServer((ushort)MsgID.MSGID_ROOM_OP_REQ, req);
 	}
 
 	/// <summary>
@@ -418,7 +418,7 @@ public partial class FPVPRoomNetManager
 		listReq.wIndexStart = ((ushort)(startIndex));
 		// The requested start index is remembered so it can be compared with the server's reply.
 		this.NowSendRoomindex = startIndex;
-		return this.SendMsgToServer(360, req);
+		return this.SendMsgToServer((ushort)MsgID.MSGID_ROOM_OP_REQ, req);
 	}
 
 
@@ -501,7 +501,7 @@ public partial class FPVPRoomNetManager
 		// The room name is built from a table format string with the player's name in it, then
 		// sent as UTF-8 bytes.
 		creatreq.szRoomName = Encoding.UTF8.GetBytes(string.Format(FTableMgr.Instance.GetPopMsgStr(163), FGlobalPlayerData.Instance.PlayerName));
-		return this.SendMsgToServer(360, req);
+		return this.SendMsgToServer((ushort)MsgID.MSGID_ROOM_OP_REQ, req);
 	}
 
 	//收到创建房间返回
@@ -564,7 +564,7 @@ public partial class FPVPRoomNetManager
         readyreq.stPlayListDetail.iMainHandID = playerdetail.iMainHandID;
         readyreq.stPlayListDetail.iOffHandID = playerdetail.iOffHandID;
         readyreq.stPlayListDetail.iRoleID = playerdetail.iRoleID;
-        return SendMsgToServer(360, req);
+        return SendMsgToServer((ushort)MsgID.MSGID_ROOM_OP_REQ, req);
     }
 
     //主机开始游戏
@@ -594,7 +594,7 @@ public partial class FPVPRoomNetManager
         startreq.stPlayListDetail.iMainHandID = playerdetail.iMainHandID;
         startreq.stPlayListDetail.iOffHandID = playerdetail.iOffHandID;
         startreq.stPlayListDetail.iRoleID = playerdetail.iRoleID;
-        return SendMsgToServer(360, req);
+        return SendMsgToServer((ushort)MsgID.MSGID_ROOM_OP_REQ, req);
     }
 
 	//加入房间
@@ -639,7 +639,7 @@ public partial class FPVPRoomNetManager
         joinreq.bRoomLoginType = (Byte)this.roomMgr.nowJoinRoomtype;//0 为玩家1为观察者
 		// The invite flag is consumed here, so only this one join is counted as a friend invite.
 		this.roomMgr.isBeInviteToJoinRoom = false;
-		return this.SendMsgToServer(360, req);
+		return this.SendMsgToServer((ushort)MsgID.MSGID_ROOM_OP_REQ, req);
 	}
 
 	public void JoinRoomRsp(CSRoomJoinRsp joinrsp, int eno)
@@ -737,7 +737,7 @@ public partial class FPVPRoomNetManager
 
         inviorreq.iRoomType = this.roomMgr.nowRoominfo.chRoomType;
         inviorreq.chSource = ((sbyte)(source));
-		return FNetMsgManager.Instance.SendMsgToServer(360, req);
+		return FNetMsgManager.Instance.SendMsgToServer((ushort)MsgID.MSGID_ROOM_OP_REQ, req);
 	}
 
 	public void InviteFriendRsp(CSRoomInviteRsp invitersp, int eno)
@@ -776,7 +776,7 @@ public partial class FPVPRoomNetManager
         invoitereq.iNewResult = result;
         invoitereq.ullInvitee = FGlobalPlayerData.Instance.PlayerGid;
 		invoitereq.ullInviter = playerId;
-		return FNetMsgManager.Instance.SendMsgToServer(360, req);
+		return FNetMsgManager.Instance.SendMsgToServer((ushort)MsgID.MSGID_ROOM_OP_REQ, req);
 	}
 
 	//被邀请Rsp
@@ -826,7 +826,7 @@ public partial class FPVPRoomNetManager
         req.stRoomDataReq.construct(req.chOperation);
         CSRoomQuitReq quitreq = req.stRoomDataReq.stQuitRoomReq;
         quitreq.iReserve = 0;
-        return SendMsgToServer(360, req);
+        return SendMsgToServer((ushort)MsgID.MSGID_ROOM_OP_REQ, req);
     }
 
 	/// <summary>
@@ -847,7 +847,7 @@ public partial class FPVPRoomNetManager
         req.stRoomDataReq.construct(req.chOperation);
         CSRoomKickoffReq kickreq = req.stRoomDataReq.stKickOffReq;
         kickreq.ullKickedPlayer = playerId;
-        return SendMsgToServer(360, req);
+        return SendMsgToServer((ushort)MsgID.MSGID_ROOM_OP_REQ, req);
     }
     public int SendChangeRoomInfo(RoomInfo info)
     {
@@ -867,7 +867,7 @@ public partial class FPVPRoomNetManager
         CSRoomSetMapOptReq optreq = req.stRoomDataReq.stSetMapOptReq;
         optreq.iMapID = info.iMapId;
         optreq.iRoomType = info.chRoomType;
-        return SendMsgToServer(360, req);
+        return SendMsgToServer((ushort)MsgID.MSGID_ROOM_OP_REQ, req);
     }
 
     public void ChangeRoomInfoRsp(CSRoomSetMapOptRsp rspData, int eno)
@@ -906,7 +906,7 @@ public partial class FPVPRoomNetManager
         CSRoomChangeTeamReq changereq = req.stRoomDataReq.stChangeTeamReq;
         changereq.iTeamID = teamId;
         this.roomMgr.sendChangeTeamLeaveTiem = 2f;
-        return SendMsgToServer(360, req);
+        return SendMsgToServer((ushort)MsgID.MSGID_ROOM_OP_REQ, req);
     }
 
 	public void ChangeTeamRsp(CSRoomChangeTeamRsp rspdata, int eno)
@@ -967,7 +967,7 @@ public partial class FPVPRoomNetManager
         addaireq.iTeamID = teamId;
         addaireq.chDifficultLevel = (sbyte)hardtype;
         this.roomMgr.sendAddAILeaveTiem = 2f;
-        return SendMsgToServer(360, req);
+        return SendMsgToServer((ushort)MsgID.MSGID_ROOM_OP_REQ, req);
     }
 
 	//有人退出房间的消息
@@ -1534,7 +1534,7 @@ public partial class FPVPRoomNetManager
 		req.stRoomDataReq.construct(req.chOperation);
 		CSRoomChatReq chatreq = req.stRoomDataReq.stRoomChatReq;
         chatreq.szChatContent = Encoding.UTF8.GetBytes(str);
-		return SendMsgToServer(360, req);
+		return SendMsgToServer((ushort)MsgID.MSGID_ROOM_OP_REQ, req);
 	}
 	   
 	//发送修改房间条件的请求
@@ -1551,7 +1551,7 @@ public partial class FPVPRoomNetManager
 			modreq.stRoomCondUnits.stOldCond = this.roomMgr.nowRoominfo.stJoinCond;
 		}
 		modreq.stRoomCondUnits.stNewCond.szPasswd = System.Text.Encoding.UTF8.GetBytes(password);
-		return this.SendMsgToServer(360, req);
+		return this.SendMsgToServer((ushort)MsgID.MSGID_ROOM_OP_REQ, req);
 	}
 
 	//收到修改房间条件的rsp
@@ -1600,7 +1600,7 @@ public partial class FPVPRoomNetManager
 		req.stRoomDataReq.construct(req.chOperation);
 		CSRoomSearchReq searchreq = req.stRoomDataReq.stSearchRoomReq;
 		searchreq.ullSearchId = searchId;
-		FNetMsgManager.Instance.SendMsgToServer(360, req);
+		FNetMsgManager.Instance.SendMsgToServer((ushort)MsgID.MSGID_ROOM_OP_REQ, req);
 	}
 
 	public void SearchRoomRsp(CSRoomSearchRsp rspData, int eno)
@@ -1658,7 +1658,7 @@ public partial class FPVPRoomNetManager
         {
             quickJoinReq.bRoomType = 0;
         }
-        this.SendMsgToServer(360, req);
+        this.SendMsgToServer((ushort)MsgID.MSGID_ROOM_OP_REQ, req);
     }
 
     //半场加入相关协议
@@ -1670,7 +1670,7 @@ public partial class FPVPRoomNetManager
         req.stRoomDataReq.construct(req.chOperation);
         CSRoomLeaveFightReq leaveReq = req.stRoomDataReq.stLeaveFightReq;
         leaveReq.wCharactorId = charactorId;
-        this.SendMsgToServer(360, req);
+        this.SendMsgToServer((ushort)MsgID.MSGID_ROOM_OP_REQ, req);
     }
 
     private void LeaveFightHalfWayRsp(CSRoomLeaveFightRsp leaveFightRsp,int eno)
@@ -1746,7 +1746,7 @@ public partial class FPVPRoomNetManager
         req.stRoomDataReq.construct(req.chOperation);
         CSRoomEnterFightReq enterFightReq = req.stRoomDataReq.stEnterFightReq;
         enterFightReq.iReserve1 = 0;
-        this.SendMsgToServer(360, req);
+        this.SendMsgToServer((ushort)MsgID.MSGID_ROOM_OP_REQ, req);
     }
 
     private void EnterFightHalfWayRsp(CSRoomEnterFightRsp enterFightRsp,int eno)
@@ -1792,7 +1792,7 @@ public partial class FPVPRoomNetManager
         req.stRoomDataReq.construct(req.chOperation);
         CSRoomUpdateWeaponInfoReq updateReq = req.stRoomDataReq.stUpdateWeaponInfoReq;
         FPVPUtil.CopyWeapon(updateReq.stMainWeapon, mainWeaponDetail);
-        return SendMsgToServer(360, req);
+        return SendMsgToServer((ushort)MsgID.MSGID_ROOM_OP_REQ, req);
     }
 
     public void SendRoomMasterReadyWarningReq()
@@ -1801,7 +1801,7 @@ public partial class FPVPRoomNetManager
         DealRoomCommonData(req.stRoomCommon);
         req.chOperation = ((sbyte)(RoomOpType.EnumRoomOpType_MASTER_READY_STAET_WARNING));
         req.stRoomDataReq.construct(req.chOperation);
-        SendMsgToServer(360, req);
+        SendMsgToServer((ushort)MsgID.MSGID_ROOM_OP_REQ, req);
     }
 
     public void RoomMasterReadyWarningNotigy(CSRoomKickoffWarningNotify notify) 
@@ -1847,7 +1847,7 @@ public partial class FPVPRoomNetManager
     /// </summary>
     private int SendMsgToServer(ushort msgID, CSRoomReq reqData)
     {
-        if (msgID == 360)
+        if (msgID == (ushort)MsgID.MSGID_ROOM_OP_REQ)
         {
             switch((RoomOpType)reqData.chOperation)
             {
@@ -1877,7 +1877,7 @@ public partial class FPVPRoomNetManager
         // The wait popup is shown with no text. An error reply hides it, but a successful reply
         // does not.
         FPopMsgMgr.Instance.Show(FMatchTimerMgr.Instance.nTimeout, null, null, false);
-        FNetMsgManager.Instance.SendMsgToServer(360, req);
+        FNetMsgManager.Instance.SendMsgToServer((ushort)MsgID.MSGID_ROOM_OP_REQ, req);
     }
 
     public void LookFriendRsp(CSRoomOnlookFriRsp rspData, int eno)

@@ -163,7 +163,7 @@ public class FTeamPVEBotMgr : MonoBehaviour, IEventListener
             csMatchReq.stMatchDataReq.stSwitchNextLevelReq.nLevelIdx = (short)this.levelIdx;
 			csMatchReq.stMatchDataReq.stSwitchNextLevelReq.nLevelEventID = (short)eventId;
 			csMatchReq.stMatchDataReq.stSwitchNextLevelReq.dwCoverID = (uint)(this.switchNextLevelBunkerID);
-			FMatchMsgManager.Instance.SendMsgToServer(501, csMatchReq);
+			FMatchMsgManager.Instance.SendMsgToServer((ushort)protocol.MsgID.MSGID_CS_MATCH_REQ, csMatchReq);
 			
             this.switchNextLevelBunkerID = -1;
             this.switchNextLevelBunker = null;

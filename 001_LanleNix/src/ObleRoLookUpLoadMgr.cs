@@ -96,7 +96,7 @@ public class ObleRoLookUpLoadMgr : MonoBehaviour
         // Resetting here also delays the next timed flush after a size-triggered flush.
         lastSendTime = GetCurTime();
         FDebug.Log( "SendInGamesOnlookBatchTransitReport, pkgCount=" + batchOnLookReportCache.stInGameOnlookBatchData.iOnlookPkgCount );
-        FMatchMsgManager.Instance.SendMsgToServer(737, batchOnLookReportCache );
+        FMatchMsgManager.Instance.SendMsgToServer((ushort)MsgID.MSGID_ONLOOK_INGAME_BATCH_REPORT, batchOnLookReportCache );
         // Only the count is reset; the slots stay populated and are overwritten by later adds.
         batchOnLookReportCache.stInGameOnlookBatchData.iOnlookPkgCount = 0;
     }
