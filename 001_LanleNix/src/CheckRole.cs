@@ -70,7 +70,7 @@ public class CheckRole : MonoBehaviour
 
             SendInfo reqpkg;
             reqpkg = new SendInfo();
-            reqpkg.msgID = 1;
+            reqpkg.msgID = (ushort)MsgID.MSGID_LOGIN_REQ;
             reqpkg.pkg = req;
             reqpkg.seq = 2;
             int err = mConnection.SendMsg(reqpkg);

@@ -17,8 +17,8 @@ public class FAchievementMgr : MonoBehaviour
     public List<int> listXunZhang = new List<int>();
     private List<int> listNewXunZhang = new List<int>();
 
-    private const ushort CmdAchieveReq = 15;
-    private const ushort CmdAchieve = 16;
+    private const ushort CmdAchieveReq = (ushort)MsgID.MSGID_ACHIVEMENT_REQ;
+    private const ushort CmdAchieve = (ushort)MsgID.MSGID_ACHIVEMENT_RES;
     private const uint CmdAchievementInfo = 5040u;
     private const uint CmdAchievementFinishList = 5070u;
     private const uint CmdNewXunZhang = 5071u;

@@ -4,8 +4,8 @@ using protocol;
 
 public class FForbidManager : MonoBehaviour
 {
-    private const ushort MSG_GAMEFORBID_REQ = 48;
-    private const ushort MSG_GAMEFORBID_RSP = 49;
+    private const ushort MSG_GAMEFORBID_REQ = (ushort)MsgID.MSGID_GAME_FORBID_REQ;
+    private const ushort MSG_GAMEFORBID_RSP = (ushort)MsgID.MSGID_GAME_FORBID_RES;
 
     private static FForbidManager mInstance;
 

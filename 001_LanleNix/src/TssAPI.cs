@@ -6,7 +6,7 @@ using protocol;
 // This file is used register with TSS ant-cheat
 public class TssAPI : MonoBehaviour
 {
-    const ushort TransAntiMsgId = 35;
+    const ushort TransAntiMsgId = (ushort)MsgID.MSGID_TRANS_ANTI_DATA;
 
     float m_fLastTime;
 
