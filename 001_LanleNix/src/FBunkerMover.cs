@@ -80,11 +80,11 @@ public class FBunkerMover : FMover
 		}
 		else if (fOfflinePlayerAIController != null)
 		{
-			float num = 1f;
-			this.preMoveRotateSpeed = fOfflinePlayerAIController.PreMoveRotateSpeed * num;
-			this.moveSpeed = fOfflinePlayerAIController.MoveSpeed * num;
-			this.postMoveRotateSpeed = fOfflinePlayerAIController.PostMoveRotateSpeed * num;
-			this.slideDuration = fOfflinePlayerAIController.SlideDuration / num;
+			float speed = 1f;
+			this.preMoveRotateSpeed = fOfflinePlayerAIController.PreMoveRotateSpeed * speed;
+			this.moveSpeed = fOfflinePlayerAIController.MoveSpeed * speed;
+			this.postMoveRotateSpeed = fOfflinePlayerAIController.PostMoveRotateSpeed * speed;
+			this.slideDuration = fOfflinePlayerAIController.SlideDuration / speed;
 			this.moveDestBunker = fOfflinePlayerAIController.CurBunker;
 		}
 		// Zeroes pitch so the camera-following player runs level.
@@ -140,10 +140,10 @@ public class FBunkerMover : FMover
 		this.controller.MyAnimator.SetBool("IsSwitchBunker", true);
 		// If already at the cover point there is no direction, so the yaws keep their previous
 		// values.
-		Vector3 vector = this.moveDestination - this.controller.gameObject.transform.position;
-		if (vector != Vector3.zero)
+		Vector3 toDestination = this.moveDestination - this.controller.gameObject.transform.position;
+		if (toDestination != Vector3.zero)
 		{
-			Quaternion quaternion = Quaternion.LookRotation(vector);
+			Quaternion quaternion = Quaternion.LookRotation(toDestination);
 			this.moveDesiredYaw = quaternion.eulerAngles.y;
 			this.moveNowYaw = this.controller.gameObject.transform.eulerAngles.y;
 			this.moveDesiredYaw = FMathTools.NormalAngel(this.moveDesiredYaw);
@@ -165,33 +165,33 @@ public class FBunkerMover : FMover
 
 	private void UpdatePreMove()
 	{
-		bool flag = false;
-		float num = this.moveNowYaw;
+		bool turnDone = false;
+		float yaw = this.moveNowYaw;
 		// Steps toward the target and clamps on overshoot; reaching it exactly ends the turn on
 		// that frame.
-		if (this.moveDesiredYaw - num > 0f)
+		if (this.moveDesiredYaw - yaw > 0f)
 		{
-			num += this.preMoveRotateSpeed * Time.deltaTime;
-			if (num > this.moveDesiredYaw)
+			yaw += this.preMoveRotateSpeed * Time.deltaTime;
+			if (yaw > this.moveDesiredYaw)
 			{
-				num = this.moveDesiredYaw;
-				flag = true;
+				yaw = this.moveDesiredYaw;
+				turnDone = true;
 			}
 		}
 		else
 		{
-			num -= this.preMoveRotateSpeed * Time.deltaTime;
-			if (num < this.moveDesiredYaw)
+			yaw -= this.preMoveRotateSpeed * Time.deltaTime;
+			if (yaw < this.moveDesiredYaw)
 			{
-				num = this.moveDesiredYaw;
-				flag = true;
+				yaw = this.moveDesiredYaw;
+				turnDone = true;
 			}
 		}
-		this.moveNowYaw = num;
+		this.moveNowYaw = yaw;
 		Vector3 eulerAngles = this.controller.gameObject.transform.eulerAngles;
 		eulerAngles.y = this.moveNowYaw;
 		this.controller.gameObject.transform.eulerAngles = eulerAngles;
-		if (flag)
+		if (turnDone)
 		{
 			this.OnPreMoveEnd();
 		}
@@ -211,35 +211,35 @@ public class FBunkerMover : FMover
 
 	private void UpdateMove()
 	{
-		Vector3 vector = this.moveDirection * this.moveSpeed;
-		Vector3 vector2 = this.controller.gameObject.transform.position + vector * Time.deltaTime;
-		Vector3 vector3 = vector2 - this.moveDestination;
-		vector3.y = 0f;
+		Vector3 velocity = this.moveDirection * this.moveSpeed;
+		Vector3 nextPosition = this.controller.gameObject.transform.position + velocity * Time.deltaTime;
+		Vector3 toDestination = nextPosition - this.moveDestination;
+		toDestination.y = 0f;
 		// Starts the slide when the remaining flat distance drops below what the slide covers,
 		// e.g. speed 2 and 0.5 s begin 1 unit out; slideType guards against restarting it.
-		if (vector3.magnitude < this.moveSpeed * this.slideDuration && this.slideType < 0)
+		if (toDestination.magnitude < this.moveSpeed * this.slideDuration && this.slideType < 0)
 		{
 			this.OnBeginSlide();
 		}
 		// Ends by distance travelled from the start, not by proximity, so overshoot snaps exactly
 		// onto the cover point.
-		float num = (this.moveDestination - this.moveStartPoint).magnitude;
-		Vector3 vector4 = vector2 - this.moveStartPoint;
-		if (vector4.magnitude >= num)
+		float pathLength = (this.moveDestination - this.moveStartPoint).magnitude;
+		Vector3 travelled = nextPosition - this.moveStartPoint;
+		if (travelled.magnitude >= pathLength)
 		{
 			this.controller.gameObject.transform.position = this.moveDestination;
 			this.OnMoveEnd();
 		}
 		else
 		{
-			this.DropToSurface(ref vector2);
-			this.controller.gameObject.transform.position = vector2;
+			this.DropToSurface(ref nextPosition);
+			this.controller.gameObject.transform.position = nextPosition;
 		}
 	}
 
 	public void DropToSurface(ref Vector3 testPosition)
 	{
-		Vector3 vector = testPosition;
+		Vector3 originalPosition = testPosition;
 		// Casts from 3 units above down 6 units, so floor up to 3 above or below the path is
 		// found; otherwise the height is unchanged.
 		testPosition += Vector3.up * 3f;
@@ -254,7 +254,7 @@ public class FBunkerMover : FMover
 		}
 		else
 		{
-			testPosition = vector;
+			testPosition = originalPosition;
 		}
 	}
 
@@ -341,29 +341,29 @@ public class FBunkerMover : FMover
 
 	private void UpdatePostMove()
 	{
-		bool flag = false;
-		float num = this.moveNowYaw;
-		if (this.moveDesiredYaw - num > 0f)
+		bool turnDone = false;
+		float yaw = this.moveNowYaw;
+		if (this.moveDesiredYaw - yaw > 0f)
 		{
-			num += this.postMoveRotateSpeed * Time.deltaTime;
-			if (num > this.moveDesiredYaw)
+			yaw += this.postMoveRotateSpeed * Time.deltaTime;
+			if (yaw > this.moveDesiredYaw)
 			{
-				num = this.moveDesiredYaw;
-				flag = true;
+				yaw = this.moveDesiredYaw;
+				turnDone = true;
 			}
 		}
 		else
 		{
-			num -= this.postMoveRotateSpeed * Time.deltaTime;
-			if (num < this.moveDesiredYaw)
+			yaw -= this.postMoveRotateSpeed * Time.deltaTime;
+			if (yaw < this.moveDesiredYaw)
 			{
-				num = this.moveDesiredYaw;
-				flag = true;
+				yaw = this.moveDesiredYaw;
+				turnDone = true;
 			}
 		}
-		this.moveNowYaw = num;
-		this.controller.gameObject.transform.eulerAngles = new Vector3(this.controller.gameObject.transform.eulerAngles.x, num, this.controller.gameObject.transform.eulerAngles.z);
-		if (flag)
+		this.moveNowYaw = yaw;
+		this.controller.gameObject.transform.eulerAngles = new Vector3(this.controller.gameObject.transform.eulerAngles.x, yaw, this.controller.gameObject.transform.eulerAngles.z);
+		if (turnDone)
 		{
 			this.OnPostMoveEnd();
 		}
