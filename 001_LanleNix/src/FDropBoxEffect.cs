@@ -70,20 +70,20 @@ public class FDropBoxEffect : MonoBehaviour, IEventListener
             base.gameObject.SetActive(false);
             return;
         }
-        UIWidget component = base.gameObject.GetComponent<UIWidget>();
-        if (component == null)
+        UIWidget widget = base.gameObject.GetComponent<UIWidget>();
+        if (widget == null)
         {
             base.gameObject.SetActive(false);
             return;
         }
         float ajustWidth = UIRoot.GetAjustWidth();
-        float num = UIRoot.manualWidth;
+        float manualWidth = UIRoot.manualWidth;
         // Height the UI root covers beyond manualHeight when the screen aspect differs; the widget
         // grows by that much so it fills the screen.
-        float num2 = Mathf.Max(UIRoot.manualHeight / (float)Screen.height, UIRoot.manualWidth / (float)Screen.width) * Screen.height;
-        num2 -= UIRoot.manualHeight;
-        component.width += (int)(ajustWidth - num);
-        component.height += (int)num2;
+        float extraHeight = Mathf.Max(UIRoot.manualHeight / (float)Screen.height, UIRoot.manualWidth / (float)Screen.width) * Screen.height;
+        extraHeight -= UIRoot.manualHeight;
+        widget.width += (int)(ajustWidth - manualWidth);
+        widget.height += (int)extraHeight;
         listDropBox = new List<FDropBoxUnit>();
         for (int i = 0; i < FTableMgr.Instance.specialDropItemResCfg.Count; i++)
         {
@@ -205,9 +205,9 @@ public class FDropBoxEffect : MonoBehaviour, IEventListener
         {
             return;
         }
-        int num = 0;
-        int num2 = 0;
-        int num3 = 0;
+        int goldSum = 0;
+        int gemSum = 0;
+        int boxCount = 0;
         FPawn fPawn = param1 as FPawn;
         if (param2 is DropItem)
         {
@@ -219,15 +219,15 @@ public class FDropBoxEffect : MonoBehaviour, IEventListener
                 // counts as one box regardless of wNum.
                 if (propItem.wResID == 1000)
                 {
-                    num += propItem.wNum;
+                    goldSum += propItem.wNum;
                 }
                 else if (propItem.wResID == 1001)
                 {
-                    num2 += propItem.wNum;
+                    gemSum += propItem.wNum;
                 }
                 else
                 {
-                    num3++;
+                    boxCount++;
                 }
             }
         }
@@ -237,28 +237,28 @@ public class FDropBoxEffect : MonoBehaviour, IEventListener
             PropItem propItem2 = param2 as PropItem;
             if (propItem2.wResID == 1000)
             {
-                num += propItem2.wNum;
+                goldSum += propItem2.wNum;
             }
             else if (propItem2.wResID == 1001)
             {
-                num2 += propItem2.wNum;
+                gemSum += propItem2.wNum;
             }
             else
             {
-                num3++;
+                boxCount++;
             }
         }
-        if (num3 > 0)
+        if (boxCount > 0)
         {
-            CreateDropBox(fPawn.transform.position, fPawn.transform.rotation, num3);
+            CreateDropBox(fPawn.transform.position, fPawn.transform.rotation, boxCount);
         }
-        if (num2 > 0)
+        if (gemSum > 0)
         {
-            CreateDropGem(fPawn.transform.position, num2);
+            CreateDropGem(fPawn.transform.position, gemSum);
         }
-        if (num > 0)
+        if (goldSum > 0)
         {
-            CreateDropGold(fPawn.transform.position, num);
+            CreateDropGold(fPawn.transform.position, goldSum);
         }
     }
 
@@ -287,19 +287,19 @@ public class FDropBoxEffect : MonoBehaviour, IEventListener
                 fDropBoxUnit.lifeTime = 1f;
                 listDropBox.Add(fDropBoxUnit);
                 base.enabled = true;
-                TweenPosition component = fDropBoxUnit.model.GetComponent<TweenPosition>();
-                if (component != null)
+                TweenPosition tween = fDropBoxUnit.model.GetComponent<TweenPosition>();
+                if (tween != null)
                 {
                     if (count > 1)
                     {
-                        component.from = position;
-                        component.to = position + new Vector3(UnityEngine.Random.Range(-2f, 2f), UnityEngine.Random.Range(0f, 2f), UnityEngine.Random.Range(-2f, 2f));
-                        component.ResetToBeginning();
-                        component.enabled = true;
+                        tween.from = position;
+                        tween.to = position + new Vector3(UnityEngine.Random.Range(-2f, 2f), UnityEngine.Random.Range(0f, 2f), UnityEngine.Random.Range(-2f, 2f));
+                        tween.ResetToBeginning();
+                        tween.enabled = true;
                     }
                     else
                     {
-                        component.enabled = false;
+                        tween.enabled = false;
                     }
                 }
             }
@@ -384,25 +384,25 @@ public class FDropBoxEffect : MonoBehaviour, IEventListener
                         break;
                     }
                     unit.uiDropBox = this;
-                    Transform transform = unit.floatEffect.transform;
+                    Transform effectTransform = unit.floatEffect.transform;
                     Vector3 position = Camera.main.WorldToScreenPoint(unit.model.transform.position);
                     position.z = 0f;
-                    transform.position = UICamera.mainCamera.camera.ScreenToWorldPoint(position);
-                    transform.localRotation = Quaternion.identity;
-                    transform.localScale = Vector3.one;
-                    TweenPosition component = transform.GetComponent<TweenPosition>();
-                    if (component != null)
+                    effectTransform.position = UICamera.mainCamera.camera.ScreenToWorldPoint(position);
+                    effectTransform.localRotation = Quaternion.identity;
+                    effectTransform.localScale = Vector3.one;
+                    TweenPosition tween = effectTransform.GetComponent<TweenPosition>();
+                    if (tween != null)
                     {
-                        component.duration = 1f;
-                        component.from = transform.localPosition;
+                        tween.duration = 1f;
+                        tween.from = effectTransform.localPosition;
                         // The box flies from its on-screen position to the effectRoot position
                         // over one second.
-                        component.to = effectRoot.localPosition;
-                        component.ResetToBeginning();
-                        component.enabled = true;
+                        tween.to = effectRoot.localPosition;
+                        tween.ResetToBeginning();
+                        tween.enabled = true;
                         // Registered as one-shot so a pooled effect does not call back into an old
                         // unit.
-                        EventDelegate.Add(component.onFinished, unit.OnTweenComplete, true);
+                        EventDelegate.Add(tween.onFinished, unit.OnTweenComplete, true);
                     }
                     effectRoot.gameObject.SetActive(true);
                     break;
