@@ -455,35 +455,35 @@ public class FFestivalManager : MonoBehaviour, IEventListener
 		festivalCfg.dwLeftTimeByGameDay = 82800u;
 		festivalCfg.bIsLastDay = 0;
 		int iFActivityCount = 3;
-		FestivalIndexCfg[] array = new FestivalIndexCfg[3];
-		array[0] = new FestivalIndexCfg();
-		array[0].iFActivityId = 1;
-		array[0].szFActivityName = FTableMgr.StringToBytes(FTableMgr.Instance.GetPopMsgStr(338));
-		array[0].chFActivityType = 1;
-		array[0].chIdOfFestival = 1;
-		array[0].iSectionId = 200001;
-		array[0].iRoleLevel = 3;
-		array[0].iCurrChlgTimes = 2;
-		array[0].iChlgMaxTimes = 5;
-		array[1] = new FestivalIndexCfg();
-		array[1].iFActivityId = 2;
-		array[1].szFActivityName = FTableMgr.StringToBytes(FTableMgr.Instance.GetPopMsgStr(339));
-		array[1].chFActivityType = 2;
-		array[1].chIdOfFestival = 1;
-		array[1].iSectionId = 200001;
-		array[1].iRoleLevel = 0;
-		array[1].iCurrChlgTimes = 5;
-		array[1].iChlgMaxTimes = 5;
-		array[2] = new FestivalIndexCfg();
-		array[2].iFActivityId = 3;
-		array[2].szFActivityName = FTableMgr.StringToBytes(FTableMgr.Instance.GetPopMsgStr(340));
-		array[2].chFActivityType = 3;
-		array[2].chIdOfFestival = 1;
-		array[2].iSectionId = 200001;
-		array[2].iRoleLevel = 0;
-		array[2].iCurrChlgTimes = 2;
-		array[2].iChlgMaxTimes = 5;
-		this.RefreshFestivalInfoCfg(festivalCfg, iFActivityCount, array);
+		FestivalIndexCfg[] fActivityInfos = new FestivalIndexCfg[iFActivityCount];
+		fActivityInfos[0] = new FestivalIndexCfg();
+		fActivityInfos[0].iFActivityId = 1;
+		fActivityInfos[0].szFActivityName = FTableMgr.StringToBytes(FTableMgr.Instance.GetPopMsgStr(338));
+		fActivityInfos[0].chFActivityType = 1;
+		fActivityInfos[0].chIdOfFestival = 1;
+		fActivityInfos[0].iSectionId = 200001;
+		fActivityInfos[0].iRoleLevel = 3;
+		fActivityInfos[0].iCurrChlgTimes = 2;
+		fActivityInfos[0].iChlgMaxTimes = 5;
+		fActivityInfos[1] = new FestivalIndexCfg();
+		fActivityInfos[1].iFActivityId = 2;
+		fActivityInfos[1].szFActivityName = FTableMgr.StringToBytes(FTableMgr.Instance.GetPopMsgStr(339));
+		fActivityInfos[1].chFActivityType = 2;
+		fActivityInfos[1].chIdOfFestival = 1;
+		fActivityInfos[1].iSectionId = 200001;
+		fActivityInfos[1].iRoleLevel = 0;
+		fActivityInfos[1].iCurrChlgTimes = 5;
+		fActivityInfos[1].iChlgMaxTimes = 5;
+		fActivityInfos[2] = new FestivalIndexCfg();
+		fActivityInfos[2].iFActivityId = 3;
+		fActivityInfos[2].szFActivityName = FTableMgr.StringToBytes(FTableMgr.Instance.GetPopMsgStr(340));
+		fActivityInfos[2].chFActivityType = 3;
+		fActivityInfos[2].chIdOfFestival = 1;
+		fActivityInfos[2].iSectionId = 200001;
+		fActivityInfos[2].iRoleLevel = 0;
+		fActivityInfos[2].iCurrChlgTimes = 2;
+		fActivityInfos[2].iChlgMaxTimes = 5;
+		this.RefreshFestivalInfoCfg(festivalCfg, iFActivityCount, fActivityInfos);
 	}
 
 	/// <summary>
@@ -831,11 +831,11 @@ public class FFestivalManager : MonoBehaviour, IEventListener
 		// since it arrived. Example: 82800 left, refreshed at 1000s, now 1600s gives 82200. The
 		// unsigned values are widened to long so the subtraction can go negative instead of
 		// wrapping.
-		long num = _festivalItem.iLeftTimeByGameDay - ((uint)Time.realtimeSinceStartup - (long)this._festivalItem.iRefreshSerTime);
-		long num2 = num;
-		if (num2 < 0L)
+		long leftTime = _festivalItem.iLeftTimeByGameDay - ((uint)Time.realtimeSinceStartup - (long)this._festivalItem.iRefreshSerTime);
+		long clampedLeftTime = leftTime;
+		if (clampedLeftTime < 0L)
 		{
-		    num2 = 0L;
+		    clampedLeftTime = 0L;
 		}
 		// Once server time passes the end time, the config is re-requested only once per end time.
 		// haveSendEndTime records which end time was already handled, so this per-frame check does
@@ -845,16 +845,16 @@ public class FFestivalManager : MonoBehaviour, IEventListener
 		    this.HandleFestivalCfgReq();
 		    this.isCDStarted = false;
 		    this.haveSendEndTime = this._festivalItem.iFestivalEndTime;
-		    return (uint)num2;
+		    return (uint)clampedLeftTime;
 		}
 		// When the daily countdown reaches zero, fresh settings are requested and the countdown
 		// stops. A later response or RefreshFestivalTimesDate restarts it.
-		if (num <= 0L)
+		if (leftTime <= 0L)
 		{
 		    this.HandleFestivalCfgReq();
 		    this.isCDStarted = false;
 		}
-		return (uint)num2;
+		return (uint)clampedLeftTime;
 	}
 
 	public bool CheckIsFestivalOver()
@@ -945,20 +945,20 @@ public class FFestivalManager : MonoBehaviour, IEventListener
 		{
 		    return false;
 		}
-		int num = 0;
+		int totalTimesLeft = 0;
 		for (int i = 0; i < this.festivalItemList.Count; i++)
 		{
 		    if (this.festivalItemList[i] != null && this.festivalItemList[i].festivalIndexItem != null)
 		    {
-		        int num2 = this.festivalItemList[i].festivalIndexItem.iChlgMaxTimes - this.festivalItemList[i].festivalIndexItem.iCurrChlgTimes;
-		        if (num2 < 0)
+		        int timesLeft = this.festivalItemList[i].festivalIndexItem.iChlgMaxTimes - this.festivalItemList[i].festivalIndexItem.iCurrChlgTimes;
+		        if (timesLeft < 0)
 		        {
-		            num2 = 0;
+		            timesLeft = 0;
 		        }
-		        num += num2;
+		        totalTimesLeft += timesLeft;
 		    }
 		}
-		if (num > 0)
+		if (totalTimesLeft > 0)
 		{
 		    return true;
 		}
