@@ -191,16 +191,16 @@ public class FControllerActionSender : MonoBehaviour
 		}
 		if (!(Time.time < lastSendRotationTime + 0.25f))
 		{
-			float num = 3.5f;
+			float rotateThreshold = 3.5f;
 			if (FGlobalMiscData.Instance.isFreeMoveMode)
 			{
-				num = freeMoveModeRotateThreshold;
+				rotateThreshold = freeMoveModeRotateThreshold;
 			}
 			else
 			{
-				num = commonRotateThreshold;
+				rotateThreshold = commonRotateThreshold;
 			}
-			if (!(Quaternion.Angle(lastSendRotation, rotation) < num))
+			if (!(Quaternion.Angle(lastSendRotation, rotation) < rotateThreshold))
 			{
 				lastSendRotation = rotation;
 				lastSendRotationTime = Time.time;
@@ -342,12 +342,12 @@ public class FControllerActionSender : MonoBehaviour
 		// 16 the next miss is kept and the counter goes back to 0.
 		if (FGameManager.IsCloseCachedShotData() && finalDamage == 0 && skipSendShootDataCount <= 15)
 		{
-			bool flag = false;
+			bool keepShot = false;
 			if (mutiRaycastIndex == 0 && weapon.IsSlowWeapon())
 			{
-				flag = true;
+				keepShot = true;
 			}
-			if (!flag)
+			if (!keepShot)
 			{
 				skipSendShootDataCount++;
 				return;
@@ -379,13 +379,13 @@ public class FControllerActionSender : MonoBehaviour
 		cSMatchSimpleShootData.bMask = MakeMask(isCritical, isDead, isPentrate, mutiRaycastIndex == 0, isPawnDiedBeforeDmg);
 		// Inaccuracy goes out as hundredths in one byte. For example, 1.5 becomes 150, and 3.0
 		// would be 300, so it is clamped to 255 to fit.
-		int num = (int)(inaccuracy * 100f);
-		if (num > 255)
+		int inaccuracyHundredths = (int)(inaccuracy * 100f);
+		if (inaccuracyHundredths > 255)
 		{
-			FDebug.LogForDebug("curInaccuracy=" + num + ", force set to 255! weaponResId=" + cachedWeaponResId + ",shotsFired=" + shotsFired);
-			num = 255;
+			FDebug.LogForDebug("curInaccuracy=" + inaccuracyHundredths + ", force set to 255! weaponResId=" + cachedWeaponResId + ",shotsFired=" + shotsFired);
+			inaccuracyHundredths = 255;
 		}
-		cSMatchSimpleShootData.bCurInaccuracy = (byte)num;
+		cSMatchSimpleShootData.bCurInaccuracy = (byte)inaccuracyHundredths;
 		cSMatchSimpleShootData.bShotFired = (byte)shotsFired;
 		if (FGameManager.IsCloseCachedShotData())
 		{
@@ -444,16 +444,16 @@ public class FControllerActionSender : MonoBehaviour
 					// The score is the base score times the fraction of max health removed. For
 					// example, base 50 with 30 damage on 100 max health gives 15. A result below 1
 					// is raised to 1, and max health 0 also gives 1.
-					float num2 = 1f;
+					float score = 1f;
 					if (fPawn.maxHealth > 0)
 					{
-						num2 = fPawn.GetBaseScore() * finalDamage / fPawn.maxHealth;
+						score = fPawn.GetBaseScore() * finalDamage / fPawn.maxHealth;
 					}
-					if (num2 < 1f)
+					if (score < 1f)
 					{
-						num2 = 1f;
+						score = 1f;
 					}
-					FGameRoot.rootEventDispatcher.FireAsynchorEvent(TeamPVEDefs.TeamPVE_GameUI_ShowShootBossObj, (int)num2, fPawn.GetHeadPostion());
+					FGameRoot.rootEventDispatcher.FireAsynchorEvent(TeamPVEDefs.TeamPVE_GameUI_ShowShootBossObj, (int)score, fPawn.GetHeadPostion());
 				}
 			}
 		}
@@ -1015,28 +1015,28 @@ public class FControllerActionSender : MonoBehaviour
 	/// </summary>
 	protected byte MakeMask(bool isCritical, bool isDead, bool isPentrate, bool isFirstRaycast, bool isPawnDiedBeforeDmg)
 	{
-		byte b = 0;
+		byte mask = 0;
 		if (isCritical)
 		{
-			b |= 1;
+			mask |= 1;
 		}
 		if (isDead)
 		{
-			b |= 2;
+			mask |= 2;
 		}
 		if (isPentrate)
 		{
-			b |= 4;
+			mask |= 4;
 		}
 		if (isFirstRaycast)
 		{
-			b |= 8;
+			mask |= 8;
 		}
 		if (isPawnDiedBeforeDmg)
 		{
-			b |= 0x10;
+			mask |= 0x10;
 		}
-		return b;
+		return mask;
 	}
 
 	public virtual void SetCurPawnId(ushort pawnId)
