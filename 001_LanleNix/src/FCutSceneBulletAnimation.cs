@@ -71,10 +71,10 @@ public class FCutSceneBulletAnimation : FCutSceneAnimationBase
         {
             sourcepos = currentWeapon.fireSocket.position;
         }
-        FCameraTrget componentInChildren = targetPawn.gameObject.GetComponentInChildren<FCameraTrget>();
-        if (componentInChildren != null)
+        FCameraTrget cameraTarget = targetPawn.gameObject.GetComponentInChildren<FCameraTrget>();
+        if (cameraTarget != null)
         {
-            targetpos = componentInChildren.gameObject.transform.position;
+            targetpos = cameraTarget.gameObject.transform.position;
         }
         else
         {
@@ -87,9 +87,9 @@ public class FCutSceneBulletAnimation : FCutSceneAnimationBase
         fullDis = (targetpos - sourcepos).magnitude;
         // fastSpeed is derived so both phases together end endOffset short of the target, e.g.
         // distance 10, slow 1×0.3, endOffset 0.1 gives (10-0.3-0.1)/2 = 4.8 per second.
-        float num = slowSpeed * slowTime;
-        float num2 = fullDis - num - endOffset;
-        fastSpeed = num2 / fastTime;
+        float slowDistance = slowSpeed * slowTime;
+        float fastDistance = fullDis - slowDistance - endOffset;
+        fastSpeed = fastDistance / fastTime;
         slowLeaveTime = slowTime;
         fastLeaveTime = fastTime;
         cameraObject.transform.parent = bulletObject.transform;

@@ -84,37 +84,37 @@ public class FCutScenePanel : MonoBehaviour, IEventListener
                 BossNameList[i].SetActive(false);
             }
             BossNameList[index].SetActive(true);
-            Transform transform = BossNameList[index].transform.FindChild("Texture_txt");
-            if (transform != null)
+            Transform child = BossNameList[index].transform.FindChild("Texture_txt");
+            if (child != null)
             {
-                TweenScale component = transform.GetComponent<TweenScale>();
-                if (component != null)
+                TweenScale txtTween = child.GetComponent<TweenScale>();
+                if (txtTween != null)
                 {
-                    component.ResetToBeginning();
-                    component.enabled = true;
+                    txtTween.ResetToBeginning();
+                    txtTween.enabled = true;
                 }
             }
             UITexture uITexture = null;
-            if (transform != null)
+            if (child != null)
             {
-                uITexture = transform.GetComponent<UITexture>();
+                uITexture = child.GetComponent<UITexture>();
             }
             // A null or empty path keeps the texture already on the widget.
             if (path != null && path != string.Empty && uITexture != null)
             {
                 FUICommon.LoadUITexture(path, uITexture);
             }
-            transform = BossNameList[index].transform.FindChild("Texture_bg");
-            if (transform != null)
+            child = BossNameList[index].transform.FindChild("Texture_bg");
+            if (child != null)
             {
-                TweenScale component2 = transform.GetComponent<TweenScale>();
-                if (component2 != null)
+                TweenScale bgTween = child.GetComponent<TweenScale>();
+                if (bgTween != null)
                 {
-                    component2.ResetToBeginning();
-                    component2.enabled = true;
+                    bgTween.ResetToBeginning();
+                    bgTween.enabled = true;
                 }
             }
-            uITexture = (transform != null) ? transform.GetComponent<UITexture>() : null;
+            uITexture = (child != null) ? child.GetComponent<UITexture>() : null;
             if (bgpath != null && bgpath != string.Empty && uITexture != null)
             {
                 FUICommon.LoadUITexture(bgpath, uITexture);
