@@ -62,8 +62,8 @@ public class ArmorDataSource
         }
         ArmerEquipSchemeList list = data.stArmShemeList;
         schemeInfo.SchemeList.Clear();
-        int num = (list == null) ? 0 : System.Math.Min(list.iSchemeNum, list.astSchemeList.Length);
-        for (int i = 0; i < num; ++i)
+        int schemeCount = (list == null) ? 0 : System.Math.Min(list.iSchemeNum, list.astSchemeList.Length);
+        for (int i = 0; i < schemeCount; ++i)
         {
             ArmorEquipInfo scheme = new ArmorEquipInfo();
             ArmerEquipScheme net = list.astSchemeList[i];

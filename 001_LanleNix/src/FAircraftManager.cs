@@ -125,18 +125,18 @@ public class FAircraftManager : MonoBehaviour, IEventListener, ICreateUnitMonito
         {
             spawnItem.spawnPos = spawnPos;
         }
-        GameObject gameObject = FTaskLevel.Spawn(spawnItem);
-        if (gameObject == null)
+        GameObject aircraftObject = FTaskLevel.Spawn(spawnItem);
+        if (aircraftObject == null)
         {
             return null;
         }
-        FAIController_Aircraft componentInChildren = gameObject.GetComponentInChildren<FAIController_Aircraft>();
-        if (componentInChildren == null)
+        FAIController_Aircraft aircraftAI = aircraftObject.GetComponentInChildren<FAIController_Aircraft>();
+        if (aircraftAI == null)
         {
             return null;
         }
-        componentInChildren.aliveDuration = aliveDuration;
-        return gameObject.GetComponentInChildren<FPawn>();
+        aircraftAI.aliveDuration = aliveDuration;
+        return aircraftObject.GetComponentInChildren<FPawn>();
     }
 
     public void CallAircraft(FPawn callerPawn, ICreateUnitMonitor caller, AircraftType aircraftType, float aliveDuration = 5f, int npcResId = 0)
@@ -244,7 +244,7 @@ public class FAircraftManager : MonoBehaviour, IEventListener, ICreateUnitMonito
                 return false;
             }
             int i = 0;
-            for (int num = gameEndEventIDs.Length; i < num; i++)
+            for (int eventCount = gameEndEventIDs.Length; i < eventCount; i++)
             {
                 // Only the event IDs listed in gameEndEventIDs clear the aircraft.
                 if (inLevelEvent.eventID == gameEndEventIDs[i])

@@ -615,16 +615,16 @@ public class FBotPawn : FPawn
         string aiPath = FTableMgr.Instance.ResourcePathIDToString(curPhaseSoldierBase.iAIEventPrefabPathID);
         if (aiPath.Length > 0)
         {
-            GameObject aiEventManager = FPoolUtils.Spawn(aiPath, EPoolType.Unit);
-            if (aiEventManager != null)
+            GameObject aiEventObject = FPoolUtils.Spawn(aiPath, EPoolType.Unit);
+            if (aiEventObject != null)
             {
-                fkAIEventManager component = aiEventManager.GetComponent<fkAIEventManager>();
-                fController.AIEventManager = component;
-                if (component != null)
+                fkAIEventManager aiEventManager = aiEventObject.GetComponent<fkAIEventManager>();
+                fController.AIEventManager = aiEventManager;
+                if (aiEventManager != null)
                 {
-                    aiEventManager.transform.parent = fController.transform;
-                    component.OwnerAIController = fController;
-                    component.Initialize();
+                    aiEventObject.transform.parent = fController.transform;
+                    aiEventManager.OwnerAIController = fController;
+                    aiEventManager.Initialize();
                 }
             }
         }

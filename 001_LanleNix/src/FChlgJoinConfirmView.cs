@@ -54,8 +54,8 @@ public class FChlgJoinConfirmView : MonoBehaviour
 
         // Clamps to both the label count and iAwardNum; labels beyond the award count keep their
         // old text.
-        int num = Mathf.Min(awardValue.Length, info.iAwardNum);
-        for (int i = 0; i < num; i++)
+        int count = Mathf.Min(awardValue.Length, info.iAwardNum);
+        for (int i = 0; i < count; i++)
         {
             if (info.iSignupCostType == 1)
             {
@@ -66,8 +66,8 @@ public class FChlgJoinConfirmView : MonoBehaviour
                 awardValue[i].text = info.astMttAwardList[i].iDiamondNum.ToString();
             }
         }
-        num = Mathf.Min(awardChlg.Length, info.iAwardNum);
-        for (int i = 0; i < num; i++)
+        count = Mathf.Min(awardChlg.Length, info.iAwardNum);
+        for (int i = 0; i < count; i++)
         {
             awardChlg[i].text = info.astMttAwardList[i].iChlgCoinNum.ToString();
         }
@@ -78,13 +78,13 @@ public class FChlgJoinConfirmView : MonoBehaviour
         cost.text = info.iSignoutRetValue.ToString();
         service.text = (info.iSignupCostValue - info.iSignoutRetValue).ToString();
 
-		string value = FTableMgr.Instance.GetPopMsgStr(546);
+		string currencyWord = FTableMgr.Instance.GetPopMsgStr(546);
 		if(info.iSignupCostType == 2)
 		{
-			 value = FTableMgr.Instance.GetPopMsgStr(111);
+			 currencyWord = FTableMgr.Instance.GetPopMsgStr(111);
 		}
 		// Amounts are concatenated with the currency word as strings before formatting.
-		tips.text = string.Format(FTableMgr.Instance.GetPopMsgStr(700171), (info.iSignoutRetValue+value), (info.iSignupCostValue - info.iSignoutRetValue)+value);
+		tips.text = string.Format(FTableMgr.Instance.GetPopMsgStr(700171), (info.iSignoutRetValue+currencyWord), (info.iSignupCostValue - info.iSignoutRetValue)+currencyWord);
 
     }
 

@@ -79,9 +79,9 @@ public class FEffectManager
 		}
 		else
 		{
-			List<CSSyncSkillEffectNotify> array = new List<CSSyncSkillEffectNotify>();
-			array.Add(syncSkillEffect);
-			projectileEffects.Add(syncSkillEffect.dwSerialNumber, array);
+			List<CSSyncSkillEffectNotify> effectList = new List<CSSyncSkillEffectNotify>();
+			effectList.Add(syncSkillEffect);
+			projectileEffects.Add(syncSkillEffect.dwSerialNumber, effectList);
 		}
 
         return true;
