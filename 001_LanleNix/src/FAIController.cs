@@ -2844,8 +2844,7 @@ public class FAIController : FController, ICreateUnitMonitor
 
 	public override bool EnterVehicle(FVehicle vehicle)
 	{
-        bool result = base.EnterVehicle(vehicle);
-        return result;
+        return base.EnterVehicle(vehicle);
 	}
 
     public void ResetAllNotifyValue()

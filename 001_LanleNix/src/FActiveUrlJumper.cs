@@ -431,8 +431,7 @@ public static class FActiveUrlJumper
         }
 
         var strVal = paramDict[key];
-        var isParaseOk = int.TryParse(strVal, out value);
-        return isParaseOk;
+        return int.TryParse(strVal, out value);
     }
 
     /// <summary>

@@ -680,8 +680,7 @@ public class FAlarmMgr : MonoBehaviour,IEventListener
         List<int> randList = new List<int>();
         for (int i = 0; i < n; i++)
         {
-            int num = i;
-            randList.Add(num);
+            randList.Add(i);
         }
 
         for (int i = 0; i < generateNum; i++)

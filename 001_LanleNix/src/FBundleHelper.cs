@@ -93,8 +93,7 @@ public class FBundleHelper
         string filePath = FGlobalConfig.DownloadDir() + "/" + bundleName + ".unity3d";
         // The cache version comes from the local game version, so a version change forces the file
         // to be read again.
-        WWW www = WWW.LoadFromCacheOrDownload("file:///" + filePath, (int)FVersionManager.Instance.LocalVersion.ToABC());
-        return www;
+        return WWW.LoadFromCacheOrDownload("file:///" + filePath, (int)FVersionManager.Instance.LocalVersion.ToABC());
     }
     public void UnLoadAll()
     {

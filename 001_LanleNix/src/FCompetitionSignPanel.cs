@@ -127,17 +127,17 @@ public class FCompetitionSignPanel : MonoBehaviour
             return string.Empty;
         }
 
-        string num = this.inputPhoneNum.value;
-        num = num.Trim();
+        string phoneNum = this.inputPhoneNum.value;
+        phoneNum = phoneNum.Trim();
 
         // The length must be exactly 11 characters after trimming. Digits are not checked here.
-        if (num.Length != 11)
+        if (phoneNum.Length != 11)
         {
             FPopMsgMgr.Instance.Show( POPMSG_TYPE.TIPS, FTableMgr.Instance.GetPopMsgStr(700275), 2);
             return string.Empty;
         }
 
-        return num;
+        return phoneNum;
     }
 
     string GetCode()
@@ -148,7 +148,6 @@ public class FCompetitionSignPanel : MonoBehaviour
             return string.Empty;
         }
 
-        string code = this.inputCode.value;
-        return code;
+        return this.inputCode.value;
     }
 }
