@@ -19,7 +19,7 @@ public class FControllerActionSender : MonoBehaviour
 
 	public FController controller;
 
-	protected float SendShotDataInterval = 0.4f;
+	protected float SendShotDataInterval = DEFAULT_SEND_SHOOT_DATA_INTERVAL;
 
 	protected CSMatchSimpleShootData[] cachedShootDataList = new CSMatchSimpleShootData[5];
 
@@ -106,7 +106,7 @@ public class FControllerActionSender : MonoBehaviour
 	/// </summary>
 	protected virtual void UpdateSendShotData()
 	{
-		if (FGameManager.IsCloseCachedShotData() && !DISABLE_PVP_NAGLE_ALGORITHM && Time.time > lastSendShotDataTime + 0.1f && cachedShotDataCount > 0)
+		if (FGameManager.IsCloseCachedShotData() && !DISABLE_PVP_NAGLE_ALGORITHM && Time.time > lastSendShotDataTime + NAGLE_ALGORITHM_DELAY_TIME && cachedShotDataCount > 0)
 		{
 			SendShotData(controller.GetFaceRotation());
 		}
@@ -189,7 +189,7 @@ public class FControllerActionSender : MonoBehaviour
 		{
 			inGameOnlookReqSender.SendFaceDirection(rotation);
 		}
-		if (!(Time.time < lastSendRotationTime + 0.25f))
+		if (!(Time.time < lastSendRotationTime + DEFAULT_SEND_FACE_ROTATION_INTERVAL))
 		{
 			float rotateThreshold = 3.5f;
 			if (FGlobalMiscData.Instance.isFreeMoveMode)
@@ -391,7 +391,7 @@ public class FControllerActionSender : MonoBehaviour
 		{
 			if (!DISABLE_PVP_NAGLE_ALGORITHM)
 			{
-				if (Time.time >= lastSendShotDataTime + 0.1f)
+				if (Time.time >= lastSendShotDataTime + NAGLE_ALGORITHM_DELAY_TIME)
 				{
 					SendShotData(controller.GetFaceRotation());
 					lastSendShotDataDetectTime = Time.time;
