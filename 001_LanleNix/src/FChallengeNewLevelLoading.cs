@@ -292,10 +292,10 @@ public class FChallengeNewLevelLoading : MonoBehaviour
         float dmgTotal = 0f;
         // Sliders are scaled against the largest single contributor, so the top damage dealer
         // always shows a full bar.
-        dmgOutLevelMaxValue = Math.Max((float)FGlobalPlayerData.Instance.ChlgLevelDamageOutput, (float)FGlobalPlayerData.Instance.ChlgLevelFriendDamageOutput);
+        dmgOutLevelMaxValue = Math.Max(FGlobalPlayerData.Instance.ChlgLevelDamageOutput, FGlobalPlayerData.Instance.ChlgLevelFriendDamageOutput);
         // dmgTotal is the sum of player, friend and every lansquenet entry; it is only passed on
         // to GetDamagePercentStr.
-        dmgTotal += (float)FGlobalPlayerData.Instance.ChlgLevelDamageOutput + (float)FGlobalPlayerData.Instance.ChlgLevelFriendDamageOutput;
+        dmgTotal += FGlobalPlayerData.Instance.ChlgLevelDamageOutput + FGlobalPlayerData.Instance.ChlgLevelFriendDamageOutput;
         foreach (KeyValuePair<int, TssSdtFloat> pair in FGlobalPlayerData.Instance.ChlgLevelLansDamageOutputs)
         {
             dmgOutLevelMaxValue = Math.Max(dmgOutLevelMaxValue, (float)pair.Value);
