@@ -2375,7 +2375,7 @@ public class FChallengeNewManager : MonoBehaviour, IEventListener
     /// <summary>
     /// 用击杀数计算额外掉落等级
     /// </summary>
-    public ChlgGoldLV GetChlgGoldLV(int num)
+    public ChlgGoldLV GetChlgGoldLV(int killCount)
     {
         if (CurrentLevelIndex < 1)
         {
@@ -2397,15 +2397,15 @@ public class FChallengeNewManager : MonoBehaviour, IEventListener
         {
             return ChlgGoldLV.NULL;
         }
-        if (num / (float)badLvNum >= 0.95f)
+        if (killCount / (float)badLvNum >= 0.95f)
         {
             return ChlgGoldLV.PERFECT;
         }
-        if (num / (float)badLvNum >= 0.8f)
+        if (killCount / (float)badLvNum >= 0.8f)
         {
             return ChlgGoldLV.GOOD;
         }
-        if (num / (float)badLvNum >= 0.6f)
+        if (killCount / (float)badLvNum >= 0.6f)
         {
             return ChlgGoldLV.NICE;
         }
@@ -2624,13 +2624,13 @@ public class FChallengeNewManager : MonoBehaviour, IEventListener
             }
         }
         int randomRes = UnityEngine.Random.Range(0, count);
-        int temp = 0;
+        int weightSum = 0;
         for (int i = 0; i < dropItemCfg.iDropTypeNum; ++i)
         {
-            temp += dropItemCfg.astDropDescs[i].iItemWeight;
+            weightSum += dropItemCfg.astDropDescs[i].iItemWeight;
             if (dropItemCfg.astDropDescs[i].iItemID > 0
-                && temp > 0
-                && randomRes <= temp)
+                && weightSum > 0
+                && randomRes <= weightSum)
             {
                 return dropItemCfg.astDropDescs[i].iItemID;
             }

@@ -879,26 +879,26 @@ public class FChallengeSkipLvEffectPanel :  MonoBehaviour{
         {
             return;
         }
-        GameObject temp = chooseEffectSmall;
+        GameObject chosenEffect = chooseEffectSmall;
         // Every third stage (index 2, 5, 8...) gets the big effect, matching the award stages.
         if ((lvIndex + 1) % 3 == 0)
         {
             if (chooseEffectBig)
             {
                 chooseEffectBig.SetActive(true);
-                temp = chooseEffectBig;
+                chosenEffect = chooseEffectBig;
             }
         }
         else if (chooseEffectSmall)
         {
             chooseEffectSmall.SetActive(true);
-            temp = chooseEffectSmall;
+            chosenEffect = chooseEffectSmall;
         }
-        if (null != temp && null != levelObj && levelObj.Length >= lvIndex + 1 && null != levelObj[lvIndex])
+        if (null != chosenEffect && null != levelObj && levelObj.Length >= lvIndex + 1 && null != levelObj[lvIndex])
         {
             // Reparents the shared effect onto the chosen stage instead of cloning it.
-            temp.transform.parent = levelObj[lvIndex].transform;
-            temp.transform.localPosition = Vector3.zero;
+            chosenEffect.transform.parent = levelObj[lvIndex].transform;
+            chosenEffect.transform.localPosition = Vector3.zero;
         }
     }
 

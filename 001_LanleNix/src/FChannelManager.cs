@@ -164,7 +164,7 @@ public class FChannelManager : MonoBehaviour
         channelList.Clear();
 
         cChnItem item;
-        TCLSChannel temp = null;
+        TCLSChannel channel = null;
         if (tclChnlist == null || tclChnlist.Count <= 0)
         {
             return;
@@ -172,10 +172,10 @@ public class FChannelManager : MonoBehaviour
 
         for (int i = 0; i < tclChnlist.Count; ++i)
         {
-            temp = tclChnlist[i];
-            if (temp != null && temp.category != null && temp.category.stStaticInfo != null && temp.category.stStaticInfo.stAppAttr != null)
+            channel = tclChnlist[i];
+            if (channel != null && channel.category != null && channel.category.stStaticInfo != null && channel.category.stStaticInfo.stAppAttr != null)
             {
-                string customAttStr = FTableMgr.BytesToString(ref temp.category.stStaticInfo.stAppAttr.szBuf);
+                string customAttStr = FTableMgr.BytesToString(ref channel.category.stStaticInfo.stAppAttr.szBuf);
                 cChnCustom cursomAtt = null;
                 if (!string.IsNullOrEmpty(customAttStr) && customAttStr[0] == '{')
                 {
@@ -187,16 +187,16 @@ public class FChannelManager : MonoBehaviour
                     {
                         item = new cChnItem();
 
-                        item.ID = temp.category.ulCategoryID;
-                        if (temp.leafs.Count > 0)
+                        item.ID = channel.category.ulCategoryID;
+                        if (channel.leafs.Count > 0)
                         {
-                            item.zoneId = (temp.leafs[0].ulLeafID & 0xFF) * 1000 + ((tclChnlist[i].leafs[0].ulLeafID >> 8) & 0xFF);
+                            item.zoneId = (channel.leafs[0].ulLeafID & 0xFF) * 1000 + ((tclChnlist[i].leafs[0].ulLeafID >> 8) & 0xFF);
                         }
-                        item.state = (uint)temp.category.stDynamicInfo.chStatus;
-                        item.name = Encoding.UTF8.GetString(temp.category.stStaticInfo.szName);
-                        item.type = temp.category.stStaticInfo.iCltAttr;
+                        item.state = (uint)channel.category.stDynamicInfo.chStatus;
+                        item.name = Encoding.UTF8.GetString(channel.category.stStaticInfo.szName);
+                        item.type = channel.category.stStaticInfo.iCltAttr;
                         item.custom = cursomAtt;
-                        item.url = temp.leafs.Count > 0 ? FTableMgr.BytesToString(ref tclChnlist[i].leafs[0].stDynamicInfo.szConnectUrl) : null;
+                        item.url = channel.leafs.Count > 0 ? FTableMgr.BytesToString(ref tclChnlist[i].leafs[0].stDynamicInfo.szConnectUrl) : null;
 
                         channelList.Add(item);
                     }
@@ -205,16 +205,16 @@ public class FChannelManager : MonoBehaviour
                 {
                     item = new cChnItem();
 
-                    item.ID = temp.category.ulCategoryID;
-                    if (temp.leafs.Count > 0)
+                    item.ID = channel.category.ulCategoryID;
+                    if (channel.leafs.Count > 0)
                     {
-                        item.zoneId = (temp.leafs[0].ulLeafID & 0xFF) * 1000 + ((tclChnlist[i].leafs[0].ulLeafID >> 8) & 0xFF);
+                        item.zoneId = (channel.leafs[0].ulLeafID & 0xFF) * 1000 + ((tclChnlist[i].leafs[0].ulLeafID >> 8) & 0xFF);
                     }
-                    item.state = (uint)temp.category.stDynamicInfo.chStatus;
-                    item.name = Encoding.UTF8.GetString(temp.category.stStaticInfo.szName);
-                    item.type = temp.category.stStaticInfo.iCltAttr;
+                    item.state = (uint)channel.category.stDynamicInfo.chStatus;
+                    item.name = Encoding.UTF8.GetString(channel.category.stStaticInfo.szName);
+                    item.type = channel.category.stStaticInfo.iCltAttr;
                     item.custom = null;
-                    item.url = temp.leafs.Count > 0 ? FTableMgr.BytesToString(ref tclChnlist[i].leafs[0].stDynamicInfo.szConnectUrl) : null;
+                    item.url = channel.leafs.Count > 0 ? FTableMgr.BytesToString(ref tclChnlist[i].leafs[0].stDynamicInfo.szConnectUrl) : null;
 
                     channelList.Add(item);
                 }
