@@ -288,35 +288,35 @@ public class FTutorialPK : FTutorialPhase
 		{
 			return;
 		}
-		GameObject gameObject = base.LoadPrefabResource(FDefaultValues.Instance.GetString("UITutorialPVP1V1Unlock"));
-		if (gameObject == null)
+		GameObject prefabFor1V1 = base.LoadPrefabResource(FDefaultValues.Instance.GetString("UITutorialPVP1V1Unlock"));
+		if (prefabFor1V1 == null)
 		{
 			return;
 		}
-		GameObject gameObject2 = UnityEngine.Object.Instantiate(gameObject);
-		if (gameObject2 != null)
+		GameObject effect1V1 = UnityEngine.Object.Instantiate(prefabFor1V1);
+		if (effect1V1 != null)
 		{
 			// The effect is rotated 45 degrees about the view axis and removed after the same 1.7
 			// s used by the caller.
-			gameObject2.transform.parent = this.mFrontEndHUD.pvpEntrancePanel.PVP1V1BtnNormal.transform;
-			gameObject2.transform.localPosition = new Vector3(0f, 0f, 0f);
-			gameObject2.transform.localRotation = Quaternion.Euler(0f, 0f, 45f);
-			gameObject2.transform.localScale = Vector3.one;
-			UnityEngine.Object.Destroy(gameObject2, 1.7f);
+			effect1V1.transform.parent = this.mFrontEndHUD.pvpEntrancePanel.PVP1V1BtnNormal.transform;
+			effect1V1.transform.localPosition = new Vector3(0f, 0f, 0f);
+			effect1V1.transform.localRotation = Quaternion.Euler(0f, 0f, 45f);
+			effect1V1.transform.localScale = Vector3.one;
+			UnityEngine.Object.Destroy(effect1V1, 1.7f);
 		}
-		GameObject gameObject3 = base.LoadPrefabResource(FDefaultValues.Instance.GetString("UITutorialPVP1V1Unlock"));
-		if (gameObject3 == null)
+		GameObject prefabFor2V2 = base.LoadPrefabResource(FDefaultValues.Instance.GetString("UITutorialPVP1V1Unlock"));
+		if (prefabFor2V2 == null)
 		{
 			return;
 		}
-		GameObject gameObject4 = UnityEngine.Object.Instantiate(gameObject3);
-		if (gameObject4 != null)
+		GameObject effect2V2 = UnityEngine.Object.Instantiate(prefabFor2V2);
+		if (effect2V2 != null)
 		{
-			gameObject4.transform.parent = this.mFrontEndHUD.pvpEntrancePanel.PVP2V2BtnNormal.transform;
-			gameObject4.transform.localPosition = new Vector3(0f, 0f, 0f);
-			gameObject4.transform.localRotation = Quaternion.Euler(0f, 0f, 45f);
-			gameObject4.transform.localScale = Vector3.one;
-			UnityEngine.Object.Destroy(gameObject4, 1.7f);
+			effect2V2.transform.parent = this.mFrontEndHUD.pvpEntrancePanel.PVP2V2BtnNormal.transform;
+			effect2V2.transform.localPosition = new Vector3(0f, 0f, 0f);
+			effect2V2.transform.localRotation = Quaternion.Euler(0f, 0f, 45f);
+			effect2V2.transform.localScale = Vector3.one;
+			UnityEngine.Object.Destroy(effect2V2, 1.7f);
 		}
 	}
 
@@ -330,12 +330,12 @@ public class FTutorialPK : FTutorialPhase
 		{
 			return;
 		}
-		UIWidget component = this.mFrontEndHUD.mainPagePanel.ButtonPK.GetComponent<UIWidget>();
-		if (this.mMaskPanel && component != null)
+		UIWidget buttonWidget = this.mFrontEndHUD.mainPagePanel.ButtonPK.GetComponent<UIWidget>();
+		if (this.mMaskPanel && buttonWidget != null)
 		{
 			// GetSides returns left, top, right, bottom in mask space. Each edge is pushed 125
 			// units out to open a hole; a side at x = -100 gives a left edge of -225.
-			Vector3[] sides = component.GetSides(this.mMaskPanel.transform);
+			Vector3[] sides = buttonWidget.GetSides(this.mMaskPanel.transform);
 			int bigSpaceX = Mathf.RoundToInt(sides[0].x - 125f);
 			int bigSpaceY = Mathf.RoundToInt(sides[1].y + 125f);
 			int smallSpaceX = Mathf.RoundToInt(sides[2].x + 125f);
@@ -349,19 +349,19 @@ public class FTutorialPK : FTutorialPhase
 		// Removes the lock sprite, turns the effect on and re-enables the button before the unlock
 		// effect plays on it.
 		this.Tutorial_ResetMainPageButton();
-		GameObject gameObject = base.LoadPrefabResource(FDefaultValues.Instance.GetString("UITutorialPVPUnlock"));
-		if (gameObject == null)
+		GameObject unlockPrefab = base.LoadPrefabResource(FDefaultValues.Instance.GetString("UITutorialPVPUnlock"));
+		if (unlockPrefab == null)
 		{
 			return;
 		}
-		GameObject gameObject2 = UnityEngine.Object.Instantiate(gameObject);
-		if (gameObject2 != null)
+		GameObject unlockEffect = UnityEngine.Object.Instantiate(unlockPrefab);
+		if (unlockEffect != null)
 		{
-			gameObject2.transform.parent = this.mFrontEndHUD.mainPagePanel.ButtonPK.transform;
-			gameObject2.transform.localPosition = Vector3.zero;
-			gameObject2.transform.localRotation = Quaternion.identity;
-			gameObject2.transform.localScale = Vector3.one;
-			UnityEngine.Object.Destroy(gameObject2, 1.7f);
+			unlockEffect.transform.parent = this.mFrontEndHUD.mainPagePanel.ButtonPK.transform;
+			unlockEffect.transform.localPosition = Vector3.zero;
+			unlockEffect.transform.localRotation = Quaternion.identity;
+			unlockEffect.transform.localScale = Vector3.one;
+			UnityEngine.Object.Destroy(unlockEffect, 1.7f);
 		}
 	}
 
@@ -401,7 +401,7 @@ public class FTutorialPK : FTutorialPhase
 			this.Tutorial_ErrorClose();
 			return;
 		}
-		UIWidget component = this.mFrontEndHUD.mainPagePanel.ButtonPK.GetComponent<UIWidget>();
+		UIWidget buttonWidget = this.mFrontEndHUD.mainPagePanel.ButtonPK.GetComponent<UIWidget>();
 		if (this.mUIPaopaoTips)
 		{
 			Vector3 localPosition = this.mFrontEndHUD.mainPagePanel.ButtonPK.transform.localPosition;
@@ -409,9 +409,9 @@ public class FTutorialPK : FTutorialPhase
 			// bottom-right.
 			this.mUIPaopaoTips.ShowPaopao(400035, FUITutorialPaopao.Pivot.BottomRight, new Vector3(localPosition.x + 20f, localPosition.y + 50f, 0f));
 		}
-		if (this.mMaskPanel && component != null)
+		if (this.mMaskPanel && buttonWidget != null)
 		{
-			Vector3[] sides = component.GetSides(this.mMaskPanel.transform);
+			Vector3[] sides = buttonWidget.GetSides(this.mMaskPanel.transform);
 			int bigSpaceX = Mathf.RoundToInt(sides[0].x - 125f);
 			int bigSpaceY = Mathf.RoundToInt(sides[1].y + 125f);
 			int smallSpaceX = Mathf.RoundToInt(sides[2].x + 125f);
@@ -420,7 +420,7 @@ public class FTutorialPK : FTutorialPhase
 		}
 		if (this.mUIFingerClick)
 		{
-			this.mUIFingerClick.Show(component.gameObject);
+			this.mUIFingerClick.Show(buttonWidget.gameObject);
 		}
 		// The phase is set only after everything is shown; the screen-11 event is accepted only in
 		// this phase.
@@ -469,32 +469,32 @@ public class FTutorialPK : FTutorialPhase
 			this.Tutorial_ErrorClose();
 			return;
 		}
-		UIWidget component = this.mFrontEndHUD.pvpEntrancePanel.PVP1V1BtnNormal.GetComponent<UIWidget>();
-		if (component == null)
+		UIWidget buttonWidget = this.mFrontEndHUD.pvpEntrancePanel.PVP1V1BtnNormal.GetComponent<UIWidget>();
+		if (buttonWidget == null)
 		{
 			this.Tutorial_ErrorClose();
 			return;
 		}
 		if (this.mMaskPanel)
 		{
-			Vector3[] array = new Vector3[4];
-			if (component != null)
+			Vector3[] sides = new Vector3[4];
+			if (buttonWidget != null)
 			{
-				array = component.GetSides(this.mMaskPanel.transform);
+				sides = buttonWidget.GetSides(this.mMaskPanel.transform);
 			}
 			else
 			{
-				array[0] = new Vector3(-441.5f, -1f, 0f);
-				array[1] = new Vector3(-224f, 224f, 0f);
-				array[2] = new Vector3(-6.5f, -1f, 0f);
-				array[3] = new Vector3(-224f, -226f, 0f);
+				sides[0] = new Vector3(-441.5f, -1f, 0f);
+				sides[1] = new Vector3(-224f, 224f, 0f);
+				sides[2] = new Vector3(-6.5f, -1f, 0f);
+				sides[3] = new Vector3(-224f, -226f, 0f);
 			}
 			// Uses a 15-unit margin here (20 on the next screen) instead of the 125 used on the
 			// main page, giving a tighter hole for a larger button.
-			int bigSpaceX = Mathf.RoundToInt(array[0].x - 15f);
-			int bigSpaceY = Mathf.RoundToInt(array[1].y + 15f);
-			int smallSpaceX = Mathf.RoundToInt(array[2].x + 15f);
-			int smallSpaceY = Mathf.RoundToInt(array[3].y - 15f);
+			int bigSpaceX = Mathf.RoundToInt(sides[0].x - 15f);
+			int bigSpaceY = Mathf.RoundToInt(sides[1].y + 15f);
+			int smallSpaceX = Mathf.RoundToInt(sides[2].x + 15f);
+			int smallSpaceY = Mathf.RoundToInt(sides[3].y - 15f);
 			this.mMaskPanel.SetMaskRect(bigSpaceX, bigSpaceY, smallSpaceX, smallSpaceY, 0f, 0f);
 		}
 		if (this.mUIFingerClick)
@@ -503,15 +503,15 @@ public class FTutorialPK : FTutorialPhase
 		}
 		if (this.mFrontEndHUD.pvpEntrancePanel.scrollViewPanel != null)
 		{
-			Transform transform = this.mFrontEndHUD.pvpEntrancePanel.scrollViewPanel.transform;
-			if (transform != null)
+			Transform scrollViewTransform = this.mFrontEndHUD.pvpEntrancePanel.scrollViewPanel.transform;
+			if (scrollViewTransform != null)
 			{
-				UIScrollView component2 = transform.GetComponent<UIScrollView>();
-				if (component2 != null)
+				UIScrollView scrollView = scrollViewTransform.GetComponent<UIScrollView>();
+				if (scrollView != null)
 				{
 					// Scrolling is turned off so the highlighted button stays under the hole;
 					// TutorialEnd turns it back on.
-					component2.enabled = false;
+					scrollView.enabled = false;
 				}
 			}
 		}
@@ -541,31 +541,31 @@ public class FTutorialPK : FTutorialPhase
 			this.Tutorial_ErrorClose();
 			return;
 		}
-		UIWidget component = this.mFrontEndHUD.pvpEntrancePanel.PVP1V1BtnSinglePVP.GetComponent<UIWidget>();
-		if (component == null)
+		UIWidget buttonWidget = this.mFrontEndHUD.pvpEntrancePanel.PVP1V1BtnSinglePVP.GetComponent<UIWidget>();
+		if (buttonWidget == null)
 		{
 			this.Tutorial_ErrorClose();
 			return;
 		}
-		if (this.mMaskPanel && component != null)
+		if (this.mMaskPanel && buttonWidget != null)
 		{
-			Vector3[] array = new Vector3[4];
-			if (component != null)
+			Vector3[] sides = new Vector3[4];
+			if (buttonWidget != null)
 			{
-				array = component.GetSides(this.mMaskPanel.transform);
+				sides = buttonWidget.GetSides(this.mMaskPanel.transform);
 			}
 			else
 			{
-				array[0] = new Vector3(-358.5f, 3f, 0f);
-				array[1] = new Vector3(-223f, 55f, 0f);
-				array[2] = new Vector3(-87.5f, 3f, 0f);
-				array[3] = new Vector3(-223f, -49f, 0f);
+				sides[0] = new Vector3(-358.5f, 3f, 0f);
+				sides[1] = new Vector3(-223f, 55f, 0f);
+				sides[2] = new Vector3(-87.5f, 3f, 0f);
+				sides[3] = new Vector3(-223f, -49f, 0f);
 			}
 			// A 20-unit margin around the single-PVP button; a bottom edge at y = -49 gives -69.
-			int bigSpaceX = Mathf.RoundToInt(array[0].x - 20f);
-			int bigSpaceY = Mathf.RoundToInt(array[1].y + 20f);
-			int smallSpaceX = Mathf.RoundToInt(array[2].x + 20f);
-			int smallSpaceY = Mathf.RoundToInt(array[3].y - 20f);
+			int bigSpaceX = Mathf.RoundToInt(sides[0].x - 20f);
+			int bigSpaceY = Mathf.RoundToInt(sides[1].y + 20f);
+			int smallSpaceX = Mathf.RoundToInt(sides[2].x + 20f);
+			int smallSpaceY = Mathf.RoundToInt(sides[3].y - 20f);
 			this.mMaskPanel.SetMaskRect(bigSpaceX, bigSpaceY, smallSpaceX, smallSpaceY, 0f, 0f);
 		}
 		if (this.mUIFingerClick)
@@ -621,13 +621,13 @@ public class FTutorialPK : FTutorialPhase
 		FGlobalMiscData.TutorialPhase = TutorialPhase.TUTORIAL_PVEWAIT;
 		if (this.mFrontEndHUD != null && this.mFrontEndHUD.pvpEntrancePanel != null && this.mFrontEndHUD.pvpEntrancePanel.scrollViewPanel != null)
 		{
-			Transform transform = this.mFrontEndHUD.pvpEntrancePanel.scrollViewPanel.transform;
-			if (transform != null)
+			Transform scrollViewTransform = this.mFrontEndHUD.pvpEntrancePanel.scrollViewPanel.transform;
+			if (scrollViewTransform != null)
 			{
-				UIScrollView component = transform.GetComponent<UIScrollView>();
-				if (component != null)
+				UIScrollView scrollView = scrollViewTransform.GetComponent<UIScrollView>();
+				if (scrollView != null)
 				{
-					component.enabled = true;
+					scrollView.enabled = true;
 				}
 			}
 		}
