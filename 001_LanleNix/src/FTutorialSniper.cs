@@ -140,18 +140,18 @@ public class FTutorialSniper : FTutorialPhase
 			this.mGameLevel.AddEventListener(this);
 			// Waypoints are chosen by exact object name among the "AIAttackPosition" objects. If a
 			// name is missing, its field stays null.
-			GameObject[] array = GameObject.FindGameObjectsWithTag("AIAttackPosition");
-			for (int i = 0; i < array.Length; i++)
+			GameObject[] attackPositions = GameObject.FindGameObjectsWithTag("AIAttackPosition");
+			for (int i = 0; i < attackPositions.Length; i++)
 			{
-				if (array[i].name == "AIAP_S04")
+				if (attackPositions[i].name == "AIAP_S04")
 				{
-					this.mWayPointB = array[i];
+					this.mWayPointB = attackPositions[i];
 				}
 				else
 				{
-					if (array[i].name == "AIAP_S05")
+					if (attackPositions[i].name == "AIAP_S05")
 					{
-						this.mWayPointA = array[i];
+						this.mWayPointA = attackPositions[i];
 					}
 				}
 			}
@@ -185,18 +185,18 @@ public class FTutorialSniper : FTutorialPhase
 			if (this.mGameLevel)
 			{
 				this.mGameLevel.AddEventListener(this);
-				GameObject[] array = GameObject.FindGameObjectsWithTag("AIAttackPosition");
-				for (int i = 0; i < array.Length; i++)
+				GameObject[] attackPositions = GameObject.FindGameObjectsWithTag("AIAttackPosition");
+				for (int i = 0; i < attackPositions.Length; i++)
 				{
-					if (array[i].name == "AIAP_S04")
+					if (attackPositions[i].name == "AIAP_S04")
 					{
-						this.mWayPointB = array[i];
+						this.mWayPointB = attackPositions[i];
 					}
 					else
 					{
-						if (array[i].name == "AIAP_S05")
+						if (attackPositions[i].name == "AIAP_S05")
 						{
-							this.mWayPointA = array[i];
+							this.mWayPointA = attackPositions[i];
 						}
 					}
 				}
@@ -406,13 +406,13 @@ public class FTutorialSniper : FTutorialPhase
 										this.mTime -= RealTime.deltaTime;
 										if (this.mTime <= 0f)
 										{
-											FTargetController component = this.mPawnTarget.GetComponent< FTargetController >();
-											if (component != null)
+											FTargetController targetController = this.mPawnTarget.GetComponent< FTargetController >();
+											if (targetController != null)
 											{
 												// The target walks to mWayPointB, the object named
 												// "AIAP_S04". If that waypoint was not found, null
 												// is passed.
-												component.StartMoveTargetPawn(this.mWayPointB, 3.5f, 3f);
+												targetController.StartMoveTargetPawn(this.mWayPointB, 3.5f, 3f);
 											}
 											this.mCurSnipperPhase = SnipperUsagePhase.USE_CORUNTDOWN;
 											// If the player left the scope during the wait, the
@@ -437,14 +437,14 @@ public class FTutorialSniper : FTutorialPhase
 										{
 											Vector3 v = Camera.main.WorldToScreenPoint(this.mPawnTarget.transform.position + this.mPawnTarget.transform.up * 1.2f);
 											v.z = 0f;
-											float num = Vector3.Distance(this.mScreenCenterPos, v);
+											float distanceFromCentre = Vector3.Distance(this.mScreenCenterPos, v);
 											// The crouch prompt fires only when the target's head
 											// point is more than 1.1 screen heights from the
 											// screen centre (pixelHeight / 2 * 2.2). For example,
 											// on a 720-pixel-high screen the cut-off is 792
 											// pixels, so the target must be well out of the scope
 											// view before the game pauses.
-											if (UICamera.mainCamera != null && num > UICamera.mainCamera.pixelHeight / 2f * 2.2f)
+											if (UICamera.mainCamera != null && distanceFromCentre > UICamera.mainCamera.pixelHeight / 2f * 2.2f)
 											{
 												if (this.mUIFingerClick != null)
 												{
@@ -769,10 +769,10 @@ public class FTutorialSniper : FTutorialPhase
 		{
 			return;
 		}
-		BoxCollider component = go.GetComponent< BoxCollider >();
-		if (component)
+		BoxCollider boxCollider = go.GetComponent< BoxCollider >();
+		if (boxCollider)
 		{
-			component.enabled = isEnable;
+			boxCollider.enabled = isEnable;
 		}
 	}
 	public override void OnSwitchWeaponFinished(FWeapon curWeapon)
@@ -876,8 +876,8 @@ public class FTutorialSniper : FTutorialPhase
 		GameObject spawnUnit = unitSpawnEventArgs.spawnUnit;
 		if (spawnUnit)
 		{
-			FTargetController component = spawnUnit.GetComponent< FTargetController >();
-			if (component == null)
+			FTargetController targetController = spawnUnit.GetComponent< FTargetController >();
+			if (targetController == null)
 			{
 				FDebug.LogError("[TutorialMachineGun]:OnUnitSpawn TargetObject FTargetController is null.");
 				return;
@@ -1076,10 +1076,10 @@ public class FTutorialSniper : FTutorialPhase
 			}
 			if (this.mGameUICtrl.PanelWeaponInfo)
 			{
-				UIImageButton component = this.mGameUICtrl.PanelWeaponInfo.GetComponent< UIImageButton >();
-				if (component)
+				UIImageButton weaponInfoButton = this.mGameUICtrl.PanelWeaponInfo.GetComponent< UIImageButton >();
+				if (weaponInfoButton)
 				{
-					component.isEnabled = false;
+					weaponInfoButton.isEnabled = false;
 				}
 			}
 		}
@@ -1118,10 +1118,10 @@ public class FTutorialSniper : FTutorialPhase
 			}
 			if (this.mGameUICtrl.PanelWeaponInfo)
 			{
-				UIImageButton component = this.mGameUICtrl.PanelWeaponInfo.GetComponent< UIImageButton >();
-				if (component)
+				UIImageButton weaponInfoButton = this.mGameUICtrl.PanelWeaponInfo.GetComponent< UIImageButton >();
+				if (weaponInfoButton)
 				{
-					component.isEnabled = true;
+					weaponInfoButton.isEnabled = true;
 				}
 			}
 		}
@@ -1183,12 +1183,12 @@ public class FTutorialSniper : FTutorialPhase
 		{
 			Vector3 v = Camera.main.WorldToScreenPoint(this.mPawnTarget.transform.position + this.mPawnTarget.transform.up * 1.2f);
 			v.z = 0f;
-			float num = Vector3.Distance(this.mScreenCenterPos, v);
+			float distanceFromCentre = Vector3.Distance(this.mScreenCenterPos, v);
 			// This is a softer cut-off than the one in the USE_CORUNTDOWN phase: 0.6 screen
 			// heights (pixelHeight / 2 * 1.2), which is 432 pixels on a 720-pixel-high screen. The
 			// first crossing only starts a 1-second wait. After that the crouch arrow is re-shown
 			// every 5 seconds while the target stays out of view.
-			if (UICamera.mainCamera != null && num > UICamera.mainCamera.pixelHeight / 2f * 1.2f)
+			if (UICamera.mainCamera != null && distanceFromCentre > UICamera.mainCamera.pixelHeight / 2f * 1.2f)
 			{
 				if (this.mIsCrountWait)
 				{
@@ -1255,9 +1255,9 @@ public class FTutorialSniper : FTutorialPhase
 			{
 				// The tip's guide line runs between the "AttackLinePoint" children of the two
 				// arrows. Both must exist in the arrow prefab.
-				Transform transform = this.mTargetArrowLeft.transform.FindChild("AttackLinePoint");
-				Transform transform2 = this.mTargetArrowRight.transform.FindChild("AttackLinePoint");
-				this.mTopTips.AttachTargetLine(transform.gameObject, transform2.gameObject);
+				Transform leftLinePoint = this.mTargetArrowLeft.transform.FindChild("AttackLinePoint");
+				Transform rightLinePoint = this.mTargetArrowRight.transform.FindChild("AttackLinePoint");
+				this.mTopTips.AttachTargetLine(leftLinePoint.gameObject, rightLinePoint.gameObject);
 			}
 		}
 	}
@@ -1359,8 +1359,8 @@ public class FTutorialSniper : FTutorialPhase
 		}
 		if (this.mUIPaopaoTips)
 		{
-			UIWidget component = this.mGameUICtrl.ButtonCrouchDown.GetComponent< UIWidget >();
-			Vector3[] sides = component.GetSides(this.mUIPaopaoTips.transform);
+			UIWidget crouchButtonWidget = this.mGameUICtrl.ButtonCrouchDown.GetComponent< UIWidget >();
+			Vector3[] sides = crouchButtonWidget.GetSides(this.mUIPaopaoTips.transform);
 			// The bubble is anchored 30 units above side index 1 of the crouch button, taken from
 			// GetSides in the bubble's own space.
 			this.mUIPaopaoTips.ShowPaopao(mTipsBtnDownID, FUITutorialPaopao.Pivot.BottomRight, new Vector3(sides[1].x, sides[1].y + 30f, 0f));
