@@ -28,36 +28,33 @@ public class FTempCacheGameEnd : FTempItem
         // with this ID is ignored unless the handler is registered again.
         FNetMsgManager.Instance.UnRegisterMsgHandler((ushort)MsgID.MSGID_CHLG_RES, new HandlePackage(this.ChlgRsp_S2C));
         this.chlgRspData = pkg.stChlgRes;
-        CSChlgRes cSChlgRe = pkg.stChlgRes;
+        CSChlgRes chlgRes = pkg.stChlgRes;
         // A missing challenge body counts as a failure: nothing is shown and the result is false.
-        if (cSChlgRe == null)
+        if (chlgRes == null)
         {
             FDebug.LogError("recv incorrect resp from server");
             FFileLogger.LogError("CHALLENGE: ChlgReportRes or ChlgGameEndRes Empty Response");
-            bool flag = false;
-            return flag;
+            return false;
         }
-        if (cSChlgRe.iEno != 0)
+        if (chlgRes.iEno != 0)
         {
             // These four codes each show a pop-up that leaves the game or goes to the main page
             // and clears the challenge flag, so they skip the generic error pop-up below.
-            if (cSChlgRe.iEno == -61171)
+            if (chlgRes.iEno == -61171)
             {
-                FPopMsgMgr.Instance.Show(cSChlgRe.iEno, POPMSG_TYPE.OK, string.Empty, new POPMSG_CALLBACK(FGameRoot.Instance.CallBackQuitGame), null, null, 0);
+                FPopMsgMgr.Instance.Show(chlgRes.iEno, POPMSG_TYPE.OK, string.Empty, new POPMSG_CALLBACK(FGameRoot.Instance.CallBackQuitGame), null, null, 0);
                 FChallengeManager.IsChlging = false;
-                bool flag1 = false;
-                return flag1;
+                return false;
             }
-            if (cSChlgRe.iEno == -61170)
+            if (chlgRes.iEno == -61170)
             {
-                FPopMsgMgr.Instance.Show(cSChlgRe.iEno, POPMSG_TYPE.OK, string.Empty, new POPMSG_CALLBACK(FGameRoot.Instance.CallBackToMainPage), null, null, 0);
+                FPopMsgMgr.Instance.Show(chlgRes.iEno, POPMSG_TYPE.OK, string.Empty, new POPMSG_CALLBACK(FGameRoot.Instance.CallBackToMainPage), null, null, 0);
                 FChallengeManager.IsChlging = false;
-                bool flag2 = false;
-                return flag2;
+                return false;
             }
-            if (cSChlgRe.iEno == -61169)
+            if (chlgRes.iEno == -61169)
             {
-                FPopMsgMgr.Instance.Show(cSChlgRe.iEno, POPMSG_TYPE.OK, string.Empty, new POPMSG_CALLBACK(FGameRoot.Instance.CallBackToMainPage), null, null, 0);
+                FPopMsgMgr.Instance.Show(chlgRes.iEno, POPMSG_TYPE.OK, string.Empty, new POPMSG_CALLBACK(FGameRoot.Instance.CallBackToMainPage), null, null, 0);
                 FChallengeManager.IsChlging = false;
                 // Two of the codes also ask again for the global function switches, guarded
                 // because the data singleton may be absent.
@@ -65,80 +62,77 @@ public class FTempCacheGameEnd : FTempItem
                 {
                     FGlobalMiscData.Instance.HandleGlobaFuncSwitchReq();
                 }
-                bool flag3 = false;
-                return flag3;
+                return false;
             }
-            if (cSChlgRe.iEno == -61168)
+            if (chlgRes.iEno == -61168)
             {
-                FPopMsgMgr.Instance.Show(cSChlgRe.iEno, POPMSG_TYPE.OK, string.Empty, new POPMSG_CALLBACK(FGameRoot.Instance.CallBackToMainPage), null, null, 0);
+                FPopMsgMgr.Instance.Show(chlgRes.iEno, POPMSG_TYPE.OK, string.Empty, new POPMSG_CALLBACK(FGameRoot.Instance.CallBackToMainPage), null, null, 0);
                 FChallengeManager.IsChlging = false;
                 if (FGlobalMiscData.Instance != null)
                 {
                     FGlobalMiscData.Instance.HandleGlobaFuncSwitchReq();
                 }
-                bool flag4 = false;
-                return flag4;
+                return false;
             }
-            FFileLogger.LogError(string.Concat("CHALLENGE: ChlgReportRes or ChlgGameEndRes Error Number", cSChlgRe.iEno.ToString()));
+            FFileLogger.LogError(string.Concat("CHALLENGE: ChlgReportRes or ChlgGameEndRes Error Number", chlgRes.iEno.ToString()));
             // Code -1 is logged but shows no pop-up; any other code shows the generic message with
             // a callback that goes back to the main menu.
-            if (cSChlgRe.iEno != -1)
+            if (chlgRes.iEno != -1)
             {
-                FPopMsgMgr.Instance.Show(cSChlgRe.iEno, POPMSG_TYPE.OK, FTableMgr.Instance.GetPopMsgStr(202), new POPMSG_CALLBACK(this.OnPopMsgCallback), null, null, 0);
+                FPopMsgMgr.Instance.Show(chlgRes.iEno, POPMSG_TYPE.OK, FTableMgr.Instance.GetPopMsgStr(202), new POPMSG_CALLBACK(this.OnPopMsgCallback), null, null, 0);
             }
-            bool flag5 = false;
-            return flag5;
+            return false;
         }
         // When both parts are set, the report part wins and the end part is ignored.
-        CSChlgReportRes cSChlgReportRe = cSChlgRe.stDataRes.stChlgReportRes;
-        CSChlgEndRes cSChlgEndRe = cSChlgRe.stDataRes.stChlgEndRes;
-        if (cSChlgReportRe != null)
+        CSChlgReportRes reportRes = chlgRes.stDataRes.stChlgReportRes;
+        CSChlgEndRes endRes = chlgRes.stDataRes.stChlgEndRes;
+        if (reportRes != null)
         {
             FGlobalMiscData.Instance.OnRecvGameStartRsp();
             FGameManager.Instance.PlayerScore = 0;
             FGameManager.Instance.GoldCount = 0;
             // Current values are overwritten while gold and challenge money are added to the
             // running totals. Example: total gold 120 and a report of 30 gives 150.
-            FGlobalPlayerData.Instance.ChlgCurScore = cSChlgReportRe.iScore;
-            FGlobalPlayerData.Instance.ChlgTotalScore = cSChlgReportRe.iTotalScore;
-            FGlobalPlayerData.Instance.ChlgCurGold = cSChlgReportRe.iGoldNum;
+            FGlobalPlayerData.Instance.ChlgCurScore = reportRes.iScore;
+            FGlobalPlayerData.Instance.ChlgTotalScore = reportRes.iTotalScore;
+            FGlobalPlayerData.Instance.ChlgCurGold = reportRes.iGoldNum;
             FGlobalPlayerData instance = FGlobalPlayerData.Instance;
-            instance.ChlgTotalGold = instance.ChlgTotalGold + cSChlgReportRe.iGoldNum;
-            FGlobalPlayerData.Instance.ChlgReachGoldBound = cSChlgReportRe.bIsGoldNumMax != 0;
-            FGlobalPlayerData.Instance.ChlgCurChlgMoney = cSChlgReportRe.iChlgMoney;
+            instance.ChlgTotalGold = instance.ChlgTotalGold + reportRes.iGoldNum;
+            FGlobalPlayerData.Instance.ChlgReachGoldBound = reportRes.bIsGoldNumMax != 0;
+            FGlobalPlayerData.Instance.ChlgCurChlgMoney = reportRes.iChlgMoney;
             FGlobalPlayerData instance1 = FGlobalPlayerData.Instance;
-            instance1.ChlgTotalChlgMoney = instance1.ChlgTotalChlgMoney + cSChlgReportRe.iChlgMoney;
-            FGlobalPlayerData.Instance.ChlgReachChlgMoneyBound = cSChlgReportRe.bIsChlgMoneyMax != 0;
+            instance1.ChlgTotalChlgMoney = instance1.ChlgTotalChlgMoney + reportRes.iChlgMoney;
+            FGlobalPlayerData.Instance.ChlgReachChlgMoneyBound = reportRes.bIsChlgMoneyMax != 0;
             // Each report adds one entry to the per-stage reward list, so that list grows by one
             // per stage reported.
-            FChallengeStageRewardData fChallengeStageRewardDatum = new FChallengeStageRewardData()
+            FChallengeStageRewardData stageReward = new FChallengeStageRewardData()
             {
                 levelType = ELevelType.Award,
                 gold = FGlobalPlayerData.Instance.ChlgCurGold,
                 chlgMoney = FGlobalPlayerData.Instance.ChlgCurChlgMoney
             };
-            FGlobalPlayerData.Instance.ChlgStageRewardDataList.Add(fChallengeStageRewardDatum);
-            FGlobalPlayerData.Instance.ChlgCurRewardItems = cSChlgReportRe.stChlgDropList;
-            FFileLogger.Log("####### server confirm score：" + cSChlgReportRe.iScore.ToString());
-            FFileLogger.Log("####### server confirm gold：" + cSChlgReportRe.iGoldNum.ToString());
+            FGlobalPlayerData.Instance.ChlgStageRewardDataList.Add(stageReward);
+            FGlobalPlayerData.Instance.ChlgCurRewardItems = reportRes.stChlgDropList;
+            FFileLogger.Log("####### server confirm score：" + reportRes.iScore.ToString());
+            FFileLogger.Log("####### server confirm gold：" + reportRes.iGoldNum.ToString());
             FFileLogger.Log(string.Format("CHALLENGE: ChlgReportRes Data TotalScore {0} TotalGold {1}", FGlobalPlayerData.Instance.ChlgTotalScore, FGlobalPlayerData.Instance.ChlgTotalGold));
             if (FPlayerController.Instance.MyHUD.stageResult != null)
             {
                 FPlayerController.Instance.MyHUD.stageResult.Show(3f, ELevelType.Pass, false, false);
             }
         }
-        else if (cSChlgEndRe != null)
+        else if (endRes != null)
         {
             // The end reply sets totals straight from the server rather than adding to them, which
             // replaces the sums built from the reports.
             FGlobalMiscData.Instance.ClearPlayerGameWeaponInfo();
             FGameManager.Instance.PlayerScore = 0;
-            FGlobalPlayerData.Instance.ChlgTotalScore = cSChlgEndRe.iTotalScore;
-            FGlobalMiscData.Instance.chlgWeeklyHighestScore = cSChlgEndRe.iWeekMaxScore;
-            FGlobalMiscData.Instance.chlghistoricHighestScore = cSChlgEndRe.iMaxScore;
-            FGameManager.Instance.GoldCount = cSChlgEndRe.iGoldNum;
-            FGlobalPlayerData.Instance.ChlgTotalGold = cSChlgEndRe.iTotalGold;
-            FGlobalPlayerData.Instance.ChlgTotalChlgMoney = cSChlgEndRe.iChlgMoney;
+            FGlobalPlayerData.Instance.ChlgTotalScore = endRes.iTotalScore;
+            FGlobalMiscData.Instance.chlgWeeklyHighestScore = endRes.iWeekMaxScore;
+            FGlobalMiscData.Instance.chlghistoricHighestScore = endRes.iMaxScore;
+            FGameManager.Instance.GoldCount = endRes.iGoldNum;
+            FGlobalPlayerData.Instance.ChlgTotalGold = endRes.iTotalGold;
+            FGlobalPlayerData.Instance.ChlgTotalChlgMoney = endRes.iChlgMoney;
             // A battle level counts as passed when the run ends there, so the weekly best is one
             // higher. Example: passedIdx 4 records 5 on a battle level and 4 otherwise.
             if (!FChallengeManager.IsBattleLevel(FChallengeManager.curLevelIdx))
@@ -160,9 +154,9 @@ public class FTempCacheGameEnd : FTempItem
                 // screen always gets 0 in that mode.
                 if (FGlobalMiscData.Instance.isAppleReview)
                 {
-                    cSChlgEndRe.bPlatVip = 0;
+                    endRes.bPlatVip = 0;
                 }
-                FPlayerController.Instance.myHUD.fightFailChlg.Show(cSChlgEndRe.bPlatVip, FGlobalPlayerData.Instance.GameCenterLogin, cSChlgEndRe.bAddFacor, cSChlgEndRe.bPlatLoginAddFactor);
+                FPlayerController.Instance.myHUD.fightFailChlg.Show(endRes.bPlatVip, FGlobalPlayerData.Instance.GameCenterLogin, endRes.bAddFacor, endRes.bPlatLoginAddFactor);
             }
             if (FShareManager.Instance != null && FShareManager.Instance.CheckIsUpFriend() && !FShareManager.Instance.CheckIsAppleReviewOrGuest() && FPlayerController.Instance.myHUD.rankUpChlg != null)
             {
@@ -196,8 +190,7 @@ public class FTempCacheGameEnd : FTempItem
             {
                 FPopMsgMgr.Instance.Show(cSFestivalEndChlgRsp.iEno, POPMSG_TYPE.OK, FTableMgr.Instance.GetPopMsgStr(202), new POPMSG_CALLBACK(this.OnPopMsgCallback), null, null, 0);
             }
-            bool flag = false;
-            return flag;
+            return false;
         }
         // The game is paused before the result screen opens, and the tasks are cleared after it.
         FGameRoot.PauseGame(EPauseSrouceType.CHALLENGE_SETTLE);
@@ -244,8 +237,7 @@ public class FTempCacheGameEnd : FTempItem
             {
                 FPopMsgMgr.Instance.Show(this.rspData.iEno, POPMSG_TYPE.OK, FTableMgr.Instance.GetPopMsgStr(202), new POPMSG_CALLBACK(this.OnPopMsgCallback), null, null, 0);
             }
-            bool flag = false;
-            return flag;
+            return false;
         }
         if (FPlayerController.Instance.bPlayerWin)
         {
