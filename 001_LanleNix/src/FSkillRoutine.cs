@@ -192,18 +192,18 @@ public abstract class FSkillRoutine : MonoBehaviour
 	public static Vector3 GetPlayerAimPostion(float distance = 200f)
 	{
 		Vector3 result;
-		Camera main = Camera.main;
-		if (main == null)
+		Camera mainCamera = Camera.main;
+		if (mainCamera == null)
 		{
 			return Vector3.zero;
 		}
-		Vector3 a;
-		Vector3 vector;
+		Vector3 rayStart;
+		Vector3 rayDirection;
 		// The aim ray starts at the screen centre, pushed 0.1 units forward.
-		Ray ray = main.ScreenPointToRay(new Vector3(Screen.width * 0.5f, Screen.height * 0.5f, 0f));
-		a = ray.origin;
-		vector = ray.direction;
-		a += vector * 0.1f;
+		Ray ray = mainCamera.ScreenPointToRay(new Vector3(Screen.width * 0.5f, Screen.height * 0.5f, 0f));
+		rayStart = ray.origin;
+		rayDirection = ray.direction;
+		rayStart += rayDirection * 0.1f;
 		// With no current weapon the layer mask stays 0 and the raycast hits nothing.
 		LayerMask layerMask = 0;
 		if (FPlayerController.Instance.MyWeaponManager && FPlayerController.Instance.MyWeaponManager.currentWeapon)
@@ -211,14 +211,14 @@ public abstract class FSkillRoutine : MonoBehaviour
 			layerMask = FPlayerController.Instance.MyWeaponManager.currentWeapon.hitLayer;
 		}
 		RaycastHit raycastHit;
-		if (Physics.Raycast(a, vector, out raycastHit, distance, layerMask))
+		if (Physics.Raycast(rayStart, rayDirection, out raycastHit, distance, layerMask))
 		{
 			result = raycastHit.point;
 		}
 		else
 		{
 			// On a miss the point is 50 units ahead, not the full distance.
-			result = a + vector * 50f;
+			result = rayStart + rayDirection * 50f;
 		}
 		return result;
 	}
@@ -229,9 +229,9 @@ public abstract class FSkillRoutine : MonoBehaviour
 		{
 			// Distance is measured from the controller object and compared squared. Example: range
 			// 40 means at most 1600.
-			Vector3 a = this.ownerPawn.controller.gameObject.transform.position - this.skillTarget.transform.position;
-			float num = Vector3.SqrMagnitude(a);
-			if (num > this.skillRange * this.skillRange)
+			Vector3 offset = this.ownerPawn.controller.gameObject.transform.position - this.skillTarget.transform.position;
+			float sqrDistance = Vector3.SqrMagnitude(offset);
+			if (sqrDistance > this.skillRange * this.skillRange)
 			{
 				return false;
 			}
@@ -247,7 +247,6 @@ public abstract class FSkillRoutine : MonoBehaviour
 
 	protected bool IsSimSkill()
 	{
-		bool flag = this.ownerPawn.controller is FSimulateController;
-		return flag;
+		return this.ownerPawn.controller is FSimulateController;
 	}
 }
