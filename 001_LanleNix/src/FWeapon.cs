@@ -1531,8 +1531,7 @@ public class FWeapon : MonoBehaviour, IEventListener
     }
     protected float GetParallelAttrValue(int attrID)
     {
-        float value = 0.0f;
-        return value;
+        return 0.0f;
     }
     #endregion
 
