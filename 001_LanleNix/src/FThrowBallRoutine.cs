@@ -170,23 +170,23 @@ public class FThrowBallRoutine : FSkillRoutine
 		this.curPhase = EThrowBallPhase.PHASE_LIFT;
 		this.ownerAnimator = animator;
 		this.skillTarget = target;
-		Transform transform = this.ownerPawn.GetWeponSocketTransform(HoldWeaponType.HOLD_WEAPON_TYPE_HEAD);
-		if (transform == null)
+		Transform socket = this.ownerPawn.GetWeponSocketTransform(HoldWeaponType.HOLD_WEAPON_TYPE_HEAD);
+		if (socket == null)
 		{
 			FDebug.Log("FThrowBallRoutine slot is null!");
-			transform = this.ownerPawn.transform;
+			socket = this.ownerPawn.transform;
 		}
 		if (this.ballPrefab == null)
 		{
 			FDebug.LogError("FThrowBallRoutine ballPrefab is null!");
 		}
-		GameObject gameObject = FPoolUtils.Spawn(this.ballPrefab, transform.position, Quaternion.identity, EPoolType.Projectile);
+		GameObject ballObject = FPoolUtils.Spawn(this.ballPrefab, socket.position, Quaternion.identity, EPoolType.Projectile);
 		// Held kinematic and without gravity while parented, so it follows the socket.
-		gameObject.rigidbody.isKinematic = true;
-		gameObject.rigidbody.useGravity = false;
-		gameObject.transform.parent = transform;
-		gameObject.transform.localPosition = new Vector3(0f, 0f, 0f);
-		this.ball = gameObject.GetComponent<FProjectile>();
+		ballObject.rigidbody.isKinematic = true;
+		ballObject.rigidbody.useGravity = false;
+		ballObject.transform.parent = socket;
+		ballObject.transform.localPosition = new Vector3(0f, 0f, 0f);
+		this.ball = ballObject.GetComponent<FProjectile>();
 		if (this.ball)
 		{
 			this.ball.ownerPawn = this.ownerPawn;
@@ -195,10 +195,10 @@ public class FThrowBallRoutine : FSkillRoutine
 			this.ball.enabled = false;
 			this.ball.skillId = this.skillId;
 		}
-		FPawn component = gameObject.GetComponent<FPawn>();
-		if (component)
+		FPawn ballPawn = ballObject.GetComponent<FPawn>();
+		if (ballPawn)
 		{
-			component.onDied += new FPawn.OnDiedDelegate(this.OnBallDied);
+			ballPawn.onDied += new FPawn.OnDiedDelegate(this.OnBallDied);
 		}
 		else
 		{
