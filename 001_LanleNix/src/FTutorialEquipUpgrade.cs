@@ -314,15 +314,15 @@ public class FTutorialEquipUpgrade : FTutorialPhase
             ErrorCloseTutorialPanel();
             return;
         }
-        Transform transform = FFrontEndHUD.Instance.leftBottomPanel.ButtonMainRole.transform;
-        if (HighlightUIWidget(transform) == false)
+        Transform mainRoleButton = FFrontEndHUD.Instance.leftBottomPanel.ButtonMainRole.transform;
+        if (HighlightUIWidget(mainRoleButton) == false)
         {
             ErrorCloseTutorialPanel();
             return;
         }
         if (mMaskPanel)
         {
-            UIWidget itemWidget = transform.GetComponent<UIWidget>();
+            UIWidget itemWidget = mainRoleButton.GetComponent<UIWidget>();
             // Mask hole is the widget's sides expanded by 30 units in each direction; for sides at
             // x -50..50 and y 20..-20 the hole is -80..80 by 50..-50.
             Vector3[] corner = itemWidget.GetSides(mMaskPanel.transform);
@@ -334,7 +334,7 @@ public class FTutorialEquipUpgrade : FTutorialPhase
         }
         if (mUIFingerClick)
         {
-            mUIFingerClick.Show(transform.gameObject);
+            mUIFingerClick.Show(mainRoleButton.gameObject);
         }
         // Phase is set only after a successful highlight, so the matching event is accepted only
         // once the target is shown.

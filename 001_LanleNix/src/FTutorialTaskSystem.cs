@@ -286,10 +286,10 @@ public class FTutorialTaskSystem : FTutorialPhase
             if (FFrontEndHUD.Instance.taskSysPanel.togMainTask != null)
             {
                 GameObject togMainTask = FFrontEndHUD.Instance.taskSysPanel.togMainTask;
-                UIToggle component = togMainTask.GetComponent<UIToggle>();
-                if (component)
+                UIToggle mainTaskToggle = togMainTask.GetComponent<UIToggle>();
+                if (mainTaskToggle)
                 {
-                    component.value = true;
+                    mainTaskToggle.value = true;
                 }
             }
             if (FFrontEndHUD.Instance.taskSysPanel.svMainTask == null)
@@ -404,20 +404,20 @@ public class FTutorialTaskSystem : FTutorialPhase
         }
         else
         {
-            Transform transform = FFrontEndHUD.Instance.leftTopPanel.btnReturn.transform;
-            if (!base.HighlightUIWidget(transform))
+            Transform returnButton = FFrontEndHUD.Instance.leftTopPanel.btnReturn.transform;
+            if (!base.HighlightUIWidget(returnButton))
             {
                 this.ErrorEndTutorial();
             }
             else
             {
-                UIWidget component = transform.GetComponent<UIWidget>();
-                if (this.mMaskPanel && component)
+                UIWidget returnWidget = returnButton.GetComponent<UIWidget>();
+                if (this.mMaskPanel && returnWidget)
                 {
                     // GetSides returns left, top, right, bottom edge midpoints in the mask panel's
                     // space, so only x of 0 and 2 and y of 1 and 3 are used. The hole extends 130
                     // left, 10 up, 30 right and 50 down past the widget.
-                    Vector3[] sides = component.GetSides(this.mMaskPanel.transform);
+                    Vector3[] sides = returnWidget.GetSides(this.mMaskPanel.transform);
                     int left = Mathf.RoundToInt(sides[0].x - 130f);
                     int top = Mathf.RoundToInt(sides[1].y + 10f);
                     int right = Mathf.RoundToInt(sides[2].x + 30f);
@@ -426,7 +426,7 @@ public class FTutorialTaskSystem : FTutorialPhase
                 }
                 if (this.mUIPaopaoTips)
                 {
-                    Vector3 localPosition = transform.localPosition;
+                    Vector3 localPosition = returnButton.localPosition;
                     this.mUIPaopaoTips.ShowPaopao(300030, FUITutorialPaopao.Pivot.Left, new Vector3(localPosition.x + 70f, localPosition.y + 20f, 0f));
                 }
                 if (this.mUIFingerClick)

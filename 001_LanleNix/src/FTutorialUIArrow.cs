@@ -183,10 +183,10 @@ public class FTutorialUIArrow : MonoBehaviour
         this.mIsMoveActionLoop = false;
         this.mIsPlayClickAction = false;
         this.mIsPlayMoveAction = false;
-        TweenPosition component = base.gameObject.GetComponent<TweenPosition>();
-        if (component)
+        TweenPosition tween = base.gameObject.GetComponent<TweenPosition>();
+        if (tween)
         {
-            component.enabled = false;
+            tween.enabled = false;
         }
         base.gameObject.SetActive(false);
     }
@@ -208,46 +208,46 @@ public class FTutorialUIArrow : MonoBehaviour
     public void PlayMoveToSelf(FTutorialUIArrow.MovePivot pivot, bool loop = false)
     {
         TweenPosition tweenPosition = UITweener.Begin<TweenPosition>(base.gameObject, 0.5f);
-        Vector3 vector = base.transform.localPosition;
+        Vector3 fromPos = base.transform.localPosition;
         switch (pivot)
         {
             case FTutorialUIArrow.MovePivot.TopLeft:
-                vector.x -= 150f;
-                vector.y += 150f;
+                fromPos.x -= 150f;
+                fromPos.y += 150f;
                 break;
             case FTutorialUIArrow.MovePivot.TopRight:
-                vector.x += 150f;
-                vector.y += 150f;
+                fromPos.x += 150f;
+                fromPos.y += 150f;
                 break;
             case FTutorialUIArrow.MovePivot.BottomLeft:
-                vector.x -= 150f;
-                vector.y -= 150f;
+                fromPos.x -= 150f;
+                fromPos.y -= 150f;
                 break;
             case FTutorialUIArrow.MovePivot.BottomRight:
-                vector.x += 150f;
-                vector.y -= 150f;
+                fromPos.x += 150f;
+                fromPos.y -= 150f;
                 break;
             case FTutorialUIArrow.MovePivot.Left:
-                vector.x -= 150f;
+                fromPos.x -= 150f;
                 break;
             case FTutorialUIArrow.MovePivot.Right:
-                vector.x += 150f;
+                fromPos.x += 150f;
                 break;
             case FTutorialUIArrow.MovePivot.Top:
-                vector.y += 150f;
+                fromPos.y += 150f;
                 break;
             case FTutorialUIArrow.MovePivot.Bottom:
-                vector.y -= 150f;
+                fromPos.y -= 150f;
                 break;
         }
-        tweenPosition.from = vector;
+        tweenPosition.from = fromPos;
         tweenPosition.to = base.transform.localPosition;
         this.mIsMoveActionLoop = loop;
         this.mIsPlayMoveAction = true;
         this.mIsPlayClickAction = false;
         this.mPlayMoveTime = 0f;
         // Stores the offset start point so ReplayMoveAction slides from the same spot each loop.
-        this.mMoveActionTarget = vector;
+        this.mMoveActionTarget = fromPos;
     }
 
     public void PlayMoveToTarget(Vector3 tPos)

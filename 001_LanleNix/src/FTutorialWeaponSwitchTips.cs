@@ -8,12 +8,12 @@ public class FTutorialWeaponSwitchTips : MonoBehaviour
 
 	private void Start()
 	{
-		GameObject gameObject = GameObject.Find("DefaultCharacter");
-		if (gameObject == null)
+		GameObject defaultCharacter = GameObject.Find("DefaultCharacter");
+		if (defaultCharacter == null)
 		{
 			return;
 		}
-		this.playerController = gameObject.transform.GetComponent<FPlayerController>();
+		this.playerController = defaultCharacter.transform.GetComponent<FPlayerController>();
 		if (this.playerController == null)
 		{
 			return;
@@ -58,38 +58,38 @@ public class FTutorialWeaponSwitchTips : MonoBehaviour
 
 	private void DelayShowTips()
 	{
-		Transform transform = base.transform.parent.FindChild("BottomRight/Panel/BtnSwitchWeapon/Background/WeaponSwitchTips");
-		if (transform == null)
+		Transform buttonTips = base.transform.parent.FindChild("BottomRight/Panel/BtnSwitchWeapon/Background/WeaponSwitchTips");
+		if (buttonTips == null)
 		{
 			return;
 		}
-		Transform transform2 = base.transform.parent.FindChild("Top/Panel/WeaponSwitchTips");
-		if (transform2 == null)
+		Transform topTips = base.transform.parent.FindChild("Top/Panel/WeaponSwitchTips");
+		if (topTips == null)
 		{
 			return;
 		}
 		// Set only after both hint objects are found, so a missing object doesn't use up the
 		// one-time hint.
 		FGlobalMiscData.SwitchTipsDisplayed = true;
-		transform2.gameObject.SetActive(true);
-		transform.gameObject.SetActive(true);
+		topTips.gameObject.SetActive(true);
+		buttonTips.gameObject.SetActive(true);
 		base.audio.Play();
 		base.Invoke("HideWeaponSwitchTips", 10f);
 	}
 
 	public void HideWeaponSwitchTips()
 	{
-		Transform transform = base.transform.parent.FindChild("BottomRight/Panel/BtnSwitchWeapon/Background/WeaponSwitchTips");
-		if (transform == null)
+		Transform buttonTips = base.transform.parent.FindChild("BottomRight/Panel/BtnSwitchWeapon/Background/WeaponSwitchTips");
+		if (buttonTips == null)
 		{
 			return;
 		}
-		Transform transform2 = base.transform.parent.FindChild("Top/Panel/WeaponSwitchTips");
-		if (transform2 == null)
+		Transform topTips = base.transform.parent.FindChild("Top/Panel/WeaponSwitchTips");
+		if (topTips == null)
 		{
 			return;
 		}
-		transform2.gameObject.SetActive(false);
-		transform.gameObject.SetActive(false);
+		topTips.gameObject.SetActive(false);
+		buttonTips.gameObject.SetActive(false);
 	}
 }
