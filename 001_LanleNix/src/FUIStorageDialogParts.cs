@@ -187,10 +187,10 @@ public class FUIStorageDialogParts : MonoBehaviour, IEventListener
     private void OnDisable()
     {
         this.DetachEvent();
-        TweenPosition component = base.gameObject.GetComponent<TweenPosition>();
-        if (component != null)
+        TweenPosition tween = base.gameObject.GetComponent<TweenPosition>();
+        if (tween != null)
         {
-            component.enabled = false;
+            tween.enabled = false;
         }
     }
 
@@ -210,8 +210,7 @@ public class FUIStorageDialogParts : MonoBehaviour, IEventListener
     /// </summary>
     public bool OnFireEvent(uint key, object param1, object param2)
     {
-        uint num = key;
-        if (num != LobbyUIEventDefs.Lobby_Storage_Fragile_Change)
+        if (key != LobbyUIEventDefs.Lobby_Storage_Fragile_Change)
         {
         }
         else
