@@ -55,13 +55,13 @@ public class FUIVehicleInfo : MonoBehaviour
 		}
 		if (this.ProgressLevel)
 		{
-			int num = 0;
-			int num2 = 0;
+			int levelEndExp = 0;
+			int levelStartExp = 0;
 			// Progress within the current level, e.g. totals 100 and 250 with Exp 175 give 75/150
 			// = 0.5, capped at 1.
-			num2 = vehicleData.GetLevelTotalExp(vehicleData.Level);
-			num = vehicleData.GetLevelTotalExp(vehicleData.Level + 1);
-			this.ProgressLevel.value = Mathf.Min((vehicleData.Exp - num2) / (float)(num - num2), 1f);
+			levelStartExp = vehicleData.GetLevelTotalExp(vehicleData.Level);
+			levelEndExp = vehicleData.GetLevelTotalExp(vehicleData.Level + 1);
+			this.ProgressLevel.value = Mathf.Min((vehicleData.Exp - levelStartExp) / (float)(levelEndExp - levelStartExp), 1f);
 		}
 		if (this.UpgradeHotPoint != null && (FVehicleManager.Instance.CanUpgradeVehicle() || FVehicleManager.Instance.CanUpgradeMainWeapon()))
 		{
