@@ -219,10 +219,10 @@ public class FUIWeaponPlanGroup : MonoBehaviour, IEventListener
 		for (int i = 0; i < this.weaponPlanToggle.Length; i++)
 		{
 			// A toggle without a "Lock" child is skipped.
-			Transform transform = this.weaponPlanToggle[i].transform.FindChild("Lock");
-			if (transform)
+			Transform lockIcon = this.weaponPlanToggle[i].transform.FindChild("Lock");
+			if (lockIcon)
 			{
-				transform.gameObject.SetActive(!FWeaponPlanMgr.Instance.CheckWeaponPlanIsUnLock(i + 1));
+				lockIcon.gameObject.SetActive(!FWeaponPlanMgr.Instance.CheckWeaponPlanIsUnLock(i + 1));
 			}
 		}
 	}

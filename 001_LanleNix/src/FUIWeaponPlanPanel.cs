@@ -71,10 +71,10 @@ public class FUIWeaponPlanPanel : MonoBehaviour, IEventListener
 
 	public void UpdateWeaponPlanItem(Transform tran, int index)
 	{
-		FUIWeaponPlanItem component = tran.gameObject.GetComponent<FUIWeaponPlanItem>();
-		if (component != null)
+		FUIWeaponPlanItem planItem = tran.gameObject.GetComponent<FUIWeaponPlanItem>();
+		if (planItem != null)
 		{
-			component.SetPlanConfigItem(this.planIDlist[index]);
+			planItem.SetPlanConfigItem(this.planIDlist[index]);
 		}
 	}
 }
