@@ -639,13 +639,13 @@ public class FWeaponCSBindGrenade : FWeaponCSBase
 	
 	void DoLaunchGrenadeBullet(Vector3 startPos, Vector3 launchVelocity, Vector3 landPos)
 	{
-		GameObject gameObject = FPoolUtils.Spawn(tranExplosionBullet.gameObject, startPos, Quaternion.identity, EPoolType.Projectile);
+		GameObject bulletObject = FPoolUtils.Spawn(tranExplosionBullet.gameObject, startPos, Quaternion.identity, EPoolType.Projectile);
 		
-		if (gameObject == null) {
+		if (bulletObject == null) {
 			return;
 		}
 
-		grenadeBulletProjectile = gameObject.GetComponent<FProjectile>();
+		grenadeBulletProjectile = bulletObject.GetComponent<FProjectile>();
 		if (grenadeBulletProjectile) {
 			// Vision disorder is on only in PvP.
 			if (FGlobalMiscData.Instance.IsPVPMode()) {
@@ -692,10 +692,10 @@ public class FWeaponCSBindGrenade : FWeaponCSBase
 			this.curRangeDrawer = null;
 		}
 
-		gameObject.transform.LookAt(landPos);
+		bulletObject.transform.LookAt(landPos);
 
-		gameObject.SetActive(true);
-		grenadeBulletRigidBody = gameObject.rigidbody;
+		bulletObject.SetActive(true);
+		grenadeBulletRigidBody = bulletObject.rigidbody;
 		
 		if(grenadeBulletRigidBody)
 		{
