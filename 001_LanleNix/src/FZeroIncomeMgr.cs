@@ -140,9 +140,9 @@ public class FZeroIncomeMgr : MonoBehaviour
 	{
 		// Index is the rule id itself; ActivePunishTimer accepts only 1 to 15, so slot 0 stays
 		// unused.
-		int num = 16;
-		this.punishTimers = new FZeroIncomeMgr.PunishTimer[num];
-		for (int i = 0; i < num; i++)
+		int ruleCount = protocolMacros.PUNISH_RULE_MAX;
+		this.punishTimers = new FZeroIncomeMgr.PunishTimer[ruleCount];
+		for (int i = 0; i < ruleCount; i++)
 		{
 			this.punishTimers[i] = new FZeroIncomeMgr.PunishTimer();
 		}
@@ -157,7 +157,7 @@ public class FZeroIncomeMgr : MonoBehaviour
 
 	private bool ActivePunishTimer(int punishRule, float duration)
 	{
-		if (punishRule <= 0 || punishRule >= 16)
+		if (punishRule <= 0 || punishRule >= protocolMacros.PUNISH_RULE_MAX)
 		{
 			return false;
 		}
@@ -267,8 +267,8 @@ public class FZeroIncomeMgr : MonoBehaviour
 			return false;
 		}
 		// Truncates toward zero, so 59.9 seconds left shows as 59.
-		int num = (int)this.punishTimers[punishRule].PunishRestTime;
-		FPopMsgMgr.Instance.Show(string.Format(FTableMgr.Instance.GetPopMsgStr(700031), FZeroIncomeMgr.GetPunishTypeName(punishRule), FZeroIncomeMgr.ConvertTime(num)), POPMSG_TYPE.OK, null, null, null, null, 0, false, null, null);
+		int restSeconds = (int)this.punishTimers[punishRule].PunishRestTime;
+		FPopMsgMgr.Instance.Show(string.Format(FTableMgr.Instance.GetPopMsgStr(700031), FZeroIncomeMgr.GetPunishTypeName(punishRule), FZeroIncomeMgr.ConvertTime(restSeconds)), POPMSG_TYPE.OK, null, null, null, null, 0, false, null, null);
 		return true;
 	}
 
@@ -276,44 +276,44 @@ public class FZeroIncomeMgr : MonoBehaviour
 	{
 		// The 0.1 second margin treats a timer in its last tenth of a second, or already overdue,
 		// as finished.
-		return this.GetPunishTime(4) - 0.1f > 0f;
+		return this.GetPunishTime(protocolMacros.PUNISH_RULE_ZERO_INCOME) - 0.1f > 0f;
 	}
 
 	public bool IsFriendChgleRankZeroInCome()
 	{
-		return this.GetPunishTime(6) - 0.1f > 0f;
+		return this.GetPunishTime(protocolMacros.PUNISH_RULE_BAN_CHLG_FRI_RANK) - 0.1f > 0f;
 	}
 
 	public bool IsFriendPVPRankZeroInCome()
 	{
-		return this.GetPunishTime(7) - 0.1f > 0f;
+		return this.GetPunishTime(protocolMacros.PUNISH_RULE_BAN_PVP_FRI_RANK) - 0.1f > 0f;
 	}
 
 	public bool IsFriendMultPVERankZeroIncome()
 	{
-		return this.GetPunishTime(8) - 0.1f > 0f;
+		return this.GetPunishTime(protocolMacros.PUNISH_RULE_BAN_MULTPVE_FRI_RANK) - 0.1f > 0f;
 	}
 
 	public bool IsAreaChgleRankZeroInCome()
 	{
-		return this.GetPunishTime(9) - 0.1f > 0f;
+		return this.GetPunishTime(protocolMacros.PUNISH_RULE_BAN_CHLG_SVR_RANK) - 0.1f > 0f;
 	}
 
 	public bool IsAreaPVPRankZeroIncome()
 	{
-		return this.GetPunishTime(10) - 0.1f > 0f;
+		return this.GetPunishTime(protocolMacros.PUNISH_RULE_BAN_PVP_SVR_RANK) - 0.1f > 0f;
 	}
 
 	public bool IsAreaMultPVERankZeroIcome()
 	{
-		return this.GetPunishTime(11) - 0.1f > 0f;
+		return this.GetPunishTime(protocolMacros.PUNISH_RULE_BAN_MULTPVE_SVR_RANK) - 0.1f > 0f;
 	}
 
 	public void SendGetPunishRuleReq()
 	{
 		FFileLogger.Log("SendGetPunishRuleReq");
-		CSGetPunishRuleReq obj = new CSGetPunishRuleReq();
-		FNetMsgManager.Instance.SendMsgToServer((ushort)MsgID.MSGID_GET_PUNISH_RULE_REQ, obj, null, false, false, false);
+		CSGetPunishRuleReq req = new CSGetPunishRuleReq();
+		FNetMsgManager.Instance.SendMsgToServer((ushort)MsgID.MSGID_GET_PUNISH_RULE_REQ, req, null, false, false, false);
 	}
 
 	private bool RecvGetPunishRuleRes(ushort msgID, ref CSMsgBody pkg)
@@ -336,7 +336,7 @@ public class FZeroIncomeMgr : MonoBehaviour
 		// rules 6, 7, 9 and 10 notify the player.
 		for (int j = 0; j < stGetPunishRuleRes.bRuleCnt; j++)
 		{
-			if (stGetPunishRuleRes.szRuleId[j] == 6 || stGetPunishRuleRes.szRuleId[j] == 9 || stGetPunishRuleRes.szRuleId[j] == 7 || stGetPunishRuleRes.szRuleId[j] == 10)
+			if (stGetPunishRuleRes.szRuleId[j] == protocolMacros.PUNISH_RULE_BAN_CHLG_FRI_RANK || stGetPunishRuleRes.szRuleId[j] == protocolMacros.PUNISH_RULE_BAN_CHLG_SVR_RANK || stGetPunishRuleRes.szRuleId[j] == protocolMacros.PUNISH_RULE_BAN_PVP_FRI_RANK || stGetPunishRuleRes.szRuleId[j] == protocolMacros.PUNISH_RULE_BAN_PVP_SVR_RANK)
 			{
 				this.ShowPunishPopMsg(stGetPunishRuleRes.szRuleId[j]);
 			}
