@@ -222,12 +222,12 @@ public class FTreasureCodeManager : MonoBehaviour
 		}
 		// Elapsed seconds since recording; with 3660 stored and 100 elapsed this returns 3560, and
 		// 0 once elapsed reaches the stored value.
-		uint num = (uint)Time.realtimeSinceStartup - this.getCancelTimeFrStart;
-		if (num >= this.dwPasswdCancelTime)
+		uint elapsed = (uint)Time.realtimeSinceStartup - this.getCancelTimeFrStart;
+		if (elapsed >= this.dwPasswdCancelTime)
 		{
 			return 0u;
 		}
-		return this.dwPasswdCancelTime - num;
+		return this.dwPasswdCancelTime - elapsed;
 	}
 
 	public void LogTimeTest()
