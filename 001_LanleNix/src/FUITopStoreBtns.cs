@@ -55,13 +55,13 @@ public class FUITopStoreBtns : MonoBehaviour
 			return;
 		}
 		// The VIP button's minimum level defaults to 1 when the global config row is missing.
-		int num = 1;
-		tdrStruct.ResGlobalCfg resGlobalCfg = FTableMgr.Instance.globalCfg.FindRecord(50085);
+		int minVipLevel = 1;
+		tdrStruct.ResGlobalCfg resGlobalCfg = FTableMgr.Instance.globalCfg.FindRecord(tdrStruct.tdrStructMacros.GLOBALCFG_PLAYER_VIP_STORE_LEVEL);
 		if (resGlobalCfg != null)
 		{
-			num = resGlobalCfg.iValue;
+			minVipLevel = resGlobalCfg.iValue;
 		}
-		if (FGlobalPlayerData.Instance.VipLevel >= num && (FFEStateManager.Instance.CheckIsCurrent(typeof(FFEShopState)) || FFEStateManager.Instance.CheckIsCurrent(typeof(FFEVIPShopState))))
+		if (FGlobalPlayerData.Instance.VipLevel >= minVipLevel && (FFEStateManager.Instance.CheckIsCurrent(typeof(FFEShopState)) || FFEStateManager.Instance.CheckIsCurrent(typeof(FFEVIPShopState))))
 		{
 			this.mainTitle.SetActive(false);
 			this.btnVipStore.SetActive(true);
