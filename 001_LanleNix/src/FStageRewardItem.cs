@@ -97,23 +97,23 @@ public class FStageRewardItem: MonoBehaviour
                             {
                                 continue;
                             }
-                            protocol.PropItem item1 = dropItems[j].astItem[k];
-                            if (item1 == null)
+                            protocol.PropItem dropItem = dropItems[j].astItem[k];
+                            if (dropItem == null)
                             {
                                 continue;
                             }
 
                             // Resource 1000 is added to the gold total and 1001 to the diamond
                             // total; neither takes an item slot.
-                            if (item1.wResID == 1000)
+                            if (dropItem.wResID == 1000)
                             {
-                                battleGold = battleGold + item1.wNum;                               
+                                battleGold = battleGold + dropItem.wNum;                               
                             }
-                            else if (item1.wResID == 1001)
+                            else if (dropItem.wResID == 1001)
                             {
-                                battleDiamond = battleDiamond + item1.wNum;                                                               
+                                battleDiamond = battleDiamond + dropItem.wNum;                                                               
                             }
-                            else if (rewardItemsIndex < rewardItems.Length && rewardItems[rewardItemsIndex].SetData(item1.wResID, 0, item1.wNum, 0,-1))
+                            else if (rewardItemsIndex < rewardItems.Length && rewardItems[rewardItemsIndex].SetData(dropItem.wResID, 0, dropItem.wNum, 0,-1))
                             {
                                 rewardItemsIndex++;
                             }     
