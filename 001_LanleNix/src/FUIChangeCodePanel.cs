@@ -115,32 +115,32 @@ public class FUIChangeCodePanel : MonoBehaviour
 
 	private void RefreshFocus()
 	{
-		bool value = false;
-		bool value2 = false;
-		bool value3 = false;
+		bool oldCodeSelected = false;
+		bool newCode01Selected = false;
+		bool newCode02Selected = false;
 		if (this.selectState == FUIChangeCodePanel.CurSelect.OldCode)
 		{
-			value = true;
+			oldCodeSelected = true;
 		}
 		else if (this.selectState == FUIChangeCodePanel.CurSelect.NewCode01)
 		{
-			value2 = true;
+			newCode01Selected = true;
 		}
 		else if (this.selectState == FUIChangeCodePanel.CurSelect.NewCode02)
 		{
-			value3 = true;
+			newCode02Selected = true;
 		}
 		if (this.oldCodeInput)
 		{
-			this.oldCodeInput.SetSelect(value, false, false);
+			this.oldCodeInput.SetSelect(oldCodeSelected, false, false);
 		}
 		if (this.newCodeInput01)
 		{
-			this.newCodeInput01.SetSelect(value2, false, false);
+			this.newCodeInput01.SetSelect(newCode01Selected, false, false);
 		}
 		if (this.newCodeInput02)
 		{
-			this.newCodeInput02.SetSelect(value3, false, false);
+			this.newCodeInput02.SetSelect(newCode02Selected, false, false);
 		}
 	}
 
