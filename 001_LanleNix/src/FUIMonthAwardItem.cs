@@ -122,9 +122,9 @@ public class FUIMonthAwardItem : MonoBehaviour
         if (VipLayout)
         {
             // VIP level 0 hides the VIP block, and its labels are then left as they were.
-            bool flag = (vipLevel != 0);
-            VipLayout.SetActive(flag);
-            if (flag)
+            bool showVip = (vipLevel != 0);
+            VipLayout.SetActive(showVip);
+            if (showVip)
             {
                 if (VipLevelLabel)
                 {

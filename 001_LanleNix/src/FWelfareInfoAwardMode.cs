@@ -389,7 +389,7 @@ public class FWelfareInfoAwardMode : MonoBehaviour
         activityAwardList.Clear();
 
         for (int i = 0; i < arg.Length; i++) {
-            bool flag = false;
+            bool merged = false;
             for (int j = 0; j < activityAwardList.Count; j++) {
                 if (activityAwardList[j].iCon1 == arg[i].iCon1 && activityAwardList[j].iCon2 == arg[i].iCon2) {
                     for (int k = 0; k < arg[i].astItemList.Length; ++k) {
@@ -405,12 +405,12 @@ public class FWelfareInfoAwardMode : MonoBehaviour
                     activityAwardList[j].iMoney    += arg[i].iMoney;
                     activityAwardList[j].iPhysical += arg[i].iPhysical;
                     activityAwardList[j].iScore    += arg[i].iScore;
-                    flag = true;
+                    merged = true;
                     break;
                 }
             }
 
-            if (!flag) {
+            if (!merged) {
                 ActivityAwardInfo info = new ActivityAwardInfo();
                 info.iCon1 = arg[i].iCon1;
                 info.iCon2 = arg[i].iCon2;
