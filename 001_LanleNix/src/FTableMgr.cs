@@ -490,9 +490,9 @@ public class FTableMgr
     /// <summary>A text as a message's string field: its UTF-8 bytes and a closing 0.</summary>
     public static byte[] StringToBytes(string str)
     {
-        byte[] text = Encoding.UTF8.GetBytes(str == null ? string.Empty : str);
-        byte[] bytes = new byte[text.Length + 1];
-        Array.Copy(text, bytes, text.Length);
+        byte[] utf8 = Encoding.UTF8.GetBytes(str == null ? string.Empty : str);
+        byte[] bytes = new byte[utf8.Length + 1];
+        Array.Copy(utf8, bytes, utf8.Length);
         return bytes;
     }
 }
