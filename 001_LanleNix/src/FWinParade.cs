@@ -96,24 +96,24 @@ public class FWinParade : MonoBehaviour
             FWeaponProp weaponInfo = StorageModule.Instance.GetWeaponInfo(playerWeaponTakenInfo.iMainHandID);
             if (weaponInfo != null && FTableMgr.Instance.weaponTypeTable.ContainsKey(weaponInfo.resID))
             {
-                FLoadReq fLoadReq = FResourceMgr.CreateLoadReq(FWeaponUtil.Instance.GetWeapon2DIconPath2(weaponInfo.weaponDetail.iResId, weaponInfo.weaponDetail.iSkinAvatarId), ELoadResType.Default, null, null);
+                FLoadReq mainHandIconReq = FResourceMgr.CreateLoadReq(FWeaponUtil.Instance.GetWeapon2DIconPath2(weaponInfo.weaponDetail.iResId, weaponInfo.weaponDetail.iSkinAvatarId), ELoadResType.Default, null, null);
                 // The load is expected to complete synchronously, since the asset is read right
                 // after.
-                FResourceMgr.Instance.Load(fLoadReq, false);
-                if (fLoadReq != null && fLoadReq.asset != null)
+                FResourceMgr.Instance.Load(mainHandIconReq, false);
+                if (mainHandIconReq != null && mainHandIconReq.asset != null)
                 {
-                    this.imgGun[0].mainTexture = (fLoadReq.asset as Texture);
+                    this.imgGun[0].mainTexture = (mainHandIconReq.asset as Texture);
                 }
             }
             weaponInfo = StorageModule.Instance.GetWeaponInfo(playerWeaponTakenInfo.iOffHandID);
             if (weaponInfo != null && FTableMgr.Instance.weaponTypeTable.ContainsKey(weaponInfo.resID))
             {
-                FLoadReq fLoadReq2 = FResourceMgr.CreateLoadReq(FWeaponUtil.Instance.GetWeapon2DIconPath2(weaponInfo.weaponDetail.iResId, weaponInfo.weaponDetail.iSkinAvatarId), ELoadResType.Default, null, null);
-                FResourceMgr.Instance.Load(fLoadReq2, false);
-                if (fLoadReq2 != null && fLoadReq2.asset != null)
+                FLoadReq offHandIconReq = FResourceMgr.CreateLoadReq(FWeaponUtil.Instance.GetWeapon2DIconPath2(weaponInfo.weaponDetail.iResId, weaponInfo.weaponDetail.iSkinAvatarId), ELoadResType.Default, null, null);
+                FResourceMgr.Instance.Load(offHandIconReq, false);
+                if (offHandIconReq != null && offHandIconReq.asset != null)
                 {
                     this.imgGun[1].gameObject.SetActive(true);
-                    this.imgGun[1].mainTexture = (fLoadReq2.asset as Texture);
+                    this.imgGun[1].mainTexture = (offHandIconReq.asset as Texture);
                 }
             }
         }
