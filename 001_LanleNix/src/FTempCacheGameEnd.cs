@@ -174,21 +174,21 @@ public class FTempCacheGameEnd : FTempItem
         FFileLogger.Log("FTempCacheGameEnd FestivalRsp_S2C");
         FNetMsgManager.Instance.UnRegisterMsgHandler((ushort)MsgID.MSGID_FESTIVAL_ACTIVITY_CHLG_END_RSP, new HandlePackage(this.FestivalRsp_S2C));
         this.festivalRspData = pkg.stFActivityChlgEndRsp;
-        CSFestivalEndChlgRsp cSFestivalEndChlgRsp = pkg.stFActivityChlgEndRsp;
-        if (cSFestivalEndChlgRsp.iEno != 0 && cSFestivalEndChlgRsp.iEno != -61157)
+        CSFestivalEndChlgRsp festivalRsp = pkg.stFActivityChlgEndRsp;
+        if (festivalRsp.iEno != 0 && festivalRsp.iEno != -61157)
         {
-            FFileLogger.LogError(string.Concat("FestivalRsp_S2C: Error Number", cSFestivalEndChlgRsp.iEno.ToString()));
+            FFileLogger.LogError(string.Concat("FestivalRsp_S2C: Error Number", festivalRsp.iEno.ToString()));
             // This code turns the festival off for the session and stops its request timer before
             // the pop-up is shown.
-            if (cSFestivalEndChlgRsp.iEno == -61161)
+            if (festivalRsp.iEno == -61161)
             {
                 FGlobalMiscData.Instance.IsDisableFestival = true;
                 FFestivalManager.Instance.StopFestivalReqTimer();
                 FFileLogger.Log("[FFestivalManager]:HandleFestivalCfgRsp FestivalActivity is be Shut down!");
             }
-            if (cSFestivalEndChlgRsp.iEno != -1)
+            if (festivalRsp.iEno != -1)
             {
-                FPopMsgMgr.Instance.Show(cSFestivalEndChlgRsp.iEno, POPMSG_TYPE.OK, FTableMgr.Instance.GetPopMsgStr(202), new POPMSG_CALLBACK(this.OnPopMsgCallback), null, null, 0);
+                FPopMsgMgr.Instance.Show(festivalRsp.iEno, POPMSG_TYPE.OK, FTableMgr.Instance.GetPopMsgStr(202), new POPMSG_CALLBACK(this.OnPopMsgCallback), null, null, 0);
             }
             return false;
         }

@@ -25,10 +25,9 @@ public class FTempCacheGameRand : FTempItem
     {
         FNetMsgManager.Instance.UnRegisterMsgHandler((ushort)MsgID.MSGID_GAME_RAND_RSP, new HandlePackage(this.Rsp_S2C));
         this.rspData = pkg.stGameEndRandRsp;
-        CSGameEndRandRsp cSGameEndRandRsp = this.rspData;
         // Listeners run only when the reply holds data; either way the entry takes itself out of
         // the cache afterwards.
-        if (cSGameEndRandRsp != null && this.onRsp != null)
+        if (this.rspData != null && this.onRsp != null)
         {
             this.onRsp();
         }
