@@ -104,19 +104,19 @@ public class FTitleManager : MonoBehaviour
         mCurrentEquipTitle = 0;
         mIsHaveNewTips = false;
         // Five entries, one per level 1..5; callers map any level outside that range to index 0.
-        LevelColorStr = new string[5];
+        LevelColorStr = new string[TITLE_LEVEL_MAX];
         LevelColorStr[0] = FDefaultValues.Instance.GetString("TitleLevelColor1");
         LevelColorStr[1] = FDefaultValues.Instance.GetString("TitleLevelColor2");
         LevelColorStr[2] = FDefaultValues.Instance.GetString("TitleLevelColor3");
         LevelColorStr[3] = FDefaultValues.Instance.GetString("TitleLevelColor4");
         LevelColorStr[4] = FDefaultValues.Instance.GetString("TitleLevelColor5");
-        LevelGradientColorUp = new Color[5];
+        LevelGradientColorUp = new Color[TITLE_LEVEL_MAX];
         LevelGradientColorUp[0] = GetColorByDefaultString(FDefaultValues.Instance.GetString("TitleGradientColorUp1"));
         LevelGradientColorUp[1] = GetColorByDefaultString(FDefaultValues.Instance.GetString("TitleGradientColorUp2"));
         LevelGradientColorUp[2] = GetColorByDefaultString(FDefaultValues.Instance.GetString("TitleGradientColorUp3"));
         LevelGradientColorUp[3] = GetColorByDefaultString(FDefaultValues.Instance.GetString("TitleGradientColorUp4"));
         LevelGradientColorUp[4] = GetColorByDefaultString(FDefaultValues.Instance.GetString("TitleGradientColorUp5"));
-        LevelGradientColorDown = new Color[5];
+        LevelGradientColorDown = new Color[TITLE_LEVEL_MAX];
         LevelGradientColorDown[0] = GetColorByDefaultString(FDefaultValues.Instance.GetString("TitleGradientColorDN1"));
         LevelGradientColorDown[1] = GetColorByDefaultString(FDefaultValues.Instance.GetString("TitleGradientColorDN2"));
         LevelGradientColorDown[2] = GetColorByDefaultString(FDefaultValues.Instance.GetString("TitleGradientColorDN3"));
@@ -226,7 +226,7 @@ public class FTitleManager : MonoBehaviour
                 name.text = "[" + FTableMgr.BytesToString(ref titleCfg.szTitleName) + "]";
                 // Levels outside 1..5 use the colour for level 1 instead of going out of bounds.
                 // For example, level 3 uses LevelColorStr[2].
-                if(titleCfg.iLevel > 5 || titleCfg.iLevel < 1)
+                if(titleCfg.iLevel > TITLE_LEVEL_MAX || titleCfg.iLevel < 1)
                     name.text = Instance.LevelColorStr[0] + name.text;
                 else
                     name.text = Instance.LevelColorStr[titleCfg.iLevel -1] + name.text;
@@ -275,7 +275,7 @@ public class FTitleManager : MonoBehaviour
             {
                 name.gameObject.SetActive(true);
                 name.text = "[" + FTableMgr.BytesToString(ref titleCfg.szTitleName) + "]";
-                if (titleCfg.iLevel > 5 || titleCfg.iLevel < 1)
+                if (titleCfg.iLevel > TITLE_LEVEL_MAX || titleCfg.iLevel < 1)
                     name.text = Instance.LevelColorStr[0] + name.text;
                 else
                     name.text = Instance.LevelColorStr[titleCfg.iLevel - 1] + name.text;
@@ -331,7 +331,7 @@ public class FTitleManager : MonoBehaviour
         if (titleCfg != null)
         {
             name = "[" + FTableMgr.BytesToString(ref titleCfg.szTitleName) + "]";
-            if(titleCfg.iLevel > 5 || titleCfg.iLevel < 1)
+            if(titleCfg.iLevel > TITLE_LEVEL_MAX || titleCfg.iLevel < 1)
                 name = Instance.LevelColorStr[0] + name + "[-]";
             else
                 name = Instance.LevelColorStr[titleCfg.iLevel -1] + name + "[-]";
