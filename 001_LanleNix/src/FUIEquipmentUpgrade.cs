@@ -460,7 +460,7 @@ public class FUIEquipmentUpgrade : MonoBehaviour
     }
 
 
-    private MaterialNode[] materials = new MaterialNode[6];
+    private MaterialNode[] materials = new MaterialNode[MATERIAL_WIDGET_NUM];
 
     private int targetUpgradeLvl;
     private float curBattleValue;
@@ -846,7 +846,7 @@ public class FUIEquipmentUpgrade : MonoBehaviour
 
         // All six slots are cleared first so materials from the previous equipment or level do not
         // stay behind when fewer are needed.
-        for (int i = 0; i < 6; i++)
+        for (int i = 0; i < MATERIAL_WIDGET_NUM; i++)
         {
             materials[i].Reset();
         }
@@ -860,7 +860,7 @@ public class FUIEquipmentUpgrade : MonoBehaviour
         }
 
         int RealLevel = nowEquipmentLevel + 1;
-        for (int tempindex = 0; tempindex < 6; tempindex++)
+        for (int tempindex = 0; tempindex < MATERIAL_WIDGET_NUM; tempindex++)
         {
             GameObject theItem = MatierialGrid.gameObject.transform.FindChild("MatierialSlot" + tempindex.ToString()).gameObject;
             theItem.SetActive(false);
@@ -877,7 +877,7 @@ public class FUIEquipmentUpgrade : MonoBehaviour
             // grades.
             for (int index = 0; index < 5; index++)
             {
-                if (tempindex >= 6)
+                if (tempindex >= MATERIAL_WIDGET_NUM)
                 {
                     continue;
                 }
