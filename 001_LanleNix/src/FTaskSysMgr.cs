@@ -1490,7 +1490,7 @@ public class FTaskSysMgr : MonoBehaviour, IEventListener
     {
         for (int i = 0; i < this.listDTask.Count; i++)
         {
-            if (this.listDTask[i].cfg.iSeries == 2)
+            if (this.listDTask[i].cfg.iSeries == SERIES_ID_EVERYDAY)
                 return this.listDTask[i];
         }
         return null;
