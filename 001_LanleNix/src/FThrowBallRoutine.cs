@@ -220,11 +220,11 @@ public class FThrowBallRoutine : FSkillRoutine
 		// Throwing restarts the cooldown, so it counts from the release.
 		this.lastUseSkillTime = UnityEngine.Time.time;
 		this.ball.enabled = true;
-		Vector3 position = this.ball.transform.position;
-		Vector3 position2 = targetObj.transform.position;
-		Vector3 normalized = (position2 - position).normalized;
+		Vector3 ballPos = this.ball.transform.position;
+		Vector3 targetPos = targetObj.transform.position;
+		Vector3 direction = (targetPos - ballPos).normalized;
 		// Starts the ball 1 unit toward the target, away from the thrower.
-		this.ball.transform.position = position + normalized * 1f;
+		this.ball.transform.position = ballPos + direction * 1f;
 		this.ball.transform.parent = null;
 		if (this.ball.gameObject.rigidbody != null)
 		{
@@ -232,7 +232,7 @@ public class FThrowBallRoutine : FSkillRoutine
 		}
 		this.ball.gameObject.collider.enabled = true;
 		// A straight launch at ballSpeed along the line to the target, with no aim for gravity.
-		this.ball.rigidbody.velocity = normalized * this.ballSpeed;
+		this.ball.rigidbody.velocity = direction * this.ballSpeed;
 	}
 
 	public override bool StopSkill()
