@@ -1132,19 +1132,19 @@ public class FTutorialSniper : FTutorialPhase
 		{
 			// Both arrows use mPawnTarget without a null check. Update only calls this while a
 			// target exists.
-			Vector3 position = Camera.main.WorldToScreenPoint(this.mPawnTarget.transform.position + this.mTargetOffsetLeft);
-			position.z = 0f;
+			Vector3 leftArrowPos = Camera.main.WorldToScreenPoint(this.mPawnTarget.transform.position + this.mTargetOffsetLeft);
+			leftArrowPos.z = 0f;
 			// NGUI's current event camera is preferred, then the main UI camera. With neither, the
 			// arrow is hidden and its position is not updated.
 			if (UICamera.currentCamera != null)
 			{
-				position = UICamera.currentCamera.ScreenToWorldPoint(position);
+				leftArrowPos = UICamera.currentCamera.ScreenToWorldPoint(leftArrowPos);
 			}
 			else
 			{
 				if (UICamera.mainCamera != null)
 				{
-					position = UICamera.mainCamera.ScreenToWorldPoint(position);
+					leftArrowPos = UICamera.mainCamera.ScreenToWorldPoint(leftArrowPos);
 				}
 				else
 				{
@@ -1152,21 +1152,21 @@ public class FTutorialSniper : FTutorialPhase
 					return;
 				}
 			}
-			this.mTargetArrowLeft.transform.position = position;
+			this.mTargetArrowLeft.transform.position = leftArrowPos;
 		}
 		if (this.mTargetArrowRight && this.mTargetArrowRight.activeSelf)
 		{
-			Vector3 position2 = Camera.main.WorldToScreenPoint(this.mPawnTarget.transform.position + this.mTargetOffsetRight);
-			position2.z = 0f;
+			Vector3 rightArrowPos = Camera.main.WorldToScreenPoint(this.mPawnTarget.transform.position + this.mTargetOffsetRight);
+			rightArrowPos.z = 0f;
 			if (UICamera.currentCamera != null)
 			{
-				position2 = UICamera.currentCamera.ScreenToWorldPoint(position2);
+				rightArrowPos = UICamera.currentCamera.ScreenToWorldPoint(rightArrowPos);
 			}
 			else
 			{
 				if (UICamera.mainCamera != null)
 				{
-					position2 = UICamera.mainCamera.ScreenToWorldPoint(position2);
+					rightArrowPos = UICamera.mainCamera.ScreenToWorldPoint(rightArrowPos);
 				}
 				else
 				{
@@ -1174,7 +1174,7 @@ public class FTutorialSniper : FTutorialPhase
 					return;
 				}
 			}
-			this.mTargetArrowRight.transform.position = position2;
+			this.mTargetArrowRight.transform.position = rightArrowPos;
 		}
 	}
 	private void UpdateCrouchDownTipsState()
