@@ -260,8 +260,8 @@ public class FTutorialTaskSystem : FTutorialPhase
                 }
                 if (this.mUIPaopaoTips)
                 {
-                    Vector3 localPosition2 = buttonTask.transform.localPosition;
-                    this.mUIPaopaoTips.ShowPaopao(300096, FUITutorialPaopao.Pivot.BottomRight, new Vector3(localPosition2.x, localPosition2.y + 50f, 0f));
+                    Vector3 localPosition = buttonTask.transform.localPosition;
+                    this.mUIPaopaoTips.ShowPaopao(300096, FUITutorialPaopao.Pivot.BottomRight, new Vector3(localPosition.x, localPosition.y + 50f, 0f));
                 }
                 if (this.mUIFingerClick)
                 {
@@ -328,8 +328,8 @@ public class FTutorialTaskSystem : FTutorialPhase
                     }
                     if (this.mUIPaopaoTips)
                     {
-                        Vector3 localPosition2 = itemByItemIndex.localPosition;
-                        this.mUIPaopaoTips.ShowPaopao(300097, FUITutorialPaopao.Pivot.TopRight, new Vector3(localPosition2.x - 20f, localPosition2.y - 80f, 0f));
+                        Vector3 localPosition = itemByItemIndex.localPosition;
+                        this.mUIPaopaoTips.ShowPaopao(300097, FUITutorialPaopao.Pivot.TopRight, new Vector3(localPosition.x - 20f, localPosition.y - 80f, 0f));
                     }
                     if (this.mUIFingerClick)
                     {
