@@ -435,9 +435,9 @@ public class FTutorialSniper : FTutorialPhase
 									{
 										if (this.mPlayer.playerAiming)
 										{
-											Vector3 v = Camera.main.WorldToScreenPoint(this.mPawnTarget.transform.position + this.mPawnTarget.transform.up * 1.2f);
-											v.z = 0f;
-											float distanceFromCentre = Vector3.Distance(this.mScreenCenterPos, v);
+											Vector3 headScreenPos = Camera.main.WorldToScreenPoint(this.mPawnTarget.transform.position + this.mPawnTarget.transform.up * 1.2f);
+											headScreenPos.z = 0f;
+											float distanceFromCentre = Vector3.Distance(this.mScreenCenterPos, headScreenPos);
 											// The crouch prompt fires only when the target's head
 											// point is more than 1.1 screen heights from the
 											// screen centre (pixelHeight / 2 * 2.2). For example,
@@ -1181,9 +1181,9 @@ public class FTutorialSniper : FTutorialPhase
 	{
 		if (this.mPlayer.playerAiming)
 		{
-			Vector3 v = Camera.main.WorldToScreenPoint(this.mPawnTarget.transform.position + this.mPawnTarget.transform.up * 1.2f);
-			v.z = 0f;
-			float distanceFromCentre = Vector3.Distance(this.mScreenCenterPos, v);
+			Vector3 headScreenPos = Camera.main.WorldToScreenPoint(this.mPawnTarget.transform.position + this.mPawnTarget.transform.up * 1.2f);
+			headScreenPos.z = 0f;
+			float distanceFromCentre = Vector3.Distance(this.mScreenCenterPos, headScreenPos);
 			// This is a softer cut-off than the one in the USE_CORUNTDOWN phase: 0.6 screen
 			// heights (pixelHeight / 2 * 1.2), which is 432 pixels on a 720-pixel-high screen. The
 			// first crossing only starts a 1-second wait. After that the crouch arrow is re-shown
