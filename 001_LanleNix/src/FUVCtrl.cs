@@ -17,24 +17,24 @@ public class FUVCtrl : MonoBehaviour
             return;
         }
 
-        SkinnedMeshRenderer[] renderer = desired.GetComponentsInChildren<SkinnedMeshRenderer>();
+        SkinnedMeshRenderer[] renderers = desired.GetComponentsInChildren<SkinnedMeshRenderer>();
 
-        if (renderer.Length <= 0)
+        if (renderers.Length <= 0)
         {
             return;   
         }
 
-        for ( int i = 0; i < renderer.Length; ++i )
+        for ( int i = 0; i < renderers.Length; ++i )
         {
             // Reading materials gives per-renderer copies, so scrolling leaves other users of the
             // material alone.
-            for (int j = 0; j < renderer[i].materials.Length; j++)
+            for (int j = 0; j < renderers[i].materials.Length; j++)
             {
                 // The break leaves only the inner loop, so the last renderer with a "belt"
                 // material wins.
-                if (renderer[i].materials[j].name.Contains("belt"))
+                if (renderers[i].materials[j].name.Contains("belt"))
                 {
-                    desiredMaterial = renderer[i].materials[j];
+                    desiredMaterial = renderers[i].materials[j];
                     break;
                 }
             }
