@@ -104,7 +104,7 @@ public class FPVPUIResultNew : MonoBehaviour, IEventListener
         FGameRoot.rootEventDispatcher.AttachListenerNext(this, 0x13ed, 0, false);
     }
 
-    public void CloseDetailBg(GameObject object1)
+    public void CloseDetailBg(GameObject go)
     {
         if (this.weaponDetailPanel != null)
         {
@@ -261,8 +261,8 @@ public class FPVPUIResultNew : MonoBehaviour, IEventListener
 
     public void OnClickReport()
     {
-        GameObject obj2 = GameObject.Find("ObleRoUIRoot/UICamera");
-        if (null == obj2)
+        GameObject uiCamera = GameObject.Find("ObleRoUIRoot/UICamera");
+        if (null == uiCamera)
         {
             FFileLogger.LogError("FPVPUIResault::OnClickReport() uiCmare is null");
         }
@@ -272,10 +272,10 @@ public class FPVPUIResultNew : MonoBehaviour, IEventListener
             // camera to exist.
             if ((this.freportPanel == null) && (FPlayerPrefabLoader.Instance != null))
             {
-                GameObject obj3 = FPlayerPrefabLoader.Instance.LoadReportInGamePanel();
-                if (obj3 != null)
+                GameObject reportPanelObject = FPlayerPrefabLoader.Instance.LoadReportInGamePanel();
+                if (reportPanelObject != null)
                 {
-                    this.freportPanel = obj3.GetComponent<FReportPanel>();
+                    this.freportPanel = reportPanelObject.GetComponent<FReportPanel>();
                 }
             }
             if (null == this.freportPanel)
@@ -424,49 +424,49 @@ public class FPVPUIResultNew : MonoBehaviour, IEventListener
 
     private void ResetBtn()
     {
-        bool flag;
-        bool flag2;
-        bool flag3;
+        bool showAgain;
+        bool showGetTaskAward;
+        bool showShare;
         // In OB mode only the OK button is shown.
         if (FPVPManger.Instance.IsObMode())
         {
-            flag = false;
-            flag2 = false;
-            flag3 = false;
+            showAgain = false;
+            showGetTaskAward = false;
+            showShare = false;
         }
         else
         {
-            flag = FPVPManger.Instance.IsSinglePlayer();
+            showAgain = FPVPManger.Instance.IsSinglePlayer();
             // Replay is offered only to a single player. It is withheld in free-move PVP unless
             // the sub type is NORMAL.
             if (FGlobalMiscData.Instance.IsFreeMovePVP() && (FPVPManger.Instance.matchSubType != PVPMatchSubType.PVPMatchSubType_NORMAL))
             {
-                flag = false;
+                showAgain = false;
             }
-            flag2 = FTaskSysMgr.Instance.HasTaskDoneBySeries(2) && (FPVPManger.Instance.PVPNetMode == EPVPNetMode.PVP_MODE_ONLINE);
-            flag3 = (((FPVPManger.Instance.ResultMgr.IsNowWin && !FGlobalMiscData.Instance.isAppleReview) && (!FGlobalMiscData.Instance.IsGuestLogin && (FPVPManger.Instance.PVPNetMode != EPVPNetMode.PVP_MODE_LOCAL))) && (!FShareManager.Instance.IsShareAllDone() && !FPVPManger.Instance.IsObMode()));
+            showGetTaskAward = FTaskSysMgr.Instance.HasTaskDoneBySeries(2) && (FPVPManger.Instance.PVPNetMode == EPVPNetMode.PVP_MODE_ONLINE);
+            showShare = (((FPVPManger.Instance.ResultMgr.IsNowWin && !FGlobalMiscData.Instance.isAppleReview) && (!FGlobalMiscData.Instance.IsGuestLogin && (FPVPManger.Instance.PVPNetMode != EPVPNetMode.PVP_MODE_LOCAL))) && (!FShareManager.Instance.IsShareAllDone() && !FPVPManger.Instance.IsObMode()));
         }
         // Count of buttons that will be visible. OK always counts as 1, and each flag adds 1. With
-        // all flags true, num is 4.
-        int num = ((1 + (flag ? 1 : 0)) + (flag2 ? 1 : 0)) + (flag3 ? 1 : 0);
-        int num2 = 0;
-        float num3 = 206f;
+        // all flags true, visibleCount is 4.
+        int visibleCount = ((1 + (showAgain ? 1 : 0)) + (showGetTaskAward ? 1 : 0)) + (showShare ? 1 : 0);
+        int slot = 0;
+        float spacing = 206f;
         if (this.btnOK)
         {
             this.btnOK.SetActive(true);
-            num2++;
+            slot++;
             // Spaces the visible buttons 206 units apart, centred on x = 0. Each button's x is
-            // (num-1)*(-103) + (num2-1)*206. With 3 buttons the slots are -206, 0 and 206. The
+            // (visibleCount-1)*(-103) + (slot-1)*206. With 3 buttons the slots are -206, 0 and 206. The
             // slot order is always OK, Again, GetTaskAward, Show.
-            this.btnOK.transform.localPosition = new Vector3(((num - 1) * (-num3 / 2f)) + ((num2 - 1) * num3), this.btnOK.transform.localPosition.y, this.btnOK.transform.localPosition.z);
+            this.btnOK.transform.localPosition = new Vector3(((visibleCount - 1) * (-spacing / 2f)) + ((slot - 1) * spacing), this.btnOK.transform.localPosition.y, this.btnOK.transform.localPosition.z);
         }
         if (this.btnAgain)
         {
-            if (flag)
+            if (showAgain)
             {
                 this.btnAgain.SetActive(true);
-                num2++;
-                this.btnAgain.transform.localPosition = new Vector3(((num - 1) * (-num3 / 2f)) + ((num2 - 1) * num3), this.btnAgain.transform.localPosition.y, this.btnAgain.transform.localPosition.z);
+                slot++;
+                this.btnAgain.transform.localPosition = new Vector3(((visibleCount - 1) * (-spacing / 2f)) + ((slot - 1) * spacing), this.btnAgain.transform.localPosition.y, this.btnAgain.transform.localPosition.z);
             }
             else
             {
@@ -475,11 +475,11 @@ public class FPVPUIResultNew : MonoBehaviour, IEventListener
         }
         if (this.btnGetTaskAward)
         {
-            if (flag2)
+            if (showGetTaskAward)
             {
                 this.btnGetTaskAward.SetActive(true);
-                num2++;
-                this.btnGetTaskAward.transform.localPosition = new Vector3(((num - 1) * (-num3 / 2f)) + ((num2 - 1) * num3), this.btnGetTaskAward.transform.localPosition.y, this.btnGetTaskAward.transform.localPosition.z);
+                slot++;
+                this.btnGetTaskAward.transform.localPosition = new Vector3(((visibleCount - 1) * (-spacing / 2f)) + ((slot - 1) * spacing), this.btnGetTaskAward.transform.localPosition.y, this.btnGetTaskAward.transform.localPosition.z);
             }
             else
             {
@@ -488,11 +488,11 @@ public class FPVPUIResultNew : MonoBehaviour, IEventListener
         }
         if (this.btnShow)
         {
-            if (flag3)
+            if (showShare)
             {
                 this.btnShow.SetActive(true);
-                num2++;
-                this.btnShow.transform.localPosition = new Vector3(((num - 1) * (-num3 / 2f)) + ((num2 - 1) * num3), this.btnShow.transform.localPosition.y, this.btnShow.transform.localPosition.z);
+                slot++;
+                this.btnShow.transform.localPosition = new Vector3(((visibleCount - 1) * (-spacing / 2f)) + ((slot - 1) * spacing), this.btnShow.transform.localPosition.y, this.btnShow.transform.localPosition.z);
             }
             else
             {
@@ -723,45 +723,45 @@ public class FPVPUIResultNew : MonoBehaviour, IEventListener
         {
             FPVPResultManger resultMgr = FPVPManger.Instance.ResultMgr;
             List<PlayerScoreData> playerScoresData = FPVPManger.Instance.PlayerScoreList;
-            List<PlayerScoreData> list3 = new List<PlayerScoreData>();
-            List<PlayerScoreData> list4 = new List<PlayerScoreData>();
+            List<PlayerScoreData> ourTeamScores = new List<PlayerScoreData>();
+            List<PlayerScoreData> enemyTeamScores = new List<PlayerScoreData>();
             for (int i = 0; i < playerScoresData.Count; i++)
             {
                 if (playerScoresData[i].TeamNum == FPVPManger.Instance.PVPTeamNum)
                 {
-                    list3.Add(playerScoresData[i]);
+                    ourTeamScores.Add(playerScoresData[i]);
                 }
                 else
                 {
-                    list4.Add(playerScoresData[i]);
+                    enemyTeamScores.Add(playerScoresData[i]);
                 }
             }
             // Kept for OnClickShow, which hands these counts to the share panels.
-            this.leftCount = list3.Count;
-            this.rightCount = list4.Count;
+            this.leftCount = ourTeamScores.Count;
+            this.rightCount = enemyTeamScores.Count;
             // Both arrays are indexed by j up to leftItemList.Length, so rightItemList must be at
             // least as long. Players beyond the slot count are not shown. Unused slots show
             // nullPart.
             for (int j = 0; j < this.leftItemList.Length; j++)
             {
-                if (list3.Count > j)
+                if (ourTeamScores.Count > j)
                 {
                     this.leftItemList[j].nullPart.SetActive(false);
                     this.leftItemList[j].playerPart.SetActive(true);
                     // Our team gets IsNowWin and the other side gets its inverse. The same
                     // usedAIIconList is passed for every slot on both sides.
-                    this.leftItemList[j].SetPersonInfo(list3[j], resultMgr.IsNowWin, this.usedAIIconList, true);
+                    this.leftItemList[j].SetPersonInfo(ourTeamScores[j], resultMgr.IsNowWin, this.usedAIIconList, true);
                 }
                 else
                 {
                     this.leftItemList[j].nullPart.SetActive(true);
                     this.leftItemList[j].playerPart.SetActive(false);
                 }
-                if (list4.Count > j)
+                if (enemyTeamScores.Count > j)
                 {
                     this.rightItemList[j].nullPart.SetActive(false);
                     this.rightItemList[j].playerPart.SetActive(true);
-                    this.rightItemList[j].SetPersonInfo(list4[j], !resultMgr.IsNowWin, this.usedAIIconList, false);
+                    this.rightItemList[j].SetPersonInfo(enemyTeamScores[j], !resultMgr.IsNowWin, this.usedAIIconList, false);
                 }
                 else
                 {
@@ -866,9 +866,9 @@ public class FTeamPveDropDetail : MonoBehaviour
 
     private Vector3 UpdateItem(Transform item, int index, bool ishorizontal, Vector3 lastPos)
     {
-        Vector3 zero = Vector3.zero;
-        FTeamPveLevelDrop component = item.GetComponent<FTeamPveLevelDrop>();
-        if (component != null)
+        Vector3 size = Vector3.zero;
+        FTeamPveLevelDrop levelDrop = item.GetComponent<FTeamPveLevelDrop>();
+        if (levelDrop != null)
         {
             string titleStr = string.Format(FTableMgr.Instance.GetPopMsgStr(280), this.curShowDropPlayer.astMultiPropInfo[index].chSubLevelId.ToString());
             bool isFail = false;
@@ -879,18 +879,18 @@ public class FTeamPveDropDetail : MonoBehaviour
             {
                 isFail = true;
             }
-            component.SetData(titleStr, isFail, this.curShowDropPlayer.astMultiPropInfo[index].astSubPropInfo, this.curShowDropPlayer.astMultiPropInfo[index].iSubPropCnt);
-            zero = component.GetSize();
-            component.SetLeftTopPos(lastPos.x, lastPos.y);
+            levelDrop.SetData(titleStr, isFail, this.curShowDropPlayer.astMultiPropInfo[index].astSubPropInfo, this.curShowDropPlayer.astMultiPropInfo[index].iSubPropCnt);
+            size = levelDrop.GetSize();
+            levelDrop.SetLeftTopPos(lastPos.x, lastPos.y);
         }
         // Returns where the next item starts. Horizontal views advance right by the item width.
         // Vertical views move down by the item height, because y grows upward. An item without
         // FTeamPveLevelDrop keeps zero size, so the next item starts at the same position.
         if (ishorizontal)
         {
-            return (lastPos + new Vector3(zero.x, 0f, 0f));
+            return (lastPos + new Vector3(size.x, 0f, 0f));
         }
-        return (lastPos + new Vector3(0f, -zero.y, 0f));
+        return (lastPos + new Vector3(0f, -size.y, 0f));
     }
 
     [Serializable]
