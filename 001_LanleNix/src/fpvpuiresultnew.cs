@@ -91,7 +91,7 @@ public class FPVPUIResultNew : MonoBehaviour, IEventListener
         UIEventListener.Get(this.weaponDetailLock).onClick = new UIEventListener.VoidDelegate(this.CloseDetailBg);
         if (this.blacklistLock)
         {
-            this.blacklistLock.SetActive(FGlobalMiscData.Instance.CheckFuncLock(0x18));
+            this.blacklistLock.SetActive(FGlobalMiscData.Instance.CheckFuncLock(EFuncLockType.EFunc_UnLock24));
         }
     }
 
@@ -191,8 +191,8 @@ public class FPVPUIResultNew : MonoBehaviour, IEventListener
 
     public void OnClickAddBlacklist()
     {
-        // Function lock 0x18 is the same check that shows blacklistLock in Awake.
-        if (FGlobalMiscData.Instance.CheckFuncLock(0x18))
+        // Function lock EFunc_UnLock24 is the same check that shows blacklistLock in Awake.
+        if (FGlobalMiscData.Instance.CheckFuncLock(EFuncLockType.EFunc_UnLock24))
         {
             FPopMsgMgr.Instance.Show(POPMSG_TYPE.TIPS, FTableMgr.Instance.GetPopMsgStr(700232), 2f, 0f, 0f);
         }
