@@ -398,16 +398,16 @@ public class UIPopWeaponWidgetUp : MonoBehaviour, IEventListener
         }
         
         int lvl = FWeaponUtil.Instance.GetWeaponWidgetLvl(targetDetail,TargetWidgetID);
-        int flag = FWeaponUtil.Instance.IsWeaponWigetCanUpgrade(targetDetail.iId, TargetWidgetID, false);
+        int upgradeState = FWeaponUtil.Instance.IsWeaponWigetCanUpgrade(targetDetail.iId, TargetWidgetID, false);
 
         ///1、 显示等级数据
         if (renderLevel)
         {
             renderLevel.PropertyName = FTableMgr.Instance.GetPopMsgStr(153) + ":";
             renderLevel.PropertyValue = lvl.ToString();
-            // The next level is shown only when an upgrade is possible right now (flag 0).
+            // The next level is shown only when an upgrade is possible right now (upgradeState 0).
             // Otherwise the "after" column stays empty.
-            if (flag == 0)
+            if (upgradeState == 0)
             {
                 renderLevel.PropertyUpValue = (lvl + 1).ToString();
             }
@@ -426,7 +426,7 @@ public class UIPopWeaponWidgetUp : MonoBehaviour, IEventListener
             int powerCurValue = FWeaponUtil.Instance.GetWeaponBattlePower(targetDetail, true);
             renderPower.PropertyName = FTableMgr.Instance.GetPopMsgStr(130) + ":";
             renderPower.PropertyValue = powerCurValue.ToString();
-            if (powerUpValue > powerCurValue && flag ==0)
+            if (powerUpValue > powerCurValue && upgradeState ==0)
             {
                 renderPower.PropertyUpValue = powerUpValue.ToString();
             }
@@ -446,7 +446,7 @@ public class UIPopWeaponWidgetUp : MonoBehaviour, IEventListener
         int levelUp = lvl;
         // When no upgrade is possible, levelUp equals lvl, so the before and after stat values
         // come out the same.
-        if (flag == 0)
+        if (upgradeState == 0)
         {
             levelUp++;
         }

@@ -211,8 +211,8 @@ public class UIWeaponQualityInfo : MonoBehaviour
 		if( labelTipText )
 		{
 			int iSLevel = 0;
-			bool flag = FWeaponUtil.Instance.GetWeaponQualityLevel( (detail.bQuality+1), out iSLevel );
-			if( flag == true )
+			bool hasQualityLevel = FWeaponUtil.Instance.GetWeaponQualityLevel( (detail.bQuality+1), out iSLevel );
+			if( hasQualityLevel == true )
 			{
 				labelTipText.text = string.Format( FTableMgr.Instance.GetPopMsgStr(618), iSLevel.ToString() );
 			}

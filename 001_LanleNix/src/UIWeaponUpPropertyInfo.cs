@@ -167,9 +167,9 @@ public class UIWeaponUpPropertyInfo : MonoBehaviour {
     /// 根据类型，获取显示的攻防值及加成和加成百分比
     /// </summary>
     protected void AdjustShowPropStr(float totalRes, float addtion, ValueType valueType, out string baseStr, out string additionStr) {
-        int flag = 1;
+        int sign = 1;
         if (addtion < 0) {
-            flag = -1;
+            sign = -1;
         }
         baseStr = string.Empty;
         additionStr = string.Empty;
@@ -178,21 +178,21 @@ public class UIWeaponUpPropertyInfo : MonoBehaviour {
             case ValueType.VALUE_TYPE_INT:
                 additionStr = Mathf.FloorToInt(uAddtion).ToString();
                 // The integer case subtracts the signed bonus directly. The float cases subtract
-                // flag times the absolute scaled bonus, which is the same sign rule. The bonus is
+                // sign times the absolute scaled bonus, which is the same sign rule. The bonus is
                 // floored before it is subtracted, so total 57.9 with bonus 7.6 shows 50 (+7).
                 baseStr = (Mathf.FloorToInt(totalRes) - Mathf.FloorToInt(addtion)).ToString();
                 break;
             case ValueType.VALUE_TYPE_FLOAT1:
                 additionStr = (Mathf.FloorToInt(uAddtion * 10) / 10.0f).ToString("F1");
-                baseStr = ((Mathf.FloorToInt(totalRes * 10) - flag * Mathf.FloorToInt(Mathf.Abs(addtion * 10))) / 10.0f).ToString("F1");
+                baseStr = ((Mathf.FloorToInt(totalRes * 10) - sign * Mathf.FloorToInt(Mathf.Abs(addtion * 10))) / 10.0f).ToString("F1");
                 break;
             case ValueType.VALUE_TYPE_FLOAT2:
                 additionStr = (Mathf.FloorToInt(uAddtion * 100) / 100.0f).ToString("F2");
-                baseStr = ((Mathf.FloorToInt(totalRes * 100) - flag * Mathf.FloorToInt(Mathf.Abs(addtion * 100))) / 100.0f).ToString("F2");
+                baseStr = ((Mathf.FloorToInt(totalRes * 100) - sign * Mathf.FloorToInt(Mathf.Abs(addtion * 100))) / 100.0f).ToString("F2");
                 break;
             case ValueType.VALUE_TYPE_RATIO:
                 additionStr = (Mathf.FloorToInt(uAddtion * 1000) / 1000.0f).ToString("p1");
-                baseStr = ((Mathf.FloorToInt(totalRes * 1000) - flag * Mathf.FloorToInt(Mathf.Abs(addtion * 1000))) / 1000.0f).ToString("p1");
+                baseStr = ((Mathf.FloorToInt(totalRes * 1000) - sign * Mathf.FloorToInt(Mathf.Abs(addtion * 1000))) / 1000.0f).ToString("p1");
                 break;
             default:
                 break;

@@ -95,12 +95,12 @@ public class UIWeaponUpgradeDetail : MonoBehaviour
 			labelNeedGetExp.text = limitExp.ToString();
 		}
 		// Equal level thresholds make this zero, so the ratios below become infinite or NaN.
-		float num = nextLevelExp - curLevelExp;
+		float levelExpSpan = nextLevelExp - curLevelExp;
 		if ((bool)curSlider)
 		{
 			// Capped at 1, not floored. Example: level range 100 to 200 with curExp 150 gives 0.5,
 			// which becomes the stopping point.
-			curSlider.value = Mathf.Min((curExp - curLevelExp) / num, 1f);
+			curSlider.value = Mathf.Min((curExp - curLevelExp) / levelExpSpan, 1f);
 			endValue = curSlider.value;
 		}
 		if ((bool)upSlider)
@@ -111,7 +111,7 @@ public class UIWeaponUpgradeDetail : MonoBehaviour
 			}
 			else
 			{
-				upSlider.value = Mathf.Min((curExp + getExp - curLevelExp) / num, 1f);
+				upSlider.value = Mathf.Min((curExp + getExp - curLevelExp) / levelExpSpan, 1f);
 			}
 		}
 	}
