@@ -17,8 +17,8 @@ public class TaskBombExplosion : FTask {
     get {
       if (null == conf) return false;
 
-      int num = conf.iParam1 > 0 ? conf.iParam1 : 1;
-      if (explodedBombNum >= num) {
+      int requiredBombNum = conf.iParam1 > 0 ? conf.iParam1 : 1;
+      if (explodedBombNum >= requiredBombNum) {
         return true;
       }
 
