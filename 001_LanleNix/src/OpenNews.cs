@@ -55,16 +55,16 @@ public class OpenNews : MonoBehaviour {
 	public void OnTplayOpenUrl(object data)
 	{
 		Notification notification = (Notification)data;
-		string str1 = (string)notification.data;
+		string url = (string)notification.data;
 		
-		Logger.d("open url:"+str1);
+		Logger.d("open url:"+url);
 	}
 	public void OnTplayNewsTabSwitch(object data)
 	{
 		Notification notification = (Notification)data;
-		string str1 = (string)notification.data;
+		string tabName = (string)notification.data;
 		
-		Logger.d("cur swith to:"+str1);
+		Logger.d("cur swith to:"+tabName);
 	}
 	
 	void OnTplayNewsInitOk(){

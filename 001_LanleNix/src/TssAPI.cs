@@ -29,10 +29,10 @@ public class TssAPI : MonoBehaviour
         {
             if (TssAPI.gInstance == null)
             {
-                GameObject gameObject = new GameObject("TssAPI");
+                GameObject go = new GameObject("TssAPI");
                 // HideAndDontSave keeps the object out of the hierarchy and out of saved scenes.
-                gameObject.hideFlags = HideFlags.HideAndDontSave;
-                TssAPI.gInstance = gameObject.AddComponent<TssAPI>();
+                go.hideFlags = HideFlags.HideAndDontSave;
+                TssAPI.gInstance = go.AddComponent<TssAPI>();
                 GMSDKUtility.logLime("TssAPI", "Instance", "initialize TssAPI", false);
             }
             return TssAPI.gInstance;
@@ -109,21 +109,21 @@ public class TssAPI : MonoBehaviour
                 {
                     // The report layout is a 2-byte length at offset 0 followed directly by a
                     // pointer at offset 2, with no padding; on 64-bit the pointer is 8 bytes.
-                    short ushort1 = Marshal.ReadInt16(report, 0);
+                    short dataLen = Marshal.ReadInt16(report, 0);
                     long val = Marshal.ReadInt64(report, 2);
                     // A length read as a negative short wraps to its unsigned value, e.g. -1
                     // becomes 65535.
-                    data.anti_data_len = (ushort)ushort1;
+                    data.anti_data_len = (ushort)dataLen;
                     data.anti_data = new IntPtr(val);
                 }
                 else if (TssSdk.Is32bit())
                 {
-                    short ushort1 = Marshal.ReadInt16(report, 0);
+                    short dataLen = Marshal.ReadInt16(report, 0);
                     // On 32-bit the pointer at offset 2 is 4 bytes, widened to long only to build
                     // the IntPtr.
                     int ival = Marshal.ReadInt32(report, 2);
                     long val = ival;
-                    data.anti_data_len = (ushort)ushort1;
+                    data.anti_data_len = (ushort)dataLen;
                     data.anti_data = new IntPtr(val);
                 }
 

@@ -123,17 +123,17 @@ public class XGPush: MonoBehaviour
 		
 		string[] sArray = data.Split(',');
 		int lenOfArray = sArray.Length;
-		string strO  = string.Empty;
-		string[] str2;
+		string entry  = string.Empty;
+		string[] pair;
 		for (int i = 0; i < lenOfArray; i++)
 		{
-			strO = sArray[i];
-			str2 = strO.Split(':');
+			entry = sArray[i];
+			pair = entry.Split(':');
 			// A value containing ':' or ',' is cut short, a pair without ':' is skipped,
 			// and a repeated key keeps its last value.
-			if (str2.Length < 2)
+			if (pair.Length < 2)
 				continue;
-			jsonDict[str2[0]] = str2[1];
+			jsonDict[pair[0]] = pair[1];
 		}
 		
 		MessagePushStr msg = new MessagePushStr(MessagePushType.XGPush, jsonDict); // 创建遍历传入的 数据
