@@ -122,8 +122,7 @@ public class Utility
     public static uint LocalTimeToServerTime(DateTime LocalTime)
     {
         DateTime time = new DateTime(1970, 1, 1, 8, 0, 0);
-        uint nTime = (uint)((LocalTime.Ticks - time.Ticks) / 10000000);
-        return nTime;
+        return (uint)((LocalTime.Ticks - time.Ticks) / 10000000);
     }
 
     /// <summary>

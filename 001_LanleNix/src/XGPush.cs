@@ -190,8 +190,7 @@ public class XGPush: MonoBehaviour
 	
 	public string LocalMessageToJson(XgLocalMessage localMessage)
 	{
-		string jsonStr = LitJson.JsonMapper.ToJson(localMessage);
-		return jsonStr;
+		return LitJson.JsonMapper.ToJson(localMessage);
 	}
 	
 	/// <summary>
