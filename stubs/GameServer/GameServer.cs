@@ -1,4 +1,4 @@
-// Stands in for the game's server: listens on this machine and answers, through the protocol library, the messages the client sends (the login here, each job group in a part of its own).
+// Stands in for the game's server: listens on this machine and answers, through the protocol library, the messages the client sends (the login here, each area of the game in a part of its own).
 using System;
 using System.Collections.Generic;
 using System.Net;

@@ -1,4 +1,4 @@
-// Stands in for one client connection on the game's server: reads the client's frames, unpacks them with the protocol library and answers the login's messages, handing the rest to each job group's part.
+// Stands in for one client connection on the game's server: reads the client's frames, unpacks them with the protocol library and answers the login's messages, handing the rest to the part of their area of the game.
 using System;
 using System.IO;
 using System.Net.Sockets;
