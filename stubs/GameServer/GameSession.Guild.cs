@@ -253,7 +253,7 @@ public partial class GameSession
     {
         ApplyForJoinGuildPlayer player = new ApplyForJoinGuildPlayer();
         player.ullRoleID = one.RoleGID;
-        player.szName = CString(one.RoleName, 32);
+        player.szName = CString(one.RoleName, (int)ApplyForJoinGuildPlayer.LENGTH_szName);
         player.wLevel = (ushort)RoleLevel(one);
         player.ullTime = time;
         return player;
@@ -276,7 +276,7 @@ public partial class GameSession
         GuildMemberDetail member = new GuildMemberDetail();
         member.ullRoleID = one.RoleGID;
         member.ullGuildID = guild.ullID;
-        member.szName = CString(one.RoleName, 32);
+        member.szName = CString(one.RoleName, (int)GuildMemberDetail.LENGTH_szName);
         member.szOpenID = Encoding.UTF8.GetBytes(one.OpenID);
         member.wLevel = (ushort)RoleLevel(one);
         server.WriteGuildMember(member, one, guild);
@@ -745,7 +745,7 @@ public partial class GameSession
                     {
                         CSGuildRankDetail row = res.astGuildRankDetail[res.iNum++];
                         row.ullMemberId = one.RoleGID;
-                        row.szMemberName = CString(one.RoleName, 32);
+                        row.szMemberName = CString(one.RoleName, (int)CSGuildRankDetail.LENGTH_szMemberName);
                         row.iRankScore = RankScore(one, req.chFlag);
                     }
                 }

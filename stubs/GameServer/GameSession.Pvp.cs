@@ -48,7 +48,7 @@ public partial class GameSession
         info.iPvpSvrID = 1;
         info.chIsRecommendJoin = 1;
         info.iSupportRoomTypeFlag = (1 << (int)RoomType.RoomType_MaxType) - 2;
-        info.szPvpSvrIP = CString(server.Match.Url, 32);
+        info.szPvpSvrIP = CString(server.Match.Url, info.szPvpSvrIP.Length);
         switch ((RoomOpType)req.chOperation)
         {
             case RoomOpType.EnumRoomOpType_GET_SERVER_LIST:
