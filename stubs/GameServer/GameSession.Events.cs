@@ -55,7 +55,7 @@ public partial class GameSession
         {
             foreach (ResLootEntry loot in GameServer.Table<ResLootEntry>("ResLootEntry").FindAll(x => x.iLootId == package && package != 0))
             {
-                if (random.Next(10000) < loot.dwChance)
+                if (random.Next(protocolMacros.DENOMINATOR_10000) < loot.dwChance)
                 {
                     drops.Add(new int[] { loot.iItemId, random.Next(loot.iMin, Math.Max(loot.iMin, loot.iMax) + 1) });
                 }

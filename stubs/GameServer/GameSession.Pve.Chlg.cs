@@ -201,7 +201,7 @@ public partial class GameSession
         List<KeyValuePair<int, int>> loot = new List<KeyValuePair<int, int>>();
         foreach (ResLootEntry entry in GameServer.Table<ResLootEntry>("ResLootEntry").FindAll(x => x.iLootId == lootID && lootID != 0))
         {
-            if (random.Next(10000) < entry.dwChance)
+            if (random.Next(protocolMacros.DENOMINATOR_10000) < entry.dwChance)
             {
                 loot.Add(new KeyValuePair<int, int>(entry.iItemId, random.Next(entry.iMin, Math.Max(entry.iMin, entry.iMax) + 1)));
             }
