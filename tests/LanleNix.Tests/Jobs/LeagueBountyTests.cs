@@ -140,7 +140,7 @@ namespace LanleNix.Tests.Jobs
             Assert.False(league.CheckIsSign(1));
 
             SignUp();
-            string signed = string.Format(FTableMgr.Instance.GetPopMsgStr(200040), league.GetLMName());
+            string signed = string.Format(FTableMgr.Instance.GetPopMsgStr(FPopMsgID.Apply_LM_Success_Tips_ID), league.GetLMName());
             Assert.True(RunUntil(() => Tip() == signed && league.GetCurLmDetail() != null, 200));
             Assert.Equal(0, league.GetCurLmDetail().iTotalMatchCount);
             // The area's ranking, pulled again on the screen: the signed role is in it.

@@ -178,7 +178,7 @@ namespace LanleNix.Tests.Jobs
             // An empty name is refused on the spot with its tip.
             panel.txtInput.value = "";
             panel.btnOK.SendMessage("OnClick");
-            Assert.Equal(FTableMgr.Instance.GetPopMsgStr(100100), ShownTip());
+            Assert.Equal(FTableMgr.Instance.GetPopMsgStr(FPopMsgID.CREATE_ROLE_ERR_TIPS1), ShownTip());
             Assert.NotEmpty(ShownTip());
 
             // A name another role has is refused by the server with the protocol's code.

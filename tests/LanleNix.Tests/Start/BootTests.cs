@@ -67,7 +67,7 @@ namespace LanleNix.Tests.Start
             {
                 Assert.Same(pair[0], pair[1]);
             }
-            Assert.Equal("秒", root.tableMgr.GetPopMsgStr(198));
+            Assert.Equal("秒", root.tableMgr.GetPopMsgStr(FPopMsgID.Second_Tips_ID));
             Assert.Equal(Enum.GetValues(typeof(EChatChn)).Length, root.chatMgr.dicChatRecord.Count);
             Assert.Equal(5, root.titleManager.LevelColorStr.Length);
             Assert.All(root.rechargeMgr.vipFlag, flag => Assert.Equal(1, flag));
