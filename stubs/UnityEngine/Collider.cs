@@ -17,8 +17,7 @@ namespace UnityEngine
 
         public Vector3 ClosestPointOnBounds(Vector3 position)
         {
-            Bounds b = bounds;
-            return b.ClosestPoint(position);
+            return bounds.ClosestPoint(position);
         }
     }
 
