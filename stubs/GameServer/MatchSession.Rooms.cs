@@ -95,7 +95,7 @@ public partial class MatchSession
         foreach (ulong id in ids)
         {
             CustomRoom room = match.CustomRooms[id];
-            int state = room.Playing ? 2 : 1;
+            int state = room.Playing ? CustomRoom.STATE_PLAYING : CustomRoom.STATE_WAITING;
             if ((req.iRoomSearchType & (1 << room.Info.chRoomType)) == 0 || (req.chRoomStatus & state) == 0 || index++ < req.wIndexStart)
             {
                 continue;
