@@ -3,12 +3,6 @@ using UnityEngine;
 // 播放一次音效的声音组件
 public class FPlaySound : MonoBehaviour,IEventListener
 {
-    /// <summary>
-    /// Event keys shared with the root dispatcher; they must match the values the senders fire.
-    /// </summary>
-    const uint FEvent_Pawn_Die = 2404;
-    const uint FEvent_Pawn_Alive = 2405;
-
     public AudioClip audioClip;
     protected AudioSource audioSource;
     protected float audioLength;
@@ -82,12 +76,12 @@ public class FPlaySound : MonoBehaviour,IEventListener
     {
         switch (key)
         {
-            case FEvent_Pawn_Die:
+            case LogicCoreEventDefs.Game_Pause_Event:
             {
                 this.StopSound();
                 break;
             }
-            case FEvent_Pawn_Alive:
+            case LogicCoreEventDefs.Game_Resume_Event:
             {
                 this.PlaySound();
                 break;
@@ -105,13 +99,13 @@ public class FPlaySound : MonoBehaviour,IEventListener
 
     public void AttachEvent()
     {
-        FGameRoot.rootEventDispatcher.AttachListenerNow(this, FEvent_Pawn_Die);
-        FGameRoot.rootEventDispatcher.AttachListenerNow(this, FEvent_Pawn_Alive);
+        FGameRoot.rootEventDispatcher.AttachListenerNow(this, LogicCoreEventDefs.Game_Pause_Event);
+        FGameRoot.rootEventDispatcher.AttachListenerNow(this, LogicCoreEventDefs.Game_Resume_Event);
     }
 
     public void DetachEvent()
     {
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEvent_Pawn_Die);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEvent_Pawn_Alive);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, LogicCoreEventDefs.Game_Pause_Event);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this, LogicCoreEventDefs.Game_Resume_Event);
     }
 }

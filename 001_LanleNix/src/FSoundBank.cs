@@ -11,9 +11,6 @@ public class FSoundBankItem
 
 public class FSoundBank : MonoBehaviour
 {
-    const uint FEvent_SetMusicSoundVolume = 5203;
-    const uint FEvent_SetSoundEffectVolume = 5202;
-
     public FSoundBankItem[] items;
     public bool IsinAwardLevel = false;
     public AudioSource raudio;
@@ -126,12 +123,12 @@ public class FSoundBank : MonoBehaviour
             || type == ESoundBankItemType.Sound_Bank_Item_Type_KilledByExplosion
             || type == ESoundBankItemType.Sound_Bank_Item_Type_RandomTips)
         {
-            // Music and effect volume drop to 0.3 for the clip's length; a new clip restarts the
+            // Weapon and bot volumes drop to 0.3 for the clip's length; a new clip restarts the
             // timer rather than stacking, and RecoveryVolume sets both back to 1.0.
             if (FGlobalMiscData.Instance.IsTeamPVEMode() && items[index].sounds[soundIndex] != null && items[index].sounds[soundIndex].length > 0)
             {
-                FGameRoot.rootEventDispatcher.FireSynchorEvent(FEvent_SetMusicSoundVolume, 0.3f, null);
-                FGameRoot.rootEventDispatcher.FireSynchorEvent(FEvent_SetSoundEffectVolume, 0.3f, null);
+                FGameRoot.rootEventDispatcher.FireSynchorEvent(SoundEventDefs.GameSound_WeaponVolume_Change, 0.3f, null);
+                FGameRoot.rootEventDispatcher.FireSynchorEvent(SoundEventDefs.GameSound_BotVolume_Change, 0.3f, null);
 
                 this.CancelInvoke("RecoveryVolume");
                 this.Invoke("RecoveryVolume", items[index].sounds[soundIndex].length);
@@ -142,7 +139,7 @@ public class FSoundBank : MonoBehaviour
 
     void RecoveryVolume()
     {
-        FGameRoot.rootEventDispatcher.FireSynchorEvent(FEvent_SetMusicSoundVolume, 1.0f, null);
-        FGameRoot.rootEventDispatcher.FireSynchorEvent(FEvent_SetSoundEffectVolume, 1.0f, null);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent(SoundEventDefs.GameSound_WeaponVolume_Change, 1.0f, null);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent(SoundEventDefs.GameSound_BotVolume_Change, 1.0f, null);
     }
 }
