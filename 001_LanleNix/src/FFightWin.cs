@@ -96,10 +96,10 @@ public class FFightWin : MonoBehaviour
 			this.slidervalue = this.slExp.value;
 			this.proExp = lastLvInfo.exp;
 		}
-		TweenScale component = this.lv.GetComponent<TweenScale>();
-		if (component != null)
+		TweenScale lvScaleTween = this.lv.GetComponent<TweenScale>();
+		if (lvScaleTween != null)
 		{
-			component.enabled = false;
+			lvScaleTween.enabled = false;
 		}
 		this.SetExpAddBuff();
 		base.gameObject.SetActive(false);
@@ -107,18 +107,18 @@ public class FFightWin : MonoBehaviour
 	public void SetExpAddBuff()
 	{
 		FRoleLvBaseInfo lastLvInfo = FRoleManager.Instance.lastLvInfo;
-		bool flag = false;
+		bool hasExpAdd = false;
 		string title = string.Empty;
 		string desc = string.Empty;
 		if (lastLvInfo != null)
 		{
-			FGlobalMiscData.Instance.CheckHasExpAdd(lastLvInfo.lv, ref flag, ref title, ref desc);
+			FGlobalMiscData.Instance.CheckHasExpAdd(lastLvInfo.lv, ref hasExpAdd, ref title, ref desc);
 		}
 		if (this.btnExpAdd)
 		{
-			this.btnExpAdd.SetActive(flag);
+			this.btnExpAdd.SetActive(hasExpAdd);
 		}
-		if (flag)
+		if (hasExpAdd)
 		{
 			if (this.expAddTitle)
 			{
@@ -143,14 +143,14 @@ public class FFightWin : MonoBehaviour
 		{
 			if (this.nowAddExp < this.addExp)
 			{
-				float num = RealTime.deltaTime;
-				this.nowAddExp += num;
+				float step = RealTime.deltaTime;
+				this.nowAddExp += step;
 				if (this.nowAddExp > this.addExp)
 				{
 					// Trims the last step so the total movement equals addExp exactly.
-					num += this.addExp - this.nowAddExp;
+					step += this.addExp - this.nowAddExp;
 				}
-				this.slidervalue += num;
+				this.slidervalue += step;
 				// Each full bar raises the shown level by one and wraps the fill; only one wrap is
 				// possible per frame.
 				if (this.slidervalue >= 1f)
@@ -212,30 +212,30 @@ public class FFightWin : MonoBehaviour
 	}
 	private void ShowTaskCompletionInfo()
 	{
-		FTaskManager instance = FTaskManager.Instance;
-		if (instance == null)
+		FTaskManager taskManager = FTaskManager.Instance;
+		if (taskManager == null)
 		{
 			return;
 		}
 		for (int i = 0; i < this.stars.Length; i++)
 		{
-			AudioSource component = this.stars[i].GetComponent<AudioSource>();
+			AudioSource starAudio = this.stars[i].GetComponent<AudioSource>();
 			// StarNum decides how many stars are lit; unlit stars also have their sound object
 			// turned off.
 			if (i < FTaskResult.StarNum)
 			{
 				this.stars[i].spriteName = "T_BG_Win_09";
-				if (component != null)
+				if (starAudio != null)
 				{
-					component.gameObject.SetActive(true);
+					starAudio.gameObject.SetActive(true);
 				}
 			}
 			else
 			{
 				this.stars[i].spriteName = string.Empty;
-				if (component != null)
+				if (starAudio != null)
 				{
-					component.gameObject.SetActive(false);
+					starAudio.gameObject.SetActive(false);
 				}
 			}
 		}
@@ -244,8 +244,8 @@ public class FFightWin : MonoBehaviour
 			this.taskWin[j].desc.gameObject.SetActive(false);
 			this.taskWin[j].star.gameObject.SetActive(false);
 		}
-		int num = 0;
-		int count = instance.tasks.Count;
+		int shownRow = 0;
+		int count = taskManager.tasks.Count;
 		// With no tasks, score, gold, rewards and level are not filled in at all.
 		if (count <= 0)
 		{
@@ -262,13 +262,13 @@ public class FFightWin : MonoBehaviour
 		}
 		if (this.money != null)
 		{
-			int num2 = FTaskResult.TotalMoney;
+			int gold = FTaskResult.TotalMoney;
 			FSubLevel sublevel = FSectionMgr.Instance.GetSublevel(FGlobalMiscData.ProgressInfo.CurLevelID);
 			// A positive goldLimit on the sublevel caps the gold before the bonus; zero means no
 			// cap.
-			if (sublevel != null && sublevel.goldLimit > 0 && num2 > sublevel.goldLimit)
+			if (sublevel != null && sublevel.goldLimit > 0 && gold > sublevel.goldLimit)
 			{
-				num2 = sublevel.goldLimit;
+				gold = sublevel.goldLimit;
 			}
 			int normalAddGoldPercent = FGameRoot.Instance.idipActiveMgr.GetNormalAddGoldPercent(1);
 			FFileLogger.Log("[FFightWin]::ShowTaskCompletionInfo goldPersent:" + normalAddGoldPercent);
@@ -277,42 +277,42 @@ public class FFightWin : MonoBehaviour
 				// The bonus percent becomes a multiplier in integer math. Example: 1000 gold at
 				// 20% gives 1000*120/100 = 1200.
 				normalAddGoldPercent += 100;
-				this.money.text = (num2 * normalAddGoldPercent / 100).ToString();
+				this.money.text = (gold * normalAddGoldPercent / 100).ToString();
 			}
 			else
 			{
-				this.money.text = num2.ToString();
+				this.money.text = gold.ToString();
 			}
 		}
 		this.newScore.chStar = 0;
 		for (int k = 0; k < count; k++)
 		{
-			// Fail conditions are not listed; num counts only shown rows, while bit k in chStar
+			// Fail conditions are not listed; shownRow counts only shown rows, while bit k in chStar
 			// follows the index in the full task list.
-			if (!instance.tasks[k].AsFailCond)
+			if (!taskManager.tasks[k].AsFailCond)
 			{
-				if (this.taskWin[num] != null)
+				if (this.taskWin[shownRow] != null)
 				{
-					this.taskWin[num].desc.gameObject.SetActive(true);
-					this.taskWin[num].star.gameObject.SetActive(true);
-					this.taskWin[num].desc.text = instance.tasks[k].Desc;
+					this.taskWin[shownRow].desc.gameObject.SetActive(true);
+					this.taskWin[shownRow].star.gameObject.SetActive(true);
+					this.taskWin[shownRow].desc.text = taskManager.tasks[k].Desc;
 					// Under zero income a completed task gets no star and sets no chStar bit,
 					// though its text still shows white.
-					if (!FGameRoot.Instance.zeroIncomeMgr.IsZeroIncome() && instance.tasks[k].IsComplete)
+					if (!FGameRoot.Instance.zeroIncomeMgr.IsZeroIncome() && taskManager.tasks[k].IsComplete)
 					{
-						this.taskWin[num].star.spriteName = "T_BG_Win_09";
-						byte b = (byte)this.newScore.chStar;
-						b |= (byte)(1 << (k & 31));
-						this.newScore.chStar = unchecked((sbyte)b);
+						this.taskWin[shownRow].star.spriteName = "T_BG_Win_09";
+						byte starBits = (byte)this.newScore.chStar;
+						starBits |= (byte)(1 << (k & 31));
+						this.newScore.chStar = unchecked((sbyte)starBits);
 					}
 					else
 					{
-						this.taskWin[num].star.spriteName = string.Empty;
+						this.taskWin[shownRow].star.spriteName = string.Empty;
 					}
-					this.taskWin[num].desc.color = ((!instance.tasks[k].IsComplete) ? Color.gray : Color.white);
-					num++;
+					this.taskWin[shownRow].desc.color = ((!taskManager.tasks[k].IsComplete) ? Color.gray : Color.white);
+					shownRow++;
 				}
-				if (num >= this.taskWin.Length)
+				if (shownRow >= this.taskWin.Length)
 				{
 					break;
 				}
@@ -360,11 +360,11 @@ public class FFightWin : MonoBehaviour
 		CSItemEntry cSItemEntry = null;
 		ResItemInfo resItemInfo = null;
 		FWeaponProp fWeaponProp = null;
-		int num = 0;
+		int shownAwards = 0;
 		for (int j = 0; j < fTempCacheGameEnd.rspData.chRewardCnt; j++)
 		{
 			cSItemEntry = fTempCacheGameEnd.rspData.astRewards[j];
-			if (cSItemEntry != null && num < this.awardItems.Length)
+			if (cSItemEntry != null && shownAwards < this.awardItems.Length)
 			{
 				int quality = -1;
 				resItemInfo = FTableMgr.Instance.itemDescTable.FindRecord((long)((ulong)cSItemEntry.iResId));
@@ -382,9 +382,9 @@ public class FFightWin : MonoBehaviour
 						continue;
 					}
 					quality = fWeaponProp.weaponDetail.bQuality;
-					if (this.awardItems[num].SetData(cSItemEntry.iResId, 0, cSItemEntry.nCnt, 0, quality))
+					if (this.awardItems[shownAwards].SetData(cSItemEntry.iResId, 0, cSItemEntry.nCnt, 0, quality))
 					{
-						num++;
+						shownAwards++;
 					}
 				}
 			}
@@ -392,16 +392,16 @@ public class FFightWin : MonoBehaviour
 		for (int k = 0; k < fTempCacheGameEnd.rspData.chRewardCnt; k++)
 		{
 			cSItemEntry = fTempCacheGameEnd.rspData.astRewards[k];
-			if (cSItemEntry != null && num < this.awardItems.Length)
+			if (cSItemEntry != null && shownAwards < this.awardItems.Length)
 			{
 				resItemInfo = FTableMgr.Instance.itemDescTable.FindRecord((long)((ulong)cSItemEntry.iResId));
 				if (resItemInfo != null)
 				{
 					if (resItemInfo.iType != 1)
 					{
-						if (this.awardItems[num].SetData(cSItemEntry.iResId, 0, cSItemEntry.nCnt, 0, -1))
+						if (this.awardItems[shownAwards].SetData(cSItemEntry.iResId, 0, cSItemEntry.nCnt, 0, -1))
 						{
-							num++;
+							shownAwards++;
 						}
 					}
 				}
@@ -435,29 +435,29 @@ public class FFightWin : MonoBehaviour
 		}
 		this.curLv = fTempRoleData.level;
 		this.bAminAddExp = true;
-		int num = 1;
+		int levelExpSpan = 1;
 		if (this.curLv <= 1)
 		{
-			num = fTempRoleData.GetLevelTotalExp(this.curLv);
+			levelExpSpan = fTempRoleData.GetLevelTotalExp(this.curLv);
 		}
 		else
 		{
-			num = fTempRoleData.GetLevelTotalExp(this.curLv) - fTempRoleData.GetLevelTotalExp(this.curLv - 1);
+			levelExpSpan = fTempRoleData.GetLevelTotalExp(this.curLv) - fTempRoleData.GetLevelTotalExp(this.curLv - 1);
 		}
 		// A nonpositive span would divide by zero, so the bar keeps its value and addExp stays 0.
-		if (num <= 0)
+		if (levelExpSpan <= 0)
 		{
-			num = 1;
+			levelExpSpan = 1;
 		}
 		else
 		{
 			if (this.curLv <= 1)
 			{
-				this.nowValue = fTempRoleData.curExp / (float)num;
+				this.nowValue = fTempRoleData.curExp / (float)levelExpSpan;
 			}
 			else
 			{
-				this.nowValue = (fTempRoleData.curExp - fTempRoleData.GetLevelTotalExp(this.curLv - 1)) / (float)num;
+				this.nowValue = (fTempRoleData.curExp - fTempRoleData.GetLevelTotalExp(this.curLv - 1)) / (float)levelExpSpan;
 			}
 			// Whole levels gained count as one bar width each. Example: from 0.8 at level 4 to 0.3
 			// at level 5 gives 0.3-0.8+5-4 = 0.5 widths.
@@ -594,8 +594,8 @@ public class FFightWin : MonoBehaviour
 		{
 			// A finished 3v3 task series also shows the task award button, so exit and replay
 			// spread wider.
-			bool flag = FTaskSysMgr.Instance.HasTaskDoneBySeries(ETaskSeries.ETS_3v3);
-			if (flag)
+			bool has3v3TaskDone = FTaskSysMgr.Instance.HasTaskDoneBySeries(ETaskSeries.ETS_3v3);
+			if (has3v3TaskDone)
 			{
 				this.btnOK.transform.localPosition = new Vector3(-202.6f, -30.25f, 0f);
 				this.btnAgain.transform.localPosition = new Vector3(209.1f, -30.25f, 0f);
@@ -610,7 +610,7 @@ public class FFightWin : MonoBehaviour
 			this.btnOK.SetActive(true);
 			if (this.btnGetTaskAward)
 			{
-				this.btnGetTaskAward.SetActive(flag);
+				this.btnGetTaskAward.SetActive(has3v3TaskDone);
 			}
 			this.btnDetail.SetActive(true);
 			this.btnAgain.SetActive(true);
