@@ -93,16 +93,16 @@ public class FInGameLansquenetManager : MonoBehaviour, IEventListener
 		}
 		FLansquenetManager.Instance.InitNowLegalLans();
 		List<int> activeLansList = FLansquenetManager.Instance.GetActiveLansList();
-		int num = 0;
+		int nextAssignID = 0;
 		for (int i = 0; i < activeLansList.Count; i++)
 		{
 			int legalLanGID = FLansquenetManager.Instance.GetLegalLanGID(i);
 			if (legalLanGID > 0)
 			{
-				// num2 takes the value before the increment. Assign IDs therefore run 0, 1, 2…
+				// assignID takes the value before the increment. Assign IDs therefore run 0, 1, 2…
 				// over legal soldiers only, while i keeps the slot index. With slots 0 and 2
 				// legal, they get assign IDs 0 and 1 and lanIndex 0 and 2.
-				int num2 = num++;
+				int assignID = nextAssignID++;
 				// Only challenge modes record the assign ID in the in-game state. Event 2779 later
 				// reads it from there to reload a soldier into the same place.
 				if (FGlobalMiscData.Instance.IsChallengeNewMode() || FGlobalMiscData.Instance.IsChlgMode())
@@ -110,16 +110,16 @@ public class FInGameLansquenetManager : MonoBehaviour, IEventListener
 					LansquenetInGameState lanGameInState = FLansquenetManager.Instance.GetLanGameInState(legalLanGID);
 					if (lanGameInState != null)
 					{
-						lanGameInState.assignID = num2;
+						lanGameInState.assignID = assignID;
 						lanGameInState.isActive = true;
 					}
 				}
-				this.LoadLansRes(legalLanGID, num2, i);
+				this.LoadLansRes(legalLanGID, assignID, i);
 			}
 		}
 		// The hired friend takes the next assign ID after the last soldier, so its scene point is
 		// LansquenetPoint_<that id>.
-		this.LoadHireFriendAvatar(num++);
+		this.LoadHireFriendAvatar(nextAssignID++);
 		this.AttachEvent();
 	}
 
@@ -138,12 +138,12 @@ public class FInGameLansquenetManager : MonoBehaviour, IEventListener
 			tdrStruct.ResLansquenetBase resLansquenetBase2 = FTableMgr.Instance.lansquenetBaseTable.FindRecord(resLansquenetBase.iParnterID);
 			if (resLansquenetBase2 != null)
 			{
-				string text = FTableMgr.BytesToString(ref resLansquenetBase2.szPrefabPath);
+				string partnerPrefabPath = FTableMgr.BytesToString(ref resLansquenetBase2.szPrefabPath);
 				// A partner is loaded only when the main pawn spawned and the partner record has a
 				// non-empty prefab path. The two pawns are linked both ways.
-				if (text != string.Empty && fLansquenetPawn != null)
+				if (partnerPrefabPath != string.Empty && fLansquenetPawn != null)
 				{
-					this.LoadPartnerPrefab(text, fLansquenetPawn, resLansquenetBase2);
+					this.LoadPartnerPrefab(partnerPrefabPath, fLansquenetPawn, resLansquenetBase2);
 				}
 			}
 		}
@@ -166,26 +166,26 @@ public class FInGameLansquenetManager : MonoBehaviour, IEventListener
 		{
 			return;
 		}
-		string text = string.Empty;
-		string text2 = string.Empty;
-		int num = FFriendSysManager.Instance.HireFriendDetail.iAvatarResId;
+		string prefabPath = string.Empty;
+		string matPath = string.Empty;
+		int avatarResId = FFriendSysManager.Instance.HireFriendDetail.iAvatarResId;
 		// An avatar ID of zero falls back to the default avatar. A missing avatar config falls
 		// back to the BattleFriendPrefab path with no material.
-		if (num == 0)
+		if (avatarResId == 0)
 		{
-			num = FGlobalPlayerData.DEFAULT_AVATAR_ID;
+			avatarResId = FGlobalPlayerData.DEFAULT_AVATAR_ID;
 		}
-		tdrStruct.AvatarResDeail roleLansquenetAvatarResCfg = FRoleManager.Instance.GetRoleLansquenetAvatarResCfg(num, EGraphicLevel.INVALID);
+		tdrStruct.AvatarResDeail roleLansquenetAvatarResCfg = FRoleManager.Instance.GetRoleLansquenetAvatarResCfg(avatarResId, EGraphicLevel.INVALID);
 		if (roleLansquenetAvatarResCfg == null)
 		{
-			text = FDefaultValues.Instance.GetString("BattleFriendPrefab");
+			prefabPath = FDefaultValues.Instance.GetString("BattleFriendPrefab");
 		}
 		else
 		{
-			text = FTableMgr.BytesToString(ref roleLansquenetAvatarResCfg.szPrefabPath);
-			text2 = FTableMgr.BytesToString(ref roleLansquenetAvatarResCfg.szMatPath);
+			prefabPath = FTableMgr.BytesToString(ref roleLansquenetAvatarResCfg.szPrefabPath);
+			matPath = FTableMgr.BytesToString(ref roleLansquenetAvatarResCfg.szMatPath);
 		}
-		this.LoadLansquenetPrefab(text, index, 3, 0, true, text2);
+		this.LoadLansquenetPrefab(prefabPath, index, 3, 0, true, matPath);
 	}
 
 	private void CreateTestLansquenets()
@@ -194,12 +194,12 @@ public class FInGameLansquenetManager : MonoBehaviour, IEventListener
 		{
 			return;
 		}
-		string text = "$(Resources)prefabs/Lansquenet/Lansquenet00";
-		int num = 0;
+		string prefabPathPrefix = "$(Resources)prefabs/Lansquenet/Lansquenet00";
+		int assignID = 0;
 		for (int i = 0; i < 4; i++)
 		{
-			this.LoadLansquenetPrefab(text + (i + 1).ToString(), num, i, 0, false, string.Empty);
-			num++;
+			this.LoadLansquenetPrefab(prefabPathPrefix + (i + 1).ToString(), assignID, i, 0, false, string.Empty);
+			assignID++;
 		}
 	}
 
@@ -311,8 +311,8 @@ public class FInGameLansquenetManager : MonoBehaviour, IEventListener
 			}));
 			return null;
 		}
-		GameObject gameObject = FPoolUtils.Spawn(prefabpath, EPoolType.Default);
-		if (gameObject == null)
+		GameObject lansObj = FPoolUtils.Spawn(prefabpath, EPoolType.Default);
+		if (lansObj == null)
 		{
 			FDebug.LogError("LoadLansquenetPrefab FPoolUtils.Spawn failed!");
 			return null;
@@ -325,15 +325,15 @@ public class FInGameLansquenetManager : MonoBehaviour, IEventListener
 			FResourceMgr.Instance.Load(fLoadReq, false);
 			if (fLoadReq != null && fLoadReq.asset != null)
 			{
-				SkinnedMeshRenderer componentInChildren = gameObject.GetComponentInChildren<SkinnedMeshRenderer>();
-				if (componentInChildren != null)
+				SkinnedMeshRenderer skinnedMesh = lansObj.GetComponentInChildren<SkinnedMeshRenderer>();
+				if (skinnedMesh != null)
 				{
-					componentInChildren.material = (fLoadReq.asset as Material);
+					skinnedMesh.material = (fLoadReq.asset as Material);
 				}
 			}
 		}
 		string name = "LansquenetPawn_" + assignID.ToString();
-		gameObject.name = name;
+		lansObj.name = name;
 		tdrStruct.ResLansquenetBase resLansquenetBase = null;
 		FTempLansquenetData fTempLansquenetData = FLansquenetManager.Instance.FindLansquenetData(gid, 0);
 		if (fTempLansquenetData != null)
@@ -341,9 +341,9 @@ public class FInGameLansquenetManager : MonoBehaviour, IEventListener
 			resLansquenetBase = FTableMgr.Instance.lansquenetBaseTable.FindRecord(fTempLansquenetData.resId);
 		}
 		FAIController fAIController = null;
-		if (gameObject != null)
+		if (lansObj != null)
 		{
-			fAIController = gameObject.GetComponent<FAIController>();
+			fAIController = lansObj.GetComponent<FAIController>();
 			if (fAIController != null)
 			{
 				// The controller joins lansquenetList before the pawn and scene point checks
@@ -351,15 +351,15 @@ public class FInGameLansquenetManager : MonoBehaviour, IEventListener
 				// spawned.
 				this.lansquenetList.Add(fAIController);
 			}
-			FMercenaryController component = gameObject.GetComponent<FMercenaryController>();
-			if (component != null && resLansquenetBase != null)
+			FMercenaryController mercenaryController = lansObj.GetComponent<FMercenaryController>();
+			if (mercenaryController != null && resLansquenetBase != null)
 			{
 				// The AI type comes from the soldier's table record. The friend has gid 0 and so
 				// no record, which keeps the prefab's type.
-				component.mercenaryType = (EMercenaryType)resLansquenetBase.chAIType;
+				mercenaryController.mercenaryType = (EMercenaryType)resLansquenetBase.chAIType;
 			}
 		}
-		FLansquenetPawn fLansquenetPawn = gameObject.GetComponentInChildren<FLansquenetPawn>();
+		FLansquenetPawn fLansquenetPawn = lansObj.GetComponentInChildren<FLansquenetPawn>();
 		if (fLansquenetPawn == null)
 		{
 			return null;
@@ -377,23 +377,23 @@ public class FInGameLansquenetManager : MonoBehaviour, IEventListener
 		// The scene must contain a GameObject named LansquenetPoint_<assignID> carrying
 		// FLansquenetPosition. Otherwise the pawn is not placed, and its attack position and
 		// bunker stay unset.
-		string name2 = "LansquenetPoint_" + assignID.ToString();
-		GameObject gameObject2 = GameObject.Find(name2);
-		if (gameObject2 == null)
+		string pointName = "LansquenetPoint_" + assignID.ToString();
+		GameObject pointObj = GameObject.Find(pointName);
+		if (pointObj == null)
 		{
 			return null;
 		}
-		FLansquenetPosition component2 = gameObject2.GetComponent<FLansquenetPosition>();
-		if (component2 == null)
+		FLansquenetPosition lansPosition = pointObj.GetComponent<FLansquenetPosition>();
+		if (lansPosition == null)
 		{
 			return null;
 		}
-		gameObject.transform.position = component2.GetCoverPosition();
-		gameObject.transform.eulerAngles = component2.transform.eulerAngles;
+		lansObj.transform.position = lansPosition.GetCoverPosition();
+		lansObj.transform.eulerAngles = lansPosition.transform.eulerAngles;
 		if (fAIController != null)
 		{
-			fAIController.currentAttackPosition = gameObject2.GetComponentInChildren<FLansquenetPosition>();
-			fAIController.curAttackingBunker = gameObject2;
+			fAIController.currentAttackPosition = pointObj.GetComponentInChildren<FLansquenetPosition>();
+			fAIController.curAttackingBunker = pointObj;
 		}
 		return fLansquenetPawn;
 	}
@@ -405,13 +405,13 @@ public class FInGameLansquenetManager : MonoBehaviour, IEventListener
 			FDebug.LogError("prefabpath is null");
 			return;
 		}
-		GameObject gameObject = FPoolUtils.Spawn(prefabpath, EPoolType.Default);
-		if (gameObject == null)
+		GameObject partnerObj = FPoolUtils.Spawn(prefabpath, EPoolType.Default);
+		if (partnerObj == null)
 		{
 			FDebug.LogError("GameObject is null");
 			return;
 		}
-		FLansquenetPawn fLansquenetPawn = gameObject.GetComponentInChildren<FLansquenetPawn>();
+		FLansquenetPawn fLansquenetPawn = partnerObj.GetComponentInChildren<FLansquenetPawn>();
 		if (fLansquenetPawn == null)
 		{
 			FDebug.LogError("pawn is null");
@@ -525,8 +525,8 @@ public class FInGameLansquenetManager : MonoBehaviour, IEventListener
 		// If it fails to load, the order fails before any state changes.
 		if (null == this._targetObj)
 		{
-			string @string = FDefaultValues.Instance.GetString("FocusTargetPrefab");
-			this._targetObj = (UnityEngine.Object.Instantiate(FResourceMgr.Instance.Load(@string, ELoadResType.Default)) as GameObject);
+			string focusTargetPath = FDefaultValues.Instance.GetString("FocusTargetPrefab");
+			this._targetObj = (UnityEngine.Object.Instantiate(FResourceMgr.Instance.Load(focusTargetPath, ELoadResType.Default)) as GameObject);
 			if (null == this._targetObj)
 			{
 				return false;
@@ -592,11 +592,11 @@ public class FInGameLansquenetManager : MonoBehaviour, IEventListener
 				// Enter, attack and leave points are looked up by position in lansquenetList, not
 				// by assignID. List order is load order, so a missing point simply skips that
 				// entry.
-				GameObject gameObject = GameObject.Find("EnterPoint_" + i.ToString());
-				if (!(gameObject == null))
+				GameObject enterPoint = GameObject.Find("EnterPoint_" + i.ToString());
+				if (!(enterPoint == null))
 				{
-					this.lansquenetList[i].gameObject.transform.position = gameObject.transform.position;
-					this.lansquenetList[i].gameObject.transform.eulerAngles = gameObject.transform.eulerAngles;
+					this.lansquenetList[i].gameObject.transform.position = enterPoint.transform.position;
+					this.lansquenetList[i].gameObject.transform.eulerAngles = enterPoint.transform.eulerAngles;
 					FLansquenetController fLansquenetController = this.lansquenetList[i] as FLansquenetController;
 					if (fLansquenetController != null)
 					{
@@ -704,10 +704,10 @@ public class FInGameLansquenetManager : MonoBehaviour, IEventListener
 				{
 					// param1 must be a boxed ushort. Unboxing a boxed value of another type throws
 					// InvalidCastException.
-					ushort num = (ushort)param1;
+					ushort pawnID = (ushort)param1;
 					for (int i = 0; i < this.lansquenetList.Count; i++)
 					{
-						if (this.lansquenetList[i].MyPawn.PawnID == num)
+						if (this.lansquenetList[i].MyPawn.PawnID == pawnID)
 						{
 							FLansquenetController fLansquenetController = this.lansquenetList[i] as FLansquenetController;
 							if (fLansquenetController != null)
@@ -720,10 +720,10 @@ public class FInGameLansquenetManager : MonoBehaviour, IEventListener
 				}
 			case GameLogicEventDefs.EVENT_PAWN_SKILL_START:
 				{
-					ushort num2 = (ushort)param1;
+					ushort pawnID = (ushort)param1;
 					for (int k = 0; k < this.lansquenetList.Count; k++)
 					{
-						if (this.lansquenetList[k].MyPawn.PawnID == num2)
+						if (this.lansquenetList[k].MyPawn.PawnID == pawnID)
 						{
 							FLansquenetController fLansquenetController2 = this.lansquenetList[k] as FLansquenetController;
 							if (fLansquenetController2 != null)
@@ -739,13 +739,13 @@ public class FInGameLansquenetManager : MonoBehaviour, IEventListener
 					// Both parameters must be boxed int values. param1 is the old soldier GID,
 					// whose stored assign and seat are reused. param2 is the GID loaded in its
 					// place.
-					int num3 = (int)param1;
-					int num4 = (int)param2;
-					LansquenetInGameState lanGameInState = FLansquenetManager.Instance.GetLanGameInState(num3);
+					int oldLanGID = (int)param1;
+					int newLanGID = (int)param2;
+					LansquenetInGameState lanGameInState = FLansquenetManager.Instance.GetLanGameInState(oldLanGID);
 					if (lanGameInState != null)
 					{
-						this.LoadLansRes(num4, lanGameInState.assignID, lanGameInState.seatID);
-						FLansquenetManager.Instance.SetNowFightLans(num4, lanGameInState.seatID);
+						this.LoadLansRes(newLanGID, lanGameInState.assignID, lanGameInState.seatID);
+						FLansquenetManager.Instance.SetNowFightLans(newLanGID, lanGameInState.seatID);
 					}
 					break;
 				}
