@@ -159,7 +159,7 @@ public class FInGameLansquenetManager : MonoBehaviour, IEventListener
 		{
 			// A lansIndex of 3 matches HIRE_FRIEND_LANS_INDEX, and gid 0 leaves lansquenetGID
 			// unset.
-			this.LoadLansquenetPrefab(FDefaultValues.Instance.GetString("BattleFriendGuangsuBoyPrefab"), index, 3, 0, false, string.Empty);
+			this.LoadLansquenetPrefab(FDefaultValues.Instance.GetString("BattleFriendGuangsuBoyPrefab"), index, HIRE_FRIEND_LANS_INDEX, 0, false, string.Empty);
 			return;
 		}
 		if (FFriendSysManager.Instance.HireFriendDetail == null || FFriendSysManager.Instance.HireFriendDetail.iId <= 0)
@@ -185,7 +185,7 @@ public class FInGameLansquenetManager : MonoBehaviour, IEventListener
 			prefabPath = FTableMgr.BytesToString(ref roleLansquenetAvatarResCfg.szPrefabPath);
 			matPath = FTableMgr.BytesToString(ref roleLansquenetAvatarResCfg.szMatPath);
 		}
-		this.LoadLansquenetPrefab(prefabPath, index, 3, 0, true, matPath);
+		this.LoadLansquenetPrefab(prefabPath, index, HIRE_FRIEND_LANS_INDEX, 0, true, matPath);
 	}
 
 	private void CreateTestLansquenets()
