@@ -198,8 +198,8 @@ public class FLevelItem : MonoBehaviour
 	private void ShowBaseInfo(int diffi)
 	{
 		// The chapter number is the id divided by 1000000, so id 3000012 gives "3-".
-		int num = info.subLevelId / 1000000;
-		this.title.text = num.ToString() + "-";
+		int chapter = info.subLevelId / 1000000;
+		this.title.text = chapter.ToString() + "-";
 		if (this.info.isElite)
 		{
 			this.curLevel = this.level[1];
@@ -293,18 +293,18 @@ public class FLevelItem : MonoBehaviour
 
 	private void ShowLock()
 	{
-		bool flag = FGameRoot.Instance.levelMgr.GetLevelLock(this.info);
-		GameObject gameObject = this.LockByLevelLabel.gameObject.transform.parent.gameObject;
-		GameObject gameObject2 = this.LockByStarLabel.gameObject.transform.parent.gameObject;
-		gameObject.SetActive(false);
-		gameObject2.SetActive(false);
+		bool isLocked = FGameRoot.Instance.levelMgr.GetLevelLock(this.info);
+		GameObject levelLockLine = this.LockByLevelLabel.gameObject.transform.parent.gameObject;
+		GameObject starLockLine = this.LockByStarLabel.gameObject.transform.parent.gameObject;
+		levelLockLine.SetActive(false);
+		starLockLine.SetActive(false);
 		// The star and level reasons are shown only when the stage is locked, not
 		// server-forbidden, and its prerequisite stage is already unlocked.
-		if (!this.info.isServerForbid && flag)
+		if (!this.info.isServerForbid && isLocked)
 		{
 			FSubLevel subLevel = FGameRoot.Instance.sectionMgr.GetSublevel(this.info.requiredSubLevelID);
-			bool flag2 = false;
-			bool flag3 = false;
+			bool lacksStars = false;
+			bool lacksLevel = false;
 			if (subLevel != null && !FGameRoot.Instance.levelMgr.GetLevelLock(subLevel))
 			{
 				tdrStruct.ResSubLevelDesc resSubLevelDesc = FTableMgr.Instance.subLevelDescTable.FindRecord(this.info.subLevelId);
@@ -319,21 +319,21 @@ public class FLevelItem : MonoBehaviour
 					FTempRoleData fTempRoleData = FRoleManager.Instance.FindSingleRoleData(FRoleManager.Instance.GetActiveRoleGID());
 					if (fTempRoleData != null)
 					{
-						flag2 = (iRequireStarCnt > FGameRoot.Instance.levelMgr.TotalStar);
-						flag3 = (iRequireLevel > fTempRoleData.level);
-						if (flag2)
+						lacksStars = (iRequireStarCnt > FGameRoot.Instance.levelMgr.TotalStar);
+						lacksLevel = (iRequireLevel > fTempRoleData.level);
+						if (lacksStars)
 						{
 							this.LockByStarLabel.text = string.Format("{0}", iRequireStarCnt);
-							gameObject2.SetActive(true);
-							Vector3 localPosition = gameObject2.transform.localPosition;
+							starLockLine.SetActive(true);
+							Vector3 localPosition = starLockLine.transform.localPosition;
 							// When the level-requirement line is also shown, the star line moves
 							// to y 25 so both fit. Otherwise it sits alone at y 54.
-							gameObject2.transform.localPosition = new Vector3(localPosition.x, (!flag3) ? 54 : 25);
+							starLockLine.transform.localPosition = new Vector3(localPosition.x, (!lacksLevel) ? 54 : 25);
 						}
-						if (flag3)
+						if (lacksLevel)
 						{
 							this.LockByLevelLabel.text = string.Format("{0}", iRequireLevel);
-							gameObject.SetActive(true);
+							levelLockLine.SetActive(true);
 						}
 					}
 				}
@@ -341,9 +341,9 @@ public class FLevelItem : MonoBehaviour
 		}
 		// The lock icon also covers server-forbidden stages and stages blocked by the forbid
 		// manager, even when no reason label is shown.
-		flag = (flag || this.info.isServerForbid);
-		flag = (flag || FForbidManager.Instance.CheckLevelForbid(this.info.subLevelId));
-		this.lockFlag.transform.parent.gameObject.SetActive(flag);
+		isLocked = (isLocked || this.info.isServerForbid);
+		isLocked = (isLocked || FForbidManager.Instance.CheckLevelForbid(this.info.subLevelId));
+		this.lockFlag.transform.parent.gameObject.SetActive(isLocked);
 		// The first entry in the list has no connecting arrow.
 		if (this.index == 0)
 		{
@@ -368,8 +368,8 @@ public class FLevelItem : MonoBehaviour
 		}
 		// Extra friends beyond the available slots are not shown. Opening the friend list shows
 		// all of them.
-		int num = Mathf.Min(this.friend.Length, friendLevels.Count);
-		for (int j = 0; j < num; j++)
+		int shownFriends = Mathf.Min(this.friend.Length, friendLevels.Count);
+		for (int j = 0; j < shownFriends; j++)
 		{
 			int bGameVip = friendLevels[j].stRoleBaseInfo.bGameVip;
 			// For the local player, the VIP number comes from global player data, and it is hidden
@@ -430,18 +430,18 @@ public class FLevelItem : MonoBehaviour
 	{
 		// Each active badge takes the next slot, so the three-star badge comes before the pass
 		// badge. Past slot 5, the badge keeps its old position.
-		int num = this.idipPosBaseIndex;
+		int posIndex = this.idipPosBaseIndex;
 		if (FGameRoot.Instance.idipActiveMgr.CheckGetThreeStarsState(this.info.subLevelId))
 		{
 			this.idipThreeStars.gameObject.SetActive(true);
 			// Reset to the no-count state first, so a badge stays correct when the activity has no
 			// award for this stage.
 			this.idipThreeStars.Set(false, 0);
-			if (num < this.idipPos.Count)
+			if (posIndex < this.idipPos.Count)
 			{
-				this.idipThreeStars.transform.localPosition = this.idipPos[num];
+				this.idipThreeStars.transform.localPosition = this.idipPos[posIndex];
 			}
-			num++;
+			posIndex++;
 			FIDIPActiveBase activity = FGameRoot.Instance.idipActiveMgr.GetActivity(WFActivityType.WF_ACTIVITY_THREE_STARS);
 			if (activity != null)
 			{
@@ -466,11 +466,11 @@ public class FLevelItem : MonoBehaviour
 		{
 			this.idipPassLevel.gameObject.SetActive(true);
 			this.idipPassLevel.Set(false, 0);
-			if (num < this.idipPos.Count)
+			if (posIndex < this.idipPos.Count)
 			{
-				this.idipPassLevel.transform.localPosition = this.idipPos[num];
+				this.idipPassLevel.transform.localPosition = this.idipPos[posIndex];
 			}
-			num++;
+			posIndex++;
 			FIDIPActiveBase activity = FGameRoot.Instance.idipActiveMgr.GetActivity(WFActivityType.WF_ACTIVITY_PASS_LEVEL);
 			if (activity != null)
 			{
