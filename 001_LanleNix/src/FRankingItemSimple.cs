@@ -90,13 +90,13 @@ public class FRankingItemSimple : MonoBehaviour
 			}
 			if (this.spPlatVip != null)
 			{
-				string text = string.Empty;
+				string platVipSprite = string.Empty;
 				// The badge shows only when the misc setting allows it and GetPlatVipDesc returns
 				// true; the sprite name comes from its out value.
-				bool platVipDesc = FRoleManager.Instance.GetPlatVipDesc(FGlobalPlayerData.Instance.PlatformLevel, FGlobalPlayerData.Instance.GameCenterLogin, out text);
-				if (FGlobalMiscData.Instance.IsShowPlatVip() && platVipDesc)
+				bool hasPlatVip = FRoleManager.Instance.GetPlatVipDesc(FGlobalPlayerData.Instance.PlatformLevel, FGlobalPlayerData.Instance.GameCenterLogin, out platVipSprite);
+				if (FGlobalMiscData.Instance.IsShowPlatVip() && hasPlatVip)
 				{
-					this.spPlatVip.spriteName = text;
+					this.spPlatVip.spriteName = platVipSprite;
                     spPlatVip.gameObject.SetActive(true);
 				}
 				else
@@ -136,11 +136,11 @@ public class FRankingItemSimple : MonoBehaviour
 			}
 			if (this.spPlatVip != null)
 			{
-				string text2 = string.Empty;
-				bool platVipDesc2 = FRoleManager.Instance.GetPlatVipDesc(friendById.stRoleBaseInfo.bPlatVip, friendById.stRoleBaseInfo.chPlatLogin, out text2);
-				if (FGlobalMiscData.Instance.IsShowPlatVip() && platVipDesc2)
+				string platVipSprite = string.Empty;
+				bool hasPlatVip = FRoleManager.Instance.GetPlatVipDesc(friendById.stRoleBaseInfo.bPlatVip, friendById.stRoleBaseInfo.chPlatLogin, out platVipSprite);
+				if (FGlobalMiscData.Instance.IsShowPlatVip() && hasPlatVip)
 				{
-					this.spPlatVip.spriteName = text2;
+					this.spPlatVip.spriteName = platVipSprite;
                     spPlatVip.gameObject.SetActive(true);
 				}
 				else
@@ -172,11 +172,11 @@ public class FRankingItemSimple : MonoBehaviour
 			}
 			if (this.spPlatVip != null)
 			{
-				string text3 = string.Empty;
-				bool platVipDesc3 = FRoleManager.Instance.GetPlatVipDesc(recommendFriendById.stRoleBaseInfo.bPlatVip, recommendFriendById.stRoleBaseInfo.chPlatLogin, out text3);
-				if (FGlobalMiscData.Instance.IsShowPlatVip() && platVipDesc3)
+				string platVipSprite = string.Empty;
+				bool hasPlatVip = FRoleManager.Instance.GetPlatVipDesc(recommendFriendById.stRoleBaseInfo.bPlatVip, recommendFriendById.stRoleBaseInfo.chPlatLogin, out platVipSprite);
+				if (FGlobalMiscData.Instance.IsShowPlatVip() && hasPlatVip)
 				{
-					this.spPlatVip.spriteName = text3;
+					this.spPlatVip.spriteName = platVipSprite;
                     spPlatVip.gameObject.SetActive(true);
 				}
 				else
@@ -215,11 +215,11 @@ public class FRankingItemSimple : MonoBehaviour
 			}
 			if (this.spPlatVip != null)
 			{
-				string text = string.Empty;
-				bool platVipDesc = FRoleManager.Instance.GetPlatVipDesc(FGlobalPlayerData.Instance.PlatformLevel, FGlobalPlayerData.Instance.GameCenterLogin, out text);
-				if (FGlobalMiscData.Instance.IsShowPlatVip() && platVipDesc)
+				string platVipSprite = string.Empty;
+				bool hasPlatVip = FRoleManager.Instance.GetPlatVipDesc(FGlobalPlayerData.Instance.PlatformLevel, FGlobalPlayerData.Instance.GameCenterLogin, out platVipSprite);
+				if (FGlobalMiscData.Instance.IsShowPlatVip() && hasPlatVip)
 				{
-					this.spPlatVip.spriteName = text;
+					this.spPlatVip.spriteName = platVipSprite;
                     spPlatVip.gameObject.SetActive(true);
 				}
 				else
@@ -248,11 +248,11 @@ public class FRankingItemSimple : MonoBehaviour
 			}
 			if (this.spPlatVip != null)
 			{
-				string text2 = string.Empty;
-				bool platVipDesc2 = FRoleManager.Instance.GetPlatVipDesc(platLevel, platLogin, out text2);
-				if (FGlobalMiscData.Instance.IsShowPlatVip() && platVipDesc2)
+				string platVipSprite = string.Empty;
+				bool hasPlatVip = FRoleManager.Instance.GetPlatVipDesc(platLevel, platLogin, out platVipSprite);
+				if (FGlobalMiscData.Instance.IsShowPlatVip() && hasPlatVip)
 				{
-					this.spPlatVip.spriteName = text2;
+					this.spPlatVip.spriteName = platVipSprite;
                     spPlatVip.gameObject.SetActive(true);
 				}
 				else
