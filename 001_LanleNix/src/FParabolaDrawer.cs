@@ -74,10 +74,10 @@ public class FParabolaDrawer : MonoBehaviour
 		startPos.y = 0f;
 		endPos.y = 0f;
 		velocity.y = 0f;
-		float num = velocity.magnitude;
+		float horizontalSpeed = velocity.magnitude;
 		// Returns before drawDuration is set, so the renderer stays enabled with its previous
 		// points.
-		if ((double)num <= 0.01)
+		if ((double)horizontalSpeed <= 0.01)
 		{
 			FDebug.Log("throw speed is too small!");
 			return;
@@ -86,11 +86,11 @@ public class FParabolaDrawer : MonoBehaviour
 		{
 			// The extra 1 s keeps the arc visible through the fade-out. Example: distance 20 at
 			// speed 10 gives 3 s.
-			this.drawDuration = Vector3.Distance(startPos, endPos) / num + 1f;
+			this.drawDuration = Vector3.Distance(startPos, endPos) / horizontalSpeed + 1f;
 		}
 		else
 		{
-			this.drawDuration = Vector3.Distance(startPos, endPos) / num;
+			this.drawDuration = Vector3.Distance(startPos, endPos) / horizontalSpeed;
 		}
 		if (this.drawDuration > 5f)
 		{
@@ -98,10 +98,10 @@ public class FParabolaDrawer : MonoBehaviour
 			this.drawDuration = 5f;
 		}
 		// One vertex every 0.05 s. Example: 3 s gives 60 vertices; the 5 s cap limits this to 100.
-		int num2 = (int)(this.drawDuration / 0.05f);
-		this.lineRenderer.SetVertexCount(num2);
+		int vertexCount = (int)(this.drawDuration / 0.05f);
+		this.lineRenderer.SetVertexCount(vertexCount);
 		this.lineRenderer.SetColors(Color.white, Color.white);
-		for (int i = 0; i < num2; i++)
+		for (int i = 0; i < vertexCount; i++)
 		{
 			this.lineRenderer.SetPosition(i, this.CalcuPoint(i * 0.05f));
 		}

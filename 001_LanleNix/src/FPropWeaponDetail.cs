@@ -264,7 +264,7 @@ public class FPropWeaponDetail : MonoBehaviour
 	private void SetCommInfo()
 	{
 		SetBuyVipAndLevelLimitDesc(info.idip);
-		int num = -1;
+		int quality = -1;
 		tdrStruct.ResWeaponType resWeaponType = FTableMgr.Instance.weaponTypeTable.FindRecord(resID);
 		if (resWeaponType == null || resWeaponType.stWeaponIconPath == null)
 		{
@@ -275,15 +275,15 @@ public class FPropWeaponDetail : MonoBehaviour
 		tdrStruct.ResItemRevInfo resItemRevInfo = FTableMgr.Instance.itemIDRevTable.FindRecord(revID);
 		if (resItemRevInfo != null)
 		{
-			num = resItemRevInfo.iQuality;
+			quality = resItemRevInfo.iQuality;
 		}
 		else
 		{
-			num = resWeaponType.iWeaponQuality;
+			quality = resWeaponType.iWeaponQuality;
 		}
-		SetQuality(num, baseSteps);
+		SetQuality(quality, baseSteps);
 		SetQuality(resWeaponType.iWeaponQualityLimit, maxSteps, false);
-		qualityLine.spriteName = StorageModule.Instance.GetQualityLineImgName(StorageModule.Instance.GetColorIndexByQuality(num));
+		qualityLine.spriteName = StorageModule.Instance.GetQualityLineImgName(StorageModule.Instance.GetColorIndexByQuality(quality));
 		ShowPropertyInfo();
 		if ((bool)skillDesc && info.res != null)
 		{
@@ -297,10 +297,10 @@ public class FPropWeaponDetail : MonoBehaviour
 			}
 		}
 		tdrStruct.ResParallel resParallel = FTableMgr.Instance.parallelTable.FindRecord(resID);
-		if (!(skillDesc == null) && resParallel != null && num <= resParallel.iTotal)
+		if (!(skillDesc == null) && resParallel != null && quality <= resParallel.iTotal)
 		{
-			// num is 1-based quality; Mathf.Max keeps quality 0 on the first entry.
-			tdrStruct.Parallels parallels = resParallel.astParallels[Mathf.Max(1, num) - 1];
+			// quality is 1-based; Mathf.Max keeps quality 0 on the first entry.
+			tdrStruct.Parallels parallels = resParallel.astParallels[Mathf.Max(1, quality) - 1];
 			tdrStruct.ResParallelAttr resParallelAttr = FTableMgr.Instance.parallelAttrTable.FindRecord(parallels.ParallelIDs[0]);
 			UILabel uILabel = skillDesc;
 			uILabel.text = uILabel.text + "[ff8400]" + FTableMgr.Instance.GetPopMsgStr(446) + "：" + FTableMgr.BytesToString(ref resParallelAttr.szDesc) + "[-]";
@@ -352,11 +352,11 @@ public class FPropWeaponDetail : MonoBehaviour
 	private void ShowPropertyInfo()
 	{
 		propteryName[0].text = FTableMgr.Instance.GetPopMsgStr(130) + "：";
-		float num = 0f;
+		float attrValue = 0f;
 		ValueType type;
 		// Slot 0 holds battle power, so attributes fill slots 1 onward up to the shorter of the
 		// label and name lists.
-		int num2 = Mathf.Min(propteryName.Length - 1, FWeaponUtil.propertyNameList.Length);
+		int attrCount = Mathf.Min(propteryName.Length - 1, FWeaponUtil.propertyNameList.Length);
 		WeaponDetail_TssSdt weaponLevelDetail = FWeaponUtil.Instance.GetWeaponLevelDetail(info.res.iItemResId, 1, 0, false);
 		tdrStruct.ResItemRevInfo resItemRevInfo = FTableMgr.Instance.itemIDRevTable.FindRecord(revID);
 		if (weaponLevelDetail == null)
@@ -368,53 +368,53 @@ public class FPropWeaponDetail : MonoBehaviour
 			return;
 		}
 		baseValue[0].text = FWeaponUtil.Instance.GetWeaponBattlePower(weaponLevelDetail).ToString();
-		for (int i = 1; i <= num2; i++)
+		for (int i = 1; i <= attrCount; i++)
 		{
 			propteryName[i].text = FTableMgr.Instance.GetPopMsgStr(FWeaponUtil.propertyNameList[i - 1]);
-			num = FWeaponUtil.Instance.GetWeaponAttrValue(weaponLevelDetail, i, out type);
-			baseValue[i].text = FWeaponUtil.Instance.GetFormatValueString(num, type);
+			attrValue = FWeaponUtil.Instance.GetWeaponAttrValue(weaponLevelDetail, i, out type);
+			baseValue[i].text = FWeaponUtil.Instance.GetFormatValueString(attrValue, type);
 		}
 		// Max values come from the weapon's level limit, revised or not, so the two columns can
 		// differ in source.
 		FWeaponUtil.Instance.GetWeaponMaxLevelLimit(weaponLevelDetail, out var level, out var _);
-		WeaponDetail_TssSdt weaponLevelDetail2 = FWeaponUtil.Instance.GetWeaponLevelDetail(info.res.iItemResId, level, 0, false);
-		if (weaponLevelDetail2 == null)
+		WeaponDetail_TssSdt maxLevelDetail = FWeaponUtil.Instance.GetWeaponLevelDetail(info.res.iItemResId, level, 0, false);
+		if (maxLevelDetail == null)
 		{
 			return;
 		}
-		maxValue[0].text = FWeaponUtil.Instance.GetWeaponLimitBattlePower(weaponLevelDetail2).ToString();
+		maxValue[0].text = FWeaponUtil.Instance.GetWeaponLimitBattlePower(maxLevelDetail).ToString();
 		type = ValueType.VALUE_TYPE_INT;
 		float att = 0f;
 		float fat = 0f;
-		string empty = string.Empty;
+		string maxText = string.Empty;
 		for (int j = 0; j < 10; j++)
 		{
-			FWeaponUtil.Instance.GetWeaponAttrLimitValue(weaponLevelDetail2, j + 1, out att, out fat, out type);
-			empty = FWeaponUtil.Instance.GetFormatValueString(att, type);
+			FWeaponUtil.Instance.GetWeaponAttrLimitValue(maxLevelDetail, j + 1, out att, out fat, out type);
+			maxText = FWeaponUtil.Instance.GetFormatValueString(att, type);
 			if (j + 1 < maxValue.Length)
 			{
-				maxValue[j + 1].text = empty;
+				maxValue[j + 1].text = maxText;
 			}
 		}
 		// The last max slot is overwritten with the base value for that attribute index.
-		num = FWeaponUtil.Instance.GetWeaponAttrValue(weaponLevelDetail, maxValue.Length - 1, out type);
-		maxValue[maxValue.Length - 1].text = FWeaponUtil.Instance.GetFormatValueString(num, type);
+		attrValue = FWeaponUtil.Instance.GetWeaponAttrValue(weaponLevelDetail, maxValue.Length - 1, out type);
+		maxValue[maxValue.Length - 1].text = FWeaponUtil.Instance.GetFormatValueString(attrValue, type);
 	}
 
 	private void SetBuyVipAndLevelLimitDesc(protocol.ShopCfg idip)
 	{
-		UIButton component = btnBuy.GetComponent<UIButton>();
-		if ((bool)component)
+		UIButton buyButton = btnBuy.GetComponent<UIButton>();
+		if ((bool)buyButton)
 		{
 			if (idip == null || FBusinessMgr.Instance.CheckIsLevelAndVipEnable(idip, false))
 			{
-				component.defaultColor = Color.white;
-				component.UpdateColor(true, true);
+				buyButton.defaultColor = Color.white;
+				buyButton.UpdateColor(true, true);
 			}
 			else
 			{
-				component.defaultColor = Color.gray;
-				component.UpdateColor(true, true);
+				buyButton.defaultColor = Color.gray;
+				buyButton.UpdateColor(true, true);
 			}
 		}
 	}
