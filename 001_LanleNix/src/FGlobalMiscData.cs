@@ -2238,7 +2238,7 @@ public class FGlobalMiscData
         templist.Add("buy_quantity", beaconUploadPrice.ToString());
         templist.Add("buy_gold_id_result", eno);
         templist.Add("buy_gold_id_time", time.ToString());
-        bool flag = UserAction.UploadUserAction("Service_Buygold", true, -1, -1, templist, true);
+        bool uploaded = UserAction.UploadUserAction("Service_Buygold", true, -1, -1, templist, true);
         beaconUploadPrice = 0;
         beaconUploadPriceType = 0;
     }
@@ -2254,8 +2254,8 @@ public class FGlobalMiscData
         templist.Add("buy_quantity", id.ToString());
         templist.Add("buy_manual_id_result", eno);
         templist.Add("buy_manual_id_time", time.ToString());
-        bool flag = UserAction.UploadUserAction("Service_Buymanual", true, -1, -1, templist, true);
-        if (!flag)
+        bool uploaded = UserAction.UploadUserAction("Service_Buymanual", true, -1, -1, templist, true);
+        if (!uploaded)
         {
             FFileLogger.Log("[Beacon]:BeaconUploadBuyTili result:failed eno=" + eno + " time=" + time);
         }
@@ -2285,8 +2285,8 @@ public class FGlobalMiscData
         templist.Add("buy_prop_id", shopId.ToString());
         templist.Add("buy_prop_id_time", time.ToString());
         templist.Add("buy_prop_id_result", eno);
-        bool flag = UserAction.UploadUserAction("Service_Buyprop", true, -1, -1, templist, true);
-        if (!flag)
+        bool uploaded = UserAction.UploadUserAction("Service_Buyprop", true, -1, -1, templist, true);
+        if (!uploaded)
         {
             FFileLogger.Log("[Beacon]:BeaconUploadRefreshDiscountInfo result:failed eno=" + eno + " time=" + time);
         }
@@ -2317,8 +2317,8 @@ public class FGlobalMiscData
         templist.Add("buy_gifts_id", shopId.ToString());
         templist.Add("buy_gifts_id_time", time.ToString());
         templist.Add("buy_gifts_id_result", eno);
-        bool flag = UserAction.UploadUserAction("Service_Buygifts", true, -1, -1, templist, true);
-        if (!flag)
+        bool uploaded = UserAction.UploadUserAction("Service_Buygifts", true, -1, -1, templist, true);
+        if (!uploaded)
         {
             FFileLogger.Log("[Beacon]:BeaconUploadRefreshDiscountInfo result:failed eno=" + eno + " time=" + time);
         }
@@ -2343,7 +2343,7 @@ public class FGlobalMiscData
         templist.Add("buy_firearms_id", type.ToString());
         templist.Add("buy_firearms_id_time", time.ToString());
         templist.Add("buy_firearms_id_result", eno);
-        bool flag = UserAction.UploadUserAction("Service_Buyfirearms", true, -1, -1, templist, true);
+        bool uploaded = UserAction.UploadUserAction("Service_Buyfirearms", true, -1, -1, templist, true);
         beaconUploadPrice = 0;
         beaconUploadPriceType = 0;
     }
@@ -2365,7 +2365,7 @@ public class FGlobalMiscData
         templist.Add("buy_discount_id", shopId.ToString());
         templist.Add("buy_discount_id_time", time.ToString());
         templist.Add("buy_discount_id_result", eno);
-        bool flag = UserAction.UploadUserAction("Service_Buydiscount", true, -1, -1, templist, true);
+        bool uploaded = UserAction.UploadUserAction("Service_Buydiscount", true, -1, -1, templist, true);
         beaconUploadPrice = 0;
         beaconUploadPriceType = 0;
     }
@@ -2386,7 +2386,7 @@ public class FGlobalMiscData
         templist.Add("buy_quantity", beaconUploadPrice.ToString());
         templist.Add("discount_refresh_time", time.ToString());
         templist.Add("discount_refresh_result", eno);
-        bool flag = UserAction.UploadUserAction("Service_Refreshdiscount", true, -1, -1, templist, true);
+        bool uploaded = UserAction.UploadUserAction("Service_Refreshdiscount", true, -1, -1, templist, true);
         beaconUploadPrice = 0;
         beaconUploadPriceType = 0;
     }
@@ -2413,8 +2413,8 @@ public class FGlobalMiscData
         }
 
         templist.Add("buy_quantity", MidasMessage.Instance.PayingNum.ToString());
-        bool flag = UserAction.UploadUserAction("Service_Buydia", true, -1, -1, templist, true);
-        FFileLogger.Log("[Beacon]:BeaconUploadPayInfo result:" + (flag ? "success" : "failed") + " error=" + error + " time=" + time);
+        bool uploaded = UserAction.UploadUserAction("Service_Buydia", true, -1, -1, templist, true);
+        FFileLogger.Log("[Beacon]:BeaconUploadPayInfo result:" + (uploaded ? "success" : "failed") + " error=" + error + " time=" + time);
     }
     public void BeaconUploadOpenGemPanel()
     {
@@ -2425,8 +2425,8 @@ public class FGlobalMiscData
             templist.Add("openid", "unknown");
         templist.Add("openpage_channel", Instance.CurBuyGemChannel);
         templist.Add("openpage_time", string.Format("{0:yyyy-MM-dd HH:mm:ss}", DateTime.Now));
-        bool flag = UserAction.UploadUserAction("Service_Openpage", true, -1, -1, templist, true);
-        if (!flag)
+        bool uploaded = UserAction.UploadUserAction("Service_Openpage", true, -1, -1, templist, true);
+        if (!uploaded)
         {
             FFileLogger.Log("[Beacon]:BeaconUploadOpenGemPanel result:failed");
         }
@@ -2440,8 +2440,8 @@ public class FGlobalMiscData
             templist.Add("openid", "unknown");
         templist.Add("closepage_channel", Instance.CurBuyGemChannel);
         templist.Add("closepage_time", string.Format("{0:yyyyMMddHHmmss}", DateTime.Now));
-        bool flag = UserAction.UploadUserAction("Service_Closepage", true, -1, -1, templist, true);
-        if (!flag)
+        bool uploaded = UserAction.UploadUserAction("Service_Closepage", true, -1, -1, templist, true);
+        if (!uploaded)
         {
             FFileLogger.Log("[Beacon]:BeaconUploadCloseGemPanel result:failed");
         }
@@ -2455,8 +2455,8 @@ public class FGlobalMiscData
         else
             templist.Add("openid", "unknown");
         templist.Add("callback_time", time.ToString());
-        bool flag = UserAction.UploadUserAction("Service_Callback", true, -1, -1, templist, true);
-        FFileLogger.Log("[Beacon]:BeaconUploadUpdateDia result:" + (flag ? "success" : "failed") + " time=" + time);
+        bool uploaded = UserAction.UploadUserAction("Service_Callback", true, -1, -1, templist, true);
+        FFileLogger.Log("[Beacon]:BeaconUploadUpdateDia result:" + (uploaded ? "success" : "failed") + " time=" + time);
     }
 
     public void BeaconUploadMSDKAuthorize(int error, float time)
@@ -2476,8 +2476,8 @@ public class FGlobalMiscData
             }
             templist.Add("ipAddr", ip);
         }
-        bool flag = UserAction.UploadUserAction("MSDKEvent", true, -1, -1, templist, true);
-        FFileLogger.Log("[Beacon]:BeaconUploadMSDKAuthorize result:" + (flag ? "success" : "failed") + " error=" + error + " time=" + time);
+        bool uploaded = UserAction.UploadUserAction("MSDKEvent", true, -1, -1, templist, true);
+        FFileLogger.Log("[Beacon]:BeaconUploadMSDKAuthorize result:" + (uploaded ? "success" : "failed") + " error=" + error + " time=" + time);
     }
 
     //智能诊断
@@ -2505,8 +2505,8 @@ public class FGlobalMiscData
             }
             templist.Add("ipAddr", ip);
         }
-        bool flag = UserAction.UploadUserAction("TCLSEvent", true, -1, -1, templist, true);
-        FFileLogger.Log("[Beacon]:BeaconUpLoadTCLS result:" + (flag ? "success" : "failed") + " error=" + error);
+        bool uploaded = UserAction.UploadUserAction("TCLSEvent", true, -1, -1, templist, true);
+        FFileLogger.Log("[Beacon]:BeaconUpLoadTCLS result:" + (uploaded ? "success" : "failed") + " error=" + error);
     }
     //登录的账户接口进行beacon账号错误上报
     public void BeaconUploadLogin(int tgcpError = 0, int loginError = 0)
@@ -2529,8 +2529,8 @@ public class FGlobalMiscData
             }
             templist.Add("ipAddr", ip);
         }
-        bool flag = UserAction.UploadUserAction("LoginEvent", true, -1, -1, templist, true);
-        FFileLogger.Log("[Beacon]:BeaconUploadLogin result:" + (flag ? "success" : "failed") + " tgcpError=" + tgcpError + " loginError=" + loginError);
+        bool uploaded = UserAction.UploadUserAction("LoginEvent", true, -1, -1, templist, true);
+        FFileLogger.Log("[Beacon]:BeaconUploadLogin result:" + (uploaded ? "success" : "failed") + " tgcpError=" + tgcpError + " loginError=" + loginError);
     }
     //登录的账户接口进行beacon账号错误上报
     public void BeaconUploadPvpLogin(int tgcpError = 0, int loginError = 0)
@@ -2553,8 +2553,8 @@ public class FGlobalMiscData
             }
             templist.Add("ipAddr", ip);
         }
-        bool flag = UserAction.UploadUserAction("PVPLoginEvent", true, -1, -1, templist, true);
-        FFileLogger.Log("[Beacon]:BeaconUploadPvpLogin result:" + (flag ? "success" : "failed") + " tgcpError=" + tgcpError + " loginError=" + loginError);
+        bool uploaded = UserAction.UploadUserAction("PVPLoginEvent", true, -1, -1, templist, true);
+        FFileLogger.Log("[Beacon]:BeaconUploadPvpLogin result:" + (uploaded ? "success" : "failed") + " tgcpError=" + tgcpError + " loginError=" + loginError);
     }
     //上传Log。不能使用HTTP时不一定有效。
     public void BeaconUploadLog(string logText, int totalPart, int curPart)
@@ -2570,8 +2570,8 @@ public class FGlobalMiscData
         templist.Add("totalPart", totalPart.ToString());
         templist.Add("curPart", curPart.ToString());
         templist.Add("text", logText);
-        bool flag = UserAction.UploadUserAction("FileLog", true, -1, -1, templist,true);
-        FFileLogger.Log("[Beacon]:BeaconUploadLog result:" + (flag ? "success" : "failed"));
+        bool uploaded = UserAction.UploadUserAction("FileLog", true, -1, -1, templist,true);
+        FFileLogger.Log("[Beacon]:BeaconUploadLog result:" + (uploaded ? "success" : "failed"));
 
     }
 
@@ -2603,7 +2603,7 @@ public class FGlobalMiscData
         }
         templist.Add("final_url", ip);
 
-        bool flag = UserAction.UploadUserAction("Service_DownloadEvent", true, -1, -1, templist, true);
+        bool uploaded = UserAction.UploadUserAction("Service_DownloadEvent", true, -1, -1, templist, true);
     }
 
 
