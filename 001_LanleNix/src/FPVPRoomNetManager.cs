@@ -148,8 +148,8 @@ public partial class FPVPRoomNetManager
 		// receives the error code and must check it itself before touching room state.
 		if((roomrsp.iEno != 0))
 		{
-			int item = roomrsp.iEno;
-            switch (item)
+			int errorCode = roomrsp.iEno;
+            switch (errorCode)
             {
                 case -61013:
                     //装备方案已存在，需要与服务器进行完整同步
@@ -298,9 +298,9 @@ public partial class FPVPRoomNetManager
         // before listeners are notified.
         FPopMsgMgr.Instance.Hide(POPMSG_TYPE.NONE);
 		this.roomMgr.pvpServerList.Clear();
-		int num = serverdata.iPvpSvrNum;
+		int serverCount = serverdata.iPvpSvrNum;
 		int i = 0;
-		for (; (i < num); i++)
+		for (; (i < serverCount); i++)
 		{
 			this.roomMgr.pvpServerList.Add(serverdata.astPvpSvrList[i]);
 		}
@@ -446,9 +446,9 @@ public partial class FPVPRoomNetManager
 		//新的索引
 		this.roomMgr.nowSelectRoomIndex = roomlistdata.iSvrStartIndex;
 		this.roomMgr.roomList.Clear();
-		int num = roomlistdata.iRoomNum;
+		int roomCount = roomlistdata.iRoomNum;
 		int i = 0;
-		for (; (i < num); i++)
+		for (; (i < roomCount); i++)
 		{
 			this.roomMgr.roomList.Add(roomlistdata.astRoomList[i]);
 		}
@@ -658,9 +658,9 @@ public partial class FPVPRoomNetManager
 		FPVPManger.Instance.roomId = joinrsp.stRoomInfo.ullRoomId;
 		this.roomMgr.bluePlayerList.Clear();
 		this.roomMgr.redPlayerList.Clear();
-		int num = joinrsp.iPlayerCount;
+		int playerCount = joinrsp.iPlayerCount;
 		int i = 0;
-		for (; (i < num); i++)
+		for (; (i < playerCount); i++)
 		{
 			if ((joinrsp.astPlayerList[i] == null))
 			{
@@ -982,9 +982,9 @@ public partial class FPVPRoomNetManager
 		}
 		// The leaver is removed from red, blue and the observer list; only the first match in each
 		// list is removed. The room master is then updated, since it may have been handed over.
-		int num = (this.roomMgr.redPlayerList.Count);
+		int redCount = (this.roomMgr.redPlayerList.Count);
 		int i = 0;
-		for (; (i < num); i++)
+		for (; (i < redCount); i++)
 		{
 			CSRoomPlayerData data = this.roomMgr.redPlayerList[i];
 			if ((data.ullRoleID == quitNotify.ullQuitplayer))
@@ -993,9 +993,9 @@ public partial class FPVPRoomNetManager
 				break;
 			}
 		}
-		int num2 = (this.roomMgr.bluePlayerList.Count);
+		int blueCount = (this.roomMgr.bluePlayerList.Count);
 		int j = 0;
-		for (; (j < num2); j++)
+		for (; (j < blueCount); j++)
 		{
 			CSRoomPlayerData data = this.roomMgr.bluePlayerList[j];
 			if ((data.ullRoleID == quitNotify.ullQuitplayer))
