@@ -106,8 +106,8 @@ public class FInGameOnLookReqSender
         {
             return;
         }
-        float num = 1.5f;
-        if (Quaternion.Angle(lastSendRotation, rotation) < num)
+        float minTurnAngle = 1.5f;
+        if (Quaternion.Angle(lastSendRotation, rotation) < minTurnAngle)
         {
             return;
         }
@@ -117,8 +117,8 @@ public class FInGameOnLookReqSender
         lastSendRotation = rotation;
         CSInGameOnlookReq cSInGameOnlookReq = GetCSInGameOnlookReq(MatchOpType.MO_ON_LOOKER_CHANGEFACEDIR);
         CSMatchFaceDirectionReq stFaceDirectionReq = cSInGameOnlookReq.stInGameOnlookPkgReq.stFaceDirectionReq;
-        Vector3 vector = rotation * Vector3.forward;
-        stFaceDirectionReq.stFaceDirection = Utility.ToProtoDir(vector);
+        Vector3 faceDir = rotation * Vector3.forward;
+        stFaceDirectionReq.stFaceDirection = Utility.ToProtoDir(faceDir);
         stFaceDirectionReq.stAimPosition = Utility.ToProtoPos(controller.GetAimPositon());
         HandleMessage(cSInGameOnlookReq);
     }
@@ -148,8 +148,8 @@ public class FInGameOnLookReqSender
     {
         CSInGameOnlookReq cSInGameOnlookReq = GetCSInGameOnlookReq(MatchOpType.MO_ON_LOOKER_STOP_FIRE);
         CSMatchStopFireReq stStopFireReq = cSInGameOnlookReq.stInGameOnlookPkgReq.stStopFireReq;
-        Vector3 vector = controller.GetFaceRotation() * Vector3.forward;
-        stStopFireReq.stFaceDirection = Utility.ToProtoDir(vector);
+        Vector3 faceDir = controller.GetFaceRotation() * Vector3.forward;
+        stStopFireReq.stFaceDirection = Utility.ToProtoDir(faceDir);
         HandleMessage(cSInGameOnlookReq);
     }
 
@@ -352,28 +352,28 @@ public class FInGameOnLookReqSender
     /// </summary>
     protected byte MakeMask(bool isCritical, bool isDead, bool isPentrate, bool isFirstRaycast, bool isPawnDiedBeforeDmg)
     {
-        byte b = 0;
+        byte mask = 0;
         if (isCritical)
         {
-            b |= 1;
+            mask |= 1;
         }
         if (isDead)
         {
-            b = (byte)(b | 2u);
+            mask = (byte)(mask | 2u);
         }
         if (isPentrate)
         {
-            b = (byte)(b | 4u);
+            mask = (byte)(mask | 4u);
         }
         if (isFirstRaycast)
         {
-            b = (byte)(b | 8u);
+            mask = (byte)(mask | 8u);
         }
         if (isPawnDiedBeforeDmg)
         {
-            b = (byte)(b | 0x10u);
+            mask = (byte)(mask | 0x10u);
         }
-        return b;
+        return mask;
     }
 
     public virtual void SendWeaponStateChange(int weaponResID, int weaponState, Vector3 targetPos)

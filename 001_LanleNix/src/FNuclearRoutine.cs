@@ -83,36 +83,36 @@ public class FNuclearRoutine : FSkillRoutine
 			this.flyTimeEnd = 0f;
 			if (this.effect)
 			{
-				Transform x = this.effect.transform.FindChild(this.explosionPath);
-				if (x)
+				Transform explosion = this.effect.transform.FindChild(this.explosionPath);
+				if (explosion)
 				{
-					x.gameObject.SetActive(true);
+					explosion.gameObject.SetActive(true);
 				}
 			}
-			List<CSMatchSkillResultData> list = new List<CSMatchSkillResultData>();
+			List<CSMatchSkillResultData> skillResults = new List<CSMatchSkillResultData>();
 			// Scans every pawn in the scene, so the strike has no range limit.
-			FPawn[] array = UnityEngine.Object.FindObjectsOfType<FPawn>();
-			for (int i = 0; i < array.Length; i++)
+			FPawn[] pawns = UnityEngine.Object.FindObjectsOfType<FPawn>();
+			for (int i = 0; i < pawns.Length; i++)
 			{
 				// Team 255 is skipped along with the owner's team.
-				if (array[i].teamNum != 255 && array[i].teamNum != this.ownerPawn.teamNum)
+				if (pawns[i].teamNum != 255 && pawns[i].teamNum != this.ownerPawn.teamNum)
 				{
 					// Damage is applied locally first, so isDead below reflects this hit.
-					array[i].TakeDamage(this.skillValue, this.ownerPawn, array[i].transform.position, Vector3.zero, DamageType.DAMAGETYPE_BULLET, 0f);
+					pawns[i].TakeDamage(this.skillValue, this.ownerPawn, pawns[i].transform.position, Vector3.zero, DamageType.DAMAGETYPE_BULLET, 0f);
 					CSMatchSkillResultData cSMatchSkillResultData = new CSMatchSkillResultData();
-					cSMatchSkillResultData.iTargetId = array[i].GetID();
+					cSMatchSkillResultData.iTargetId = pawns[i].GetID();
 					// The reported damage is recomputed from skillValue and may differ from what
 					// TakeDamage applied.
-					cSMatchSkillResultData.iDamage = array[i].GetFinalDamage(this.skillValue, DamageType.DAMAGETYPE_BULLET, null, 0f);
-					cSMatchSkillResultData.bKilled = (byte)(array[i].isDead ? 1 : 0);
-					Utility.ToProtoPos(cSMatchSkillResultData.stPosition, array[i].GetHeadPostion());
-					list.Add(cSMatchSkillResultData);
+					cSMatchSkillResultData.iDamage = pawns[i].GetFinalDamage(this.skillValue, DamageType.DAMAGETYPE_BULLET, null, 0f);
+					cSMatchSkillResultData.bKilled = (byte)(pawns[i].isDead ? 1 : 0);
+					Utility.ToProtoPos(cSMatchSkillResultData.stPosition, pawns[i].GetHeadPostion());
+					skillResults.Add(cSMatchSkillResultData);
 				}
 			}
 			if (this.ownerPawn.controller != null && this.ownerPawn.controller.actionSender != null)
 			{
-				this.ownerPawn.controller.actionSender.SendSkillResult(this.skillId, CSDamageType.CS_DAMAGE_TYPE_BULLET, list, this.ownerPawn.transform.position, 1);
-				FDebug.Log("DamageType: DAMAGETYPE_BULLET  cout: " + list.Count);
+				this.ownerPawn.controller.actionSender.SendSkillResult(this.skillId, CSDamageType.CS_DAMAGE_TYPE_BULLET, skillResults, this.ownerPawn.transform.position, 1);
+				FDebug.Log("DamageType: DAMAGETYPE_BULLET  cout: " + skillResults.Count);
 			}
 		}
 		if (this.doSkillActionTime > 0f && UnityEngine.Time.time > this.doSkillActionTime)
@@ -177,16 +177,16 @@ public class FNuclearRoutine : FSkillRoutine
 			this.effect.transform.position = this.ownerPawn.transform.position;
 			Quaternion rotation = this.ownerPawn.transform.rotation;
 			this.effect.transform.rotation = rotation;
-			Transform transform = this.effect.transform.FindChild(this.planePath);
-			if (transform)
+			Transform plane = this.effect.transform.FindChild(this.planePath);
+			if (plane)
 			{
-				transform.gameObject.SetActive(true);
+				plane.gameObject.SetActive(true);
 			}
-			Transform transform2 = this.effect.transform.FindChild(this.explosionPath);
-			if (transform2)
+			Transform explosion = this.effect.transform.FindChild(this.explosionPath);
+			if (explosion)
 			{
 				// The explosion stays hidden until Update shows it when the planes arrive.
-				transform2.gameObject.SetActive(false);
+				explosion.gameObject.SetActive(false);
 			}
 		}
 	}
