@@ -265,7 +265,7 @@ public class FPSTouchOperate : MonoBehaviour,IEventListener
     /// </summary>
     public virtual void Update_TouchUI_Mouse()
     {
-        bool flag = true;
+        bool joystickUntouched = true;
         // Loop through all mice
         for (int i = 0; i < 3; ++i)
         {
@@ -274,7 +274,7 @@ public class FPSTouchOperate : MonoBehaviour,IEventListener
             {
                 if (mouse.current == m_bgMaskRectUIObj)
                 {
-                    flag = false;
+                    joystickUntouched = false;
                     m_joyStick.isActivated = true;
                 }
                 else
@@ -282,7 +282,7 @@ public class FPSTouchOperate : MonoBehaviour,IEventListener
             }
         }
 
-        if (flag && m_joyStick.isActivated)
+        if (joystickUntouched && m_joyStick.isActivated)
         {
             ResetDoubleClickCounter();
             m_joyStick.isActivated = false;
@@ -298,16 +298,16 @@ public class FPSTouchOperate : MonoBehaviour,IEventListener
 
         if (Input.touchCount > 0)
         {
-            bool flag = false;           
+            bool leftHalfUITouched = false;           
             for (var i = 0; i < Input.touchCount; ++i)
             {
                 Touch t = Input.GetTouch(i);
                 UICamera.MouseOrTouch touch = UICamera.GetTouch(t.fingerId);
                 if (touch.current != null && touch.current != m_bgMaskRectUIObj)
                 {
-                    if (t.position.x < Screen.width / 2f && !flag)
+                    if (t.position.x < Screen.width / 2f && !leftHalfUITouched)
                     {
-                        flag = true;
+                        leftHalfUITouched = true;
                         m_joyStick.isActivated = false;
                         ResetDoubleClickCounter();
                     }
@@ -316,7 +316,7 @@ public class FPSTouchOperate : MonoBehaviour,IEventListener
 
             }
 
-            if (!flag && !m_joyStick.isActivated)
+            if (!leftHalfUITouched && !m_joyStick.isActivated)
             {
                 m_joyStick.isActivated = true;
             }
@@ -572,7 +572,7 @@ public class FPSTouchOperate : MonoBehaviour,IEventListener
 
     private bool is_touch_valid_moblie()
     {
-        bool flag = true;
+        bool isValid = true;
         if (Input.touchCount > 0)
         {
             for (var i = 0; i < Input.touchCount; ++i)
@@ -583,7 +583,7 @@ public class FPSTouchOperate : MonoBehaviour,IEventListener
                 {
                     if (t.position.x < Screen.width / 2f)
                     {
-                        flag = false;
+                        isValid = false;
                         break;
                     }
                 }
@@ -591,19 +591,19 @@ public class FPSTouchOperate : MonoBehaviour,IEventListener
         }
         else
         {
-            flag = false;
+            isValid = false;
         }
 
-        return flag;
+        return isValid;
     }
 
     public virtual void On_JoystickTouchStart(MovingJoystick move)
     {
         if(!is_touch_ui)
         {
-            bool flag = false;
-            flag = is_touch_valid_moblie();
-            if(flag)
+            bool isValidTouch = false;
+            isValidTouch = is_touch_valid_moblie();
+            if(isValidTouch)
             {
                 if (afterJoystickClickDeltaTime < 0.4f)  //间隔 0.4 双击加速
                 {
