@@ -310,19 +310,19 @@ public class FLotteryMgr : MonoBehaviour
 			protocol.LotteryCfgInfo lotteryCfgInfo = lotteryInfo.cfg.astLotteryTypeList[i];
 			for (int j = 0; j < lotteryTypeInfo.iLotteryClassNum; j++)
 			{
-				int num = 0;
+				int slot = 0;
 				protocol.LotteryClassNodeInfo lotteryClassNodeInfo = lotteryTypeInfo.astLotteryClassList[j];
 				protocol.LotteryClassNode lotteryClassNode = lotteryCfgInfo.stLotteryClassList.astClassNode[j];
 				switch ((protocol.LotteryTypeDef)lotteryTypeInfo.iLotteryType)
 				{
 				case protocol.LotteryTypeDef.SCORE:
-					num = 0;
+					slot = 0;
 					break;
 				case protocol.LotteryTypeDef.DIAMOND:
-					num += 2;
+					slot += 2;
 					break;
 				case protocol.LotteryTypeDef.EXCHANGE:
-					num = 4;
+					slot = 4;
 					break;
 				}
 				switch ((protocol.LotteryClassDef)lotteryClassNodeInfo.iNodeClass)
@@ -330,33 +330,33 @@ public class FLotteryMgr : MonoBehaviour
 				case protocol.LotteryClassDef.ONE:
 					break;
 				case protocol.LotteryClassDef.TEN:
-					num++;
+					slot++;
 					break;
 				}
 				// Slot index is payment base plus one for a ten-draw: gold 0/1, gems 2/3, exchange
 				// 4. Role and config lists are paired by the same i and j, so both must come from
 				// the server in the same order.
-				lotteryInfo.data[num] = lotteryClassNodeInfo.stNodeData;
-				lotteryInfo.res[num] = lotteryClassNode;
+				lotteryInfo.data[slot] = lotteryClassNodeInfo.stNodeData;
+				lotteryInfo.res[slot] = lotteryClassNode;
 				// Slot 2 (single gem draw) gets a timer only when its allowance is exactly one.
 				// Every other slot needs a positive allowance that is not used up yet.
-				if (num != 2)
+				if (slot != 2)
 				{
-					if (lotteryInfo.data[num].iNum > 0 && lotteryInfo.data[num].iCount < lotteryInfo.data[num].iNum)
+					if (lotteryInfo.data[slot].iNum > 0 && lotteryInfo.data[slot].iCount < lotteryInfo.data[slot].iNum)
 					{
 						// dwLastTime is taken as whole seconds, because OnLotteryCDEvent subtracts
 						// one per second.
-						lotTimer[num] = (int)lotteryClassNodeInfo.stNodeData.dwLastTime;
-						if (lotTimer[num] > 0)
+						lotTimer[slot] = (int)lotteryClassNodeInfo.stNodeData.dwLastTime;
+						if (lotTimer[slot] > 0)
 						{
 							StartFreeLotteryCD();
 						}
 					}
 				}
-				else if (lotteryInfo.data[num].iNum == 1)
+				else if (lotteryInfo.data[slot].iNum == 1)
 				{
-					lotTimer[num] = (int)lotteryClassNodeInfo.stNodeData.dwLastTime;
-					if (lotTimer[num] > 0)
+					lotTimer[slot] = (int)lotteryClassNodeInfo.stNodeData.dwLastTime;
+					if (lotTimer[slot] > 0)
 					{
 						StartFreeLotteryCD();
 					}
@@ -374,20 +374,20 @@ public class FLotteryMgr : MonoBehaviour
 		{
 			return;
 		}
-		int num = 0;
-		string empty = string.Empty;
+		int elapsedTime = 0;
+		string enoText = string.Empty;
 		// When isEnough is false, the elapsed time stays 0 and the text "null" is sent in place of
 		// the error number.
 		if (isEnough)
 		{
-			empty = eno.ToString();
-			num = (int)(ApplicationEX.GetCurrnSystemMillisecond() - FGlobalMiscData.Instance.BeaconUploadTime);
+			enoText = eno.ToString();
+			elapsedTime = (int)(ApplicationEX.GetCurrnSystemMillisecond() - FGlobalMiscData.Instance.BeaconUploadTime);
 		}
 		else
 		{
-			empty = "null";
+			enoText = "null";
 		}
-		FGlobalMiscData.Instance.BeaconUploadBuyFireArmsInfo(type, num, empty);
+		FGlobalMiscData.Instance.BeaconUploadBuyFireArmsInfo(type, elapsedTime, enoText);
 	}
 }
 public class FRechargeInfo
