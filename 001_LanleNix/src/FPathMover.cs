@@ -241,7 +241,7 @@ public class FPathMover : FMover
 	/// </summary>
 	private void CameraRotate ()
 	{
-		Quaternion quaternion = controller.CameraController.gameObject.transform.rotation;
+		Quaternion cameraRotation = controller.CameraController.gameObject.transform.rotation;
 		if (Mathf.Abs(playerQuaternion.eulerAngles.y - controller.gameObject.transform.rotation.eulerAngles.y) > 1f)
 		{
 			playerQuaternion = controller.gameObject.transform.rotation;
@@ -250,7 +250,7 @@ public class FPathMover : FMover
 			playerQuaternion = Quaternion.Euler(quaternionVector3);
 			startRotationTime = Time.time - Time.deltaTime;
 		}
-		controller.CameraController.gameObject.transform.rotation = Quaternion.Lerp(quaternion, playerQuaternion, (Time.time-startRotationTime)/0.5f);
+		controller.CameraController.gameObject.transform.rotation = Quaternion.Lerp(cameraRotation, playerQuaternion, (Time.time-startRotationTime)/0.5f);
 		controller.CameraController.CameraObject.transform.position = controller.transform.position;
 		controller.CameraController.CameraObject.transform.position -= controller.CameraController.CameraObject.transform.forward * controller.CameraController.CurDistanceOffset;
 		controller.CameraController.CameraObject.transform.position += controller.CameraController.CameraObject.transform.up * controller.CameraController.CurVerticalOffset;

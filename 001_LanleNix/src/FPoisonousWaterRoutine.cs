@@ -85,11 +85,11 @@ public class FPoisonousWaterRoutine : FSkillRoutine
 		{
 			this.nextDamageTime = UnityEngine.Time.time + this.damageInterval;
 			// The target may be a parent object, so the pawn is searched among its children.
-			FPawn componentInChildren = this.skillTarget.GetComponentInChildren<FPawn>();
-			if (componentInChildren)
+			FPawn targetPawn = this.skillTarget.GetComponentInChildren<FPawn>();
+			if (targetPawn)
 			{
-				componentInChildren.TakeDamage(this.skillValue, this.ownerPawn, Vector3.zero, Vector3.zero, DamageType.DAMAGETYPE_POISON, 0f);
-				LanleNix.SkillEffect.SendSkillResult(this.ownerPawn, componentInChildren, this.skillId, this.skillValue, DamageType.DAMAGETYPE_POISON);
+				targetPawn.TakeDamage(this.skillValue, this.ownerPawn, Vector3.zero, Vector3.zero, DamageType.DAMAGETYPE_POISON, 0f);
+				LanleNix.SkillEffect.SendSkillResult(this.ownerPawn, targetPawn, this.skillId, this.skillValue, DamageType.DAMAGETYPE_POISON);
 			}
 		}
 		if (UnityEngine.Time.time > this.phaseStartTime + this.phaseDuration)
@@ -221,13 +221,13 @@ public class FPoisonousWaterRoutine : FSkillRoutine
 		{
 			this.lineEffect = UnityEngine.Object.Instantiate(this.lineEffectPrefab);
 			Transform weponSocketTransform = this.ownerPawn.GetWeponSocketTransform(HoldWeaponType.HOLD_WEAPON_TYPE_CHEST);
-			LineRenderer[] componentsInChildren = this.lineEffect.GetComponentsInChildren<LineRenderer>();
-			for (int i = 0; i < componentsInChildren.GetLength(0); i++)
+			LineRenderer[] lines = this.lineEffect.GetComponentsInChildren<LineRenderer>();
+			for (int i = 0; i < lines.GetLength(0); i++)
 			{
-				componentsInChildren[i].useWorldSpace = true;
-				componentsInChildren[i].SetPosition(0, weponSocketTransform.position);
+				lines[i].useWorldSpace = true;
+				lines[i].SetPosition(0, weponSocketTransform.position);
 				// The beam end points are set once; they do not follow the target afterwards.
-				componentsInChildren[i].SetPosition(1, this.skillTarget.transform.position);
+				lines[i].SetPosition(1, this.skillTarget.transform.position);
 			}
 		}
 	}

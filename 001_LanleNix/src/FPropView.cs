@@ -398,8 +398,8 @@ public class FPropView : MonoBehaviour
 		// left as they are.
 		if (curList != null && dataIndex < curList.Count)
 		{
-			FPropItem component = item.GetComponent<FPropItem>();
-			component.SetData(curListType, curList[dataIndex]);
+			FPropItem propItem = item.GetComponent<FPropItem>();
+			propItem.SetData(curListType, curList[dataIndex]);
 		}
 	}
 
