@@ -116,14 +116,14 @@ public class FFightPrepareJumpLVTimesItem : MonoBehaviour {
 			return;
 		}
 
-		int num = StorageModule.Instance.GetItemCount(JUMP_TIMES_RES_ID);
-		if (num > curNum)
+		int itemCount = StorageModule.Instance.GetItemCount(JUMP_TIMES_RES_ID);
+		if (itemCount > curNum)
 		{//购买到道具时带上装配
 			StorageModule.Instance.IsChlgJumpTimesCarried = true;
 		}
-		numLab.text = (num > 999) ? "999+" : num.ToString();
+		numLab.text = (itemCount > 999) ? "999+" : itemCount.ToString();
 
-		curNum = num;
+		curNum = itemCount;
 		numLab.gameObject.SetActive(true);
     }
     public void RefreshIsLocked()

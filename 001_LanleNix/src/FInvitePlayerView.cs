@@ -455,15 +455,15 @@ public class FInvitePlayerView : MonoBehaviour, IEventListener
 		if (record == null)
 			return;
 
-		int num = Mathf.Min(awards.Length, record.iAwardCnt);
-		for (int i = 0; i < num; ++i)
+		int shownAwards = Mathf.Min(awards.Length, record.iAwardCnt);
+		for (int i = 0; i < shownAwards; ++i)
 		{
 			awards[i].SetData(record.astAwards[i].iID, record.astAwards[i].iRevID, record.astAwards[i].iNum, 0, -1);
 		}
 
 		// This centres the visible rewards by shifting them half a 110-unit slot for each hidden
 		// one. For example, with 4 slots and 2 rewards the offset is (4-2)*0.5*110 = 110.
-		float awardsItemStartPos = (awards.Length - num) * 0.5f * 110f;
+		float awardsItemStartPos = (awards.Length - shownAwards) * 0.5f * 110f;
 		awardRoot.transform.localPosition = new Vector3(awardsItemStartPos, 0);
 
 
@@ -531,13 +531,13 @@ public class FInvitePlayerView : MonoBehaviour, IEventListener
 		if (record == null)
 			return;//当配置表获取不了的时候还会显示出空白
 
-		int num = Mathf.Min(awards.Length, record.iAwardCount);
-		for (int i = 0; i < num; ++i)
+		int shownAwards = Mathf.Min(awards.Length, record.iAwardCount);
+		for (int i = 0; i < shownAwards; ++i)
 		{
 			awards[i].SetData(record.astAwards[i].iID, record.astAwards[i].iRevID, record.astAwards[i].iNum, 0, -1);
 		}
 
-		float awardsItemStartPos = (awards.Length - num) * 0.5f * 110f;
+		float awardsItemStartPos = (awards.Length - shownAwards) * 0.5f * 110f;
 		awardRoot.transform.localPosition = new Vector3(awardsItemStartPos, 50);
 	}
 

@@ -372,15 +372,15 @@ public class FLAwardView : MonoBehaviour
 	
 	private void LoadPrefab(GameObject prefab, string name, Transform parent)
 	{
-		GameObject obj = Object.Instantiate(prefab);
-		if(obj != null)
+		GameObject itemObj = Object.Instantiate(prefab);
+		if(itemObj != null)
 		{
-			obj.transform.parent = parent;
-			obj.name = name;
-			obj.transform.localPosition = Vector3.zero;
-			obj.transform.localScale = Vector3.one;
+			itemObj.transform.parent = parent;
+			itemObj.name = name;
+			itemObj.transform.localPosition = Vector3.zero;
+			itemObj.transform.localScale = Vector3.one;
 			
-			FLAwardItem item  = obj.GetComponent<FLAwardItem>();
+			FLAwardItem item  = itemObj.GetComponent<FLAwardItem>();
 			if(item != null) this.listAwardShow.Add(item);
 		}
 	}

@@ -54,18 +54,18 @@ public class FLevelItemIDIP : MonoBehaviour
 		{
 			this.LabelAwardType.text = FTableMgr.Instance.GetPopMsgStr(777);
 		}
-		int num = this.ItemMinSize;
+		int bgWidth = this.ItemMinSize;
 		if (this.LabelAwardCount)
 		{
 			this.LabelAwardCount.gameObject.SetActive(true);
 			this.LabelAwardCount.text = nCount.ToString();
 			// For example, ItemMinSize 60, LabelTextSize 12 and count 150 give a width of 60 +
 			// 3*12 = 96.
-			num += this.LabelAwardCount.text.Length * this.LabelTextSize;
+			bgWidth += this.LabelAwardCount.text.Length * this.LabelTextSize;
 		}
 		if (this.SpriteBackground)
 		{
-			this.SpriteBackground.width = num;
+			this.SpriteBackground.width = bgWidth;
 		}
 		if (this.LabelAwardType)
 		{

@@ -33,8 +33,8 @@ public class FLevelUp : MonoBehaviour
 		UIEventListener.Get(this.btnContinue).onClick = new UIEventListener.VoidDelegate(this.OnBtnContinueClick);
 		// Only as many rows are labelled as both arrays have, so a short protery array gets no
 		// out-of-range write.
-		int num = Mathf.Min(this.protery.Length, this.proteryName.Length);
-		for (int i = 0; i < num; i++)
+		int rowCount = Mathf.Min(this.protery.Length, this.proteryName.Length);
+		for (int i = 0; i < rowCount; i++)
 		{
 			this.protery[i].name.text = FTableMgr.Instance.GetPopMsgStr(this.proteryName[i]);
 		}

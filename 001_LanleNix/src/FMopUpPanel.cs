@@ -459,13 +459,13 @@ public class FMopUpPanel : MonoBehaviour
 	public void RefreshMopUpTicket()
 	{
         mopUpTicketNum = StorageModule.Instance.GetItemCount((int)GlobalCfgItemId.ItemId_MopUp);
-		string num = string.Empty;
+		string ticketText = string.Empty;
 		// Counts above 999 are shown as "999+" so the label keeps a fixed width.
 		if (mopUpTicketNum > 999)
-			num = "999+"; 
+			ticketText = "999+"; 
 		else 
-			num = mopUpTicketNum.ToString();
-		mopUpTicket.text = num;
+			ticketText = mopUpTicketNum.ToString();
+		mopUpTicket.text = ticketText;
 	}
 
     private void OnCheckIsRecharge(bool isTrue)
