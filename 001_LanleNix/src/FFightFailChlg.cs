@@ -508,8 +508,8 @@ public class FFightFailChlg : MonoBehaviour, IEventListener
         itemList.Sort(FChallengeRewardItemQualityComparer.Instance.Compare);
         // Only as many items as there are slots are shown, after sorting. Any extra items are
         // reached through the detail button.
-        int num = System.Math.Min(itemList.Count, rewardItems.Length);
-        for (int i = 0; i < num; i++)
+        int shownCount = System.Math.Min(itemList.Count, rewardItems.Length);
+        for (int i = 0; i < shownCount; i++)
         {
             rewardItems[i].SetData(itemList[i].resId, 0, itemList[i].count, 0, itemList[i].quality);
         }

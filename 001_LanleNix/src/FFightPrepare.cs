@@ -1038,23 +1038,23 @@ public class FFightPrepare : MonoBehaviour, IEventListener
             }
             if (false == CheckSkillItem(PrepareItemList[i].itemResId))
             {
-                string text = FTableMgr.Instance.GetPopMsgStr(283);
+                string unlockHint = FTableMgr.Instance.GetPopMsgStr(283);
                 switch (iteminfo.iSubType)
                 {
                     case (int)ItmSpeciesOfChar._ITEM_SHIELD_:
-                        text = FTableMgr.Instance.GetPopMsgStr(284);
+                        unlockHint = FTableMgr.Instance.GetPopMsgStr(284);
                         break;
                     case (int)ItmSpeciesOfChar._ITEM_LUCKYEGG_:
-                        text = FTableMgr.Instance.GetPopMsgStr(285);
+                        unlockHint = FTableMgr.Instance.GetPopMsgStr(285);
                         break;
                     case (int)ItmSpeciesOfChar._ITEM_BANANA_:
-                        text = FTableMgr.Instance.GetPopMsgStr(286);
+                        unlockHint = FTableMgr.Instance.GetPopMsgStr(286);
                         break;
                     case (int)ItmSpeciesOfChar._ITEM_BABA_:
-                        text = FTableMgr.Instance.GetPopMsgStr(287);
+                        unlockHint = FTableMgr.Instance.GetPopMsgStr(287);
                         break;
                     case (int)ItmSpeciesOfChar._ITEM_UVA_:
-                        text = FTableMgr.Instance.GetPopMsgStr(879);
+                        unlockHint = FTableMgr.Instance.GetPopMsgStr(879);
                         break;
                     default:
                         break;
@@ -1073,7 +1073,7 @@ public class FFightPrepare : MonoBehaviour, IEventListener
                     // overlay and unlock hint; every later locked item is hidden, so at most one
                     // "not yet unlocked" entry shows at a time.
                     PrepareItemList[i].transform.FindChild("Lock").gameObject.SetActive(true);
-                    PrepareItemList[i].transform.FindChild("Lock/Label").GetComponent<UILabel>().text = text;
+                    PrepareItemList[i].transform.FindChild("Lock/Label").GetComponent<UILabel>().text = unlockHint;
                     unlockedOnce = true;
                 }
             }

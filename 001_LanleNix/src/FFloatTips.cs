@@ -84,17 +84,17 @@ public class FFloatTips : MonoBehaviour
         }
         else
         {
-            bool flag = true;
+            bool allEnded = true;
             for (int i = 0; i < showList.Count; ++i)
             {
                 if (showList[i].state != EFloatState.End)
                 {
-                    flag = false;
+                    allEnded = false;
                     break;
                 }
             }
 
-            if (flag)
+            if (allEnded)
             {
                 Hide();
             }
