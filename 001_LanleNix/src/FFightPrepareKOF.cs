@@ -728,11 +728,11 @@ public class FFightPrepareKOF : MonoBehaviour, IEventListener
             // contents visible.
             this.SkillDetail.SetActive(true);
 
-            tdrStruct.ResLansquenetBase instance = FTableMgr.Instance.lansquenetBaseTable.FindRecord(LansResID);
+            tdrStruct.ResLansquenetBase lansBase = FTableMgr.Instance.lansquenetBaseTable.FindRecord(LansResID);
 
-            if (instance == null) { return; }
+            if (lansBase == null) { return; }
 
-            var parallelKey = FPVPUtil.GetLansParallelKey(instance);
+            var parallelKey = FPVPUtil.GetLansParallelKey(lansBase);
 
             var parallel = FTableMgr.Instance.parallelTable.FindRecord(parallelKey);
 

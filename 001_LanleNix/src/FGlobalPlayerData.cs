@@ -1408,19 +1408,19 @@ public class FGlobalPlayerData : IEventListener
             for (int i = 0; i < this.ChlgItemList.wCnt; ++i)
             {
                 int resId = this.ChlgItemList.astItem[i].wResID;
-                int num = this.ChlgItemList.astItem[i].wNum;
+                int count = this.ChlgItemList.astItem[i].wNum;
 
                 if (itemCarried.ContainsKey(resId))
                 {
-                    itemCarried[resId] = num;
+                    itemCarried[resId] = count;
                 }
                 else
                 {
-                    itemCarried.Add(resId, num);
+                    itemCarried.Add(resId, count);
                 }
 
                 FDebug.Log("---InitLevelItems: ");
-                FDebug.Log(string.Format("{0} {1}", resId, num));
+                FDebug.Log(string.Format("{0} {1}", resId, count));
             }
         }
         if (this.ChlgDropItemList.wCnt > 0)
@@ -1429,18 +1429,18 @@ public class FGlobalPlayerData : IEventListener
             for (int i = 0; i < this.ChlgDropItemList.wCnt; ++i)
             {
                 int resId = this.ChlgDropItemList.astItem[i].wResID;
-                int num = this.ChlgDropItemList.astItem[i].wNum;
+                int count = this.ChlgDropItemList.astItem[i].wNum;
 
 				// Each drop counts toward the running pickup total as well as the per-item map.
-				pickupItemAccum += num;
+				pickupItemAccum += count;
 
                 if (itemPickup.ContainsKey(resId))
                 {
-                    itemPickup[resId] = num;
+                    itemPickup[resId] = count;
                 }
                 else
                 {
-                    itemPickup.Add(resId, num);
+                    itemPickup.Add(resId, count);
                 }
             }
 
@@ -1458,15 +1458,15 @@ public class FGlobalPlayerData : IEventListener
             for (int i = 0; i < curItemList.wCnt; ++i)
             {
                 int resId = curItemList.astItem[i].wResID;
-                int num = curItemList.astItem[i].wNum;
+                int count = curItemList.astItem[i].wNum;
 
                 if (itemCarried.ContainsKey(resId))
                 {
-                    itemCarried[resId] = num;
+                    itemCarried[resId] = count;
                 }
                 else
                 {
-                    itemCarried.Add(resId, num);
+                    itemCarried.Add(resId, count);
                 }
             }
         }

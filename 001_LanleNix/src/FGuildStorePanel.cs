@@ -103,12 +103,12 @@ public class FGuildStorePanel : MonoBehaviour
                 return;
 
             FPVPDailyShopRemainInfo info = FBusinessMgr.Instance.GuildDailyShopRemain;
-            int num = info.iUpdateCostMoneyValue;
+            int cost = info.iUpdateCostMoneyValue;
             int type = info.iUpdateCostMoneyType;
 
             // The cost value and type are read from the current remain info, so the request always
             // carries the cost shown on the button.
-            FBusinessMgr.Instance.HandleRefreshDailyShopReq(num, type, 4);
+            FBusinessMgr.Instance.HandleRefreshDailyShopReq(cost, type, 4);
             // The daily view is notified right after the request is sent, not once a reply
             // arrives.
             daylyView.RefreshDailyReqCallBack();
@@ -135,7 +135,7 @@ public class FGuildStorePanel : MonoBehaviour
     public void RefreshBtnRefresh()
     {
         FPVPDailyShopRemainInfo info = FBusinessMgr.Instance.GuildDailyShopRemain;
-        int num = info.iUpdateCostMoneyValue;
+        int cost = info.iUpdateCostMoneyValue;
         int type = info.iUpdateCostMoneyType;
         if (CheckIsFullTimes(false))
         {
@@ -150,7 +150,7 @@ public class FGuildStorePanel : MonoBehaviour
             refreshBtn.SetActive(true);
         }
 
-        if (num == 0)
+        if (cost == 0)
         {
             refreshNumLabel.gameObject.SetActive(false);
             moneyIcon.gameObject.SetActive(false);
@@ -163,7 +163,7 @@ public class FGuildStorePanel : MonoBehaviour
             freeLabel.gameObject.SetActive(false);
 
             moneyIcon.spriteName = FBusinessMgr.Instance.GetMoneyTypeName(type, 0);
-            refreshNumLabel.text = num.ToString();
+            refreshNumLabel.text = cost.ToString();
         }
     }
 

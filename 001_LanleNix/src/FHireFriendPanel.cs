@@ -546,7 +546,7 @@ public class FHireFriendPanel : MonoBehaviour, IEventListener
             return 0;
         }
 
-        int num = 0;
+        int friendCount = 0;
         for (int i = 0; i < infolist.Count; i++)
         {
             if (infolist[i] == null)
@@ -556,11 +556,11 @@ public class FHireFriendPanel : MonoBehaviour, IEventListener
 
             if (FFriendSysManager.Instance.IsFriend(infolist[i].ullGID))
             {
-                num++;
+                friendCount++;
             }
         }
 
-        return num;
+        return friendCount;
     }
     #endregion
 
