@@ -210,7 +210,7 @@ public class FLoginGiftPanel : MonoBehaviour
 
         int resId = 0;
         int revId = 0;
-        int num = 0;
+        int amount = 0;
         bool isPlatVip = false;
 		bool big = false;
 
@@ -234,44 +234,44 @@ public class FLoginGiftPanel : MonoBehaviour
             // revId is not reset here, so an item's level can carry into a later currency entry.
             // Only the item branch sets it.
             resId = 0;
-            num = 0;
+            amount = 0;
 			big = false;
             // Each day shows one reward, taken in priority order: diamond, money, physical, score,
             // then the first item. Only diamond and money count as "big" for the VIP badge.
             if (config.astArgList[i].iDiamond > 0)
             {
                 resId = 1001;
-                num = config.astArgList[i].iDiamond;
+                amount = config.astArgList[i].iDiamond;
 				big = true;
             }
             else if (config.astArgList[i].iMoney > 0)
             {
                 resId = 1000;
-                num = config.astArgList[i].iMoney;
+                amount = config.astArgList[i].iMoney;
 				big = true;
             }
             else if (config.astArgList[i].iPhysical > 0)
             {
                 resId = 1002;
-                num = config.astArgList[i].iPhysical;
+                amount = config.astArgList[i].iPhysical;
             }
             else if (config.astArgList[i].iScore > 0)
             {
                 resId = 1007;
-                num = config.astArgList[i].iScore;
+                amount = config.astArgList[i].iScore;
             }
             else if (config.astArgList[i].iItemListCount > 0)
             {
                 resId = config.astArgList[i].astItemList[0].iItemID;
                 revId = config.astArgList[i].astItemList[0].iItemLevel;
-                num = config.astArgList[i].astItemList[0].iItemNum;
+                amount = config.astArgList[i].astItemList[0].iItemNum;
             }
 
             list[i].condition = config.astArgList[i].iCon1;
             // An entry with no positive reward keeps whatever data the tile had before.
             if (resId > 0)
 			{
-                list[i].SetData(num, resId, revId, (isPlatVip&&big));
+                list[i].SetData(amount, resId, revId, (isPlatVip&&big));
             }
         }
 

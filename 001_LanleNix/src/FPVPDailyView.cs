@@ -166,8 +166,8 @@ public class FPVPDailyView : MonoBehaviour
         FFrontEndHUD.Instance.storePVPPanel.RefreshShowPVP();
 
         // The count comes from the curList field, not from the info argument.
-        int num = (null != curList)? curList.Count : 0;
-        itemSVList.BindDataSource(num, UpdateItemByIndex);
+        int itemCount = (null != curList)? curList.Count : 0;
+        itemSVList.BindDataSource(itemCount, UpdateItemByIndex);
     }
 
     void UpdateItemByIndex(Transform item, int dataIndex)

@@ -195,8 +195,8 @@ public class FPVPUIRoomListPanel : MonoBehaviour,IEventListener
                 return;
             }
 
-            bool flag = roomMgr.SelectServer(roomMgr.GetNowSelectServer());
-            if (!flag)
+            bool selected = roomMgr.SelectServer(roomMgr.GetNowSelectServer());
+            if (!selected)
             {
                 roomMgr.AutoSelectServer();
             }

@@ -924,16 +924,16 @@ public class FSettingsPanel : MonoBehaviour, IEventListener
         if (pushGridRef != null && TogglePushList.Count > 0 && pushGridRef.maxPerLine > 0)
         {
             // Rows = ceiling of toggle count over maxPerLine, e.g. 7 toggles at 3 per line gives 2
-            // rows; the extra row in (num + 1) makes room for the section header.
-            var num = TogglePushList.Count / pushGridRef.maxPerLine +
+            // rows; the extra row in (rowCount + 1) makes room for the section header.
+            var rowCount = TogglePushList.Count / pushGridRef.maxPerLine +
                       ((TogglePushList.Count % pushGridRef.maxPerLine > 0) ? 1 : 0);
             if (pushBkSprite)
-                pushBkSprite.height = (int) (pushGridRef.cellHeight * (num + 1));
+                pushBkSprite.height = (int) (pushGridRef.cellHeight * (rowCount + 1));
             // Other settings sit directly under the push block, so their height depends on how
             // many push toggles were built; this runs from Awake, after InitLobbyRedPointCfg has
             // already placed pushSettings.
             otherSettings.transform.localPosition = new Vector3(otherSettings.transform.localPosition.x,
-                pushSettings.transform.localPosition.y - pushGridRef.cellHeight * (num + 1) + Other_Setting_Offset, 0);
+                pushSettings.transform.localPosition.y - pushGridRef.cellHeight * (rowCount + 1) + Other_Setting_Offset, 0);
         }
     }
 
@@ -941,14 +941,14 @@ public class FSettingsPanel : MonoBehaviour, IEventListener
     {
         // Same ceiling as the push grid: togNum is the count of visible children, so hidden
         // toggles must already be subtracted before this is called.
-        var num = togNum / otherGrid.maxPerLine + ((togNum % otherGrid.maxPerLine > 0) ? 1 : 0);
+        var rowCount = togNum / otherGrid.maxPerLine + ((togNum % otherGrid.maxPerLine > 0) ? 1 : 0);
         if (null != codeGo)
             codeGo.transform.localPosition = new Vector3(codeGo.transform.localPosition.x,
-                otherSettings.transform.localPosition.y - otherGrid.cellHeight * (num + 1) + Code_second_Offset, 0);
+                otherSettings.transform.localPosition.y - otherGrid.cellHeight * (rowCount + 1) + Code_second_Offset, 0);
 
         if (otherSettingsBg)
         {
-            otherSettingsBg.height = (int) (otherGrid.cellHeight * (num + 1));
+            otherSettingsBg.height = (int) (otherGrid.cellHeight * (rowCount + 1));
         }
 
         // Placed relative to codeGo, so codeGo must be positioned first; if codeGo is null while
