@@ -266,10 +266,10 @@ public class FFreeMoveTutorial : MonoBehaviour
             GameObject prefab = LoadPrefabResource(FDefaultValues.Instance.GetString("UITutorialFingerClick"));
             if (prefab != null)
             {
-                GameObject obj = AddWidgetToUI(mGameUICtrl.gameObject, prefab, Vector3.zero, Quaternion.identity, Vector3.one);
-                if (obj)
+                GameObject fingerClickObj = AddWidgetToUI(mGameUICtrl.gameObject, prefab, Vector3.zero, Quaternion.identity, Vector3.one);
+                if (fingerClickObj)
                 {
-                    mUIFingerClick = obj.GetComponent<FTutorialUIArrow>();
+                    mUIFingerClick = fingerClickObj.GetComponent<FTutorialUIArrow>();
                     if(mUIFingerClick)
                         mUIFingerClick.Hide();
                 }
@@ -1353,9 +1353,9 @@ public class FFreeMoveTutorial : MonoBehaviour
 		{
 			// The top tips widget is added with a null parent, not under the game UI. CheckInit
 			// then copies uiRoot's local position onto it.
-			GameObject obj = AddWidgetToUI(null, prefab, Vector3.zero, Quaternion.identity, Vector3.one);
-			if(obj)
-				mTopTips = obj.GetComponent<FUITutorialTopTips>();
+			GameObject topTipsObj = AddWidgetToUI(null, prefab, Vector3.zero, Quaternion.identity, Vector3.one);
+			if(topTipsObj)
+				mTopTips = topTipsObj.GetComponent<FUITutorialTopTips>();
 		}
 	}
 

@@ -128,9 +128,9 @@ public class FGamePauseFreeMove : MonoBehaviour
 
         // Unlike the damage-number key below, a missing auto-animation entry defaults to 1, so
         // auto animation shows as on until the player turns it off.
-        object obj = FGlobalMiscData.Instance.GetUserSvrData(((int)EnumSvrScoreDictKey.AutoAnimation).ToString(), 1);
+        object autoAnimObj = FGlobalMiscData.Instance.GetUserSvrData(((int)EnumSvrScoreDictKey.AutoAnimation).ToString(), 1);
 
-        if (null != obj && (int)obj > 0)
+        if (null != autoAnimObj && (int)autoAnimObj > 0)
         {
             togAutoAnim.SetToggle(true);    
         }

@@ -630,15 +630,15 @@ public class FListView : MonoBehaviour
     {
         if (widgetTran != null && cacheRoot == null)
         {
-            GameObject obj = new GameObject();
-            cacheRoot = obj.transform;
+            GameObject cacheRootObj = new GameObject();
+            cacheRoot = cacheRootObj.transform;
             cacheRoot.name = "CacheRoot";
             cacheRoot.transform.parent = widgetTran.parent;
             cacheRoot.transform.localRotation = Quaternion.identity;
             cacheRoot.transform.localScale = Vector3.one;
             // Parked far from the panel so recycled views stay out of view while active.
             cacheRoot.transform.position = new Vector3(100, 100);
-            obj.SetActive(true);
+            cacheRootObj.SetActive(true);
         }
     }
 }

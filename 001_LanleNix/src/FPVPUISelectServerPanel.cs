@@ -65,8 +65,8 @@ public class FPVPUISelectServerPanel : MonoBehaviour, IEventListener
     {
         // The scroll view is found on the item's parent; its iplayerData holds the server type
         // this list shows.
-        GameObject obj = tran.parent.gameObject;
-        FScrollView fsv = obj.GetComponent<FScrollView>();
+        GameObject scrollViewObj = tran.parent.gameObject;
+        FScrollView fsv = scrollViewObj.GetComponent<FScrollView>();
 
         int playData = fsv.iplayerData;
 

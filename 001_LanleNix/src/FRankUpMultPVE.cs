@@ -87,8 +87,8 @@ public class FRankUpMultPVE : MonoBehaviour, IEventListener
             rankItems = new FRankUpMultPVEItem[4];
             for (int i = 0; i < rankItems.Length; i++)
             {
-                GameObject obj = GameObject.Instantiate(rankItemTemp.gameObject);
-                rankItems[i] = obj.GetComponent<FRankUpMultPVEItem>();
+                GameObject itemObj = GameObject.Instantiate(rankItemTemp.gameObject);
+                rankItems[i] = itemObj.GetComponent<FRankUpMultPVEItem>();
                 if (rankItems[i] != null)
                 {
                     if (rankItems[i].twePosEnter)
@@ -112,8 +112,8 @@ public class FRankUpMultPVE : MonoBehaviour, IEventListener
                         rankItems[i].tweSca.enabled = false;
                     }
                 }
-                obj.transform.parent = rankItemTemp.transform.parent;
-                obj.SetActive(false);
+                itemObj.transform.parent = rankItemTemp.transform.parent;
+                itemObj.SetActive(false);
             }
             rankItemTemp.gameObject.SetActive(false);
         }
