@@ -267,15 +267,15 @@ public class FPropView : MonoBehaviour
 			for (int i = 0; i < shopItemList.Count; i++)
 			{
 				// Item 50015 is always left out of the shop list.
-				if (shopItemList[i].cfg != null && shopItemList[i].cfg.iID == 50015)
+				if (shopItemList[i].cfg != null && shopItemList[i].cfg.iID == FGlobalMiscData.SKIP_CHLG_TIMES_CARD_SHOP_ID)
 				{
 					continue;
 				}
 				// Item 50017 is shown only while mercenary slot 3 is still locked, consumable 3185
 				// is not owned, and the player's VIP level is below the slot's unlock level.
-				if (shopItemList[i].cfg != null && shopItemList[i].cfg.iID == 50017)
+				if (shopItemList[i].cfg != null && shopItemList[i].cfg.iID == FGlobalMiscData.UNLOCK_LANSQUENET_SLOT_3_SHOP_ID)
 				{
-					if (StorageModule.Instance.IsUnlockLansquenetSlot(3) || StorageModule.Instance.GetConsumeInfo(3185) != null)
+					if (StorageModule.Instance.IsUnlockLansquenetSlot(3) || StorageModule.Instance.GetConsumeInfo(FGlobalMiscData.UNLOCK_LANSQUENET_SLOT_3_ITEM_ID) != null)
 					{
 						continue;
 					}
