@@ -11,8 +11,7 @@ using UnityEngine;
 public class FInGameOnLookReqSender
 {
     /// <summary>
-    /// Batch cap for camera samples; UpdateCameraChangeData compares against the literal 30, so
-    /// both must change together.
+    /// Batch cap for camera samples; UpdateCameraChangeData flushes once this many are queued.
     /// </summary>
     private const int MaxCameraDataNum = 30;
 
@@ -474,7 +473,7 @@ public class FInGameOnLookReqSender
     /// </summary>
     public void UpdateCameraChangeData()
     {
-        if (cameraChangeDataList.Count >= 30 || (cameraChangeDataList.Count > 0 && GetCurTime() - cameraChangeDataList[0].dwChangeTime >= 1000))
+        if (cameraChangeDataList.Count >= MaxCameraDataNum || (cameraChangeDataList.Count > 0 && GetCurTime() - cameraChangeDataList[0].dwChangeTime >= 1000))
         {
             CSInGameOnlookReq cSInGameOnlookReq = GetCSInGameOnlookReq(MatchOpType.MO_ON_LOOKER_CHANGE_CAMERA);
             CSMatchCameraChangeReq stCameraChangeReq = cSInGameOnlookReq.stInGameOnlookPkgReq.stCameraChangeReq;

@@ -293,8 +293,8 @@ public class FPVPUIRoomListPanel : MonoBehaviour,IEventListener
         if (!IsPVPConnected())
             return;
         int searchType = GetNowSearchIndex();
-        // Steps by 8, matching MAX_ROOM_COUNT_PER_PAGE; both must change together.
-        roomMgr.roomNetMgr.SendGetRoomList(searchType, 3, MAX_ROOM_COUNT_PER_PAGE, roomMgr.nowSelectRoomIndex + 8);
+        // Steps by MAX_ROOM_COUNT_PER_PAGE, one page at a time.
+        roomMgr.roomNetMgr.SendGetRoomList(searchType, 3, MAX_ROOM_COUNT_PER_PAGE, roomMgr.nowSelectRoomIndex + MAX_ROOM_COUNT_PER_PAGE);
     }
 
     public void PrePage()
@@ -306,7 +306,7 @@ public class FPVPUIRoomListPanel : MonoBehaviour,IEventListener
         if (roomMgr.nowSelectRoomIndex > 0)
         {
             int searchType = GetNowSearchIndex();
-            roomMgr.roomNetMgr.SendGetRoomList(searchType, 3, MAX_ROOM_COUNT_PER_PAGE, roomMgr.nowSelectRoomIndex - 8);
+            roomMgr.roomNetMgr.SendGetRoomList(searchType, 3, MAX_ROOM_COUNT_PER_PAGE, roomMgr.nowSelectRoomIndex - MAX_ROOM_COUNT_PER_PAGE);
         }
     }
 
