@@ -638,7 +638,7 @@ public class FPVPUIBountyResult : MonoBehaviour, IEventListener
     }
 
     //关闭物品描述
-    public void CloseDetailBg(GameObject object1)
+    public void CloseDetailBg(GameObject go)
     {
         if (weaponDetailPanel != null)
         {

@@ -753,8 +753,8 @@ public class FPVPUICompetitionResult : MonoBehaviour, IEventListener
     /// <summary>
     /// 监听玩家关闭按键，如果玩家触发则关闭
     /// </summary>
-    /// <param name="object1"></param>
-    public void CloseDetailBg(GameObject object1)
+    /// <param name="go"></param>
+    public void CloseDetailBg(GameObject go)
 	{
 		if(weaponDetailPanel!=null)
 		{
