@@ -150,7 +150,7 @@ public static class FActiveUrlJumper
         {
             if (FGlobalMiscData.Instance.IsGuestLogin)
             {
-                FPopMsgMgr.Instance.Show(FTableMgr.Instance.GetPopMsgStr(200004),
+                FPopMsgMgr.Instance.Show(FTableMgr.Instance.GetPopMsgStr(FPopMsgID.GUEST_PVPMODE_TIPS),
                     POPMSG_TYPE.OK);
                 return false;
             }
@@ -287,7 +287,7 @@ public static class FActiveUrlJumper
         {
             if (FGlobalMiscData.Instance.IsGuestLogin)
             {
-                FPopMsgMgr.Instance.Show(FTableMgr.Instance.GetPopMsgStr(200004),
+                FPopMsgMgr.Instance.Show(FTableMgr.Instance.GetPopMsgStr(FPopMsgID.GUEST_PVPMODE_TIPS),
                     POPMSG_TYPE.OK);
                 return false;
             }
@@ -369,7 +369,7 @@ public static class FActiveUrlJumper
         {
             if (FGlobalMiscData.Instance.IsGuestLogin)
             {
-                FPopMsgMgr.Instance.Show(FTableMgr.Instance.GetPopMsgStr(200001), POPMSG_TYPE.OK);
+                FPopMsgMgr.Instance.Show(FTableMgr.Instance.GetPopMsgStr(FPopMsgID.GUEST_FRIENDPANEL_CLOSE), POPMSG_TYPE.OK);
                 return false;
             }
 

@@ -103,7 +103,7 @@ public class FChannelPanel : MonoBehaviour
 
                 if (LabelGuestBind)
                 {
-                    LabelGuestBind.text = FTableMgr.Instance.GetPopMsgStr(200027);
+                    LabelGuestBind.text = FTableMgr.Instance.GetPopMsgStr(FPopMsgID.GUEST_BIND_SERVERSELECT);
                 }
             }
             else

@@ -133,7 +133,7 @@ public class FCreateRolePanel : MonoBehaviour
         {
             if (str.Length <= 0)
             {
-                FPopMsgMgr.Instance.Show(POPMSG_TYPE.TIPS, FTableMgr.Instance.GetPopMsgStr(100100), 2.0f); //不能为空;
+                FPopMsgMgr.Instance.Show(POPMSG_TYPE.TIPS, FTableMgr.Instance.GetPopMsgStr(FPopMsgID.CREATE_ROLE_ERR_TIPS1), 2.0f); //不能为空;
                 return false;
             }
 
@@ -149,12 +149,12 @@ public class FCreateRolePanel : MonoBehaviour
                         chars[i] == '\r' ||
                         chars[i] == 0x3000)
                     {
-                        FPopMsgMgr.Instance.Show(POPMSG_TYPE.TIPS, FTableMgr.Instance.GetPopMsgStr(100101), 2.0f);
+                        FPopMsgMgr.Instance.Show(POPMSG_TYPE.TIPS, FTableMgr.Instance.GetPopMsgStr(FPopMsgID.CREATE_ROLE_ERR_TIPS2), 2.0f);
                         return false;
                     }
                     else if(chars[i] == '[' || chars[i] == ']' || chars[i] == 254) //屏蔽掉颜色值相关的字符
                     {
-                        FPopMsgMgr.Instance.Show(POPMSG_TYPE.TIPS, FTableMgr.Instance.GetPopMsgStr(700178), 2.0f); //含有非法字符
+                        FPopMsgMgr.Instance.Show(POPMSG_TYPE.TIPS, FTableMgr.Instance.GetPopMsgStr(FPopMsgID.CREATE_ROLE_ERR_TIPS3), 2.0f); //含有非法字符
                         return false;
                     }
                 }

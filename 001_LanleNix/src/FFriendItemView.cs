@@ -93,7 +93,7 @@ public class FFriendItemView : MonoBehaviour {
 		}
 		if( ((state & 32) > 0) || ( (state & 64) > 0 ))
 		{
-			friendState.text = FTableMgr.Instance.GetPopMsgStr(700298);
+			friendState.text = FTableMgr.Instance.GetPopMsgStr(FPopMsgID.In_PVP_Tips_ID);
 			friendState.color = InGame_Color;
 			friendState.gameObject.SetActive(true);
 		}

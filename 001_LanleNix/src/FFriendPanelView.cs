@@ -807,7 +807,7 @@ public class FFriendPanelView : MonoBehaviour,IEventListener
 
     private void UpdateFriendStateRefreshBtn(bool isGameFriend)
     {
-        string listContent = FTableMgr.Instance.GetPopMsgStr(700300);
+        string listContent = FTableMgr.Instance.GetPopMsgStr(FPopMsgID.REFRESH_FRIEND_STATE_TIPS);
         if (isGameFriend)
         {
             if (FFriendSysManager.Instance.IsRefreshGameFriendStateCD)

@@ -2338,24 +2338,24 @@ public class FFriendSysManager : MonoBehaviour
                     case PlatformType.QQ:
                     case PlatformType.QQHall:
                         {
-                            MSDK.Instance.shareToGameFriend_QQ(QQShareMsgOper.WakeupGame, FTableMgr.BytesToString(ref info.stMsdkFriendInfo.szOpenId), FTableMgr.Instance.GetPopMsgStr(200020), FTableMgr.Instance.GetPopMsgStr(200039), FTableMgr.Instance.GetPopMsgStr(200022), FTableMgr.Instance.GetPopMsgStr(200023), "Fenbevo", QQMsgTag.SendHeart, "FenbevoSendHeart");
-                            FPopMsgMgr.Instance.Show(POPMSG_TYPE.TIPS, FTableMgr.Instance.GetPopMsgStr(200025), 2f);
+                            MSDK.Instance.shareToGameFriend_QQ(QQShareMsgOper.WakeupGame, FTableMgr.BytesToString(ref info.stMsdkFriendInfo.szOpenId), FTableMgr.Instance.GetPopMsgStr(FPopMsgID.FRIEND_SENDHEART_TITLE), FTableMgr.Instance.GetPopMsgStr(FPopMsgID.FRIEND_SENDHEART_DESC2), FTableMgr.Instance.GetPopMsgStr(FPopMsgID.FRIEND_SENDHEART_QQGAMECENTER), FTableMgr.Instance.GetPopMsgStr(FPopMsgID.FRIEND_SENDHEART_QQIMAGEURL), "Fenbevo", QQMsgTag.SendHeart, "FenbevoSendHeart");
+                            FPopMsgMgr.Instance.Show(POPMSG_TYPE.TIPS, FTableMgr.Instance.GetPopMsgStr(FPopMsgID.FRIEND_SENDHEART_SUCCESS), 2f);
                         }
                         break;
                     case PlatformType.Weixin:
                         {
                             WXImageMsg imgMsg = new WXImageMsg();
                             imgMsg.msgType = WXMsgType.Image;
-                            imgMsg.imgUrl = FTableMgr.Instance.GetPopMsgStr(200023);
+                            imgMsg.imgUrl = FTableMgr.Instance.GetPopMsgStr(FPopMsgID.FRIEND_SENDHEART_QQIMAGEURL);
                             imgMsg.imgWidth = 128;
                             imgMsg.imgHeight = 128;
 
                             WXAppButton appButton = new WXAppButton();
                             appButton.btnType = WXButtonType.App;
                             appButton.btnName = FTableMgr.Instance.GetPopMsgStr(385);
-                            appButton.btnMsg = FTableMgr.Instance.GetPopMsgStr(200020);
-                            MSDK.Instance.shareToGameCenter_WX(FTableMgr.BytesToString(ref info.stMsdkFriendInfo.szOpenId), FTableMgr.Instance.GetPopMsgStr(200020), FTableMgr.Instance.GetPopMsgStr(200039), imgMsg, appButton, "FenbevoSendHeart");
-                            FPopMsgMgr.Instance.Show(POPMSG_TYPE.TIPS, FTableMgr.Instance.GetPopMsgStr(200025), 2f);
+                            appButton.btnMsg = FTableMgr.Instance.GetPopMsgStr(FPopMsgID.FRIEND_SENDHEART_TITLE);
+                            MSDK.Instance.shareToGameCenter_WX(FTableMgr.BytesToString(ref info.stMsdkFriendInfo.szOpenId), FTableMgr.Instance.GetPopMsgStr(FPopMsgID.FRIEND_SENDHEART_TITLE), FTableMgr.Instance.GetPopMsgStr(FPopMsgID.FRIEND_SENDHEART_DESC2), imgMsg, appButton, "FenbevoSendHeart");
+                            FPopMsgMgr.Instance.Show(POPMSG_TYPE.TIPS, FTableMgr.Instance.GetPopMsgStr(FPopMsgID.FRIEND_SENDHEART_SUCCESS), 2f);
                         }
                         break;
                 }
@@ -3167,7 +3167,7 @@ public class FFriendSysManager : MonoBehaviour
 
         GMSDK.Instance.onShareCallback = this.GHandleShareResult;
         string imagesrc = GMSDK.Instance.cdnStrings.shareImgURL;
-        GMSDK.Instance.sendToFriendDirectly(openID, GMSDKLocalization.AppName, FTableMgr.Instance.GetPopMsgStr(200039), imagesrc, GMSDKLocalization.facebook_object_id);
+        GMSDK.Instance.sendToFriendDirectly(openID, GMSDKLocalization.AppName, FTableMgr.Instance.GetPopMsgStr(FPopMsgID.FRIEND_SENDHEART_DESC2), imagesrc, GMSDKLocalization.facebook_object_id);
     }
 
     private void TellFBFriendDirectly(ulong targetID)
@@ -3190,7 +3190,7 @@ public class FFriendSysManager : MonoBehaviour
 
         GMSDK.Instance.onShareCallback = this.GHandleShareResult;
         string imagesrc = GMSDK.Instance.cdnStrings.shareImgURL;
-        GMSDK.Instance.sendToFriendDirectly(openID, GMSDKLocalization.AppName, FTableMgr.Instance.GetPopMsgStr(200039), imagesrc, GMSDKLocalization.facebook_object_id);
+        GMSDK.Instance.sendToFriendDirectly(openID, GMSDKLocalization.AppName, FTableMgr.Instance.GetPopMsgStr(FPopMsgID.FRIEND_SENDHEART_DESC2), imagesrc, GMSDKLocalization.facebook_object_id);
     }
 
     /// <summary>
@@ -3206,7 +3206,7 @@ public class FFriendSysManager : MonoBehaviour
         if (result.flag == protocol.MSDKRet.Succ)
         {
             GMSDKUtility.logAqua("FFriendSysManager", "GHandleShareResult", "send health success callback", false);
-            FPopMsgMgr.Instance.Show(POPMSG_TYPE.TIPS, FTableMgr.Instance.GetPopMsgStr(200025), 2f);
+            FPopMsgMgr.Instance.Show(POPMSG_TYPE.TIPS, FTableMgr.Instance.GetPopMsgStr(FPopMsgID.FRIEND_SENDHEART_SUCCESS), 2f);
         }
         // on fail and cancel
         else

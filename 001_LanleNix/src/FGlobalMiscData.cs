@@ -654,7 +654,7 @@ public class FGlobalMiscData
     //===================相关页面操作=======================//
     public void ShowGuestBuyDiamondTips()
     {
-        FPopMsgMgr.Instance.Show(FTableMgr.Instance.GetPopMsgStr(200006), POPMSG_TYPE.OK, string.Empty, OnGuestBuyDiamond);
+        FPopMsgMgr.Instance.Show(FTableMgr.Instance.GetPopMsgStr(FPopMsgID.GUEST_ACCOUNT_RECHARGE), POPMSG_TYPE.OK, string.Empty, OnGuestBuyDiamond);
     }
 
     private void OnGuestBuyDiamond(bool isConfirmed)

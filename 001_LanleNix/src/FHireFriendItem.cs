@@ -280,11 +280,11 @@ public class FHireFriendItem : MonoBehaviour
         {
             if (FFriendSysManager.Instance.GetRecommendFriendTypeById(roleInfo.ullGID) == RecommendFriendType.alreadySend)
             {
-                FPopMsgMgr.Instance.Show(POPMSG_TYPE.TIPS, FTableMgr.Instance.GetPopMsgStr(500020), 2.0f);
+                FPopMsgMgr.Instance.Show(POPMSG_TYPE.TIPS, FTableMgr.Instance.GetPopMsgStr(FPopMsgID.FRIEND_RECOMMFRIEND_HIREERROR2), 2.0f);
             }
             else
             {
-                FPopMsgMgr.Instance.Show(POPMSG_TYPE.TIPS, FTableMgr.Instance.GetPopMsgStr(500019), 2.0f);
+                FPopMsgMgr.Instance.Show(POPMSG_TYPE.TIPS, FTableMgr.Instance.GetPopMsgStr(FPopMsgID.FRIEND_RECOMMFRIEND_HIREERROR), 2.0f);
             }
             return;
         }

@@ -661,7 +661,7 @@ public class FLeftBottomPanel : MonoBehaviour,IEventListener
     {
         if (FGlobalMiscData.Instance.IsGuestLogin)
         {
-            FPopMsgMgr.Instance.Show(FTableMgr.Instance.GetPopMsgStr(200001), POPMSG_TYPE.OK);
+            FPopMsgMgr.Instance.Show(FTableMgr.Instance.GetPopMsgStr(FPopMsgID.GUEST_FRIENDPANEL_CLOSE), POPMSG_TYPE.OK);
             return;
         }
         // Resets the last clicked friend ids so the friend screen opens with no friend selected.

@@ -191,7 +191,7 @@ public class FMailItem : MonoBehaviour
         sysHeadIconOpen.SetActive(mail.bIsRead == 1);
 
         friendHeadIcon.gameObject.SetActive(false);
-        roleNamelabel.text = FTableMgr.Instance.GetPopMsgStr(781);//重要通知(全游戏不可修改)
+        roleNamelabel.text = FTableMgr.Instance.GetPopMsgStr(FPopMsgID.Import_Mail_Send_Name_ID);//重要通知(全游戏不可修改)
         Contentlabel.text = FTableMgr.BytesToString(ref mail.szTitle);
         SetMailBaseInfo(mail);
     }

@@ -251,11 +251,11 @@ public class FRankingItem : MonoBehaviour {
             }
             else if (nowtype == 2)
             {
-                FPopMsgMgr.Instance.Show(POPMSG_TYPE.TIPS, FTableMgr.Instance.GetPopMsgStr(200028), 2, 0, 0);
+                FPopMsgMgr.Instance.Show(POPMSG_TYPE.TIPS, FTableMgr.Instance.GetPopMsgStr(FPopMsgID.FRIEND_SENDHEART_REFUSE_STATE), 2, 0, 0);
             }
             else if (nowtype == 1)
             {
-                FPopMsgMgr.Instance.Show(POPMSG_TYPE.TIPS, FTableMgr.Instance.GetPopMsgStr(200029), 2, 0, 0);
+                FPopMsgMgr.Instance.Show(POPMSG_TYPE.TIPS, FTableMgr.Instance.GetPopMsgStr(FPopMsgID.FRIEND_SENDHEART_LEAVE_TIME), 2, 0, 0);
             }
         }
     }

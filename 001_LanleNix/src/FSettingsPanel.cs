@@ -684,7 +684,7 @@ public class FSettingsPanel : MonoBehaviour, IEventListener
                 && FGameRoot.Instance.mailManager != null
                 && !FGameRoot.Instance.mailManager.IsMailEmpty())
             {
-                FPopMsgMgr.Instance.Show(POPMSG_TYPE.TIPS, FTableMgr.Instance.GetPopMsgStr(200031), 2f, 0, 0);
+                FPopMsgMgr.Instance.Show(POPMSG_TYPE.TIPS, FTableMgr.Instance.GetPopMsgStr(FPopMsgID.GUEST_BIND_MAILUNEMPTY), 2f, 0, 0);
                 return;
             }
 

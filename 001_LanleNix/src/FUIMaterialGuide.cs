@@ -249,7 +249,7 @@ public class FUIMaterialGuide : MonoBehaviour
                 case MATERIALGUIDE_GOTO_TYPE.MGGT_MATCHING:
                     if (FGlobalMiscData.Instance.IsGuestLogin)
                     {
-                        FPopMsgMgr.Instance.Show(FTableMgr.Instance.GetPopMsgStr(200004), POPMSG_TYPE.OK);
+                        FPopMsgMgr.Instance.Show(FTableMgr.Instance.GetPopMsgStr(FPopMsgID.GUEST_PVPMODE_TIPS), POPMSG_TYPE.OK);
                         return;
                     }
                     if (FSysAccessController.Instance.CheckAccessState(FSysAccessController.SystemType.TYPE_GameMode_PVP) == FSysAccessController.AccessState.FSAS_DISABLE)

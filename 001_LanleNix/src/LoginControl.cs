@@ -821,7 +821,7 @@ public class LoginControl : MonoBehaviour, IEventListener
             case CallbackFlag.Guest_AccessTokenInvalid:
             case CallbackFlag.Guest_LoginFailed:
             case CallbackFlag.Guest_RegisterFailed:
-                FPopMsgMgr.Instance.Show( POPMSG_TYPE.TIPS, FTableMgr.Instance.GetPopMsgStr( 100006 ), 2.0f );
+                FPopMsgMgr.Instance.Show( POPMSG_TYPE.TIPS, FTableMgr.Instance.GetPopMsgStr( FPopMsgID.LOGIN_ACESSTOKEN_FAIL ), 2.0f );
                 break;
         }
     }
@@ -1035,7 +1035,7 @@ public class LoginControl : MonoBehaviour, IEventListener
             setButtonGroup(loginButtonGroup, PlayerPrefs.GetInt("OBLERO_CHECK_USER_POLICY") == 1);
 
             guestBindPanel.SetActive(true);
-            labelGuestBindTips.text = FTableMgr.Instance.GetPopMsgStr(200026);
+            labelGuestBindTips.text = FTableMgr.Instance.GetPopMsgStr(FPopMsgID.GUEST_BIND_PLATOMTIPS);
         }
         else
         {

@@ -1324,7 +1324,7 @@ public class MainPagePanel : MonoBehaviour, IEventListener
         // Order of refusals: guest account, then local team lock, then server UI switch.
         if (FGlobalMiscData.Instance.IsGuestLogin)
         {
-            FPopMsgMgr.Instance.Show(FTableMgr.Instance.GetPopMsgStr(200003), POPMSG_TYPE.OK);
+            FPopMsgMgr.Instance.Show(FTableMgr.Instance.GetPopMsgStr(FPopMsgID.GUEST_MULTPVEMODE_TIPS), POPMSG_TYPE.OK);
             return;
         }
         if (FGlobalMiscData.Instance.PVETeamLock)
@@ -1401,7 +1401,7 @@ public class MainPagePanel : MonoBehaviour, IEventListener
         // Guests are refused PVP with an OK dialog rather than a timed tip.
         if (FGlobalMiscData.Instance.IsGuestLogin)
         {
-            FPopMsgMgr.Instance.Show(FTableMgr.Instance.GetPopMsgStr(200004), POPMSG_TYPE.OK);
+            FPopMsgMgr.Instance.Show(FTableMgr.Instance.GetPopMsgStr(FPopMsgID.GUEST_PVPMODE_TIPS), POPMSG_TYPE.OK);
             return;
         }
 
@@ -2221,13 +2221,13 @@ public class MainPagePanel : MonoBehaviour, IEventListener
         switch (actArg.iCon1)
         {
             case 0:
-                chlgDropBoxLabel.text = FTableMgr.Instance.GetPopMsgStr(700581);
+                chlgDropBoxLabel.text = FTableMgr.Instance.GetPopMsgStr(FPopMsgID.Chlg_Drop_Box_Gold_And_Gem);
                 break;
             case 1:
-                chlgDropBoxLabel.text = FTableMgr.Instance.GetPopMsgStr(700582);
+                chlgDropBoxLabel.text = FTableMgr.Instance.GetPopMsgStr(FPopMsgID.Chlg_Drop_Box_Gold);
                 break;
             case 2:
-                chlgDropBoxLabel.text = FTableMgr.Instance.GetPopMsgStr(700583);
+                chlgDropBoxLabel.text = FTableMgr.Instance.GetPopMsgStr(FPopMsgID.Chlg_Drop_Box_Gem);
                 break;
             default: break;
         }
@@ -3587,11 +3587,11 @@ public class MainPagePanel : MonoBehaviour, IEventListener
                     // minutes.
                     if (FRankManager.Instance.RankResetTime < FRankManager.HOURS_PER_DAY)
                     {
-                        LabelRankResetTime.text = string.Format(FTableMgr.Instance.GetPopMsgStr(200007), FRankManager.Instance.RankResetTime);
+                        LabelRankResetTime.text = string.Format(FTableMgr.Instance.GetPopMsgStr(FPopMsgID.RANK_FRIEND_CHGLE_HOUR), FRankManager.Instance.RankResetTime);
                     }
                     else
                     {
-                        LabelRankResetTime.text = string.Format(FTableMgr.Instance.GetPopMsgStr(200008), FRankManager.Instance.RankResetTime / FRankManager.HOURS_PER_DAY + 1);
+                        LabelRankResetTime.text = string.Format(FTableMgr.Instance.GetPopMsgStr(FPopMsgID.RANK_FRIEND_CHGLE_DAY), FRankManager.Instance.RankResetTime / FRankManager.HOURS_PER_DAY + 1);
                     }
                 }
                 break;
@@ -3603,26 +3603,26 @@ public class MainPagePanel : MonoBehaviour, IEventListener
                     {
                         if (FRankManager.Instance.AreaChgleStartTime < FRankManager.MINUTES_PER_HOUR)
                         {
-                            LabelRankResetTime.text = string.Format(FTableMgr.Instance.GetPopMsgStr(200035), FRankManager.Instance.AreaChgleStartTime);
+                            LabelRankResetTime.text = string.Format(FTableMgr.Instance.GetPopMsgStr(FPopMsgID.RANK_AREA_CHGLE_DOWN_MIN), FRankManager.Instance.AreaChgleStartTime);
                         }
                         else
                         {
-                            LabelRankResetTime.text = string.Format(FTableMgr.Instance.GetPopMsgStr(200033), FRankManager.Instance.AreaChgleStartTime / FRankManager.MINUTES_PER_HOUR + 1);
+                            LabelRankResetTime.text = string.Format(FTableMgr.Instance.GetPopMsgStr(FPopMsgID.RANK_AREA_CHGLE_DOWN_HOURS), FRankManager.Instance.AreaChgleStartTime / FRankManager.MINUTES_PER_HOUR + 1);
                         }
                     }
                     else if (FRankManager.Instance.AreaChgleResetTime > 0)
                     {
                         if (FRankManager.Instance.AreaChgleResetTime < FRankManager.MINUTES_PER_HOUR)
                         {
-                            LabelRankResetTime.text = string.Format(FTableMgr.Instance.GetPopMsgStr(200038), FRankManager.Instance.AreaChgleResetTime);
+                            LabelRankResetTime.text = string.Format(FTableMgr.Instance.GetPopMsgStr(FPopMsgID.RANK_AREA_CHGLE_OPEN_MIN), FRankManager.Instance.AreaChgleResetTime);
                         }
                         else if (FRankManager.Instance.AreaChgleResetTime < FRankManager.MINUTES_PER_DAY)
                         {
-                            LabelRankResetTime.text = string.Format(FTableMgr.Instance.GetPopMsgStr(200037), FRankManager.Instance.AreaChgleResetTime / FRankManager.MINUTES_PER_HOUR + 1);
+                            LabelRankResetTime.text = string.Format(FTableMgr.Instance.GetPopMsgStr(FPopMsgID.RANK_AREA_CHGLE_OPEN_HOURS), FRankManager.Instance.AreaChgleResetTime / FRankManager.MINUTES_PER_HOUR + 1);
                         }
                         else
                         {
-                            LabelRankResetTime.text = string.Format(FTableMgr.Instance.GetPopMsgStr(200036), FRankManager.Instance.AreaChgleResetTime / FRankManager.MINUTES_PER_DAY + 1);
+                            LabelRankResetTime.text = string.Format(FTableMgr.Instance.GetPopMsgStr(FPopMsgID.RANK_AREA_CHGLE_OPEN_DAY), FRankManager.Instance.AreaChgleResetTime / FRankManager.MINUTES_PER_DAY + 1);
                         }
                     }
                     else
@@ -3644,22 +3644,22 @@ public class MainPagePanel : MonoBehaviour, IEventListener
                             // is positive.
                             if (FRankManager.Instance.PlaceOnAreaPVPRank > 0)
                             {
-                                LabelRankResetTime.text = string.Format(FTableMgr.Instance.GetPopMsgStr(200015), FRankManager.Instance.PlaceOnAreaPVPRank, FRankManager.Instance.PVPRankStartTime);
+                                LabelRankResetTime.text = string.Format(FTableMgr.Instance.GetPopMsgStr(FPopMsgID.RANK_AREA_PVP_ON_MIN), FRankManager.Instance.PlaceOnAreaPVPRank, FRankManager.Instance.PVPRankStartTime);
                             }
                             else
                             {
-                                LabelRankResetTime.text = string.Format(FTableMgr.Instance.GetPopMsgStr(200016), FRankManager.Instance.PVPRankStartTime);
+                                LabelRankResetTime.text = string.Format(FTableMgr.Instance.GetPopMsgStr(FPopMsgID.RANK_AREA_PVP_DOWN_MIN), FRankManager.Instance.PVPRankStartTime);
                             }
                         }
                         else
                         {
                             if (FRankManager.Instance.PlaceOnAreaPVPRank > 0)
                             {
-                                LabelRankResetTime.text = string.Format(FTableMgr.Instance.GetPopMsgStr(200013), FRankManager.Instance.PlaceOnAreaPVPRank, FRankManager.Instance.PVPRankStartTime / FRankManager.MINUTES_PER_HOUR);
+                                LabelRankResetTime.text = string.Format(FTableMgr.Instance.GetPopMsgStr(FPopMsgID.RANK_AREA_PVP_ON_HOURS), FRankManager.Instance.PlaceOnAreaPVPRank, FRankManager.Instance.PVPRankStartTime / FRankManager.MINUTES_PER_HOUR);
                             }
                             else
                             {
-                                LabelRankResetTime.text = string.Format(FTableMgr.Instance.GetPopMsgStr(200014), FRankManager.Instance.PVPRankStartTime / FRankManager.MINUTES_PER_HOUR + 1);
+                                LabelRankResetTime.text = string.Format(FTableMgr.Instance.GetPopMsgStr(FPopMsgID.RANK_AREA_PVP_DOWN_HOURS), FRankManager.Instance.PVPRankStartTime / FRankManager.MINUTES_PER_HOUR + 1);
                             }
                         }
                     }
@@ -3667,20 +3667,20 @@ public class MainPagePanel : MonoBehaviour, IEventListener
                     {
                         if (FRankManager.Instance.PVPRankResetTime < FRankManager.MINUTES_PER_HOUR)
                         {
-                            LabelRankResetTime.text = string.Format(FTableMgr.Instance.GetPopMsgStr(200019), FRankManager.Instance.PVPRankResetTime);
+                            LabelRankResetTime.text = string.Format(FTableMgr.Instance.GetPopMsgStr(FPopMsgID.RANK_FRIEND_PVP_OPEN_MIN), FRankManager.Instance.PVPRankResetTime);
                         }
                         else if (FRankManager.Instance.PVPRankResetTime < FRankManager.MINUTES_PER_DAY)
                         {
-                            LabelRankResetTime.text = string.Format(FTableMgr.Instance.GetPopMsgStr(200018), FRankManager.Instance.PVPRankResetTime / FRankManager.MINUTES_PER_HOUR + 1);
+                            LabelRankResetTime.text = string.Format(FTableMgr.Instance.GetPopMsgStr(FPopMsgID.RANK_FRIEND_PVP_OPEN_HOURS), FRankManager.Instance.PVPRankResetTime / FRankManager.MINUTES_PER_HOUR + 1);
                         }
                         else
                         {
-                            LabelRankResetTime.text = string.Format(FTableMgr.Instance.GetPopMsgStr(200017), FRankManager.Instance.PVPRankResetTime / FRankManager.MINUTES_PER_DAY + 1);
+                            LabelRankResetTime.text = string.Format(FTableMgr.Instance.GetPopMsgStr(FPopMsgID.RANK_FRIEND_PVP_OPEN_DAY), FRankManager.Instance.PVPRankResetTime / FRankManager.MINUTES_PER_DAY + 1);
                         }
                     }
                     else
                     {
-                        LabelRankResetTime.text = FTableMgr.Instance.GetPopMsgStr(200009);
+                        LabelRankResetTime.text = FTableMgr.Instance.GetPopMsgStr(FPopMsgID.RANK_FRIEND_PVP_CLOSE);
                     }
                 }
                 break;
