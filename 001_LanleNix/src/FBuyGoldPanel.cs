@@ -368,11 +368,11 @@ public class FBuyGoldPanel : MonoBehaviour
             // more daily gold purchases than the current limit.
             if (nextVipCfg != null && maxVipCfg != null && maxVipCfg.iGoldBuyCount > FGlobalPlayerData.Instance.MaxBuyGoldCount)
             {
-                FPopMsgMgr.Instance.Show(400006, POPMSG_TYPE.OK_NO, null, OnCheckIsBuyDiamod, FTableMgr.Instance.GetPopMsgStr(154));
+                FPopMsgMgr.Instance.Show(FPopMsgID.BUY_GOLD_COUNT_IS_OVER1, POPMSG_TYPE.OK_NO, null, OnCheckIsBuyDiamod, FTableMgr.Instance.GetPopMsgStr(154));
             }
             else
             {
-                FPopMsgMgr.Instance.Show(399995, POPMSG_TYPE.OK);
+                FPopMsgMgr.Instance.Show(FPopMsgID.BUY_GOLD_COUNT_IS_OVER2, POPMSG_TYPE.OK);
             }
 
             return false;

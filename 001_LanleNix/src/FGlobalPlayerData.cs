@@ -1890,7 +1890,7 @@ public class FGlobalPlayerData : IEventListener
         {
             if (showTips)
             {
-                FPopMsgMgr.Instance.Show(400007, POPMSG_TYPE.OK_NO, string.Empty, OnCheckIsBuyGold, FTableMgr.Instance.GetPopMsgStr(106));
+                FPopMsgMgr.Instance.Show(FPopMsgID.GOLD_IS_NOT_ENOUGH, POPMSG_TYPE.OK_NO, string.Empty, OnCheckIsBuyGold, FTableMgr.Instance.GetPopMsgStr(106));
             }
             return false;
         }

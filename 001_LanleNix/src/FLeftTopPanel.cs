@@ -684,13 +684,13 @@ public class FLeftTopPanel : MonoBehaviour, IEventListener
                     return;
                 }
 
-                string msgInfo = string.Format(FTableMgr.Instance.GetPopMsgStr(400002), recordTab.iDiamondRequired, recordTab.iPowerAdd, playerData.MaxBuyPowerCount - playerData.BuyPowerCount);
+                string msgInfo = string.Format(FTableMgr.Instance.GetPopMsgStr(FPopMsgID.BUY_POWER_VERIFY), recordTab.iDiamondRequired, recordTab.iPowerAdd, playerData.MaxBuyPowerCount - playerData.BuyPowerCount);
                 FPopMsgMgr.Instance.Show(msgInfo, POPMSG_TYPE.OK_NO, null, OnCheckIsBuyPower);
             }
         }
         else
         {
-            FPopMsgMgr.Instance.Show(400001, POPMSG_TYPE.OK);
+            FPopMsgMgr.Instance.Show(FPopMsgID.POWER_IS_ENOUGH, POPMSG_TYPE.OK);
         }
     }
 
@@ -720,7 +720,7 @@ public class FLeftTopPanel : MonoBehaviour, IEventListener
                     FDebug.Log("ResBuyPowerCfg is null!!!");
                     return false;
                 }
-                string msgInfo = string.Format(FTableMgr.Instance.GetPopMsgStr(400005), recordTab.iDiamondRequired, recordTab.iPowerAdd, playerData.MaxBuyPowerCount - playerData.BuyPowerCount);
+                string msgInfo = string.Format(FTableMgr.Instance.GetPopMsgStr(FPopMsgID.POWER_IS_OVER), recordTab.iDiamondRequired, recordTab.iPowerAdd, playerData.MaxBuyPowerCount - playerData.BuyPowerCount);
                 FPopMsgMgr.Instance.Show(msgInfo, POPMSG_TYPE.OK_NO, null, OnCheckIsBuyPower);
             }
             return false;
@@ -752,11 +752,11 @@ public class FLeftTopPanel : MonoBehaviour, IEventListener
             ResVipCfg recordTabMax = FTableMgr.Instance.vipcfg.GetRecord(FTableMgr.Instance.vipcfg.Count - 1);
             if (recordTabCur != null && recordTabMax != null && recordTabMax.iVigorBuyCount > playerData.MaxBuyPowerCount)
             {
-                FPopMsgMgr.Instance.Show(400004, POPMSG_TYPE.OK_NO, null, OnCheckIsBuyDiamod, FTableMgr.Instance.GetPopMsgStr(154));
+                FPopMsgMgr.Instance.Show(FPopMsgID.BUY_POWER_COUNT_IS_OVER1, POPMSG_TYPE.OK_NO, null, OnCheckIsBuyDiamod, FTableMgr.Instance.GetPopMsgStr(154));
             }
             else
             {
-                FPopMsgMgr.Instance.Show(399996, POPMSG_TYPE.OK);
+                FPopMsgMgr.Instance.Show(FPopMsgID.BUY_POWER_COUNT_IS_OVER2, POPMSG_TYPE.OK);
             }
             return false;
         }

@@ -167,12 +167,12 @@ public class FLevelInfo : MonoBehaviour {
         }
 
         if(FGameRoot.Instance.levelMgr.TotalStar < subInfo.iRequireStarCnt) {
-            FPopMsgMgr.Instance.Show(POPMSG_TYPE.TIPS, string.Format(FTableMgr.Instance.GetPopMsgStr(308001), subInfo.iRequireStarCnt));
+            FPopMsgMgr.Instance.Show(POPMSG_TYPE.TIPS, string.Format(FTableMgr.Instance.GetPopMsgStr(FPopMsgID.TOTAL_STAR_LOWER), subInfo.iRequireStarCnt));
             return;
         }
 
         if(FRoleManager.Instance.curLvInfo.lv < subInfo.iRequireLevel) {
-            FPopMsgMgr.Instance.Show(POPMSG_TYPE.TIPS, string.Format(FTableMgr.Instance.GetPopMsgStr(308002), subInfo.iRequireLevel));
+            FPopMsgMgr.Instance.Show(POPMSG_TYPE.TIPS, string.Format(FTableMgr.Instance.GetPopMsgStr(FPopMsgID.LEVEL_NEED_LV_LOWER), subInfo.iRequireLevel));
             return;
         }
 
@@ -240,7 +240,7 @@ public class FLevelInfo : MonoBehaviour {
         FGameRoot.Instance.levelMgr.GetStarNumInLevel(info.subLevelId) >= 3) {
             FFrontEndHUD.Instance.mopUpPanel.Show(info.subLevelId);
         } else {
-            FPopMsgMgr.Instance.Show(309000, POPMSG_TYPE.OK_NO, null, OnPopMsgCallBack, FTableMgr.Instance.GetPopMsgStr(154));
+            FPopMsgMgr.Instance.Show(FPopMsgID.MOPUP_LOCK_TIPS, POPMSG_TYPE.OK_NO, null, OnPopMsgCallBack, FTableMgr.Instance.GetPopMsgStr(154));
         }
     }
 
@@ -464,7 +464,7 @@ public class FLevelInfo : MonoBehaviour {
             for(int i = 0; i < FTableMgr.Instance.vipcfg.Count; i++) {
                 resVipCfg = FTableMgr.Instance.vipcfg.GetRecord(i);
                 if(resVipCfg != null && resVipCfg.iPveTimesResetTimes > 0) {
-                    string strConfirmMsg = string.Format(FTableMgr.Instance.GetPopMsgStr(399998), resVipCfg.iLevel);
+                    string strConfirmMsg = string.Format(FTableMgr.Instance.GetPopMsgStr(FPopMsgID.BUY_PVE_TIMES_VIP_LOWER), resVipCfg.iLevel);
                     FPopMsgMgr.Instance.Show(strConfirmMsg, POPMSG_TYPE.OK_NO, null, OnCheckIsBuyDiamod, FTableMgr.Instance.GetPopMsgStr(154));
                     break;
                 }
@@ -473,7 +473,7 @@ public class FLevelInfo : MonoBehaviour {
         }
 
         if(iTodayPveTimes >= FGlobalPlayerData.Instance.MaxBuyPveTimesCount) {
-            FPopMsgMgr.Instance.Show(400000, POPMSG_TYPE.OK, null, null);
+            FPopMsgMgr.Instance.Show(FPopMsgID.PVE_RESETITEMS_IS_OVER, POPMSG_TYPE.OK, null, null);
             return;
         }
 
@@ -484,7 +484,7 @@ public class FLevelInfo : MonoBehaviour {
         // Reuses the variable to hold the remaining purchases. For example, a cap of 3 with 1
         // already used shows 2.
         iTodayPveTimes = FGlobalPlayerData.Instance.MaxBuyPveTimesCount - iTodayPveTimes;
-        string strConfirmMsg2 = string.Format(FTableMgr.Instance.GetPopMsgStr(399999), this.info.pveResetPrice, iTodayPveTimes);
+        string strConfirmMsg2 = string.Format(FTableMgr.Instance.GetPopMsgStr(FPopMsgID.BUY_PVE_TIMES_VERIFY), this.info.pveResetPrice, iTodayPveTimes);
         FPopMsgMgr.Instance.Show(strConfirmMsg2, POPMSG_TYPE.OK_NO, null, OnCheckIsBuyPveTimes);
     }
 

@@ -506,7 +506,7 @@ public class FMopUpPanel : MonoBehaviour
 	        if (vipCfg.iValue > FGlobalPlayerData.Instance.VipLevel)
 	        {
 				int vipLevel2 = vipCfg.iValue;
-	            string msg = string.Format(FTableMgr.Instance.GetPopMsgStr(309002), vipLevel2);
+	            string msg = string.Format(FTableMgr.Instance.GetPopMsgStr(FPopMsgID.MOPUP_VIP_LOWER), vipLevel2);
                 FPopMsgMgr.Instance.Show(msg, POPMSG_TYPE.OK_NO, null, OnCheckIsRecharge, FTableMgr.Instance.GetPopMsgStr(154), null);
 	            return;
 	        }

@@ -604,7 +604,7 @@ public class FPVPEntrancePanel : MonoBehaviour, IEventListener
 
             if (FGameRoot.Instance.idipActiveMgr.CheckFreeMovePVPCloseState())
             {
-                FPopMsgMgr.Instance.Show(POPMSG_TYPE.TIPS,FTableMgr.Instance.GetPopMsgStr(401000), 2.0f);
+                FPopMsgMgr.Instance.Show(POPMSG_TYPE.TIPS,FTableMgr.Instance.GetPopMsgStr(FPopMsgID.IDIP_FREEMOVE_PVP_LOCK), 2.0f);
                 return;
             }
         }
@@ -711,7 +711,7 @@ public class FPVPEntrancePanel : MonoBehaviour, IEventListener
 
             if (FGameRoot.Instance.idipActiveMgr.CheckFreeMovePVPCloseState())
             {
-                FPopMsgMgr.Instance.Show(POPMSG_TYPE.TIPS,FTableMgr.Instance.GetPopMsgStr(401000), 2.0f);
+                FPopMsgMgr.Instance.Show(POPMSG_TYPE.TIPS,FTableMgr.Instance.GetPopMsgStr(FPopMsgID.IDIP_FREEMOVE_PVP_LOCK), 2.0f);
                 return;
             }
         }

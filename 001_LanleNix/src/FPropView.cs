@@ -90,7 +90,7 @@ public class FPropView : MonoBehaviour
 		// List type 5 with index 0 is the weapon tab, matching the weapon branch in ChangeTab.
 		curListType = 5;
 		curIndex = 0;
-		skinTips.text = FTableMgr.Instance.GetPopMsgStr(700142);
+		skinTips.text = FTableMgr.Instance.GetPopMsgStr(FPopMsgID.SKIN_TIPS);
 		// The view starts hidden; Show makes it visible and rebuilds the current tab.
 		Hide();
 	}

@@ -49,7 +49,7 @@ public class FUIPVPOneMatchItem : MonoBehaviour {
             }
             else
             {
-                battleTypeName.text = FTableMgr.Instance.GetPopMsgStr(700329);
+                battleTypeName.text = FTableMgr.Instance.GetPopMsgStr(FPopMsgID.PK_Type_Tips2);
             }
         }
         //set mode type name

@@ -17,7 +17,7 @@ public class FUIStorageAvatarSelectPanel : MonoBehaviour
 	
     void Start()
     {
-        labelSkinTips.text = FTableMgr.Instance.GetPopMsgStr(700142);
+        labelSkinTips.text = FTableMgr.Instance.GetPopMsgStr(FPopMsgID.SKIN_TIPS);
     }
 
     //点击角色槽

@@ -529,7 +529,7 @@ public class FUIStorageMainPanel : MonoBehaviour
         this.ListScrollView.panel.baseClipRegion = scrollbarRect;
 
         // skinTips is used without a null check here, unlike in the other methods.
-        skinTips.text = FTableMgr.Instance.GetPopMsgStr(700142);
+        skinTips.text = FTableMgr.Instance.GetPopMsgStr(FPopMsgID.SKIN_TIPS);
         skinTips.gameObject.SetActive(false);
         // The panel starts hidden until ShowPanel is called.
         gameObject.SetActive(false);

@@ -72,7 +72,7 @@ public class FUserAddressPanel : MonoBehaviour , IEventListener
             break;
         case LobbyUIEventDefs.Lobby_User_Address_Save_Success:
             {
-                FPopMsgMgr.Instance.Show(POPMSG_TYPE.TIPS, FTableMgr.Instance.GetPopMsgStr(700293));
+                FPopMsgMgr.Instance.Show(POPMSG_TYPE.TIPS, FTableMgr.Instance.GetPopMsgStr(FPopMsgID.Save_Address_Success_Tips));
 
                 Hide();
             }
@@ -153,7 +153,7 @@ public class FUserAddressPanel : MonoBehaviour , IEventListener
         string nameValue = inputName.value;
         if (nameValue.Length == 0)
         {
-            FPopMsgMgr.Instance.Show(POPMSG_TYPE.TIPS, FTableMgr.Instance.GetPopMsgStr(700360));
+            FPopMsgMgr.Instance.Show(POPMSG_TYPE.TIPS, FTableMgr.Instance.GetPopMsgStr(FPopMsgID.Please_Input_Name));
 
             return false;
         }
@@ -161,7 +161,7 @@ public class FUserAddressPanel : MonoBehaviour , IEventListener
         {
             if (nameValue.Length > Max_Name_Lengh)
             {
-                FPopMsgMgr.Instance.Show(POPMSG_TYPE.TIPS, FTableMgr.Instance.GetPopMsgStr(700361));
+                FPopMsgMgr.Instance.Show(POPMSG_TYPE.TIPS, FTableMgr.Instance.GetPopMsgStr(FPopMsgID.Input_Name_Is_Too_Long));
 
                 return false;
             }
@@ -170,7 +170,7 @@ public class FUserAddressPanel : MonoBehaviour , IEventListener
         string phoneNumValue = inputPhoneNum.value;
         if (phoneNumValue.Length == 0)
         {
-            FPopMsgMgr.Instance.Show(POPMSG_TYPE.TIPS, FTableMgr.Instance.GetPopMsgStr(700362));
+            FPopMsgMgr.Instance.Show(POPMSG_TYPE.TIPS, FTableMgr.Instance.GetPopMsgStr(FPopMsgID.Please_Inpue_Phone_Num));
 
             return false;
         }
@@ -178,7 +178,7 @@ public class FUserAddressPanel : MonoBehaviour , IEventListener
         {
             if (phoneNumValue.Length > Max_Phone_Num_Lengh)
             {
-                FPopMsgMgr.Instance.Show(POPMSG_TYPE.TIPS, FTableMgr.Instance.GetPopMsgStr(700363));
+                FPopMsgMgr.Instance.Show(POPMSG_TYPE.TIPS, FTableMgr.Instance.GetPopMsgStr(FPopMsgID.Input_Phone_Num_Is_Too_Long));
 
                 return false;
             }
@@ -195,7 +195,7 @@ public class FUserAddressPanel : MonoBehaviour , IEventListener
                 {
                     if (phoneNumValue[i] != '-' && phoneNumValue[i] != '+')
                     {
-                        FPopMsgMgr.Instance.Show(POPMSG_TYPE.TIPS, FTableMgr.Instance.GetPopMsgStr(700364));
+                        FPopMsgMgr.Instance.Show(POPMSG_TYPE.TIPS, FTableMgr.Instance.GetPopMsgStr(FPopMsgID.Phone_Num_Is_Invaild));
                         return false;
                     }
                 }
@@ -207,7 +207,7 @@ public class FUserAddressPanel : MonoBehaviour , IEventListener
            qqNumValue.Length > Max_QQ_Num_Lengh)
         {
 
-            FPopMsgMgr.Instance.Show(POPMSG_TYPE.TIPS, FTableMgr.Instance.GetPopMsgStr(700365));
+            FPopMsgMgr.Instance.Show(POPMSG_TYPE.TIPS, FTableMgr.Instance.GetPopMsgStr(FPopMsgID.Please_Input_Right_QQ_Num));
 
             return false;
         }
@@ -223,7 +223,7 @@ public class FUserAddressPanel : MonoBehaviour , IEventListener
                 }
                 else
                 {
-                    FPopMsgMgr.Instance.Show(POPMSG_TYPE.TIPS, FTableMgr.Instance.GetPopMsgStr(700365));
+                    FPopMsgMgr.Instance.Show(POPMSG_TYPE.TIPS, FTableMgr.Instance.GetPopMsgStr(FPopMsgID.Please_Input_Right_QQ_Num));
 
                     return false;
                 }
@@ -233,7 +233,7 @@ public class FUserAddressPanel : MonoBehaviour , IEventListener
         string detailAddress = inputAddress.value;
         if (detailAddress.Length == 0)
         {
-            FPopMsgMgr.Instance.Show(POPMSG_TYPE.TIPS, FTableMgr.Instance.GetPopMsgStr(700366));
+            FPopMsgMgr.Instance.Show(POPMSG_TYPE.TIPS, FTableMgr.Instance.GetPopMsgStr(FPopMsgID.Please_Input_Address));
 
             return false;
         }
@@ -241,7 +241,7 @@ public class FUserAddressPanel : MonoBehaviour , IEventListener
         {
             if (detailAddress.Length > Max_Address_Lengh)
             {
-                FPopMsgMgr.Instance.Show(POPMSG_TYPE.TIPS, FTableMgr.Instance.GetPopMsgStr(700367));
+                FPopMsgMgr.Instance.Show(POPMSG_TYPE.TIPS, FTableMgr.Instance.GetPopMsgStr(FPopMsgID.Input_Address_Is_Too_Long));
 
                 return false;
             }
@@ -250,7 +250,7 @@ public class FUserAddressPanel : MonoBehaviour , IEventListener
         string mailAddressValue = inputMailAddress.value;
         if (mailAddressValue.Length == 0)
         {
-            FPopMsgMgr.Instance.Show(POPMSG_TYPE.TIPS, FTableMgr.Instance.GetPopMsgStr(700368));
+            FPopMsgMgr.Instance.Show(POPMSG_TYPE.TIPS, FTableMgr.Instance.GetPopMsgStr(FPopMsgID.Please_Inpue_Mail_Address));
 
             return false;
         }
@@ -258,7 +258,7 @@ public class FUserAddressPanel : MonoBehaviour , IEventListener
         {
             if (mailAddressValue.Length > Max_Mail_Address_Lengh)
             {
-                FPopMsgMgr.Instance.Show(POPMSG_TYPE.TIPS, FTableMgr.Instance.GetPopMsgStr(700369));
+                FPopMsgMgr.Instance.Show(POPMSG_TYPE.TIPS, FTableMgr.Instance.GetPopMsgStr(FPopMsgID.Input_Mail_Address_Is_Too_Long));
                 
                 return false;
             }
@@ -278,7 +278,7 @@ public class FUserAddressPanel : MonoBehaviour , IEventListener
                 }
                 else
                 {
-                    FPopMsgMgr.Instance.Show(POPMSG_TYPE.TIPS, FTableMgr.Instance.GetPopMsgStr(700370));
+                    FPopMsgMgr.Instance.Show(POPMSG_TYPE.TIPS, FTableMgr.Instance.GetPopMsgStr(FPopMsgID.Please_Inpue_Right_Mail_Address));
 
                     return false;
                 }
@@ -286,7 +286,7 @@ public class FUserAddressPanel : MonoBehaviour , IEventListener
 
             if (atNumCount == 0)
             {
-                FPopMsgMgr.Instance.Show(POPMSG_TYPE.TIPS, FTableMgr.Instance.GetPopMsgStr(700370));
+                FPopMsgMgr.Instance.Show(POPMSG_TYPE.TIPS, FTableMgr.Instance.GetPopMsgStr(FPopMsgID.Please_Inpue_Right_Mail_Address));
 
                 return false;
             }
