@@ -134,7 +134,7 @@ public class FBountyItem : MonoBehaviour
         // Zero or a negative count left blocks entry.
         if (remainTimesToday <= 0)
         {
-            FPopMsgMgr.Instance.Show(POPMSG_TYPE.TIPS, FTableMgr.Instance.GetPopMsgStr(925), 2f, 0f, 0f);
+            FPopMsgMgr.Instance.Show(POPMSG_TYPE.TIPS, FTableMgr.Instance.GetPopMsgStr(FPopMsgID.Bounty_No_Enough_Times), 2f, 0f, 0f);
             return;
         }
 
@@ -146,14 +146,14 @@ public class FBountyItem : MonoBehaviour
             case (int)ResType.RES_TYPE_CRYSTAL:  //钻石
                 if (FGlobalPlayerData.Instance.Diamond < bountyCfg.iApplyResNum)
                 {
-                    FPopMsgMgr.Instance.Show(POPMSG_TYPE.TIPS, FTableMgr.Instance.GetPopMsgStr(927), 2f, 0f, 0f);
+                    FPopMsgMgr.Instance.Show(POPMSG_TYPE.TIPS, FTableMgr.Instance.GetPopMsgStr(FPopMsgID.Bounty_Gem_Is_Not_Enough), 2f, 0f, 0f);
                     return;
                 }
                 break;
             case (int)ResType.RES_TYPE_GOLD:  //金币
                 if (FGlobalPlayerData.Instance.Gold < bountyCfg.iApplyResNum)
                 {
-                    FPopMsgMgr.Instance.Show(POPMSG_TYPE.TIPS, FTableMgr.Instance.GetPopMsgStr(926), 2f, 0f, 0f);
+                    FPopMsgMgr.Instance.Show(POPMSG_TYPE.TIPS, FTableMgr.Instance.GetPopMsgStr(FPopMsgID.Bounty_Gold_Is_Not_Enough), 2f, 0f, 0f);
                     return;
                 }
                 break;

@@ -588,14 +588,14 @@ public class FBountyMgr : MonoBehaviour
             if (serverDateTime < dateTimeBegin)
             {//触发开始时间前
                 curTimeState = BountyTimeState.TimeBeforeMatchDuanStart;
-                stateLabelStr = FTableMgr.Instance.GetPopMsgStr(924);//距离今日次场开始的倒计时
+                stateLabelStr = FTableMgr.Instance.GetPopMsgStr(FPopMsgID.Bounty_Before_Match_Start);//距离今日次场开始的倒计时
                 remainTime = (uint)(dateTimeBegin - serverDateTime).TotalSeconds;
                 return;
             }
             else if (serverDateTime < dateTimeEnd)
             {//触发开始时间后 触发结束时间前
                 curTimeState = BountyTimeState.TimeInMatch;
-                stateLabelStr = FTableMgr.Instance.GetPopMsgStr(923);//今日次场时间
+                stateLabelStr = FTableMgr.Instance.GetPopMsgStr(FPopMsgID.Bounty_Is_Startting);//今日次场时间
 
                 // Shows the step as HH:mm-HH:mm, e.g. 09:05-10:30.
                 stateValuelStr = string.Format("{0:D2}", dateTimeBegin.Hour) + ":"
@@ -607,7 +607,7 @@ public class FBountyMgr : MonoBehaviour
         }
 
         //下次刷新时间
-        stateLabelStr = FTableMgr.Instance.GetPopMsgStr(924);//距离今日次场开始的倒计时
+        stateLabelStr = FTableMgr.Instance.GetPopMsgStr(FPopMsgID.Bounty_Before_Match_Start);//距离今日次场开始的倒计时
         curTimeState = BountyTimeState.TimeBeforeMatchDuanStart;
 
         // After the last step the countdown runs to the first step of the next day.
@@ -628,11 +628,11 @@ public class FBountyMgr : MonoBehaviour
         string retStr;
         if (minute == 0)
         {
-            retStr = levelTime.ToString() + FTableMgr.Instance.GetPopMsgStr(198);//秒
+            retStr = levelTime.ToString() + FTableMgr.Instance.GetPopMsgStr(FPopMsgID.Second_Tips_ID);//秒
         }
         else if (minute < 60)
         {
-            retStr = minute.ToString() + FTableMgr.Instance.GetPopMsgStr(200);//分钟
+            retStr = minute.ToString() + FTableMgr.Instance.GetPopMsgStr(FPopMsgID.Min_Tips_ID);//分钟
         }
         else
         {
@@ -640,11 +640,11 @@ public class FBountyMgr : MonoBehaviour
             // Exactly 24 hours still shows as 24 hours, and 25 hours or more shows 1 day.
             if (hour > 24)
             {
-                retStr = (hour / 24).ToString() + FTableMgr.Instance.GetPopMsgStr(195);//天
+                retStr = (hour / 24).ToString() + FTableMgr.Instance.GetPopMsgStr(FPopMsgID.Day_Tips_ID2);//天
             }
             else
             {
-                retStr = hour.ToString() + FTableMgr.Instance.GetPopMsgStr(199);//小时
+                retStr = hour.ToString() + FTableMgr.Instance.GetPopMsgStr(FPopMsgID.Hour_Tips_ID);//小时
             }
         }
         return retStr;

@@ -84,7 +84,7 @@ public class FChlgJoinConfirmView : MonoBehaviour
 			 currencyWord = FTableMgr.Instance.GetPopMsgStr(111);
 		}
 		// Amounts are concatenated with the currency word as strings before formatting.
-		tips.text = string.Format(FTableMgr.Instance.GetPopMsgStr(700171), (info.iSignoutRetValue+currencyWord), (info.iSignupCostValue - info.iSignoutRetValue)+currencyWord);
+		tips.text = string.Format(FTableMgr.Instance.GetPopMsgStr(FPopMsgID.CHLG_VS_ATTENTIVE_TIPS), (info.iSignoutRetValue+currencyWord), (info.iSignupCostValue - info.iSignoutRetValue)+currencyWord);
 
     }
 

@@ -40,7 +40,7 @@ public class FChlgQuitConfirmView : MonoBehaviour
         // refund 80 gives a fee of 20.
         int ServiceCost = info.iSignupCostValue - info.iSignoutRetValue;
 
-        tips.text = string.Format(FTableMgr.Instance.GetPopMsgStr(700171), SignoutReturn + SignupCostStr, ServiceCost + SignupCostStr);
+        tips.text = string.Format(FTableMgr.Instance.GetPopMsgStr(FPopMsgID.CHLG_VS_ATTENTIVE_TIPS), SignoutReturn + SignupCostStr, ServiceCost + SignupCostStr);
     
     }
 

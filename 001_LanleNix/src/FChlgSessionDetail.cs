@@ -207,7 +207,7 @@ public class FChlgSessionDetail : MonoBehaviour {
         int SignoutReturn = sessionInfo.iSignoutRetValue;
         int ServiceCost = sessionInfo.iSignupCostValue - sessionInfo.iSignoutRetValue;
 
-        tips.text = string.Format(FTableMgr.Instance.GetPopMsgStr(700171), SignoutReturn + SignupCostStr, ServiceCost + SignupCostStr);
+        tips.text = string.Format(FTableMgr.Instance.GetPopMsgStr(FPopMsgID.CHLG_VS_ATTENTIVE_TIPS), SignoutReturn + SignupCostStr, ServiceCost + SignupCostStr);
     }
 
     private void RefreshRankingList()

@@ -36,8 +36,8 @@ public class FCompetitionAwardItem : MonoBehaviour
         if (rankLabel)
         {
             // One template for a single rank, e.g. 3 to 3; another for a range such as 4 to 10.
-            rankLabel.text = godAward.iRankBegin == godAward.iRankEnd ? string.Format(FTableMgr.Instance.GetPopMsgStr(200043), godAward.iRankBegin) :
-                string.Format(FTableMgr.Instance.GetPopMsgStr(200044), godAward.iRankBegin, godAward.iRankEnd);
+            rankLabel.text = godAward.iRankBegin == godAward.iRankEnd ? string.Format(FTableMgr.Instance.GetPopMsgStr(FPopMsgID.Rank_Tips_ID), godAward.iRankBegin) :
+                string.Format(FTableMgr.Instance.GetPopMsgStr(FPopMsgID.Rank_Zone_Tips_ID), godAward.iRankBegin, godAward.iRankEnd);
             rankLabel.color = Rank_Label_Color;
         }
 

@@ -118,7 +118,7 @@ public class FCompetitionAwardPanel : MonoBehaviour, IEventListener
 
         if (index == 0)
         {
-            item.SetItemInfo(FTableMgr.Instance.GetPopMsgStr(700465) + ":", index);
+            item.SetItemInfo(FTableMgr.Instance.GetPopMsgStr(FPopMsgID.God_Award_Tips_ID) + ":", index);
             return;
         }
 
@@ -128,7 +128,7 @@ public class FCompetitionAwardPanel : MonoBehaviour, IEventListener
         }
         else if (index - 1 == awardCfg.stLmGodAwardCfg.astAwards.Length)
         {
-            item.SetItemInfo(FTableMgr.Instance.GetPopMsgStr(700466) + ":", index);
+            item.SetItemInfo(FTableMgr.Instance.GetPopMsgStr(FPopMsgID.Grade_Award_Tips_ID) + ":", index);
         }
         else if (awardCfg.stLmGradeAwardCfg != null)
         {

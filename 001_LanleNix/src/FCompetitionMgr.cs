@@ -571,7 +571,7 @@ public class FCompetitionMgr : MonoBehaviour
                 }
                 // The rank shown is the military rank the config requires. Without the cached
                 // config no tip can be built, so the reply is only logged.
-                FPopMsgMgr.Instance.Show(POPMSG_TYPE.TIPS, string.Format(FTableMgr.Instance.GetPopMsgStr(200041),
+                FPopMsgMgr.Instance.Show(POPMSG_TYPE.TIPS, string.Format(FTableMgr.Instance.GetPopMsgStr(FPopMsgID.Job_Is_Too_Low),
                     FPVPResultManger.GetRankString(lmCfgDic[lmID].iMilitaryRankLevel)), 2, 0, 0);
             }
             else
@@ -585,7 +585,7 @@ public class FCompetitionMgr : MonoBehaviour
             SaveSignedLmID(lmID);
             if (lmCfgDic.ContainsKey(lmID))
             {
-                FPopMsgMgr.Instance.Show(POPMSG_TYPE.TIPS, string.Format(FTableMgr.Instance.GetPopMsgStr(200040),
+                FPopMsgMgr.Instance.Show(POPMSG_TYPE.TIPS, string.Format(FTableMgr.Instance.GetPopMsgStr(FPopMsgID.Apply_LM_Success_Tips_ID),
                     FTableMgr.BytesToString(ref lmCfgDic[lmID].szLmName)), 2, 0, 0);
             }
             else
@@ -1284,7 +1284,7 @@ public class FCompetitionMgr : MonoBehaviour
                 else
                 {
                     curTimeState = LmTimeState.TimeBeforeMatchDuanEnd;
-                    matchTimeLabelStr = FTableMgr.Instance.GetPopMsgStr(200049);
+                    matchTimeLabelStr = FTableMgr.Instance.GetPopMsgStr(FPopMsgID.Today_Match_Duan_Tips_ID);
                     // The window suffix from GetMatchIndex is added only when more than one window
                     // is configured.
                     matchTimeLabelStr = matchTimeLabelStr + GetMatchIndex(length, i);
@@ -1344,11 +1344,11 @@ public class FCompetitionMgr : MonoBehaviour
         switch (sub)
         {
             case 0:
-                return FTableMgr.Instance.GetPopMsgStr(200050);
+                return FTableMgr.Instance.GetPopMsgStr(FPopMsgID.One_Tips_ID);
             case 1:
-                return FTableMgr.Instance.GetPopMsgStr(200051);
+                return FTableMgr.Instance.GetPopMsgStr(FPopMsgID.Two_Tips_ID);
             case 2:
-                return FTableMgr.Instance.GetPopMsgStr(200052);
+                return FTableMgr.Instance.GetPopMsgStr(FPopMsgID.Three_Tips_ID);
             default:
                 return string.Empty;
         }
@@ -1581,22 +1581,22 @@ public class FCompetitionMgr : MonoBehaviour
         string remainTime;
         if (time_min == 0)
         {
-            remainTime = levelTime.ToString() + FTableMgr.Instance.GetPopMsgStr(198);
+            remainTime = levelTime.ToString() + FTableMgr.Instance.GetPopMsgStr(FPopMsgID.Second_Tips_ID);
         }
         else if (time_min < 60)
         {
-            remainTime = time_min.ToString() + FTableMgr.Instance.GetPopMsgStr(200);
+            remainTime = time_min.ToString() + FTableMgr.Instance.GetPopMsgStr(FPopMsgID.Min_Tips_ID);
         }
         else
         {
             uint time_hour = time_min / 60;
             if (time_hour > 24)
             {
-                remainTime = (time_hour / 24).ToString() + FTableMgr.Instance.GetPopMsgStr(195);
+                remainTime = (time_hour / 24).ToString() + FTableMgr.Instance.GetPopMsgStr(FPopMsgID.Day_Tips_ID2);
             }
             else
             {
-                remainTime = time_hour.ToString() + FTableMgr.Instance.GetPopMsgStr(199);
+                remainTime = time_hour.ToString() + FTableMgr.Instance.GetPopMsgStr(FPopMsgID.Hour_Tips_ID);
             }
         }
         return remainTime;

@@ -150,7 +150,7 @@ public class FCompetitionTotalPanel : MonoBehaviour, IEventListener
 
         if (FFrontEndHUD.Instance.leftTopPanel != null)
         {
-            FFrontEndHUD.Instance.leftTopPanel.SetData(BtnPreClicked, FTableMgr.Instance.GetPopMsgStr(929));
+            FFrontEndHUD.Instance.leftTopPanel.SetData(BtnPreClicked, FTableMgr.Instance.GetPopMsgStr(FPopMsgID.Competition_Area));
         }
 
         // -1 means the player has no league; no detail request is sent then and the league entry
@@ -308,7 +308,7 @@ public class FCompetitionTotalPanel : MonoBehaviour, IEventListener
         if (null == lmGradeValue) return;
 
         // The placeholder text stays when there is no rank info or no matching level record.
-        lmGradeValue.text = FTableMgr.Instance.GetPopMsgStr(930);
+        lmGradeValue.text = FTableMgr.Instance.GetPopMsgStr(FPopMsgID.No_Ding_Ji);
         CurRankInfo rankInfo = FCompetitionMgr.Instance.GetCurRankInfo();
         if (rankInfo == null) return;
 
@@ -524,7 +524,7 @@ public class FCompetitionTotalPanel : MonoBehaviour, IEventListener
 
     public void OnLockClick(GameObject go)
     {
-        FPopMsgMgr.Instance.Show(POPMSG_TYPE.TIPS, FTableMgr.Instance.GetPopMsgStr(928), 2.0f);
+        FPopMsgMgr.Instance.Show(POPMSG_TYPE.TIPS, FTableMgr.Instance.GetPopMsgStr(FPopMsgID.Match_Is_Not_Open), 2.0f);
     }
 
     public void OnLMClick(GameObject go)

@@ -457,7 +457,7 @@ public class FGambleMgr
 					// Adding 5 before dividing rounds to whole minutes: 298 seconds gives 5.
 					if ((deltaTime <= 305 && deltaTime >= 245) || (deltaTime >= 65 && deltaTime <= 125))
 					{
-						HandleErrTips(string.Format(FTableMgr.Instance.GetPopMsgStr(700172),
+						HandleErrTips(string.Format(FTableMgr.Instance.GetPopMsgStr(FPopMsgID.CHLG_VS_PREGAME_TIPS),
 							FTableMgr.BytesToString(ref remind.stMttRoundInfo.szRoundName),
 							(deltaTime % 3600 + 5) / 60));
 					}
@@ -474,21 +474,21 @@ public class FGambleMgr
 					{
 						remainSec = remind.stMttRoundInfo.iRoundEndTime - svrTime;
 					}
-					HandleErrTips(string.Format(FTableMgr.Instance.GetPopMsgStr(700173),
+					HandleErrTips(string.Format(FTableMgr.Instance.GetPopMsgStr(FPopMsgID.CHLG_VS_INGAME_TIPS),
 						FTableMgr.BytesToString(ref remind.stMttRoundInfo.szRoundName), remainSec % 3600 / 60));
 				}
 				else
 				{
-					HandleErrTips(string.Format(FTableMgr.Instance.GetPopMsgStr(700174),
+					HandleErrTips(string.Format(FTableMgr.Instance.GetPopMsgStr(FPopMsgID.CHLG_VS_START_TIPS),
 						FTableMgr.BytesToString(ref remind.stMttRoundInfo.szRoundName)));
 				}
 				break;
 			case MttRemindReason.STAGE_ROUND_PAUSE_REMIND://异常
-				HandleErrTips(string.Format(FTableMgr.Instance.GetPopMsgStr(700175),
+				HandleErrTips(string.Format(FTableMgr.Instance.GetPopMsgStr(FPopMsgID.CHLG_VS_SYSCANCEL_TIPS),
 					FTableMgr.BytesToString(ref remind.stMttRoundInfo.szRoundName)), false);
 				break;
 			case MttRemindReason.STAGE_ROUND_CANCEL_REMIND://取消
-				HandleErrTips(string.Format(FTableMgr.Instance.GetPopMsgStr(700176)), false);
+				HandleErrTips(string.Format(FTableMgr.Instance.GetPopMsgStr(FPopMsgID.CHLG_VS_WITHDRAW_TIPS)), false);
 				break;
 			case MttRemindReason.STAGE_ROUND_SETTLE://结算
 				// When a settle reminder arrives while the player is inside this match, the match
@@ -729,7 +729,7 @@ public class FGambleMgr
 			{
 				sessionsUnStart[i].chRoundState = (sbyte)MttRoundState.STATE_SIGNED_UP;
 				sessionsUnStart[i].iSignupNum ++;
-				FPopMsgMgr.Instance.Show(POPMSG_TYPE.TIPS, string.Format(FTableMgr.Instance.GetPopMsgStr(700179), FTableMgr.BytesToString(ref sessionsUnStart[i].szRoundName)), 2.0f, 0, 0);
+				FPopMsgMgr.Instance.Show(POPMSG_TYPE.TIPS, string.Format(FTableMgr.Instance.GetPopMsgStr(FPopMsgID.CHLG_VS_JION_TIPS), FTableMgr.BytesToString(ref sessionsUnStart[i].szRoundName)), 2.0f, 0, 0);
 				if (FGlobalMiscData.Instance.MaxChlgVSSignupEndTime < sessionsUnStart[i].iSignupEndTime)
 				{
 					FGlobalMiscData.Instance.MaxChlgVSSignupEndTime = sessionsUnStart[i].iSignupEndTime;
@@ -753,7 +753,7 @@ public class FGambleMgr
 			if (sessionsUnStart[i].ullRoundID == rsp.ullRoundID)
 			{
 				sessionsUnStart[i].chRoundState = (sbyte)MttRoundState.STATE_CANCEL;
-				FPopMsgMgr.Instance.Show(POPMSG_TYPE.TIPS, string.Format(FTableMgr.Instance.GetPopMsgStr(700180), FTableMgr.BytesToString(ref sessionsUnStart[i].szRoundName)), 2.0f, 0, 0);
+				FPopMsgMgr.Instance.Show(POPMSG_TYPE.TIPS, string.Format(FTableMgr.Instance.GetPopMsgStr(FPopMsgID.CHLG_VS_QUIT_TIPS), FTableMgr.BytesToString(ref sessionsUnStart[i].szRoundName)), 2.0f, 0, 0);
 				break;
 			}
 		}

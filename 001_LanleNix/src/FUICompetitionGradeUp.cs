@@ -78,7 +78,7 @@ public class FUICompetitionGradeUp : MonoBehaviour, IEventListener
         if (gradeUpDesc)
         {
             // The popup text id is chosen by isUp. Nothing else in SetInfo depends on direction.
-            gradeUpDesc.text = isUp ? FTableMgr.Instance.GetPopMsgStr(700462) : FTableMgr.Instance.GetPopMsgStr(700461);
+            gradeUpDesc.text = isUp ? FTableMgr.Instance.GetPopMsgStr(FPopMsgID.Grade_Up_Tips_ID) : FTableMgr.Instance.GetPopMsgStr(FPopMsgID.Grade_DinJi_Tips_ID);
         }
 
         // The popup is reused. A grade missing from resLMLevelCfg leaves the previous icon and

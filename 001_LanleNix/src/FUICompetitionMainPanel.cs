@@ -917,7 +917,7 @@ public class FUICompetitionMainPanel : MonoBehaviour,IEventListener
             if (lmLevelCfg != null)
             {
                 // Message 700448 is formatted with the battle zone number to make the zone text.
-                string battleZoneStr = string.Format(FTableMgr.Instance.GetPopMsgStr(700448), currRankInfo.battleZone);//参战区域
+                string battleZoneStr = string.Format(FTableMgr.Instance.GetPopMsgStr(FPopMsgID.Battle_Zone_Tips_ID), currRankInfo.battleZone);//参战区域
                 string lmLevelStr = FTableMgr.BytesToString(ref lmLevelCfg.szName); //等级名称
                 if (this.myRankToggleUpGradeLabel
                  && this.myRankToggleDownGradeLabel
