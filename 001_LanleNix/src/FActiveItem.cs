@@ -127,7 +127,7 @@ public class FActiveItem : MonoBehaviour
                     if (IconContentLabel)
                     {
                         IconContentLabel.gameObject.SetActive(true);
-                        IconContentLabel.text = FTableMgr.Instance.GetPopMsgStr(700477);
+                        IconContentLabel.text = FTableMgr.Instance.GetPopMsgStr(FPopMsgID.Active_Tips_ID);
                     }
                     break;
                 // Gift has no overlay text; only the background sprite marks it.
@@ -149,7 +149,7 @@ public class FActiveItem : MonoBehaviour
                     if (IconContentLabel)
                     {
                         IconContentLabel.gameObject.SetActive(true);
-                        IconContentLabel.text = FTableMgr.Instance.GetPopMsgStr(700476);
+                        IconContentLabel.text = FTableMgr.Instance.GetPopMsgStr(FPopMsgID.Notice_Tips_ID);
                     }
                     break;
             }

@@ -438,7 +438,7 @@ public class FRechargeMgr : MonoBehaviour
                 // updated.
                 if (!FGlobalMiscData.Instance.isAppleReview)
                 {
-                    FPopMsgMgr.Instance.Show(700165, POPMSG_TYPE.OK);
+                    FPopMsgMgr.Instance.Show(FPopMsgID.CARD_WEEK_BUY_TIPS, POPMSG_TYPE.OK);
                 }
                 break;
             case PAY_CHARGE_TYPE.PAY_CHARGE_FINISH_KABACARD:
@@ -446,7 +446,7 @@ public class FRechargeMgr : MonoBehaviour
                 FGlobalPlayerData.Instance.MonthCardEndTime = mCardEndTime;
                 if (!FGlobalMiscData.Instance.isAppleReview)
                 {
-                    FPopMsgMgr.Instance.Show(700166, POPMSG_TYPE.OK);
+                    FPopMsgMgr.Instance.Show(FPopMsgID.CARD_MONTH_BUY_TIPS, POPMSG_TYPE.OK);
                 }
                 break;
 
@@ -465,7 +465,7 @@ public class FRechargeMgr : MonoBehaviour
 
                 if (!FGlobalMiscData.Instance.isAppleReview)
                 {
-                    FPopMsgMgr.Instance.Show(700167, POPMSG_TYPE.OK);
+                    FPopMsgMgr.Instance.Show(FPopMsgID.CARD_WEEK_MONTH_BUY_TIPS, POPMSG_TYPE.OK);
                 }
                 break;
             default:

@@ -153,22 +153,22 @@ public class FRechargeView : MonoBehaviour
             // is hidden, and the marquee only shows while no tip is shown.
             if (weekleft <= 0 && monthleft <= 0)
             {
-                cardTips.text = FTableMgr.Instance.GetPopMsgStr(700168);
+                cardTips.text = FTableMgr.Instance.GetPopMsgStr(FPopMsgID.CARD_TIPS1);
                 tipsRoot.SetActive(true);
             }
             else if (weekleft > 0 && weekleft <= 1 && monthleft > 3)
             {
-                cardTips.text = FTableMgr.Instance.GetPopMsgStr(700169);
+                cardTips.text = FTableMgr.Instance.GetPopMsgStr(FPopMsgID.CARD_TIPS2);
                 tipsRoot.SetActive(true);
             }
             else if (weekleft > 1 && monthleft > 0 && monthleft <= 3)
             {
-                cardTips.text = FTableMgr.Instance.GetPopMsgStr(700170);
+                cardTips.text = FTableMgr.Instance.GetPopMsgStr(FPopMsgID.CARD_TIPS3);
                 tipsRoot.SetActive(true);
             }
             else if (weekleft > 0 && weekleft <= 1 && monthleft > 0 && monthleft <= 3)
             {
-                cardTips.text = FTableMgr.Instance.GetPopMsgStr(700168);
+                cardTips.text = FTableMgr.Instance.GetPopMsgStr(FPopMsgID.CARD_TIPS1);
                 tipsRoot.SetActive(true);
             }
             else if (weekleft > 0 && monthleft <= 0)

@@ -236,8 +236,8 @@ public class FSpringFestivalPanel : MonoBehaviour,IEventListener
             DateTime endTime = startTime.AddSeconds(cfg.dwBeginTimeStamp);
             DateTime startTime1 = TimeZone.CurrentTimeZone.ToLocalTime(new System.DateTime(1970, 1, 1, 0, 0, 0));
             DateTime endTime1 = startTime1.AddSeconds(cfg.dwEndTimeStamp);
-            timeLabel.text = string.Format(FTableMgr.Instance.GetPopMsgStr(700440), endTime.Month) + string.Format(FTableMgr.Instance.GetPopMsgStr(700513), endTime.Day) + "-"
-                + string.Format(FTableMgr.Instance.GetPopMsgStr(700440), endTime1.Month) + string.Format(FTableMgr.Instance.GetPopMsgStr(700513), endTime1.Day);
+            timeLabel.text = string.Format(FTableMgr.Instance.GetPopMsgStr(FPopMsgID.Month_Tips_ID), endTime.Month) + string.Format(FTableMgr.Instance.GetPopMsgStr(FPopMsgID.Day_Tips_ID), endTime.Day) + "-"
+                + string.Format(FTableMgr.Instance.GetPopMsgStr(FPopMsgID.Month_Tips_ID), endTime1.Month) + string.Format(FTableMgr.Instance.GetPopMsgStr(FPopMsgID.Day_Tips_ID), endTime1.Day);
         }
     }
 

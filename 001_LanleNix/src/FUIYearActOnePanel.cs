@@ -225,11 +225,11 @@ public class FUIYearActOnePanel : MonoBehaviour, IEventListener
             // Timestamps are seconds since the Unix epoch, shown as local month and day.
             DateTime startTime = TimeZone.CurrentTimeZone.ToLocalTime(new DateTime(1970, 1, 1, 0, 0, 0)).AddSeconds(actCfg.dwBeginTimeStamp);
             DateTime endTime = TimeZone.CurrentTimeZone.ToLocalTime(new DateTime(1970, 1, 1, 0, 0, 0)).AddSeconds(actCfg.dwEndTimeStamp);
-            timeLabel.text = string.Format(FTableMgr.Instance.GetPopMsgStr(700440), startTime.Month)
-                + string.Format(FTableMgr.Instance.GetPopMsgStr(700513), startTime.Day)
+            timeLabel.text = string.Format(FTableMgr.Instance.GetPopMsgStr(FPopMsgID.Month_Tips_ID), startTime.Month)
+                + string.Format(FTableMgr.Instance.GetPopMsgStr(FPopMsgID.Day_Tips_ID), startTime.Day)
                 + "-"
-                + string.Format(FTableMgr.Instance.GetPopMsgStr(700440), endTime.Month)
-                + string.Format(FTableMgr.Instance.GetPopMsgStr(700513), endTime.Day);
+                + string.Format(FTableMgr.Instance.GetPopMsgStr(FPopMsgID.Month_Tips_ID), endTime.Month)
+                + string.Format(FTableMgr.Instance.GetPopMsgStr(FPopMsgID.Day_Tips_ID), endTime.Day);
         }
     }
 
@@ -266,7 +266,7 @@ public class FUIYearActOnePanel : MonoBehaviour, IEventListener
         // Only one wish is allowed; a known cake ID just shows a tip.
         if (getAwardCakeID > 0)
         {
-            FPopMsgMgr.Instance.Show(POPMSG_TYPE.TIPS, FTableMgr.Instance.GetPopMsgStr(700535), 2, 0, 0);
+            FPopMsgMgr.Instance.Show(POPMSG_TYPE.TIPS, FTableMgr.Instance.GetPopMsgStr(FPopMsgID.Wish_Only_Can_Get_One_Tips_ID), 2, 0, 0);
             return;
         }
         for (int i = 0; i < btnWish.Length; i++)

@@ -131,11 +131,11 @@ public class FUIYearActThreePanel : MonoBehaviour, IEventListener
         {
             DateTime startTime = TimeZone.CurrentTimeZone.ToLocalTime(new DateTime(1970, 1, 1, 0, 0, 0)).AddSeconds(actCfg.dwBeginTimeStamp);
             DateTime endTime = TimeZone.CurrentTimeZone.ToLocalTime(new DateTime(1970, 1, 1, 0, 0, 0)).AddSeconds(actCfg.dwEndTimeStamp);
-            timeLabel.text = string.Format(FTableMgr.Instance.GetPopMsgStr(700440), startTime.Month)
-                + string.Format(FTableMgr.Instance.GetPopMsgStr(700513), startTime.Day)
+            timeLabel.text = string.Format(FTableMgr.Instance.GetPopMsgStr(FPopMsgID.Month_Tips_ID), startTime.Month)
+                + string.Format(FTableMgr.Instance.GetPopMsgStr(FPopMsgID.Day_Tips_ID), startTime.Day)
                 + "-"
-                + string.Format(FTableMgr.Instance.GetPopMsgStr(700440), endTime.Month)
-                + string.Format(FTableMgr.Instance.GetPopMsgStr(700513), endTime.Day);
+                + string.Format(FTableMgr.Instance.GetPopMsgStr(FPopMsgID.Month_Tips_ID), endTime.Month)
+                + string.Format(FTableMgr.Instance.GetPopMsgStr(FPopMsgID.Day_Tips_ID), endTime.Day);
         }
     }
 
@@ -160,11 +160,11 @@ public class FUIYearActThreePanel : MonoBehaviour, IEventListener
             // activity config.
             DateTime startTime = TimeZone.CurrentTimeZone.ToLocalTime(new DateTime(1970, 1, 1, 0, 0, 0)).AddSeconds(descInfo.iBeginTime);
             DateTime endTime = TimeZone.CurrentTimeZone.ToLocalTime(new DateTime(1970, 1, 1, 0, 0, 0)).AddSeconds(descInfo.iEndTime);
-            detailTimeLabel.text = string.Format(FTableMgr.Instance.GetPopMsgStr(700440), startTime.Month)
-                + string.Format(FTableMgr.Instance.GetPopMsgStr(700513), startTime.Day)
+            detailTimeLabel.text = string.Format(FTableMgr.Instance.GetPopMsgStr(FPopMsgID.Month_Tips_ID), startTime.Month)
+                + string.Format(FTableMgr.Instance.GetPopMsgStr(FPopMsgID.Day_Tips_ID), startTime.Day)
                 + "-"
-                + string.Format(FTableMgr.Instance.GetPopMsgStr(700440), endTime.Month)
-                + string.Format(FTableMgr.Instance.GetPopMsgStr(700513), endTime.Day);
+                + string.Format(FTableMgr.Instance.GetPopMsgStr(FPopMsgID.Month_Tips_ID), endTime.Month)
+                + string.Format(FTableMgr.Instance.GetPopMsgStr(FPopMsgID.Day_Tips_ID), endTime.Day);
         }
         if (detailTitleLabel)
         {

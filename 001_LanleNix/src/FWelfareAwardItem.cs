@@ -147,46 +147,46 @@ public class FWelfareAwardItem : MonoBehaviour
             case WFActivityType.WF_ACT_LEVEL_TIME:
                 try
                 {
-                    awardDesc.text = String.Format(FTableMgr.Instance.GetPopMsgStr(700325), GetVersionStr(activityArgInfo.iCon1));
+                    awardDesc.text = String.Format(FTableMgr.Instance.GetPopMsgStr(FPopMsgID.Update_Get_Award_Item_Desc_Tips), GetVersionStr(activityArgInfo.iCon1));
                 }
 	            catch
 	            {
                     FFileLogger.LogError("FWelfareAwardItem::SetWelfareAwardItem() tips is invaild, id:" + 700325);
-	                awardDesc.text = FTableMgr.Instance.GetPopMsgStr(700325);
+	                awardDesc.text = FTableMgr.Instance.GetPopMsgStr(FPopMsgID.Update_Get_Award_Item_Desc_Tips);
 	            }
                 break;
             case WFActivityType.WF_ACT_PKSCORE:
             case WFActivityType.WF_ACT_WINTIMS:
                 try
                 {
-                    awardDesc.text = String.Format(FTableMgr.Instance.GetPopMsgStr(700326), GetPKActiveTypeStr(activityArgInfo.iCon2), activityArgInfo.iCon1.ToString());
+                    awardDesc.text = String.Format(FTableMgr.Instance.GetPopMsgStr(FPopMsgID.Join_PK_Get_Award_Item_Desc_Tips), GetPKActiveTypeStr(activityArgInfo.iCon2), activityArgInfo.iCon1.ToString());
                 }
                 catch
                 {
                     FFileLogger.LogError("FWelfareAwardItem::SetWelfareAwardItem() tips is invaild, id:" + 700326);
-                    awardDesc.text = FTableMgr.Instance.GetPopMsgStr(700326);
+                    awardDesc.text = FTableMgr.Instance.GetPopMsgStr(FPopMsgID.Join_PK_Get_Award_Item_Desc_Tips);
                 }
                 break;
             case WFActivityType.WF_ACT_PKSTREAK_WIN:
                 try
                 {
-                    awardDesc.text = String.Format(FTableMgr.Instance.GetPopMsgStr(700327), GetPKActiveTypeStr(activityArgInfo.iCon2), activityArgInfo.iCon1.ToString());
+                    awardDesc.text = String.Format(FTableMgr.Instance.GetPopMsgStr(FPopMsgID.PK_Win_Get_Award_Item_Desc_Tips), GetPKActiveTypeStr(activityArgInfo.iCon2), activityArgInfo.iCon1.ToString());
                 }
                 catch
                 {
                     FFileLogger.LogError("FWelfareAwardItem::SetWelfareAwardItem() tips is invaild, id:" + 700327);
-                    awardDesc.text = FTableMgr.Instance.GetPopMsgStr(700327);
+                    awardDesc.text = FTableMgr.Instance.GetPopMsgStr(FPopMsgID.PK_Win_Get_Award_Item_Desc_Tips);
                 }
                 break;
             case WFActivityType.WF_ACT_BAIZHANCOUNT:
                 try
                 {
-                    awardDesc.text = String.Format(FTableMgr.Instance.GetPopMsgStr(700334), activityArgInfo.iCon1.ToString());
+                    awardDesc.text = String.Format(FTableMgr.Instance.GetPopMsgStr(FPopMsgID.Chlg_High_Score_Award_Item_Desc_Tips), activityArgInfo.iCon1.ToString());
                 }
                 catch
                 {
                     FFileLogger.LogError("FWelfareAwardItem::SetWelfareAwardItem() tips is invaild, id:" + 700334);
-                    awardDesc.text = FTableMgr.Instance.GetPopMsgStr(700334);
+                    awardDesc.text = FTableMgr.Instance.GetPopMsgStr(FPopMsgID.Chlg_High_Score_Award_Item_Desc_Tips);
                 }
                 break;
             case WFActivityType.WF_ACT_KILL_BOSS:
@@ -198,17 +198,17 @@ public class FWelfareAwardItem : MonoBehaviour
                     if (FGlobalMiscData.Instance.CheckFuncLock((int)FUProtocolConst.FUNCFORBIT_TYPE.FUNCTION_BOSS_GOLD_CHALLENGE)
                         || FGlobalMiscData.Instance.CheckFuncForbid((int)FUProtocolConst.FUNCFORBIT_TYPE.FUNCTION_BOSS_GOLD_CHALLENGE))
                     {
-                        awardDesc.text = String.Format(FTableMgr.Instance.GetPopMsgStr(700335), ((activityArgInfo.iCon1 * 3) + activityArgInfo.iCon2 - 1).ToString());
+                        awardDesc.text = String.Format(FTableMgr.Instance.GetPopMsgStr(FPopMsgID.Pass_Chlg_Award_Item_Desc_Tips), ((activityArgInfo.iCon1 * 3) + activityArgInfo.iCon2 - 1).ToString());
                     }
                     else
                     {
-                        awardDesc.text = String.Format(FTableMgr.Instance.GetPopMsgStr(700335), (activityArgInfo.iCon1 + activityArgInfo.iCon2 - 1).ToString());
+                        awardDesc.text = String.Format(FTableMgr.Instance.GetPopMsgStr(FPopMsgID.Pass_Chlg_Award_Item_Desc_Tips), (activityArgInfo.iCon1 + activityArgInfo.iCon2 - 1).ToString());
                     }
                 }
                 catch
                 {
                     FFileLogger.LogError("FWelfareAwardItem::SetWelfareAwardItem() tips is invaild, id:" + 700335);
-                    awardDesc.text = FTableMgr.Instance.GetPopMsgStr(700335);
+                    awardDesc.text = FTableMgr.Instance.GetPopMsgStr(FPopMsgID.Pass_Chlg_Award_Item_Desc_Tips);
                 }
                 break;
             case WFActivityType.WF_ACT_PASS_TEAMPVE:
@@ -220,27 +220,27 @@ public class FWelfareAwardItem : MonoBehaviour
             case WFActivityType.WF_ACT_LEVEL_REACH:
                 try
                 {
-                    awardDesc.text = String.Format(FTableMgr.Instance.GetPopMsgStr(700422), activityArgInfo.iCon1.ToString());
+                    awardDesc.text = String.Format(FTableMgr.Instance.GetPopMsgStr(FPopMsgID.Main_Role_Upgrade_Award_Desc), activityArgInfo.iCon1.ToString());
                 }
                 catch
                 {
                     FFileLogger.LogError("FWelfareAwardItem::SetWelfareAwardItem() tips is invaild, id:" + 700422);
-                    awardDesc.text = FTableMgr.Instance.GetPopMsgStr(700422);
+                    awardDesc.text = FTableMgr.Instance.GetPopMsgStr(FPopMsgID.Main_Role_Upgrade_Award_Desc);
                 }
                 break;
             case WFActivityType.WF_ACT_COMPETING_DAYRANK:
                 try
                 {
-                    awardDesc.text = String.Format(FTableMgr.Instance.GetPopMsgStr(700454), activityArgInfo.iCon2.ToString());
+                    awardDesc.text = String.Format(FTableMgr.Instance.GetPopMsgStr(FPopMsgID.Pass_LMMatch_Win_Desc_Tips), activityArgInfo.iCon2.ToString());
                 }
                 catch
                 {
                     FFileLogger.LogError("FWelfareAwardItem::SetWelfareAwardItem() tips is invaild, id:" + 700454);
-                    awardDesc.text = FTableMgr.Instance.GetPopMsgStr(700454);
+                    awardDesc.text = FTableMgr.Instance.GetPopMsgStr(FPopMsgID.Pass_LMMatch_Win_Desc_Tips);
                 }
                 break;
             case WFActivityType.WF_ACT_COMPETING_DAILY:
-                awardDesc.text = FTableMgr.Instance.GetPopMsgStr(700455);
+                awardDesc.text = FTableMgr.Instance.GetPopMsgStr(FPopMsgID.Pass_LMRankMatch_XX_Desc_Tips);
                 break;
             case WFActivityType.WF_ACT_COMPETING_LEVEL:
                 try
@@ -250,17 +250,17 @@ public class FWelfareAwardItem : MonoBehaviour
                     ResLmLevelConfig fromLevelCfg = FTableMgr.Instance.resLMLevelCfg.FindRecord(activityArgInfo.iCon2);
                     if (fromLevelCfg != null)
                     {
-                        awardDesc.text = String.Format(FTableMgr.Instance.GetPopMsgStr(700456), FTableMgr.BytesToString(ref fromLevelCfg.szName));
+                        awardDesc.text = String.Format(FTableMgr.Instance.GetPopMsgStr(FPopMsgID.Pass_LMMatch_Promotion_Desc_Tips), FTableMgr.BytesToString(ref fromLevelCfg.szName));
                     }
                     else
                     {
                         FFileLogger.LogError("FWelfareAwardItem::SetWelfareAwardItem() fromLevelCfg is null" + activityArgInfo.iCon2);
-                        awardDesc.text = FTableMgr.Instance.GetPopMsgStr(700456);
+                        awardDesc.text = FTableMgr.Instance.GetPopMsgStr(FPopMsgID.Pass_LMMatch_Promotion_Desc_Tips);
                     }
                 }
                 catch
                 {
-                    awardDesc.text = FTableMgr.Instance.GetPopMsgStr(700456);
+                    awardDesc.text = FTableMgr.Instance.GetPopMsgStr(FPopMsgID.Pass_LMMatch_Promotion_Desc_Tips);
                 }
                 break;
             case WFActivityType.WF_ACT_MUSIC_HERO:
@@ -411,19 +411,19 @@ public class FWelfareAwardItem : MonoBehaviour
         switch ((ELevelDIF)db_level.iMode)
         {
             case ELevelDIF.LEVEL_DIF_EASY:
-                difficult = FTableMgr.Instance.GetPopMsgStr(241);
+                difficult = FTableMgr.Instance.GetPopMsgStr(FPopMsgID.Team_PVE_Easy_Tips);
                 break;
             case ELevelDIF.LEVEL_DIF_COMM:
-                difficult = FTableMgr.Instance.GetPopMsgStr(242);
+                difficult = FTableMgr.Instance.GetPopMsgStr(FPopMsgID.Team_PVE_Comm_Tips);
                 break;
             case ELevelDIF.LEVEL_DIF_NIGHTMARE:
-                difficult = FTableMgr.Instance.GetPopMsgStr(243);
+                difficult = FTableMgr.Instance.GetPopMsgStr(FPopMsgID.Team_PVE_NIGHTMARE_Tips);
                 break;
             case ELevelDIF.LEVEL_DIF_HELL:
-                difficult = FTableMgr.Instance.GetPopMsgStr(701);
+                difficult = FTableMgr.Instance.GetPopMsgStr(FPopMsgID.Team_PVE_HELL_Tips);
                 break;
             default:
-                difficult = FTableMgr.Instance.GetPopMsgStr(700337);
+                difficult = FTableMgr.Instance.GetPopMsgStr(FPopMsgID.Team_PVE_Any_Tips);
                 break;
         }
         return true;
@@ -437,7 +437,7 @@ public class FWelfareAwardItem : MonoBehaviour
         // of a lookup.
         if (con1 == 0)
         {
-            difficult = FTableMgr.Instance.GetPopMsgStr(700337);
+            difficult = FTableMgr.Instance.GetPopMsgStr(FPopMsgID.Team_PVE_Any_Tips);
         }
         else if (!GetTeamPVEDifficultString(con1, out difficult, out levelName))
         {
@@ -446,12 +446,12 @@ public class FWelfareAwardItem : MonoBehaviour
         }
         try
         {
-            return String.Format(FTableMgr.Instance.GetPopMsgStr(700419), levelName, difficult, con2.ToString());
+            return String.Format(FTableMgr.Instance.GetPopMsgStr(FPopMsgID.Team_PVE_Total_Score_Award_Desc), levelName, difficult, con2.ToString());
         }
         catch
         {
             FFileLogger.LogError("FWelfareAwardItem::GetTeamPVEScoreActStr() tips is invaild, id:" + 700419);
-            return FTableMgr.Instance.GetPopMsgStr(700419);
+            return FTableMgr.Instance.GetPopMsgStr(FPopMsgID.Team_PVE_Total_Score_Award_Desc);
         }
     }
 
@@ -466,12 +466,12 @@ public class FWelfareAwardItem : MonoBehaviour
         }
         try
         {
-            return String.Format(FTableMgr.Instance.GetPopMsgStr(700336), levelName, difficult, con2.ToString());
+            return String.Format(FTableMgr.Instance.GetPopMsgStr(FPopMsgID.Pass_TeamPve_Award_Item_Desc_Tips), levelName, difficult, con2.ToString());
         }
         catch
         {
             FFileLogger.LogError("FWelfareAwardItem::GetPassTeamPveActStr() tips is invaild, id:" + 700336);
-            return FTableMgr.Instance.GetPopMsgStr(700336);
+            return FTableMgr.Instance.GetPopMsgStr(FPopMsgID.Pass_TeamPve_Award_Item_Desc_Tips);
         }
     }
 	/// <summary>
@@ -482,19 +482,19 @@ public class FWelfareAwardItem : MonoBehaviour
         switch ((PKActType)type)
         {
             case PKActType.PK_ACT_1V1:
-                return FTableMgr.Instance.GetPopMsgStr(700330);
+                return FTableMgr.Instance.GetPopMsgStr(FPopMsgID.PK_Type_Tips3);
             case PKActType.PK_ACT_COMPETITION:
-                return FTableMgr.Instance.GetPopMsgStr(700331);
+                return FTableMgr.Instance.GetPopMsgStr(FPopMsgID.PK_Type_Tips4);
             case PKActType.PK_ACT_ZONE:
-                return FTableMgr.Instance.GetPopMsgStr(700329);
+                return FTableMgr.Instance.GetPopMsgStr(FPopMsgID.PK_Type_Tips2);
             case PKActType.PK_ACT_TOPCOMPETITION:
-                return FTableMgr.Instance.GetPopMsgStr(700332);
+                return FTableMgr.Instance.GetPopMsgStr(FPopMsgID.PK_Type_Tips5);
             case PKActType.PK_ACT_KINGCOMPETITION:
-                return FTableMgr.Instance.GetPopMsgStr(700333);
+                return FTableMgr.Instance.GetPopMsgStr(FPopMsgID.PK_Type_Tips6);
             case PKActType.PK_ACT_ALL:
-                return FTableMgr.Instance.GetPopMsgStr(700328);
+                return FTableMgr.Instance.GetPopMsgStr(FPopMsgID.PK_Type_Tips1);
             case PKActType.PK_ACT_1V1_PVE:
-                return FTableMgr.Instance.GetPopMsgStr(700638);
+                return FTableMgr.Instance.GetPopMsgStr(FPopMsgID.PK_Type_Tips7);
             default:
                 return string.Empty;
         }

@@ -43,15 +43,15 @@ public class FWelfareCDKeyMode : MonoBehaviour
     {
         // The length check runs before the empty checks, so over-long input gets its own message.
         if (inputCDKey.value.Length > CDKey_Length) {
-            FPopMsgMgr.Instance.Show(POPMSG_TYPE.TIPS, FTableMgr.Instance.GetPopMsgStr(700573), 2f, 0, 0);
+            FPopMsgMgr.Instance.Show(POPMSG_TYPE.TIPS, FTableMgr.Instance.GetPopMsgStr(FPopMsgID.CDKey_Is_Error_Tips), 2f, 0, 0);
             return;
         }
         if (inputCDKey.value.Equals(string.Empty)) {
-            FPopMsgMgr.Instance.Show(POPMSG_TYPE.TIPS, FTableMgr.Instance.GetPopMsgStr(791), 2f, 0, 0);
+            FPopMsgMgr.Instance.Show(POPMSG_TYPE.TIPS, FTableMgr.Instance.GetPopMsgStr(FPopMsgID.Please_Input_CDKey_Tips), 2f, 0, 0);
             return;
         }
         if (inputCode.value.Equals(string.Empty)) {
-            FPopMsgMgr.Instance.Show(POPMSG_TYPE.TIPS, FTableMgr.Instance.GetPopMsgStr(792), 2f, 0, 0);
+            FPopMsgMgr.Instance.Show(POPMSG_TYPE.TIPS, FTableMgr.Instance.GetPopMsgStr(FPopMsgID.Please_Input_Code_Tips), 2f, 0, 0);
             return;
         }
         // Started by name so the coroutine can also be stopped by name. The GameObject must be
@@ -167,7 +167,7 @@ public class FWelfareCDKeyMode : MonoBehaviour
                 GetCDKeyAwardEnd(false);
                 return;
             }
-            FPopMsgMgr.Instance.Show(POPMSG_TYPE.TIPS, FTableMgr.Instance.GetPopMsgStr(790), 2f, 0, 0);
+            FPopMsgMgr.Instance.Show(POPMSG_TYPE.TIPS, FTableMgr.Instance.GetPopMsgStr(FPopMsgID.CDKey_Get_Award_Success_Tips), 2f, 0, 0);
             GetCDKeyAwardEnd(true);
         }
     }

@@ -297,84 +297,84 @@ public class FWelfareInfoAwardMode : MonoBehaviour
     private void UpdateGXBBWelfareInfo()
     {
         SetWelfareTexture(FDefaultValues.Instance.GetString("Welfare_TOP_09"));
-        SetWelfareDesc(FTableMgr.Instance.GetPopMsgStr(700319), activityCfg);
+        SetWelfareDesc(FTableMgr.Instance.GetPopMsgStr(FPopMsgID.Update_Get_Award_Desc_Tips), activityCfg);
         SetWelfareItem();
     }
 
     private void UpdateCYPKWelfareInfo()
     {
         SetWelfareTexture(FDefaultValues.Instance.GetString("Welfare_TOP_10"));
-        SetWelfareDesc(FTableMgr.Instance.GetPopMsgStr(700320), activityCfg);
+        SetWelfareDesc(FTableMgr.Instance.GetPopMsgStr(FPopMsgID.Join_PK_Get_Award_Desc_Tips), activityCfg);
         SetWelfareItem();
     }
 
     private void UpdatePKSLWelfareInfo()
     {
         SetWelfareTexture(FDefaultValues.Instance.GetString("Welfare_TOP_11"));
-        SetWelfareDesc(FTableMgr.Instance.GetPopMsgStr(700321), activityCfg);
+        SetWelfareDesc(FTableMgr.Instance.GetPopMsgStr(FPopMsgID.PK_Win_Get_Award_Desc_Tips), activityCfg);
         SetWelfareItem();
     }
 
     private void UpdateTZGFWelfareInfo()
     {
         SetWelfareTexture(FDefaultValues.Instance.GetString("Welfare_TOP_12"));
-        SetWelfareDesc(FTableMgr.Instance.GetPopMsgStr(700322), activityCfg);
+        SetWelfareDesc(FTableMgr.Instance.GetPopMsgStr(FPopMsgID.Chlg_High_Score_Award_Desc_Tips), activityCfg);
         SetWelfareItem();
     }
 
     private void UpdateTGTZWelfareInfo()
     {
         SetWelfareTexture(FDefaultValues.Instance.GetString("Welfare_TOP_13"));
-        SetWelfareDesc(FTableMgr.Instance.GetPopMsgStr(700323), activityCfg);
+        SetWelfareDesc(FTableMgr.Instance.GetPopMsgStr(FPopMsgID.Pass_Chlg_Award_Desc_Tips), activityCfg);
         SetWelfareItem();
     }
 
     private void UpdateTGHZWelfareInfo()
     {
         SetWelfareTexture(FDefaultValues.Instance.GetString("Welfare_TOP_14"));
-        SetWelfareDesc(FTableMgr.Instance.GetPopMsgStr(700324), activityCfg);
+        SetWelfareDesc(FTableMgr.Instance.GetPopMsgStr(FPopMsgID.Pass_TeamPve_Award_Desc_Tips), activityCfg);
         SetWelfareItem();
     }
 
     private void UpdateTeamPVEScoreWelfareInfo()
     {
         SetWelfareTexture(FDefaultValues.Instance.GetString("Welfare_TOP_14"));
-        SetWelfareDesc(FTableMgr.Instance.GetPopMsgStr(700418), activityCfg);
+        SetWelfareDesc(FTableMgr.Instance.GetPopMsgStr(FPopMsgID.Team_PVE_Total_Score_Detail_Desc), activityCfg);
         SetWelfareItem();
     }
 
     private void UpdateRoleUpgradeWelfareInfo()
     {
         SetWelfareTexture(FDefaultValues.Instance.GetString("Welfare_TOP_23"));
-        SetWelfareDesc(FTableMgr.Instance.GetPopMsgStr(700421), activityCfg);
+        SetWelfareDesc(FTableMgr.Instance.GetPopMsgStr(FPopMsgID.Main_Role_Upgrade_Detail_Desc), activityCfg);
         SetWelfareItem();
     }
 
     private void UpdateLMMatchWinWelfareInfo()
     {
         SetWelfareTexture(FDefaultValues.Instance.GetString("Welfare_TOP_24"));
-        SetWelfareDesc(FTableMgr.Instance.GetPopMsgStr(700451), activityCfg);
+        SetWelfareDesc(FTableMgr.Instance.GetPopMsgStr(FPopMsgID.Pass_LMMatch_Win_Desc), activityCfg);
         SetWelfareItem();
     }
 
     private void UpdateLMRankMatchXXWelfareInfo()
     {
         SetWelfareTexture(FDefaultValues.Instance.GetString("Welfare_TOP_25"));
-        SetWelfareDesc(FTableMgr.Instance.GetPopMsgStr(700452), activityCfg);
+        SetWelfareDesc(FTableMgr.Instance.GetPopMsgStr(FPopMsgID.Pass_LMRankMatch_XX_Desc), activityCfg);
         SetWelfareItem();
     }
 
     private void UpdatePromotionWelfareInfo()
     {
         SetWelfareTexture(FDefaultValues.Instance.GetString("Welfare_TOP_26"));
-        SetWelfareDesc(FTableMgr.Instance.GetPopMsgStr(700453), activityCfg);
+        SetWelfareDesc(FTableMgr.Instance.GetPopMsgStr(FPopMsgID.Pass_LMMatch_Promotion_Desc), activityCfg);
         SetWelfareItem();
     }
 
     private void UpdatePropGiveGiftInfo()
     {
         SetWelfareTexture(FDefaultValues.Instance.GetString("Welfare_TOP_27"));
-        SetWelfareDesc(FTableMgr.Instance.GetPopMsgStr(700493), activityCfg);
+        SetWelfareDesc(FTableMgr.Instance.GetPopMsgStr(FPopMsgID.Prop_Give_Gift_Desc), activityCfg);
         SetWelfareItem();
     }
 

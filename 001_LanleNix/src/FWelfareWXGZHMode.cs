@@ -91,10 +91,10 @@ public class FWelfareWXGZHMode : MonoBehaviour
 		switch((WFActivityType)activityCfg.chType)
 		{
 		case WFActivityType.TYPE_16:
-			guanZhuUILabel.text = FTableMgr.Instance.GetPopMsgStr(787);
+			guanZhuUILabel.text = FTableMgr.Instance.GetPopMsgStr(FPopMsgID.DeepLink_Welfare_GuanZhu_Tips);
 			break;
 		case WFActivityType.TYPE_17:
-			guanZhuUILabel.text = FTableMgr.Instance.GetPopMsgStr(778);
+			guanZhuUILabel.text = FTableMgr.Instance.GetPopMsgStr(FPopMsgID.DeepLink_Welfare_Join_Tips);
 			break;
 		default:
 			break;

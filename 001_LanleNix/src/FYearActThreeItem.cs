@@ -197,7 +197,7 @@ public class FYearActThreeItem : MonoBehaviour
                             // made.
                             if (act.iMiscData > 0)
                             {
-                                FPopMsgMgr.Instance.Show(POPMSG_TYPE.TIPS, FTableMgr.Instance.GetPopMsgStr(700549), 2f);//今天已经领取过了呢
+                                FPopMsgMgr.Instance.Show(POPMSG_TYPE.TIPS, FTableMgr.Instance.GetPopMsgStr(FPopMsgID.Award_Already_Getted_Tips_ID), 2f);//今天已经领取过了呢
                                 return;
                             }
                         }
@@ -224,7 +224,7 @@ public class FYearActThreeItem : MonoBehaviour
                                 // opened at all. Only a notice is shown.
                                 if (FYearFestivalMgr.Instance.IsSharedAnniTodayAll())
                                 {
-                                    FPopMsgMgr.Instance.Show(POPMSG_TYPE.TIPS, FTableMgr.Instance.GetPopMsgStr(700591), 2f);//今天已经分享过4次了呢
+                                    FPopMsgMgr.Instance.Show(POPMSG_TYPE.TIPS, FTableMgr.Instance.GetPopMsgStr(FPopMsgID.Anniver_Shared_already_tips_ID), 2f);//今天已经分享过4次了呢
                                     return;
                                 }
                                 // Share type 0 disables the friend target and type 1 disables the

@@ -226,7 +226,7 @@ public class FYearActTwoItem : MonoBehaviour {
                         var wishActState = FGameRoot.Instance.idipActiveMgr.GetIdipActivityState(wishActCfg.iActivityID);
                         if (wishActState != null && wishActState.iMiscData > 0)
                         {
-                            FPopMsgMgr.Instance.Show(POPMSG_TYPE.TIPS, FTableMgr.Instance.GetPopMsgStr(700549), 2f, 0, 0);
+                            FPopMsgMgr.Instance.Show(POPMSG_TYPE.TIPS, FTableMgr.Instance.GetPopMsgStr(FPopMsgID.Award_Already_Getted_Tips_ID), 2f, 0, 0);
                             break;
                         }
                     }
@@ -247,7 +247,7 @@ public class FYearActTwoItem : MonoBehaviour {
                         {
                             if (FYearFestivalMgr.Instance.IsSharedAnniTodayAll())
                             {
-                                FPopMsgMgr.Instance.Show(POPMSG_TYPE.TIPS, FTableMgr.Instance.GetPopMsgStr(700591), 2f, 0, 0);
+                                FPopMsgMgr.Instance.Show(POPMSG_TYPE.TIPS, FTableMgr.Instance.GetPopMsgStr(FPopMsgID.Anniver_Shared_already_tips_ID), 2f, 0, 0);
                                 // When both channels were used today, the tip shows and the share
                                 // panel does not open.
                                 return;

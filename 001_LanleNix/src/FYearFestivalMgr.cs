@@ -179,7 +179,7 @@ public class FYearFestivalMgr : MonoBehaviour
         // IDs, such as the 58 sent from task rows, only show the award.
         if (csr.iAnniversaryID == 57)
         {
-            FPopMsgMgr.Instance.Show(POPMSG_TYPE.TIPS, FTableMgr.Instance.GetPopMsgStr(700532), 2f, 0, 0);
+            FPopMsgMgr.Instance.Show(POPMSG_TYPE.TIPS, FTableMgr.Instance.GetPopMsgStr(FPopMsgID.Wish_Success_Tips_ID), 2f, 0, 0);
         }
         ShowWishAward(csr.iItemId, csr.iItemRes, csr.iItemNum, csr.iAnniversaryID == 57);
         if (csr.iAnniversaryID == 57) {
@@ -314,7 +314,7 @@ public class FYearFestivalMgr : MonoBehaviour
         }
 
 
-        FGameRoot.Instance.popUIMgr.PushUI(new FPopUIWishAward(FTableMgr.Instance.GetPopMsgStr(700528), resID, revID, num, FTableMgr.Instance.GetPopMsgStr(700529)));
+        FGameRoot.Instance.popUIMgr.PushUI(new FPopUIWishAward(FTableMgr.Instance.GetPopMsgStr(FPopMsgID.Award_Wish_Title_Tips_ID), resID, revID, num, FTableMgr.Instance.GetPopMsgStr(FPopMsgID.Award_Wish_Content_Tips_ID)));
     }
 
     #region 转盘-年周庆活动分享
