@@ -123,7 +123,7 @@ public class FCompetitionSignPanel : MonoBehaviour
         // fails the length check after Trim.
         if (this.inputPhoneNum.value.Equals(string.Empty))
         {
-            FPopMsgMgr.Instance.Show( POPMSG_TYPE.TIPS, FTableMgr.Instance.GetPopMsgStr(700274), 2);
+            FPopMsgMgr.Instance.Show( POPMSG_TYPE.TIPS, FTableMgr.Instance.GetPopMsgStr(FCompetitionMgr.Please_Input_PhoneNum_Tips_Id), 2);
             return string.Empty;
         }
 
@@ -133,7 +133,7 @@ public class FCompetitionSignPanel : MonoBehaviour
         // The length must be exactly 11 characters after trimming. Digits are not checked here.
         if (phoneNum.Length != 11)
         {
-            FPopMsgMgr.Instance.Show( POPMSG_TYPE.TIPS, FTableMgr.Instance.GetPopMsgStr(700275), 2);
+            FPopMsgMgr.Instance.Show( POPMSG_TYPE.TIPS, FTableMgr.Instance.GetPopMsgStr(FCompetitionMgr.Please_Input_Right_PhoneNum_Tips_Id), 2);
             return string.Empty;
         }
 

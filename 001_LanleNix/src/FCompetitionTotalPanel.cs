@@ -239,31 +239,31 @@ public class FCompetitionTotalPanel : MonoBehaviour, IEventListener
         {
             case LmTimeState.TimeBeforeSignStart:
                 {
-                    lmStateLabel.text = FTableMgr.Instance.GetPopMsgStr(700268);
+                    lmStateLabel.text = FTableMgr.Instance.GetPopMsgStr(FCompetitionMgr.Time_Before_Sign_Start_Tips_Id);
                     SetRemainTime((int)remainLMTime, lmStateValue);
                 }
                 break;
             case LmTimeState.TimeBeforeMatchStart:
                 {
-                    lmStateLabel.text = FTableMgr.Instance.GetPopMsgStr(700269);
+                    lmStateLabel.text = FTableMgr.Instance.GetPopMsgStr(FCompetitionMgr.Time_Before_Match_Start_Tips_Id);
                     SetRemainTime((int)remainLMTime, lmStateValue);
                 }
                 break;
             case LmTimeState.TimeBeforeMatchDuanStart:
                 {
-                    lmStateLabel.text = FTableMgr.Instance.GetPopMsgStr(700271);
+                    lmStateLabel.text = FTableMgr.Instance.GetPopMsgStr(FCompetitionMgr.Time_Before_Match_Duan_Start_Tips_Id);
                     SetRemainTime((int)remainLMTime, lmStateValue);
                 }
                 break;
             case LmTimeState.TimeBeforeAward:
                 {
-                    lmStateLabel.text = FTableMgr.Instance.GetPopMsgStr(700270);
+                    lmStateLabel.text = FTableMgr.Instance.GetPopMsgStr(FCompetitionMgr.Time_Befor_Award_Tips_Id);
                     SetRemainTime((int)remainLMTime, lmStateValue);
                 }
                 break;
             case LmTimeState.TimeBeforeMatchEnd:
                 {
-                    lmStateLabel.text = FTableMgr.Instance.GetPopMsgStr(700273);
+                    lmStateLabel.text = FTableMgr.Instance.GetPopMsgStr(FCompetitionMgr.Time_Before_Match_End_Tips_Id);
                     SetRemainTime((int)remainLMTime, lmStateValue);
                 }
                 break;
@@ -277,7 +277,7 @@ public class FCompetitionTotalPanel : MonoBehaviour, IEventListener
                 break;
             case LmTimeState.TimeMatchAlreadyEnd:
                 {
-                    lmStateLabel.text = FTableMgr.Instance.GetPopMsgStr(700464);
+                    lmStateLabel.text = FTableMgr.Instance.GetPopMsgStr(FCompetitionMgr.Time_Match_End_Tips_Id);
                     lmStateValue.text = string.Empty;
                 }
                 break;

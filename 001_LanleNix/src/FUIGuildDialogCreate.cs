@@ -91,13 +91,13 @@ public class FUIGuildDialogCreate : MonoBehaviour
 		// tip and sends no request.
 		if (InputName.value.Length > 6)
 		{
-			FPopMsgMgr.Instance.Show(POPMSG_TYPE.TIPS,FTableMgr.Instance.GetPopMsgStr(50065),2f);
+			FPopMsgMgr.Instance.Show(POPMSG_TYPE.TIPS,FTableMgr.Instance.GetPopMsgStr(FGuildManager.Guild_Name_Length_Out_Tips_Id),2f);
 			return;
 		}
 
 		if (InputSlogon.value.Length > 20)
 		{
-			FPopMsgMgr.Instance.Show(POPMSG_TYPE.TIPS,FTableMgr.Instance.GetPopMsgStr(50066), 2f);
+			FPopMsgMgr.Instance.Show(POPMSG_TYPE.TIPS,FTableMgr.Instance.GetPopMsgStr(FGuildManager.Slogon_Length_Out_Tips_Id), 2f);
 			return;
 		}
 
@@ -108,13 +108,13 @@ public class FUIGuildDialogCreate : MonoBehaviour
 	{
 		if (InputName.value.Length > 6)
 		{
-			FPopMsgMgr.Instance.Show(POPMSG_TYPE.TIPS, FTableMgr.Instance.GetPopMsgStr(50065), 2f);
+			FPopMsgMgr.Instance.Show(POPMSG_TYPE.TIPS, FTableMgr.Instance.GetPopMsgStr(FGuildManager.Guild_Name_Length_Out_Tips_Id), 2f);
 			return;
 		}
 		
 		if (InputSlogon.value.Length > 20)
 		{
-			FPopMsgMgr.Instance.Show(POPMSG_TYPE.TIPS, FTableMgr.Instance.GetPopMsgStr(50066), 2f);
+			FPopMsgMgr.Instance.Show(POPMSG_TYPE.TIPS, FTableMgr.Instance.GetPopMsgStr(FGuildManager.Slogon_Length_Out_Tips_Id), 2f);
 			return;
 		}
 		FGuildManager.Instance.HandleCreateGuildReq(InputName.value, InputSlogon.value, mReviewTypeIndex, mIconIndex, GuildCreateCoinType.Diamond);

@@ -117,7 +117,7 @@ public class FUIGuildDialogSetting : MonoBehaviour
         // level changes are not sent either.
         if(InputSlogon.value.Length > 20)
         {
-            FPopMsgMgr.Instance.Show(POPMSG_TYPE.TIPS, FTableMgr.Instance.GetPopMsgStr(50066), 2.0f, 0, 0);
+            FPopMsgMgr.Instance.Show(POPMSG_TYPE.TIPS, FTableMgr.Instance.GetPopMsgStr(FGuildManager.Slogon_Length_Out_Tips_Id), 2.0f, 0, 0);
             return;
         }
 

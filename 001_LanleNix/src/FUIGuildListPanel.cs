@@ -218,7 +218,7 @@ public class FUIGuildListPanel : MonoBehaviour
         // Search text over 9 characters is rejected on the client before any request.
         if (InputBar.value.Length > 9)
         {
-            FPopMsgMgr.Instance.Show(POPMSG_TYPE.TIPS, FTableMgr.Instance.GetPopMsgStr(50067), 2.0f);
+            FPopMsgMgr.Instance.Show(POPMSG_TYPE.TIPS, FTableMgr.Instance.GetPopMsgStr(FGuildManager.Guild_Search_Length_Out_Tips_Id), 2.0f);
             return;
         }
         isSearchCD = true;

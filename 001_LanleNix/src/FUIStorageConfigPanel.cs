@@ -435,7 +435,7 @@ public class FUIStorageConfigPanel : MonoBehaviour, IEventListener
             {
                 if (mCurConfigState == FUIStorageDialogMgr.DialogType.Weapon_Config)
 				{
-					FPopMsgMgr.Instance.Show(POPMSG_TYPE.TIPS, FTableMgr.Instance.GetPopMsgStr(206), 2.0f); // 成功,张士兵的武器已装备！						
+					FPopMsgMgr.Instance.Show(POPMSG_TYPE.TIPS, FTableMgr.Instance.GetPopMsgStr(FWeaponPlanMgr.Equip_Eapon_Success_Tips_Id), 2.0f); // 成功,张士兵的武器已装备！						
 				}
 				else
 				{		

@@ -593,7 +593,7 @@ public class FUIStorageReplacePanel : MonoBehaviour, IEventListener
             case LobbyUIEventDefs.Lobby_PlayTeamInfo_Change:
                 if (mIsReplaceWeapon)
                 {
-                    FPopMsgMgr.Instance.Show(POPMSG_TYPE.TIPS, FTableMgr.Instance.GetPopMsgStr(206), 2f, 0, 0);
+                    FPopMsgMgr.Instance.Show(POPMSG_TYPE.TIPS, FTableMgr.Instance.GetPopMsgStr(FWeaponPlanMgr.Equip_Eapon_Success_Tips_Id), 2f, 0, 0);
                 }
                 else
                 {

@@ -128,7 +128,7 @@ public class FUIWeaponPlanGroup : MonoBehaviour, IEventListener
 			// arguments; this is logged rather than breaking the click.
 			try
 			{
-				string pMsg = string.Format(FTableMgr.Instance.GetPopMsgStr(700289), equipSchemeUnlockCfg.iVipLevel, equipSchemeUnlockCfg.iDiamondNum, equipSchemeUnlockCfg.iDiamondNum);
+				string pMsg = string.Format(FTableMgr.Instance.GetPopMsgStr(FWeaponPlanMgr.Ensure_Use_Gem_UnLock_Weapon_Plan_Tips_Id), equipSchemeUnlockCfg.iVipLevel, equipSchemeUnlockCfg.iDiamondNum, equipSchemeUnlockCfg.iDiamondNum);
 				FPopMsgMgr.Instance.Show(pMsg, POPMSG_TYPE.OK_NO, string.Empty, new POPMSG_CALLBACK(this.EnsureUseGemToUnLock), null, null, 0, false, null, null);
 			}
 			catch (Exception ex)
@@ -136,7 +136,7 @@ public class FUIWeaponPlanGroup : MonoBehaviour, IEventListener
 				FFileLogger.LogError(string.Concat(new string[]
 				{
 					"FUIWeaoponPlanGroup::ShowUnLockInfo() str is invaild, str:",
-					FTableMgr.Instance.GetPopMsgStr(700289),
+					FTableMgr.Instance.GetPopMsgStr(FWeaponPlanMgr.Ensure_Use_Gem_UnLock_Weapon_Plan_Tips_Id),
 					",e=",
 					ex.ToString()
 				}));
@@ -146,7 +146,7 @@ public class FUIWeaponPlanGroup : MonoBehaviour, IEventListener
 		{
 			try
 			{
-				string pMsg2 = string.Format(FTableMgr.Instance.GetPopMsgStr(700290), equipSchemeUnlockCfg.iVipLevel);
+				string pMsg2 = string.Format(FTableMgr.Instance.GetPopMsgStr(FWeaponPlanMgr.UnLock_Weapon_Plan_Tips_Id), equipSchemeUnlockCfg.iVipLevel);
 				FPopMsgMgr.Instance.Show(POPMSG_TYPE.TIPS, pMsg2, 2f, 0f, 0f);
 			}
 			catch (Exception ex2)
@@ -154,7 +154,7 @@ public class FUIWeaponPlanGroup : MonoBehaviour, IEventListener
 				FFileLogger.LogError(string.Concat(new string[]
 				{
 					"FUIWeaoponPlanGroup::ShowUnLockInfo() str is invaild, str:",
-					FTableMgr.Instance.GetPopMsgStr(700290),
+					FTableMgr.Instance.GetPopMsgStr(FWeaponPlanMgr.UnLock_Weapon_Plan_Tips_Id),
 					",e=",
 					ex2.ToString()
 				}));
@@ -210,7 +210,7 @@ public class FUIWeaponPlanGroup : MonoBehaviour, IEventListener
 		}
 		else
 		{
-			FPopMsgMgr.Instance.Show(FTableMgr.Instance.GetPopMsgStr(700196), POPMSG_TYPE.OK_NO, string.Empty, new POPMSG_CALLBACK(this.GoToWeaponPlanPanel), null, null, 0, false, null, null);
+			FPopMsgMgr.Instance.Show(FTableMgr.Instance.GetPopMsgStr(FWeaponPlanMgr.Plan_Main_Weapon_Is_Empty_TipsID), POPMSG_TYPE.OK_NO, string.Empty, new POPMSG_CALLBACK(this.GoToWeaponPlanPanel), null, null, 0, false, null, null);
 		}
 	}
 

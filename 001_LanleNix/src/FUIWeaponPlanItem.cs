@@ -31,7 +31,7 @@ public class FUIWeaponPlanItem : MonoBehaviour
 	public void SetPlanConfigItem(int weaponPlanId)
 	{
 		this.planId = weaponPlanId;
-		this.title.text = string.Format(FTableMgr.Instance.GetPopMsgStr(719), this.planId);
+		this.title.text = string.Format(FTableMgr.Instance.GetPopMsgStr(FWeaponPlanMgr.Weapon_Plan_TipsId), this.planId);
 		int weaponGId = FWeaponPlanMgr.Instance.GetMainWeaponGIdByPlanId(this.planId);
 		int weaponGId2 = FWeaponPlanMgr.Instance.GetOffWeaponGIdByPlanId(this.planId);
 		this.mainWeeapon.SetWeaponInfo(weaponGId);
@@ -65,12 +65,12 @@ public class FUIWeaponPlanItem : MonoBehaviour
 		}
 		else
 		{
-			FPopMsgMgr.Instance.Show(POPMSG_TYPE.TIPS, FTableMgr.Instance.GetPopMsgStr(700221), 2f, 0f, 0f);
+			FPopMsgMgr.Instance.Show(POPMSG_TYPE.TIPS, FTableMgr.Instance.GetPopMsgStr(FWeaponPlanMgr.Main_Weapon_Is_Empty_Could_Not_Equip_TipsID), 2f, 0f, 0f);
 		}
 	}
 
 	public void OnUsedClick(GameObject go)
 	{
-		FPopMsgMgr.Instance.Show(POPMSG_TYPE.TIPS, FTableMgr.Instance.GetPopMsgStr(700229), 2f, 0f, 0f);
+		FPopMsgMgr.Instance.Show(POPMSG_TYPE.TIPS, FTableMgr.Instance.GetPopMsgStr(FWeaponPlanMgr.Weapon_Plan_Is_Already_Use_TipsID), 2f, 0f, 0f);
 	}
 }

@@ -26,7 +26,7 @@ public class FUIWeaponPlanPanel : MonoBehaviour, IEventListener
 		this.AttachEvent();
 		if (FFrontEndHUD.Instance.leftTopPanel != null)
 		{
-			FFrontEndHUD.Instance.leftTopPanel.SetData(new FLeftTopPanel.ReturnCcall(this.BtnPreClicked), FTableMgr.Instance.GetPopMsgStr(700222), null);
+			FFrontEndHUD.Instance.leftTopPanel.SetData(new FLeftTopPanel.ReturnCcall(this.BtnPreClicked), FTableMgr.Instance.GetPopMsgStr(FWeaponPlanMgr.Weapon_Plan_Tips_Id), null);
 		}
 		// The plan list is fetched again on each enable, so the item count reflects current data.
 		this.planIDlist = FWeaponPlanMgr.Instance.GetPlanList();
@@ -54,7 +54,7 @@ public class FUIWeaponPlanPanel : MonoBehaviour, IEventListener
 		if (key == LobbyUIEventDefs.Lobby_PlayTeamInfo_Change)
 		{
 			FFEStateManager.Instance.ExitState(null, null);
-			FPopMsgMgr.Instance.Show(POPMSG_TYPE.TIPS, FTableMgr.Instance.GetPopMsgStr(206), 2f, 0f, 0f);
+			FPopMsgMgr.Instance.Show(POPMSG_TYPE.TIPS, FTableMgr.Instance.GetPopMsgStr(FWeaponPlanMgr.Equip_Eapon_Success_Tips_Id), 2f, 0f, 0f);
 		}
 		return false;
 	}
