@@ -228,7 +228,7 @@ public class FTutorialPK : FTutorialPhase
 	{
 		if (this.mAssisterDialog)
 		{
-			this.mAssisterDialog.ShowDialog(400034, new FUITutorialDialog.VoidDelegate(this.OnDialogClickContinue), null);
+			this.mAssisterDialog.ShowDialog((int)TutorialTipsID.ID_Start, new FUITutorialDialog.VoidDelegate(this.OnDialogClickContinue), null);
 		}
 		// Shows the PK button as locked, with its effect off, while the intro dialog is up, so the
 		// unlock animation has something to reveal.
@@ -407,7 +407,7 @@ public class FTutorialPK : FTutorialPhase
 			Vector3 localPosition = this.mFrontEndHUD.mainPagePanel.ButtonPK.transform.localPosition;
 			// The bubble is offset 20 right and 50 up from the button's local position, pivoted
 			// bottom-right.
-			this.mUIPaopaoTips.ShowPaopao(400035, FUITutorialPaopao.Pivot.BottomRight, new Vector3(localPosition.x + 20f, localPosition.y + 50f, 0f));
+			this.mUIPaopaoTips.ShowPaopao((int)TutorialTipsID.ID_ClickPK, FUITutorialPaopao.Pivot.BottomRight, new Vector3(localPosition.x + 20f, localPosition.y + 50f, 0f));
 		}
 		if (this.mMaskPanel && buttonWidget != null)
 		{
