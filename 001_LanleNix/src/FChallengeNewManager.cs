@@ -1300,7 +1300,7 @@ public class FChallengeNewManager : MonoBehaviour, IEventListener
     bool OnError(int errNo, protocol.CSChlgRes rspMsg)
     {
 		FGameRoot.rootEventDispatcher.FireAsynchorEvent(GameLogicEventDefs.Event_Chlg_Server_Error, null);
-        if (errNo == -61007)
+        if (errNo == protocolMacros.PVE_ERR_ALREADY_IN_GAME)
         {
             return false;
         }

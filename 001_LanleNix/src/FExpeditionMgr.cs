@@ -768,9 +768,9 @@ public class FExpeditionMgr : IEventListener
             switch (rsp.iEno)
             {
                 //武器到期时间有误
-                case -61153:
+                case protocolMacros.PVE_ERR_PLAYERLIST:
                 //武器到期，现在已过期
-                case -61011:
+                case protocolMacros.PVE_ERR_EXPIRED_WEAPON:
                     FPopMsgMgr.Instance.Show(string.Format(FTableMgr.Instance.GetPopMsgStr(50030),FTableMgr.Instance.GetPopMsgStr(114)), POPMSG_TYPE.OK, string.Empty, FUIActorUtil.Instance.OnMainActorWeaponExpired);
                     break;
                 default:

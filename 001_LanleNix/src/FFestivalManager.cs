@@ -363,11 +363,11 @@ public class FFestivalManager : MonoBehaviour, IEventListener
 		    return false;
 		}
 		this._isFestivalBattle = false;
-		if (stFActivityCfgRsp.iErrNo == -61158)
+		if (stFActivityCfgRsp.iErrNo == protocolMacros.PVE_ERR_FESTIVAL_LOCKED)
 		{
 		    FFileLogger.Log("[FFestivalManager]:HandleFestivalCfgRsp FestivalActivity is No open!");
 		}
-		else if (stFActivityCfgRsp.iErrNo == -61161)
+		else if (stFActivityCfgRsp.iErrNo == protocolMacros.PVE_ERR_FESTIVAL_GOV_FORBIDDEN)
 		{
 		    FGlobalMiscData.Instance.IsDisableFestival = true;
 		    FFestivalManager.Instance.StopFestivalReqTimer();
@@ -433,7 +433,7 @@ public class FFestivalManager : MonoBehaviour, IEventListener
 		}
 		else
 		{
-		    if (stFActivityChestOnRsp.iErrNo == -61161)
+		    if (stFActivityChestOnRsp.iErrNo == protocolMacros.PVE_ERR_FESTIVAL_GOV_FORBIDDEN)
 		    {
 		        FGlobalMiscData.Instance.IsDisableFestival = true;
 		        FFestivalManager.Instance.StopFestivalReqTimer();
@@ -729,7 +729,7 @@ public class FFestivalManager : MonoBehaviour, IEventListener
 		    FDebug.LogError("recv incorrect resp from server");
 		    return false;
 		}
-		if (stFActivityChlgRsp.iErrNo == -61007)
+		if (stFActivityChlgRsp.iErrNo == protocolMacros.PVE_ERR_ALREADY_IN_GAME)
 		{
 		    return true;
 		}
@@ -738,7 +738,7 @@ public class FFestivalManager : MonoBehaviour, IEventListener
 		if (stFActivityChlgRsp.iErrNo != 0)
 		{
 		    FDebug.Log("HandleGameStartRes msg.iEno = " + stFActivityChlgRsp.iErrNo);
-		    if (stFActivityChlgRsp.iErrNo == -61011)
+		    if (stFActivityChlgRsp.iErrNo == protocolMacros.PVE_ERR_EXPIRED_WEAPON)
 		    {
 		        string popMsgStr = FTableMgr.Instance.GetPopMsgStr(50029);
 		        popMsgStr = string.Format(popMsgStr, FTableMgr.Instance.GetPopMsgStr(114));
@@ -1083,7 +1083,7 @@ public class FFestivalManager : MonoBehaviour, IEventListener
 		if (stFActivityReliveRsp.iErrno != 0)
 		{
 		    FFileLogger.LogError("FestivalReviveRes_S2C Error Number " + stFActivityReliveRsp.iErrno);
-		    if (stFActivityReliveRsp.iErrno == -61161)
+		    if (stFActivityReliveRsp.iErrno == protocolMacros.PVE_ERR_FESTIVAL_GOV_FORBIDDEN)
 		    {
 		        FGlobalMiscData.Instance.IsDisableFestival = true;
 		        FFestivalManager.Instance.StopFestivalReqTimer();

@@ -1918,7 +1918,7 @@ public class FLevelMgr
             FDebug.Log("HandleFestivalStartChlgRsp msg.iEno = " + msg.iErrNo);
 
             // This code marks the festival as shut down, and the pop-up below is still shown.
-            if(msg.iErrNo == -61161)
+            if(msg.iErrNo == protocolMacros.PVE_ERR_FESTIVAL_GOV_FORBIDDEN)
             {
                 FGlobalMiscData.Instance.IsDisableFestival = true;
                 FFileLogger.Log("[FFestivalManager]:HandleFestivalCfgRsp FestivalActivity is be Shut down!");

@@ -40,19 +40,19 @@ public class FTempCacheGameEnd : FTempItem
         {
             // These four codes each show a pop-up that leaves the game or goes to the main page
             // and clears the challenge flag, so they skip the generic error pop-up below.
-            if (chlgRes.iEno == -61171)
+            if (chlgRes.iEno == protocolMacros.PVE_ERR_CHLG_LOW_VERSION)
             {
                 FPopMsgMgr.Instance.Show(chlgRes.iEno, POPMSG_TYPE.OK, string.Empty, new POPMSG_CALLBACK(FGameRoot.Instance.CallBackQuitGame), null, null, 0);
                 FChallengeManager.IsChlging = false;
                 return false;
             }
-            if (chlgRes.iEno == -61170)
+            if (chlgRes.iEno == protocolMacros.PVE_ERR_CHLG_LOCKED)
             {
                 FPopMsgMgr.Instance.Show(chlgRes.iEno, POPMSG_TYPE.OK, string.Empty, new POPMSG_CALLBACK(FGameRoot.Instance.CallBackToMainPage), null, null, 0);
                 FChallengeManager.IsChlging = false;
                 return false;
             }
-            if (chlgRes.iEno == -61169)
+            if (chlgRes.iEno == protocolMacros.PVE_ERR_OLD_CHLG_CLOSED)
             {
                 FPopMsgMgr.Instance.Show(chlgRes.iEno, POPMSG_TYPE.OK, string.Empty, new POPMSG_CALLBACK(FGameRoot.Instance.CallBackToMainPage), null, null, 0);
                 FChallengeManager.IsChlging = false;
@@ -64,7 +64,7 @@ public class FTempCacheGameEnd : FTempItem
                 }
                 return false;
             }
-            if (chlgRes.iEno == -61168)
+            if (chlgRes.iEno == protocolMacros.PVE_ERR_NEW_CHLG_DISABLE)
             {
                 FPopMsgMgr.Instance.Show(chlgRes.iEno, POPMSG_TYPE.OK, string.Empty, new POPMSG_CALLBACK(FGameRoot.Instance.CallBackToMainPage), null, null, 0);
                 FChallengeManager.IsChlging = false;
@@ -175,12 +175,12 @@ public class FTempCacheGameEnd : FTempItem
         FNetMsgManager.Instance.UnRegisterMsgHandler((ushort)MsgID.MSGID_FESTIVAL_ACTIVITY_CHLG_END_RSP, new HandlePackage(this.FestivalRsp_S2C));
         this.festivalRspData = pkg.stFActivityChlgEndRsp;
         CSFestivalEndChlgRsp festivalRsp = pkg.stFActivityChlgEndRsp;
-        if (festivalRsp.iEno != 0 && festivalRsp.iEno != -61157)
+        if (festivalRsp.iEno != 0 && festivalRsp.iEno != protocolMacros.PVE_ERR_FESTIVAL_NO_PASS)
         {
             FFileLogger.LogError(string.Concat("FestivalRsp_S2C: Error Number", festivalRsp.iEno.ToString()));
             // This code turns the festival off for the session and stops its request timer before
             // the pop-up is shown.
-            if (festivalRsp.iEno == -61161)
+            if (festivalRsp.iEno == protocolMacros.PVE_ERR_FESTIVAL_GOV_FORBIDDEN)
             {
                 FGlobalMiscData.Instance.IsDisableFestival = true;
                 FFestivalManager.Instance.StopFestivalReqTimer();

@@ -774,7 +774,7 @@ public class FFightPrepareVehicle : MonoBehaviour, IEventListener
         }
 
         // This error code is treated as handled and returns without a popup or entering the game.
-        if (rsp.iEno == -61007)
+        if (rsp.iEno == protocol.protocolMacros.PVE_ERR_ALREADY_IN_GAME)
         {
             return true;
         }
