@@ -4617,10 +4617,10 @@ public class FMatchMsgDispatcher : MonoBehaviour
             VoipErrType errType = (VoipErrType)iEno;
             switch (iEno)
             {
-                case -11305:
-                case -11304:
-                case -11303:
-                case -11302:
+                case protocolMacros.VOIP_INTERNAL_ERROR:
+                case protocolMacros.VOIP_PLAYER_IS_AI:
+                case protocolMacros.VOIP_ROME_NOT_EXISTS:
+                case protocolMacros.VOIP_ROLE_NOT_EXISTS:
                     FFileLogger.LogError(string.Format("FMatchMsgDispatcher::ChangeVoipStateRsp\tError!errType:{0}", errType));
                     break;
             }

@@ -151,7 +151,7 @@ public partial class FPVPRoomNetManager
 			int errorCode = roomrsp.iEno;
             switch (errorCode)
             {
-                case -61013:
+                case protocolMacros.PVE_ERR_ARMER_OUTSYNC:
                     //装备方案已存在，需要与服务器进行完整同步
                     ArmorDataSource.Instance.SyncEquipScheme();
                     break;
@@ -161,7 +161,7 @@ public partial class FPVPRoomNetManager
             // retried once as an observer (join type 1); clearing isRoomSearch first stops the
             // retry from repeating. Returning here skips the error popup and the per-operation
             // dispatch below.
-            if (roomrsp.iEno == -11002 && isRoomSearch == true && showFullRoom == true)
+            if (roomrsp.iEno == protocolMacros.ROOM_ENO_ROOM_FULL && isRoomSearch == true && showFullRoom == true)
             {
                 GMSDKUtility.logLime("FPVPRoomNetManager", "HandleGetRoomDataRsp", "搜索房间ID后自动试图加入满员房间失败，以观察者形式加入",false);
                 FPVPManger.Instance.RoomMgr.nowJoinRoomtype = 1;
@@ -791,7 +791,7 @@ public partial class FPVPRoomNetManager
         // Any outcome other than -87000 with no error just drops the pending invite. Only -87000,
         // the accepted case here, connects to the inviter's server and queues the join as a player
         // (type 0).
-        if (iEo != 0 || rspData.iNewResult != -87000)
+        if (iEo != 0 || rspData.iNewResult != protocolMacros.MATCH_INVITE_RESULT_AGREE)
         {
             FPVPManger.Instance.InviteMgr.RemoveRoomInviter(rspData.ullInviter);
             return;
@@ -1217,7 +1217,7 @@ public partial class FPVPRoomNetManager
 		}
 		// -87000 shows a tip naming the friend only when the friend is found, -87001 uses the
 		// inviter-name lookup, and any other code is shown as a table message.
-		if (notifyData.iResult == -87000)
+		if (notifyData.iResult == protocolMacros.MATCH_INVITE_RESULT_AGREE)
 		{
             FriendNewBaseInfo friendInfo = null;
             friendInfo = FFriendSysManager.Instance.GetFriendById(notifyData.ullInvitee, false);
@@ -1226,7 +1226,7 @@ public partial class FPVPRoomNetManager
                 FPopMsgMgr.Instance.Show(POPMSG_TYPE.TIPS, String.Format(FTableMgr.Instance.GetPopMsgStr(700124), FTableMgr.BytesToString(ref friendInfo.stRoleBaseInfo.szName)), 2, 0, 0);
             }
 		}
-		else if (notifyData.iResult == -87001)
+		else if (notifyData.iResult == protocolMacros.MATCH_INVITE_RESULT_DISAGREE)
 		{
 			FPopMsgMgr.Instance.Show(POPMSG_TYPE.TIPS, String.Format(FTableMgr.Instance.GetPopMsgStr(700009), FPVPManger.Instance.InviteMgr.GetInviterName(notifyData.ullInvitee)), 2, 0, 0);
 		}else
@@ -1249,12 +1249,12 @@ public partial class FPVPRoomNetManager
         //如果当前没有接受邀请的界面，客户端直接回复服务器不接受邀请
         if (!FPVPManger.Instance.InviteMgr.IsCanReciveInvite())
         {
-            SendBeInvitedReq(-87002, notifydata.ullInviter);
+            SendBeInvitedReq(protocolMacros.MATCH_INVITE_RESULT_BUSY, notifydata.ullInviter);
             return;
         }
         if (!FPVPManger.Instance.IsUnlockPVP())
         {
-            SendBeInvitedReq(-87015, notifydata.ullInviter);
+            SendBeInvitedReq(protocolMacros.MATCH_INVITE_RESULT_PKMODE_LOCKED, notifydata.ullInviter);
             return;
         }
 
