@@ -784,7 +784,7 @@ public class FFriendSysManager : MonoBehaviour
         {
             // This error gives an OK-only dialog whose callback logs out of MSDK, drops the
             // connection and loads the login scene.
-            if (rsp.iEno == -65051)
+            if (rsp.iEno == protocolMacros.RELAT_ERR_TOKEN_EXPIRED)
             {
                 FPopMsgMgr.Instance.Show(FTableMgr.Instance.GetPopMsgStr(700037), POPMSG_TYPE.OK, null, this.CallBack_ReLoadQQ, null, null);
                 return false;
@@ -1353,7 +1353,7 @@ public class FFriendSysManager : MonoBehaviour
         
         if (rsp.iEno != 0)
         {
-            if (rsp.iEno == -62009)
+            if (rsp.iEno == protocolMacros.FRIEND_ERR_LOADING)
             {
                 if (reHireFriendNum < 3)
                 {
@@ -2810,7 +2810,7 @@ public class FFriendSysManager : MonoBehaviour
             // first send leaves resetCnt at 0; a failure resends with resetCnt 1; another failure
             // resends with resetCnt 2; a third failure reaches the tip below. That makes three
             // sends in all.
-            if (rsp.iEno == -93002 && resetCnt < 2)
+            if (rsp.iEno == protocolMacros.GIFTINVITATION_RETRY && resetCnt < 2)
             {
                 HandleAcceptPlayerInviteReq(resetCode, true);
                 return true;
@@ -3051,7 +3051,7 @@ public class FFriendSysManager : MonoBehaviour
     {
         if (IsInBlacklist(playerId))
         {
-            FPopMsgMgr.Instance.Show(POPMSG_TYPE.TIPS, FTableMgr.Instance.GetPopMsgStr(-62012), 2f);
+            FPopMsgMgr.Instance.Show(POPMSG_TYPE.TIPS, FTableMgr.Instance.GetPopMsgStr(protocolMacros.FRIEND_ERR_AREADY_BLACK), 2f);
             return;
         }
         // The confirm text differs for a current friend and a stranger; both dialogs share one
