@@ -1227,7 +1227,7 @@ public class FLoginMgr : MonoBehaviour
                     FGameRoot.rootEventDispatcher.FireAsynchorEvent(FEventDefine.GE_NET_OFFLINEINGAMEREPLACE, null, null);
                 }
                 break;
-            case -30035:
+            case protocolMacros.LOGIN_ERR_CAN_NOT_TRANFER_GUEST_ROLE_DATA:
                 {
                     FNetMsgManager.Instance.LoginProcessControl.Reset();
 
@@ -1235,7 +1235,7 @@ public class FLoginMgr : MonoBehaviour
                     FPopMsgMgr.Instance.Show(FTableMgr.Instance.GetPopMsgStr(700023), POPMSG_TYPE.OK);
                 }
                 break;
-            case -30036:
+            case protocolMacros.LOGIN_ERR_ROLE_BAN:
                 {
                     FNetMsgManager.Instance.LoginProcessControl.Reset();
 
@@ -1246,7 +1246,7 @@ public class FLoginMgr : MonoBehaviour
                     FPopMsgMgr.Instance.Show(popmsg, POPMSG_TYPE.OK);
                 }
                 break;
-            case -30024:
+            case protocolMacros.LOGIN_ERR_LOW_CLI_VER:
                 {
                     FNetMsgManager.Instance.LoginProcessControl.Reset();
 
