@@ -1077,7 +1077,7 @@ public class FGuildManager : MonoBehaviour
 
 		// bResult 2 means the application is pending. A placeholder entry with state 0 and time 0
 		// is stored until the next full list refresh.
-		if (rsp.bResult == 2)
+		if (rsp.bResult == protocolMacros.GUILD_JOIN_RESULT_AUDIT)
 		{
 			if (mRecommendGuild.ContainsKey(rsp.ullGuildID))
 			{
@@ -1275,11 +1275,11 @@ public class FGuildManager : MonoBehaviour
 		}
 		// Both results remove the pending application; accepted members arrive separately through
 		// the join notify.
-		if (rsp.bResult == 0)
+		if (rsp.bResult == protocolMacros.GUILD_CONFIRM_APPLY_DISAGREE)
 		{
 			RemoveApplyListByItem(rsp.ullRoleID);
 		}
-		else if (rsp.bResult == 1)
+		else if (rsp.bResult == protocolMacros.GUILD_CONFIRM_APPLY_AGREE)
 		{
 			RemoveApplyListByItem(rsp.ullRoleID);
 		}
