@@ -115,7 +115,7 @@ public class FAchievementMgr : MonoBehaviour
         {
             // 服务器发送的成就列表中,此字段为正数,已经领取的成就为 -86003,特殊处理.
             // 成就列表将会少一个对应成就.
-            if (res.iRetCode == -86003 && null != res.stAchievementRes)
+            if (res.iRetCode == protocolMacros.ACHIEVEMENT_REWARD_HAVE_GET && null != res.stAchievementRes)
             {
                 FFileLogger.Log("FAchievementMgr::HandleAchievementRes() award has getted, curAwardAchieveId:" + res.stAchievementRes.iAchievementID);
                 RemoveAchievement(res.stAchievementRes.iAchievementID);

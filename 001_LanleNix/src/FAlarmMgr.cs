@@ -455,7 +455,7 @@ public class FAlarmMgr : MonoBehaviour,IEventListener
                 break;
             default:
                 // This return code gets no popup; every other failure shows the server's message.
-                if (rsp.iRetCode != -130004)
+                if (rsp.iRetCode != protocolMacros.ALARM_NOT_EXISTS)
                 {
                     FPopMsgMgr.Instance.Show(POPMSG_TYPE.TIPS, FTableMgr.Instance.GetPopMsgStr(rsp.iRetCode), 2f, 0f, 0f);
                 }
