@@ -156,6 +156,6 @@ public class FOlderGoalItem : MonoBehaviour
 
     private void OnBtnGetGrayClick(GameObject btn)
     {
-        FPopMsgMgr.Instance.Show(POPMSG_TYPE.TIPS, FTableMgr.Instance.GetPopMsgStr(-83002), 2);
+        FPopMsgMgr.Instance.Show(POPMSG_TYPE.TIPS, FTableMgr.Instance.GetPopMsgStr(protocol.protocolMacros.TASK_AWARD_TASK_UNFINISHED), 2);
     }
 }

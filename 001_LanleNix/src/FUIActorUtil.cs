@@ -783,7 +783,7 @@ public class FUIActorUtil
 		
 		if (FFEStateManager.Instance.CheckIsExist(typeof(FFEFightPrepareState)))
         {
-            FPopMsgMgr.Instance.Show(POPMSG_TYPE.TIPS, FTableMgr.Instance.GetPopMsgStr(-50003), 2f, 0f, 0f);
+            FPopMsgMgr.Instance.Show(POPMSG_TYPE.TIPS, FTableMgr.Instance.GetPopMsgStr(protocolMacros.ROLE_OP_ERR_INVALID_CONSUME), 2f, 0f, 0f);
         }
         else
     {

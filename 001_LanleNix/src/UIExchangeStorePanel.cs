@@ -1095,7 +1095,7 @@ public class UIExchangeStorePanel : MonoBehaviour, IEventListener
             // refused once uses reach or pass it, for example max 3 and used 3 leaves 0.
             if (exchangeUsedInfo.iMaxUseTime > 0 && exchangeUsedInfo.iMaxUseTime - exchangeUsedInfo.iTime <= 0)
             {
-                FPopMsgMgr.Instance.Show(FTableMgr.Instance.GetPopMsgStr(-40033), POPMSG_TYPE.OK);
+                FPopMsgMgr.Instance.Show(FTableMgr.Instance.GetPopMsgStr(protocol.protocolMacros.WEAPON_ERR_DAILY_LIMIT_TIMES), POPMSG_TYPE.OK);
                 return;
             }
         }
