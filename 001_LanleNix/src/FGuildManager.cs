@@ -1091,7 +1091,7 @@ public class FGuildManager : MonoBehaviour
 			AddApplyGuildListAdd(tempApply);
 			FGameRoot.rootEventDispatcher.FireAsynchorEvent(FEventDefine.EGVE_GUILD_LIST_ITEM_UPDATE, rsp.ullGuildID, null);
 		}
-		else if (rsp.bResult == (int)GuildConfirmType.AGREE)
+		else if (rsp.bResult == protocolMacros.GUILD_JOIN_RESULT_SUCCESS)
 		{
 			if (FFrontEndHUD.Instance != null)
 				FPopMsgMgr.Instance.Show(POPMSG_TYPE.TIPS, FTableMgr.Instance.GetPopMsgStr(CSDefine.ERR_GUILD_AUTO_JOIN), FPopMsgMgr.TIME_COMMON_SHORT);

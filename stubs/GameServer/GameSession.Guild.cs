@@ -221,7 +221,7 @@ public partial class GameSession
         else if (guild.bJoinState == protocolMacros.GUILD_JOIN_STATE_UNLIMITED)
         {
             JoinGuild(guild, account, notify, tell);
-            rsp.bResult = protocolMacros.GUILD_CONFIRM_APPLY_AGREE;
+            rsp.bResult = protocolMacros.GUILD_JOIN_RESULT_SUCCESS;
         }
         else if (!GameServer.AddID(guild.ApplyMemberList, ref guild.wApplyMemberCount, account.RoleGID))
         {
