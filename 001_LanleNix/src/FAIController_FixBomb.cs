@@ -422,7 +422,7 @@ public class FAIController_FixBomb : FAIController
         }
         // Example: Health 40 of maxHealth 100 gives 0.4, which is at or below 0.5 and triggers. It
         // does so again on every later hit.
-        var hpRate = myPawn.Health / (System.Single)(this.myPawn.maxHealth);
+        var hpRate = this.myPawn.Health / (System.Single)(this.myPawn.maxHealth);
         if (hpRate <= this.fireControlByHpRate)
         {
             this.Notify_FireControl(this.playerObj);

@@ -81,7 +81,7 @@ public class FAchieveItem : MonoBehaviour
         labTaskState.text = info.GetStateDesc();
         // Progress fraction, e.g. 3 of 10 gives 0.3; an iParam1 of zero yields infinity or NaN in
         // float division.
-        taskStateSlider.value = info.net.iFinishNum / (float)info.cfg.iParam1;
+        taskStateSlider.value = info.net.iFinishNum /(float)info.cfg.iParam1;
 
         if (tag)
         {

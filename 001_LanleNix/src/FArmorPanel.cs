@@ -155,7 +155,7 @@ public class FArmorPanel : MonoBehaviour, IEventListener
 
     private uint[] eventKeyArray = new uint[]
     {
-        FEventDefine.GVIE_ARMOR_DATA_RECV,
+        FEventDefine.GVIE_ARMOR_DATA_RECV, 
         FEventDefine.GVIE_ARMOR_INFO_REFRESH,
         FEventDefine.GVIE_ARMOR_TIP_ONCLICK,
         FEventDefine.GVIE_UPDATE_DEFAULT_ARMOR,

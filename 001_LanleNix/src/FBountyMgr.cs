@@ -169,7 +169,7 @@ public class FBountyMgr : MonoBehaviour
         }
 
         CSBetSoloCfgReq reqPkg = new CSBetSoloCfgReq();
-        FNetMsgManager.Instance.SendMsgToServer(NetMessageDef.NM_BETSOLOCFG_REQ, reqPkg, null,false);
+        FNetMsgManager.Instance.SendMsgToServer(protocol.NetMessageDef.NM_BETSOLOCFG_REQ, reqPkg, null,false);
         FFileLogger.Log("FBountyMgr::HandleGetCompetionConfigInfoReq()");
     }
 
@@ -191,7 +191,7 @@ public class FBountyMgr : MonoBehaviour
 
         CSBetSoloDetailReq reqPkg = new CSBetSoloDetailReq();
         // Unlike the other requests, this one passes a timeout handler.
-        FNetMsgManager.Instance.SendMsgToServer(NetMessageDef.NM_BETSOLODETAIL_REQ, reqPkg, GetBountyDetailTimeoutHandle, false, false, true);
+        FNetMsgManager.Instance.SendMsgToServer(protocol.NetMessageDef.NM_BETSOLODETAIL_REQ, reqPkg, GetBountyDetailTimeoutHandle, false, false, true);
         FFileLogger.Log("FBountyMgr::HandleGetBountyDetailReq()");
     }
 
@@ -220,7 +220,7 @@ public class FBountyMgr : MonoBehaviour
         reqPkg.astPlayList = new PlayListDetail[1];
         reqPkg.astPlayList[0] = StorageModule.Instance.GetPlayerWeaponTakenInfo(
             StorageModule.Instance.GetMainRoleGID());
-        FNetMsgManager.Instance.SendMsgToServer(NetMessageDef.NM_BETSOLOMATCH_REQ, reqPkg, null, false);
+        FNetMsgManager.Instance.SendMsgToServer(protocol.NetMessageDef.NM_BETSOLOMATCH_REQ, reqPkg, null, false);
         FFileLogger.Log("FBountyMgr::HandleBountyMatchReq()");
     }
 
@@ -230,7 +230,7 @@ public class FBountyMgr : MonoBehaviour
     public void HandleCancelBountyMatchReq()
     {
         CSBetSoloCancelMatchReq reqPkg = new CSBetSoloCancelMatchReq();
-        FNetMsgManager.Instance.SendMsgToServer(NetMessageDef.NM_CSBETSOLOCANCELMATCH_REQ, reqPkg, null, false);
+        FNetMsgManager.Instance.SendMsgToServer(protocol.NetMessageDef.NM_CSBETSOLOCANCELMATCH_REQ, reqPkg, null, false);
         FFileLogger.Log("FBountyMgr::HandleCancelBountyMatchReq()");
     }
 
@@ -242,7 +242,7 @@ public class FBountyMgr : MonoBehaviour
     {
         CSBetSoloSettlReq reqPkg = new CSBetSoloSettlReq();
         reqPkg.iBattleId = battleID;
-        FNetMsgManager.Instance.SendMsgToServer(NetMessageDef.NM_BETSOLOSETTLE_REQ, reqPkg, null, false);
+        FNetMsgManager.Instance.SendMsgToServer(protocol.NetMessageDef.NM_BETSOLOSETTLE_REQ, reqPkg, null, false);
         FFileLogger.Log("FBountyMgr::HandleGetBountyResultReq()");
     }
 
@@ -252,7 +252,7 @@ public class FBountyMgr : MonoBehaviour
     public void HandleGetBountyTestReq()
     {
         CSBetSoloTestInfoReq reqPkg = new CSBetSoloTestInfoReq();
-        FNetMsgManager.Instance.SendMsgToServer(NetMessageDef.NM_BETSOLOTESTINFO_REQ, reqPkg, null, false);
+        FNetMsgManager.Instance.SendMsgToServer(protocol.NetMessageDef.NM_BETSOLOTESTINFO_REQ, reqPkg, null, false);
         FFileLogger.Log("FBountyMgr::HandleGetBountyTestReq()");
     }
 
@@ -266,7 +266,7 @@ public class FBountyMgr : MonoBehaviour
     {
         FFileLogger.Log("FBountyMgr::HandleBountyCfgRsp()");
 
-        if (msgId != NetMessageDef.NM_BETSOLOCFG_RSP)
+        if (msgId != protocol.NetMessageDef.NM_BETSOLOCFG_RSP)
         {
             return false;
         }
@@ -317,7 +317,7 @@ public class FBountyMgr : MonoBehaviour
     {
         FFileLogger.Log("FBountyMgr::HandleBountyDetailRsp()");
 
-        if (msgId != NetMessageDef.NM_BETSOLODETAIL_RSP)
+        if (msgId != protocol.NetMessageDef.NM_BETSOLODETAIL_RSP)
         {
             return false;
         }
@@ -364,7 +364,7 @@ public class FBountyMgr : MonoBehaviour
     {
         FFileLogger.Log("FBountyMgr::HandleBountyMatchRsp()");
 
-        if (msgId != NetMessageDef.NM_BETSOLOMATCH_RSP)
+        if (msgId != protocol.NetMessageDef.NM_BETSOLOMATCH_RSP)
         {
             return false;
         }
@@ -418,7 +418,7 @@ public class FBountyMgr : MonoBehaviour
     {
         FFileLogger.Log("FBountyMgr::HandleBountyCancelMatchRsp()");
 
-        if (msgId != NetMessageDef.NM_CSBETSOLOCANCELMATCH_RSP)
+        if (msgId != protocol.NetMessageDef.NM_CSBETSOLOCANCELMATCH_RSP)
         {
             return false;
         }
@@ -455,7 +455,7 @@ public class FBountyMgr : MonoBehaviour
     {
         FFileLogger.Log("FBountyMgr::HandleBountyResultRsp()");
 
-        if (msgId != NetMessageDef.NM_BETSOLOSETTLE_RSP)
+        if (msgId != protocol.NetMessageDef.NM_BETSOLOSETTLE_RSP)
         {
             return false;
         }
@@ -502,7 +502,7 @@ public class FBountyMgr : MonoBehaviour
     {
         FFileLogger.Log("FBountyMgr::HandleBountyTestRsp()");
 
-        if (msgId != NetMessageDef.NM_BETSOLOTESTINFO_RSP)
+        if (msgId != protocol.NetMessageDef.NM_BETSOLOTESTINFO_RSP)
         {
             return false;
         }

@@ -21,9 +21,9 @@ public class FBulletCameraController : MonoBehaviour,IEventListener
 	public Vector3[] toBulletPostionoffset;
 	
 	uint[] eventKeyArray = new uint[]{
-        FEventDefine.BULLET_TIME_START,
-        FEventDefine.BULLET_GOTO,
-        FEventDefine.BULLET_END,
+		FEventDefine.BULLET_TIME_START,
+		FEventDefine.BULLET_GOTO,
+		FEventDefine.BULLET_END,
 	};
 	
 	/// <summary>
@@ -106,13 +106,13 @@ public class FBulletCameraController : MonoBehaviour,IEventListener
 		isLookatTargetPawn = false;
 		gameObject.SetActive(true);
 		// Hides the battle UI for the shot; RealEnd shows it again.
-		FGameRoot.rootEventDispatcher.FireSynchorEvent (GameLogicEventDefs.PLAYER_SHOW_UI, new PlayerShowUIEvent (false));
+		FGameRoot.rootEventDispatcher.FireSynchorEvent (GameLogicEventDefs.PLAYER_SHOW_UI,new PlayerShowUIEvent (false));
 	}
 
 	public void RealEnd()
 	{
 		gameObject.SetActive(false);
-		FGameRoot.rootEventDispatcher.FireSynchorEvent (GameLogicEventDefs.PLAYER_SHOW_UI, new PlayerShowUIEvent (true));
+		FGameRoot.rootEventDispatcher.FireSynchorEvent (GameLogicEventDefs.PLAYER_SHOW_UI,new PlayerShowUIEvent (true));
 		// Reparents after deactivation so the next shot starts under defaultParent.
 		gameObject.transform.parent = defaultParent;
 	}

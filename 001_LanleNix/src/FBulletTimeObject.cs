@@ -18,7 +18,7 @@ public class FBulletTimeObject : MonoBehaviour,IEventListener
 	public Vector3 targetpos;
 	public FPawn targetpawn;
 	uint[] eventKeyArray = new uint[]{
-        FEventDefine.BULLET_TIME_START,
+		FEventDefine.BULLET_TIME_START,
 	};
 
 	void Awake()

@@ -361,7 +361,7 @@ public class FBunker : MonoBehaviour {
         if(transferEffect == null) return;
 
         // The effect is parented to this bunker, so it moves and is destroyed with it.
-        GameObject effect = Object.Instantiate(transferEffect);
+        GameObject effect =  Object.Instantiate(transferEffect);
         if(effect==null)    return;
 
         effect.transform.parent = gameObject.transform;

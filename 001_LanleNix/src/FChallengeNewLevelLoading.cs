@@ -455,7 +455,7 @@ public class FChallengeNewLevelLoading : MonoBehaviour
         // Returns the share clamped to 1, or 0 when the total is not positive.
         if (totalValue > 0)
         {
-            float ret = value / (float)totalValue;
+            float ret = value/(float)totalValue;
             if(ret > 1)
             {
                 ret = 1;

@@ -28,12 +28,12 @@ public class FCompetitionMarquee : MonoBehaviour ,IEventListener
     }
     public void AttachEvent()
     {
-        FGameRoot.rootEventDispatcher.AttachListenerNext(this, FEventDefine.CompetitionClientStartShowBroadcast);
+        FGameRoot.rootEventDispatcher.AttachListenerNext(this,FEventDefine.CompetitionClientStartShowBroadcast);
     }
 
     public void DetachEvent()
     {
-        FGameRoot.rootEventDispatcher.DetachListenerNext(this, FEventDefine.CompetitionClientStartShowBroadcast);
+        FGameRoot.rootEventDispatcher.DetachListenerNext(this,FEventDefine.CompetitionClientStartShowBroadcast);
     }
 
     public bool OnFireEvent(uint key, object param1, object param2)

@@ -60,7 +60,7 @@ public class FEndGameReport
         }
 
         this.battleRecord.iLevel_id = FSectionMgr.Instance.GetCurSublevel();
-        this.battleRecord.dwStart_time = FNetMsgManager.Instance.GetHeartBeatServerTime();
+        this.battleRecord.dwStart_time =  FNetMsgManager.Instance.GetHeartBeatServerTime();
         this.battleRecord.ullRole_id = FGlobalPlayerData.Instance.PlayerGid;
         this.battleRecord.iEvent_cnt = 0;
         this.OriginEventLen = 0;

@@ -78,9 +78,9 @@ public class FFEChlgFightState : FFEStateBase
         FGameRoot.rootEventDispatcher.AttachListenerNow(this, FEventDefine.FEVENT_CHALLENGE_UPDATE_DATA);
         FGameRoot.rootEventDispatcher.AttachListenerNow(this, FEventDefine.FEVEN_CHALLENGE_RANKING_UPDATE);
         FGameRoot.rootEventDispatcher.AttachListenerNow(this,
-             FEventDefine.FEVEN_CHALLENGE_RECORD_LIST_UPDATE);
+            FEventDefine.FEVEN_CHALLENGE_RECORD_LIST_UPDATE);
         FGameRoot.rootEventDispatcher.AttachListenerNow(this,
-             FEventDefine.FEVEN_CHALLENGE_VS_RESULT_UPDATE);
+            FEventDefine.FEVEN_CHALLENGE_VS_RESULT_UPDATE);
     }
 
     public override void DetachEvent()

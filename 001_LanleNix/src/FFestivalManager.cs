@@ -549,7 +549,7 @@ public class FFestivalManager : MonoBehaviour, IEventListener
 		            {
 		                // Entries whose festival id does not match the current festival are
 		                // skipped.
-		                if (fFestivalIndexItem.chIdOfFestival != _festivalItem.chFestivalId)
+		                if (fFestivalIndexItem.chIdOfFestival != this._festivalItem.chFestivalId)
 		                {
 		                    FDebug.Log("服务器下发的战场活动节日ID不一致");
 		                }
@@ -868,7 +868,7 @@ public class FFestivalManager : MonoBehaviour, IEventListener
 		    return true;
 		}
 		// The end time is compared against server time read as a signed int.
-		if (_festivalItem.iFestivalEndTime <= (int)FGlobalPlayerData.Instance.NowServerTime)
+		if (this._festivalItem.iFestivalEndTime <= (int)FGlobalPlayerData.Instance.NowServerTime)
 		{
 		    return true;
 		}

@@ -90,7 +90,7 @@ public class FFightPrepareItem : MonoBehaviour
 
 		// This event fires before the network branch, so it fires even when the expedition check
 		// blocks the purchase.
-		FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.EKE_FightPreItemLoaded, null,null);
+		FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.EKE_FightPreItemLoaded,null,null);
         if (LoginControl.NET_TOGGLE)
         {
             //告诉服务端购买物品
@@ -212,7 +212,7 @@ public class FFightPrepareItem : MonoBehaviour
         if (!isSelected)
         {
 			// This event fires even when a later check rejects the equip.
-			FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.EKE_FPK_FituionEnd, true,null);
+			FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.EKE_FPK_FituionEnd,true,null);
 			if (StorageModule.Instance.IsFullCarriedItem(levelType))
             {
 				FUICommon.ShowTips( 500017 );

@@ -461,7 +461,7 @@ public class FFightWin : MonoBehaviour
 			}
 			// Whole levels gained count as one bar width each. Example: from 0.8 at level 4 to 0.3
 			// at level 5 gives 0.3-0.8+5-4 = 0.5 widths.
-			this.addExp = this.nowValue - this.slExp.value + curLv - proLv;
+			this.addExp = this.nowValue - this.slExp.value + this.curLv - this.proLv;
 		}
 		// No gain over the pre-battle experience means no animation and a gain of 0 shown.
 		if (fTempRoleData.curExp > this.proExp)

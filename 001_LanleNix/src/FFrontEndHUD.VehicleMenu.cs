@@ -502,7 +502,7 @@ using UnityEngine;
 			if (sliderMachineGunCritRate)
                 sliderMachineGunCritRate.value = (float)vd.RefineLevels[(int)VehicleTypeMacros.VEHTYPE_MGCRITRATE] / FGlobalMiscData.MAX_LEVEL;
 			if (labelMachineGunCritRate)
-				labelMachineGunCritRate.text = (vd.MachineGunCritRate * 0.05f).ToString("F2")+"%";
+				labelMachineGunCritRate.text = (vd.MachineGunCritRate*0.05f).ToString("F2")+"%";
 
             if (sliderMachineAccuracy)
                 sliderMachineAccuracy.value = (float)vd.RefineLevels[(int)VehicleTypeMacros.VEHTYPE_MACHINEACCURACY] / FGlobalMiscData.MAX_LEVEL;

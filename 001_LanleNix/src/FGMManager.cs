@@ -50,7 +50,7 @@ public class FGMManager : IEventListener
     /// </summary>
     private uint[] eventKeyArray = new uint[]
     {
-         FEventDefine.FE_GMResponse,
+        FEventDefine.FE_GMResponse,
     };
 
     public void Init()

@@ -877,7 +877,7 @@ public class FGameRoot : MonoBehaviour, IEventListener
         // The server time is shifted back 30 seconds and read in the device's local time zone, so
         // 05:00:30 on the server clock reads as 05:00. The check runs every 60 seconds, and
         // exactly one run should land inside each reset minute.
-        fresh = TimeZone.CurrentTimeZone.ToLocalTime(new System.DateTime(1970, 1, 1 , 0, 0, 0)).AddSeconds(FGlobalPlayerData.Instance.NowServerTime - 30);
+        fresh = TimeZone.CurrentTimeZone.ToLocalTime(new System.DateTime(1970, 1, 1 , 0, 0, 0)).AddSeconds(FGlobalPlayerData.Instance.NowServerTime-30);
         // The daily refresh fires only when the adjusted time falls inside the 05:00 minute. A
         // tick that skips that minute, for example because the app was paused, misses that day's
         // refresh.

@@ -410,7 +410,7 @@ public class FGlobalPlayerData : IEventListener
         this.maxBuyGoldCount = 0;
         this.maxBuyPowerCount = 0;
         this.maxBuyPveTimesCount = 0;
-        tdrStruct.ResVipCfg tbVipCfg = FTableMgr.Instance.vipcfg.FindRecord(VipLevel);
+        tdrStruct.ResVipCfg tbVipCfg = FTableMgr.Instance.vipcfg.FindRecord(this.VipLevel);
         if (null != tbVipCfg)
         {
             this.maxBuyPowerCount = tbVipCfg.iVigorBuyCount;

@@ -16,10 +16,10 @@ public class FHudCutnessHandler : MonoBehaviour, IEventListener {
 	/// dispatcher delivers it some other way.
 	/// </summary>
 	uint[] eventKeyArray = {GameLogicEventDefs.PLAYER_SHOW_UI,
-                            FEventDefine.CameraFadeInEvent,
-                            FEventDefine.CameraFadeOutEvent,
-                            FEventDefine.ExitInstanceUIEvent,
-                            FEventDefine.RestartInstanceUIEvent,
+					        FEventDefine.CameraFadeInEvent,
+							FEventDefine.CameraFadeOutEvent,
+					        FEventDefine.ExitInstanceUIEvent,
+							FEventDefine.RestartInstanceUIEvent,
 	};
 
 	void Start () {

@@ -401,7 +401,7 @@ public class FLeftBottomPanel : MonoBehaviour,IEventListener
     /// </summary>
     public void OnMainClick(GameObject btn)
     {
-        Invoke("OnMain", UI_Trans_Delay_Time);
+        Invoke("OnMain", FLeftBottomPanel.UI_Trans_Delay_Time);
     }
 
     public void OnMain()
@@ -452,7 +452,7 @@ public class FLeftBottomPanel : MonoBehaviour,IEventListener
 
     public void OnLansClick(GameObject btn)
     {
-        Invoke("OnTeam", UI_Trans_Delay_Time);
+        Invoke("OnTeam", FLeftBottomPanel.UI_Trans_Delay_Time);
     }
 
     public void OnTeam()
@@ -487,7 +487,7 @@ public class FLeftBottomPanel : MonoBehaviour,IEventListener
 
     public void OnVehiclesClick(GameObject btn)
     {
-        Invoke("OnTeamVehicles", UI_Trans_Delay_Time);
+        Invoke("OnTeamVehicles", FLeftBottomPanel.UI_Trans_Delay_Time);
     }
 
     void OnTeamVehicles()
@@ -521,7 +521,7 @@ public class FLeftBottomPanel : MonoBehaviour,IEventListener
 
     public void OnStorageClick(GameObject btn)
     {
-        Invoke("OnStorage", UI_Trans_Delay_Time);
+        Invoke("OnStorage", FLeftBottomPanel.UI_Trans_Delay_Time);
     }
 
     /// <summary>
@@ -564,7 +564,7 @@ public class FLeftBottomPanel : MonoBehaviour,IEventListener
 
     public void OnTaskClick(GameObject btn)
     {
-        Invoke("OnTask", UI_Trans_Delay_Time);
+        Invoke("OnTask", FLeftBottomPanel.UI_Trans_Delay_Time);
     }
 
     void OnTask()
@@ -605,7 +605,7 @@ public class FLeftBottomPanel : MonoBehaviour,IEventListener
 
     public void OnZhanDuiClick(GameObject btn)
     {
-        Invoke("OnZhanDui", UI_Trans_Delay_Time);
+        Invoke("OnZhanDui", FLeftBottomPanel.UI_Trans_Delay_Time);
     }
 
     /// <summary>
@@ -650,7 +650,7 @@ public class FLeftBottomPanel : MonoBehaviour,IEventListener
 
     public void OnFriendClick(GameObject btn)
     {
-        Invoke("OnFriend", UI_Trans_Delay_Time);
+        Invoke("OnFriend", FLeftBottomPanel.UI_Trans_Delay_Time);
     }
 
     /// <summary>
@@ -694,7 +694,7 @@ public class FLeftBottomPanel : MonoBehaviour,IEventListener
 
     private void OnShopClick(GameObject btn)
     {
-        Invoke("OnShop", UI_Trans_Delay_Time);
+        Invoke("OnShop", FLeftBottomPanel.UI_Trans_Delay_Time);
     }
 
     void OnShop()

@@ -477,7 +477,7 @@ public class FLevelInfo : MonoBehaviour {
             return;
         }
 
-        if(!FGlobalPlayerData.Instance.CheckIsDiamondEnough(info.pveResetPrice, true, 400003)) {
+        if(!FGlobalPlayerData.Instance.CheckIsDiamondEnough(this.info.pveResetPrice, true, 400003)) {
             return;
         }
 

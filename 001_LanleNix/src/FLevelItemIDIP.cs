@@ -39,7 +39,7 @@ public class FLevelItemIDIP : MonoBehaviour
 				this.LabelAwardType.text = FTableMgr.Instance.GetPopMsgStr(779);
 				// SpriteBackground is dereferenced here without a check, so LabelAwardType assumes
 				// a background is also assigned.
-				this.LabelAwardType.transform.localPosition = new Vector3(SpriteBackground.width - 40f, 0f);
+				this.LabelAwardType.transform.localPosition = new Vector3(this.SpriteBackground.width - 40f, 0f);
 			}
 			return;
 		}
@@ -69,7 +69,7 @@ public class FLevelItemIDIP : MonoBehaviour
 		}
 		if (this.LabelAwardType)
 		{
-			this.LabelAwardType.transform.localPosition = new Vector3(SpriteBackground.width - 40f, 0f);
+			this.LabelAwardType.transform.localPosition = new Vector3(this.SpriteBackground.width - 40f, 0f);
 		}
 	}
 }

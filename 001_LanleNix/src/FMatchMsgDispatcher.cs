@@ -3790,7 +3790,7 @@ public class FMatchMsgDispatcher : MonoBehaviour
                                 // The skill start is set back by its elapsed cast time, in
                                 // seconds, converted to milliseconds against the current time.
                                 // This puts the NPC mid-cast.
-                                FGameManager.Instance.TeamPVEBotMgr.CallAbilityUseSkill((FNetController)pawn.GetController(), npcInfo.wTargetObjectID, Vector3.zero, npcInfo.iSkillID,(uint)(FMatchTimerMgr.Instance.GetCurrentTime() - (ulong)npcInfo.wCastSkillTime * 1000), (uint)npcInfo.iSkillSN);
+                                FGameManager.Instance.TeamPVEBotMgr.CallAbilityUseSkill((FNetController)pawn.GetController(), npcInfo.wTargetObjectID, Vector3.zero, npcInfo.iSkillID,(uint)( FMatchTimerMgr.Instance.GetCurrentTime() - (ulong)npcInfo.wCastSkillTime * 1000), (uint)npcInfo.iSkillSN);
                             }
                             break;
                         }

@@ -115,7 +115,7 @@ public class FMercenaryController : FLansquenetController
 
         // maxHealth is used as a divisor. With a zero maxHealth the ratio is not a usable number
         // and the comparison below is false.
-        float hpRate = controller.MyPawn.Health / (float) controller.MyPawn.maxHealth;
+        float hpRate = controller.MyPawn.Health /(float) controller.MyPawn.maxHealth;
         if (hpRate < assist_stopWhenTargetHpRate)
         {
             return false;

@@ -408,7 +408,7 @@ public class FNetMsgManager : IEventListener
             FGameRoot.ResumeGame();
 
             FFileLogger.Log("CALLBACK_BackChannel ");
-            FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.MSGDISPATCHER_ON_CACELED_RECONNECT, null, null );
+            FGameRoot.rootEventDispatcher.FireSynchorEvent( FEventDefine.MSGDISPATCHER_ON_CACELED_RECONNECT, null, null );
             FGlobalMiscData.Instance.ExitGameInner(EExitGameType.ReturnToLogin);
             OnLogout();
         }
@@ -742,7 +742,7 @@ public class FNetMsgManager : IEventListener
     /// </summary>
     uint[ ] eventKeyArray = {
 			NetEventDefs.Connect_Success,
-            FEventDefine.GCP_CONNECTION_ENABLED,
+			FEventDefine.GCP_CONNECTION_ENABLED,
 			
 			};
     public virtual void AttachEvent()

@@ -177,7 +177,7 @@ public class FPVPJoinManager : IEventListener
         }
         // Every path that does not return true from a successful login ends here. It reports a
         // network error and clears observer mode, so a failed spectate attempt does not linger.
-        FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.OnMatchConnectPvpSvrNetError, 0,0);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.OnMatchConnectPvpSvrNetError,0,0);
 		FPVPManger.Instance.RoomMgr.IsObMode = false;
         return false;
     }
@@ -223,7 +223,7 @@ public class FPVPJoinManager : IEventListener
                     if(FPVPManger.Instance.IsInPVPLobby())
                     {
                         FPVPManger.Instance.JoinMatchFailHandler(string.Empty);
-                        FGameRoot.rootEventDispatcher.FireAsynchorEvent(FEventDefine.OnMatchingTimeOut, 0,0);
+                        FGameRoot.rootEventDispatcher.FireAsynchorEvent(FEventDefine.OnMatchingTimeOut,0,0);
                     }
                     hitSolved = true;
                 }
@@ -439,7 +439,7 @@ public class FPVPJoinManager : IEventListener
     {
         // OnMatchEnd is fired before the result is checked, so a leave reply always ends the match
         // locally, even on failure.
-        FGameRoot.rootEventDispatcher.FireAsynchorEvent(FEventDefine.OnMatchEnd, 0,0);
+        FGameRoot.rootEventDispatcher.FireAsynchorEvent(FEventDefine.OnMatchEnd,0,0);
         if (msg == null || msg.iEno != 0 || errorNum != 0)
         {
             if(errorNum != 0)

@@ -104,12 +104,12 @@ public class FPVPRoomManager : IEventListener
 
     public uint[] attachkeylist = new uint[]
     {
-        FEventDefine.PVP_JoinRoomName ,
-        FEventDefine.CHAT_SELECTGUILDICONINDEX ,
-        FEventDefine.PvpRoomBackEvent,
+        FEventDefine.PVP_JoinRoomName , 
+        FEventDefine.CHAT_SELECTGUILDICONINDEX , 
+        FEventDefine.PvpRoomBackEvent, 
         FEventDefine.PVP_CLOSE_ROOMLIST,
-        FEventDefine.SERVERLIST_CLOSED,
-        FEventDefine.FRIEND_INVITE_JOINROOM,
+        FEventDefine.SERVERLIST_CLOSED, 
+        FEventDefine.FRIEND_INVITE_JOINROOM, 
         FEventDefine.RoomMemberKicked,
     };
 

@@ -526,7 +526,7 @@ public partial class FPVPRoomNetManager
 		// remaining time is taken from the reply.
 		FPVPManger.Instance.roomId = rspdata.stRoomInfo.ullRoomId;
 		this.roomMgr.nowRoominfo = rspdata.stRoomInfo;
-        roomMgr.roomLeaveTime = roomMgr.nowRoominfo != null ? roomMgr.nowRoominfo.dwRoomLeftTime : 0f;
+        roomMgr.roomLeaveTime = roomMgr.nowRoominfo != null ?roomMgr.nowRoominfo.dwRoomLeftTime : 0f;
         this.roomMgr.bluePlayerList.Clear();
 		this.roomMgr.redPlayerList.Clear();
 		CSRoomPlayerData localplayerdata = new CSRoomPlayerData();
@@ -687,7 +687,7 @@ public partial class FPVPRoomNetManager
         }
  
         this.roomMgr.nowRoominfo = joinrsp.stRoomInfo;
-        roomMgr.roomLeaveTime = roomMgr.nowRoominfo != null ? roomMgr.nowRoominfo.dwRoomLeftTime : 0f;
+        roomMgr.roomLeaveTime = roomMgr.nowRoominfo != null ?roomMgr.nowRoominfo.dwRoomLeftTime : 0f;
        
 		FTeamPVEMgr.Instance.IsRoomHost = false;
 

@@ -279,7 +279,7 @@ public class FPawn : MonoBehaviour, IEventListener
 
 			if (this.controller is FPlayerController)
 			{
-				float progress = (float)_sheildValue / maxSheildValue;
+				float progress = (float)_sheildValue / this.maxSheildValue;
 				FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.EVENT_PLAYER_SHIELD_CHANGED, progress, (int)this._sheildValue);
 			}
 

@@ -9,7 +9,7 @@ public class FPlayMovableObjectSound : MonoBehaviour,IEventListener
 	{
         FEventDefine.StopSpringObjectSound,
         FEventDefine.StopSteelBoardObjectSound
-    };
+	};
 
 	// Use this for initialization
 	void Start ()

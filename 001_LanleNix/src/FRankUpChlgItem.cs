@@ -124,7 +124,7 @@ public class FRankUpChlgItem : MonoBehaviour
 				MSDKUserMgr.Instance.GetUserIcon(gid.ToString(), ref icon02);
 			}
 			
-            friend = FGameRoot.Instance.friendSysManager.GetFriendById(gid, false);
+            friend = FGameRoot.Instance.friendSysManager.GetFriendById(gid,false);
             
             if (friend != null)
             {

@@ -35,17 +35,17 @@ public class FRankingItemSimple : MonoBehaviour
 		// the number.
 		if (index <= 3)
 		{
-            txtMingCi.gameObject.SetActive(false);
+			this.txtMingCi.gameObject.SetActive(false);
 			// Builds the sprite name from the rank, so rank 2 uses "Icon_Crown_02"; the atlas
 			// needs one crown sprite per top rank.
 			this.mingCi.spriteName = "Icon_Crown_0" + index;
-            mingCi.gameObject.SetActive(true);
+			this.mingCi.gameObject.SetActive(true);
 		}
 		else
 		{
-            txtMingCi.gameObject.SetActive(true);
+			this.txtMingCi.gameObject.SetActive(true);
 			this.txtMingCi.text = index.ToString();
-            mingCi.gameObject.SetActive(false);
+			this.mingCi.gameObject.SetActive(false);
 		}
 	}
 
@@ -97,11 +97,11 @@ public class FRankingItemSimple : MonoBehaviour
 				if (FGlobalMiscData.Instance.IsShowPlatVip() && hasPlatVip)
 				{
 					this.spPlatVip.spriteName = platVipSprite;
-                    spPlatVip.gameObject.SetActive(true);
+					this.spPlatVip.gameObject.SetActive(true);
 				}
 				else
 				{
-                    spPlatVip.gameObject.SetActive(false);
+					this.spPlatVip.gameObject.SetActive(false);
 				}
 			}
 		}
@@ -141,11 +141,11 @@ public class FRankingItemSimple : MonoBehaviour
 				if (FGlobalMiscData.Instance.IsShowPlatVip() && hasPlatVip)
 				{
 					this.spPlatVip.spriteName = platVipSprite;
-                    spPlatVip.gameObject.SetActive(true);
+					this.spPlatVip.gameObject.SetActive(true);
 				}
 				else
 				{
-                    spPlatVip.gameObject.SetActive(false);
+					this.spPlatVip.gameObject.SetActive(false);
 				}
 			}
 		}
@@ -177,16 +177,16 @@ public class FRankingItemSimple : MonoBehaviour
 				if (FGlobalMiscData.Instance.IsShowPlatVip() && hasPlatVip)
 				{
 					this.spPlatVip.spriteName = platVipSprite;
-                    spPlatVip.gameObject.SetActive(true);
+					this.spPlatVip.gameObject.SetActive(true);
 				}
 				else
 				{
-                    spPlatVip.gameObject.SetActive(false);
+					this.spPlatVip.gameObject.SetActive(false);
 				}
 			}
 		}
-        playerIcon.gameObject.SetActive(false);
-        playerIcon.gameObject.SetActive(true);
+		this.playerIcon.gameObject.SetActive(false);
+		this.playerIcon.gameObject.SetActive(true);
 	}
 
 	/// <summary>
@@ -220,11 +220,11 @@ public class FRankingItemSimple : MonoBehaviour
 				if (FGlobalMiscData.Instance.IsShowPlatVip() && hasPlatVip)
 				{
 					this.spPlatVip.spriteName = platVipSprite;
-                    spPlatVip.gameObject.SetActive(true);
+					this.spPlatVip.gameObject.SetActive(true);
 				}
 				else
 				{
-                    spPlatVip.gameObject.SetActive(false);
+					this.spPlatVip.gameObject.SetActive(false);
 				}
 			}
 		}
@@ -253,15 +253,15 @@ public class FRankingItemSimple : MonoBehaviour
 				if (FGlobalMiscData.Instance.IsShowPlatVip() && hasPlatVip)
 				{
 					this.spPlatVip.spriteName = platVipSprite;
-                    spPlatVip.gameObject.SetActive(true);
+					this.spPlatVip.gameObject.SetActive(true);
 				}
 				else
 				{
-                    spPlatVip.gameObject.SetActive(false);
+					this.spPlatVip.gameObject.SetActive(false);
 				}
 			}
 		}
-        playerIcon.gameObject.SetActive(false);
-        playerIcon.gameObject.SetActive(true);
+		this.playerIcon.gameObject.SetActive(false);
+		this.playerIcon.gameObject.SetActive(true);
 	}
 }

@@ -250,7 +250,7 @@ public class FRoleManager : MonoBehaviour, IEventListener
                 if (rspData.stSkipChlg != null)
                 {
                     StorageModule.Instance.RefreshChlgJumpDate(rspData.stSkipChlg.iSkipChlgResId, rspData.stSkipChlg.iExpireDate);
-                    FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.SG_STORAGE_CHLG_JUMP_INFO_CHANGE, null,null);
+                    FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.SG_STORAGE_CHLG_JUMP_INFO_CHANGE,null,null);
                 }
             }
             else

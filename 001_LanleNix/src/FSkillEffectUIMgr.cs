@@ -10,7 +10,7 @@ public class FSkillEffectUIMgr : MonoBehaviour, IEventListener
     //字典
     private Dictionary<FPawn, FSkillEffectUI> _effectUIDict = new Dictionary<FPawn, FSkillEffectUI>();
 
-    private uint[] eventKeyArray = { FEventDefine.GE_UISKILLEFFNECTUI };
+    private uint[] eventKeyArray = { FEventDefine.GE_UISKILLEFFNECTUI};
 
     public virtual int GetListenerPriority(uint eventKey)
     {

@@ -382,7 +382,7 @@ public class FStageResult : MonoBehaviour
 				{
 					// The slot counter advances only when SetData accepts the item, so rejected
 					// items leave no gaps and extra items past the slot count are dropped.
-					if(itemCount < rewardItems.Length && rewardItems[itemCount].SetData(item.wResID, 0, item.wNum, 0,-1))
+					if(itemCount < rewardItems.Length && rewardItems[itemCount].SetData(item.wResID,0,item.wNum,0,-1))
 					{
 						itemCount ++;
 					}
@@ -460,7 +460,7 @@ public class FStageResult : MonoBehaviour
 		}
 		else
 		{
-			FGameRoot.rootEventDispatcher.FireAsynchorEvent(GameLogicEventDefs.PLAYER_SHOW_UI, new PlayerShowUIEvent(true),null);
+			FGameRoot.rootEventDispatcher.FireAsynchorEvent(GameLogicEventDefs.PLAYER_SHOW_UI,new PlayerShowUIEvent(true),null);
 			// Only these two next-stage kinds get the countdown, shown after half a second.
 			if(nextStageType == ELevelType.WetNurse || nextStageType == ELevelType.Props)
 			{

@@ -70,7 +70,7 @@ public class FTeamateMenu :  MonoBehaviour,IEventListener
     public void DetachEvent()
     {
         FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.PROTO_CS_SC_ITEM_UPDATE);
-        FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.PROTO_CS_SC_PICKUP_ITEM);
+        FGameRoot.rootEventDispatcher.DetachListenerNow(this,FEventDefine.PROTO_CS_SC_PICKUP_ITEM);
     }
 
   

@@ -41,7 +41,7 @@ public class FSearchUnitFilter
 		for (int i = 0; i < objs.Count; ++i)
 		{
 			playerController=objs[i].GetComponent<FController>();
-			if(null!=playerController && (playerController.Flag & includeFlag)>0&&(playerController.Flag & excludeFlag)==0)
+			if(null!=playerController && (playerController.Flag&includeFlag)>0&&(playerController.Flag&excludeFlag)==0)
 			{
 				_retObjs.Add(playerController.gameObject);
 			}
@@ -58,7 +58,7 @@ public class FSearchUnitFilter
 		for (int i = 0; i < botPawns.Count; ++i)
 		{
 			playerController=botPawns[i].controller;
-			if(null!=playerController && (playerController.Flag & includeFlag)>0&&(playerController.Flag & excludeFlag)==0)
+			if(null!=playerController && (playerController.Flag&includeFlag)>0&&(playerController.Flag&excludeFlag)==0)
 			{
 				_retObjs.Add(playerController.gameObject);
 			}

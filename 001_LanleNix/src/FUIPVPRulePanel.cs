@@ -68,13 +68,13 @@ public class FUIPVPRulePanel : MonoBehaviour , IEventListener{
 
 	public void AttachEvent()
 	{
-		FGameRoot.rootEventDispatcher.AttachListenerNow(this, FEventDefine.LOAD_BATTLERED_SUC);
+		FGameRoot.rootEventDispatcher.AttachListenerNow(this,FEventDefine.LOAD_BATTLERED_SUC);
 	}
 
 	public void DetachEvent()
 	{
 		
-		FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.LOAD_BATTLERED_SUC);
+		FGameRoot.rootEventDispatcher.DetachListenerNow(this,FEventDefine.LOAD_BATTLERED_SUC);
 	}
 
 

@@ -159,12 +159,12 @@ public class FUIPopPlatformVip : MonoBehaviour, IEventListener
 
     public void AttachEvent()
     {
-        FGameRoot.rootEventDispatcher.AttachListenerNow( this, FEventDefine.FUNC_gamecenter_action);
+        FGameRoot.rootEventDispatcher.AttachListenerNow( this, FEventDefine.FUNC_gamecenter_action );
     }
 
     public void DetachEvent()
     {
-        FGameRoot.rootEventDispatcher.DetachListenerNow( this, FEventDefine.FUNC_gamecenter_action);
+        FGameRoot.rootEventDispatcher.DetachListenerNow( this, FEventDefine.FUNC_gamecenter_action );
     }
 
     public int GetListenerPriority(UInt32 eventKey)

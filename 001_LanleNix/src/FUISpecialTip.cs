@@ -21,8 +21,8 @@ public class FUISpecialTip : MonoBehaviour, IEventListener
     Camera uiCamera;
 
     uint[] eventKeyArray = new uint[]
-		{
-            FEventDefine.FMSG_SHOW_UI_SOECIALTIP,
+		{ 
+			FEventDefine.FMSG_SHOW_UI_SOECIALTIP,
 		};
 
     public virtual int GetListenerPriority(uint eventKey) { return 0; }
@@ -71,7 +71,7 @@ public class FUISpecialTip : MonoBehaviour, IEventListener
         isShow = true;
 
 		if (tip.owner != null)
-		{
+		{ 
 			ownerPawn = tip.owner;
 			// Without an owner the earlier ownerPawn is kept; with none at all, Update hides the
 			// tip on its first frame.

@@ -1049,7 +1049,7 @@ public class FUIStorageSelectPanel:MonoBehaviour {
 		if (mCurrentMode == StorageSelectMode.Weapon_Replace ||
 		    mCurrentMode == StorageSelectMode.Weapon_KOF_Change ||
 		    mCurrentMode == StorageSelectMode.Weapon_SubLan_Change) {
-			FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.TUTORIAL_WEAPONSELECT, FTutorialWeaponSelect.WeaponOp.TWOP_Click_SelectWeapon);
+			FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.TUTORIAL_WEAPONSELECT,FTutorialWeaponSelect.WeaponOp.TWOP_Click_SelectWeapon);
 			SelectReplacePanel.OnClickWeaponSlot(slot);
 		}else if (mCurrentMode == StorageSelectMode.Weapon_Upgrade) {
 			if (slot.isLocked) {
@@ -1072,7 +1072,7 @@ public class FUIStorageSelectPanel:MonoBehaviour {
 					FPopMsgMgr.Instance.Show (50069, POPMSG_TYPE.OK_NO, String.Empty,
 					                          OnCheckWeaponUpQuality, null , null );
 					}else{
-					FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.TUTORIAL_WEAPONUPGRADE, FTutorialWeaponUpgrade.WeaponOp.TWOP_Click_SelectWeapon);
+					FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.TUTORIAL_WEAPONUPGRADE,FTutorialWeaponUpgrade.WeaponOp.TWOP_Click_SelectWeapon);
 					SelectUpQualityPanel.OnClickWeaponSlot(slot);
 					}
 		}
@@ -1490,7 +1490,7 @@ public class FUIStorageSelectPanel:MonoBehaviour {
 			break;
 		case WeaponTabType.Weapon_JuJi:
 			// Showing the JuJi tab also fires the weapon-select tutorial's page-change step.
-			FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.TUTORIAL_WEAPONSELECT, FTutorialWeaponSelect.WeaponOp.TWOP_ChangeStoragePage);
+			FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.TUTORIAL_WEAPONSELECT,FTutorialWeaponSelect.WeaponOp.TWOP_ChangeStoragePage);
 			Num = mJuJiList.Count;
 			break;
 		case WeaponTabType.Weapon_SanDan:

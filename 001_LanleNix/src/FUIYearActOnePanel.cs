@@ -235,7 +235,7 @@ public class FUIYearActOnePanel : MonoBehaviour, IEventListener
 
     public void OnReturnClick(GameObject go)
     {
-        FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.BackToDeskTop, null, null);
+        FGameRoot.rootEventDispatcher.FireSynchorEvent(FEventDefine.BackToDeskTop,null, null);
         Hide();
     }
 

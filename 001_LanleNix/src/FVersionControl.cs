@@ -289,7 +289,7 @@ public class FVersionControl : MonoBehaviour
 		// A total size of 0 leaves progress at 0, which avoids dividing by zero.
 		if(totalSize != 0)
 		{
-			progress = nowSize / (float)totalSize;
+			progress = nowSize/(float)totalSize;
 		}
 
         downloadPanel.SetActive(true);
@@ -563,7 +563,7 @@ public class FVersionControl : MonoBehaviour
 		float progress = 0;
 		if(totalSize != 0)
 		{
-			progress = nowSize / (float)totalSize;
+			progress = nowSize/(float)totalSize;
 		}
 		
 		downloadPanel.SetActive(true);

@@ -482,7 +482,7 @@ public class FWeapon : MonoBehaviour, IEventListener
         reloadTimer = 0.0f;
 		reloading = false;
         
-        shootDelay =  1.0f/ fireRate;
+        shootDelay =  1.0f/fireRate;
 
         if (woodParticle != null)
             FSystemSetting.SetEffectQualityRecursively(woodParticle);
@@ -1014,7 +1014,7 @@ public class FWeapon : MonoBehaviour, IEventListener
     protected void SetIsFiring(bool bNewFiring)
     {
         bFiring = bNewFiring;
-        FGameRoot.rootEventDispatcher.FireAsynchorEvent((bFiring ? FEventDefine.FIRE_WEAPON_START_FIRING : FEventDefine.FIRE_WEAPON_END_FIRING), playerController, null);
+        FGameRoot.rootEventDispatcher.FireAsynchorEvent((bFiring ? FEventDefine.FIRE_WEAPON_START_FIRING :  FEventDefine.FIRE_WEAPON_END_FIRING), playerController, null);
         // Listeners first get the requested state. If reloading or the clip is empty, an end event
         // follows at once, so a start can be cancelled in the same call.
         if (Reloading || curAmmoInCharge <= 0)

@@ -743,7 +743,7 @@ public class FWeaponCSBindGrenade : FWeaponCSBase
 		if (playerController)
 		{
 			playerController.DoCharacterAnimationShot(true);
-			playerController.DoCharacterAnimationWeaponType(weaponType);
+			playerController.DoCharacterAnimationWeaponType(this.weaponType);
 		}
 	}
 	

@@ -453,7 +453,7 @@ public class FWeaponCSXS : FWeapon_ShotGun
         ClearChargeBulletShow();
 
         // iCurChargeBulletNum is 0 here, so the bar is shown empty.
-        UpdateChargeProgressBarShow(true, iCurChargeBulletNum / (float)iMaxChargrBulletNum);
+        UpdateChargeProgressBarShow(true,iCurChargeBulletNum / (float)iMaxChargrBulletNum);
     }
 
     /// <summary>
@@ -1033,7 +1033,7 @@ public class FWeaponCSXS : FWeapon_ShotGun
             return;
         }
 
-        UpdateChargeProgressBarShow(true, iCurChargeBulletNum / (float)iMaxChargrBulletNum);
+        UpdateChargeProgressBarShow(true,iCurChargeBulletNum / (float)iMaxChargrBulletNum);
     }
 
     void UpdateChargeBulletCDShow(float totalTime,float leftTime)

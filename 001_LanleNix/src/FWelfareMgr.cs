@@ -111,7 +111,7 @@ public class FWelfareMgr : MonoBehaviour
 	public bool IsWMCardNew()
 	{	
 		//限时活动开关以及角色等级限制
-		if(FGlobalMiscData.Instance.CheckFuncForbid(FUNCTION_TYPE.FUNCTION_TYPE_WMCARD) ||
+		if(FGlobalMiscData.Instance.CheckFuncForbid(FUNCTION_TYPE.FUNCTION_TYPE_WMCARD)||
 		   FGlobalMiscData.Instance.CheckFuncLock(FUNCTION_TYPE.FUNCTION_TYPE_WMCARD))
 		{
 			return false;
@@ -413,7 +413,7 @@ public class FWelfareMgr : MonoBehaviour
 	public void AddWelfareWeekMonthCard()
 	{
 		//限时活动开关以及角色等级限制
-		if(FGlobalMiscData.Instance.CheckFuncForbid(FUNCTION_TYPE.FUNCTION_TYPE_WMCARD) ||
+		if(FGlobalMiscData.Instance.CheckFuncForbid(FUNCTION_TYPE.FUNCTION_TYPE_WMCARD)||
 		   FGlobalMiscData.Instance.CheckFuncLock(FUNCTION_TYPE.FUNCTION_TYPE_WMCARD))
 		{
 			return;

@@ -74,7 +74,7 @@ public class MemoryWarningHandler : MonoBehaviour, IEventListener {
 
         MemoryWarningLevel warningLevel = (MemoryWarningLevel)level;       
         // Used memory is logged in megabytes, since 1048576 bytes is 1 MB.
-        FFileLogger.Log(string.Format("MemoryWarningHandler::OnReceiveMemoryWarning\tMemoryWarningLevel:{0}, UsedMemory:{1}", warningLevel, Utility.GetUsedMemory() / 1048576f));
+        FFileLogger.Log(string.Format("MemoryWarningHandler::OnReceiveMemoryWarning\tMemoryWarningLevel:{0}, UsedMemory:{1}", warningLevel,Utility.GetUsedMemory()/1048576f));
         switch(warningLevel)
         {
             case MemoryWarningLevel.MemoryWarningLevelAny:

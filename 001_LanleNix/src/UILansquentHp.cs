@@ -365,7 +365,7 @@ public class UILansquentHp : MonoBehaviour
         // The config value is a percentage and is divided by 100 to match the slider's 0..1 range.
         // For example, 30 becomes 0.3, and health at or below 0.3 lights the warning. The float
         // cast avoids integer division.
-        float fHurt = FDefaultValues.Instance.GetInt("LansquenetHurt") / 100.0f;
+        float fHurt = FDefaultValues.Instance.GetInt("LansquenetHurt")/100.0f;
         if (value <= fHurt)
         {
             if (EffectObjectlist[index] != null)

@@ -456,18 +456,18 @@ public class UIPopWeaponDecompose : MonoBehaviour, IEventListener
 
 	public void AttachEvent()
 	{
-		FGameRoot.rootEventDispatcher.AttachListenerNext(this, FEventDefine.EVENT_OnWeaponLearnSuccess);
-		FGameRoot.rootEventDispatcher.AttachListenerNext(this, FEventDefine.EVENT_OnWeaponDecomposeSuccess);
-		FGameRoot.rootEventDispatcher.AttachListenerNext(this, FEventDefine.EVENT_SwitchStateBegin);
-		FGameRoot.rootEventDispatcher.AttachListenerNext(this, FEventDefine.EVENT_ShowMsgBoxBegin);
+		FGameRoot.rootEventDispatcher.AttachListenerNext(this, FEventDefine.EVENT_OnWeaponLearnSuccess );
+		FGameRoot.rootEventDispatcher.AttachListenerNext(this, FEventDefine.EVENT_OnWeaponDecomposeSuccess );
+		FGameRoot.rootEventDispatcher.AttachListenerNext(this, FEventDefine.EVENT_SwitchStateBegin );
+		FGameRoot.rootEventDispatcher.AttachListenerNext(this, FEventDefine.EVENT_ShowMsgBoxBegin );
 	}
 
 	public void DetachEvent()
 	{
-		FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.EVENT_OnWeaponLearnSuccess);
-		FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.EVENT_OnWeaponDecomposeSuccess);
-		FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.EVENT_SwitchStateBegin);
-		FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.EVENT_ShowMsgBoxBegin);
+		FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.EVENT_OnWeaponLearnSuccess );
+		FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.EVENT_OnWeaponDecomposeSuccess );
+		FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.EVENT_SwitchStateBegin );
+		FGameRoot.rootEventDispatcher.DetachListenerNow(this, FEventDefine.EVENT_ShowMsgBoxBegin );
 	}
 
 	void OnDestroy()
@@ -485,7 +485,7 @@ public class UIPopWeaponDecompose : MonoBehaviour, IEventListener
 		if(!gameObject.activeSelf)
 			return false;
 		
-		switch(key)
+		switch( key )
 		{
 		case FEventDefine.EVENT_OnWeaponLearnSuccess:
 			OnWeaponLearnSucess();

@@ -55,7 +55,7 @@ public class UIWeaponParallelAttr : MonoBehaviour
 		int iQualityMin = 3;
 		// Qualities 0 to 2 are clamped to 3, so a base weapon still previews the first parallel
 		// tier, e.g. quality 1 reads astParallels[2].
-		int iQuality = Mathf.Max( iQualityMin, detail.bQuality);
+		int iQuality = Mathf.Max( iQualityMin, detail.bQuality );
 		tdrStruct.Parallels stParallels = stWeaponParallel.astParallels[iQuality - 1];
 		if( stParallels == null )
 		{

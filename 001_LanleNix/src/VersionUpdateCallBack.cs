@@ -28,7 +28,7 @@ public class VersionUpdateCallBack : IIPSMobileVersionCallBackInterface
 	public byte OnGetNewVersionInfo(IIPSMobileVersionCallBack.VERSIONINFO newVersionInfo)
     {
         GlobalVariables.bGetVersion = true;
-		FVersionManager.eventDispatcher.FireAsynchorEvent(DownloadEventDefs.Version_GetNewVersion, newVersionInfo , null);
+		FVersionManager.eventDispatcher.FireAsynchorEvent(DownloadEventDefs.Version_GetNewVersion,newVersionInfo , null);
         return 1;
     }
 
@@ -41,7 +41,7 @@ public class VersionUpdateCallBack : IIPSMobileVersionCallBackInterface
         curInfo.stage = (int)curVersionStage;
 		curInfo.totalSize = (int)totalSize;
 		curInfo.nowSize = (int)nowSize;
-		FVersionManager.eventDispatcher.FireAsynchorEvent(DownloadEventDefs.Version_Progress, curInfo , null);
+		FVersionManager.eventDispatcher.FireAsynchorEvent(DownloadEventDefs.Version_Progress,curInfo , null);
 	}
 
 	public void OnError(IIPSMobileVersionCallBack.VERSIONSTAGE curVersionStage, System.UInt32 errorCode)
