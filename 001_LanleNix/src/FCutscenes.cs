@@ -59,17 +59,16 @@ public class FCutscenes : MonoBehaviour, IEventListener {
                 }
 
                 PlayerCutscecesGameEnd cutEvent = param1 as PlayerCutscecesGameEnd;
-                // The blend-in runs before gameEndEvent is stored, so it still sees the
-                // gameEndResult from the previous event. The slowdown and tip sound may therefore
-                // follow an earlier result.
-                Handle_Cutscenes_GameEnd_BlendIn ();
                 this.gameEndEvent = cutEvent;
                 gameEndResult = this.gameEndEvent.gameResult;
                 // A lost game drops to a fixed 0.2 time scale. The scale itself is only applied
-                // later, inside the blend-in, and only for a win.
+                // inside the blend-in, and only for a win.
                 if (!cutEvent.gameResult) {
                     gameEndTimeScale = 0.2f;
                 }
+                // The blend-in runs once this event's result is stored, so the slowdown and tip
+                // sound follow it.
+                Handle_Cutscenes_GameEnd_BlendIn ();
 
                 FSubLevel sublevel = FSectionMgr.Instance.GetSublevel(FGlobalMiscData.ProgressInfo.CurLevelID);
                 // && binds tighter than ||, so any festival level takes this short path whatever
