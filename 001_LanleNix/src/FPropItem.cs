@@ -173,16 +173,15 @@ public class FPropItem : MonoBehaviour
     /// Order matters. HideItems resets the shared widgets and isLease. The cfg and IDIP setters
     /// fill in buyType, resID, revID and shopId, which SetCommInfo reads. SetCommInfo decides on
     /// the gift button, and AdjustActivePosition reads that button's state last. SetTipsAD runs
-    /// before buyType is set from the new data, so it switches on the value left from the previous
-    /// item.
+    /// after the setters, so it switches on this item's buyType.
     /// </summary>
     public void SetData(int index, FShopItemInfo info)
     {
         this.info = info;
         HideItems();
-        SetTipsAD();
         SetCfgInfo();
         SetIDIPInfo();
+        SetTipsAD();
         SetIDIPActive();
         SetCommInfo();
         AdjustActivePosition();
