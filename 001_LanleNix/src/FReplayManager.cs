@@ -314,9 +314,8 @@ public class FReplayManager : MonoBehaviour, IEventListener
 
         // Throws on an out-of-range year, month or day rather than returning false.
         DateTime dateTime = new DateTime(year, month, day);
-        // Ticks are 100 ns units since year 1, so the cast to uint keeps only the low 32 bits of
-        // the date value.
-        ticks = (uint)dateTime.Ticks;
+        // The date as server time, in seconds.
+        ticks = Utility.LocalTimeToServerTime(dateTime);
         return true;
     }
     private bool SendListReplayFileReq(ulong roleId, string startTimeText, string endTimeText)
