@@ -674,7 +674,7 @@ public class FTaskLevelData
         writer.Write(spawn_wave_item.notifyPlayerMoveOnWaveFinishDeleyTime);
 
         writer.Write(spawn_wave_item.eventIDOnWaveAllDied);
-        writer.Write(spawn_wave_item.notifyShowAwardTimeOnWaveAllDied ? 1 : 0);
+        writer.Write(spawn_wave_item.notifyPlayerMoveOnWaveAllDied ? 1 : 0);
         writer.Write(spawn_wave_item.notifyPlayerMoveOnWaveAllDiedDeleyTime);
 
         writer.Write(spawn_wave_item.eventIDOnAllDied);
