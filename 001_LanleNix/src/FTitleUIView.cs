@@ -202,8 +202,8 @@ public class FTitleUIView : MonoBehaviour, IEventListener
             }
             if (titleTipsTime)
             {
-                // Zero means a fixed message from 700580; otherwise one format string takes the
-                // largest whole unit, e.g. 90000/86400 = 1, 7200/3600 = 2.
+                // Zero means a fixed message from 700580; otherwise the largest whole unit is shown
+                // with that unit's message, e.g. 90000/86400 = 1 day, 7200/3600 = 2 hours.
                 if (localInfo.iInterval == 0)
                 {
                     titleTipsTime.text = FTableMgr.Instance.GetPopMsgStr(700580);
@@ -214,15 +214,15 @@ public class FTitleUIView : MonoBehaviour, IEventListener
                 }
                 else if (localInfo.iInterval > 3600)
                 {
-                    titleTipsTime.text = string.Format(FTableMgr.Instance.GetPopMsgStr(1004005),localInfo.iInterval/3600);
+                    titleTipsTime.text = string.Format(FTableMgr.Instance.GetPopMsgStr(1004006),localInfo.iInterval/3600);
                 }
                 else if (localInfo.iInterval > 60)
                 {
-                    titleTipsTime.text = string.Format(FTableMgr.Instance.GetPopMsgStr(1004005), localInfo.iInterval / 60);
+                    titleTipsTime.text = string.Format(FTableMgr.Instance.GetPopMsgStr(1004007), localInfo.iInterval / 60);
                 }
                 else
                 {
-                    titleTipsTime.text = string.Format(FTableMgr.Instance.GetPopMsgStr(1004005), localInfo.iInterval);
+                    titleTipsTime.text = string.Format(FTableMgr.Instance.GetPopMsgStr(1004008), localInfo.iInterval);
                 }
             }
             if (titleTipsIcon)
