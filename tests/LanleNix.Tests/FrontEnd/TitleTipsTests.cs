@@ -12,11 +12,7 @@ namespace LanleNix.Tests.FrontEnd
         public void AnIntervalOfHoursIsShownWithTheHoursText()
         {
             FTableMgr tables = Game.Boot().tableMgr;
-            RecordTable<ResPopMsgStrCfg> shippedTexts = tables.popMsgTable;
             RecordTable<ResTitleCfg> shippedTitles = tables.resTitleInfoCfg;
-            tables.popMsgTable = Game.Table<ResPopMsgStrCfg>(
-                new object[] { 0, 1004005, 8, "有效期{0}天" }, new object[] { 0, 1004006, 8, "有效期{0}小时" },
-                new object[] { 0, 1004007, 8, "有效期{0}分钟" }, new object[] { 0, 1004008, 8, "有效期{0}秒" });
             // Title 9001 (at 0) valid for 7200 s (iInterval, at 2064).
             tables.resTitleInfoCfg = Game.Table<ResTitleCfg>(new object[] { 0, 9001, 2064, 7200 });
             GameObject screen = new GameObject("Title");
@@ -31,7 +27,6 @@ namespace LanleNix.Tests.FrontEnd
             }
             finally
             {
-                tables.popMsgTable = shippedTexts;
                 tables.resTitleInfoCfg = shippedTitles;
                 Object.Destroy(screen);
                 PlayerLoop.RunFrame();
