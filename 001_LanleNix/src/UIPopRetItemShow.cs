@@ -54,8 +54,8 @@ public class UIPopRetItemShow : MonoBehaviour {
 
 	private void Start()
 	{
-		// Start records the slide target once, 336 units left of the scene position, and
-		// ResetTweenPos reuses it every time.
+		// Start records the slide target, 336 units left of the scene position, and ResetTweenPos
+		// reuses it every time. A first show of the hidden popup calls it before Unity does.
 		startPos = gameObject.transform.localPosition;
 		toPos = startPos - new Vector3(336f, 0, 0);
 	}
@@ -69,6 +69,7 @@ public class UIPopRetItemShow : MonoBehaviour {
 		if (!bAwaked)
 		{
 			Awake();
+			Start();
 		}
 
 		//detail is null
