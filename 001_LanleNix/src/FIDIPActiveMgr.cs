@@ -757,11 +757,11 @@ public class FIDIPActiveMgr
 
     public bool CheckPVPWinState()
     {
-        return CheckActiveState(WFActivityType.WF_ACTIVITY_TYPE_JOIN_PK);
+        return CheckActiveState(WFActivityType.WF_ACTIVITY_TYPE_PK_WIN);
     }
     public bool CheckPVPJoinState()
     {
-        return CheckActiveState(WFActivityType.WF_ACTIVITY_TYPE_PK_WIN);
+        return CheckActiveState(WFActivityType.WF_ACTIVITY_TYPE_JOIN_PK);
     }
 
     public bool CheckHolidayMusicState()
