@@ -73,6 +73,7 @@ public class FNetController_Aircraft : FNetController
                 return base.SwitchState(newState);
         }
 
+        myState = newState;
         return 1f;
     }
 
