@@ -8,8 +8,8 @@ using UnityEngine;
 public class FPVPFestivalMode_SelectLansPK : FPVPFestivalModeBase
 {
     /// <summary>
-    /// Keyed by unit resource ID; the passedTime field holds a trigger timestamp in milliseconds
-    /// until GetParallelStateData turns it into elapsed time.
+    /// Keyed by unit resource ID; the passedTime field holds a trigger timestamp in milliseconds.
+    /// GetParallelStateData returns a copy holding the elapsed time.
     /// </summary>
     private Dictionary<int, ParallelAttrStateData> dicLanParalleState = new Dictionary<int, ParallelAttrStateData>();
     public FPVPFestivalMode_SelectLansPK()
@@ -66,9 +66,9 @@ public class FPVPFestivalMode_SelectLansPK : FPVPFestivalModeBase
         if (dicLanParalleState.ContainsKey(lansResId))
         {
             ParallelAttrStateData tpasd = dicLanParalleState[lansResId];
-            // Rewrites the stored object in place: a trigger at 5000 ms read at Time.time 8.0
-            // gives 3000, and that stored 3000 then breaks the next read.
-            tpasd.passedTime = (int)(UnityEngine.Time.time * 1000f) - tpasd.passedTime;
+            // A copy carries the elapsed time, so the stored trigger time is kept: a trigger at
+            // 5000 ms read at Time.time 8.0 gives 3000.
+            tpasd = new ParallelAttrStateData(tpasd.gid, (int)(UnityEngine.Time.time * 1000f) - tpasd.passedTime, tpasd.isActive);
             if (tpasd.passedTime < 0)
                 tpasd.passedTime = 0;
             return tpasd;
