@@ -1033,11 +1033,11 @@ public class FPVPRoomManager : IEventListener
         // as the standing range and 3 to 5 as the free-move range by AutoSelectServer,
         // GetServerType and SetNowSelectServerType.
         SupportRoomTypeFlag[] templist = new SupportRoomTypeFlag[]{SupportRoomTypeFlag.SUPPORT_ROOM_TYPE_STANDING_ONE_VS_ONE,
-        SupportRoomTypeFlag.SUPPORT_ROOM_TYPE_FREEMOVE_ONE_VS_ONE,
         SupportRoomTypeFlag.SUPPORT_ROOM_TYPE_STANDING_TWO_VS_TWO,
+        SupportRoomTypeFlag.SUPPORT_ROOM_TYPE_STAND_TWO_VS_TWO_ENHANCED,
+        SupportRoomTypeFlag.SUPPORT_ROOM_TYPE_FREEMOVE_ONE_VS_ONE,
         SupportRoomTypeFlag.SUPPORT_ROOM_TYPE_FREEMOVE_TWO_VS_TWO,
-        SupportRoomTypeFlag.SUPPORT_ROOM_TYPE_FHUNT_TWO_VS_TWO,
-        SupportRoomTypeFlag.SUPPORT_ROOM_TYPE_STAND_TWO_VS_TWO_ENHANCED};
+        SupportRoomTypeFlag.SUPPORT_ROOM_TYPE_FHUNT_TWO_VS_TWO};
 
         for (int i = 0; i < templist.Length; i++)
         {

@@ -354,5 +354,17 @@ namespace LanleNix.Tests.Jobs
             Assert.Equal(new[] { 11101, 1000 }, second.SubDropIdList.Take(second.iSubDropCnt));
             Assert.Equal(0, levels.dicTeamPveDropDetail[60009999].iSubDropCnt);
         }
+
+        [Fact]
+        public void AServerListedOnlyForEnhancedStandingRoomsIsFoundInTheStandingAreas()
+        {
+            // The match servers' reply, whose recommendation is then looked up in its mode's areas.
+            CSRoomListPvpSvrRsp list = new CSRoomListPvpSvrRsp();
+            list.iPvpSvrNum = 1;
+            list.astPvpSvrList[0].iPvpSvrID = 7;
+            list.astPvpSvrList[0].iSupportRoomTypeFlag = (int)SupportRoomTypeFlag.SUPPORT_ROOM_TYPE_STAND_TWO_VS_TWO_ENHANCED;
+            rooms.roomNetMgr.GetServerList(list, 0);
+            Assert.Equal(2, rooms.GetServerType(7, false));
+        }
     }
 }
