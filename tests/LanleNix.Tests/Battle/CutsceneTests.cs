@@ -11,6 +11,7 @@ namespace LanleNix.Tests.Battle
         public void AWonEndSlowsTheGameByItsOwnResult()
         {
             Game.Boot();
+            FGlobalMiscData.Instance.gameMode = JalvoLiaMode.Level;
             GameObject level = new GameObject("Level");
             new GameObject("GameManager").AddComponent<FGameManager>().transform.parent = level.transform;
             GameObject camera = new GameObject("Main Camera");
