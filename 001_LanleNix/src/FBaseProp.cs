@@ -262,8 +262,7 @@ public class FWeaponProp : FBaseProp
 
     public override FBaseProp DeepCopy()
     {
-        // resID is not copied, so it reads 0 on the copy, while weaponDetail is the same reference
-        // as in the source.
-        return new FWeaponProp() { gID = this.gID, count = this.count, weaponDetail = this.weaponDetail };
+        // The copy gets its own weaponDetail, made through a round trip of the conversions.
+        return new FWeaponProp() { gID = this.gID, resID = this.resID, count = this.count, weaponDetail = FWeaponUtil.DetailToTss(FWeaponUtil.TssToDetail(this.weaponDetail)) };
     }
 }

@@ -57,5 +57,20 @@ namespace LanleNix.Tests.Core
                 PlayerLoop.RunFrame();
             }
         }
+
+        [Fact]
+        public void AWeaponsDeepCopyKeepsItsResIdAndHasItsOwnDetail()
+        {
+            WeaponDetail detail = new WeaponDetail();
+            detail.iId = 21;
+            detail.iResId = 2001;
+            FWeaponProp weapon = new FWeaponProp();
+            weapon.SetWeaponInfo(detail);
+            FWeaponProp copy = (FWeaponProp)weapon.DeepCopy();
+            copy.weaponDetail.nLevel = 5;
+            Assert.Equal(2001, copy.resID);
+            Assert.Equal(2001, copy.weaponDetail.iResId);
+            Assert.Equal(0, weapon.weaponDetail.nLevel);
+        }
     }
 }
