@@ -20,7 +20,7 @@ public class FFXRandomPlayer : FFXPlayer
 		if(allFXComponets[index]!=null )
 		{
 			allFXComponets[index].UpdatePlay(this);
-			allPlayed = true;
+			allPlayed = allFXComponets[index].Played;
 		}
 	}
 }
