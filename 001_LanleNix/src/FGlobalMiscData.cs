@@ -1247,8 +1247,7 @@ public class FGlobalMiscData
         set
         {
             _isPlaySound = value;
-            if (PlayerPrefs.HasKey("IsPlaySound"))
-                PlayerPrefs.SetInt("IsPlaySound", value ? 1 : 0);
+            PlayerPrefs.SetInt("IsPlaySound", value ? 1 : 0);
         }
     }
 
