@@ -142,7 +142,7 @@ public class Utility
         int nLod = 200;
         if (lod == 0) //最高
         {
-            nLod = 100; // diffuse
+            nLod = 300; //mobile/bumped specular
         }
         else if (lod == 1) //高
         {
@@ -150,7 +150,7 @@ public class Utility
         }
         else if (lod == 2) //低
         {
-            nLod = 300; //mobile/bumped specular
+            nLod = 100; // diffuse
         }
         else
         {
