@@ -37,6 +37,11 @@ public class FUIGuildMainMemberItem: MonoBehaviour
                 LabelGameName.text = memberInfo.strName;
         }
         
+        if (weekActivity)
+        {
+            weekActivity.text = memberInfo.iWeekActivity.ToString();
+        }
+
         if (jobLabel)
         {
             jobLabel.text = FGuildManager.getGuildJodString(memberInfo.nTitle);

@@ -186,6 +186,18 @@ namespace LanleNix.Tests.Jobs
         }
 
         [Fact]
+        public void AMemberRowShowsTheMembersWeeklyLiveness()
+        {
+            G.HandleSignReq();
+            Assert.True(RunUntil(() => G.IsSign(), 200));
+            GameObject row = Child(scene, "MemberRow");
+            FUIGuildMainMemberItem item = row.AddComponent<FUIGuildMainMemberItem>();
+            item.weekActivity = Child(row, "Week").AddComponent<UILabel>();
+            item.SetData(leader.RoleGID);
+            Assert.Equal(G.signSuccessInterActivity.ToString(), item.weekActivity.text);
+        }
+
+        [Fact]
         public void ACardRaisesTheMemberLimitAndTenWithoutTheCardsBringUpTheShopBox()
         {
             G.HandleGuildCfgReq();
