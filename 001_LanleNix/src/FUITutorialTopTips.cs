@@ -91,15 +91,15 @@ public class FUITutorialTopTips : MonoBehaviour {
 
 #region public function 
     /// <summary>
-    /// The callback runs before deactivation, and the line state is cleared first so a callback may
+    /// The line state is cleared and the object deactivated before the callback, so a callback may
     /// show new tips.
     /// </summary>
     public void CloseTips() {
         OnStopTargetLineAnimation();
+        this.gameObject.SetActive(false);
         if (null != onCloseTipsTimeFinished) {
             onCloseTipsTimeFinished();
         }
-        this.gameObject.SetActive(false);
     }
 
     public void SetTutorial(FTutorialPhase phase) {

@@ -41,5 +41,22 @@ namespace LanleNix.Tests.FrontEnd
                 FrontEndScene.Close(scene);
             }
         }
+
+        // A tip whose time runs out calls its callback after closing, so a tip the callback shows
+        // stays up.
+        [Fact]
+        public void ATipShownByTheCloseCallbackStaysUp()
+        {
+            GameObject box = new GameObject("TopTips");
+            FUITutorialTopTips tips = box.AddComponent<FUITutorialTopTips>();
+            tips.SpriteContainer = box.AddComponent<UISprite>();
+            tips.LabelTipsContext = new GameObject("Text").AddComponent<UILabel>();
+            tips.ShowAssisterTips("first", 0.1f, () => tips.ShowAssisterTips("second"));
+            PlayerLoop.RunFrames(10);
+            Assert.True(box.activeSelf);
+            Assert.Equal("second", tips.LabelTipsContext.text);
+            Object.Destroy(box);
+            Object.Destroy(tips.LabelTipsContext.gameObject);
+        }
     }
 }
