@@ -77,7 +77,7 @@ namespace LanleNix
                 FOfflinePlayerAIController controller = parentSkill.OwnerPawn.controller as FOfflinePlayerAIController;
                 if (null != controller)
                 {
-                    if (controller.IsCrouchState())
+                    if (!controller.IsCrouchState())
                     {
                         controller.Crouch();
                     }

@@ -104,5 +104,45 @@ namespace LanleNix.Tests.Battle
             Assert.Equal(70, pawn.Health);
             Assert.Equal(SkillBase.SkillState.SkillState_CoolDown, skill.skillState);
         }
+
+        // A crouch stage of an offline bot's skill waits while the bot stands and moves on once it
+        // crouches.
+        [Fact]
+        public void CrouchStageOfAStandingOfflineBotWaitsUntilItCrouches()
+        {
+            Game.Boot();
+            GameObject camera = new GameObject("camera");
+            camera.tag = "MainCamera";
+            camera.AddComponent<Camera>();
+
+            GameObject controllerObject = new GameObject("bot");
+            controllerObject.SetActive(false);
+            FOfflinePlayerAIController bot = controllerObject.AddComponent<FOfflinePlayerAIController>();
+            bot.MyAnimator = controllerObject.AddComponent<Animator>();
+            bot.MyAnimator.SetBool("IsStandUp", true);
+            GameObject pawnObject = new GameObject("pawn");
+            pawnObject.SetActive(false);
+            FPawn pawn = pawnObject.AddComponent<FPawn>();
+            pawn.controller = bot;
+
+            GameObject skillObject = new GameObject("skill");
+            SkillBase skill = skillObject.AddComponent<SkillBase>();
+            SkillEffectChangePlayerState crouch = skillObject.AddComponent<SkillEffectChangePlayerState>();
+            crouch.playerState = FPlayerController.EPlayerState.Crouch;
+            SkillComponent stage = new SkillComponent();
+            stage.durationTime = 5f;
+            stage.effectProperty.effect = crouch;
+            skill.skillStages = new SkillComponent[] { stage, new SkillComponent() };
+            skill.skillStages[1].durationTime = 5f;
+            skill.Init(pawn, null, null, 0);
+            PlayerLoop.RunFrame();
+
+            skill.Cast(null, Vector3.zero);
+            PlayerLoop.RunFrames(3);
+            Assert.Equal(0, skill.Step);
+            bot.MyAnimator.SetBool("IsStandUp", false);
+            PlayerLoop.RunFrame();
+            Assert.Equal(1, skill.Step);
+        }
     }
 }
