@@ -157,19 +157,19 @@ namespace LanleNix
                     hitChecker.Add(pawn);
                 }
                
+            }
 
-                // This sits inside the loop, so the cumulative list is sent once per cast result,
-                // not once per tick. -999 marks damage that does not come from the skill value.
-                if (null != parentSkill.OwnerPawn && null != parentSkill.OwnerPawn.controller && null != parentSkill.OwnerPawn.controller.actionSender)
+            // Sent once per tick, after the loop, with the results of every pawn hit. -999 marks
+            // damage that does not come from the skill value.
+            if (null != parentSkill.OwnerPawn && null != parentSkill.OwnerPawn.controller && null != parentSkill.OwnerPawn.controller.actionSender)
+            {
+                if (UseSkillEffectDamage)
                 {
-                    if (UseSkillEffectDamage)
-                    {
-                        parentSkill.OwnerPawn.controller.actionSender.SendSkillResult(-999, damageType, lsitDamageResult, parentSkill.OwnerPawn.transform.position);
-                    }
-                    else
-                    {
-                        parentSkill.OwnerPawn.controller.actionSender.SendSkillResult(parentSkill.skillId, damageType, lsitDamageResult, parentSkill.OwnerPawn.transform.position);
-                    }
+                    parentSkill.OwnerPawn.controller.actionSender.SendSkillResult(-999, damageType, lsitDamageResult, parentSkill.OwnerPawn.transform.position);
+                }
+                else
+                {
+                    parentSkill.OwnerPawn.controller.actionSender.SendSkillResult(parentSkill.skillId, damageType, lsitDamageResult, parentSkill.OwnerPawn.transform.position);
                 }
             }
         }
