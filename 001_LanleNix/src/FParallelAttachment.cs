@@ -158,7 +158,7 @@ public class FParallelAttachment : MonoBehaviour
                         else
                         {
                             // The path is still registered but its object is gone, so a new one is
-                            // spawned. The dictionary entry keeps the old reference.
+                            // spawned and registered in its place.
                             effectObj = OnLoadEffect(path);
                             if (effectObj && pawn != null)
                             {
@@ -173,6 +173,7 @@ public class FParallelAttachment : MonoBehaviour
                                 }
                                 effectObj.transform.localPosition = Vector3.zero;
                                 effectObj.transform.localRotation = pawn.gameObject.transform.localRotation;
+                                dicEffect[path] = effectObj;
                                 effectObj.SetActive(true);
                             }
                         }

@@ -93,5 +93,32 @@ namespace LanleNix.Tests.Battle
             Assert.Empty(buffMgr.GetBuffListOnTarget(pawn));
             Assert.Equal(100, pawn.maxHealth);
         }
+
+        [Fact]
+        public void AParticleSpawnedAgainForADestroyedOneIsHiddenWithTheBuff()
+        {
+            Game.Boot();
+            GameObject prefab = new GameObject("BuffSpark");
+            prefab.SetActive(false);
+            FPoolUtils.PreLoadPrefab(prefab, EPoolType.Effect);
+            BuffEffect effects = new BuffEffect();
+            effects.iNum = 1;
+            effects.astEffects[0].iEffectType = (int)TResType.ART_PARTICLE;
+            effects.astEffects[0].szEffectPath = "BuffSpark";
+            GameObject pawnObject = new GameObject("pawn");
+            pawnObject.SetActive(false);
+            FPawn pawn = pawnObject.AddComponent<FPawn>();
+            FParallelAttachment attachment = new GameObject("attachment").AddComponent<FParallelAttachment>();
+
+            attachment.DoPawnEffect(true, effects, pawn);
+            UnityEngine.Object.DestroyImmediate(attachment.DicEffect["BuffSpark"]);
+            attachment.DoPawnEffect(true, effects, pawn);
+            GameObject spark = pawnObject.transform.GetChild(0).gameObject;
+            Assert.True(spark.activeSelf);
+            attachment.DoPawnEffect(false, effects, pawn);
+            Assert.False(spark.activeSelf);
+            UnityEngine.Object.Destroy(pawnObject);
+            UnityEngine.Object.Destroy(attachment.gameObject);
+        }
     }
 }
