@@ -10,6 +10,11 @@ public class FNetController_AttackMoveSolider : FNetController_Solider
 			if (MyAnimator != null)
 				MyAnimator.SetInteger("HidingPosture", (int)FHidingPosture.ThrowGrenade);
 
+			if (target != null)
+			{
+				SetEnemy(target.GetController().gameObject);
+				curAttackTarget = target.GetController().gameObject;
+			}
 			StartFire();
 		}
 

@@ -17,5 +17,25 @@ namespace LanleNix.Tests.Battle
             Assert.Equal(FAIController.EAIState.AIState_Detecting, aircraft.myState);
             UnityEngine.Object.Destroy(aircraftObject);
         }
+
+        [Fact]
+        public void AnAttackMovePathStartedWithATargetFiresAtThatTarget()
+        {
+            Game.Boot();
+            GameObject soldierObject = new GameObject("soldier");
+            soldierObject.SetActive(false);
+            FNetController_AttackMoveSolider soldier = soldierObject.AddComponent<FNetController_AttackMoveSolider>();
+            soldier.MyWeaponManager = soldierObject.AddComponent<FWeaponManager>();
+            soldier.MyWeaponManager.currentWeapon = soldierObject.AddComponent<FWeapon>();
+            GameObject enemyObject = new GameObject("enemy");
+            enemyObject.SetActive(false);
+            FPawn enemy = enemyObject.AddComponent<FPawn>();
+            enemy.controller = enemyObject.AddComponent<FNetController_Aircraft>();
+
+            soldier.OnMovePathStart(true, enemy);
+            Assert.Same(enemyObject, soldier.curAttackTarget);
+            UnityEngine.Object.Destroy(soldierObject);
+            UnityEngine.Object.Destroy(enemyObject);
+        }
     }
 }
