@@ -18,9 +18,7 @@ public class CheckRoateToTagretDirection : FKAction
 
 		if(Target.Value != null)
 		{
-			// Points from target to self, not self to target, so the Left/Right test is mirrored
-			// relative to the name.
-			Vector3 toTargetDir = (aiController.transform.position - Target.Value.transform.position);
+			Vector3 toTargetDir = (Target.Value.transform.position - aiController.transform.position);
 
 			toTargetDir.y = 0;
 

@@ -37,5 +37,26 @@ namespace LanleNix.Tests.Battle
             UnityEngine.Object.Destroy(soldierObject);
             UnityEngine.Object.Destroy(enemyObject);
         }
+
+        [Fact]
+        public void TheRotateDirectionCheckSeesATargetOnTheRightAsRight()
+        {
+            GameObject aiObject = new GameObject("ai");
+            aiObject.SetActive(false);
+            aiObject.AddComponent<FNetController_Aircraft>();
+            CheckRoateToTagretDirection check = new CheckRoateToTagretDirection();
+            check.CheckRotateDirection = CheckRoateToTagretDirection.eRotateDirection.Right;
+            check.Target = new BehaviorDesigner.Runtime.SharedGameObject();
+            check.Target.Value = new GameObject("target");
+            check.Target.Value.transform.position = new Vector3(5f, 0f, 1f);
+            BehaviorDesigner.Runtime.BehaviorTree tree = aiObject.AddComponent<BehaviorDesigner.Runtime.BehaviorTree>();
+            tree.GetBehaviorSource().RootTask = check;
+            tree.EnableBehavior();
+
+            Assert.Equal(BehaviorDesigner.Runtime.Tasks.TaskStatus.Success, check.OnUpdate());
+            tree.DisableBehavior(false);
+            UnityEngine.Object.Destroy(aiObject);
+            UnityEngine.Object.Destroy(check.Target.Value);
+        }
     }
 }
