@@ -2328,7 +2328,7 @@ public class FPawn : MonoBehaviour, IEventListener
 			{
 				if (null != this.UnitEventMgr)
 				{
-					this.UnitEventMgr.TriggerEvent(FUnitEventTrigger.TriggerType.TakeDamage, this);
+					this.UnitEventMgr.TriggerEvent(FUnitEventTrigger.TriggerType.TakeDamage, this, damage);
 				}
 				controller.OnTakeDamage(damage, instigatedBy, hitLocation, momentum, damageType);
 			}

@@ -11,6 +11,8 @@ public class FUnitEventMgr : MonoBehaviour
 
     private Dictionary<FUnitEventTrigger.TriggerType, List<FUnitEventTrigger>> _triggerDict = new Dictionary<FUnitEventTrigger.TriggerType, List<FUnitEventTrigger>>();
 
+    private int _damageTaken;
+
     /// <summary>
     /// Groups the triggers by trigger type, skipping null entries. It must run before TriggerEvent,
     /// and calling it twice adds each trigger a second time.
@@ -40,10 +42,12 @@ public class FUnitEventMgr : MonoBehaviour
     }
 
     /// <summary>
-    /// Unknown trigger types are ignored; matching triggers run in list order.
+    /// Unknown trigger types are ignored; matching triggers run in list order. damage is the
+    /// damage the pawn takes, which a feedback-damage trigger multiplies.
     /// </summary>
-    public void TriggerEvent(FUnitEventTrigger.TriggerType triggerType, FPawn pawn)
+    public void TriggerEvent(FUnitEventTrigger.TriggerType triggerType, FPawn pawn, int damage = 0)
     {
+        this._damageTaken = damage;
         if (this._triggerDict.ContainsKey(triggerType))
         {
             List<FUnitEventTrigger> legnth = this._triggerDict[triggerType];
@@ -142,8 +146,8 @@ public class FUnitEventMgr : MonoBehaviour
 
     private void TakeDamage(FPawn sourcePawn, FPawn targetPawn, FUnitEventTrigger trigger)
     {
-        // The multiple is cast to int, so 1.9 becomes 1; it is passed as the damage amount itself.
-        targetPawn.TakeDamage((int)trigger.DamageMultiple, sourcePawn, Vector3.zero, Vector3.zero, DamageType.DAMAGETYPE_UNKNOW, 0f);
+        // Deals the damage taken times the multiple, cut to a whole number after multiplying.
+        targetPawn.TakeDamage((int)(this._damageTaken * trigger.DamageMultiple), sourcePawn, Vector3.zero, Vector3.zero, DamageType.DAMAGETYPE_UNKNOW, 0f);
     }
 
     /// <summary>

@@ -44,7 +44,7 @@ public class FUnitEventTrigger
     public List<EffectParameter> EffectParameterList = new List<EffectParameter>();
 
     /// <summary>
-    /// Read only by TakeDamage, where it is cut to a whole number.
+    /// Read only by TakeDamage, which deals the damage taken times this multiple.
     /// </summary>
     [Tooltip("回馈伤害的倍数")]
     public float DamageMultiple = 1f;
