@@ -97,11 +97,11 @@ namespace LanleNix
                             oneVictim.bKilled = ((byte)(pawn.isDead ? 1 : 0));
                             Utility.ToProtoPos(oneVictim.stPosition, pawn.GetHeadPostion());
                             victims.Add(oneVictim);
-                        }
-                        if (isLimitedPop)
-                        {
-                            if ((++popCount) >= MaxTarget)
-                                break;
+                            if (isLimitedPop)
+                            {
+                                if ((++popCount) >= MaxTarget)
+                                    break;
+                            }
                         }
                     }
                 }
