@@ -108,6 +108,7 @@ namespace LanleNix
 			}
 
 			Vector3 startPos = Vector3.zero;
+			GameObject tempProjectileObj = null;
             
 			// Three sources in order: an existing component, the last created object when no
 			// prefab is set, or a new unit spawned at the socket.
@@ -136,7 +137,6 @@ namespace LanleNix
 					return false;
 				}
 				startPos = parentNode.position;
-				GameObject tempProjectileObj = null;
 				FPawn ownerPawn = null;
 				// A positive resource ID spawns an NPC unit whose own pawn becomes the projectile
 				// owner; otherwise the prefab is pooled and the skill owner owns it.
@@ -208,17 +208,21 @@ namespace LanleNix
 			}
 
 			FPawn targetPawn = null;
-			// Following needs a live target pawn; without one the projectile is left initialised
-			// by nothing and the effect ends.
+			// Following needs a live target pawn; without one the effect ends, and a unit spawned
+			// for this cast goes back to the pool.
 			if(projectileKind == EProjectileFlyKind.FollowTarget) {
 				if(parentSkill.skillTarget == null) {
+					FPoolUtils.Despawn(tempProjectileObj, EPoolType.Projectile);
 					return true;
 				}
 				FController controller = parentSkill.skillTarget.GetComponent<FController>();
-				if(controller == null)
+				if(controller == null) {
+					FPoolUtils.Despawn(tempProjectileObj, EPoolType.Projectile);
 					return true;
+				}
 				targetPawn = controller.MyPawn;
 				if(targetPawn == null || targetPawn.isDead) {
+					FPoolUtils.Despawn(tempProjectileObj, EPoolType.Projectile);
 					return true;
 				}
 			}

@@ -144,5 +144,42 @@ namespace LanleNix.Tests.Battle
             PlayerLoop.RunFrame();
             Assert.Equal(1, skill.Step);
         }
+
+        // A follow-target throw cast with no target gives the unit it spawned back to the pool.
+        [Fact]
+        public void FollowTargetThrowWithoutATargetReturnsItsSpawnedUnit()
+        {
+            Game.Boot();
+            GameObject camera = new GameObject("camera");
+            camera.tag = "MainCamera";
+            camera.AddComponent<Camera>();
+
+            GameObject pawnObject = new GameObject("pawn");
+            pawnObject.SetActive(false);
+            FPawn pawn = pawnObject.AddComponent<FPawn>();
+            pawn.controller = new GameObject("controller").AddComponent<StageController>();
+            GameObject missile = new GameObject("missile");
+            missile.SetActive(false);
+            missile.AddComponent<FProjectile_NoRigid>();
+
+            GameObject skillObject = new GameObject("skill");
+            SkillBase skill = skillObject.AddComponent<SkillBase>();
+            SkillEffectThrowProjectile thrower = skillObject.AddComponent<SkillEffectThrowProjectile>();
+            thrower.throwUnitPrefab = missile;
+            thrower.projectileKind = SkillEffectThrowProjectile.EProjectileFlyKind.FollowTarget;
+            thrower.IsShowRangeDrawer = false;
+            SkillComponent stage = new SkillComponent();
+            stage.durationTime = 1f;
+            stage.effectProperty.effect = thrower;
+            skill.skillStages = new SkillComponent[] { stage };
+            skill.IsInstant = true;
+            skill.Init(pawn, null, null, 0);
+            PlayerLoop.RunFrame();
+
+            skill.Cast(null, Vector3.zero);
+            PathologicalGames.PrefabPool pool = FPoolUtils.GetPool(EPoolType.Projectile).GetPrefabPool(missile);
+            Assert.Empty(pool.spawned);
+            Assert.Single(pool.despawned);
+        }
     }
 }
