@@ -35,7 +35,7 @@ public class FNoticeItem : MonoBehaviour
         FNoticePanel noticePanel = HUD.noticePanel;
         if (null != noticePanel && null !=txtInfo)
         {
-            noticePanel.gameObject.SetActive(true);
+            noticePanel.ShowPanel();
         }       
     }
 
