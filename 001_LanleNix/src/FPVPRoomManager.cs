@@ -934,13 +934,13 @@ public class FPVPRoomManager : IEventListener
         {
             tdrStruct.ResMultiPlayerMap mapCfg = FTableMgr.Instance.multiplayerMapTable.GetRecord(i);
 
-            // Returns the first map that fits the mode. Maps with a zero flag never match, and 1
-            // is the fallback when no map fits.
+            // Returns the first map that fits the mode: a nonzero flag marks a free-move map and a
+            // zero flag a standing map. 1 is the fallback when no map fits.
             if (mapCfg.bIsFreeMoveMode > 0 && isNowFreeMode)
             {
                 return mapCfg.iID;
             }
-            else if (mapCfg.bIsFreeMoveMode < 0 && !isNowFreeMode)
+            else if (mapCfg.bIsFreeMoveMode <= 0 && !isNowFreeMode)
             {
                 return mapCfg.iID;
             }

@@ -366,5 +366,23 @@ namespace LanleNix.Tests.Jobs
             rooms.roomNetMgr.GetServerList(list, 0);
             Assert.Equal(2, rooms.GetServerType(7, false));
         }
+
+        [Fact]
+        public void AStandingRoomIsMadeOfTheFirstStandingMap()
+        {
+            // Map 5 free-move (bIsFreeMoveMode, at 1088), then map 6 standing.
+            FTableMgr tables = FTableMgr.Instance;
+            RecordTable<tdrStruct.ResMultiPlayerMap> shipped = tables.multiplayerMapTable;
+            tables.multiplayerMapTable = Game.Table<tdrStruct.ResMultiPlayerMap>(new object[] { 0, 5, 1088, 1 }, new object[] { 0, 6 });
+            try
+            {
+                rooms.firstType = EPVPRoomFirstRoomType.EPVPRoomFirstRoomType_Standing;
+                Assert.Equal(6, rooms.GetCreateDefaultMapID());
+            }
+            finally
+            {
+                tables.multiplayerMapTable = shipped;
+            }
+        }
     }
 }
