@@ -334,11 +334,15 @@ public partial class FPVPRoomNetManager
     /// </summary>
     public void GetRecommendServerRsp(CSRoomGetRecommendPvpSvrInfoRsp rspdata, int eno)
     {
+        if (eno != 0)
+        {
+            return;
+        }
         if (rspdata == null)
         {
             FDebug.LogError("CSRoomGetRecommendPvpSvrInfoRsp is null");
+            return;
         }
-        // Only a null reply is logged; execution continues and reads rspdata below.
         if (roomMgr.IsNowFreemode())
         {
             roomMgr.nowfreemoveSelectServerId = rspdata.stRecommondPvpSvrInfo.iPvpSvrID;

@@ -384,5 +384,20 @@ namespace LanleNix.Tests.Jobs
                 tables.multiplayerMapTable = shipped;
             }
         }
+
+        [Fact]
+        public void ARefusedServerRecommendationLeavesTheChoiceOpen()
+        {
+            // The refusal as it is read off the wire: an error code and the operation's body zeroed.
+            rooms.firstType = EPVPRoomFirstRoomType.EPVPRoomFirstRoomType_Standing;
+            rooms.nowzhendiSelectServerId = -1;
+            CSMsgBody body = new CSMsgBody();
+            body.stRoomRsp = new CSRoomRsp();
+            body.stRoomRsp.iEno = protocolMacros.ROOM_ENO_OTHER_REASON;
+            body.stRoomRsp.chOperation = (sbyte)RoomOpType.EnumRoomOpType_GET_RECOMMEND_PVP_SVR_INFO;
+            body.stRoomRsp.stRoomDataRes.construct(body.stRoomRsp.chOperation);
+            FNetMsgManager.Instance.HandleRawMsg((ushort)MsgID.MSGID_ROOM_OP_RSP, body);
+            Assert.Equal(-1, rooms.nowzhendiSelectServerId);
+        }
     }
 }
