@@ -60,6 +60,7 @@ public partial class FCreateUnitManager : MonoBehaviour, IEventListener, ICreate
         return sps[curSchedule];
     }
 
+    public int CurZiBaoGouNum { get; set; }
     public int CurLeiSheQiNum { get; set; }
 }
 
@@ -147,10 +148,8 @@ public partial class FCreateUnitManager : MonoBehaviour, IEventListener, ICreate
                 {
                     return true;
                 }
-                // The ZiBaoGou cap compares against CreatedUnitNum, which counts every alive
-                // summoned bot, not just ZiBaoGou. For example, with a limit of 3 and 3 drones
-                // alive, no dog can spawn.
-                return this.CreatedUnitNum < this._limitZiBaoGou;
+                // Only alive ZiBaoGou count; drones and other summons do not.
+                return this.CurZiBaoGouNum < this._limitZiBaoGou;
             case CreateUnitType.LeiSheQiu:
                 if (this._limitLeiSheQi < 0)
                 {
@@ -215,6 +214,14 @@ public partial class FCreateUnitManager : MonoBehaviour, IEventListener, ICreate
             // Both handlers remove the bot from tracking when it is destroyed, so the list holds
             // only live bots.
             bot.onDestroy += OnUnitDied;
+
+            // ZiBaoGou are also counted on their own, for their level cap in CanSpawn.
+            FCallUnitRoutione callRoutine = monitor as FCallUnitRoutione;
+            if (null != callRoutine && callRoutine.UnitType == CreateUnitType.ZiBaoGou)
+            {
+                this.CurZiBaoGouNum++;
+                bot.onDestroy += OnZiBaoGouUnitDied;
+            }
         }
 
         FSkillRoutine skillRoutine = monitor as FSkillRoutine;
@@ -310,6 +317,11 @@ public partial class FCreateUnitManager : MonoBehaviour, IEventListener, ICreate
     public void OnUnitDied(FPawn createdPawn)
     {
         this.aliveCreatedBotPawnList.Remove(createdPawn);
+    }
+
+    public void OnZiBaoGouUnitDied(FPawn createdPawn)
+    {
+        this.CurZiBaoGouNum--;
     }
 
     public void OnLeiSheQiuUnitDied(FPawn createdPawn)

@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+using System.Reflection;
 using LanleNix;
 using tdrStruct;
 using UnityEngine;
@@ -180,6 +182,26 @@ namespace LanleNix.Tests.Battle
             PathologicalGames.PrefabPool pool = FPoolUtils.GetPool(EPoolType.Projectile).GetPrefabPool(missile);
             Assert.Empty(pool.spawned);
             Assert.Single(pool.despawned);
+        }
+
+        // A level's cap on summoned dogs counts the dogs alone: a summoned drone alive leaves room
+        // for a dog under a cap of one.
+        [Fact]
+        public void ASummonedDroneAliveLeavesRoomUnderTheLevelsDogCap()
+        {
+            Game.Boot();
+            GameObject managerObject = new GameObject("createUnit");
+            FCreateUnitManager manager = managerObject.AddComponent<FCreateUnitManager>();
+            // The cap as Start reads it from the level's record, and the drone as CreateUnit tracks it.
+            BindingFlags own = BindingFlags.NonPublic | BindingFlags.Instance;
+            typeof(FCreateUnitManager).GetField("_limitZiBaoGou", own).SetValue(manager, 1);
+            GameObject drone = new GameObject("drone");
+            drone.SetActive(false);
+            ((List<FPawn>)typeof(FCreateUnitManager).GetField("aliveCreatedBotPawnList", own).GetValue(manager)).Add(drone.AddComponent<FBotPawn>());
+            Assert.True(manager.CanSpawn(FCreateUnitManager.CreateUnitType.ZiBaoGou));
+            Object.Destroy(drone);
+            Object.Destroy(managerObject);
+            PlayerLoop.RunFrame();
         }
     }
 }
