@@ -155,7 +155,6 @@ public partial class FCreateUnitManager : MonoBehaviour, IEventListener, ICreate
                 {
                     return true;
                 }
-                // CurLeiSheQiNum is only decremented in this file, through OnLeiSheQiuUnitDied.
                 return this.CurLeiSheQiNum < this._limitLeiSheQi;
             default:
                 return true;
@@ -215,12 +214,17 @@ public partial class FCreateUnitManager : MonoBehaviour, IEventListener, ICreate
             // only live bots.
             bot.onDestroy += OnUnitDied;
 
-            // ZiBaoGou are also counted on their own, for their level cap in CanSpawn.
+            // ZiBaoGou and LeiSheQiu are also counted by type, for their level caps in CanSpawn.
             FCallUnitRoutione callRoutine = monitor as FCallUnitRoutione;
             if (null != callRoutine && callRoutine.UnitType == CreateUnitType.ZiBaoGou)
             {
                 this.CurZiBaoGouNum++;
                 bot.onDestroy += OnZiBaoGouUnitDied;
+            }
+            else if (null != callRoutine && callRoutine.UnitType == CreateUnitType.LeiSheQiu)
+            {
+                this.CurLeiSheQiNum++;
+                bot.onDestroy += OnLeiSheQiuUnitDied;
             }
         }
 
