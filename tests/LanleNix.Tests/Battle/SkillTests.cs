@@ -10,8 +10,17 @@ namespace LanleNix.Tests.Battle
     // A skill cast runs its stage frame by frame: the stage's logic effect starts through the
     // effect base once its time in the stage comes, once only; the stage ends after its
     // duration, and the finished skill cools down and refuses a new cast meanwhile.
-    public class SkillTests
+    public class SkillTests : System.IDisposable
     {
+        // Each test's camera goes with it, so a later test's level finds its own main camera.
+        public void Dispose()
+        {
+            foreach (GameObject camera in GameObject.FindGameObjectsWithTag("MainCamera"))
+            {
+                Object.DestroyImmediate(camera);
+            }
+        }
+
         sealed class StageController : FController
         {
         }
