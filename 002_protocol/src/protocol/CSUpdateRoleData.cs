@@ -206,9 +206,7 @@ namespace protocol {
                 }
             }
             
-            // From version 70 on, iAddPropNum is written. The astAddPropItems loop below uses
-            // iPropNum, not iAddPropNum, so the number of added items on the wire equals iPropNum.
-            // Example: iPropNum = 3 and iAddPropNum = 1 still writes 3 entries.
+            // From version 70 on, iAddPropNum is written, then that many astAddPropItems entries.
             if (VERSION_iAddPropNum <= cutVer) {
                 ret = destBuf.writeInt32(iAddPropNum);
                 if (TdrError.ErrorType.TDR_NO_ERROR != ret)
@@ -217,19 +215,19 @@ namespace protocol {
                 }
             }
             if (VERSION_astAddPropItems <= cutVer) {
-                if (0 > iPropNum)
+                if (0 > iAddPropNum)
                 {
                     return TdrError.ErrorType.TDR_ERR_MINUS_REFER_VALUE;
                 }
-                if (1024 < iPropNum)
+                if (1024 < iAddPropNum)
                 {
                     return TdrError.ErrorType.TDR_ERR_REFER_SURPASS_COUNT;
                 }
                 /*处理边界版本兼容*/
-                if (astAddPropItems.Length < iPropNum) {
+                if (astAddPropItems.Length < iAddPropNum) {
                     return TdrError.ErrorType.TDR_ERR_VAR_ARRAY_CONFLICT;
                 }
-                for (int i = 0;i < iPropNum; i++) {
+                for (int i = 0;i < iAddPropNum; i++) {
                     ret = astAddPropItems[i].pack(ref destBuf,cutVer);
                     if (TdrError.ErrorType.TDR_NO_ERROR != ret)
                     {
@@ -443,20 +441,20 @@ namespace protocol {
                 iAddPropNum = 0;
             }
             if (VERSION_astAddPropItems <= cutVer) {
-                if (0 > iPropNum)
+                if (0 > iAddPropNum)
                 {
                     return TdrError.ErrorType.TDR_ERR_MINUS_REFER_VALUE;
                 }
-                if (1024 < iPropNum)
+                if (1024 < iAddPropNum)
                 {
                     return TdrError.ErrorType.TDR_ERR_REFER_SURPASS_COUNT;
                 }
-                // As in pack, the added-item count on the wire is iPropNum.
-                astAddPropItems = new PropItem[iPropNum];
-                for (int i = 0;i < iPropNum; i++) {
+                // As in pack, the added-item count on the wire is iAddPropNum.
+                astAddPropItems = new PropItem[iAddPropNum];
+                for (int i = 0;i < iAddPropNum; i++) {
                     astAddPropItems[i] = new PropItem();
                 }
-                for (int i = 0;i < iPropNum; i++) {
+                for (int i = 0;i < iAddPropNum; i++) {
                     ret = astAddPropItems[i].unpack(ref srcBuf,cutVer);
                     if (TdrError.ErrorType.TDR_NO_ERROR != ret)
                     {
@@ -465,18 +463,17 @@ namespace protocol {
                 }
             }
             else {
-                // Older data has no added items, so the existing entries are reset with construct.
-                // The loop indexes up to iPropNum into the current astAddPropItems, which must
-                // hold at least that many entries.
-                if (0 > iPropNum)
+                // Older data has no added items (iAddPropNum was reset to 0 above), so the loop
+                // resets none of the existing entries.
+                if (0 > iAddPropNum)
                 {
                     return TdrError.ErrorType.TDR_ERR_MINUS_REFER_VALUE;
                 }
-                if (1024 < iPropNum)
+                if (1024 < iAddPropNum)
                 {
                     return TdrError.ErrorType.TDR_ERR_REFER_SURPASS_COUNT;
                 }
-                for (int i = 0;i < iPropNum; i++) {
+                for (int i = 0;i < iAddPropNum; i++) {
                     ret =astAddPropItems[i].construct();
                     if (TdrError.ErrorType.TDR_NO_ERROR != ret)
                     {

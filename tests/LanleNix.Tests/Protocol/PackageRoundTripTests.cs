@@ -203,6 +203,32 @@ namespace LanleNix.Tests.Protocol
 		}
 
 		[Fact]
+		public void RoleUpdateCarriesAsManyAddedItemsAsItsAddedCount()
+		{
+			// A challenge reward: one prop changed, three items added (FRoleManager.CheckSpecialDrop).
+			CSUpdateRoleData upd = new CSUpdateRoleData();
+			upd.chUpdateReason = 5;
+			upd.iPropNum = 1;
+			upd.astPropItems[0].wResID = 101;
+			upd.iAddPropNum = 3;
+			for (int i = 0; i < 3; i++)
+			{
+				upd.astAddPropItems[i].wResID = (ushort)(201 + i);
+				upd.astAddPropItems[i].wNum = 1;
+			}
+			upd.iGold = 500;
+			int len;
+			byte[] wire = Send((ushort)MsgID.MSGID_UPDATE_ROLE_DATA, 9, upd, out len);
+
+			ushort msgId;
+			CSUpdateRoleData got = Receive(wire, len, out msgId).stUpdateRoleData;
+			Assert.Equal(3, got.iAddPropNum);
+			Assert.Equal(3, got.astAddPropItems.Length);
+			Assert.Equal(203, got.astAddPropItems[2].wResID);
+			Assert.Equal(500, got.iGold);
+		}
+
+		[Fact]
 		public void BodyLongerThanThePackageBufferIsRefused()
 		{
 			CSPKG pkg = new CSPKG();
