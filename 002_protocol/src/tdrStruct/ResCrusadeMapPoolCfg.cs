@@ -73,17 +73,17 @@ namespace tdrStruct
         public int iProbability;
     }
     /// <summary>
-    /// A map pool record: a pool id, a level count, and then 10 entries on the wire. The element
-    /// type is LevelMapInfo, so the per-entry layout is whatever that type's load reads.
+    /// A map pool record: a pool id, a level count, and then 10 CrusadeLevelMapInfo entries on the
+    /// wire.
     /// </summary>
     public class ResCrusadeMapPoolCfg : tsf4g_csharp_interface
     {
         public ResCrusadeMapPoolCfg()
         {
-            astLevelMapInfo = new LevelMapInfo[10];
+            astLevelMapInfo = new CrusadeLevelMapInfo[10];
             for (int i = 0; i < 10; i++)
             {
-                astLevelMapInfo[i] = new LevelMapInfo();
+                astLevelMapInfo[i] = new CrusadeLevelMapInfo();
             }
         }
         public static readonly uint BASEVERSION = (uint)1;
@@ -139,10 +139,10 @@ namespace tdrStruct
             // before the fixed loop indexes into it.
             if (astLevelMapInfo.Length < 10)
             {
-                astLevelMapInfo = new LevelMapInfo[10];
+                astLevelMapInfo = new CrusadeLevelMapInfo[10];
                 for (int i = 0;i < 10;i++)
                 {
-                    astLevelMapInfo[i] = new LevelMapInfo();
+                    astLevelMapInfo[i] = new CrusadeLevelMapInfo();
                 }
             }
             // The wire holds exactly 10 consecutive entries, and the first failing entry stops the
@@ -160,6 +160,6 @@ namespace tdrStruct
         }
         public int iMapPoolID;
         public int iLevelNum;
-        public LevelMapInfo[] astLevelMapInfo;
+        public CrusadeLevelMapInfo[] astLevelMapInfo;
     }
 }

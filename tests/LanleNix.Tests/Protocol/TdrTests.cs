@@ -101,6 +101,30 @@ namespace LanleNix.Tests.Protocol
 		}
 
 		[Fact]
+		public void CrusadeMapPoolLoadsItsTenEntriesOfMapBotAndProbability()
+		{
+			MemoryStream ms = new MemoryStream();
+			BinaryWriter w = new BinaryWriter(ms);
+			w.Write(3);
+			w.Write(2);
+			for (int i = 0; i < 10; i++)
+			{
+				w.Write(i < 2 ? 501 + i : 0);
+				w.Write(i < 2 ? 71 + i : 0);
+				w.Write(i < 2 ? 50 : 0);
+			}
+			byte[] data = ms.ToArray();
+
+			ResCrusadeMapPoolCfg rec = new ResCrusadeMapPoolCfg();
+			int used = 0;
+			Assert.Equal(TdrError.ErrorType.TDR_NO_ERROR, rec.load(ref data, data.Length, ref used, 0));
+			Assert.Equal(data.Length, used);
+			Assert.Equal(502, rec.astLevelMapInfo[1].iMapID);
+			Assert.Equal(72, rec.astLevelMapInfo[1].iBotBaseID);
+			Assert.Equal(50, rec.astLevelMapInfo[1].iProbability);
+		}
+
+		[Fact]
 		public void ShortBuffersReportTheirErrorAndMoveNothing()
 		{
 			byte[] buffer = new byte[4096];
