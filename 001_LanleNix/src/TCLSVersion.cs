@@ -203,7 +203,7 @@ public class TCLSVersion : MonoBehaviour, IEventListener
 				{
 					ParseCustomInfos(customStr);
 
-					if (handleGetConfig != null)
+					if (handleGetConfig != null && versionCustom != null)
 						handleGetConfig(true, versionCustom.appleReview, versionCustom.configUrlNew);
 				}
 				else

@@ -148,5 +148,20 @@ namespace LanleNix.Tests.Core
             Assert.True(dispatcher.ListenerAttached(listener, 1u));
             Assert.Equal(new[] { "l:1:" }, log);
         }
+
+        [Fact]
+        public void AVersionCustomInfoThatMapsToNothingCallsNoConfigBackAndAFilledOneDoes()
+        {
+            UnityEngine.GameObject go = new UnityEngine.GameObject("TCLSVersion");
+            TCLSVersion version = go.AddComponent<TCLSVersion>();
+            TCLSVersion.HandleGetConfig handle = delegate(bool ok, string review, string url) { log.Add(ok + ":" + review + ":" + url); };
+            typeof(TCLSVersion).GetField("handleGetConfig", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(version, handle);
+
+            Assert.True(version.OnFireEvent(DownloadEventDefs.Version_CustomStr, "", null));
+            version.OnFireEvent(DownloadEventDefs.Version_CustomStr, "{\"appleReview\":\"1.2\",\"configUrlNew\":\"http://cdn\"}", null);
+
+            Assert.Equal(new[] { "True:1.2:http://cdn" }, log);
+            UnityEngine.Object.Destroy(go);
+        }
     }
 }
