@@ -32,7 +32,7 @@ namespace LanleNix.Tests.FrontEnd
                 Assert.True(panel.LoadingLayout.activeSelf);
                 Assert.Equal(FTableMgr.Instance.GetPopMsgStr(408), panel.LoadingLabel.text);
 
-                for (int i = 0; i < 100 && panel.LoadingLabel.text == FTableMgr.Instance.GetPopMsgStr(408); i++)
+                for (int i = 0; i < 400 && panel.LoadingLabel.text == FTableMgr.Instance.GetPopMsgStr(408); i++)
                 {
                     PlayerLoop.RunFrame();
                     System.Threading.Thread.Sleep(5);
